@@ -1,0 +1,354 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using BraveRel.Model;
+namespace BraveRel.BLL
+{
+	/// <summary>
+	/// 分销商素材库
+	/// </summary>
+	public partial class DistributionLibrary
+	{
+		private readonly BraveRel.DAL.DistributionLibrary dal=null;
+		/// <summary>
+		/// 初始化DAL实例
+		/// </summary>
+		public DistributionLibrary()
+		{
+		    dal= new BraveRel.DAL.DistributionLibrary();
+		}
+		/// <summary>
+		/// 根据配置文件数据字符串初始化DAL实例
+		/// </summary>
+		public DistributionLibrary(string dbName)
+		{
+		    dal = new BraveRel.DAL.DistributionLibrary(dbName);
+		}
+
+
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+        public virtual bool Exists(long Id)
+		{
+			return dal.Exists(Id);
+		}
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+        public virtual bool Exists(string where)
+		{
+			return dal.Exists(where);
+		}
+        
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.DistributionLibrary model)
+		{
+			return Save(model, null);
+		}
+
+		/// <summary>
+		/// 增加一条数据(使用事务)
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.DistributionLibrary model, SqlTransaction tran)
+		{
+			if (Exists(model.Id))
+			{
+				return Update(model, tran);
+			}
+			else
+			{
+				return Add(model, tran);
+			}
+		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.DistributionLibrary model)
+		{
+			return dal.Add(model);
+		}
+
+		/// <summary>
+		/// 增加一条数据(使用事务)
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.DistributionLibrary model, SqlTransaction tran)
+		{
+			return dal.Add(model, tran);
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.DistributionLibrary model)
+		{
+			return dal.Update(model);
+		}
+
+		/// <summary>
+		/// 更新一条数据(使用事务)
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.DistributionLibrary model, SqlTransaction tran)
+		{
+			return dal.Update(model, tran);
+		}
+
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return dal.Update(setAttSql, where);
+		}
+
+		/// <summary>
+		/// 事务更新
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			return dal.Update(setAttSql, where, tran);
+		}
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+        public virtual bool Delete(long Id)
+		{
+			return dal.Delete(Id);
+		}
+
+		/// <summary>
+		/// 删除一条数据(使用事务)
+		/// </summary>
+        public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			return dal.Delete(Id, tran);
+		}
+
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return dal.DeleteList(ids);
+		}
+
+		/// <summary>
+		/// 批量删除数据(使用事务)
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			return dal.DeleteList(ids, tran);
+		}
+
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return dal.DeleteByWhere(where);
+		}
+
+		/// <summary>
+		/// 批量删除数据(使用事务)
+		/// </summary>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			return dal.DeleteByWhere(where, tran);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+        public virtual BraveRel.Model.DistributionLibrary GetModel(long Id)
+		{
+			return dal.GetModel(Id);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.DistributionLibrary GetModel(string strWhere)
+        {
+            List<BraveRel.Model.DistributionLibrary> modelList = GetModelList(strWhere);
+            if (modelList.Count > 0)
+            {
+                return modelList[0];
+            }
+            return null;
+        }
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			return dal.GetList(top, fileNames, strWhere, orderBy);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.DistributionLibrary> GetModelList()
+		{
+			DataTable dt = dal.GetList("");
+            return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.DistributionLibrary> GetModelList(string strWhere)
+		{
+			DataTable dt = dal.GetList(strWhere);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual List<BraveRel.Model.DistributionLibrary> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.DistributionLibrary> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			DataTable dt = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.DistributionLibrary> DataTableToList(DataTable dt)
+		{
+			List<BraveRel.Model.DistributionLibrary> modelList = new List<BraveRel.Model.DistributionLibrary>();
+			if (dt == null) return modelList;
+			int rowsCount = dt.Rows.Count;
+			if (rowsCount > 0)
+			{
+				BraveRel.Model.DistributionLibrary model;
+				for (int n = 0; n < rowsCount; n++)
+				{
+					model = new BraveRel.Model.DistributionLibrary();
+					if(dt.Rows[n]["Id"].ToString()!="")
+					{
+						model.Id=long.Parse(dt.Rows[n]["Id"].ToString());
+					}
+					if(dt.Rows[n]["ManufacturersId"].ToString()!="")
+					{
+						model.ManufacturersId= Guid.Parse(dt.Rows[n]["ManufacturersId"].ToString());
+					}
+					if(dt.Rows[n]["QuarazoDataId"].ToString()!="")
+					{
+						model.QuarazoDataId= Guid.Parse(dt.Rows[n]["QuarazoDataId"].ToString());
+					}
+					if(dt.Rows[n]["DistributionType"].ToString()!="")
+					{
+						model.DistributionType=int.Parse(dt.Rows[n]["DistributionType"].ToString());
+					}
+					if(dt.Rows[n]["ImgSource"].ToString()!="")
+					{
+						model.ImgSource=int.Parse(dt.Rows[n]["ImgSource"].ToString());
+					}
+					model.ImgPath= dt.Rows[n]["ImgPath"].ToString();
+					model.QRCodePath= dt.Rows[n]["QRCodePath"].ToString();
+					if(dt.Rows[n]["PosterModule"].ToString()!="")
+					{
+						model.PosterModule=long.Parse(dt.Rows[n]["PosterModule"].ToString());
+					}
+					model.PosterContent= dt.Rows[n]["PosterContent"].ToString();
+					model.CompositePath= dt.Rows[n]["CompositePath"].ToString();
+					if(dt.Rows[n]["IsAudit"].ToString()!="")
+					{
+						if((dt.Rows[n]["IsAudit"].ToString()=="1")||(dt.Rows[n]["IsAudit"].ToString().ToLower()=="true"))
+						{
+							model.IsAudit=true;
+						}
+						else
+						{
+							model.IsAudit=false;
+						}
+					}
+					model.GatherInfo= dt.Rows[n]["GatherInfo"].ToString();
+					if(dt.Rows[n]["Release"].ToString()!="")
+					{
+						if((dt.Rows[n]["Release"].ToString()=="1")||(dt.Rows[n]["Release"].ToString().ToLower()=="true"))
+						{
+							model.Release=true;
+						}
+						else
+						{
+							model.Release=false;
+						}
+					}
+                    model.Creater = dt.Rows[n]["Creater"].ToString();
+					if(dt.Rows[n]["CreateTime"].ToString()!="")
+					{
+						model.CreateTime=DateTime.Parse(dt.Rows[n]["CreateTime"].ToString());
+					}
+                    model.Modifier = dt.Rows[n]["Modifier"].ToString();
+					if(dt.Rows[n]["UpdateTime"].ToString()!="")
+					{
+						model.UpdateTime=DateTime.Parse(dt.Rows[n]["UpdateTime"].ToString());
+					}
+
+					modelList.Add(model);
+				}
+			}
+			return modelList;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetAllList()
+		{
+			return GetList("");
+		}
+
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+		}
+
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+		}
+
+		public virtual PageData<BraveRel.Model.DistributionLibrary> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+		{
+            PageData<BraveRel.Model.DistributionLibrary> page = new PageData<BraveRel.Model.DistributionLibrary>();
+			int counts = 0;
+			DataTable tb = GetList(strWhere, orderBy, pageSize, pageIndex, out counts);
+			foreach (BraveRel.Model.DistributionLibrary model in this.DataTableToList(tb))
+			{
+				page.Items.Add(model);
+			}
+			page.RecordCount = counts;
+			return page;
+		}
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,390 @@
+using System;
+using System.Data;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using BraveRel.Model;
+namespace BraveRel.BLL
+{
+	/// <summary>
+	/// LiveProduct
+	/// </summary>
+	public class LiveProduct
+	{
+		/// <summary>
+		/// Default data-access object. The dbName constructor replaces it, which readonly still
+		/// allows inside a constructor.
+		/// </summary>
+		private readonly BraveRel.DAL.LiveProduct dal=new BraveRel.DAL.LiveProduct();
+        public LiveProduct()
+        { }
+        /// <summary>
+        /// Every call on this instance then goes through a data-access object built with dbName.
+        /// </summary>
+        public LiveProduct(string dbName)
+        {
+            dal = new BraveRel.DAL.LiveProduct(dbName);
+        }
+
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			return dal.Exists(Id);
+        }
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public virtual bool Exists(string where)
+        {
+            return dal.Exists(where);
+        }
+
+		/// <summary>
+		/// 保存
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.LiveProduct model)
+		{
+            // Shares the upsert path below, handing the data layer a null transaction.
+            return Save(model, null);
+		}
+
+        /// <summary>
+        /// 保存
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.LiveProduct model, SqlTransaction tran)
+        {
+            // Upsert by Id: a row with this Id is updated, any other Id is inserted. Exists is not
+            // given tran, so only the write below is passed the caller's transaction.
+            if (Exists(model.Id))
+            {
+                return Update(model, tran);
+            }
+            else
+            {
+                return Add(model, tran);
+            }
+
+        }
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.LiveProduct model)
+		{
+			return dal.Add(model);
+		}
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.LiveProduct model, SqlTransaction tran)
+        {
+            return dal.Add(model, tran);
+        }
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.LiveProduct model)
+		{
+			return dal.Update(model);
+		}
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.LiveProduct model, SqlTransaction tran)
+        {
+            return dal.Update(model, tran);
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            return dal.Update(setAttSql, where);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			
+			return dal.Delete(Id);
+		}
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(long Id, SqlTransaction tran)
+        {
+
+            return dal.Delete(Id, tran);
+        }
+        /// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return dal.DeleteList(ids);
+		}
+
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, SqlTransaction tran)
+        {
+            return dal.DeleteList(ids, tran);
+        }
+
+        /// <summary>
+        /// 根据条件删除
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return dal.DeleteByWhere(where);
+        }
+        /// <summary>
+        /// 根据条件删除
+        /// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where, tran);
+        }
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.LiveProduct GetModel(long Id)
+		{
+			
+			return dal.GetModel(Id);
+		}
+
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public virtual BraveRel.Model.LiveProduct GetModel(string strWhere)
+        {
+            // Loads every matching row and keeps the first one the data layer returns. Returns
+            // null when nothing matches.
+            List<BraveRel.Model.LiveProduct> list = GetModelList(strWhere);
+            if (list.Count > 0)
+            {
+                return list[0];
+            }
+            else
+            {
+                return null;
+            }
+           
+        }
+
+        
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
+
+        /// <summary>
+		/// 获得数据列表
+		/// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            return dal.GetList(top,fileNames, strWhere,orderBy);
+        }
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.LiveProduct> GetModelList()
+		{
+			DataTable dt = dal.GetList("");
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.LiveProduct> GetModelList(string strWhere)
+		{
+			DataTable dt = dal.GetList(strWhere);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.LiveProduct> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			// DataTableToList reads every mapped column by name, so fileNames must select all of
+			// them or the row indexer throws ArgumentException.
+			DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+            return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得分页列表
+		/// </summary>
+		public virtual List<BraveRel.Model.LiveProduct> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			DataTable dt = dal.GetList(strWhere , orderBy, pageSize, pageIndex, out Counts);
+			return DataTableToList(dt);
+		}
+
+		/// <summary>
+		/// 把 DataTable中数据转成List
+		/// </summary>
+		public virtual List<BraveRel.Model.LiveProduct> DataTableToList(DataTable dt)
+		{
+            // Builds one model per row, in table order. An empty table gives an empty list, never
+            // null. A null table throws NullReferenceException.
+            List<BraveRel.Model.LiveProduct> modelList = new List<BraveRel.Model.LiveProduct>();
+			int rowsCount = dt.Rows.Count;
+			if (rowsCount > 0)
+			{
+				BraveRel.Model.LiveProduct model;
+				for (int n = 0; n < rowsCount; n++)
+				{
+					model = new BraveRel.Model.LiveProduct();
+					// A database NULL arrives as DBNull, whose ToString is empty, so NULL columns
+					// keep the model's default value.
+					if(dt.Rows[n]["Id"].ToString()!="")
+					{
+						model.Id=long.Parse(dt.Rows[n]["Id"].ToString());
+					}
+					if(dt.Rows[n]["LivePrice"].ToString()!="")
+					{
+						// Values pass through a string. ToString and Parse both use the current
+						// culture, so a value such as 1.5 reads back as 1.5 under any one culture.
+						model.LivePrice=decimal.Parse(dt.Rows[n]["LivePrice"].ToString());
+					}
+                    if (dt.Rows[n]["LiveCount"].ToString() != "")
+                    {
+                        model.LiveCount = decimal.Parse(dt.Rows[n]["LiveCount"].ToString());
+                    }
+					if(dt.Rows[n]["MaxCount"].ToString()!="")
+					{
+						model.MaxCount=decimal.Parse(dt.Rows[n]["MaxCount"].ToString());
+					}
+					if(dt.Rows[n]["PutawayTime"].ToString()!="")
+					{
+						// DateTime.ToString drops fractional seconds, so 10:15:30.750 in the row
+						// becomes 10:15:30 on the model.
+						model.PutawayTime=DateTime.Parse(dt.Rows[n]["PutawayTime"].ToString());
+					}
+					if(dt.Rows[n]["LiveId"].ToString()!="")
+					{
+						model.LiveId=long.Parse(dt.Rows[n]["LiveId"].ToString());
+					}
+					if(dt.Rows[n]["ProductId"].ToString()!="")
+					{
+						model.ProductId=long.Parse(dt.Rows[n]["ProductId"].ToString());
+					}
+                    if (dt.Rows[n]["UnitId"].ToString() != "")
+                    {
+                        model.UnitId = long.Parse(dt.Rows[n]["UnitId"].ToString());
+                    }
+                    if (dt.Rows[n]["IsUpperWall"].ToString() != "")
+                    {
+                        // True for "1" or any casing of "true"; a bit column prints as "True",
+                        // hence ToLower. Any other non-empty value, such as "0" or "False", gives
+                        // false.
+                        if ((dt.Rows[n]["IsUpperWall"].ToString() == "1") || (dt.Rows[n]["IsUpperWall"].ToString().ToLower() == "true"))
+                        {
+                            model.IsUpperWall = true;
+                        }
+                        else
+                        {
+                            model.IsUpperWall = false;
+                        }
+                    }
+                    if (dt.Rows[n]["IsTop"].ToString() != "")
+                    {
+                        if ((dt.Rows[n]["IsTop"].ToString() == "1") || (dt.Rows[n]["IsTop"].ToString().ToLower() == "true"))
+                        {
+                            model.IsTop = true;
+                        }
+                        else
+                        {
+                            model.IsTop = false;
+                        }
+                    }
+					// There is no empty check here, so a NULL Remark becomes an empty string,
+					// never null.
+					model.Remark=dt.Rows[n]["Remark"].ToString();
+					if(dt.Rows[n]["OrderIndex"].ToString()!="")
+					{
+						model.OrderIndex=int.Parse(dt.Rows[n]["OrderIndex"].ToString());
+					}
+                    if (dt.Rows[n]["IsPutaway"].ToString() != "")
+                    {
+                        if ((dt.Rows[n]["IsPutaway"].ToString() == "1") || (dt.Rows[n]["IsPutaway"].ToString().ToLower() == "true"))
+                        {
+                            model.IsPutaway = true;
+                        }
+                        else
+                        {
+                            model.IsPutaway = false;
+                        }
+                    }
+					modelList.Add(model);
+				}
+			}
+			return modelList;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetAllList()
+		{
+			return GetList("");
+		}
+
+		/// <summary>
+		/// 分页查询获得列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			return dal.GetList(strWhere , orderBy, pageSize, pageIndex, out Counts);
+		}
+
+        /// <summary>
+        /// 分页查询获得列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        /// <summary>
+        /// 分页查询获得列表
+        /// </summary>
+        public virtual PageData<BraveRel.Model.LiveProduct> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        {
+            var pageData = new PageData<BraveRel.Model.LiveProduct>();
+            var counts = 0;
+            // Counts comes from the paged query and becomes RecordCount, while Items holds only
+            // this page's rows.
+            DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out counts);
+            List<BraveRel.Model.LiveProduct> modelList = DataTableToList(dt);
+            foreach (BraveRel.Model.LiveProduct live in modelList)
+            {
+                pageData.Items.Add(live);
+            }
+            pageData.RecordCount = counts;
+            return pageData;
+        }
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,398 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Collections.Generic;
+using BraveRel.Model;
+using BraveRel.DAL;
+namespace BraveRel.BLL
+{
+	/// <summary>
+	///业务逻辑类ProceedsData
+    /// </summary>
+	public class ProceedsData
+	{  
+        /// <summary>
+        /// Each instance holds one data-layer object for its whole life. The dbName overload passes
+        /// the name to that object unchanged.
+        /// </summary>
+        private readonly BraveRel.DAL.ProceedsData dal;
+		public ProceedsData()
+		{
+            dal = new BraveRel.DAL.ProceedsData();
+		}
+        public ProceedsData(string dbName)
+        {
+            dal = new BraveRel.DAL.ProceedsData(dbName);
+        }
+	
+		#region  Method
+	
+		/// <summary>
+		/// 是否存在
+
+        /// </summary>
+		public virtual bool Exists(long Id)
+		{
+			return dal.Exists(Id);
+		}
+
+         public virtual bool Exists(string where)
+         {
+             return dal.Exists(where);
+         }
+		/// <summary>
+		/// 增加或修改一条数据
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.ProceedsData model)
+		{
+            // This passes a null transaction, so the write goes through the Update and Add
+            // overloads that take a transaction.
+            return Save(model, null);
+		}
+
+        /// <summary>
+        /// 增加或修改一条数据
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.ProceedsData model, SqlTransaction tran)
+        {
+			// Exists is not given tran, so the existence check runs outside the transaction that
+			// the following Update or Add uses.
+			if (Exists( model.Id))
+			{
+                return Update(model, tran);
+			}
+			else
+			{
+                return Add(model, tran);
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ProceedsData model)
+		{
+            return dal.Add(model);
+		}
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.ProceedsData model, SqlTransaction tran)
+        {
+            return dal.Add(model, tran);
+        }
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ProceedsData model)
+		{
+            return dal.Update(model);
+		}
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.ProceedsData model, SqlTransaction tran)
+        {
+            return dal.Update(model,tran);
+        }
+
+        public virtual bool Update(string setAttSql, string where)
+        {
+            return dal.Update(setAttSql, where);
+        }
+
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{			
+			return dal.Delete(Id);
+		}
+
+        public virtual bool Delete(long Id, SqlTransaction tran)
+        {
+            return dal.Delete(Id, tran);
+        }
+
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return dal.DeleteList(ids );
+		}
+
+        public virtual bool DeleteList(string ids, SqlTransaction tran)
+        {
+            return dal.DeleteList(ids, tran);
+        }
+
+         /// <summary>
+        /// 根据条件删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return dal.DeleteByWhere(where);
+        }
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where, tran);
+        }
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ProceedsData GetModel(long Id)
+		{
+			return dal.GetModel(Id);
+		}
+
+        public virtual BraveRel.Model.ProceedsData GetModel(string strWhere)
+        {
+            // Every matching row is loaded and only the first is kept, so the result depends on
+            // the data layer's row order. Null is returned when nothing matches.
+            List<BraveRel.Model.ProceedsData> models = GetModelList(strWhere);
+            if (models.Count > 0)
+                return models[0];
+            else
+                return null;
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+
+        /// <summary>
+        ///  获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            return dal.GetList(top, fileNames, strWhere, orderBy);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+		public virtual List<BraveRel.Model.ProceedsData> GetModelList()
+		{
+			DataTable ds = dal.GetList("");
+			return DataTableToList(ds);
+		}
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual List<BraveRel.Model.ProceedsData> GetModelList(string strWhere)
+        {
+            DataTable ds = dal.GetList(strWhere);
+            // Only this overload turns a null table into an empty list. The other callers hand the
+            // data layer's result straight to DataTableToList, which would throw on null.
+            if(ds==null)
+            {
+                return new List<BraveRel.Model.ProceedsData>();
+            }
+            return DataTableToList(ds);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual List<BraveRel.Model.ProceedsData> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            // fileNames must include every column that DataTableToList reads, or the row indexer
+            // throws ArgumentException.
+            DataTable ds = dal.GetList(top, fileNames, strWhere, orderBy);
+            return DataTableToList(ds);
+        }
+
+        /// <summary>
+        /// 获得数据列表  （可分页与排序）
+        /// </summary>
+        public virtual List<BraveRel.Model.ProceedsData> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            DataTable ds = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            return DataTableToList(ds);
+        }
+
+        /// <summary>
+        /// 转换成数据列表Model方法
+        /// </summary>
+        public virtual List<BraveRel.Model.ProceedsData> DataTableToList(DataTable dt)
+        {
+            // dt must not be null, because dt.Rows is read without a check. An empty table gives
+            // an empty list.
+            List<BraveRel.Model.ProceedsData> modelList = new List<BraveRel.Model.ProceedsData>();
+            int rowsCount = dt.Rows.Count;
+            if (rowsCount > 0)
+            {
+                BraveRel.Model.ProceedsData model;
+                for (int i = 0; i < rowsCount; i++)
+                {
+                    model = new BraveRel.Model.ProceedsData();
+                    // NULL columns read as an empty string and are skipped, so that property keeps
+                    // its default. A parse failure in any column throws and loses the whole list.
+                    if (dt.Rows[i]["Id"].ToString() != "")
+                    {
+                        model.Id = long.Parse(dt.Rows[i]["Id"].ToString());
+                    }
+                    if (dt.Rows[i]["ProceedsType"].ToString() != "")
+                    {
+                        // int.Parse throws OverflowException above 2147483647, for example on
+                        // 3000000000.
+                        model.ProceedsType = int.Parse(dt.Rows[i]["ProceedsType"].ToString());
+                    }
+                    if (dt.Rows[i]["LogTime"].ToString() != "")
+                    {
+                        // For a DateTime column, the ToString round trip drops fractions of a
+                        // second: 12:30:45.678 comes back as 12:30:45. The same applies to
+                        // CheckTime and CreateTime.
+                        model.LogTime = DateTime.Parse(dt.Rows[i]["LogTime"].ToString());
+                    }
+                    if (dt.Rows[i]["CheckTime"].ToString() != "")
+                    {
+                        model.CheckTime = DateTime.Parse(dt.Rows[i]["CheckTime"].ToString());
+                    }
+                    if (dt.Rows[i]["CreateTime"].ToString() != "")
+                    {
+                        model.CreateTime = DateTime.Parse(dt.Rows[i]["CreateTime"].ToString());
+                    }
+                    if (dt.Rows[i]["State"].ToString() != "")
+                    {
+                        model.State = int.Parse(dt.Rows[i]["State"].ToString());
+                    }
+                    if (dt.Rows[i]["ProceedsInfo"].ToString() != "")
+                    {
+                        model.ProceedsInfo = int.Parse(dt.Rows[i]["ProceedsInfo"].ToString());
+                    }
+                    // Text columns turn NULL into an empty string, so Remark and the other text
+                    // properties are never null.
+                    model.Remark = dt.Rows[i]["Remark"].ToString();
+                    if (dt.Rows[i]["Balance"].ToString() != "")
+                    {
+                        // decimal.Parse reads text written by ToString in the same current
+                        // culture, so the value round-trips as long as the culture does not change
+                        // between the two calls.
+                        model.Balance = decimal.Parse(dt.Rows[i]["Balance"].ToString());
+                    }
+                    if (dt.Rows[i]["Release"].ToString() != "")
+                    {
+                        // Only "1" or "true" in any letter case count as true. A bit column reads
+                        // as "True" and matches after ToLower. Other non-empty values give false.
+                        if ((dt.Rows[i]["Release"].ToString() == "1") || (dt.Rows[i]["Release"].ToString().ToLower() == "true"))
+                        {
+                            model.Release = true;
+                        }
+                        else
+                        {
+                            model.Release = false;
+                        }
+                    }
+                    if (dt.Rows[i]["ManufacturersId"].ToString() != "")
+                    {
+                        // Guid.Parse throws FormatException on non-empty text that is not a GUID.
+                        // The same holds for CreaterId, CheckerId and CustomerId.
+                        model.ManufacturersId = Guid.Parse(dt.Rows[i]["ManufacturersId"].ToString());
+                    }
+                    if (dt.Rows[i]["CreaterId"].ToString() != "")
+                    {
+                        model.CreaterId = Guid.Parse(dt.Rows[i]["CreaterId"].ToString());
+                    }
+                    model.CreaterName = dt.Rows[i]["CreaterName"].ToString();
+                    if (dt.Rows[i]["CheckerId"].ToString() != "")
+                    {
+                        model.CheckerId = Guid.Parse(dt.Rows[i]["CheckerId"].ToString());
+                    }
+                    model.CheckerName = dt.Rows[i]["CheckerName"].ToString();
+                    if (dt.Rows[i]["OrderId"].ToString() != "")
+                    {
+                        model.OrderId = long.Parse(dt.Rows[i]["OrderId"].ToString());
+                    }
+                    model.OrderNo = dt.Rows[i]["OrderNo"].ToString();
+                    if (dt.Rows[i]["CustomerId"].ToString() != "")
+                    {
+                        model.CustomerId = Guid.Parse(dt.Rows[i]["CustomerId"].ToString());
+                    }
+                    if (dt.Rows[i]["BankAccountId"].ToString() != "")
+                    {
+                        model.BankAccountId = long.Parse(dt.Rows[i]["BankAccountId"].ToString());
+                    }
+                    model.PaymentNo = dt.Rows[i]["PaymentNo"].ToString();
+                    if (dt.Rows[i]["Money"].ToString() != "")
+                    {
+                        // Money is parsed like Balance, with the same culture rule.
+                        model.Money = decimal.Parse(dt.Rows[i]["Money"].ToString());
+                    }
+                    if (dt.Rows[i]["PaymentType"].ToString() != "")
+                    {
+                        model.PaymentType = int.Parse(dt.Rows[i]["PaymentType"].ToString());
+                    }
+
+                    // These text columns also turn NULL into an empty string.
+                    model.PointRule = dt.Rows[i]["PointRule"].ToString();
+                    model.Transaction_id = dt.Rows[i]["Transaction_id"].ToString();
+                    model.CancelRemark = dt.Rows[i]["CancelRemark"].ToString();
+
+                    if (dt.Rows[i]["DeliverOrderId"].ToString() != "")
+                    {
+                        model.DeliverOrderId = long.Parse(dt.Rows[i]["DeliverOrderId"].ToString());
+                    }
+
+                    modelList.Add(model);
+                }
+            }
+            return modelList;
+        }
+
+       	/// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetAllList()
+        {
+            return GetList("");
+        }
+
+        /// <summary>
+        /// 获得分页数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        /// <summary>
+        /// 获得分页数据列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out  Counts);
+        }
+
+		#endregion
+   
+        public virtual PageData<BraveRel.Model.ProceedsData> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        {
+            PageData<BraveRel.Model.ProceedsData> result = new PageData<BraveRel.Model.ProceedsData>();
+            int Counts = 0;
+            // RecordCount takes the count the data layer reports, not Items.Count, so the two may
+            // differ.
+            DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            List<BraveRel.Model.ProceedsData> items = DataTableToList(dt);
+            foreach (var item in items)
+            {
+                result.Items.Add(item);
+            }
+            result.RecordCount = Counts;
+            return result;
+        }
+	}
+}

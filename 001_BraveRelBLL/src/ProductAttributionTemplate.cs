@@ -1,0 +1,338 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using BraveRel.DAL;
+using BraveRel.Model;
+using System.Collections.Generic;
+namespace BraveRel.BLL
+{
+	/// <summary>
+	/// 数据访问类:ProductAttributionTemplate
+	/// </summary>
+	public class ProductAttributionTemplate
+	{
+		/// <summary>
+		/// Default DAL instance. The dbName constructor replaces it, which a readonly field allows
+		/// only inside a constructor.
+		/// </summary>
+		private readonly BraveRel.DAL.ProductAttributionTemplate dal=new BraveRel.DAL.ProductAttributionTemplate();
+		public ProductAttributionTemplate()
+		{}
+
+        public ProductAttributionTemplate(string dbName)
+        {
+            // The field initializer has already run by this point, so the default DAL is built and
+            // then dropped for one bound to dbName.
+            dal = new BraveRel.DAL.ProductAttributionTemplate(dbName);
+        }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			return dal.Exists(Id);
+		}
+        /// <summary>
+        /// 是否存在记录
+        /// </summary>
+        public virtual bool Exists(string where)
+        {
+            return dal.Exists(where);
+        }
+
+        /// <summary>
+        /// 保存
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.ProductAttributionTemplate model)
+        {
+            // Uses the same insert-or-update rule as the overload below, with no transaction
+            // passed.
+            return Save(model, null);
+        }
+
+        /// <summary>
+        /// 保存
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.ProductAttributionTemplate model, SqlTransaction tran)
+        {
+            // Id alone picks the branch: an Id that Exists finds is updated, and any other Id is
+            // inserted. Exists takes no transaction argument, so tran reaches only Update or Add.
+            // All three calls are virtual, so a subclass override changes what Save does.
+            if (Exists(model.Id))
+            {
+                //update
+                return Update(model, tran);
+            }
+            else
+            {
+                //add
+                return Add(model, tran);
+            }
+        }
+        
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ProductAttributionTemplate model)
+		{
+			return dal.Add(model);
+		}
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.ProductAttributionTemplate model, SqlTransaction tran)
+        {
+            return dal.Add(model, tran);
+        }
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ProductAttributionTemplate model)
+		{
+			return dal.Update(model);
+		}
+
+        /// <summary>
+        /// 更新一条数据(事务)
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.ProductAttributionTemplate model, SqlTransaction tran)
+        {
+            return dal.Update(model, tran);
+        }
+        /// <summary>
+        /// 更新数据集
+        /// </summary>
+        /// <param name="setAttSql">需要更改的SQL</param>
+        /// <param name="where">更新条件</param>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            // setAttSql and where go to the DAL unchanged; this layer adds no check on either.
+            return dal.Update(setAttSql, where);
+        }
+
+        /// <summary>
+        /// 更新数据集
+        /// </summary>
+        /// <param name="setAttSql">需要更改的SQL</param>
+        /// <param name="where">更新条件</param>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			
+			return dal.Delete(Id);
+		}
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(long Id, SqlTransaction tran)
+        {
+
+            return dal.Delete(Id,tran);
+        }
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			// ids is passed on as one string; this layer neither splits nor checks it.
+			return dal.DeleteList(ids);
+		}
+
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids,SqlTransaction tran)
+        {
+            return dal.DeleteList(ids,tran);
+        }
+        /// <summary>
+        /// 删除一条或多条记录
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            // Unlike Delete and DeleteList, this returns the DAL's int result, not a bool.
+            return dal.DeleteByWhere(where);
+        }
+        
+        /// <summary>
+        /// 删除一条或多条记录
+        /// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where,tran);
+        }
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ProductAttributionTemplate GetModel(long Id)
+		{
+
+			return dal.GetModel(Id);
+		}
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual BraveRel.Model.ProductAttributionTemplate GetModel(string strWhere)
+        {
+            // Loads every matching row and keeps only the first. No orderBy is given, so which row
+            // comes first depends on the order the DAL returns. Returns null when nothing matches.
+            List<BraveRel.Model.ProductAttributionTemplate> list = GetModelList(strWhere);
+            if (list.Count > 0)
+                return list[0];
+            return null;
+        }
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+        /// <summary>
+        /// 获得前N行数据
+        /// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            return dal.GetList(top, fileNames, strWhere, orderBy);
+        }
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+		public virtual List<BraveRel.Model.ProductAttributionTemplate> GetModelList()
+		{
+			DataTable dt = dal.GetList("");
+            return DataTableToList(dt);
+		}
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual List<BraveRel.Model.ProductAttributionTemplate> GetModelList(string strWhere)
+        {
+            DataTable dt = dal.GetList(strWhere);
+            return DataTableToList(dt);
+        }
+        /// <summary>
+        /// 获得前N行数据
+        /// </summary>
+        public virtual List<BraveRel.Model.ProductAttributionTemplate> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+            return DataTableToList(dt);
+        }
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual List<BraveRel.Model.ProductAttributionTemplate> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            DataTable dt = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            return DataTableToList(dt);
+        }
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.ProductAttributionTemplate> DataTableToList(DataTable dt)
+		{
+			List<BraveRel.Model.ProductAttributionTemplate> modelList = new List<BraveRel.Model.ProductAttributionTemplate>();
+			// An empty table gives an empty list, never null; a null dt throws here.
+			int rowsCount = dt.Rows.Count;
+			if (rowsCount > 0)
+			{
+				BraveRel.Model.ProductAttributionTemplate model;
+				for (int n = 0; n < rowsCount; n++)
+				{
+					// A new model is built for each row, so list entries never share an instance.
+					model = new BraveRel.Model.ProductAttributionTemplate();
+					// A DBNull cell becomes "" through ToString, so a blank cell leaves the
+					// property at its default. Text that does not parse makes long.Parse throw and
+					// stops the whole conversion.
+					if(dt.Rows[n]["Id"].ToString()!="")
+					{
+						model.Id=long.Parse(dt.Rows[n]["Id"].ToString());
+					}
+					if(dt.Rows[n]["ManufacturersId"].ToString()!="")
+					{
+						// Guid.Parse throws FormatException on text that is not a GUID.
+						model.ManufacturersId= Guid.Parse(dt.Rows[n]["ManufacturersId"].ToString());
+					}
+					// String columns skip the blank check, so DBNull becomes "" rather than null.
+					model.TemplateName=dt.Rows[n]["TemplateName"].ToString();
+					if(dt.Rows[n]["IsDefault"].ToString()!="")
+					{
+						// "1", or "true" in any case, gives true. Any other non-blank text, e.g.
+						// "0" or "False", gives false.
+						if((dt.Rows[n]["IsDefault"].ToString()=="1")||(dt.Rows[n]["IsDefault"].ToString().ToLower()=="true"))
+						{
+						model.IsDefault=true;
+						}
+						else
+						{
+							model.IsDefault=false;
+						}
+					}
+					if(dt.Rows[n]["SortNumber"].ToString()!="")
+					{
+						model.SortNumber=int.Parse(dt.Rows[n]["SortNumber"].ToString());
+					}
+					modelList.Add(model);
+				}
+			}
+			return modelList;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetAllList()
+		{
+			// Goes through GetList(string) with an empty filter string, so an override of that
+			// method also changes this one.
+			return GetList("");
+		}
+
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere,string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			return dal.GetList(strWhere,orderBy, pageSize, pageIndex,out Counts);
+		}
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere,orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        public virtual PageData<BraveRel.Model.ProductAttributionTemplate> GetPageData(string strWhere,string orderBy, int pageSize, int pageIndex)
+        {
+            PageData<BraveRel.Model.ProductAttributionTemplate> data = new PageData<BraveRel.Model.ProductAttributionTemplate>();
+            // The 0 is always overwritten, because the called method must assign an out argument
+            // before it returns.
+            int Counts = 0;
+            DataTable dt = GetList(strWhere,orderBy, pageSize, pageIndex, out  Counts);
+            foreach (var item in DataTableToList(dt))
+            {
+                data.Items.Add(item);
+            }
+            // RecordCount is the Counts value the DAL reports, not Items.Count, so it can exceed
+            // the number of items in this page.
+            data.RecordCount = Counts;
+            return data;
+        }
+        #endregion  BasicMethod
+	}
+}

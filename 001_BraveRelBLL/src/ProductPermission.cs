@@ -1,0 +1,364 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using BraveRel.IDAL;
+using BraveRel.DAL;
+using System.Collections.Generic;
+using BraveRel.Model;
+namespace BraveRel.BLL
+{
+	/// <summary>
+	/// 表名:ProductPermission
+	/// </summary>
+	public class ProductPermission
+	{
+        private readonly BraveRel.DAL.ProductPermissionDal dal;
+		public ProductPermission()
+		{
+			dal = new BraveRel.DAL.ProductPermissionDal();
+		}
+        public ProductPermission(string dbName)
+		{
+			dal= new BraveRel.DAL.ProductPermissionDal(dbName);
+		}
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(Guid Id)
+		{
+			return dal.Exists(Id);
+		}
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        /// <param name="where">SQL条件语句</param>
+        /// <returns></returns>
+        public virtual bool Exists(string where)
+        {
+            return dal.Exists(where);
+        }
+        /// <summary>
+		/// 保存数据
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.ProductPermission model)
+		{
+            // Passes a null transaction on to the transactional overloads.
+            return Save(model, null);
+		}
+        /// <summary>
+        /// 保存数据
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.ProductPermission model, SqlTransaction tran)
+        {
+            // Chooses Update for an existing Id, otherwise Add. The existence check is made
+            // without tran, while the write uses it.
+            if (Exists(model.Id))
+            {
+                return Update(model, tran);
+            }
+            else
+            {
+                return Add(model, tran);
+            }
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.ProductPermission model)
+		{
+			return dal.Add(model);
+		}
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.ProductPermission model, SqlTransaction tran)
+        {
+            return dal.Add(model, tran);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.ProductPermission model)
+		{
+			return dal.Update(model);
+		}
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.ProductPermission model, SqlTransaction tran)
+        {
+            return dal.Update(model, tran);
+        }
+
+        /// <summary>
+        /// 带where条件更新
+        /// </summary>
+        /// <param name="setAttSql">更新属性SQL</param>
+        /// <param name="where">条件表达式</param>
+        /// <returns></returns>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            // setAttSql and where are raw SQL fragments passed unchanged to the DAL. Callers build
+            // them.
+            return dal.Update(setAttSql, where);
+        }
+
+        /// <summary>
+        /// 带where条件更新
+        /// </summary>
+        /// <param name="setAttSql">更新属性SQL</param>
+        /// <param name="where">条件表达式</param>
+        /// <param name="tran">事务SQL</param>
+        /// <returns></returns>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(Guid Id)
+		{
+			
+			return dal.Delete(Id);
+		}
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(Guid Id, SqlTransaction tran)
+        {
+            return dal.Delete(Id, tran);
+        }
+
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids)
+        {
+            return dal.DeleteList(ids);
+        }
+
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, SqlTransaction tran)
+        {
+            return dal.DeleteList(ids, tran);
+        }
+
+        /// <summary>
+        /// 删除符合条件的数据
+        /// </summary>
+        /// <param name="where"></param>
+        /// <returns></returns>
+        public virtual int DeleteByWhere(string where)
+        {
+            return dal.DeleteByWhere(where);
+        }
+        /// <summary>
+        /// 删除符合条件的数据
+        /// </summary>
+        /// <param name="where"></param>
+        /// <param name="tran"></param>
+        /// <returns></returns>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where, tran);
+        }
+        
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ProductPermission GetModel(Guid Id)
+		{
+			
+			return dal.GetModel(Id);
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ProductPermission GetModel(string strWhere)
+		{
+			// Loads every matching row and keeps the first, in whatever order the DAL returns. No
+			// match gives null.
+			List<BraveRel.Model.ProductPermission> modelList = GetModelList(strWhere);
+			if (modelList.Count > 0)
+			{
+				return modelList[0];
+			}
+			else{
+				return null;
+			}
+		}
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        /// <param name="top">几行</param>
+        /// <param name="fileNames">输出列（例："*"、"ID"、"ID,NAME"）</param>
+        /// <param name="strWhere">查询条件（不含where）</param>
+        /// <param name="orderBy">排序方式</param>
+        /// <returns></returns>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            return dal.GetList(top, fileNames, strWhere, orderBy);
+        }
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.ProductPermission> GetModelList()
+		{
+			DataTable dt = dal.GetList("");
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.ProductPermission> GetModelList(string strWhere)
+		{
+			DataTable dt = dal.GetList(strWhere);
+			return DataTableToList(dt);
+		}
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        /// <param name="top">几行</param>
+        /// <param name="fileNames">输出列（例："*"、"ID"、"ID,NAME"）</param>
+        /// <param name="strWhere">查询条件（不含where）</param>
+        /// <param name="orderBy">排序方式</param>
+        /// <returns></returns>
+        public virtual DataTable GetModelList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            // Unlike the other GetModelList overloads, this returns the raw table, not entities.
+            return dal.GetList(top, fileNames, strWhere, orderBy);
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual List<BraveRel.Model.ProductPermission> GetModelList(string strWhere,string orderBy,int pageSize,int pageIndex, out int Counts)
+		{
+			DataTable dt = dal.GetList(strWhere,orderBy,pageSize,pageIndex,out Counts);
+			return DataTableToList(dt);
+		}
+
+		/// <summary>
+		/// 数据表转换成实体数据集
+		/// </summary>
+		/// <param name="dt"></param>
+		/// <returns></returns>
+		public virtual List<BraveRel.Model.ProductPermission> DataTableToList(DataTable dt)
+		{
+			// dt must not be null. Id, ManufacturersId, CustomerId, AreaId, LevelId, ProductId and
+			// Type must all be columns of dt, since none is guarded, or the row indexer throws.
+			List<BraveRel.Model.ProductPermission> modelList = new List<BraveRel.Model.ProductPermission>();
+			int rowsCount = dt.Rows.Count; 
+			if (rowsCount > 0)
+			{
+				BraveRel.Model.ProductPermission model;
+				for (int n = 0; n < rowsCount; n++)
+				{
+					model = new BraveRel.Model.ProductPermission();
+					// A DBNull cell prints as an empty string, so each of these tests leaves the
+					// property at its default. CustomerId, AreaId, LevelId and ProductId can each
+					// be null independently.
+					if(dt.Rows[n]["Id"].ToString()!="")
+					{
+						// Guid.Parse throws FormatException on text that is not a GUID.
+						model.Id= Guid.Parse(dt.Rows[n]["Id"].ToString());
+					}
+					if(dt.Rows[n]["ManufacturersId"].ToString()!="")
+					{
+						model.ManufacturersId= Guid.Parse(dt.Rows[n]["ManufacturersId"].ToString());
+					}
+                    if (dt.Rows[n]["CustomerId"].ToString() != "")
+                    {
+                        model.CustomerId = Guid.Parse(dt.Rows[n]["CustomerId"].ToString());
+                    }
+					if(dt.Rows[n]["AreaId"].ToString()!="")
+					{
+						model.AreaId=long.Parse(dt.Rows[n]["AreaId"].ToString());
+					}
+					if(dt.Rows[n]["LevelId"].ToString()!="")
+					{
+						model.LevelId=long.Parse(dt.Rows[n]["LevelId"].ToString());
+					}
+					if(dt.Rows[n]["ProductId"].ToString()!="")
+					{
+						model.ProductId=long.Parse(dt.Rows[n]["ProductId"].ToString());
+					}
+					if(dt.Rows[n]["Type"].ToString()!="")
+					{
+						model.Type=int.Parse(dt.Rows[n]["Type"].ToString());
+					}
+					modelList.Add(model);
+				}
+			}
+			return modelList;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetAllList()
+		{
+			// Goes through the virtual GetList, so an override of GetList(string) changes this
+			// too. GetModelList() calls the DAL directly.
+			return GetList("");
+		}
+
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+		}
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+        /// <summary>
+        /// 获取分页数据
+        /// </summary>
+        public virtual PageData<BraveRel.Model.ProductPermission> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        {
+            // ret.Items must already exist after construction, since items are added to it one by
+            // one.
+            PageData<BraveRel.Model.ProductPermission> ret = new PageData<BraveRel.Model.ProductPermission>();
+            int RecordCount = 0;            
+            DataTable table = GetList(strWhere, orderBy, pageSize, pageIndex, out RecordCount);
+            var list = DataTableToList(table);
+            
+
+            foreach (var item in list)
+            {
+                ret.Items.Add(item);
+            }
+
+            // RecordCount is the total number of matching rows reported by the DAL, not the count
+            // on this page.
+            ret.RecordCount = RecordCount;
+
+            return ret;         
+        }
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,367 @@
+using BraveRel.Model;
+using System;
+using System.Data;
+using System.Collections.Generic;
+using BraveRel.DAL;
+namespace BraveRel.BLL
+{
+	/// <summary>
+	/// ReturnBillDetail
+	/// </summary>
+    public class ReturnBillDetail
+	{
+        private readonly BraveRel.DAL.ReturnBillDetail dal;
+		public ReturnBillDetail()
+		{
+            this.dal = new BraveRel.DAL.ReturnBillDetail();
+		}
+        public ReturnBillDetail(string dbName)
+        {
+            this.dal = new BraveRel.DAL.ReturnBillDetail(dbName);
+        }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(Guid Id)
+		{
+			return dal.Exists(Id);
+		}
+
+        /// <summary>
+        /// 是否存在该记录 根据条件
+        /// </summary>
+        public virtual bool Exists(string where)
+        {
+            return dal.Exists(where);
+        }
+
+		/// <summary>
+		/// 增加或修改一条数据
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.ReturnBillDetail model)
+		{
+			return Save(model, null);
+		}
+
+		/// <summary>
+		/// 增加或修改一条数据
+		/// </summary>
+        public virtual bool Save(BraveRel.Model.ReturnBillDetail model, System.Data.SqlClient.SqlTransaction tran)
+		{
+			if (Exists(model.Id))
+			{
+				return Update(model, tran);
+			}
+			else
+			{
+				return Add(model, tran);
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ReturnBillDetail model)
+		{
+			return dal.Add(model);
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+        public virtual bool Add(BraveRel.Model.ReturnBillDetail model, System.Data.SqlClient.SqlTransaction tran)
+		{
+			return dal.Add(model, tran);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ReturnBillDetail model)
+		{
+			return dal.Update(model);
+		}
+	    /// <summary>
+	    /// 更新一条数据
+	    /// </summary>
+        public virtual bool Update(BraveRel.Model.ReturnBillDetail model, System.Data.SqlClient.SqlTransaction tran)
+	    {
+	        return dal.Update(model, tran);
+	    }
+		/// <summary>
+		/// 更新一条数据 根据SQL语句更新
+		/// </summary>
+        public virtual bool Update(string setAttSql, string where)
+		{
+            return dal.Update(setAttSql, where);
+        }
+
+        /// <summary>
+        /// 更新一条数据 根据SQL语句更新
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(Guid Id)
+		{
+			
+			return dal.Delete(Id);
+		}
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(Guid Id, System.Data.SqlClient.SqlTransaction tran)
+        {
+
+            return dal.Delete(Id, tran);
+        }
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return dal.DeleteList(ids );
+		}
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.DeleteList(ids, tran);
+        }
+
+        /// <summary>
+        /// 根据条件进行删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return dal.DeleteByWhere(where);
+        }
+
+        /// <summary>
+        /// 根据条件进行删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where, tran);
+        }
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ReturnBillDetail GetModel(Guid Id)
+		{
+			
+			return dal.GetModel(Id);
+		}
+        /// <summary>
+        /// 得到一个对象实体，根据条件
+        /// </summary>
+        public virtual BraveRel.Model.ReturnBillDetail GetModel(string strWhere)
+        {
+            List<BraveRel.Model.ReturnBillDetail> modelList = GetModelList(strWhere);
+            if (modelList.Count > 0)
+            {
+                return modelList[0];
+            }
+            else
+            {
+                return null;
+            }
+        }
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+        }
+      
+          /// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top,  string fileNames,string strWhere,string orderBy)
+        {
+            return dal.GetList(top, fileNames, strWhere, orderBy);
+		}
+       /// <summary>
+		/// 获得数据列表
+        /// </summary>
+        public virtual List<BraveRel.Model.ReturnBillDetail> GetModelList()
+       {
+           DataTable dt = dal.GetList("");
+           return DataTableToList(dt);
+       }
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+        public virtual List<BraveRel.Model.ReturnBillDetail> GetModelList(string strWhere)
+        {
+			DataTable dt=dal.GetList(strWhere);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+        public virtual List<BraveRel.Model.ReturnBillDetail> GetModelList(int top,  string fileNames,string strWhere,string orderBy)
+        {
+			DataTable dt=dal.GetList(top,fileNames,strWhere,orderBy);
+            return DataTableToList(dt);
+		}
+        /// <summary>
+        /// 按搜索条件和分页获取数据列表
+        /// </summary>
+        /// <param name="strWhere">查询条件如:" 字段1= xx "（不要带where）</param>
+        /// <param name="orderBy">排序规则:如 " 字段1 asc,字段2 desc"</param>
+        /// <param name="pageSize">页大小:指示每页的记录数</param>
+        /// <param name="pageIndex">页索引:指示当前要显示第几页</param>
+        /// <param name="Counts">返回记录总数</param>
+        public virtual List<BraveRel.Model.ReturnBillDetail> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            DataTable dt = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            return DataTableToList(dt);
+        }
+		/// <summary>
+		/// 将实体转成列表,里面已经包含了DataTable中的数据
+		/// </summary>
+		/// <param name="dt">数据表</param>
+		/// <returns>实体列表</returns>
+        public virtual List<BraveRel.Model.ReturnBillDetail> DataTableToList(DataTable dt)
+		{
+            List<BraveRel.Model.ReturnBillDetail> modelList = new List<BraveRel.Model.ReturnBillDetail>();
+			int rowsCount = dt.Rows.Count;
+			if (rowsCount > 0)
+			{
+			    foreach(DataRow drRow in dt.Rows)
+			    {
+			        var model = new BraveRel.Model.ReturnBillDetail();
+			        if (drRow["Id"].ToString() != "")
+			        {
+			            model.Id = Guid.Parse(drRow["Id"].ToString());
+			        }
+			        if (drRow["ReturnBillId"].ToString() != "")
+			        {
+			            model.ReturnBillId = long.Parse(drRow["ReturnBillId"].ToString());
+			        }
+			        if (drRow["RelevanceOutPutId"].ToString() != "")
+			        {
+			            model.RelevanceOutPutId = long.Parse(drRow["RelevanceOutPutId"].ToString());
+			        }
+			        if (drRow["ProductId"].ToString() != "")
+			        {
+			            model.ProductId = long.Parse(drRow["ProductId"].ToString());
+			        }
+			        if (drRow["InStockId"].ToString() != "")
+			        {
+			            model.InStockId = Guid.Parse(drRow["InStockId"].ToString());
+			        }
+			        if (drRow["InStockRoomId"].ToString() != "")
+			        {
+			            model.InStockRoomId = Guid.Parse(drRow["InStockRoomId"].ToString());
+			        }
+			        if (drRow["OutStockId"].ToString() != "")
+			        {
+			            model.OutStockId = Guid.Parse(drRow["OutStockId"].ToString());
+			        }
+			        if (drRow["OutStockRoomId"].ToString() != "")
+			        {
+			            model.OutStockRoomId = Guid.Parse(drRow["OutStockRoomId"].ToString());
+			        }
+			        if (drRow["Qty"].ToString() != "")
+			        {
+			            model.Qty = decimal.Parse(drRow["Qty"].ToString());
+			        }
+			        if (drRow["Conversion"].ToString() != "")
+			        {
+			            model.Conversion = decimal.Parse(drRow["Conversion"].ToString());
+			        }
+			        if (drRow["UnitPrice"].ToString() != "")
+			        {
+			            model.UnitPrice = decimal.Parse(drRow["UnitPrice"].ToString());
+			        }
+			        if (drRow["BaseUnitId"].ToString() != "")
+			        {
+			            model.BaseUnitId = long.Parse(drRow["BaseUnitId"].ToString());
+			        }
+			        model.BaseUnitName = drRow["BaseUnitName"].ToString();
+			        if (drRow["ApprovedPrice"].ToString() != "")
+			        {
+			            model.ApprovedPrice = decimal.Parse(drRow["ApprovedPrice"].ToString());
+			        }
+			        model.Description = drRow["Description"].ToString();
+			        if (drRow["Sort"].ToString() != "")
+			        {
+			            model.Sort = int.Parse(drRow["Sort"].ToString());
+			        }
+			        if (drRow["DataState"].ToString() != "")
+			        {
+			            model.DataState = int.Parse(drRow["DataState"].ToString());
+			        }
+			        modelList.Add(model);
+			    }
+			}
+			return modelList;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetAllList()
+		{
+			return GetList("");
+		}
+
+		#endregion  BasicMethod
+		#region  ExtensionMethod
+        /// <summary>
+        /// 按搜索条件和分页获取数据列表
+        /// </summary>
+        /// <param name="strWhere">查询条件如:" 字段1= xx "（不要带where）</param>
+        /// <param name="orderBy">排序规则:如 " 字段1 asc,字段2 desc"</param>
+        /// <param name="pageSize">页大小:指示每页的记录数</param>
+        /// <param name="pageIndex">页索引:指示当前要显示第几页</param>
+        /// <param name="Counts">返回记录总数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        /// <summary>
+        /// 按搜索条件和分页获取数据列表
+        /// </summary>
+        /// <param name="fldName">要返回的字段名、空字符串为所有</param>
+        /// <param name="strWhere">查询条件如:" 字段1= xx "（不要带where）</param>
+        /// <param name="orderBy">排序规则:如 " 字段1 asc,字段2 desc"</param>
+        /// <param name="pageSize">页大小:指示每页的记录数</param>
+        /// <param name="pageIndex">页索引:指示当前要显示第几页</param>
+        /// <param name="Counts">返回记录总数</param>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        /// <summary>
+        /// 获得分页数据列表
+        /// </summary>
+        public virtual PageData<BraveRel.Model.ReturnBillDetail> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        {
+            PageData<BraveRel.Model.ReturnBillDetail> pageData = new PageData<Model.ReturnBillDetail>();
+            int Counts = 0;
+            var dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            List<BraveRel.Model.ReturnBillDetail> items = DataTableToList(dt);
+            foreach(var item in items)
+            {
+                pageData.Items.Add(item);
+            }
+            pageData.RecordCount = Counts;
+            return pageData;
+        }
+		#endregion  ExtensionMethod
+	}
+}

@@ -1,0 +1,327 @@
+using System;
+using BraveRel.DAL;
+using System.Data;
+using System.Collections.Generic;
+namespace BraveRel.BLL{
+	/// <summary>
+	/// 店铺产品说明标签 业务逻辑类
+	/// </summary>
+	public class ShopLabel
+	{
+		/// <summary>
+		/// Set once in a constructor; every method below goes through this one data-layer instance.
+		/// </summary>
+		private readonly BraveRel.DAL.ShopLabel dal;
+		/// <summary>
+		/// 数据层实例化
+		/// </summary>
+		public ShopLabel()
+		{
+			dal=new BraveRel.DAL.ShopLabel();
+		}
+        /// <summary>
+        /// 数据层实例化
+        /// </summary>
+        public ShopLabel(string dbName)
+        {
+            dal=new BraveRel.DAL.ShopLabel(dbName);
+        }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在Id
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			return dal.Exists(Id);
+		}
+		/// <summary>
+		/// 是否存在此条件数据
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			return dal.Exists(where);
+		}
+		/// <summary>
+		/// 存在更新不存在添加一条记录
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.ShopLabel model)
+		{
+			// Passes a null transaction, so the write goes through the transaction-taking Add or
+			// Update overload with tran null.
+			return Save(model,null);
+		}
+		/// <summary>
+		/// 存在更新不存在添加一条记录
+		/// </summary>
+		public virtual bool Save(BraveRel.Model.ShopLabel model, System.Data.SqlClient.SqlTransaction tran)
+		{
+			// Upsert by Id. The existence check takes no transaction, so only the Update or Add
+			// below receives tran. Overriding the virtual Exists, Update or Add changes what Save
+			// does.
+			if (Exists(model.Id))
+			{
+				return Update(model, tran);
+			}
+			else
+			{
+				return Add(model, tran);
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ShopLabel model)
+		{
+			return dal.Add(model);
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ShopLabel model, System.Data.SqlClient.SqlTransaction tran)
+		{
+			return dal.Add(model, tran);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ShopLabel model)
+		{
+			return dal.Update(model);
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ShopLabel model, System.Data.SqlClient.SqlTransaction tran)
+		{
+			return dal.Update(model, tran);
+		}
+                
+        /// <summary>
+        /// 根据条件更新
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            return dal.Update(setAttSql, where);
+        }
+
+        /// <summary>
+        /// 根据条件更新
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return dal.Delete(Id);
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, System.Data.SqlClient.SqlTransaction tran)
+		{
+			return dal.Delete(Id, tran);
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return dal.DeleteList(ids);
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+        public virtual bool DeleteList(string ids, System.Data.SqlClient.SqlTransaction tran)
+		{
+			return dal.DeleteList(ids, tran);
+		}
+
+        /// <summary>
+        /// 删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return dal.DeleteByWhere(where);
+        }
+        /// <summary>
+        /// 删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where, tran);
+        }
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ShopLabel GetModel(long Id)
+		{
+			return dal.GetModel(Id);
+		}
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+		public virtual BraveRel.Model.ShopLabel GetModel(string strWhere)
+		{
+			// Returns the first row of the match list, or null when none match. With no orderBy,
+			// the data layer's query decides which row is first.
+			List<Model.ShopLabel> ls = GetModelList(strWhere);
+			if (ls.Count>0)
+			{
+				return ls[0];
+			}
+            return null;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			return dal.GetList(strWhere);
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			return dal.GetList(top, fileNames, strWhere, orderBy);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.ShopLabel> GetModelList()
+		{
+			DataTable dt = dal.GetList("");
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.ShopLabel> GetModelList(string strWhere)
+		{
+			DataTable dt = dal.GetList(strWhere);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual List<BraveRel.Model.ShopLabel> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			// fileNames must list every column DataTableToList reads, or the row indexer throws
+			// ArgumentException.
+			DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+			return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual List<BraveRel.Model.ShopLabel> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			DataTable dt = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+			return DataTableToList(dt);
+		}
+        /// <summary>
+		/// 将对象转换为实体
+		/// </summary>
+		public virtual List<BraveRel.Model.ShopLabel> DataTableToList(DataTable dt)
+		{
+			List<BraveRel.Model.ShopLabel> modelList = new List<BraveRel.Model.ShopLabel>();
+			int rowsCount = dt.Rows.Count;
+			if (rowsCount > 0)
+			{
+				BraveRel.Model.ShopLabel model;
+				for (int n = 0; n < rowsCount; n++)
+				{
+					model = new BraveRel.Model.ShopLabel();
+					// DBNull converts to an empty string, so a null column leaves the model
+					// property unset. Non-numeric text throws FormatException; an out-of-range
+					// value throws OverflowException.
+					if (dt.Rows[n]["Id"].ToString() != "")
+					{
+						model.Id = long.Parse(dt.Rows[n]["Id"].ToString());
+					}
+					if (dt.Rows[n]["ManufacturersId"].ToString()!="")
+					{
+						model.ManufacturersId = Guid.Parse(dt.Rows[n]["ManufacturersId"].ToString());
+					}
+					model.Name= dt.Rows[n]["Name"].ToString();
+					// LabelColor and LabelOpacity are copied as text with no format check; a
+					// DBNull becomes an empty string.
+					model.LabelColor= dt.Rows[n]["LabelColor"].ToString();
+					model.LabelOpacity= dt.Rows[n]["LabelOpacity"].ToString();
+					if (dt.Rows[n]["OrderIndex"].ToString()!="")
+					{
+						// Parsed as int, so a stored value beyond the int range throws
+						// OverflowException.
+						model.OrderIndex=int.Parse(dt.Rows[n]["OrderIndex"].ToString());
+					}
+					if (dt.Rows[n]["Release"].ToString()!="")
+					{
+						// Only "1" or "true" in any letter case map to true; any other non-empty
+						// value, such as "0" or "False", maps to false. A DBNull leaves Release
+						// unset.
+						if((dt.Rows[n]["Release"].ToString()=="1")||(dt.Rows[n]["Release"].ToString().ToLower()=="true"))
+						{
+							model.Release=true;
+						}
+						else
+						{
+							model.Release=false;
+						}
+					}
+					modelList.Add(model);
+				}
+			}
+			return modelList;
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetAllList()
+		{
+			return GetList("");
+		}
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+        #endregion
+
+        /// <summary>
+        /// 分页获取分页数据
+        /// </summary>
+        public virtual BraveRel.Model.PageData<BraveRel.Model.ShopLabel> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        {
+            BraveRel.Model.PageData<BraveRel.Model.ShopLabel> page = new BraveRel.Model.PageData<BraveRel.Model.ShopLabel>();
+            int Counts;
+            // RecordCount is taken from Counts as the data layer reports it; it is not derived
+            // from the items added here.
+            DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            var list = DataTableToList(dt);
+            foreach (var item in list)
+            {
+                page.Items.Add(item);
+            }
+            page.RecordCount = Counts;
+            return page;
+        }
+	}
+}

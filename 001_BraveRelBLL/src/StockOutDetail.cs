@@ -1,0 +1,262 @@
+using System;
+using System.Data;
+using System.Collections.Generic;
+using BraveRel.DAL;
+using BraveRel.Model;
+namespace BraveRel.BLL {
+	/// <summary>
+	/// 业务逻辑类StockOutDetail 的摘要说明。
+	/// </summary>
+	public class StockOutDetail
+	{
+		/// <summary>
+		/// Every member forwards to this data-layer object, which is created once per instance. The
+		/// class adds the insert-or-update choice in Save, a pass-through for raw SQL text, and the
+		/// conversion from rows to outbound detail models.
+		/// </summary>
+		private readonly BraveRel.DAL.StockOutDetail dal;
+		public StockOutDetail()
+		{
+            dal = new BraveRel.DAL.StockOutDetail();
+		}
+        public StockOutDetail(string dbName) {
+            dal = new BraveRel.DAL.StockOutDetail(dbName);
+        }
+
+		/// <summary>
+        /// 是否已存在该记录
+		/// </summary>
+        public virtual bool Exists(System.Guid Id)
+		{
+			return dal.Exists(Id);
+		}
+        public virtual bool Exists(string where) {
+            return dal.Exists(where);
+        }
+
+        public virtual bool Save(BraveRel.Model.StockOutDetail model) {
+            // Passes null as the transaction to the two-argument overload.
+            return Save(model, null);
+        }
+
+        /// <summary>
+        /// Calls Update when a row with model.Id already exists and Add otherwise, and returns that
+        /// call's result. The existence check runs without tran; only the chosen write receives it.
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.StockOutDetail model, System.Data.SqlClient.SqlTransaction tran) {
+            if (Exists(model.Id)) {
+                return Update(model, tran);
+            } else {
+                return Add(model, tran);
+            }
+        }
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+        public virtual bool Add(BraveRel.Model.StockOutDetail model)
+		{
+			return dal.Add(model);
+		}
+        public virtual bool Add(BraveRel.Model.StockOutDetail model, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Add(model,tran);
+        }
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+        public virtual bool Update(BraveRel.Model.StockOutDetail model)
+		{
+			return dal.Update(model);
+		}
+
+        public virtual bool Update(BraveRel.Model.StockOutDetail model, System.Data.SqlClient.SqlTransaction tran) {
+            return dal.Update(model, tran);
+        }
+
+        public virtual bool Update(string setAttSql, string where) {
+            return dal.Update(setAttSql, where);
+        }
+        public virtual bool Update(string setAttSql, string where, System.Data.SqlClient.SqlTransaction tran) {
+            return dal.Update(setAttSql, where, tran);
+        }
+        /// <summary>
+        /// Hands the SQL text to the data layer unchanged and returns its result. This overload
+        /// takes no transaction.
+        /// </summary>
+        public virtual bool RunExecuteSql(string sql)
+        {
+            return dal.RunExecuteSql(sql);
+        }
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+        public virtual bool Delete(System.Guid Id)
+		{
+			
+			return dal.Delete(Id);
+		}
+        public virtual bool Delete(System.Guid Id, System.Data.SqlClient.SqlTransaction tran)
+        {
+
+            return dal.Delete(Id,tran);
+        }
+
+        public virtual bool DeleteList(string ids) {
+            return dal.DeleteList(ids);
+        }
+        public virtual bool DeleteList(string ids, System.Data.SqlClient.SqlTransaction tran) {
+            return dal.DeleteList(ids, tran);
+        }
+        public virtual int DeleteByWhere(string where) {
+            return dal.DeleteByWhere(where);
+        }
+
+        public virtual int DeleteByWhere(string where, System.Data.SqlClient.SqlTransaction tran) {
+            return dal.DeleteByWhere(where,tran);
+        }
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+        public virtual BraveRel.Model.StockOutDetail GetModel(System.Guid Id)
+		{
+			
+			return dal.GetModel(Id);
+		}
+        /// <summary>
+        /// Loads all rows matching strWhere and returns the first in data-layer order, since no
+        /// ordering is given. Returns null when none match.
+        /// </summary>
+        public virtual BraveRel.Model.StockOutDetail GetModel(string strWhere) {
+            List<BraveRel.Model.StockOutDetail> ls = this.GetModelList(strWhere);
+            if (ls.Count <= 0)
+                return null;
+            else
+                return ls[0];
+        }
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+        public virtual DataTable GetList(string strWhere) {
+			return dal.GetList(strWhere);
+		}
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy) {
+			return dal.GetList(top,fileNames,strWhere,orderBy);
+		}
+        public virtual List<BraveRel.Model.StockOutDetail> GetModelList() {
+            DataTable dt = dal.GetList("");
+			return DataTableToList(dt);
+		}
+        public virtual List<BraveRel.Model.StockOutDetail> GetModelList(string strWhere) {
+			DataTable dt = dal.GetList(strWhere);
+            return DataTableToList(dt);
+		}
+        public virtual List<BraveRel.Model.StockOutDetail> GetModelList(int top, string fileNames, string strWhere, string orderBy) {
+			DataTable dt = dal.GetList(top,fileNames,strWhere,orderBy);
+            return DataTableToList(dt);
+		}
+        public virtual List<BraveRel.Model.StockOutDetail> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex,out int Counts) 
+		{
+			DataTable dt = dal.GetList(strWhere,orderBy,pageSize,pageIndex,out Counts);
+            return DataTableToList(dt);
+		}
+		/// <summary>
+		/// 将DataTable转换成List集合
+		/// </summary>
+        public virtual List<BraveRel.Model.StockOutDetail> DataTableToList(DataTable dt) {
+            // dt must not be null. Every column read below, except StockInDetailId, must be
+            // present, because a missing column name throws ArgumentException.
+            List<BraveRel.Model.StockOutDetail> modelList = new List<BraveRel.Model.StockOutDetail>();
+		   int rowsCount = dt.Rows.Count;
+		   if(rowsCount>0)
+		   {
+               BraveRel.Model.StockOutDetail model;
+				for (int n=0;n<rowsCount;n++)
+				{
+					model=new BraveRel.Model.StockOutDetail();
+					// A database NULL becomes "" through ToString, so NULL columns are skipped and
+					// the property keeps its default. A malformed non-empty value makes the Parse
+					// call throw and stops the whole list.
+					if(dt.Rows[n]["Id"].ToString()!="")
+					{
+						model.Id= Guid.Parse(dt.Rows[n]["Id"].ToString());
+					}
+					if(dt.Rows[n]["BillId"].ToString()!="")
+					{
+						model.BillId= Guid.Parse(dt.Rows[n]["BillId"].ToString());
+					}
+					if(dt.Rows[n]["RowNo"].ToString()!="")
+					{
+						model.RowNo=int.Parse(dt.Rows[n]["RowNo"].ToString());
+					}
+					if(dt.Rows[n]["RoomId"].ToString()!="")
+					{
+						model.RoomId= Guid.Parse(dt.Rows[n]["RoomId"].ToString());
+					}
+					if(dt.Rows[n]["ProductId"].ToString()!="")
+					{
+						model.ProductId=long.Parse(dt.Rows[n]["ProductId"].ToString());
+					}
+					// ToString and decimal.Parse both use the current culture, so the decimal
+					// separator matches. Qty and Price are only copied; nothing is multiplied or
+					// checked here.
+					if(dt.Rows[n]["Qty"].ToString()!="")
+					{
+						model.Qty=decimal.Parse(dt.Rows[n]["Qty"].ToString());
+					}
+					if(dt.Rows[n]["Price"].ToString()!="")
+					{
+						model.Price=decimal.Parse(dt.Rows[n]["Price"].ToString());
+					}
+					model.Remark= dt.Rows[n]["Remark"].ToString();
+                    // StockInDetailId is the only optional column. Tables without it still
+                    // convert, and the property keeps its default, while every other column is
+                    // required.
+                    if (dt.Columns.Contains("StockInDetailId"))
+                    {
+                        if (dt.Rows[n]["StockInDetailId"].ToString() != "")
+                        {
+                            model.StockInDetailId = Guid.Parse(dt.Rows[n]["StockInDetailId"].ToString());
+                        }
+                    }
+					modelList.Add(model);
+				}
+		   }
+		   return modelList;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+        public virtual DataTable GetAllList() {
+			return GetList("");
+		}
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts) 
+        {
+			return dal.GetList( strWhere,  orderBy,  pageSize,  pageIndex, out Counts);
+		}
+
+        public virtual DataTable GetList(string fldName,string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts) 
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+
+        public virtual PageData<BraveRel.Model.StockOutDetail> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex) {
+            PageData<BraveRel.Model.StockOutDetail> pageData = new PageData<BraveRel.Model.StockOutDetail>();
+            int Counts = 0;
+            // Counts receives the total number of matching rows, not this page's count. For
+            // example, 45 matches at pageSize 20 spans 3 pages.
+            DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            List<BraveRel.Model.StockOutDetail> ls = DataTableToList(dt);
+            // Copies each item into the Items list that pageData already holds.
+            foreach (BraveRel.Model.StockOutDetail item in ls) {
+                pageData.Items.Add(item);
+            }
+            pageData.RecordCount = Counts;
+
+            return pageData;
+        }
+
+	}
+}

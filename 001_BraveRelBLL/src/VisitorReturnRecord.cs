@@ -1,0 +1,316 @@
+using System;
+using System.Data;
+using System.Collections.Generic;
+using BraveRel.Model;
+namespace BraveRel.BLL
+{
+    /// <summary>
+    /// 回访记录表//VistorReturnRecord
+    /// </summary>		
+    public class VisitorReturnRecord
+    {
+        private readonly BraveRel.DAL.VisitorReturnRecord dal;
+        public VisitorReturnRecord()
+        { dal = new BraveRel.DAL.VisitorReturnRecord(); }
+        /// <summary>
+        /// The data layer is built once for the given database name and kept for the object's life.
+        /// </summary>
+        public VisitorReturnRecord(string dbName)
+        { dal = new BraveRel.DAL.VisitorReturnRecord(dbName); }
+
+        #region  BasicMethod
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public virtual bool Exists(long Id)
+        {
+            return dal.Exists(Id);
+        }
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public virtual bool Exists(string where)
+        {
+            return dal.Exists(where);
+        }
+        /// <summary>
+        /// 增加或更新一条数据
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.VisitorReturnRecord model)
+        {
+            // Same insert-or-update rule as the overload below, with a null transaction.
+            return Save(model, null);
+        }
+        /// <summary>
+        /// 增加或更新一条数据
+        /// </summary>
+        public virtual bool Save(BraveRel.Model.VisitorReturnRecord model, System.Data.SqlClient.SqlTransaction tran)
+        {
+            // Update or insert is chosen by whether a row with model.Id exists. Exists, Update and
+            // Add are virtual, so overriding any of them changes what Save does.
+            if (Exists(model.Id))
+            {
+                return Update(model, tran);
+            }
+            else
+            {
+                return Add(model, tran);
+            }
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.VisitorReturnRecord model)
+        {
+            return dal.Add(model);
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.VisitorReturnRecord model, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Add(model, tran);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.VisitorReturnRecord model)
+        {
+            return dal.Update(model);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.VisitorReturnRecord model, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Update(model, tran);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            // setAttSql and where reach the data layer as given; nothing here checks or changes
+            // them.
+            return dal.Update(setAttSql, where);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Update(setAttSql, where, tran);
+        }
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(long Id)
+        {
+            return dal.Delete(Id);
+        }
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(long Id, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.Delete(Id, tran);
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids)
+        {
+            // ids reaches the data layer as one string, unchanged.
+            return dal.DeleteList(ids);
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.DeleteList(ids, tran);
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return dal.DeleteByWhere(where);
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where, System.Data.SqlClient.SqlTransaction tran)
+        {
+            return dal.DeleteByWhere(where, tran);
+        }
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public virtual BraveRel.Model.VisitorReturnRecord GetModel(long Id)
+        {
+
+            return dal.GetModel(Id);
+        }
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public virtual BraveRel.Model.VisitorReturnRecord GetModel(string strWhere)
+        {
+            // Loads every matching row and keeps the first. No match returns null.
+            List<BraveRel.Model.VisitorReturnRecord> list = this.GetModelList(strWhere);
+            if (list.Count > 0)
+            {
+                return list[0];
+            }
+            else
+            {
+                return null;
+            }
+
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere)
+        {
+            return dal.GetList(strWhere);
+        }
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            return dal.GetList(top, fileNames, strWhere, orderBy);
+        }
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        /// <returns></returns>
+        public virtual List<BraveRel.Model.VisitorReturnRecord> GetModelList()
+        {
+            DataTable dt = dal.GetList("");
+            return DataTableToList(dt);
+        }
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        /// <param name="strWhere">条件</param>
+        /// <returns></returns>
+        public virtual List<BraveRel.Model.VisitorReturnRecord> GetModelList(string strWhere)
+        {
+            DataTable dt = dal.GetList(strWhere);
+            return DataTableToList(dt);
+        }
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        /// <returns></returns>
+        public virtual List<BraveRel.Model.VisitorReturnRecord> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            // DataTableToList reads every column by name, so fileNames must include all of them or
+            // the row indexer throws.
+            DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+            return DataTableToList(dt);
+        }
+        public virtual List<BraveRel.Model.VisitorReturnRecord> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            // Counts is passed back unchanged from the paged query. The list holds only the rows
+            // it returns.
+            DataTable dt = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            return DataTableToList(dt);
+        }
+        /// <summary>
+        /// 将DataTable转为泛型集合
+        /// </summary>
+        /// <param name="dt">数据表</param>
+        /// <returns></returns>
+        public virtual List<BraveRel.Model.VisitorReturnRecord> DataTableToList(DataTable dt)
+        {
+            List<BraveRel.Model.VisitorReturnRecord> modelList = new List<BraveRel.Model.VisitorReturnRecord>();
+            // The table is read directly, so dt must not be null. A table with no rows yields an
+            // empty list.
+            int rowsCount = dt.Rows.Count;
+            if (rowsCount > 0)
+            {
+                BraveRel.Model.VisitorReturnRecord model;
+                for (int n = 0; n < rowsCount; n++)
+                {
+                    model = new BraveRel.Model.VisitorReturnRecord();
+                    // An empty cell, which is what a NULL gives under ToString, leaves the
+                    // property at its default. Other text must parse as the target type, or the
+                    // Parse call throws and the whole conversion fails.
+                    if (dt.Rows[n]["Id"].ToString() != "")
+                    {
+                        model.Id = long.Parse(dt.Rows[n]["Id"].ToString());
+                    }
+                    if (dt.Rows[n]["ManufacturersId"].ToString() != "")
+                    {
+                        model.ManufacturersId = Guid.Parse(dt.Rows[n]["ManufacturersId"].ToString());
+                    }
+                    if (dt.Rows[n]["CustomerId"].ToString() != "")
+                    {
+                        model.CustomerId = Guid.Parse(dt.Rows[n]["CustomerId"].ToString());
+                    }
+                    if (dt.Rows[n]["ProductId"].ToString() != "")
+                    {
+                        // ProductId is parsed as long, like Id.
+                        model.ProductId = long.Parse(dt.Rows[n]["ProductId"].ToString());
+                    }
+                    if (dt.Rows[n]["CreateTime"].ToString() != "")
+                    {
+                        // CreateTime is turned to text and parsed back, both under the current
+                        // culture.
+                        model.CreateTime = DateTime.Parse(dt.Rows[n]["CreateTime"].ToString());
+                    }
+
+                    modelList.Add(model);
+                }
+            }
+            return modelList;
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetAllList()
+        {
+            // Goes through the virtual GetList(string), so an override of it also changes this
+            // result.
+            return GetList("");
+        }
+
+        /// <summary>
+        /// 获得查询分页数据
+        /// </summary>
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+        /// <summary>
+        /// 获得查询分页数据
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+        }
+        public virtual PageData<BraveRel.Model.VisitorReturnRecord> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        {
+            PageData<BraveRel.Model.VisitorReturnRecord> repo = new PageData<BraveRel.Model.VisitorReturnRecord>();
+            int Counts = 0;
+            DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            // Conversion goes through the virtual DataTableToList, so an override applies here
+            // too.
+            foreach (BraveRel.Model.VisitorReturnRecord templet in DataTableToList(dt))
+            {
+                repo.Items.Add(templet);
+            }
+            // RecordCount comes from Counts as the paged query reports it, not from Items.Count,
+            // so the two can differ.
+            repo.RecordCount = Counts;
+            return repo;
+        }
+        #endregion  BasicMethod
+    }
+}

@@ -1,0 +1,323 @@
+using System;
+using System.Data;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using BraveRel.Model; 
+namespace BraveRel.BLL
+{
+	/// <summary>
+	///  业务逻辑类YilianyunAuthorized 的摘要说明。
+	/// </summary>
+	public class YilianyunAuthorized
+	{
+		/// <summary>
+		/// Each method passes straight to this data-access object. With only a parameterless
+		/// constructor, this class always uses the default DAL.
+		/// </summary>
+		private readonly BraveRel.DAL.YilianyunAuthorized dal=new BraveRel.DAL.YilianyunAuthorized();
+		public YilianyunAuthorized()
+		{}
+		#region  基本方法
+
+
+	public virtual bool Exists(long Id)
+	{
+		return dal.Exists(Id);
+	}
+
+
+    public virtual bool Exists(string where)
+        {
+            return dal.Exists(where);
+        }
+
+	    /// <summary>
+	    /// 保存数据，存在则更新，不存在则插入一条记录
+	    /// </summary>
+        public virtual bool Save(BraveRel.Model.YilianyunAuthorized model)
+	    {
+		    // Passes a null transaction to the overload below.
+		    return Save(model,null);
+	    }
+
+    /// <summary>
+    /// 保存数据，存在则更新，不存在则插入一条记录
+    /// </summary>
+        public virtual bool Save(BraveRel.Model.YilianyunAuthorized model,SqlTransaction tran)
+    {
+	    // Exists is called without tran; only the Update or Add receives it. An Id matching no
+	    // row, default included, leads to an insert.
+	    if (Exists(model.Id))
+	    {
+		    return Update(model, tran);
+	    }
+	    else
+	    {
+		    return Add(model, tran);
+	    }
+    }
+
+    		
+	/// <summary>
+	/// 增加一条数据
+	/// </summary>
+	public virtual bool Add(BraveRel.Model.YilianyunAuthorized model)
+	{
+		return dal.Add(model);
+	}
+
+	/// <summary>
+	/// 增加一条数据
+	/// </summary>
+	public virtual bool Add(BraveRel.Model.YilianyunAuthorized model,SqlTransaction tran)
+	{
+		return dal.Add(model,tran);
+	}
+
+	/// <summary>
+	/// 更新一条数据
+	/// </summary>
+	public virtual bool Update(BraveRel.Model.YilianyunAuthorized model)
+	{
+		return dal.Update(model);
+	}
+
+	public virtual bool Update(BraveRel.Model.YilianyunAuthorized model,SqlTransaction tran)
+	{
+		return dal.Update(model,tran);
+	}
+
+
+	/// <summary>
+	/// 修改一条数据
+	/// </summary>
+	public virtual bool Update(string setAttSql,string where)
+	{
+		// setAttSql and where are passed on unchanged, as SQL text.
+		return dal.Update(setAttSql,where);
+	}
+    /// <summary>
+    /// 修改一条数据
+    /// </summary>
+   public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+   {
+       return dal.Update(setAttSql, where, tran);
+   }
+ 
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			
+			return dal.Delete(Id);
+		}
+	/// <summary>
+	/// 删除一条数据
+	/// </summary>
+	public virtual bool Delete(long Id,SqlTransaction tran)
+	{
+		return dal.Delete(Id,tran);
+	}
+
+	/// <summary>
+	/// 批量删除数据
+	/// </summary>
+	public virtual bool DeleteList(string ids)
+	{
+		return dal.DeleteList(ids);
+	}
+
+	/// <summary>
+	/// 批量删除数据
+	/// </summary>
+	public virtual bool DeleteList(string ids,SqlTransaction tran)
+	{
+		return dal.DeleteList(ids,tran);
+	}
+
+	/// <summary>
+	/// 根据条件删除，并返回删除记录数
+	/// </summary>
+	public virtual int  DeleteByWhere(string where)
+	{
+			// Returns the number of rows removed.
+			return dal.DeleteByWhere(where);
+	}
+
+	/// <summary>
+	/// 根据条件删除，并返回删除记录数
+	/// </summary>
+	public virtual int  DeleteByWhere(string where,SqlTransaction tran)
+	{
+			return dal.DeleteByWhere(where,tran);
+	}
+
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.YilianyunAuthorized GetModel(long Id)
+		{
+			
+			return dal.GetModel(Id);
+		}
+
+	/// <summary>
+	/// 得到一个对象实体，不存在则返回空
+	/// </summary>
+	public virtual BraveRel.Model.YilianyunAuthorized GetModel(string strWhere)
+	{
+		// Maps every matching row and keeps the first. With no order clause, the query decides
+		// which one that is.
+		List<BraveRel.Model.YilianyunAuthorized> modelList = GetModelList(strWhere);
+		if (modelList.Count > 0)
+		{
+			return modelList[0];
+		}
+		else
+		{
+			return null;
+		}
+	}
+
+
+	/// <summary>
+	/// 获得数据列表
+	/// </summary>
+	public virtual DataTable GetList(string strWhere)
+	{
+		return dal.GetList(strWhere);
+	}
+
+    /// <summary>
+    /// 获得数据列表
+    /// </summary>
+    public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+    {
+        return dal.GetList(top, fileNames, strWhere, orderBy);
+    }
+
+		public virtual List<BraveRel.Model.YilianyunAuthorized> GetModelList()
+	{
+		DataTable dt = dal.GetList("");
+		return DataTableToList(dt);
+	}
+
+	/// <summary>
+	///  获取实体对象列表
+	/// </summary>
+    public virtual List<BraveRel.Model.YilianyunAuthorized> GetModelList(string strWhere)
+	{
+		DataTable dt = dal.GetList(strWhere);
+		return DataTableToList(dt);
+	}
+
+	/// <summary>
+	/// 获得实体对象列表
+	/// </summary>
+    public virtual List<BraveRel.Model.YilianyunAuthorized> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+	{
+		DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+		return DataTableToList(dt);
+	}
+
+	/// <summary>
+	/// 获取实体对象列表，分页
+	/// </summary>
+    public virtual List<BraveRel.Model.YilianyunAuthorized> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+	{
+		DataTable dt = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+		return DataTableToList(dt);
+	}
+
+	/// <summary>
+	/// 实体对象列表，DataTable转成List
+	/// </summary>
+    public virtual List<BraveRel.Model.YilianyunAuthorized> DataTableToList(DataTable dt)
+	{
+        List<BraveRel.Model.YilianyunAuthorized> modelList = new List<BraveRel.Model.YilianyunAuthorized>();
+		// dt must not be null, because dt.Rows would throw. An empty table gives an empty list.
+		int rowsCount = dt.Rows.Count;
+		if (rowsCount > 0)
+		{
+			BraveRel.Model.YilianyunAuthorized model;
+			// Each named column must be in dt, or the indexer throws ArgumentException.
+			for (int n = 0; n < rowsCount; n++)
+			{
+				model = new BraveRel.Model.YilianyunAuthorized();
+				// A null cell gives "" via DBNull.ToString(), so Parse is skipped. For example, an
+				// Id cell holding 5 gives 5, while a null cell leaves Id unset.
+				if(dt.Rows[n]["Id"].ToString()!="")
+				{
+					model.Id=Int64.Parse(dt.Rows[n]["Id"].ToString());
+				}
+				model.ClientId=dt.Rows[n]["ClientId"].ToString();
+				if(dt.Rows[n]["ClientType"].ToString()!="")
+				{
+					model.ClientType=int.Parse(dt.Rows[n]["ClientType"].ToString());
+				}
+				model.Machine_Code=dt.Rows[n]["Machine_Code"].ToString();
+				// The token columns are copied as text, with a null cell becoming "".
+				model.Access_Token=dt.Rows[n]["Access_Token"].ToString();
+				model.Refresh_Token=dt.Rows[n]["Refresh_Token"].ToString();
+				// ExpiressEndTime stays a string and is never parsed into a date here.
+				model.ExpiressEndTime=dt.Rows[n]["ExpiressEndTime"].ToString();
+				if(dt.Rows[n]["UpdateTime"].ToString()!="")
+				{
+					// The date goes to text and back through DateTime.Parse under the current
+					// culture.
+					model.UpdateTime=DateTime.Parse(dt.Rows[n]["UpdateTime"].ToString());
+				}
+				modelList.Add(model);
+			}
+		}
+		return modelList;
+	}
+
+	/// <summary>
+	/// 获得数据列表
+	/// </summary>
+	public virtual DataTable GetAllList()
+	{
+		return GetList("");
+	}
+
+		
+	/// <summary>
+	/// 分页获取数据列表
+	/// </summary>
+	public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+	{
+		return dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+	}
+
+
+    /// <summary>
+    /// 分页获取数据列表
+    /// </summary>
+    public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+    {
+        return dal.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+    }
+
+	public virtual PageData<BraveRel.Model.YilianyunAuthorized> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+	{
+		PageData<BraveRel.Model.YilianyunAuthorized> model = new PageData<BraveRel.Model.YilianyunAuthorized>();
+		int RecordCount;
+		// RecordCount is the DAL's Counts, not the size of this page.
+		DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out RecordCount);
+		List<BraveRel.Model.YilianyunAuthorized> _models= DataTableToList(dt);
+		foreach (BraveRel.Model.YilianyunAuthorized t in _models)
+		{
+			// Relies on PageData creating Items itself.
+			model.Items.Add(t);
+		}
+		model.RecordCount = RecordCount;
+		return model;
+	}
+	#endregion
+
+
+	}
+}

@@ -1,0 +1,22 @@
+namespace BraveRel.Comm.API
+{
+    /// <summary>
+    /// 访问类型枚举
+    /// </summary>
+    public enum AccessTypeEnum
+    {
+        /// <summary>
+        /// 网页
+        /// </summary>
+        WEBSITE=0,
+        /// <summary>
+        /// WebAPi
+        /// </summary>
+        WEBAPI =1,
+        /// <summary>
+        /// 微信API
+        /// </summary>
+        WXAPI=2
+    }
+
+}

@@ -1,0 +1,476 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using BraveRel.Comm;
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:DistributionInviteRecord
+	/// </summary>
+	public class DistributionInviteRecord:BaseDal
+	{
+		public DistributionInviteRecord():base()
+		{}
+		public DistributionInviteRecord(string dbname):base(dbname)
+		{}
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from DistributionInviteRecord");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+                parameters[0].Value = Id;
+
+                return Exists(strSql.ToString(), parameters);
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+		}
+		/// <summary>
+		/// 根据sql语句判断数据是否存在
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from DistributionInviteRecord");
+                if (where.Trim() != "")
+                {
+                    strSql.Append(" where " + where);
+                }
+                return Exists(strSql.ToString(), null);
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+		}
+
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.DistributionInviteRecord model)
+		{
+			return Add(model,null);
+		}
+		/// <summary>
+		/// 增加一条数据 使用事务
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.DistributionInviteRecord model,SqlTransaction tran)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("insert into DistributionInviteRecord(");
+                strSql.Append("Id,QuarazoDataId,ScanTime,WXOpenId,CodeToStaffId,CodeToDistributionId,StaffId,Release,Creater");
+                strSql.Append(") values (");
+                strSql.Append("@Id,@QuarazoDataId,@ScanTime,@WXOpenId,@CodeToStaffId,@CodeToDistributionId,@StaffId,@Release,@Creater");
+                strSql.Append(") ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8),
+					new SqlParameter("@QuarazoDataId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ScanTime", SqlDbType.DateTime),
+					new SqlParameter("@WXOpenId", SqlDbType.VarChar,200),
+					new SqlParameter("@CodeToStaffId", SqlDbType.VarChar,50),
+					new SqlParameter("@CodeToDistributionId", SqlDbType.BigInt,8),
+					new SqlParameter("@StaffId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Creater", SqlDbType.VarChar,50)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.QuarazoDataId;
+                parameters[2].Value = model.ScanTime;
+                parameters[3].Value = model.WXOpenId;
+                parameters[4].Value = model.CodeToStaffId;
+                parameters[5].Value = model.CodeToDistributionId;
+                parameters[6].Value = model.StaffId;
+                parameters[7].Value = model.Release;
+                parameters[8].Value = model.Creater;
+
+                int rows = ExecuteSqlTran(tran, strSql.ToString(), parameters);
+                if (rows > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.DistributionInviteRecord model)
+		{
+			return Update(model,null);
+		}
+        /// <summary>
+        /// 更新一条数据 使用事务
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.DistributionInviteRecord model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("update DistributionInviteRecord set ");
+                strSql.Append(" Id = @Id , ");
+                strSql.Append(" QuarazoDataId = @QuarazoDataId , ");
+                strSql.Append(" ScanTime = @ScanTime , ");
+                strSql.Append(" WXOpenId = @WXOpenId , ");
+                strSql.Append(" CodeToStaffId = @CodeToStaffId , ");
+                strSql.Append(" CodeToDistributionId = @CodeToDistributionId , ");
+                strSql.Append(" StaffId = @StaffId , ");
+                strSql.Append(" Release = @Release , ");
+                strSql.Append(" Creater = @Creater  ");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8),
+					new SqlParameter("@QuarazoDataId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ScanTime", SqlDbType.DateTime),
+					new SqlParameter("@WXOpenId", SqlDbType.VarChar,200),
+					new SqlParameter("@CodeToStaffId", SqlDbType.VarChar,50),
+					new SqlParameter("@CodeToDistributionId", SqlDbType.BigInt,8),
+					new SqlParameter("@StaffId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Creater", SqlDbType.VarChar,50)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.QuarazoDataId;
+                parameters[2].Value = model.ScanTime;
+                parameters[3].Value = model.WXOpenId;
+                parameters[4].Value = model.CodeToStaffId;
+                parameters[5].Value = model.CodeToDistributionId;
+                parameters[6].Value = model.StaffId;
+                parameters[7].Value = model.Release;
+                parameters[8].Value = model.Creater;
+
+                int rows = ExecuteSqlTran(tran, strSql.ToString(), parameters);
+                if (rows > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+        }
+        /// <summary>
+		/// 根据setAttSql更新,其中setAttSql类似Col1='Val1',Col2='Val2'语法
+		/// </summary>
+		public virtual bool Update(string setAttSql ,string where)
+		{
+			return Update(setAttSql,where,null);
+		}
+        /// <summary>
+        /// 根据setAttSql更新,其中setAttSql类似Col1='Val1',Col2='Val2'语法
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            try
+            {
+                string sql = string.Format("UPDATE DistributionInviteRecord  SET {0} WHERE {1}", setAttSql, where);
+                int rows = ExecuteSqlTran(tran, sql);
+                if (rows > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+        }
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id,null);
+		}
+		/// <summary>
+		/// 删除一条数据 使用事务
+		/// </summary>
+		public virtual bool Delete(long Id,SqlTransaction tran)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from DistributionInviteRecord ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+                parameters[0].Value = Id;
+
+                int rows = ExecuteSqlTran(tran, strSql.ToString(), parameters);
+                if (rows > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids,null);
+		}
+		/// <summary>
+		/// 批量删除数据 使用事务
+		/// </summary>
+		public virtual bool DeleteList(string ids,SqlTransaction tran)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from DistributionInviteRecord ");
+                strSql.Append(" where ID in (" + ids + ")  ");
+                int rows = ExecuteSqlTran(tran, strSql.ToString());
+                if (rows > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return false;
+            }
+		}
+		/// <summary>
+		/// 根据条件删除数据
+		/// </summary>
+        public virtual int DeleteByWhere(string where)
+		{
+
+            return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 根据条件删除数据 使用事务
+		/// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from DistributionInviteRecord ");
+                strSql.Append(string.Format(" where {0} ", where));
+                int rows = ExecuteSqlTran(tran, strSql.ToString());
+                return rows;
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return 0;
+            }
+		}
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.DistributionInviteRecord GetModel(long Id)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select Id, QuarazoDataId, ScanTime, WXOpenId, CodeToStaffId, CodeToDistributionId, StaffId, Release, Creater  ");
+                strSql.Append("  from DistributionInviteRecord ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+                parameters[0].Value = Id;
+
+                BraveRel.Model.DistributionInviteRecord model = new BraveRel.Model.DistributionInviteRecord();
+                DataSet ds = Query(strSql.ToString(), parameters);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    if (ds.Tables[0].Rows[0]["Id"].ToString() != "")
+                    {
+                        model.Id = long.Parse(ds.Tables[0].Rows[0]["Id"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["QuarazoDataId"].ToString() != "")
+                    {
+                        model.QuarazoDataId = new Guid(ds.Tables[0].Rows[0]["QuarazoDataId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["ScanTime"].ToString() != "")
+                    {
+                        model.ScanTime = DateTime.Parse(ds.Tables[0].Rows[0]["ScanTime"].ToString());
+                    }
+                    model.WXOpenId = ds.Tables[0].Rows[0]["WXOpenId"].ToString();
+                    model.CodeToStaffId = ds.Tables[0].Rows[0]["CodeToStaffId"].ToString();
+                    if (ds.Tables[0].Rows[0]["CodeToDistributionId"].ToString() != "")
+                    {
+                        model.CodeToDistributionId = long.Parse(ds.Tables[0].Rows[0]["CodeToDistributionId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["StaffId"].ToString() != "")
+                    {
+                        model.StaffId = new Guid(ds.Tables[0].Rows[0]["StaffId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["Release"].ToString() != "")
+                    {
+                        if ((ds.Tables[0].Rows[0]["Release"].ToString() == "1") || (ds.Tables[0].Rows[0]["Release"].ToString().ToLower() == "true"))
+                        {
+                            model.Release = true;
+                        }
+                        else
+                        {
+                            model.Release = false;
+                        }
+                    }
+                    model.Creater = ds.Tables[0].Rows[0]["Creater"].ToString();
+                    return model;
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return null;
+            }
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select * ");
+                strSql.Append(" FROM DistributionInviteRecord ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                return Query(strSql.ToString()).Tables[0];
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return null;
+            }
+		}
+		/// <summary>
+		/// 获得前几行数据 top==-1带出全部
+		/// </summary>
+		public virtual DataTable GetList(int top,string fileNames,string strWhere,string orderBy)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select ");
+                if (top > 0)
+                {
+                    strSql.Append(" top " + top);
+                }
+                strSql.Append(" " + fileNames + " FROM  DistributionInviteRecord ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                strSql.Append(" order by " + orderBy);
+                return Query(strSql.ToString()).Tables[0];
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                return null;
+            }
+		}
+
+         /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        /// <param name="pageSize">每页数量</param>
+        /// <param name="pageIndex">当前页</param>
+        /// <param name="Counts">总记录数</param>
+        /// <returns>数据表datatable</returns>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+            try
+            {
+                return GetListByPager("DistributionInviteRecord", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                Counts = 0;
+                return null;
+            }
+		}
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        /// <param name="fldName">字段名，多个用","分开</param>
+        /// <param name="strWhere">条件，可以不写where</param>
+        /// <param name="orderBy">排序字段</param>
+        /// <param name="pageSize">每页数量</param>
+        /// <param name="pageIndex">当前页</param>
+        /// <param name="Counts">总记录数</param>
+        /// <returns>数据表datatable</returns>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            try
+            {
+                return GetListByPager("DistributionInviteRecord", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (Exception err)
+            {
+                BraveRel.Comm.ExceptionHandler.HandleException(err);
+                Counts = 0;
+                return null;
+            }
+        }
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,434 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using BraveRel.Comm;
+using BraveRel.Model;
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:FloorMaterial	///装修素材表
+	/// </summary>
+	public class FloorMaterial:BaseDal
+	{
+		public FloorMaterial(): base(null)
+		{
+        }
+        public FloorMaterial(string dbname)
+            : base(dbname)
+		{
+        }
+		#region  BasicMethod
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("select count(1) from FloorMaterial");
+				strSql.Append(" where ");
+				strSql.Append(" Id = @Id  ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+				parameters[0].Value = Id;
+
+				return Exists(strSql.ToString(),parameters);
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("select count(1) from FloorMaterial");
+			if(where.Trim()!="")
+			{
+				strSql.Append(" where "+where);
+			}
+			return Exists(strSql.ToString(),null);
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.FloorMaterial model)
+		{
+			return Add(model,null);
+		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.FloorMaterial model, SqlTransaction tran)
+		{
+			try
+			{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("insert into FloorMaterial(");
+			strSql.Append("Id,ManufacturersId,Title,Description,CreateTime,Release");
+			strSql.Append(") values (");
+			strSql.Append("@Id,@ManufacturersId,@Title,@Description,@CreateTime,@Release");
+			strSql.Append(") ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Title", SqlDbType.NVarChar,100),
+					new SqlParameter("@Description", SqlDbType.NVarChar,-1),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1)};
+			parameters[0].Value = model.Id;
+			parameters[1].Value = model.ManufacturersId;
+			parameters[2].Value = model.Title;
+			parameters[3].Value = model.Description;
+			parameters[4].Value = model.CreateTime;
+			parameters[5].Value = model.Release;
+		
+			if(ExecuteSqlTran(tran, strSql.ToString(),parameters) > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.FloorMaterial model)
+		{
+			return Update(model,null);
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.FloorMaterial model, SqlTransaction tran)
+		{
+			try
+			{
+			StringBuilder strSql=new StringBuilder();
+			strSql.Append("update FloorMaterial set ");
+			strSql.Append(" Id = @Id , ");
+			strSql.Append(" ManufacturersId = @ManufacturersId , ");
+			strSql.Append(" Title = @Title , ");
+			strSql.Append(" Description = @Description , ");
+			strSql.Append(" Release = @Release  ");
+			strSql.Append(" where ");
+			strSql.Append(" Id = @Id  ");
+			SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Title", SqlDbType.NVarChar,100),
+					new SqlParameter("@Description", SqlDbType.NVarChar,-1),
+					new SqlParameter("@Release", SqlDbType.Bit,1)};
+			parameters[0].Value = model.Id;
+			parameters[1].Value = model.ManufacturersId;
+			parameters[2].Value = model.Title;
+			parameters[3].Value = model.Description;
+			parameters[4].Value = model.Release;
+
+			if(ExecuteSqlTran(tran, strSql.ToString(),parameters) > 0)
+			{
+				return true;
+			}
+			else
+			{
+				return false;
+			}
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+        public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where,null);
+		}
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sql =string.Format("UPDATE FloorMaterial  SET {0} WHERE {1}",setAttSql,where);
+				if (ExecuteSqlTran(tran,sql) > 0)
+				{
+					return true;
+				}
+				else
+				{
+					return false;
+				}
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+			
+		}
+		public virtual bool Delete(long Id)
+		{
+			
+			return Delete(Id,null);
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("delete from FloorMaterial ");
+				strSql.Append(" where Id=@Id ");
+				SqlParameter[] parameters = {
+						new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+				parameters[0].Value = Id;
+
+				if(ExecuteSqlTran(tran, strSql.ToString(),parameters) > 0)
+				{
+					return true;
+				}
+				else
+				{
+					return false;
+				}
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids,null);
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("delete from FloorMaterial ");
+				strSql.Append(" where ID in ("+ids+")  ");
+				if(ExecuteSqlTran(tran,strSql.ToString()) > 0)
+				{
+					return true;
+				}
+				else
+				{
+					return false;
+				}
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+        public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where,null);
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("delete from FloorMaterial ");
+				strSql.Append(string.Format(@" where {0} ",where));
+				return ExecuteSqlTran(tran,strSql.ToString());
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.FloorMaterial GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("select Id, ManufacturersId, Title, Description, CreateTime, Release  ");			
+				strSql.Append("  from FloorMaterial ");
+				strSql.Append(" where Id=@Id ");
+				SqlParameter[] parameters = {
+						new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+				parameters[0].Value = Id;
+
+				BraveRel.Model.FloorMaterial model=new BraveRel.Model.FloorMaterial();
+				DataSet ds=Query(strSql.ToString(),parameters);
+				if(ds.Tables[0].Rows.Count>0)
+				{
+					if(ds.Tables[0].Rows[0]["Id"].ToString()!="")
+					{
+					model.Id=long.Parse(ds.Tables[0].Rows[0]["Id"].ToString());
+					}
+					if(ds.Tables[0].Rows[0]["ManufacturersId"].ToString()!="")
+					{
+					model.ManufacturersId= Guid.Parse(ds.Tables[0].Rows[0]["ManufacturersId"].ToString());
+					}
+					model.Title=ds.Tables[0].Rows[0]["Title"].ToString();
+					model.Description=ds.Tables[0].Rows[0]["Description"].ToString();
+					if(ds.Tables[0].Rows[0]["CreateTime"].ToString()!="")
+					{
+					model.CreateTime=DateTime.Parse(ds.Tables[0].Rows[0]["CreateTime"].ToString());
+					}
+					if(ds.Tables[0].Rows[0]["Release"].ToString()!="")
+					{
+						if((ds.Tables[0].Rows[0]["Release"].ToString()=="1")||(ds.Tables[0].Rows[0]["Release"].ToString().ToLower()=="true"))
+						{
+						model.Release=true;
+						}
+						else
+						{
+							model.Release=false;
+						}
+					}
+					
+					return model;
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM FloorMaterial ");
+				if(strWhere.Trim()!="")
+				{
+					strSql.Append(" where "+strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql=new StringBuilder();
+				strSql.Append("select ");
+				if(top>0)
+				{
+					strSql.Append(" top "+top.ToString());
+				}
+				strSql.Append(" "+ fileNames +" FROM  FloorMaterial ");
+				if(strWhere.Trim()!="")
+				{
+					strSql.Append(" where "+strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据
+		/// </summary>
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("FloorMaterial", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据
+		/// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("FloorMaterial",fldName, strWhere, orderBy, pageSize, pageIndex,out Counts);
+			}
+			catch(System.Exception ex)
+			{
+				ExceptionHandler.HandleException(ex);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

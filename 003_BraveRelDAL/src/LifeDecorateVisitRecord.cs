@@ -1,0 +1,463 @@
+using System;
+using System.Text;
+using System.Data;
+using System.Data.SqlClient;
+using DBUtility;
+using BraveRel.Model;
+using BraveRel.Comm;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:装修来访记录
+	/// </summary>
+	public class LifeDecorateVisitRecord :BaseDal
+	{
+        public LifeDecorateVisitRecord():base(null)
+		{}
+        public LifeDecorateVisitRecord(string dbname)
+            : base(dbname)
+        { }
+
+		#region  BasicMethod
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from LifeDecorateVisitRecord");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+                parameters[0].Value = Id;
+
+                return Exists(strSql.ToString(), parameters);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from LifeDecorateVisitRecord");
+                if (where.Trim() != "")
+                {
+                    strSql.Append(" where " + where);
+                }
+                return Exists(strSql.ToString(), null);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+		}
+
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.LifeDecorateVisitRecord model)
+		{
+            return this.Add(model, null);
+		}
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.LifeDecorateVisitRecord model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("insert into LifeDecorateVisitRecord(");
+                strSql.Append("Id,ManufacturersId,DecorateId,CustomerId,Account,Remark,VisitSource,VisitTime");
+                strSql.Append(") values (");
+                strSql.Append("@Id,@ManufacturersId,@DecorateId,@CustomerId,@Account,@Remark,@VisitSource,@VisitTime");
+                strSql.Append(") ");
+
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@DecorateId", SqlDbType.BigInt,8),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Account", SqlDbType.NVarChar,50),
+					new SqlParameter("@Remark", SqlDbType.NVarChar,100),
+					new SqlParameter("@VisitSource", SqlDbType.Int,4),
+					new SqlParameter("@VisitTime", SqlDbType.DateTime)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.ManufacturersId;
+                parameters[2].Value = model.DecorateId;
+                parameters[3].Value = model.CustomerId;
+                parameters[4].Value = model.Account;
+                parameters[5].Value = model.Remark;
+                parameters[6].Value = model.VisitSource;
+                parameters[7].Value = model.VisitTime;
+
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.LifeDecorateVisitRecord model)
+		{
+            return this.Update(model, null);
+		}
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.LifeDecorateVisitRecord model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("update LifeDecorateVisitRecord set ");
+                strSql.Append(" Id = @Id , ");
+                strSql.Append(" ManufacturersId = @ManufacturersId , ");
+                strSql.Append(" DecorateId = @DecorateId , ");
+                strSql.Append(" CustomerId = @CustomerId , ");
+                strSql.Append(" Account = @Account , ");
+                strSql.Append(" Remark = @Remark , ");
+                strSql.Append(" VisitSource = @VisitSource , ");
+                strSql.Append(" VisitTime = @VisitTime  ");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@DecorateId", SqlDbType.BigInt,8),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Account", SqlDbType.NVarChar,50),
+					new SqlParameter("@Remark", SqlDbType.NVarChar,100),
+					new SqlParameter("@VisitSource", SqlDbType.Int,4),
+					new SqlParameter("@VisitTime", SqlDbType.DateTime)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.ManufacturersId;
+                parameters[2].Value = model.DecorateId;
+                parameters[3].Value = model.CustomerId;
+                parameters[4].Value = model.Account;
+                parameters[5].Value = model.Remark;
+                parameters[6].Value = model.VisitSource;
+                parameters[7].Value = model.VisitTime;
+
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+
+        /// <summary>
+        /// 更新指定数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            return this.Update(setAttSql, where, null);
+        }
+        /// <summary>
+        /// 更新指定数据
+        /// </summary>
+        /// <param name="setAttSql">更新的字段及名称如：name='n1',age='a1'の用法</param>
+        /// <param name="where">更新条件如：id=3 and name='2'</param>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            try
+            {
+                string sqlStr = string.Format(@"UPDATE LifeDecorateVisitRecord  SET {0} WHERE {1}",
+                    setAttSql, where);
+                if (ExecuteSqlTran(tran, sqlStr) > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+
+            return this.Delete(Id, null);
+		}
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(long Id, SqlTransaction tran)
+        {
+
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from LifeDecorateVisitRecord ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+                parameters[0].Value = Id;
+
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+            return this.DeleteList(ids, null);
+		}
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from LifeDecorateVisitRecord ");
+                strSql.Append(" where ID in (" + ids + ")  ");
+
+                if (ExecuteSqlTran(tran, strSql.ToString()) > 0)
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 根据条件删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return this.DeleteByWhere(where, null);
+        }
+        /// <summary>
+        /// 根据条件删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from LifeDecorateVisitRecord ");
+                strSql.Append(string.Format(string.Format(@" where {0} ", where)));
+
+                return ExecuteSqlTran(tran, strSql.ToString());
+
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return 0;
+            }
+        }
+
+
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.LifeDecorateVisitRecord GetModel(long Id)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select Id, ManufacturersId, DecorateId, CustomerId, Account, Remark, VisitSource, VisitTime  ");
+                strSql.Append("  from LifeDecorateVisitRecord ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
+                parameters[0].Value = Id;
+
+                BraveRel.Model.LifeDecorateVisitRecord model = new BraveRel.Model.LifeDecorateVisitRecord();
+                DataSet ds = Query(strSql.ToString(), parameters);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    if (ds.Tables[0].Rows[0]["Id"].ToString() != "")
+                    {
+                        model.Id = long.Parse(ds.Tables[0].Rows[0]["Id"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["ManufacturersId"].ToString() != "")
+                    {
+                        model.ManufacturersId = Guid.Parse(ds.Tables[0].Rows[0]["ManufacturersId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["DecorateId"].ToString() != "")
+                    {
+                        model.DecorateId = long.Parse(ds.Tables[0].Rows[0]["DecorateId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["CustomerId"].ToString() != "")
+                    {
+                        model.CustomerId = Guid.Parse(ds.Tables[0].Rows[0]["CustomerId"].ToString());
+                    }
+                    model.Account = ds.Tables[0].Rows[0]["Account"].ToString();
+                    model.Remark = ds.Tables[0].Rows[0]["Remark"].ToString();
+                    if (ds.Tables[0].Rows[0]["VisitSource"].ToString() != "")
+                    {
+                        model.VisitSource = int.Parse(ds.Tables[0].Rows[0]["VisitSource"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["VisitTime"].ToString() != "")
+                    {
+                        model.VisitTime = DateTime.Parse(ds.Tables[0].Rows[0]["VisitTime"].ToString());
+                    }
+                    return model;
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+		}
+
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select * ");
+                strSql.Append(" FROM LifeDecorateVisitRecord ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                return Query(strSql.ToString()).Tables[0];
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+		}
+
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select ");
+                if (top > 0)
+                {
+                    strSql.Append(" top " + top);
+                }
+                strSql.Append(" " + fileNames + " FROM  LifeDecorateVisitRecord ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                strSql.Append(" order by " + orderBy);
+                return Query(strSql.ToString()).Tables[0];
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+            try
+            {
+                return GetListByPager("LifeDecorateVisitRecord", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                Counts = 0;
+                return null;
+            }
+		}
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            try
+            {
+                return GetListByPager("LifeDecorateVisitRecord", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                Counts = 0;
+                return null;
+            }
+        }
+
+		#endregion  BasicMethod
+	}
+}

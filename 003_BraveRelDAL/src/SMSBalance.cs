@@ -1,0 +1,510 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using BraveRel.Comm;
+using BraveRel.Model;
+namespace BraveRel.DAL
+{
+    ///<summary>
+    ///厂商(制造商)的剩余点数表
+    ///</summary>
+    public class SMSBalance : BaseDal
+    {
+        public SMSBalance() : base(null) { }
+
+        private BaseDal NewBaseDal
+        {
+            get
+            {
+                return new BaseDal("WelleLixDB_Sys");
+            }
+        }
+
+        #region  BasicMethod
+
+        /// <summary>
+        /// 是否存在该(数据库)记录
+        /// </summary>
+        /// <param name="Id">GUID</param>
+        public virtual bool Exists(System.Guid Id)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from SMSBalance");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
+                parameters[0].Value = Id;
+
+                return NewBaseDal.Exists(strSql.ToString(), parameters);
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 是否存在该(数据库)记录
+        /// </summary>
+        /// <param name="where">判断是否存在该记录的where语句</param>
+        public virtual bool Exists(string where)
+        {
+
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from SMSBalance");
+                if (where.Trim() != "")
+                {
+                    strSql.Append(" where " + where);
+                }
+
+                return NewBaseDal.Exists(strSql.ToString(), null);
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.SMSBalance model)
+        {
+            return Add(model, null);
+        }
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.SMSBalance model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("insert into SMSBalance(");
+                strSql.Append("Id,ManufacturersId,CustomerId,InvoiceRecordId,TotalQty,SurplusQty,Creater,CreatedDate,Modifier,ModifierDate,Release");
+                strSql.Append(") values (");
+                strSql.Append("@Id,@ManufacturersId,@CustomerId,@InvoiceRecordId,@TotalQty,@SurplusQty,@Creater,@CreatedDate,@Modifier,@ModifierDate,@Release");
+                strSql.Append(") ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@InvoiceRecordId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@TotalQty", SqlDbType.Int,4),
+					new SqlParameter("@SurplusQty", SqlDbType.Int,4),
+					new SqlParameter("@Creater", SqlDbType.VarChar,50),
+					new SqlParameter("@CreatedDate", SqlDbType.DateTime),
+					new SqlParameter("@Modifier", SqlDbType.VarChar,50),
+					new SqlParameter("@ModifierDate", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.ManufacturersId;
+                parameters[2].Value = model.CustomerId;
+                parameters[3].Value = model.InvoiceRecordId;
+                parameters[4].Value = model.TotalQty;
+                parameters[5].Value = model.SurplusQty;
+                parameters[6].Value = model.Creater;
+                parameters[7].Value = model.CreatedDate;
+                parameters[8].Value = model.Modifier;
+                parameters[9].Value = model.ModifierDate;
+                parameters[10].Value = model.Release;
+
+                if (NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.SMSBalance model)
+        {
+            return Update(model, null);
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.SMSBalance model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("update SMSBalance set ");
+                strSql.Append(" Id = @Id , ");
+                strSql.Append(" ManufacturersId = @ManufacturersId , ");
+                strSql.Append(" CustomerId = @CustomerId , ");
+                strSql.Append(" InvoiceRecordId = @InvoiceRecordId , ");
+                strSql.Append(" TotalQty = @TotalQty , ");
+                strSql.Append(" SurplusQty = @SurplusQty , ");
+                strSql.Append(" Creater = @Creater , ");
+                strSql.Append(" CreatedDate = @CreatedDate , ");
+                strSql.Append(" Modifier = @Modifier , ");
+                strSql.Append(" ModifierDate = @ModifierDate , ");
+                strSql.Append(" Release = @Release  ");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@InvoiceRecordId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@TotalQty", SqlDbType.Int,4),
+					new SqlParameter("@SurplusQty", SqlDbType.Int,4),
+					new SqlParameter("@Creater", SqlDbType.VarChar,50),
+					new SqlParameter("@CreatedDate", SqlDbType.DateTime),
+					new SqlParameter("@Modifier", SqlDbType.VarChar,50),
+					new SqlParameter("@ModifierDate", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.ManufacturersId;
+                parameters[2].Value = model.CustomerId;
+                parameters[3].Value = model.InvoiceRecordId;
+                parameters[4].Value = model.TotalQty;
+                parameters[5].Value = model.SurplusQty;
+                parameters[6].Value = model.Creater;
+                parameters[7].Value = model.CreatedDate;
+                parameters[8].Value = model.Modifier;
+                parameters[9].Value = model.ModifierDate;
+                parameters[10].Value = model.Release;
+
+                if (NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 更新(数据库)记录
+        /// </summary>
+        /// <param name="setAttSql">更新(数据库)数据的SQL</param>
+        /// <param name="where">定位定位要更新的记录的where语句</param>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            return Update(setAttSql, where, null);
+        }
+        /// <summary>
+        /// 更新(数据库)记录
+        /// </summary>
+        /// <param name="setAttSql">更新(数据库)数据的SQL</param>
+        /// <param name="where">定位定位要更新的记录的where语句</param>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            try
+            {
+                string strSql = string.Format("UPDATE SMSBalance  SET {0} WHERE {1}", setAttSql, where);
+                if (NewBaseDal.ExecuteSqlTran(tran, strSql, new SqlParameter[0]) > 0)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(System.Guid Id)
+        {
+            return Delete(Id, null);
+        }
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(System.Guid Id, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from SMSBalance ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
+                parameters[0].Value = Id;
+
+                if (NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids)
+        {
+            return DeleteList(ids, null);
+        }
+
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from SMSBalance ");
+                strSql.Append(" where ID in (" + ids + ")  ");
+
+                if (NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]) > 0)
+                {
+                    return true;
+                }
+
+                return false;
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 根据条件删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return DeleteByWhere(where, null);
+        }
+        /// <summary>
+        /// 根据条件删除数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from SMSBalance ");
+                strSql.Append(string.Format(string.Format(" where {0} ", where)));
+
+                return NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]);
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public virtual BraveRel.Model.SMSBalance GetModel(System.Guid Id)
+        {
+
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select Id, ManufacturersId, CustomerId, InvoiceRecordId, TotalQty, SurplusQty, Creater, CreatedDate, Modifier, ModifierDate, Release  ");
+                strSql.Append("  from SMSBalance ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
+                parameters[0].Value = Id;
+
+                BraveRel.Model.SMSBalance model = new BraveRel.Model.SMSBalance();
+                DataSet ds = NewBaseDal.Query(strSql.ToString(), parameters);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    if (ds.Tables[0].Rows[0]["Id"].ToString() != "")
+                    {
+                        model.Id = new System.Guid(ds.Tables[0].Rows[0]["Id"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["ManufacturersId"].ToString() != "")
+                    {
+                        model.ManufacturersId = new System.Guid(ds.Tables[0].Rows[0]["ManufacturersId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["CustomerId"].ToString() != "")
+                    {
+                        model.CustomerId = new System.Guid(ds.Tables[0].Rows[0]["CustomerId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["InvoiceRecordId"].ToString() != "")
+                    {
+                        model.InvoiceRecordId = new System.Guid(ds.Tables[0].Rows[0]["InvoiceRecordId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["TotalQty"].ToString() != "")
+                    {
+                        model.TotalQty = int.Parse(ds.Tables[0].Rows[0]["TotalQty"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["SurplusQty"].ToString() != "")
+                    {
+                        model.SurplusQty = int.Parse(ds.Tables[0].Rows[0]["SurplusQty"].ToString());
+                    }
+                    model.Creater = ds.Tables[0].Rows[0]["Creater"].ToString();
+                    if (ds.Tables[0].Rows[0]["CreatedDate"].ToString() != "")
+                    {
+                        model.CreatedDate = DateTime.Parse(ds.Tables[0].Rows[0]["CreatedDate"].ToString());
+                    }
+                    model.Modifier = ds.Tables[0].Rows[0]["Modifier"].ToString();
+                    if (ds.Tables[0].Rows[0]["ModifierDate"].ToString() != "")
+                    {
+                        model.ModifierDate = DateTime.Parse(ds.Tables[0].Rows[0]["ModifierDate"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["Release"].ToString() != "")
+                    {
+                        if ((ds.Tables[0].Rows[0]["Release"].ToString() == "1") || (ds.Tables[0].Rows[0]["Release"].ToString().ToLower() == "true"))
+                        {
+                            model.Release = true;
+                        }
+                        else
+                        {
+                            model.Release = false;
+                        }
+                    }
+
+                    return model;
+                }
+                else
+                {
+                    return null;
+                }
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select * ");
+                strSql.Append(" FROM SMSBalance ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                return NewBaseDal.Query(strSql.ToString()).Tables[0];
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+        }
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select ");
+                if (top > 0)
+                {
+                    strSql.Append(" top " + top);
+                }
+                strSql.Append(" " + fileNames + " FROM  SMSBalance ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                strSql.Append(" order by " + orderBy);
+                return NewBaseDal.Query(strSql.ToString()).Tables[0];
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+        }
+
+        #region  执行简单分页SQL语句
+
+
+        /// <summary>
+        /// 执行简单分页SQL语句
+        /// </summary>
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            try
+            {
+                return NewBaseDal.GetListByPager("SMSBalance", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                Counts = 0;
+                return null;
+            }
+        }
+        /// <summary>
+        /// 执行简单分页SQL语句
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            try
+            {
+                return NewBaseDal.GetListByPager("SMSBalance", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (System.Exception ex)
+            {
+
+                ExceptionHandler.HandleException(ex);
+                Counts = 0;
+                return null;
+            }
+        }
+        #endregion
+
+
+
+
+        #endregion  BasicMethod
+    }
+}

@@ -1,0 +1,528 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+using BraveRel.Comm;
+using BraveRel.Model;
+using BraveRel.DAL;
+
+namespace BraveRel.DAL
+{
+    /// <summary>
+    /// 数据访问类:StockIn
+    /// </summary>
+    public class StockIn : BaseDal
+    {
+        #region  BasicMethod
+        public StockIn() : base(null) { }
+        public StockIn(string dbname) : base(dbname) { }
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public virtual bool Exists(Guid Id)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from StockIn");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
+                parameters[0].Value = Id;
+
+                return Exists(strSql.ToString(), parameters);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 是否存在该记录
+        /// </summary>
+        public virtual bool Exists(string where)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select count(1) from StockIn");
+                if (where.Trim() != "")
+                {
+                    strSql.Append(" where " + where);
+                }
+                return Exists(strSql.ToString(), null);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.StockIn model)
+        {
+            return Add(model, null);
+        }
+
+        /// <summary>
+        /// 增加一条数据
+        /// </summary>
+        public virtual bool Add(BraveRel.Model.StockIn model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("insert into StockIn(");
+                strSql.Append("Id,ManufacturersId,CustomerId,BillId,BillNo,BillDate,BillTypeId,BillStatusId,RoomId,SupplierId,Remark,CreateMan,CreateTime,Release,OrderId,IsSupplierOrder,SupplierLogisticId");
+                strSql.Append(") values (");
+                strSql.Append("@Id,@ManufacturersId,@CustomerId,@BillId,@BillNo,@BillDate,@BillTypeId,@BillStatusId,@RoomId,@SupplierId,@Remark,@CreateMan,@CreateTime,@Release,@OrderId,@IsSupplierOrder,@SupplierLogisticId");
+                strSql.Append(") ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@BillId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@BillNo", SqlDbType.NVarChar,50),
+					new SqlParameter("@BillDate", SqlDbType.DateTime),
+					new SqlParameter("@BillTypeId", SqlDbType.Int,4),
+					new SqlParameter("@BillStatusId", SqlDbType.Int,4),
+					new SqlParameter("@RoomId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SupplierId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Remark", SqlDbType.VarChar,400),
+					new SqlParameter("@CreateMan", SqlDbType.VarChar,20),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@OrderId", SqlDbType.BigInt,8),
+					new SqlParameter("@IsSupplierOrder", SqlDbType.Bit,1),
+					new SqlParameter("@SupplierLogisticId", SqlDbType.BigInt,8)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.ManufacturersId;
+                parameters[2].Value = model.CustomerId;
+                parameters[3].Value = model.BillId;
+                parameters[4].Value = model.BillNo;
+                parameters[5].Value = model.BillDate;
+                parameters[6].Value = model.BillTypeId;
+                parameters[7].Value = model.BillStatusId;
+                parameters[8].Value = model.RoomId;
+                parameters[9].Value = model.SupplierId;
+                parameters[10].Value = model.Remark;
+                parameters[11].Value = model.CreateMan;
+                parameters[12].Value = model.CreateTime;
+                parameters[13].Value = model.Release;
+                parameters[14].Value = model.OrderId;
+                parameters[15].Value = model.IsSupplierOrder;
+                parameters[16].Value = model.SupplierLogisticId;
+
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.StockIn model)
+        {
+            return Update(model, null);
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(BraveRel.Model.StockIn model, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("update StockIn set ");
+                strSql.Append(" Id = @Id , ");
+                strSql.Append(" ManufacturersId = @ManufacturersId , ");
+                strSql.Append(" CustomerId = @CustomerId , ");
+                strSql.Append(" BillId = @BillId , ");
+                strSql.Append(" BillNo = @BillNo , ");
+                strSql.Append(" BillDate = @BillDate , ");
+                strSql.Append(" BillTypeId = @BillTypeId , ");
+                strSql.Append(" BillStatusId = @BillStatusId , ");
+                strSql.Append(" RoomId = @RoomId , ");
+                strSql.Append(" SupplierId = @SupplierId , ");
+                strSql.Append(" Remark = @Remark , ");
+                strSql.Append(" CreateMan = @CreateMan , ");
+                strSql.Append(" Release = @Release , ");
+                strSql.Append(" OrderId = @OrderId , ");
+                strSql.Append(" IsSupplierOrder = @IsSupplierOrder , ");
+                strSql.Append(" SupplierLogisticId = @SupplierLogisticId  ");
+                strSql.Append(" where ");
+                strSql.Append(" Id = @Id  ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@BillId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@BillNo", SqlDbType.NVarChar,50),
+					new SqlParameter("@BillDate", SqlDbType.DateTime),
+					new SqlParameter("@BillTypeId", SqlDbType.Int,4),
+					new SqlParameter("@BillStatusId", SqlDbType.Int,4),
+					new SqlParameter("@RoomId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SupplierId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Remark", SqlDbType.VarChar,400),
+					new SqlParameter("@CreateMan", SqlDbType.VarChar,20),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@OrderId", SqlDbType.BigInt,8),
+					new SqlParameter("@IsSupplierOrder", SqlDbType.Bit,1),
+					new SqlParameter("@SupplierLogisticId", SqlDbType.BigInt,8)};
+                parameters[0].Value = model.Id;
+                parameters[1].Value = model.ManufacturersId;
+                parameters[2].Value = model.CustomerId;
+                parameters[3].Value = model.BillId;
+                parameters[4].Value = model.BillNo;
+                parameters[5].Value = model.BillDate;
+                parameters[6].Value = model.BillTypeId;
+                parameters[7].Value = model.BillStatusId;
+                parameters[8].Value = model.RoomId;
+                parameters[9].Value = model.SupplierId;
+                parameters[10].Value = model.Remark;
+                parameters[11].Value = model.CreateMan;
+                parameters[12].Value = model.Release;
+                parameters[13].Value = model.OrderId;
+                parameters[14].Value = model.IsSupplierOrder;
+                parameters[15].Value = model.SupplierLogisticId;
+
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where)
+        {
+            return Update(setAttSql, where, null);
+        }
+
+        /// <summary>
+        /// 更新一条数据
+        /// </summary>
+        public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+        {
+            try
+            {
+                string sql = string.Format(@"UPDATE StockIn  SET {0} WHERE {1}", setAttSql, where);
+                if (ExecuteSqlTran(tran, sql) > 0)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(Guid Id)
+        {
+            return Delete(Id, null);
+        }
+
+        /// <summary>
+        /// 删除一条数据
+        /// </summary>
+        public virtual bool Delete(Guid Id, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from StockIn ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
+                parameters[0].Value = Id;
+
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids)
+        {
+            return DeleteList(ids, null);
+        }
+
+        /// <summary>
+        /// 批量删除数据
+        /// </summary>
+        public virtual bool DeleteList(string ids, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from StockIn ");
+                strSql.Append(" where ID in (" + ids + ")  ");
+                if (ExecuteSqlTran(tran, strSql.ToString()) > 0)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return false;
+            }
+        }
+        /// <summary>
+        /// 删除某表中多条数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where)
+        {
+            return DeleteByWhere(where, null);
+        }
+
+        /// <summary>
+        /// 删除某表中多条数据
+        /// </summary>
+        public virtual int DeleteByWhere(string where, SqlTransaction tran)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("delete from StockIn ");
+                strSql.Append(string.Format(" where {0} ", where));
+                return ExecuteSqlTran(tran, strSql.ToString());
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// 得到一个对象实体
+        /// </summary>
+        public virtual BraveRel.Model.StockIn GetModel(Guid Id)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select Id, ManufacturersId, CustomerId, BillId, BillNo, BillDate, BillTypeId, BillStatusId, RoomId, SupplierId, Remark, CreateMan, CreateTime, Release, OrderId, IsSupplierOrder, SupplierLogisticId  ");
+                strSql.Append("  from StockIn ");
+                strSql.Append(" where Id=@Id ");
+                SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
+                parameters[0].Value = Id;
+
+                BraveRel.Model.StockIn model = new BraveRel.Model.StockIn();
+                DataSet ds = Query(strSql.ToString(), parameters);
+                if (ds.Tables[0].Rows.Count > 0)
+                {
+                    if (ds.Tables[0].Rows[0]["Id"].ToString() != "")
+                    {
+                        model.Id = Guid.Parse(ds.Tables[0].Rows[0]["Id"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["ManufacturersId"].ToString() != "")
+                    {
+                        model.ManufacturersId = Guid.Parse(ds.Tables[0].Rows[0]["ManufacturersId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["CustomerId"].ToString() != "")
+                    {
+                        model.CustomerId = Guid.Parse(ds.Tables[0].Rows[0]["CustomerId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["BillId"].ToString() != "")
+                    {
+                        model.BillId = Guid.Parse(ds.Tables[0].Rows[0]["BillId"].ToString());
+                    }
+                    model.BillNo = ds.Tables[0].Rows[0]["BillNo"].ToString();
+                    if (ds.Tables[0].Rows[0]["BillDate"].ToString() != "")
+                    {
+                        model.BillDate = DateTime.Parse(ds.Tables[0].Rows[0]["BillDate"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["BillTypeId"].ToString() != "")
+                    {
+                        model.BillTypeId = int.Parse(ds.Tables[0].Rows[0]["BillTypeId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["BillStatusId"].ToString() != "")
+                    {
+                        model.BillStatusId = int.Parse(ds.Tables[0].Rows[0]["BillStatusId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["RoomId"].ToString() != "")
+                    {
+                        model.RoomId = Guid.Parse(ds.Tables[0].Rows[0]["RoomId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["SupplierId"].ToString() != "")
+                    {
+                        model.SupplierId = Guid.Parse(ds.Tables[0].Rows[0]["SupplierId"].ToString());
+                    }
+                    model.Remark = ds.Tables[0].Rows[0]["Remark"].ToString();
+                    model.CreateMan = ds.Tables[0].Rows[0]["CreateMan"].ToString();
+                    if (ds.Tables[0].Rows[0]["CreateTime"].ToString() != "")
+                    {
+                        model.CreateTime = DateTime.Parse(ds.Tables[0].Rows[0]["CreateTime"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["Release"].ToString() != "")
+                    {
+                        if ((ds.Tables[0].Rows[0]["Release"].ToString() == "1") || (ds.Tables[0].Rows[0]["Release"].ToString().ToLower() == "true"))
+                        {
+                            model.Release = true;
+                        }
+                        else
+                        {
+                            model.Release = false;
+                        }
+                    }
+                    if (ds.Tables[0].Rows[0]["OrderId"].ToString() != "")
+                    {
+                        model.OrderId = long.Parse(ds.Tables[0].Rows[0]["OrderId"].ToString());
+                    }
+                    if (ds.Tables[0].Rows[0]["IsSupplierOrder"].ToString() != "")
+                    {
+                        if ((ds.Tables[0].Rows[0]["IsSupplierOrder"].ToString() == "1") || (ds.Tables[0].Rows[0]["IsSupplierOrder"].ToString().ToLower() == "true"))
+                        {
+                            model.IsSupplierOrder = true;
+                        }
+                        else
+                        {
+                            model.IsSupplierOrder = false;
+                        }
+                    }
+                    if (ds.Tables[0].Rows[0]["SupplierLogisticId"].ToString() != "")
+                    {
+                        model.SupplierLogisticId = long.Parse(ds.Tables[0].Rows[0]["SupplierLogisticId"].ToString());
+                    }
+
+                    return model;
+                }
+                return null;
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 获得数据列表
+        /// </summary>
+        public virtual DataTable GetList(string strWhere)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select * ");
+                strSql.Append(" FROM StockIn ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                return Query(strSql.ToString()).Tables[0];
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 获得前几行数据
+        /// </summary>
+        public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+        {
+            try
+            {
+                StringBuilder strSql = new StringBuilder();
+                strSql.Append("select ");
+                if (top > 0)
+                {
+                    strSql.Append(" top " + top);
+                }
+                strSql.Append(" " + fileNames + " FROM  StockIn ");
+                if (strWhere.Trim() != "")
+                {
+                    strSql.Append(" where " + strWhere);
+                }
+                strSql.Append(" order by " + orderBy);
+                return Query(strSql.ToString()).Tables[0];
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// 分页获取数据列表  
+        /// </summary>
+        public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            try
+            {
+                return GetListByPager("StockIn", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                Counts = 0;
+                return null;
+            }
+        }
+
+
+        /// <summary>
+        /// 分页获取数据列表
+        /// </summary>
+        public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        {
+            try
+            {
+                return GetListByPager("StockIn", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+            }
+            catch (Exception ex)
+            {
+                ExceptionHandler.HandleException(ex);
+                Counts = 0;
+                return null;
+            }
+        }
+
+
+        #endregion  BasicMethod
+    }
+}

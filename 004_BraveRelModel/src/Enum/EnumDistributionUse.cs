@@ -1,0 +1,22 @@
+using System.ComponentModel;
+
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销是否启用
+    /// </summary>
+    public enum EnumDistributionUse
+    {
+        /// <summary>
+        /// 开启中
+        /// </summary>
+        [Description("开启中")]
+        Open = 1,
+
+        /// <summary>
+        /// 已禁用
+        /// </summary>
+        [Description("已禁用")]
+        Disabled = 2
+    }
+}

@@ -1,0 +1,15 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 图片格式
+    /// </summary>
+    public enum ImgFormat
+    {
+        /// <summary>
+        /// Values start at 1, so default 0 names no format.
+        /// </summary>
+        Jpg =1,
+        Png =2,
+        Gif =3
+    }
+}

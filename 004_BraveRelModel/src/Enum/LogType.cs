@@ -1,0 +1,13 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 统计分类
+    /// </summary>
+    public enum LogType
+    {
+        /// <summary>
+        /// 供应链
+        /// </summary>
+        SupplyCenter = 1
+    }
+}

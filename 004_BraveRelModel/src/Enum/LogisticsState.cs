@@ -1,0 +1,16 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 物流单状态
+    /// </summary>
+    public enum LogisticsState
+    {
+        /// <summary>
+        /// Values start at 1, so default 0 names no state.
+        /// </summary>
+        NotOutput =1,
+        NotSend =2,
+        NotReceive =3,
+        Received =4
+    }
+}

@@ -1,0 +1,40 @@
+#region << using >>
+
+using System.ComponentModel;
+
+#endregion
+
+namespace BraveRel.Model.Enum
+{
+
+    /// <summary>
+    /// 收款方式
+    /// </summary>
+    public enum PaymentType
+    {
+        /// <summary>
+        /// 线下转账
+        /// </summary>
+        [Description("线下转账")] OffPayment=1,
+
+        /// <summary>
+        /// 预存款余额
+        /// </summary>
+        [Description("预存款余额")] BalancePayment=2,
+
+        /// <summary>
+        /// 微信
+        /// </summary>
+        [Description("微信")] WeChatPayment=3,
+
+        /// <summary>
+        /// 支付宝
+        /// </summary>
+        [Description("支付宝")] AlipayPayment=4,
+
+        /// <summary>
+        /// 易宝
+        /// </summary>
+        [Description("易宝")] YopPayment=5
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// Direction of money: received or paid out.
+    /// </summary>
+    public enum ProceedsType
+    {
+        Proceeds = 1,
+        Payment = 2
+    }
+}

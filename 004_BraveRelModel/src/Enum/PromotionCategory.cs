@@ -1,0 +1,23 @@
+using System;
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// Scope a promotion applies to: one product, a whole order, or a combined set.
+    /// </summary>
+    public enum PromotionCategory
+    {
+        /// <summary>
+        /// 单品
+        /// </summary>
+        ProductPromotion = 1,
+        /// <summary>
+        /// 订单
+        /// </summary>
+        OrderPromotion = 2,
+        /// <summary>
+        /// 组合
+        /// </summary>
+
+        CombinedPromotion = 3
+    }
+}

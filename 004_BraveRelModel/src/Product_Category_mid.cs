@@ -1,0 +1,32 @@
+using System;
+
+namespace BraveRel.Model {
+    /// <summary>
+    /// Link row between a product and a category; same layout as the shop category link.
+    /// </summary>
+    [Serializable]
+    public class Product_Category_mid{
+
+        private long _productid;
+
+        private long _categoryid;
+
+        public long ProductId{
+            get{ return _productid; }
+            set{ _productid = value; }
+        }
+
+        public string ProductIdStr {
+            get{ return ProductId.ToString(); }
+        }
+
+        public long CategoryId{
+            get{ return _categoryid; }
+            set{ _categoryid = value; }
+        }
+
+        public string CategoryIdStr {
+            get{ return CategoryId.ToString(); }
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+
+namespace BraveRel.Model
+{
+    //出库单明细表 
+    /// <summary>
+    ///     出库单明细表 实体类
+    /// </summary>
+    [Serializable]
+    public class StockOutDetail
+    {
+        /// <summary>
+        ///     Id
+        /// </summary>
+        public Guid Id { get; set; }
+
+        /// <summary>
+        ///     出库单Id
+        /// </summary>
+        public Guid BillId { get; set; }
+
+        /// <summary>
+        ///     行号
+        /// </summary>
+        public int RowNo { get; set; }
+
+        /// <summary>
+        ///     仓库Id
+        /// </summary>
+        public Guid RoomId { get; set; }
+
+        /// <summary>
+        ///     订单详细Id
+        /// </summary>
+        public long OrderId { get; set; }
+
+        /// <summary>
+        ///     产品Id
+        /// </summary>
+        public long ProductId { get; set; }
+
+        /// <summary>
+        /// This is the product id as a string, to keep 64-bit precision.
+        /// </summary>
+        public string ProductIdStr
+        {
+            get { return ProductId.ToString(); }
+        }
+
+        /// <summary>
+        ///     数量
+        /// </summary>
+        public decimal Qty { get; set; }
+
+        /// <summary>
+        ///     价格
+        /// </summary>
+        public decimal Price { get; set; }
+
+        /// <summary>
+        ///     备注
+        /// </summary>
+        public string Remark { get; set; }
+
+        /// <summary>
+        ///     入库明细Id
+        /// </summary>
+        public Guid StockInDetailId { get; set; }
+    }
+}
