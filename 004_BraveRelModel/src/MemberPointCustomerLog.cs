@@ -218,5 +218,13 @@ namespace BraveRel.Model
         public int PointCustomerType { get; set; }
         
         public string PointCustomerTypeName { get; set; }
+
+        /// <summary>
+        /// 积分变动类型（与 MemberPointType 取值一致；203 为订单抵扣）
+        /// </summary>
+        public enum TypeEnum
+        {
+            DeductByOrder = 203
+        }
     }
 }

@@ -354,7 +354,7 @@ namespace BraveRel.Model
                     return false;
                 }
                 //转换为列表
-                return this.ShipType.Split(',').Contains(((int)DictionaryEnum.ShipType.LogisticCompany).ToString());
+                return this.ShipType.Split(',').Contains(((int)Enum.ShopShipType.Logistic).ToString());
             }
         }
         /// <summary>
@@ -370,7 +370,7 @@ namespace BraveRel.Model
                     return false;
                 }
                 //转换为列表
-                return this.ShipType.Split(',').Contains(((int)DictionaryEnum.ShipType.Express).ToString());
+                return this.ShipType.Split(',').Contains(((int)Enum.ShopShipType.Express).ToString());
             }
         }
         /// <summary>
@@ -386,7 +386,7 @@ namespace BraveRel.Model
                     return false;
                 }
                 //转换为列表
-                return this.ShipType.Split(',').Contains(((int)DictionaryEnum.ShipType.Receipt).ToString());
+                return this.ShipType.Split(',').Contains(((int)Enum.ShopShipType.Delivery).ToString());
             }
         }
 

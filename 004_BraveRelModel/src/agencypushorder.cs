@@ -4,8 +4,8 @@ namespace BraveRel.Model
     /// Reuses every order header field and adds the full receiving address, for pushing an order
     /// with its address in one object.
     /// </summary>
-    public class AgencyPushOrder : ERP.OrderData
+    public class AgencyPushOrder : OrderData
     {
-        public ERP.OrderReceiveAddressData ReceiveAddressInfo { set; get; }
+        public OrderReceiveAddressData ReceiveAddressInfo { set; get; }
     }
 }

@@ -61,6 +61,17 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 楼层banner图
         /// </summary>
-        LMA = 1216
+        LMA = 1216,
+        原图 = 1,
+        Bmiddle = 2,
+        Default = 3,
+        Img100_100 = 4,
+        Img400_400 = 5,
+        Size120 = 6,
+        Size400 = 7,
+        Size_200X200 = 9,
+        Size_400X400 = 10,
+        img200 = 11,
+        thumbnail = 12
     }
 }

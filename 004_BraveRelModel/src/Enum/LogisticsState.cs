@@ -11,6 +11,11 @@ namespace BraveRel.Model.Enum
         NotOutput =1,
         NotSend =2,
         NotReceive =3,
-        Received =4
+        Received =4,
+        已出库 = 2,
+        已发货 = 3,
+        已签收 = 4,
+        Shipments = 3,
+        Receive = 4
     }
 }

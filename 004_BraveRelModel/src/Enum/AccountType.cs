@@ -1,0 +1,55 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 账号类型（登录账号 Type：1厂商 2客户主账号 3员工 4分销/低端；客户 AccountType：1、2正式 3普通用户 4游客 6分享账号）
+    /// </summary>
+    public enum AccountType
+    {
+        SystemUser = 1,
+        Manufacturers = 1,
+        Manufactur = 1,
+        ManagerPrivate = 1,
+        Supplier = 1,
+        supplier = 1,
+        员工 = 1,
+        BusinessCustomer = 2,
+        Customer = 2,
+        customer = 2,
+        ManagerPublic = 2,
+        经销商 = 2,
+        客户 = 2,
+        GeneralUser = 3,
+        Staff = 3,
+        staff = 3,
+        当前客户 = 3,
+        ChildCustomer = 3,
+        User = 3,
+        LowCustomer = 4,
+        multiLevel = 4,
+        客服员工 = 4,
+        ChildSupplier = 4,
+        子客户 = 4,
+        ManufacturerAccount = 1,
+        Multi = 1,
+        SingleMarket = 1,
+        AgentAccount = 2,
+        Trader = 2,
+        SecondMarket = 2,
+        Register = 3,
+        TouristAccount = 4,
+        Tourist = 4,
+        TravelAccount = 4,
+        Guest = 4,
+        Affiliate = 5,
+        Applet = 5,
+        ShowAccount = 5,
+        SalesmanAccount = 6,
+        SalesMan = 6,
+        ShareAccount = 6,
+        File = 6,
+        Sale = 6,
+        Store = 7,
+        Project = 8,
+        Terminal = 9
+    }
+}

@@ -1,0 +1,55 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 单据操作类型（单据操作日志）
+    /// </summary>
+    public enum BillOpType
+    {
+        Add = 1,
+        AddAction = 2,
+        AddProceeds = 3,
+        AppUpdateOrderRePromotion = 4,
+        Approve = 5,
+        ApproveCancel = 6,
+        BillAction_Received = 7,
+        Cancel = 8,
+        CancelMergeOutput = 9,
+        CancelOutgoing = 10,
+        Check = 11,
+        CheckCancel = 12,
+        CheckOrder = 13,
+        ConfirmGoods = 14,
+        CreateMergeOutput = 15,
+        CusConfirmReceipt = 16,
+        CusPay = 17,
+        Delete = 18,
+        Deliver = 19,
+        FinanceCheck = 20,
+        FinancialAudit = 21,
+        Modify = 22,
+        NewOutPut = 23,
+        OP_ADD = 24,
+        OP_PAYMENT_CANCEL = 25,
+        OnlinePayment = 26,
+        OrderProceeds = 27,
+        Others = 28,
+        Outgoing = 29,
+        OutputCancel = 30,
+        OutputOrder = 31,
+        Payment = 32,
+        PaymentIn = 33,
+        Save = 34,
+        Shipments = 35,
+        StoreInPrepayment = 36,
+        Update = 37,
+        kBOTOrder_OrderPaid = 38,
+        修改 = 39,
+        出库 = 40,
+        发货 = 41,
+        取消出库 = 42,
+        合并出库单更新 = 43,
+        添加付款记录 = 44,
+        生成合并出库单 = 45,
+        确认收货 = 46
+    }
+}

@@ -1,0 +1,56 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 单据类型（单号规则、单据操作日志）
+    /// </summary>
+    public enum BillType
+    {
+        Order = 1,
+        BillOrder = 2,
+        BillPerperty = 3,
+        BillPurchaseIn = 4,
+        BillSales = 5,
+        Billing = 6,
+        BilllLogistics = 7,
+        BilloutPut = 8,
+        CustomerOrder = 9,
+        Distribution = 10,
+        Logistics = 11,
+        MemberPointOrderData = 12,
+        OrderBill = 13,
+        OrderBillType = 14,
+        OrderData = 15,
+        PROCEEDS = 16,
+        PRecharge = 17,
+        Payment = 18,
+        Proceeds = 19,
+        RT = 20,
+        Receipt = 21,
+        ReturnBillIn = 22,
+        SALES_ORDER = 23,
+        StockInBill = 24,
+        StockOut = 25,
+        Supplier_Purchase = 26,
+        kBTOrder = 27,
+        入库单 = 28,
+        出库 = 29,
+        出库单 = 30,
+        分账单号 = 31,
+        分销发放 = 32,
+        合并出库 = 33,
+        存货单 = 34,
+        寄售单 = 35,
+        导入单 = 36,
+        收款 = 37,
+        盘库单 = 38,
+        结费单 = 39,
+        订单 = 40,
+        询价单 = 41,
+        调拨单 = 42,
+        财务处置单 = 43,
+        进货 = 44,
+        退货单 = 45,
+        配货单 = 46,
+        采购单 = 47
+    }
+}
