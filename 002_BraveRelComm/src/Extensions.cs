@@ -1,17 +1,14 @@
 using LitJson;
 using System;
 using Aliyun.OSS;
-using Aliyun.OSS.Common;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using BraveRel.Model;
-using BraveRel.Model.Constant;
 using System.Collections.Generic;
 using System.Web;
 using ThoughtWorks.QRCode.Codec;
 using System.Data;
 using TencentCloud.Common;
-using TencentCloud.Sms.V20190711;
 using WebSocket4Net;
 using NPOI.HSSF.UserModel;
 using Newtonsoft.Json.Converters;

@@ -8,7 +8,6 @@ using System.Management;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Xml;
-using BraveRel.Model.Resp;
 
 namespace BraveRel.Comm
 {

@@ -264,7 +264,7 @@ namespace BraveRel.Comm
         /// <param name="dataDelimiter">日期的分隔符</param>
         /// <param name="timeDelimiter">时间的分隔符</param>
         /// <returns></returns>
-        public static string TimeToString(DateTime time, TimeTransCategory category,string dataDelimiter,string timeDelimiter)
+        public static string TimeToString(DateTime time, TimeTransCategory category,string dataDelimiter,string timeDelimiter = null)
         {
             string result = string.Empty;
             // Null or empty delimiters fall back to "-" for dates and ":" for times; unlike the

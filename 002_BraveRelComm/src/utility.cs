@@ -19,7 +19,6 @@ using System.Diagnostics;
 using System.Management;
 using System.Web.UI.HtmlControls;
 using BraveRel.Model.Enum;
-using Select.Pdf;
 using ThoughtWorks.QRCode.Codec;
 using System.Net.Mail;
 using System.Threading;

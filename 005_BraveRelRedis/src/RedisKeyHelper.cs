@@ -126,7 +126,7 @@ namespace BraveRel.Redis
         /// <returns></returns>
         public static string LiveProductReidsKey(Guid affidataId, long liveId)
         {
-            return string.Format("{0}_{2}", RedisKeyEnum.LiveProduct, affidataId, liveId);
+            return string.Format("{0}_{1}_{2}", RedisKeyEnum.LiveProduct, affidataId, liveId);
         }
 
         /// <summary>

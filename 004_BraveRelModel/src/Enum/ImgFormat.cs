@@ -10,6 +10,10 @@ namespace BraveRel.Model.Enum
         /// </summary>
         Jpg =1,
         Png =2,
-        Gif =3
+        Gif =3,
+        // Comm ImageHelper writes the lower-case names; same values.
+        jpg = Jpg,
+        png = Png,
+        gif = Gif
     }
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
-using BraveRel.WeixinSDK.Containers;
 using BraveRel.WeixinSDK.Entities;
-using BraveRel.WeixinSDK.Exceptions;
 using BraveRel.WeixinSDK.Helpers;
 using BraveRel.WeixinSDK.HttpUtility;
 using System.Web.Script.Serialization;

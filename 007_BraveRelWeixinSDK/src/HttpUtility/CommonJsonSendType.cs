@@ -1,6 +1,4 @@
-using BraveRel.WeixinSDK.Containers;
 using BraveRel.WeixinSDK.Entities;
-using BraveRel.WeixinSDK.Exceptions;
 using BraveRel.WeixinSDK.Helpers;
 using System.Web.Script.Serialization;
 

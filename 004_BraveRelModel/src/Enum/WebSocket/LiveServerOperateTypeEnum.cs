@@ -163,5 +163,21 @@ namespace BraveRel.Model.Enum.WebSocket
         /// </summary>
         [System.ComponentModel.Description("接收服务器推送的直播结束")]
         ReceivedServerLiveEnd = 24,
+
+        // Names sent as text (OperateType = X.ToString()) by BLL LiveWebSocketBll and Comm
+        // WebSocketHelper; own values so ToString gives back each name.
+        AddRoom = 101,
+        DeleteRoom = 102,
+        LiveComment = 103,
+        LiveFabulous = 104,
+        LiveNumber = 105,
+        CusOrderPro = 106,
+        IsUpperWall = 107,
+        CustomerAPB = 108,
+        进入直播房间 = 109,
+        通知_直播购物车状态 = 110,
+        通知_直播送通知 = 111,
+        通知_直播网民动态 = 112,
+        通知_直播特等动态 = 113,
     }
 }

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="BraveRel.WebService.WxWebPay.WxF2FNotiry" %>

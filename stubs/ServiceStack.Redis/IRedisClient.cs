@@ -1,0 +1,14 @@
+// Stands in for ServiceStack.Redis's IRedisClient (the package is not served here). Only the members that
+// BraveRel.Redis (005_BraveRelRedis/src/RedisBase.cs) calls through the interface.
+using System;
+using System.Collections.Generic;
+
+namespace ServiceStack.Redis
+{
+    public interface IRedisClient : IDisposable
+    {
+        List<string> GetValuesFromHash(string hashId, params string[] keys);
+
+        List<string> GetHashValues(string hashId);
+    }
+}
