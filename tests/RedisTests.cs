@@ -9,21 +9,10 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Rules of the Redis part, run through its own helpers against the redis-server on 127.0.0.1:6379
-    /// (the settings file below points the part at it, as the site's redis.config does).
+    /// (the web root's redis.config, copied beside the tests, points the part at it).
     /// </summary>
     public class RedisTests
     {
-        static RedisTests()
-        {
-            // The part reads WebConfiguration\Configuration\redis.config under the running folder, by Path.Combine.
-            Directory.CreateDirectory(ConfigHelper.ConfigurationBasePath);
-            File.WriteAllText(Path.Combine(ConfigHelper.ConfigurationBasePath, ConfigHelper.ConfigFileName + ".config"),
-                "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>\n  <redisSettings>\n" +
-                "    <add key=\"RedisHosts\" value=\"127.0.0.1\" />\n    <add key=\"RedisPort\" value=\"6379\" />\n" +
-                "    <add key=\"RedisAccount\" value=\"\" />\n    <add key=\"RedisPassword\" value=\"\" />\n" +
-                "  </redisSettings>\n</configuration>\n");
-        }
-
         [Fact]
         public void UpperWallMarksAreKeptPerCustomerAndClearedForTheLive()
         {
