@@ -31,7 +31,7 @@ namespace BraveRel.Comm
         /// <summary>
         /// DataRow 转为实体（null 得 default(T)）
         /// </summary>
-        public static T DataRowToModel<T>(DataRow dr) where T : new()
+        public static T DataRowToModel<T>(this DataRow dr) where T : new()
         {
             if (dr == null)
             {
@@ -58,7 +58,7 @@ namespace BraveRel.Comm
         /// <summary>
         /// 实体集合转为 DataTable：每个公共可读属性一列（按声明顺序，可空类型取其基础类型），每个实体一行
         /// </summary>
-        public static DataTable ListToDataTable<T>(IList<T> list)
+        public static DataTable ListToDataTable<T>(this IList<T> list)
         {
             DataTable dt = new DataTable(typeof(T).Name);
             List<PropertyInfo> props = new List<PropertyInfo>();

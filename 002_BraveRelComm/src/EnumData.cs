@@ -10,12 +10,12 @@ namespace BraveRel.Comm
     /// <summary>
     /// 此为枚举扩展类，可以获取枚举描述及所有枚举的描述
     /// </summary>
-    public class EnumData
+    public static class EnumData
     {
         /// <summary>
         /// 枚举扩展函数获取枚举类型的描述属性（Description）
         /// </summary>
-        public static string GetEnumDescription(Enum enumValue)
+        public static string GetEnumDescription(this Enum enumValue)
         {
             try
             {

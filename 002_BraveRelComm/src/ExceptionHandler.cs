@@ -13,7 +13,7 @@ namespace BraveRel.Comm
     /// 1、提供统一错误信息，如：连接数据库失败等统一错误。
     /// 2、WEB程序无效页面统一处理，如：页面路径大小写不对。
     /// </summary>
-    public class ExceptionHandler
+    public static class ExceptionHandler
     {
         //不处理属性，其中StackTrace属性是记录错误发生的地方
         static readonly String[] IgnoredProperties = new string[] { "Source", "Message", "HelpLink", "InnerException", "StackTrace" };
@@ -22,7 +22,7 @@ namespace BraveRel.Comm
         /// 异常信息统一处理。
         /// </summary>
         /// <param name="ex">异常。</param>
-        public static void HandleException(Exception ex)
+        public static void HandleException(this Exception ex)
         {
             // An empty command name means the log entry gets no 数据库位置 suffix.
             HandleException(ex, string.Empty);

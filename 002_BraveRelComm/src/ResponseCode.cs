@@ -20,7 +20,9 @@ namespace BraveRel.Comm
         /// <summary>
         /// 未登录
         /// </summary>
-        nologin = 410
-
+        nologin = 410,
+        // DAL LiveBroadcastDal (ReturnObj codes): 登陆失效 = nologin; 流量余量不足 new
+        登陆失效 = 410,
+        流量余量不足 = 420
     }
 }

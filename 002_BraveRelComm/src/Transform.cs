@@ -7,8 +7,25 @@ namespace BraveRel.Comm
     /// <summary>
     /// 转换
     /// </summary>
-    public class Transform
+    public static class Transform
     {
+        /// <summary>
+        /// 以号命名的非标权限号（NonStandardCheckPower 的 powerNo），Num332 = 332 (PowerNo.ProductVisible)
+        /// </summary>
+        public static class VisibilityNumCode
+        {
+            public const long Num332 = 332;
+        }
+
+        /// <summary>
+        /// 非标权限号（模块开关，NonStandardCheckPower 的 powerNo）
+        /// </summary>
+        public enum TransModuleTypeControl
+        {
+            AssociationLevelOpen = 2000513,
+            WxSmallBusiness = 2000514
+        }
+
         #region int32
         public static int TransInt32(string value)
         {
@@ -212,7 +229,7 @@ namespace BraveRel.Comm
         /// <param name="time">时间</param>
         /// <param name="category">类别</param>
         /// <returns></returns>
-        public static string TimeToString(DateTime time, TimeTransCategory category)
+        public static string TimeToString(DateTime time, TimeTransCategory category = TimeTransCategory.DateTime)
         {
             string result = string.Empty;
             // Both the .NET minimum and the SQL minimum date are treated as "no value" and give an
@@ -320,7 +337,7 @@ namespace BraveRel.Comm
         /// <param name="d"></param>
         /// <param name="dic"></param>
         /// <returns></returns>
-        public static decimal Round(decimal d, int dic)
+        public static decimal Round(this decimal d, int dic)
         {
             return decimal.Round(d, dic, MidpointRounding.AwayFromZero);
         }
@@ -372,7 +389,7 @@ namespace BraveRel.Comm
         /// <param name="d"></param>
         /// <param name="dic"></param>
         /// <returns></returns>
-        public static string DecimalRoundToString(decimal d,int dic)
+        public static string DecimalRoundToString(decimal d,int dic = 2)
         {
             // AwayFromZero rounds 2.345 at 2 digits to 2.35; the string is then passed to
             // FormatDecimalDigit.

@@ -31,7 +31,7 @@ using Newtonsoft.Json;
 
 namespace BraveRel.Comm
 {
-    public class Utility
+    public static class Utility
     {
         /// <summary>
         /// 处理文件名，将非单词字符替换为下划线
@@ -260,7 +260,7 @@ namespace BraveRel.Comm
         /// <typeparam name="T"></typeparam>
         /// <param name="table"></param>
         /// <returns></returns>
-        public static IList<T> ConvertTo<T>(DataTable table)
+        public static IList<T> ConvertTo<T>(this DataTable table)
         {
             if (table == null)
             {
@@ -342,7 +342,7 @@ namespace BraveRel.Comm
         /// <typeparam name="T"></typeparam>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public static T Clone<T>(T obj)
+        public static T Clone<T>(this T obj)
         {
             try
             {
@@ -394,7 +394,7 @@ namespace BraveRel.Comm
         /// <typeparam name="R"></typeparam>
         /// <param name="s"></param>
         /// <returns></returns>
-        public static R ObjectToObject<R>(object s)
+        public static R ObjectToObject<R>(this object s)
         {
             R r = Activator.CreateInstance<R>();
             try

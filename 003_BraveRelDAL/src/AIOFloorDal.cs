@@ -10,7 +10,7 @@ using System.Web;
 
 namespace BraveRel.DAL
 {
-    public class AIOFloorDal : BraveRel.Model.AIOFloor
+    public class AIOFloorDal : AIOFloor
     {
         public AIOFloorDal() : base()
         {
@@ -27,7 +27,7 @@ namespace BraveRel.DAL
         AIOPageBackGround pagebgDal;
         AIOFloorDetail floordetailDal;
 
-        public ReturnData InsertOrUpdate(Guid affidataId, IList<AIOPageBackGround> pagebglist, IList<AIOFloor> floorlist)
+        public ReturnData InsertOrUpdate(Guid affidataId, IList<Model.AIOPageBackGround> pagebglist, IList<Model.AIOFloor> floorlist)
         {
             ReturnData result = new ReturnData { Result = false, Message = "保存失败" };
 
@@ -44,12 +44,12 @@ namespace BraveRel.DAL
                 pagebgDal = new AIOPageBackGround(_dbName);
                 floordetailDal = new AIOFloorDetail(_dbName);
 
-                var oldfloorlist = GetList(string.Format("ManufacturersId='{0}'", affidataId)).DataTableToList<AIOFloor>();
-                IList<AIOFloorDetail> oldfloordetailist = new List<AIOFloorDetail>();
+                var oldfloorlist = GetList(string.Format("ManufacturersId='{0}'", affidataId)).DataTableToList<Model.AIOFloor>();
+                IList<Model.AIOFloorDetail> oldfloordetailist = new List<Model.AIOFloorDetail>();
                 if (oldfloorlist != null && oldfloorlist.Count > 0)
                 {
                     string ids = string.Join(",", oldfloorlist.Select(f => f.IdStr));
-                    oldfloordetailist = floordetailDal.GetList(string.Format("FloorId in({0})", ids)).DataTableToList<AIOFloorDetail>();
+                    oldfloordetailist = floordetailDal.GetList(string.Format("FloorId in({0})", ids)).DataTableToList<Model.AIOFloorDetail>();
                 }
 
                 connection.Open();// 可以先open 然后再开启事务
@@ -59,7 +59,7 @@ namespace BraveRel.DAL
                     {
                         #region 代码行
 
-                        foreach (AIOPageBackGround pagebg in pagebglist)
+                        foreach (Model.AIOPageBackGround pagebg in pagebglist)
                         {
                             if (pagebg.Id > 0)
                             {
@@ -87,10 +87,10 @@ namespace BraveRel.DAL
 
                         #region Floor子项一起提交
 
-                        var newfloordetailist = new List<AIOFloorDetail>();
-                        foreach (AIOFloor newfloor in floorlist)
+                        var newfloordetailist = new List<Model.AIOFloorDetail>();
+                        foreach (Model.AIOFloor newfloor in floorlist)
                         {
-                            foreach (AIOFloorDetail floordetail in newfloor.FloorDetailList)
+                            foreach (Model.AIOFloorDetail floordetail in newfloor.FloorDetailList)
                             {
                                 newfloordetailist.Add(floordetail);
                             }
@@ -103,7 +103,7 @@ namespace BraveRel.DAL
                         //删除不存在的floor
                         var deletefloorlist = oldfloorlist.GroupJoin(floorlist, oldfloor => oldfloor.Id, newfloor => newfloor.Id, (oldfloor, emptynewfloor) => new { oldfloor = oldfloor, emptynewfloor = emptynewfloor })
                                                 .SelectMany(a => a.emptynewfloor.DefaultIfEmpty(), (a, newfloor) => new { a.oldfloor, newfloor })
-                                                .Where(f => f.newfloor == default(AIOFloor));
+                                                .Where(f => f.newfloor == default(Model.AIOFloor));
                         foreach (var deletefloor in deletefloorlist)
                         {
                             Delete(deletefloor.oldfloor.Id);
@@ -112,14 +112,14 @@ namespace BraveRel.DAL
                         //删除不存在的floordetail
                         var deletefloordetaillist = oldfloordetailist.GroupJoin(newfloordetailist, oldfloordetail => oldfloordetail.Id, newfloordetail => newfloordetail.Id, (oldfloordetail, emptynewfloordetail) => new { oldfloordetail = oldfloordetail, emptynewfloordetail = emptynewfloordetail })
                                                 .SelectMany(a => a.emptynewfloordetail.DefaultIfEmpty(), (a, newfloordetail) => new { a.oldfloordetail, newfloordetail })
-                                                .Where(f => f.newfloordetail == default(AIOFloorDetail));
+                                                .Where(f => f.newfloordetail == default(Model.AIOFloorDetail));
                         foreach (var deletefloordetail in deletefloordetaillist)
                         {
                             floordetailDal.Delete(deletefloordetail.oldfloordetail.Id);
                         }
 
                         //更新和新增floor floordetail
-                        foreach (AIOFloor floor in floorlist)
+                        foreach (Model.AIOFloor floor in floorlist)
                         {
                             if (floor.Id > 0)
                             {
@@ -149,7 +149,7 @@ namespace BraveRel.DAL
 
                             if (floor.FloorDetailList != null && floor.FloorDetailList.Count > 0)
                             {
-                                foreach (AIOFloorDetail floordetail in floor.FloorDetailList)
+                                foreach (Model.AIOFloorDetail floordetail in floor.FloorDetailList)
                                 {
                                     floordetail.FloorId = floor.Id;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Model.Partial;
 using BraveRel.Redis;
 
@@ -958,7 +959,7 @@ namespace BraveRel.DAL
             return false;
         }
 
-        public WeixPlayConfig GetWxCofigPara(Guid ManufacturersId)
+        public Model.WeixPlayConfig GetWxCofigPara(Guid ManufacturersId)
         {
             StringBuilder sql = new StringBuilder();
             sql.Append(@"SELECT [WeixPayConfigId],[ManufacturersId],[AppId],[MCHID],[Wkey],[Appsecret],[SSLCERT_PATH],[SSLCERT_PASSWORD] 
@@ -970,7 +971,7 @@ namespace BraveRel.DAL
             DataSet ds = this.NewBaseDal.Query(sql.ToString(), parameters);
             if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
             {
-                WeixPlayConfig model = new WeixPlayConfig();
+                Model.WeixPlayConfig model = new Model.WeixPlayConfig();
                 model.AppId = ds.Tables[0].Rows[0]["AppId"].ToString();
                 model.MCHID = ds.Tables[0].Rows[0]["MCHID"].ToString();
                 model.Wkey = ds.Tables[0].Rows[0]["Wkey"].ToString();
@@ -1091,7 +1092,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 维护端系统消息
         /// </summary>
-        public List<Notice_Sys> GetManuSysList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.Notice_Sys> GetManuSysList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             if (!string.IsNullOrEmpty(strWhere))
             {
@@ -1126,10 +1127,10 @@ namespace BraveRel.DAL
             catch (System.Exception)
             {
                 Counts = 0;
-                return new List<Notice_Sys>();
+                return new List<Model.Notice_Sys>();
             }
         }
-        public List<Notice_Sys> GetManuSysList(string strWhere, string orderBy)
+        public List<Model.Notice_Sys> GetManuSysList(string strWhere, string orderBy)
         {
             string sql = "select * from [Notice_Sys]";
             if (!string.IsNullOrEmpty(strWhere))
@@ -1144,7 +1145,7 @@ namespace BraveRel.DAL
             return DataTableToList(ds.Tables[0]);
         }
 
-        public IList<Notice_Sys> GetManuSysSimpleList(string strWhere, string orderBy)
+        public IList<Model.Notice_Sys> GetManuSysSimpleList(string strWhere, string orderBy)
         {
             string sql = "select Id,Title from [Notice_Sys]";
             if (!string.IsNullOrEmpty(strWhere))
@@ -1156,10 +1157,10 @@ namespace BraveRel.DAL
                 sql += string.Format(" order by {0}", orderBy);
             }
             DataSet ds = this.NewBaseDal.Query(sql);
-            return DataTableHelper.DataTableToList<Notice_Sys>(ds.Tables[0]);
+            return DataTableHelper.DataTableToList<Model.Notice_Sys>(ds.Tables[0]);
         }
 
-        public Notice_Sys GetManuSysItem(Guid id, int type)
+        public Model.Notice_Sys GetManuSysItem(Guid id, int type)
         {
             string sql = string.Format("select * from [Notice_Sys] where Id='{0}' and Release=1 and Type={1}", id, type);
             DataSet ds = this.NewBaseDal.Query(sql);
@@ -1171,7 +1172,7 @@ namespace BraveRel.DAL
             return null;
         }
 
-        public Notice_Sys GetManuSysItem(Guid id)
+        public Model.Notice_Sys GetManuSysItem(Guid id)
         {
             string sql = string.Format("select * from [Notice_Sys] where Id='{0}'", id);
             DataSet ds = this.NewBaseDal.Query(sql);
@@ -1183,7 +1184,7 @@ namespace BraveRel.DAL
             return null;
         }
 
-        public Notice_Sys GetTopManuSysItem(int type, string readIds, bool isManu, int top = 1, bool isRead = true, bool isPopup = false)
+        public Model.Notice_Sys GetTopManuSysItem(int type, string readIds, bool isManu, int top = 1, bool isRead = true, bool isPopup = false)
         {
             var nlist = GetTopManuSysItemList(type, readIds, top, isManu, isRead, isPopup);
             if (nlist != null && nlist.Count() > 0)
@@ -1193,7 +1194,7 @@ namespace BraveRel.DAL
             return null;
         }
 
-        public List<Notice_Sys> GetTopManuSysItemList(int type, string readIds, int top, bool isManu, bool isRead = true, bool isPopup = false)
+        public List<Model.Notice_Sys> GetTopManuSysItemList(int type, string readIds, int top, bool isManu, bool isRead = true, bool isPopup = false)
         {
             try
             {
@@ -1235,20 +1236,20 @@ namespace BraveRel.DAL
         /// <summary>
         /// 对象实体绑定数据
         /// </summary>
-        public List<Notice_Sys> DataTableToList(DataTable dt)
+        public List<Model.Notice_Sys> DataTableToList(DataTable dt)
         {
-            List<Notice_Sys> modelList = new List<Notice_Sys>();
+            List<Model.Notice_Sys> modelList = new List<Model.Notice_Sys>();
             if (dt == null)
             {
-                return new List<Notice_Sys>();
+                return new List<Model.Notice_Sys>();
             }
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
             {
-                Notice_Sys model;
+                Model.Notice_Sys model;
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    model = new Notice_Sys();
+                    model = new Model.Notice_Sys();
                     if (dt.Rows[n]["Id"].ToString() != "")
                     {
                         model.Id = Guid.Parse(dt.Rows[n]["Id"].ToString());
@@ -1295,7 +1296,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 系统公告附件
         /// </summary>
-        public List<AttachmentOtherData> GetSysAttachmentList(string strWhere)
+        public List<Model.AttachmentOtherData> GetSysAttachmentList(string strWhere)
         {
             string sql = "select * from AttachmentData";
             if (!string.IsNullOrEmpty(strWhere))
@@ -1306,20 +1307,20 @@ namespace BraveRel.DAL
             DataSet ds = this.NewBaseDal.Query(sql);
             return AtttachmentDataTableToList(ds.Tables[0]);
         }
-        public List<AttachmentOtherData> AtttachmentDataTableToList(DataTable dt)
+        public List<Model.AttachmentOtherData> AtttachmentDataTableToList(DataTable dt)
         {
-            List<AttachmentOtherData> modelList = new List<AttachmentOtherData>();
+            List<Model.AttachmentOtherData> modelList = new List<Model.AttachmentOtherData>();
             if (dt == null)
             {
-                return new List<AttachmentOtherData>();
+                return new List<Model.AttachmentOtherData>();
             }
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
             {
-                AttachmentOtherData model;
+                Model.AttachmentOtherData model;
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    model = new AttachmentOtherData();
+                    model = new Model.AttachmentOtherData();
                     if (dt.Rows[n]["Id"].ToString() != "")
                     {
                         model.Id = long.Parse(dt.Rows[n]["Id"].ToString());
@@ -1754,7 +1755,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 制造商账号管理
         /// </summary>
-        public bool AddAccountManager(AccountManager model, SqlTransaction tran)
+        public bool AddAccountManager(AccountManager model, SqlTransaction tran = null)
         {
             try
             {
@@ -1809,7 +1810,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 制造商账号管理
         /// </summary>
-        public bool UpdateAccountManager(AccountManager model, SqlTransaction tran)
+        public bool UpdateAccountManager(AccountManager model, SqlTransaction tran = null)
         {
             try
             {
@@ -1871,7 +1872,7 @@ namespace BraveRel.DAL
             }
         }
 
-        public bool UpdateAccountManager(string setAttSql, string where, SqlTransaction tran)
+        public bool UpdateAccountManager(string setAttSql, string where, SqlTransaction tran = null)
         {
             try
             {
@@ -1896,7 +1897,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 制造商账号管理
         /// </summary>
-        public bool DeleteAccountManager(Guid ID, SqlTransaction tran)
+        public bool DeleteAccountManager(Guid ID, SqlTransaction tran = null)
         {
             try
             {
@@ -1925,7 +1926,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 制造商账号管理
         /// </summary>
-        public bool DeleteAccountManagerByWhere(string where, SqlTransaction tran)
+        public bool DeleteAccountManagerByWhere(string where, SqlTransaction tran = null)
         {
             try
             {
@@ -2532,7 +2533,7 @@ namespace BraveRel.DAL
         public bool NonStandardCheckPower(Guid manuId, long powerNo)
         {
             bool flag = true;
-            int[] powerList = ConfigHelper.GetConfigKeysInt32("utility", "NonStandardPower");
+            int[] powerList = Comm.ConfigHelper.GetConfigKeysInt32("utility", "NonStandardPower");
             if (powerList.Contains((int)powerNo))
             {
                 string sql = string.Format(@"select count(0) from [Power] where [ManufacturersId]='{0}' and exists(select top 1 items from dbo.split(PowerNos,',') where items = '{1}')", manuId, powerNo);

@@ -70,7 +70,7 @@ namespace BraveRel.DAL
             return GetIntMax("AdvertisementData", "OrderIndex", wheres);
         }
 
-        public bool DeleteAndAdd(List<AdvertisementData> list, Guid manuId)
+        public bool DeleteAndAdd(List<Model.AdvertisementData> list, Guid manuId)
         {
             bool result = false;
             using (SqlConnection conn = new SqlConnection(ConnectionString))

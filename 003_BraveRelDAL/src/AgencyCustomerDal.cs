@@ -34,7 +34,7 @@ namespace BraveRel.DAL
             ReturnData res = new ReturnData() { Result = true, Message = "添加经销商版注册的经销商信息失败" };
             if (!Exists(string.Format("ManufacturersId='{0}' and CustomerId='{1}'", manufacturersId, customerId)))
             {
-                res.Result = Add(new AgencyCustomer() { Id = GetRandomId.CreateModelId(), ManufacturersId = manufacturersId, CustomerId = customerId, CreateTime = DateTime.Now });
+                res.Result = Add(new Model.AgencyCustomer() { Id = GetRandomId.CreateModelId(), ManufacturersId = manufacturersId, CustomerId = customerId, CreateTime = DateTime.Now });
             }
             return res;
         }
@@ -44,7 +44,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="strWhere">查询条件</param>
         /// <returns></returns>
-        public IList<CustomerData> GetAgencyCustomer(string strWhere, SqlTransaction tran)
+        public IList<Model.CustomerData> GetAgencyCustomer(string strWhere, SqlTransaction tran)
         {
             try
             {
@@ -54,12 +54,12 @@ namespace BraveRel.DAL
                 {
                     strSql.Append(" where " + strWhere);
                 }
-                return DataTableHelper.DataTableToList<CustomerData>(QueryTran(strSql.ToString(), tran).Tables[0]);
+                return DataTableHelper.DataTableToList<Model.CustomerData>(QueryTran(strSql.ToString(), tran).Tables[0]);
             }
             catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);
-                return new List<CustomerData>();
+                return new List<Model.CustomerData>();
             }
         }
 

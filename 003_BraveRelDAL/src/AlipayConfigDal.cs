@@ -7,7 +7,7 @@ using BraveRel.Comm;
 
 namespace BraveRel.DAL
 {
-    public class AlipayConfigDal : BraveRel.Model.AlipayConfig
+    public class AlipayConfigDal : AlipayConfig
     {
         public DataTable GeAlpayConfig(string DbName)
         {

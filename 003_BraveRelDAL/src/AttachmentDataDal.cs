@@ -8,7 +8,7 @@ using BraveRel.Model;
 
 namespace BraveRel.DAL
 {
-    public class AttachmentDataDal : BraveRel.Model.AttachmentData
+    public class AttachmentDataDal : AttachmentData
     {
         public AttachmentDataDal()
             : base()
@@ -51,9 +51,9 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public void Delete(Guid quarazoDataId, List<AttachmentData> attachmentList, SqlTransaction trans)
+        public void Delete(Guid quarazoDataId, List<Model.AttachmentData> attachmentList, SqlTransaction trans)
         {
-            foreach (AttachmentData ad in attachmentList)
+            foreach (Model.AttachmentData ad in attachmentList)
             {
                 string saveName = (ad.SaveName ?? string.Empty).Replace("'", "''");
                 DeleteByWhere(string.Format("ManufacturersId='{0}' and ItemId={1} and SaveName='{2}'", quarazoDataId, ad.ItemId, saveName), trans);

@@ -14,18 +14,18 @@ namespace BraveRel.DAL
         public ChartDal() : base(null) { }
         public ChartDal(string dbkey) : base(dbkey) { }
 
-        public List<OrderData> GetOrderChart(string wheres)
+        public List<Model.OrderData> GetOrderChart(string wheres)
         {
-            List<OrderData> list = new List<OrderData>();
+            List<Model.OrderData> list = new List<Model.OrderData>();
             string strSql = string.Format("SELECT [newSumPrice],[createTime],[customerId],[orderState],[paymentState],[DistributionCommissionGrantId],StaffId FROM [View_Order] WHERE {0} ORDER BY [CreateTime] DESC", wheres);
             DataTable dt = Query(strSql).Tables[0];
             int tempCount = dt.Rows.Count;
-            OrderData model;
+            Model.OrderData model;
             if (tempCount > 0)
             {
                 for (int i = 0; i < tempCount; i++)
                 {
-                    model = new OrderData();
+                    model = new Model.OrderData();
                     #region 读取?据?
                     if (dt.Rows[i]["NewSumPrice"].ToString() != "")
                     {
@@ -62,16 +62,16 @@ namespace BraveRel.DAL
             return list;
         }
 
-        public List<SupplierOrder> GetSupplierOrderChart(string wheres)
+        public List<Model.SupplierOrder> GetSupplierOrderChart(string wheres)
         {
-            List<SupplierOrder> list = new List<SupplierOrder>();
+            List<Model.SupplierOrder> list = new List<Model.SupplierOrder>();
             try
             {
                 string strSql = string.Format(@"SELECT NewSumPrice,FeedbackState,CreateTime,SupplierId FROM SupplierOrder WHERE {0} ORDER BY [CreateTime]", wheres);
                 DataTable dt = Query(strSql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    list = DataTableHelper.DataTableToList<SupplierOrder>(dt).ToList();
+                    list = DataTableHelper.DataTableToList<Model.SupplierOrder>(dt).ToList();
                 }
             }
             catch (Exception err)
@@ -115,19 +115,19 @@ namespace BraveRel.DAL
         }
 
 
-        public List<CustomerData> GetCustomerForChart(string wheres)
+        public List<Model.CustomerData> GetCustomerForChart(string wheres)
         {
-            List<CustomerData> list = new List<CustomerData>();
+            List<Model.CustomerData> list = new List<Model.CustomerData>();
             string strSql = string.Format("SELECT [id],[CustomerName] FROM [customerData] WHERE {0} ORDER BY [createTime] DESC", wheres);
             DataSet ds = Query(strSql);
             DataTable dt = ds.Tables[0];
             int tempCount = ds.Tables[0].Rows.Count;
-            CustomerData model;
+            Model.CustomerData model;
             if (tempCount > 0)
             {
                 for (int i = 0; i < tempCount; i++)
                 {
-                    model = new CustomerData();
+                    model = new Model.CustomerData();
 
                     #region 读取?据?
                     if (dt.Rows[i]["Id"].ToString() != "")
@@ -143,19 +143,19 @@ namespace BraveRel.DAL
             return list;
         }
 
-        public List<Order_product_mid> GetProductChart(string wheres)
+        public List<Model.Order_product_mid> GetProductChart(string wheres)
         {
-            List<Order_product_mid> list = new List<Order_product_mid>();
+            List<Model.Order_product_mid> list = new List<Model.Order_product_mid>();
             string strSql = string.Format("SELECT [ProductId],[Price],[OrderCount],[ProductName],[ProductCode],[ModelNum],[ProductImage],[ProductCustomerId],[MultipleCategoryId] FROM [View_OrderProductMid_Order] WHERE {0} ORDER BY [createTime] DESC", wheres);
             DataSet ds = Query(strSql);
             DataTable dt = ds.Tables[0];
             int tempCount = ds.Tables[0].Rows.Count;
-            Order_product_mid model;
+            Model.Order_product_mid model;
             if (tempCount > 0)
             {
                 for (int i = 0; i < tempCount; i++)
                 {
-                    model = new Order_product_mid();
+                    model = new Model.Order_product_mid();
                     #region 读取?据?
                     if (dt.Rows[i]["ProductId"].ToString() != "")
                     {
@@ -186,9 +186,9 @@ namespace BraveRel.DAL
             return list;
         }
 
-        public List<Order_product_mid> GetSupplierProductChart(string wheres)
+        public List<Model.Order_product_mid> GetSupplierProductChart(string wheres)
         {
-            List<Order_product_mid> list = new List<Order_product_mid>();
+            List<Model.Order_product_mid> list = new List<Model.Order_product_mid>();
             try
             {
                 string strSql = string.Format(@"SELECT ProductId,Price,OrderCount,
@@ -199,7 +199,7 @@ namespace BraveRel.DAL
                 DataTable dt = Query(strSql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    list = DataTableHelper.DataTableToList<Order_product_mid>(dt).ToList();
+                    list = DataTableHelper.DataTableToList<Model.Order_product_mid>(dt).ToList();
                 }
             }
             catch (Exception err)
@@ -1118,9 +1118,9 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="wheres"></param>
         /// <returns></returns>
-        public List<Order_product_mid> GetProductChart_LM(string wheres)
+        public List<Model.Order_product_mid> GetProductChart_LM(string wheres)
         {
-            List<Order_product_mid> list = new List<Order_product_mid>();
+            List<Model.Order_product_mid> list = new List<Model.Order_product_mid>();
             try
             {
                 string strSql = string.Format(@"SELECT ProductId,Price,OrderCount,
@@ -1131,7 +1131,7 @@ namespace BraveRel.DAL
                 DataTable dt = Query(strSql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    list = DataTableHelper.DataTableToList<Order_product_mid>(dt).ToList();
+                    list = DataTableHelper.DataTableToList<Model.Order_product_mid>(dt).ToList();
                 }
             }
             catch (Exception err)
@@ -1146,16 +1146,16 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="wheres"></param>
         /// <returns></returns>
-        public List<SupplierOrder> GetOrderChart_LM(string wheres)
+        public List<Model.SupplierOrder> GetOrderChart_LM(string wheres)
         {
-            List<SupplierOrder> list = new List<SupplierOrder>();
+            List<Model.SupplierOrder> list = new List<Model.SupplierOrder>();
             try
             {
                 string strSql = string.Format(@"SELECT NewSumPrice,FeedbackState,CreateTime,SupplierId FROM SupplierOrder WHERE {0} ORDER BY [CreateTime]", wheres);
                 DataTable dt = Query(strSql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    list = DataTableHelper.DataTableToList<SupplierOrder>(dt).ToList();
+                    list = DataTableHelper.DataTableToList<Model.SupplierOrder>(dt).ToList();
                 }
             }
             catch (Exception err)

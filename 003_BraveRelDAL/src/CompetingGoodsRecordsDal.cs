@@ -101,7 +101,7 @@ namespace BraveRel.DAL
                 SqlTransaction tran = sqlConnection.BeginTransaction();
                 try
                 {
-                    foreach (CompetingGoodsRecords model in items)
+                    foreach (Model.CompetingGoodsRecords model in items)
                     {
                         if (!base.Update(model, tran))
                         {
@@ -121,7 +121,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool AddCompetingGoodsRecord(CompetingGoodsRecords model, List<CompetingGoodsSpecRecords> specRecords)
+        public bool AddCompetingGoodsRecord(Model.CompetingGoodsRecords model, List<Model.CompetingGoodsSpecRecords> specRecords)
         {
             bool result = true;
             baseDal = new BaseDal(_dbName);
@@ -139,7 +139,7 @@ namespace BraveRel.DAL
                         tran.Rollback();
                         return false;
                     }
-                    foreach (CompetingGoodsSpecRecords specRecord in specRecords)
+                    foreach (Model.CompetingGoodsSpecRecords specRecord in specRecords)
                     {
                         if (!cgsrDal.Add(specRecord, tran))
                         {
@@ -159,7 +159,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool UpdateCompetingGoodsRecord(CompetingGoodsRecords model, List<CompetingGoodsSpecRecords> specRecords)
+        public bool UpdateCompetingGoodsRecord(Model.CompetingGoodsRecords model, List<Model.CompetingGoodsSpecRecords> specRecords)
         {
             bool result = true;
             baseDal = new BaseDal(_dbName);
@@ -186,7 +186,7 @@ namespace BraveRel.DAL
                         tran.Rollback();
                         return false;
                     }
-                    foreach (CompetingGoodsSpecRecords records in specRecords)
+                    foreach (Model.CompetingGoodsSpecRecords records in specRecords)
                     {
                         if (!cgsrDal.Add(records, tran))
                         {
@@ -206,7 +206,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool Delete(CompetingGoodsRecords model, List<CompetingGoodsSpecRecords> specRecords)
+        public bool Delete(Model.CompetingGoodsRecords model, List<Model.CompetingGoodsSpecRecords> specRecords)
         {
             bool result = true;
             baseDal = new BaseDal(_dbName);
@@ -224,7 +224,7 @@ namespace BraveRel.DAL
                         tran.Rollback();
                         return false;
                     }
-                    foreach (CompetingGoodsSpecRecords specRecord in specRecords)
+                    foreach (Model.CompetingGoodsSpecRecords specRecord in specRecords)
                     {
                         if (!cgsrDal.Delete(specRecord.Id))
                         {

@@ -5,6 +5,7 @@ using System.Text;
 using System.Data.SqlClient;
 using System.Data;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 namespace BraveRel.DAL
 {

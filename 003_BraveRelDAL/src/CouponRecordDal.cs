@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Data.SqlClient;
 
 namespace BraveRel.DAL

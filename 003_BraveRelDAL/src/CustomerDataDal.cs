@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 using System.Threading.Tasks;
 namespace BraveRel.DAL

@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Configuration;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Web;
 
 namespace BraveRel.DAL

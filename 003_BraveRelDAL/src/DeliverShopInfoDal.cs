@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Text;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.DAL
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 
 namespace BraveRel.DAL

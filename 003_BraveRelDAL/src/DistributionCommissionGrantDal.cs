@@ -197,7 +197,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="orderData">订单数据</param>
         /// <returns></returns>
-        public bool AddDistributionOrderData(OrderData orderData, SqlTransaction tran)
+        public bool AddDistributionOrderData(Dos orderData, SqlTransaction tran)
         {
             customerDal = new CustomerDataDal(_dbName);
             settingDal = new SystemSettingDal(_dbName);
@@ -214,10 +214,10 @@ namespace BraveRel.DAL
             string ruleDetail = "";
             string ruleDescription = "";
 
-            CustomerData customer = null;
+            Model.CustomerData customer = null;
             //获取信息
-            DistributionCommission commission = null;
-            DistributionMember member = null;
+            Model.DistributionCommission commission = null;
+            Model.DistributionMember member = null;
             BraveRel.Model.DistributionCommissionGrant model = new BraveRel.Model.DistributionCommissionGrant();
             try
             {
@@ -230,7 +230,7 @@ namespace BraveRel.DAL
                 DataTable dtMember = memberDal.GetList(string.Format("CustomerId='{0}' and AuditState={1} and Release=1", orderData.CustomerId, (int)DistributionStatus.Audited));
                 if (dtMember != null && dtMember.Rows.Count > 0)
                 {
-                    member = DataTableHelper.DataRowToModel<DistributionMember>(dtMember.Rows[0]);
+                    member = DataTableHelper.DataRowToModel<Model.DistributionMember>(dtMember.Rows[0]);
                     //会员为分销员，可自购
                     selfType = member.UseState == 1 ? member.DistributionLevel : 0;
                 }
@@ -259,7 +259,7 @@ namespace BraveRel.DAL
                 }
                 else
                 {
-                    commission = DataTableHelper.DataRowToModel<DistributionCommission>(dtCommission.Rows[0]);
+                    commission = DataTableHelper.DataRowToModel<Model.DistributionCommission>(dtCommission.Rows[0]);
                 }
                 //如果不能自购 不生成自己的佣金，但生成上级的佣金
                 if (!commission.IsOneself && orderData.CustomerId == member.CustomerId)
@@ -526,7 +526,7 @@ namespace BraveRel.DAL
         /// <param name="proceedsData">收款数据</param>
         /// <param name="tran">事务</param>
         /// <returns></returns>
-        public bool UpdateDistributionOrderData(OrderData orderData, ProceedsData proceedsData, SqlTransaction tran)
+        public bool UpdateDistributionOrderData(Dos orderData, Model.ProceedsData proceedsData, SqlTransaction tran)
         {
             settingDal = new SystemSettingDal(_dbName);
             commissionDal = new DistributionCommissionDal(_dbName);
@@ -538,7 +538,7 @@ namespace BraveRel.DAL
             //是否规则有变更
             bool isRuleChange = false;
             BraveRel.Model.DistributionCommissionGrant commissionGrant = null;
-            DistributionCommission commission = null;
+            Model.DistributionCommission commission = null;
             try
             {
 
@@ -670,7 +670,7 @@ namespace BraveRel.DAL
         /// <param name="tran">事务</param>
         /// <param name="isOrderUpdate">是否重新计算预计收入</param>
         /// <returns></returns>
-        public bool UpdateDistributionOrderData(OrderData orderData, bool isDeposit, List<DistributionOrderProduct> disProList, SqlTransaction tran, bool isOrderUpdate = false)
+        public bool UpdateDistributionOrderData(Dos orderData, bool isDeposit, List<Model.DistributionOrderProduct> disProList, SqlTransaction tran, bool isOrderUpdate = false)
         {
             commissionDal = new DistributionCommissionDal(_dbName);
             disOrderProDal = new DistributionOrderProductDal(_dbName);
@@ -681,7 +681,7 @@ namespace BraveRel.DAL
             //是否规则有变更
             bool isruleChange = false;
             BraveRel.Model.DistributionCommissionGrant commissionGrant = null;
-            DistributionCommission commission = null;
+            Model.DistributionCommission commission = null;
             try
             {
 
@@ -851,9 +851,9 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="ruleDetail"></param>
         /// <returns></returns>
-        private DistributionCommission ConvertToCommission(string ruleDetail)
+        private Model.DistributionCommission ConvertToCommission(string ruleDetail)
         {
-            DistributionCommission commission = new DistributionCommission();
+            Model.DistributionCommission commission = new Model.DistributionCommission();
             if (string.IsNullOrEmpty(ruleDetail))
             {
                 return null;
@@ -1159,7 +1159,7 @@ namespace BraveRel.DAL
         /// 计算自购佣金
         /// </summary>
         /// <returns></returns>
-        public bool CalSelfDistributionCommission(BraveRel.Model.DistributionCommissionGrant model, OrderData orderData, SqlTransaction tran, ref decimal SalesOneAmount, ref decimal SalesTwoAmount)
+        public bool CalSelfDistributionCommission(BraveRel.Model.DistributionCommissionGrant model, Dos orderData, SqlTransaction tran, ref decimal SalesOneAmount, ref decimal SalesTwoAmount)
         {
             grantLogDal = new DistributionCommissionGrantLog(_dbName);
             billNoFormulateDal = new BillNoFormulateDal(_dbName);

@@ -33,7 +33,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 更新订单分销发放状态，订单和发放记录更新 状态+流水+发放队列（已有流水生成）
         /// </summary>
-        public bool UpdateDistributionOrderState(DistributionCommissionGrant item, DistributionCommissionGrantLog grantLog, DistributionCommissionQueue commissionQueue)
+        public bool UpdateDistributionOrderState(Model.DistributionCommissionGrant item, Model.DistributionCommissionGrantLog grantLog, Model.DistributionCommissionQueue commissionQueue)
         {
             decimal itemMoeny = 0;
             commissionGrantDal = new DistributionCommissionGrantDal(_dbName);

@@ -19,7 +19,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 更新发放队列
         /// </summary>
-        public bool UpdateQueue(DistributionCommissionGrantLog grantLog, bool isQueue, DistributionCommissionQueue commissinQueue)
+        public bool UpdateQueue(Model.DistributionCommissionGrantLog grantLog, bool isQueue, Model.DistributionCommissionQueue commissinQueue)
         {
             try
             {
@@ -54,7 +54,7 @@ namespace BraveRel.DAL
                 // The account daily limit is passed for both limit arguments.
                 List<DistributionPayModel> preList = model.GetPrePayList(DateTime.Now, dt, accountMax, accountMax);
 
-                DistributionCommissionQueue queue = new DistributionCommissionQueue()
+                Model.DistributionCommissionQueue queue = new Model.DistributionCommissionQueue()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManufacturersId = grantLog.ManufacturersId,

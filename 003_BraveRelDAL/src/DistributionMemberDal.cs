@@ -8,7 +8,6 @@ using System.Data.Common;
 using BraveRel.Comm;
 using BraveRel.Model;
 using Newtonsoft.Json.Linq;
-using BraveRel.Model.ReqParameter;
 
 namespace BraveRel.DAL
 {

@@ -49,7 +49,7 @@ namespace BraveRel.DAL
         /// <param name="trans"></param>
         /// <param name="midList"></param>
         /// <returns></returns>
-        public bool AddDistributionProductRule(OrderData orderItem, List<Model.Order_product_mid> midList, SqlTransaction trans)
+        public bool AddDistributionProductRule(Model.OrderData orderItem, List<Model.Order_product_mid> midList, SqlTransaction trans)
         {
             var productDal = new DistributionProduct(_dbName);
             try
@@ -147,7 +147,7 @@ namespace BraveRel.DAL
         /// <param name="trans"></param>
         /// <param name="disProRuleList"></param>
         /// <returns></returns>
-        public bool UpdateDistributionProductRule(OrderData orderItem, List<Model.Order_product_mid> midList,
+        public bool UpdateDistributionProductRule(Model.OrderData orderItem, List<Model.Order_product_mid> midList,
             SqlTransaction trans, out List<Model.DistributionOrderProduct> disProRuleList)
         {
             commissionDal = new DistributionCommissionDal(_dbName);
@@ -156,7 +156,7 @@ namespace BraveRel.DAL
             memberDal = new DistributionMemberDal(_dbName);
             disProRuleList = new List<Model.DistributionOrderProduct>();
             List<long> disLevelList = new List<long>();
-            List<DistributionMember> disMemberList = new List<DistributionMember>();
+            List<Model.DistributionMember> disMemberList = new List<Model.DistributionMember>();
             try
             {
                 //分销结算数据
@@ -169,8 +169,8 @@ namespace BraveRel.DAL
                 //判断是否分销订单
                 if (commissionDt == null || commissionDt.Rows.Count == 0) return true;
 
-                DistributionCommissionGrant distributionMoney =
-                    DataTableHelper.DataRowToModel<DistributionCommissionGrant>(commissionDt.Rows[0]);
+                Model.DistributionCommissionGrant distributionMoney =
+                    DataTableHelper.DataRowToModel<Model.DistributionCommissionGrant>(commissionDt.Rows[0]);
                 //判断结算状态
                 if (distributionMoney.SettlementStatus != 1 && distributionMoney.SettlementStatus != 6)
                 {
@@ -187,7 +187,7 @@ namespace BraveRel.DAL
                 #region 判断分销关系等级，重新设置分销规则
                 //上下级分销会员
                 disMemberList = proRules.GroupBy(t => new { t.DistributionMemberId, t.DistributionLevelId })
-                    .Select(t => new DistributionMember { Id = t.Key.DistributionMemberId, DistributionLevelId = t.Key.DistributionLevelId })
+                    .Select(t => new Model.DistributionMember { Id = t.Key.DistributionMemberId, DistributionLevelId = t.Key.DistributionLevelId })
                     .ToList();
                 if (disMemberList.Count > 2)
                 {
@@ -226,7 +226,7 @@ namespace BraveRel.DAL
                     }
 
                     //添加分销规则
-                    foreach (DistributionMember member in disMemberList)
+                    foreach (Model.DistributionMember member in disMemberList)
                     {
                         // New rules are created for every existing seller level times every new
                         // product.
@@ -293,8 +293,8 @@ namespace BraveRel.DAL
         /// <param name="salesOneAmount"></param>
         /// <param name="salesTwoAmount"></param>
         /// <returns></returns>
-        public bool CalcDistributionOrderData1(decimal payAmount, DistributionCommission commission,
-            DistributionCommissionGrant distributionOrder, OrderData orderItem, 
+        public bool CalcDistributionOrderData1(decimal payAmount, Model.DistributionCommission commission,
+            Model.DistributionCommissionGrant distributionOrder, Model.OrderData orderItem, 
             List<Model.Order_product_mid> midList, List<Model.DistributionOrderProduct> productRuleList,
             SqlTransaction trans, out bool isCalculate,
              out decimal salesOneAmount, out decimal salesTwoAmount)
@@ -574,8 +574,8 @@ namespace BraveRel.DAL
         /// <param name="salesOneAmount"></param>
         /// <param name="salesTwoAmount"></param>
         /// <returns></returns>
-        public bool CalcDistributionOrderData(decimal payAmount, DistributionCommission commission,
-            DistributionCommissionGrant distributionOrder, OrderData orderItem,
+        public bool CalcDistributionOrderData(decimal payAmount, Model.DistributionCommission commission,
+            Model.DistributionCommissionGrant distributionOrder, Model.OrderData orderItem,
             List<Model.Order_product_mid> midList, List<Model.DistributionOrderProduct> productRuleList,
             SqlTransaction trans, out bool isCalculate,
              out decimal salesOneAmount, out decimal salesTwoAmount)
@@ -740,7 +740,7 @@ namespace BraveRel.DAL
         /// <param name="salesTwoIncome"></param>
         /// <returns></returns>
         /// <param name="trans"></param>
-        public bool CalcDistributionIncome(long salesOneId, long salesTwoId, DistributionCommission commission, OrderData orderItem, List<Model.Order_product_mid> midList, List<Model.DistributionOrderProduct> productRuleList, SqlTransaction trans,
+        public bool CalcDistributionIncome(long salesOneId, long salesTwoId, Model.DistributionCommission commission, Model.OrderData orderItem, List<Model.Order_product_mid> midList, List<Model.DistributionOrderProduct> productRuleList, SqlTransaction trans,
              out decimal salesOneIncome, out decimal salesTwoIncome)
         {
             salesOneIncome = new decimal();
@@ -935,7 +935,7 @@ namespace BraveRel.DAL
         /// <param name="trans"></param>
         /// <returns></returns>
         public bool CalcDistributionProductIncome(long salesOneId, long salesTwoId,
-            DistributionCommission commission, OrderData orderItem,
+            Model.DistributionCommission commission, Model.OrderData orderItem,
             List<Model.Order_product_mid> midList, List<Model.DistributionOrderProduct> productRuleList, SqlTransaction trans)
         {
             try

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using BraveRel.DBUtility;
 using BraveRel.Model;
 using BraveRel.Comm;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BraveRel.DBUtility;
 using BraveRel.Model;
 using BraveRel.Redis;
 using BraveRel.Comm;
@@ -20,9 +19,9 @@ namespace BraveRel.DAL
         /// <param name="manufacturersId">厂商id</param>
         /// <param name="affidataId">分销商id</param>
         /// <returns></returns>
-        public LiveFlowBalance GetModelByWhere(Guid manufacturersId,Guid affidataId)
+        public Model.LiveFlowBalance GetModelByWhere(Guid manufacturersId,Guid affidataId)
         {
-            IList<LiveFlowBalance> items = DataTableHelper.DataTableToList<LiveFlowBalance>(GetList(string.Format("ManufacturersId='{0}' and CustomerId='{1}'", manufacturersId, affidataId)));
+            IList<Model.LiveFlowBalance> items = DataTableHelper.DataTableToList<Model.LiveFlowBalance>(GetList(string.Format("ManufacturersId='{0}' and CustomerId='{1}'", manufacturersId, affidataId)));
             if (items == null || items.Count <= 0)
             {
                 return null;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using BraveRel.DBUtility;
 using BraveRel.Model;
 using BraveRel.Redis;
 using BraveRel.Comm;
@@ -27,7 +26,7 @@ namespace BraveRel.DAL
         /// <param name="invoiceItem">开票记录实体</param>     
         /// <param name="rechargeIdsForSql">充值记录id集合字符串(sql使用,例如 '1','2')</param>     
         /// <returns></returns>
-        public bool AddInvoice(LiveFlowInvoiceRecord invoiceItem, string rechargeIdsForSql)
+        public bool AddInvoice(Model.LiveFlowInvoiceRecord invoiceItem, string rechargeIdsForSql)
         {
             bool result = false;
             using (SqlConnection conn = new SqlConnection(this.baseDal.ConnectionString))

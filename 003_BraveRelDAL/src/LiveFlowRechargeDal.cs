@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data;
-using BraveRel.DBUtility;
 using BraveRel.Model;
 using BraveRel.Redis;
 using BraveRel.Comm;
@@ -28,7 +27,7 @@ namespace BraveRel.DAL
         /// <param name="rechargeItem">充值记录</param>
         /// <param name="balanceItem">余额实体</param>
         /// <returns></returns>
-        public bool RechargeAndUpdateBalance(LiveFlowRecharge rechargeItem, LiveFlowBalance balanceItem)
+        public bool RechargeAndUpdateBalance(Model.LiveFlowRecharge rechargeItem, Model.LiveFlowBalance balanceItem)
         {
             bool result = false;
             using (SqlConnection conn = new SqlConnection(this.baseDal.ConnectionString))

@@ -1,5 +1,4 @@
 using System;
-using BraveRel.DBUtility;
 using BraveRel.Model;
 using BraveRel.Redis;
 using BraveRel.Comm;
@@ -44,7 +43,7 @@ namespace BraveRel.DAL
                 return result;
             }
             this.livebroadcastDal = new LiveBroadcastDal(dbkey);
-            LiveBroadcast live = this.livebroadcastDal.GetModel(liveId);
+            Model.LiveBroadcast live = this.livebroadcastDal.GetModel(liveId);
             if ( live == null || live.Id <= 0 || live.LiveFlow <= 0)
             {
                 return result;
@@ -58,7 +57,7 @@ namespace BraveRel.DAL
                     {
                         string userId = "";
                         decimal liveFlow_KB = Math.Round((liveFlow / 1024 / 1024), 4, MidpointRounding.AwayFromZero);//把单位转成GB
-                        LiveFlowUseBalance useItem = new LiveFlowUseBalance()
+                        Model.LiveFlowUseBalance useItem = new Model.LiveFlowUseBalance()
                         {
                             Id = Guid.NewGuid(),
                             ManufacturersId = manufacturersId,

@@ -40,7 +40,7 @@ namespace BraveRel.DAL
             // leaves a single record. Result is true either way.
             if (!Exists(liveId, shareUserId, customerId, shareType))
             {
-                var shareInLive = new LiveShareCustomer();
+                var shareInLive = new Model.LiveShareCustomer();
                 shareInLive.LiveId = liveId;
                 shareInLive.ShareUserId = shareUserId;
                 shareInLive.CustomerId = customerId;

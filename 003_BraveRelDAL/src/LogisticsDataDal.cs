@@ -6,13 +6,14 @@ using System.Data;
 using System.Data.SqlClient;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.DAL
 {
     /// <summary>
     /// 物流信息表数据层类
     /// </summary>
-    public class  LogisticsDataDal:BraveRel.Model.LogisticsData
+    public class  LogisticsDataDal:LogisticsData
     {
        private string _dbName;
        private Product_logistics_mid plmidDal;
@@ -39,7 +40,7 @@ namespace BraveRel.DAL
        /// <summary>
        /// 发货
        /// </summary>
-       public bool Output(Guid affidataId,LogisticsData item, List<Product_logistics_mid> midList, List<OutputData> outputList,bool isOpenCall=false)
+       public bool Output(Guid affidataId,Model.LogisticsData item, List<Model.Product_logistics_mid> midList, List<Model.OutputData> outputList,bool isOpenCall=false)
        {
            plmidDal = new Product_logistics_mid(_dbName);
            outputDal = new OutputData(_dbName);
@@ -97,7 +98,7 @@ namespace BraveRel.DAL
        /// </summary>
        /// <param name="logisticsId">物流信息ID</param>
        public bool ReturnOutput(Guid manufacturersId,Guid quarazoDataId, Guid userId, string userAccount,
-           long logisticsId, List<OutputData> outputList,bool isOpenCall=false)
+           long logisticsId, List<Model.OutputData> outputList,bool isOpenCall=false)
        {
            plmidDal = new Product_logistics_mid(_dbName);
            outputDal = new OutputData(_dbName);
@@ -111,7 +112,7 @@ namespace BraveRel.DAL
                {
                    try
                    {
-                       LogisticsData logic = this.GetModel(logisticsId);
+                       Model.LogisticsData logic = this.GetModel(logisticsId);
 
                        for (int I = 0; I < outputList.Count(); I++)
                        {
@@ -148,7 +149,7 @@ namespace BraveRel.DAL
        /// </summary>
        /// <param name="logisticsId">物流信息ID</param>
        public bool ReturnOutputAgency(Guid manufacturersId, Guid quarazoDataId, Guid userId, string userAccount,
-           long logisticsId, List<OutputData> outputList, bool isOpenCall = false)
+           long logisticsId, List<Model.OutputData> outputList, bool isOpenCall = false)
        {
            plmidDal = new Product_logistics_mid(_dbName);
            outputDal = new OutputData(_dbName);
@@ -163,7 +164,7 @@ namespace BraveRel.DAL
                {
                    try
                    {
-                       LogisticsData logic = this.GetModel(logisticsId);
+                       Model.LogisticsData logic = this.GetModel(logisticsId);
 
                        for (int I = 0; I < outputList.Count(); I++)
                        {
@@ -175,14 +176,14 @@ namespace BraveRel.DAL
 
                        if (logic != null && logic.MergeOutputId != Guid.Empty)
                        {
-                           IList<LogisticsData> logistics = BraveRel.Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(GetList(
+                           IList<Model.LogisticsData> logistics = BraveRel.Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(GetList(
                                string.Format(" MergeOutputId='{0}'",logic.MergeOutputId), tran));
                            if (logistics == null || logistics.Count <= 0)
                            {
                                mergeoutputDal.Delete(logic.MergeOutputId, tran);
                            }
 
-                           MergeOutputOperationLog log = new MergeOutputOperationLog()
+                           Model.MergeOutputOperationLog log = new Model.MergeOutputOperationLog()
                            {
                                Id = Guid.NewGuid(),
                                ManufacturersId = manufacturersId,
@@ -219,7 +220,7 @@ namespace BraveRel.DAL
        /// <summary>
        /// 签收物流
        /// </summary>
-       public bool Receive(LogisticsData item, List<MultiLevelProduct> multiLevelList,bool isAgency)
+       public bool Receive(Model.LogisticsData item, List<Model.MultiLevelProduct> multiLevelList,bool isAgency)
        {
            multiLevelDal = new MultiLevelProductDal(_dbName);
            SupplierOrderDal sorderDal = new SupplierOrderDal(_dbName);
@@ -263,7 +264,7 @@ namespace BraveRel.DAL
        /// </summary>
        /// <param name="list">物流信息List</param>
        /// <returns></returns>
-       public bool UpdateLogistics(List<LogisticsData> list)
+       public bool UpdateLogistics(List<Model.LogisticsData> list)
        {
            bool resultValue = false;
            using (SqlConnection conn = new SqlConnection(this.ConnectionString))
@@ -449,10 +450,10 @@ namespace BraveRel.DAL
                return null;
            }
        }
-       public LogisticsData GetModel(long id, SqlTransaction tran)
+       public Model.LogisticsData GetModel(long id, SqlTransaction tran)
        {
 
-           IList<LogisticsData> modelList = DataTableHelper.DataTableToList<LogisticsData>(
+           IList<Model.LogisticsData> modelList = DataTableHelper.DataTableToList<Model.LogisticsData>(
                this.GetList(string.Format("Id={0}", id), tran));
            if (modelList != null && modelList.Count > 0)
            {
@@ -481,14 +482,14 @@ namespace BraveRel.DAL
                {
                    try
                    {
-                       IList<Order_product_mid> modelList = DataTableHelper.DataTableToList<Order_product_mid>(
+                       IList<Model.Order_product_mid> modelList = DataTableHelper.DataTableToList<Model.Order_product_mid>(
                    orderpromidDal.GetList(string.Format("OrderId={0}", orderId)));
 
-                       IList<OutputData> outputModelList = DataTableHelper.DataTableToList<OutputData>(
-                   outputDal.GetList(string.Format("OrderId={0}", orderId))) ?? new List<OutputData>();
+                       IList<Model.OutputData> outputModelList = DataTableHelper.DataTableToList<Model.OutputData>(
+                   outputDal.GetList(string.Format("OrderId={0}", orderId))) ?? new List<Model.OutputData>();
 
-                       IList<Product_logistics_mid> plmidmodelList = DataTableHelper.DataTableToList<Product_logistics_mid>(
-                   plmidDal.GetList(string.Format("LogisticsId in(select Id from LogisticsData where OrderId={0})", orderId))) ?? new List<Product_logistics_mid>();
+                       IList<Model.Product_logistics_mid> plmidmodelList = DataTableHelper.DataTableToList<Model.Product_logistics_mid>(
+                   plmidDal.GetList(string.Format("LogisticsId in(select Id from LogisticsData where OrderId={0})", orderId))) ?? new List<Model.Product_logistics_mid>();
 
                        if (modelList != null && modelList.Count > 0)
                        {
@@ -501,7 +502,7 @@ namespace BraveRel.DAL
 
                            foreach (var op in queryResult.Where(op => op.output == null))
                            {
-                               if (!outputDal.Add(new OutputData()
+                               if (!outputDal.Add(new Model.OutputData()
                                     {
                                         Id = GetRandomId.CreateModelId(),
                                         OrderId = op.orderdetail.OrderId,
@@ -552,7 +553,7 @@ namespace BraveRel.DAL
                                }
                                if (plmidmodelList != null && plmidmodelList.Count > 0)
                                {
-                                   List<Product_logistics_mid> delPlmidModelList = plmidmodelList.Where(lp => lp.ProductId == output.output.ProductId && lp.IsGift == output.output.IsGift)
+                                   List<Model.Product_logistics_mid> delPlmidModelList = plmidmodelList.Where(lp => lp.ProductId == output.output.ProductId && lp.IsGift == output.output.IsGift)
                                        .ToList();
                                    foreach (long logisticsIds in
                                        delPlmidModelList.GroupBy(logistics => logistics.LogisticsId)
@@ -566,7 +567,7 @@ namespace BraveRel.DAL
                                            return result;
                                        }
                                    }
-                                   foreach (Product_logistics_mid logistics in delPlmidModelList)
+                                   foreach (Model.Product_logistics_mid logistics in delPlmidModelList)
                                    {
                                        if (!plmidDal.Delete(logistics.Id, tran))
                                        {
@@ -672,8 +673,8 @@ namespace BraveRel.DAL
        #endregion
 
        #region 供应商订单发货
-       public bool SupplierShipment(SupplierOrder orderItem, List<LogisticsData> logisticList, List<OutputData> outputList,
-           List<StockIn> stockInList,List<StockInDetail> stockInDetailList,List<StockSetting> StockSettingList)
+       public bool SupplierShipment(Model.SupplierOrder orderItem, List<Model.LogisticsData> logisticList, List<Model.OutputData> outputList,
+           List<Model.StockIn> stockInList,List<Model.StockInDetail> stockInDetailList,List<Model.StockSetting> StockSettingList)
        {
            plmidDal = new Product_logistics_mid(_dbName);
            outputDal = new OutputData(_dbName);
@@ -730,7 +731,7 @@ namespace BraveRel.DAL
                                return false;
                            }
                        }
-                       foreach (StockInDetail detail in stockInDetailList)
+                       foreach (Model.StockInDetail detail in stockInDetailList)
                        {
                            if (!stockInDetailDal.Add(detail, tran))//入库明细
                            {
@@ -738,7 +739,7 @@ namespace BraveRel.DAL
                                return false;
                            }
                        }
-                       foreach (StockSetting set in StockSettingList)
+                       foreach (Model.StockSetting set in StockSettingList)
                        {
                            if (!stockSettingDal.Update(
                                 string.Format("StockQty=StockQty-{0}", set.StockQty),
@@ -808,7 +809,7 @@ namespace BraveRel.DAL
                return null;
            }
        }
-       public bool ReceiveSupplier(LogisticsData item, StockIn stockInItem, List<StockInDetail> stockInDetailList)
+       public bool ReceiveSupplier(Model.LogisticsData item, Model.StockIn stockInItem, List<Model.StockInDetail> stockInDetailList)
        {
            StockInDal stockInDal = new StockInDal(_dbName);
            StockRecordDal recordDal = new StockRecordDal(_dbName);
@@ -827,7 +828,7 @@ namespace BraveRel.DAL
                        }
                        for (int i = 0; i < stockInDetailList.Count; i++)
                        {
-                           Model.StockRecord record = new StockRecord();
+                           Model.StockRecord record = new Model.StockRecord();
                            record.Id = GetRandomId.CreateModelId();
                            record.ManufacturersId = stockInItem.CustomerId;
                            record.CustomerId = stockInItem.CustomerId;
@@ -866,7 +867,7 @@ namespace BraveRel.DAL
            return false;
        }
 
-       public bool ReceiveSupplier(long orderId, List<LogisticsData> logisticList, List<StockIn> stockInList, List<StockInDetail> stockInDetailList)
+       public bool ReceiveSupplier(long orderId, List<Model.LogisticsData> logisticList, List<Model.StockIn> stockInList, List<Model.StockInDetail> stockInDetailList)
        {
            SupplierOrderDal supplierDal = new SupplierOrderDal(_dbName);
            StockInDal stockInDal = new StockInDal(_dbName);
@@ -878,7 +879,7 @@ namespace BraveRel.DAL
                {
                    try
                    {
-                       foreach (LogisticsData item in logisticList)
+                       foreach (Model.LogisticsData item in logisticList)
                        {
                            if (!Update(string.Format("State={0},ReceiveTime='{1}'", (int)Model.Enum.ShipmentsState.AlreadyInStock, DateTime.Now),
                                string.Format("Id={0}", item.Id), tran))
@@ -889,7 +890,7 @@ namespace BraveRel.DAL
                            Model.StockIn stockInItem = stockInList.FirstOrDefault(t => t.SupplierLogisticId == item.Id);
                            foreach (Model.StockInDetail detail in stockInDetailList.Where(t => t.BillId == stockInItem.Id))
                            {
-                               Model.StockRecord record = new StockRecord();
+                               Model.StockRecord record = new Model.StockRecord();
                                record.Id = GetRandomId.CreateModelId();
                                record.ManufacturersId = stockInItem.CustomerId;
                                record.CustomerId = stockInItem.CustomerId;

@@ -5,6 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Data.SqlClient;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 
 namespace BraveRel.DAL
@@ -36,7 +37,7 @@ namespace BraveRel.DAL
         {
             memberRule = new MemberPointRuleDal(_dbName);
             customerDal = new CustomerDataDal(_dbName);
-            var list = new List<MemberPointCustomerLog>();
+            var list = new List<Model.MemberPointCustomerLog>();
 
             if (!CheckPower(manuId))
             {
@@ -45,12 +46,12 @@ namespace BraveRel.DAL
             var ruleDt = memberRule.GetList($"ManufacturersId='{manuId}' AND RuleRange={(manuId == quarazoId ? 0 : 1)} AND Release=1");
             if (ruleDt != null && ruleDt.Rows.Count > 0)
             {
-                var pointRule = ruleDt.Rows[0].DataRowToModel<MemberPointRule>();
+                var pointRule = ruleDt.Rows[0].DataRowToModel<Model.MemberPointRule>();
                 var customerInfo = customerDal.GetModel(customerId);
 
                 if (pointRule.IsRegister)//注册积分
                 {
-                    var log = new MemberPointCustomerLog
+                    var log = new Model.MemberPointCustomerLog
                     {
                         Id = GetRandomId.CreateModelId(),
                         ManufacturersId = manuId,
@@ -76,7 +77,7 @@ namespace BraveRel.DAL
                         var point = GetAddPoint(pointRule, recommandId, pointRule.PullnewPoint);
                         if (point > 0)
                         {
-                            var logRecommend = new MemberPointCustomerLog
+                            var logRecommend = new Model.MemberPointCustomerLog
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = manuId,
@@ -107,7 +108,7 @@ namespace BraveRel.DAL
             memberRule = new MemberPointRuleDal(_dbName);
             customerDal = new CustomerDataDal(_dbName);
             disMemberDal = new DistributionMemberDal(_dbName);
-            var list = new List<MemberPointCustomerLog>();
+            var list = new List<Model.MemberPointCustomerLog>();
 
             if (!CheckPower(manuId))
             {
@@ -116,17 +117,17 @@ namespace BraveRel.DAL
             var ruleDt = memberRule.GetList($"ManufacturersId='{manuId}' AND RuleRange={(manuId == quarazoId ? 0 : 1)} AND Release=1");
             if (ruleDt != null && ruleDt.Rows.Count > 0)
             {
-                var pointRule = ruleDt.Rows[0].DataRowToModel<MemberPointRule>();
+                var pointRule = ruleDt.Rows[0].DataRowToModel<Model.MemberPointRule>();
                 if (pointRule.IsDistributionRecommend && recommandId != Guid.Empty)
                 {
                     var recommandCustomer = customerDal.GetModel(recommandId);
-                    var distributionMember = disMemberDal.GetList($" AuditState = {(Int32)DistributionMemberState.Applyed} and CustomerId='{recommandId}' and Release=1").Rows[0].DataRowToModel<DistributionMember>();
+                    var distributionMember = disMemberDal.GetList($" AuditState = {(Int32)DistributionMemberState.Applyed} and CustomerId='{recommandId}' and Release=1").Rows[0].DataRowToModel<Model.DistributionMember>();
                     if (null != recommandCustomer && distributionMember != null)
                     {
                         var point = GetAddPoint(pointRule, recommandId, pointRule.DistributionRecommendPoint);
                         if (point > 0)
                         {
-                            var logRecommend = new MemberPointCustomerLog
+                            var logRecommend = new Model.MemberPointCustomerLog
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = manuId,
@@ -153,11 +154,11 @@ namespace BraveRel.DAL
         /// <summary>
         /// 充值赠送积分
         /// </summary>
-        public bool AddPointDeposit(Guid manuId, Guid quarazoId, Guid customerId, ProceedsData proceedItem)
+        public bool AddPointDeposit(Guid manuId, Guid quarazoId, Guid customerId, Model.ProceedsData proceedItem)
         {
             memberRule = new MemberPointRuleDal(_dbName);
             customerDal = new CustomerDataDal(_dbName);
-            var list = new List<MemberPointCustomerLog>();
+            var list = new List<Model.MemberPointCustomerLog>();
 
             var customer = customerDal.GetModel(customerId);
             if (customer == null)
@@ -181,7 +182,7 @@ namespace BraveRel.DAL
             if (ruleDt != null && ruleDt.Rows.Count > 0)
             {
                 var point = 0;
-                var pointRule = ruleDt.Rows[0].DataRowToModel<MemberPointRule>();
+                var pointRule = ruleDt.Rows[0].DataRowToModel<Model.MemberPointRule>();
                 if (pointRule.IsDeposit || proceedItem.PointRule.TransInt32() > 0)
                 {
                     if (proceedItem.PaymentType == (int)EnumPaymentType.zffs5)
@@ -198,7 +199,7 @@ namespace BraveRel.DAL
                     point = GetAddPoint(pointRule, customerId, point);
                     if (point > 0)
                     {
-                        var log = new MemberPointCustomerLog
+                        var log = new Model.MemberPointCustomerLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             ManufacturersId = manuId,
@@ -270,7 +271,7 @@ namespace BraveRel.DAL
             proceedDal = new ProceedsDataDal(_dbName);
 
             var manufacturersId = Guid.Empty;
-            var list = new List<MemberPointCustomerLog>();
+            var list = new List<Model.MemberPointCustomerLog>();
 
             var customer = customerDal.GetModel(customerId);
             if (customer == null)
@@ -299,11 +300,11 @@ namespace BraveRel.DAL
                 return true;
             }
             orderNo = orderInfo.OrderNo;
-            var orderLogs = new List<MemberPointCustomerLog>();//购物订单已赠送积分列表
+            var orderLogs = new List<Model.MemberPointCustomerLog>();//购物订单已赠送积分列表
             var orderLogDt = GetList($"CustomerId='{customerId}' AND ItemId={orderId} AND Release=1");
             if (orderLogDt != null && orderLogDt.Rows.Count > 0)
             {
-                orderLogs = orderLogDt.DataTableToList<MemberPointCustomerLog>().ToList();
+                orderLogs = orderLogDt.DataTableToList<Model.MemberPointCustomerLog>().ToList();
                 addPoint = orderLogs.Sum(t => t.Point * (t.Type >= 200 ? -1 : 1));
                 if (addPoint < 0)
                 {
@@ -326,12 +327,12 @@ namespace BraveRel.DAL
             {
                 var point = 0;//待赠送积分
                 var iPointRule = 0;//购物积分规则
-                var pointRule = ruleDt.Rows[0].DataRowToModel<MemberPointRule>();
-                var proceedInfo = new ProceedsData();
+                var pointRule = ruleDt.Rows[0].DataRowToModel<Model.MemberPointRule>();
+                var proceedInfo = new Model.ProceedsData();
                 var proceedInfoDt = proceedDal.GetList(1, "*", $"[OrderId]={orderId} AND [State]={(int)EnumProceedsDataState.Inputed} AND [Release]=1", "CreateTime DESC");
                 if (proceedInfoDt != null && proceedInfoDt.Rows.Count > 0)
                 {
-                    proceedInfo = proceedInfoDt.Rows[0].DataRowToModel<ProceedsData>();
+                    proceedInfo = proceedInfoDt.Rows[0].DataRowToModel<Model.ProceedsData>();
                 }
 
                 if (proceedInfo.PaymentType == (int)EnumPaymentType.zffs1 && amount > 0)
@@ -359,7 +360,7 @@ namespace BraveRel.DAL
                         var p = GetAddPoint(pointRule, customerId, point);
                         if (p > 0)
                         {
-                            var log = new MemberPointCustomerLog
+                            var log = new Model.MemberPointCustomerLog
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = manufacturersId,
@@ -384,7 +385,7 @@ namespace BraveRel.DAL
                     {
                         if (point > 0)
                         {
-                            var log = new MemberPointCustomerLog
+                            var log = new Model.MemberPointCustomerLog
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = manufacturersId,
@@ -408,7 +409,7 @@ namespace BraveRel.DAL
 
                     if (isLog)
                     {
-                        var log = new MemberPointCustomerLog
+                        var log = new Model.MemberPointCustomerLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             ManufacturersId = manufacturersId,
@@ -451,7 +452,7 @@ namespace BraveRel.DAL
                 ExceptionHandler.HandleException($"增加积分：客户【{customerId}】不存在");
                 return false;
             }
-            var log = new MemberPointCustomerLog
+            var log = new Model.MemberPointCustomerLog
             {
                 Id = GetRandomId.CreateModelId(),
                 ManufacturersId = manuId,
@@ -482,7 +483,7 @@ namespace BraveRel.DAL
         /// <summary>
         ///取消兑换积分（客户积分记录添加 绑定事务）
         /// </summary>
-        public bool AddPointCancelExchange(MemberPointOrderData pointOrder, SqlTransaction tran)
+        public bool AddPointCancelExchange(Model.MemberPointOrderData pointOrder, SqlTransaction tran)
         {
             customerDal = new CustomerDataDal(_dbName);
 
@@ -496,7 +497,7 @@ namespace BraveRel.DAL
                 ExceptionHandler.HandleException($"客户【{pointOrder.CustomerId}】不存在");
                 return false;
             }
-            var log = new MemberPointCustomerLog
+            var log = new Model.MemberPointCustomerLog
             {
                 Id = GetRandomId.CreateModelId(),
                 ManufacturersId = pointOrder.ManufacturersId,
@@ -524,10 +525,10 @@ namespace BraveRel.DAL
         /// <summary>
         ///取消退货单增加积分
         /// </summary>
-        public bool AddPointCancelReturnBill(ReturnBill returnBillItem)
+        public bool AddPointCancelReturnBill(Model.ReturnBill returnBillItem)
         {
             customerDal = new CustomerDataDal(_dbName);
-            MemberPointCustomerLog logItem = null;
+            Model.MemberPointCustomerLog logItem = null;
 
             var customer = customerDal.GetModel(returnBillItem.CustomerId);
             if (customer == null)
@@ -542,11 +543,11 @@ namespace BraveRel.DAL
             var logDt = GetList($" CustomerId='{returnBillItem.CustomerId}' AND ItemId={returnBillItem.Id} AND Release=1");
             if (logDt != null && logDt.Rows.Count > 0)
             {
-                logItem = logDt.Rows[0].DataRowToModel<MemberPointCustomerLog>();
+                logItem = logDt.Rows[0].DataRowToModel<Model.MemberPointCustomerLog>();
             }
             if (null != logItem)
             {
-                var add1Log = new MemberPointCustomerLog
+                var add1Log = new Model.MemberPointCustomerLog
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManufacturersId = customer.ManufacturersId,
@@ -595,7 +596,7 @@ namespace BraveRel.DAL
         /// </summary>
         public bool ReducePointDeposit(Guid manuId, Guid quarazoId, Guid customerId, long proceedId)
         {
-            var logs = new List<MemberPointCustomerLog>();
+            var logs = new List<Model.MemberPointCustomerLog>();
             memberRule = new MemberPointRuleDal(_dbName);
             customerDal = new CustomerDataDal(_dbName);
 
@@ -614,14 +615,14 @@ namespace BraveRel.DAL
                     return false;
                 }
                 var logDt = GetList($" CustomerId='{customerId}' AND ItemId={proceedId} AND Release=1");
-                MemberPointCustomerLog logItem = null;
+                Model.MemberPointCustomerLog logItem = null;
                 if (logDt != null && logDt.Rows.Count > 0)
                 {
-                    logItem = logDt.Rows[0].DataRowToModel<MemberPointCustomerLog>();
+                    logItem = logDt.Rows[0].DataRowToModel<Model.MemberPointCustomerLog>();
                 }
                 if (logItem != null)
                 {
-                    var newlog = new MemberPointCustomerLog//新增通用积分
+                    var newlog = new Model.MemberPointCustomerLog//新增通用积分
                     {
                         Id = GetRandomId.CreateModelId(),
                         ManufacturersId = manuId,
@@ -656,7 +657,7 @@ namespace BraveRel.DAL
             proceedDal = new ProceedsDataDal(_dbName);
 
             var manufacturersId = Guid.Empty;
-            var logs = new List<MemberPointCustomerLog>();
+            var logs = new List<Model.MemberPointCustomerLog>();
 
             var customer = customerDal.GetModel(customerId);
             if (customer == null)
@@ -670,15 +671,15 @@ namespace BraveRel.DAL
                 return true;
             }
             {
-                var orderInfo = orderDal.GetModel(orderId) ?? new OrderData();
+                var orderInfo = orderDal.GetModel(orderId) ?? new Model.OrderData();
                 var addPoint = 0;
                 //购物积分
-                var orderLogs = new List<MemberPointCustomerLog>();//购物订单已赠送积分列表
+                var orderLogs = new List<Model.MemberPointCustomerLog>();//购物订单已赠送积分列表
                 //减去购物积分
                 var orderLogDt = GetList($"CustomerId='{customerId}' AND ItemId={orderId} AND Release=1");
                 if (orderLogDt != null && orderLogDt.Rows.Count > 0)
                 {
-                    orderLogs = orderLogDt.DataTableToList<MemberPointCustomerLog>().ToList();
+                    orderLogs = orderLogDt.DataTableToList<Model.MemberPointCustomerLog>().ToList();
                     addPoint = orderLogs.Sum(t => t.Point * (t.Type >= 200 ? -1 : 1));
                 }
 
@@ -686,7 +687,7 @@ namespace BraveRel.DAL
                 var proceedList = proceedDal.GetList($"OrderId='{orderId}'");
                 if (proceedList != null && proceedList.Rows.Count > 0)//查找付款记录
                 {
-                    var proceedData = proceedList.DataTableToList<ProceedsData>();
+                    var proceedData = proceedList.DataTableToList<Model.ProceedsData>();
                     if (proceedData.Exists(t => t.PaymentNo == remark))//有这个记录
                     {
                         if (proceedData.Where(t => t.PaymentNo != remark && t.State == (int)EnumProceedsDataState.Inputed).Sum(t => t.Money) >= orderInfo.NewSumPrice) //有其他成功记录并且大于本次支付 
@@ -698,7 +699,7 @@ namespace BraveRel.DAL
 
                 if (addPoint >= 0)
                 {
-                    var log = new MemberPointCustomerLog
+                    var log = new Model.MemberPointCustomerLog
                     {
                         Id = GetRandomId.CreateModelId(),
                         ManufacturersId = manufacturersId,
@@ -721,10 +722,10 @@ namespace BraveRel.DAL
                 {
                     var addPointParent = 0;
                     var disOrderLogDt = GetList($" ItemId=" + disOrderDt.Rows[0]["Id"].ToString() + " AND Release=1");
-                    var disOrderLogs = new List<MemberPointCustomerLog>();//分销商赠送积分列表
+                    var disOrderLogs = new List<Model.MemberPointCustomerLog>();//分销商赠送积分列表
                     if (disOrderLogDt != null && disOrderLogDt.Rows.Count > 0)
                     {
-                        disOrderLogs = disOrderLogDt.DataTableToList<MemberPointCustomerLog>().ToList();
+                        disOrderLogs = disOrderLogDt.DataTableToList<Model.MemberPointCustomerLog>().ToList();
                         addPointParent = disOrderLogs.Sum(t => t.Point * (t.Type >= 200 ? -1 : 1));
                     }
                     if (addPointParent > 0)
@@ -735,7 +736,7 @@ namespace BraveRel.DAL
                             ExceptionHandler.HandleException($"分销员【{customerId}】不存在");
                             return false;
                         }
-                        var logParent = new MemberPointCustomerLog
+                        var logParent = new Model.MemberPointCustomerLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             ManufacturersId = manufacturersId,
@@ -763,7 +764,7 @@ namespace BraveRel.DAL
         {
             memberRule = new MemberPointRuleDal(_dbName);
             customerDal = new CustomerDataDal(_dbName);
-            var logs = new List<MemberPointCustomerLog>();
+            var logs = new List<Model.MemberPointCustomerLog>();
 
             if (!CheckPower(manuId))
             {
@@ -773,10 +774,10 @@ namespace BraveRel.DAL
             if (ruleDt != null && ruleDt.Rows.Count > 0)
             {
                 var logDt = GetList($" CustomerId='{customerId}' AND ItemId={lotteryOrderId} AND Release=1");
-                MemberPointCustomerLog logItem = null;
+                Model.MemberPointCustomerLog logItem = null;
                 if (logDt != null && logDt.Rows.Count > 0)
                 {
-                    logItem = logDt.Rows[0].DataRowToModel<MemberPointCustomerLog>();
+                    logItem = logDt.Rows[0].DataRowToModel<Model.MemberPointCustomerLog>();
                 }
                 var customer = customerDal.GetModel(customerId);
                 if (customer == null)
@@ -786,7 +787,7 @@ namespace BraveRel.DAL
                 }
                 if (null != logItem)
                 {
-                    var log = new MemberPointCustomerLog//新增通用积分
+                    var log = new Model.MemberPointCustomerLog//新增通用积分
                     {
                         Id = GetRandomId.CreateModelId(),
                         ManufacturersId = manuId,
@@ -816,7 +817,7 @@ namespace BraveRel.DAL
         /// <summary>
         ///兑换积分减少 
         /// </summary>
-        public bool ReducePointExchange(MemberPointOrderData pointOrder, SqlTransaction tran)
+        public bool ReducePointExchange(Model.MemberPointOrderData pointOrder, SqlTransaction tran)
         {
             customerDal = new CustomerDataDal(_dbName);
 
@@ -830,9 +831,9 @@ namespace BraveRel.DAL
                 ExceptionHandler.HandleException($"客户【{pointOrder.CustomerId}】不存在");
                 return false;
             }
-            MemberPointCustomerLog log = null;
+            Model.MemberPointCustomerLog log = null;
             {
-                log = new MemberPointCustomerLog
+                log = new Model.MemberPointCustomerLog
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManufacturersId = pointOrder.ManufacturersId,
@@ -862,12 +863,12 @@ namespace BraveRel.DAL
         /// <summary>
         ///退货单减少积分
         /// </summary>
-        public bool ReducePointReturnBill(ReturnBill returnBillItem, List<ReturnBillDetail> detailList)
+        public bool ReducePointReturnBill(Model.ReturnBill returnBillItem, List<Model.ReturnBillDetail> detailList)
         {
             customerDal = new CustomerDataDal(_dbName);
             memberRule = new MemberPointRuleDal(_dbName);
-            MemberPointRule pointRule = null;
-            var logList = new List<MemberPointCustomerLog>();
+            Model.MemberPointRule pointRule = null;
+            var logList = new List<Model.MemberPointCustomerLog>();
 
             if (detailList.Count == 0)
             {
@@ -886,12 +887,12 @@ namespace BraveRel.DAL
             var ruleDt = memberRule.GetList($"ManufacturersId='{customer.ManufacturersId}' AND RuleRange={(customer.ManufacturersId == customer.ParentId ? 0 : 1)} AND Release=1");
             if (ruleDt != null && ruleDt.Rows.Count > 0)
             {
-                pointRule = ruleDt.Rows[0].DataRowToModel<MemberPointRule>();
+                pointRule = ruleDt.Rows[0].DataRowToModel<Model.MemberPointRule>();
             }
             var logDt = GetList($"CustomerId='{returnBillItem.CustomerId}' AND ItemId IN ({string.Join(",", detailList.Select(t => t.OrderId))}) AND Release=1");
             if (logDt != null && logDt.Rows.Count > 0)
             {
-                logList = logDt.DataTableToList<MemberPointCustomerLog>().ToList();
+                logList = logDt.DataTableToList<Model.MemberPointCustomerLog>().ToList();
             }
 
             if (pointRule != null && pointRule.IsShopping && logList.Count > 0)
@@ -904,7 +905,7 @@ namespace BraveRel.DAL
                 }
                 if (point > 0)
                 {
-                    var log = new MemberPointCustomerLog
+                    var log = new Model.MemberPointCustomerLog
                     {
                         Id = GetRandomId.CreateModelId(),
                         ManufacturersId = customer.ManufacturersId,
@@ -966,7 +967,7 @@ namespace BraveRel.DAL
             {
                 return true;
             }
-            var log = new MemberPointCustomerLog
+            var log = new Model.MemberPointCustomerLog
             {
                 Id = GetRandomId.CreateModelId(),
                 ManufacturersId = customer.ManufacturersId,
@@ -997,7 +998,7 @@ namespace BraveRel.DAL
         /// <summary>
         ///增加积分记录
         /// </summary>
-        private bool AddLog(List<MemberPointCustomerLog> list)
+        private bool AddLog(List<Model.MemberPointCustomerLog> list)
         {
             customerDal = new CustomerDataDal(_dbName);
             using (SqlConnection myCon = new SqlConnection(ConnectionString))
@@ -1043,7 +1044,7 @@ namespace BraveRel.DAL
         /// <summary>
         ///增加积分记录 bool （减少积分使用）
         /// </summary>
-        private bool AddLogReduce(List<MemberPointCustomerLog> list)
+        private bool AddLogReduce(List<Model.MemberPointCustomerLog> list)
         {
             customerDal = new CustomerDataDal(_dbName);
             using (SqlConnection myCon = new SqlConnection(ConnectionString))
@@ -1088,7 +1089,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 控制每天所获积分
         /// </summary>
-        public int CanGetPointToday(MemberPointRule pointRule, Guid customerId)
+        public int CanGetPointToday(Model.MemberPointRule pointRule, Guid customerId)
         {
             var point = -1;
             try
@@ -1128,7 +1129,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 控制每天所获积分 对应赠送积分数
         /// </summary>
-        public int GetAddPoint(MemberPointRule pointRule, Guid customerId, int AddPoint)
+        public int GetAddPoint(Model.MemberPointRule pointRule, Guid customerId, int AddPoint)
         {
             if (AddPoint == 0) return 0;
             var point = AddPoint;

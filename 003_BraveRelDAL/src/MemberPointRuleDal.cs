@@ -39,9 +39,9 @@ namespace BraveRel.DAL
         /// <param name="strWhere"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public IList<MemberPointRule> GetList(string strWhere, SqlTransaction tran)
+        public IList<Model.MemberPointRule> GetList(string strWhere, SqlTransaction tran)
         {
-            IList<MemberPointRule> list = new List<MemberPointRule>();
+            IList<Model.MemberPointRule> list = new List<Model.MemberPointRule>();
 
             try
             {
@@ -52,7 +52,7 @@ namespace BraveRel.DAL
                 {
                     strSql.Append(" where " + strWhere);
                 }
-                list = DataTableHelper.DataTableToList<MemberPointRule>(QueryTran(strSql.ToString(), tran).Tables[0]);
+                list = DataTableHelper.DataTableToList<Model.MemberPointRule>(QueryTran(strSql.ToString(), tran).Tables[0]);
             }
             catch (Exception ex)
             {
@@ -63,13 +63,13 @@ namespace BraveRel.DAL
         }
 
 
-        public MemberPointRule GetModel(long Id, SqlTransaction trans)
+        public Model.MemberPointRule GetModel(long Id, SqlTransaction trans)
         {
             if (trans == null)
             {
                 return GetModel(Id);
             }
-            IList<MemberPointRule> list = GetList(string.Format("Id={0}", Id), trans);
+            IList<Model.MemberPointRule> list = GetList(string.Format("Id={0}", Id), trans);
             if (list != null && list.Count > 0)
             {
                 return list[0];

@@ -43,7 +43,7 @@ namespace BraveRel.DAL
                 parameterValue[7].Value = model.Creater;
                 parameterValue[8].Value = model.Release;
                 parameterValue[9].Value = model.Remark;
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
                     return true;
                 }
@@ -68,7 +68,7 @@ namespace BraveRel.DAL
                 StringBuilder builder = new StringBuilder();
                 builder.Append("delete from MemberPointSlideShow ");
                 builder.Append(string.Format(string.Format(" where {0} ", where)));
-                return BaseDal.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]);
+                return base.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]);
             }
             catch (Exception exception)
             {
@@ -91,7 +91,7 @@ namespace BraveRel.DAL
                 builder.Append(" where Id=@Id ");
                 SqlParameter[] parameterValue = new SqlParameter[] { new SqlParameter("@Id", SqlDbType.BigInt, 8) };
                 parameterValue[0].Value = Id;
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
                     return true;
                 }
@@ -116,7 +116,7 @@ namespace BraveRel.DAL
                 StringBuilder builder = new StringBuilder();
                 builder.Append("delete from MemberPointSlideShow ");
                 builder.Append(" where ID in (" + ids + ")  ");
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]) > 0)
                 {
                     return true;
                 }
@@ -342,7 +342,7 @@ namespace BraveRel.DAL
                 parameterValue[6].Value = model.Creater;
                 parameterValue[7].Value = model.Release;
                 parameterValue[8].Value = model.Remark;
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
                     return true;
                 }
@@ -365,7 +365,7 @@ namespace BraveRel.DAL
             try
             {
                 string commandText = string.Format("UPDATE MemberPointSlideShow  SET {0} WHERE {1}", setAttSql, where);
-                if (BaseDal.ExecuteSqlTran(tran, commandText, new SqlParameter[0]) > 0)
+                if (base.ExecuteSqlTran(tran, commandText, new SqlParameter[0]) > 0)
                 {
                     return true;
                 }

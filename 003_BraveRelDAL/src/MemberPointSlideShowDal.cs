@@ -25,7 +25,7 @@ namespace BraveRel.DAL
         /// 保存展示数据
         /// </summary>
         /// <returns></returns>
-        public bool SaveData(Guid quarazoDataId, string userAccount, List<MemberPointSlideShow> list)
+        public bool SaveData(Guid quarazoDataId, string userAccount, List<Model.MemberPointSlideShow> list)
         {
             // 启用事务    
             using (SqlConnection conn = new SqlConnection(ConnectionString))

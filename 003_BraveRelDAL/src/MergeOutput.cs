@@ -47,7 +47,7 @@ namespace BraveRel.DAL
                 parameterValue[11].Value = model.Release;
                 parameterValue[12].Value = model.Communication;
                 parameterValue[13].Value = model.PrintCount;
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
                     return true;
                 }
@@ -72,7 +72,7 @@ namespace BraveRel.DAL
                 StringBuilder builder = new StringBuilder();
                 builder.Append("delete from MergeOutput ");
                 builder.Append(string.Format(string.Format(" where {0} ", where)));
-                return BaseDal.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]);
+                return base.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]);
             }
             catch (Exception exception)
             {
@@ -95,7 +95,7 @@ namespace BraveRel.DAL
                 builder.Append(" where Id=@Id ");
                 SqlParameter[] parameterValue = new SqlParameter[] { new SqlParameter("@Id", SqlDbType.UniqueIdentifier, 0x10) };
                 parameterValue[0].Value = Id;
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
                     return true;
                 }
@@ -120,7 +120,7 @@ namespace BraveRel.DAL
                 StringBuilder builder = new StringBuilder();
                 builder.Append("delete from MergeOutput ");
                 builder.Append(" where ID in (" + ids + ")  ");
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]) > 0)
                 {
                     return true;
                 }
@@ -367,7 +367,7 @@ namespace BraveRel.DAL
                 parameterValue[10].Value = model.Release;
                 parameterValue[11].Value = model.Communication;
                 parameterValue[12].Value = model.PrintCount;
-                if (BaseDal.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
+                if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
                     return true;
                 }
@@ -390,7 +390,7 @@ namespace BraveRel.DAL
             try
             {
                 string commandText = string.Format("UPDATE MergeOutput  SET {0} WHERE {1}", setAttSql, where);
-                if (BaseDal.ExecuteSqlTran(tran, commandText, new SqlParameter[0]) > 0)
+                if (base.ExecuteSqlTran(tran, commandText, new SqlParameter[0]) > 0)
                 {
                     return true;
                 }

@@ -54,7 +54,7 @@ namespace BraveRel.DAL
         /// <param name="dicOrderRoomMergePro">所选择的订单信息对应的订单所有商品（合并商品后的数据。根据订单所选择的数据）</param>
         /// <param name="stockrecordSource">库存变化记录来源</param>
         /// <returns></returns>
-        public ReturnData Insert(System.Guid manufacturersId, Model.MergeOutput mergeItem, Dictionary<OrderData, IList<MergeOutputDetailProduct>> dicOrderRoomMergePro, OrderSource stockrecordSource)
+        public ReturnData Insert(System.Guid manufacturersId, Model.MergeOutput mergeItem, Dictionary<Model.OrderData, IList<MergeOutputDetailProduct>> dicOrderRoomMergePro, OrderSource stockrecordSource)
         {
             ReturnData result = new ReturnData()
             {
@@ -93,10 +93,10 @@ namespace BraveRel.DAL
                         string outPutIds = "";
                         IList<Model.Order_product_mid> orderpromidItems = new List<Model.Order_product_mid>();
                         Model.Order_product_mid orderpromidItem = null;
-                        IList<OutputData> outputItems = new List<OutputData>();
-                        OutputData outputItem = null;
+                        IList<Model.OutputData> outputItems = new List<Model.OutputData>();
+                        Model.OutputData outputItem = null;
 
-                        foreach (KeyValuePair<OrderData, IList<MergeOutputDetailProduct>> entry in dicOrderRoomMergePro)
+                        foreach (KeyValuePair<Model.OrderData, IList<MergeOutputDetailProduct>> entry in dicOrderRoomMergePro)
                         {
                             orderIds += (entry.Key != null) ? entry.Key.Id.ToString() + "," : "";
                             if (entry.Value != null)
@@ -114,7 +114,7 @@ namespace BraveRel.DAL
                         orderpromidItems = Comm.DataTableHelper.DataTableToList<Model.Order_product_mid>(orderpromidDal.GetList(string.Format(" OrderId in({0})", orderIds)));
                         orderpromidItems = (orderpromidItems != null) ? orderpromidItems : new List<Model.Order_product_mid>();
                         //获取订单出库记录
-                        outputItems = Comm.DataTableHelper.DataTableToList<OutputData>(outputDal.GetList(string.Format(" Id in({0})", outPutIds)));
+                        outputItems = Comm.DataTableHelper.DataTableToList<Model.OutputData>(outputDal.GetList(string.Format(" Id in({0})", outPutIds)));
                         outputItem = null;
 
                         if (!Add(mergeItem, sqlst))
@@ -125,7 +125,7 @@ namespace BraveRel.DAL
                             return result;
                         }
 
-                        OrderData orderItem = null;
+                        Model.OrderData orderItem = null;
                         IList<MergeOutputDetailProduct> mergeproductItems = null;
                         string outputNo = "";
                         int outNum = 0;
@@ -146,7 +146,7 @@ namespace BraveRel.DAL
                             foreach (var kv in mergeproductItems.GroupBy(mergeproduct => new { mergeproduct.ProductId, mergeproduct.CurOutputRoomId }).Select(gpmergeproduct => new { gpmergeproduct.Key.ProductId, RoomId = gpmergeproduct.Key.CurOutputRoomId, OrderNo = String.Join<string>(",", gpmergeproduct.Select(t => t.OrderNo)), StockQty = gpmergeproduct.Sum(mp => mp.CurOutputCount) }))
                             {
                                 //库存变化记录数据
-                                StockRecord srItem = new StockRecord()
+                                Model.StockRecord srItem = new Model.StockRecord()
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     ManufacturersId = mergeItem.ManufacturersId,
@@ -198,7 +198,7 @@ namespace BraveRel.DAL
                             outNos += outputNo + ",";
                             outNum++;
                             //物流信息主表数据
-                            LogisticsData logisticsItem = new LogisticsData()
+                            Model.LogisticsData logisticsItem = new Model.LogisticsData()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 OrderId = orderItem.Id,
@@ -310,7 +310,7 @@ namespace BraveRel.DAL
 
                                 #region 新增出库单明细数据
                                 //新增出库单明细数据
-                                StockOutDetail stockoutdetailItem = new StockOutDetail
+                                Model.StockOutDetail stockoutdetailItem = new Model.StockOutDetail
                                 {
                                     Id = System.Guid.NewGuid(),
                                     BillId = stockoutItem.Id,
@@ -388,7 +388,7 @@ namespace BraveRel.DAL
                                 return result;
                             }
                             //生成操作记录
-                            BillOperationLog opItem = new BillOperationLog()
+                            Model.BillOperationLog opItem = new Model.BillOperationLog()
                             {
                                 Id = System.Guid.NewGuid(),
                                 ManufacturersId = manufacturersId,
@@ -414,7 +414,7 @@ namespace BraveRel.DAL
                         }
 
                         //生成操作记录
-                        MergeOutputOperationLog moopItem = new MergeOutputOperationLog()
+                        Model.MergeOutputOperationLog moopItem = new Model.MergeOutputOperationLog()
                         {
                             Id = System.Guid.NewGuid(),
                             ManufacturersId = manufacturersId,
@@ -519,7 +519,7 @@ namespace BraveRel.DAL
                         if (!string.IsNullOrWhiteSpace(logMsg))
                         {
                             //生成操作记录
-                            MergeOutputOperationLog opItem = new MergeOutputOperationLog()
+                            Model.MergeOutputOperationLog opItem = new Model.MergeOutputOperationLog()
                             {
                                 Id = System.Guid.NewGuid(),
                                 ManufacturersId = manufacturersId,
@@ -606,7 +606,7 @@ namespace BraveRel.DAL
                     {
                         string oldlogisticsIds = ToIdList(Utility.ReplacesSplitString(logisticsIds, ',', ","));
 
-                        IList<LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format(" Id in({0}) and State={1} ", oldlogisticsIds, (int)LogisticsState.已出库)));
+                        IList<Model.LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format(" Id in({0}) and State={1} ", oldlogisticsIds, (int)LogisticsState.已出库)));
                         if (logisticsItems == null || logisticsItems.Count <= 0)
                         {
                             sqlst.Rollback();
@@ -614,7 +614,7 @@ namespace BraveRel.DAL
                             result.Message = "物流信息主表数据不能为空";
                             return result;
                         }
-                        IList<OutputData> outputItems = Comm.DataTableHelper.DataTableToList<OutputData>(outputDal.GetList(string.Format(" OrderId in(select OrderId from LogisticsData where Id in({0}) and State={1})", oldlogisticsIds, (int)LogisticsState.已出库)));
+                        IList<Model.OutputData> outputItems = Comm.DataTableHelper.DataTableToList<Model.OutputData>(outputDal.GetList(string.Format(" OrderId in(select OrderId from LogisticsData where Id in({0}) and State={1})", oldlogisticsIds, (int)LogisticsState.已出库)));
                         if (outputItems == null || outputItems.Count <= 0)
                         {
                             sqlst.Rollback();
@@ -623,11 +623,11 @@ namespace BraveRel.DAL
                             return result;
                         }
                         IList<Model.Product_logistics_mid> logisticsmidItems = Comm.DataTableHelper.DataTableToList<Model.Product_logistics_mid>(logisticsmidDal.GetList(string.Format(" LogisticsId in({0})", oldlogisticsIds)));
-                        IList<OrderData> orderItems = Comm.DataTableHelper.DataTableToList<OrderData>(orderDal.GetList(string.Format(" Id in({0})", string.Join<long>(",", logisticsItems.Select(t => t.OrderId))))) ?? new List<OrderData>();
+                        IList<Model.OrderData> orderItems = Comm.DataTableHelper.DataTableToList<Model.OrderData>(orderDal.GetList(string.Format(" Id in({0})", string.Join<long>(",", logisticsItems.Select(t => t.OrderId))))) ?? new List<Model.OrderData>();
                         foreach (Model.Product_logistics_mid plm in logisticsmidItems)
                         {
-                            LogisticsData logItem = logisticsItems.FirstOrDefault(t => t.Id == plm.LogisticsId) ?? new LogisticsData();
-                            OrderData orderItem = orderItems.FirstOrDefault(t => t.Id == logItem.OrderId) ?? new OrderData();
+                            Model.LogisticsData logItem = logisticsItems.FirstOrDefault(t => t.Id == plm.LogisticsId) ?? new Model.LogisticsData();
+                            Model.OrderData orderItem = orderItems.FirstOrDefault(t => t.Id == logItem.OrderId) ?? new Model.OrderData();
                             plm.ModelNum = orderItem.OrderNo;
                         }
                         //按订单及商品分组物流id，先还原订单对应的订单商品的订单出库记录
@@ -640,8 +640,8 @@ namespace BraveRel.DAL
                                                gplogispro.Key.IsGift,
                                                TotalOutputCount = gplogispro.Sum(lp => lp.OutputCount)
                                            };
-                        LogisticsData logisticsItem = null;
-                        OutputData outputItem = null;
+                        Model.LogisticsData logisticsItem = null;
+                        Model.OutputData outputItem = null;
                         foreach (var logispro in productDatas)
                         {
                             logisticsItem = logisticsItems.Where(l => l.Id == logispro.LogisticsId).FirstOrDefault();
@@ -693,7 +693,7 @@ namespace BraveRel.DAL
                         foreach (var sItem in stockDatas)
                         {
                             //库存变化记录数据
-                            StockRecord srItem = new StockRecord()
+                            Model.StockRecord srItem = new Model.StockRecord()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = quarazoDataId,
@@ -755,7 +755,7 @@ namespace BraveRel.DAL
                             }
 
                             //生成操作记录
-                            BillOperationLog opItem = new BillOperationLog()
+                            Model.BillOperationLog opItem = new Model.BillOperationLog()
                             {
                                 Id = System.Guid.NewGuid(),
                                 ManufacturersId = manufacturersId,
@@ -781,7 +781,7 @@ namespace BraveRel.DAL
                         }
 
                         //生成操作记录
-                        MergeOutputOperationLog moopItem = new MergeOutputOperationLog()
+                        Model.MergeOutputOperationLog moopItem = new Model.MergeOutputOperationLog()
                         {
                             Id = System.Guid.NewGuid(),
                             ManufacturersId = manufacturersId,
@@ -805,7 +805,7 @@ namespace BraveRel.DAL
                             return result;
                         }
 
-                        logisticsItems = Comm.DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format(" MergeOutputId='{0}'", mergeoutputId), sqlst));
+                        logisticsItems = Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format(" MergeOutputId='{0}'", mergeoutputId), sqlst));
                         if (logisticsItems == null || logisticsItems.Count <= 0)
                         {
                             if (!Delete(mergeoutputId, sqlst))
@@ -844,7 +844,7 @@ namespace BraveRel.DAL
         /// <param name="logisticsIds">物流信息Id</param>
         /// <returns></returns>
         public ReturnData Shipments(System.Guid manufacturersId
-            , System.Guid quarazoDataId, System.Guid userId, string userAccount, int userType, System.Guid mergeoutputId, LogisticsData logisticsItem, string logisticsIds)
+            , System.Guid quarazoDataId, System.Guid userId, string userAccount, int userType, System.Guid mergeoutputId, Model.LogisticsData logisticsItem, string logisticsIds)
         {
             ReturnData result = new ReturnData()
             {
@@ -866,7 +866,7 @@ namespace BraveRel.DAL
                     {
                         string oldlogisticsIds = ToIdList(Utility.ReplacesSplitString(logisticsIds, ',', ","));
 
-                        IList<LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format(" Id in({0}) and State={1} ", oldlogisticsIds, (int)LogisticsState.已出库)));
+                        IList<Model.LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format(" Id in({0}) and State={1} ", oldlogisticsIds, (int)LogisticsState.已出库)));
                         if (logisticsItems == null || logisticsItems.Count <= 0)
                         {
                             sqlst.Rollback();
@@ -875,7 +875,7 @@ namespace BraveRel.DAL
                             return result;
                         }
                         long batchNumberId = GetRandomId.CreateModelId();
-                        foreach (LogisticsData logisticsModel in logisticsItems)
+                        foreach (Model.LogisticsData logisticsModel in logisticsItems)
                         {
                             logisticsModel.State = (int)LogisticsState.已发货;
                             logisticsModel.LogisticsCompany = logisticsItem.LogisticsCompany;
@@ -901,7 +901,7 @@ namespace BraveRel.DAL
                                 return result;
                             }
                             //生成操作记录
-                            BillOperationLog opItem = new BillOperationLog()
+                            Model.BillOperationLog opItem = new Model.BillOperationLog()
                             {
                                 Id = System.Guid.NewGuid(),
                                 ManufacturersId = manufacturersId,
@@ -927,7 +927,7 @@ namespace BraveRel.DAL
                         }
 
                         //生成操作记录
-                        MergeOutputOperationLog moopItem = new MergeOutputOperationLog()
+                        Model.MergeOutputOperationLog moopItem = new Model.MergeOutputOperationLog()
                         {
                             Id = System.Guid.NewGuid(),
                             ManufacturersId = manufacturersId,
@@ -1018,7 +1018,7 @@ namespace BraveRel.DAL
                             return result;
                         }
                         //查询代理商对应的客户是否为多级仓库
-                        CustomerData customerModel = customerDal.GetModel(mergeoutputItem.CustomerId);
+                        Model.CustomerData customerModel = customerDal.GetModel(mergeoutputItem.CustomerId);
                         if (customerModel == null || customerModel.Id == System.Guid.Empty)
                         {
                             sqlst.Rollback();
@@ -1038,7 +1038,7 @@ namespace BraveRel.DAL
                             }
                             logisticsmidItems = Comm.DataTableHelper.DataTableToList<Model.Product_logistics_mid>(logisticsmidDal.GetList(string.Format(" LogisticsId in({0})", oldlogisticsIds)));
                         }
-                        IList<LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format(" Id in({0}) and State={1} ", oldlogisticsIds, (int)LogisticsState.已发货)));
+                        IList<Model.LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format(" Id in({0}) and State={1} ", oldlogisticsIds, (int)LogisticsState.已发货)));
                         if (logisticsItems == null || logisticsItems.Count <= 0)
                         {
                             sqlst.Rollback();
@@ -1049,7 +1049,7 @@ namespace BraveRel.DAL
                         Dictionary<string, string> dics = new Dictionary<string, string>();
                         string logisticsNos = "";
                         DateTime recptDt = DateTime.Now;
-                        foreach (LogisticsData logisticsModel in logisticsItems)
+                        foreach (Model.LogisticsData logisticsModel in logisticsItems)
                         {
                             if (!string.IsNullOrWhiteSpace(logisticsModel.LogisticsNo) && !dics.ContainsKey(logisticsModel.LogisticsNo))
                             {
@@ -1078,7 +1078,7 @@ namespace BraveRel.DAL
                             {
                                 System.Guid BillId = System.Guid.NewGuid();
                                 //创建入库单数据
-                                StockIn stockinItem = new StockIn
+                                Model.StockIn stockinItem = new Model.StockIn
                                 {
                                     Id = BillId,
                                     ManufacturersId = manufacturersId,
@@ -1115,7 +1115,7 @@ namespace BraveRel.DAL
                                 foreach (var orpro in productDatas)
                                 {
                                     //生成商品入库记录
-                                    StockRecord srItem = new StockRecord()
+                                    Model.StockRecord srItem = new Model.StockRecord()
                                     {
                                         Id = GetRandomId.CreateModelId(),
                                         ManufacturersId = stockinItem.CustomerId,
@@ -1140,7 +1140,7 @@ namespace BraveRel.DAL
 
                                     count++;
                                     //创建入库明细数据
-                                    StockInDetail stockindetailItem = new StockInDetail
+                                    Model.StockInDetail stockindetailItem = new Model.StockInDetail
                                     {
                                         Id = System.Guid.NewGuid(),
                                         BillId = stockinItem.Id,
@@ -1174,7 +1174,7 @@ namespace BraveRel.DAL
 
 
                             //生成操作记录
-                            BillOperationLog opItem = new BillOperationLog()
+                            Model.BillOperationLog opItem = new Model.BillOperationLog()
                             {
                                 Id = System.Guid.NewGuid(),
                                 ManufacturersId = manufacturersId,
@@ -1200,7 +1200,7 @@ namespace BraveRel.DAL
                         }
 
                         //生成操作记录
-                        MergeOutputOperationLog moopItem = new MergeOutputOperationLog()
+                        Model.MergeOutputOperationLog moopItem = new Model.MergeOutputOperationLog()
                         {
                             Id = System.Guid.NewGuid(),
                             ManufacturersId = manufacturersId,
@@ -1239,7 +1239,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool CheckDelete(System.Guid manufacturersId, System.Guid quarazoDataId, string userAccount, LogisticsData logisticsItem, SqlTransaction trans)
+        public bool CheckDelete(System.Guid manufacturersId, System.Guid quarazoDataId, string userAccount, Model.LogisticsData logisticsItem, SqlTransaction trans)
         {
             logisticsDal = new LogisticsDataDal(_dbName);
             mergeoutputlogDal = new MergeOutputOperationLogDal(_dbName);
@@ -1251,14 +1251,14 @@ namespace BraveRel.DAL
 
             if (logisticsItem.MergeOutputId != System.Guid.Empty)
             {
-                IList<LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format(" MergeOutputId='{0}'", logisticsItem.MergeOutputId), trans));
+                IList<Model.LogisticsData> logisticsItems = Comm.DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format(" MergeOutputId='{0}'", logisticsItem.MergeOutputId), trans));
                 if (logisticsItems == null || logisticsItems.Count <= 0)
                 {
                     //如果该合并出库信息下的物流信息已全部删除，合并出库信息也删除掉
                     Delete(logisticsItem.MergeOutputId, trans);
                 }
                 //生成操作记录
-                MergeOutputOperationLog moopItem = new MergeOutputOperationLog()
+                Model.MergeOutputOperationLog moopItem = new Model.MergeOutputOperationLog()
                 {
                     Id = System.Guid.NewGuid(),
                     ManufacturersId = manufacturersId,

@@ -57,14 +57,14 @@ namespace BraveRel.DAL
             string safeIds = string.Join(",", arr_ids.Select(id => Transform.TransInt64(id)));
             // Reads the products this customer already has switched on, so each one gets only one
             // row.
-            IList<MultiLevelProductAutoSoldout> list = DataTableHelper.DataTableToList<MultiLevelProductAutoSoldout>(GetList(string.Format("CustomerId='{0}' and IsAutoSoldout=1 and [ManuProductId] IN ({1}) ", quarazoDataId, safeIds)));
+            IList<Model.MultiLevelProductAutoSoldout> list = DataTableHelper.DataTableToList<Model.MultiLevelProductAutoSoldout>(GetList(string.Format("CustomerId='{0}' and IsAutoSoldout=1 and [ManuProductId] IN ({1}) ", quarazoDataId, safeIds)));
             foreach (string id in arr_ids)
             {
                 // Rows are added one at a time outside any transaction; ids repeated in the input
                 // are not removed, so a duplicate id in one call can be added twice.
                 if (list.Where(ol => ol.ManuProductId == Transform.TransInt64(id)).Count() <= 0)
                 {
-                    this.Add(new MultiLevelProductAutoSoldout() {CustomerId= quarazoDataId, ManuProductId = Transform.TransInt64(id), IsAutoSoldout = true});
+                    this.Add(new Model.MultiLevelProductAutoSoldout() {CustomerId= quarazoDataId, ManuProductId = Transform.TransInt64(id), IsAutoSoldout = true});
                 }
             }
             return true;

@@ -134,15 +134,15 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="row"></param>
         /// <returns></returns>
-        public ProductData FromViewToModel(DataRow row)
+        public Model.ProductData FromViewToModel(DataRow row)
         {
-            ProductData model = null;
+            Model.ProductData model = null;
             if (row != null)
             {
                 try
                 {
                     {
-                        model = new ProductData();
+                        model = new Model.ProductData();
                         // Empty columns are skipped so the model keeps its default value instead
                         // of failing to parse; a non-empty value that cannot be parsed throws and
                         // the method returns null.
@@ -290,7 +290,7 @@ namespace BraveRel.DAL
         /// <param name="mlPro">完整数据</param>
         /// <param name="tmlppchange">市场价/成本价是否保留</param>
         /// <returns></returns>
-        public bool InsertOrUpdate(Guid ManufacturersId, MultiLevelProduct mlPro, Tuple<bool,bool> tmlppchange)
+        public bool InsertOrUpdate(Guid ManufacturersId, Model.MultiLevelProduct mlPro, Tuple<bool,bool> tmlppchange)
         {
             productDal = new ProductDataDal(_dbName);
             mulpronoputawayDal = new MultiLevelProductNoPutawayDal(_dbName);
@@ -304,7 +304,7 @@ namespace BraveRel.DAL
 
                 // If the customer is missing, ParentId falls back to the default of a new
                 // CustomerData, so the parent check compares against that value.
-                CustomerData customerdata = this.customerdataDal.GetModel(mlPro.CustomerId) ?? new CustomerData();
+                Model.CustomerData customerdata = this.customerdataDal.GetModel(mlPro.CustomerId) ?? new Model.CustomerData();
 
                 // Listing status is read before the transaction so that only a real change calls
                 // the listing procedure.

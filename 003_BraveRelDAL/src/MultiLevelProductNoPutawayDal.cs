@@ -49,7 +49,7 @@ namespace BraveRel.DAL
         /// <param name="isPutaway">上架状态</param>
         /// <param name="isContainCur">是否更新自己对应关系</param>
         /// <param name="trans">事务</param>
-        public bool UpdateMultiLevelProductPutaway(Guid manufacturersId, Guid quarazoDataId, string productIds, bool isPutaway, bool isContainCur, SqlTransaction trans)
+        public bool UpdateMultiLevelProductPutaway(Guid manufacturersId, Guid quarazoDataId, string productIds, bool isPutaway, bool isContainCur, SqlTransaction trans = null)
         {
                    bool resbool=true;
 		try
@@ -113,7 +113,7 @@ namespace BraveRel.DAL
                 {
                     // With no override row, the product's own IsPutaway applies; a missing product
                     // counts as not listed.
-                    ProductData Pdata = proDal.GetModel(productId) ?? new ProductData();
+                    Model.ProductData Pdata = proDal.GetModel(productId) ?? new Model.ProductData();
                     return Pdata.IsPutaway;
                 }
             }

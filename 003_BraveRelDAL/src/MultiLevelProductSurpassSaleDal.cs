@@ -54,7 +54,7 @@ namespace BraveRel.DAL
             // row.
             foreach (string id in arr_ids)
             {
-                this.Add(new MultiLevelProductSurpassSale() { CustomerId = quarazoDataId, ManuProductId = Transform.TransInt64(id), IsSurpassSale = true });
+                this.Add(new Model.MultiLevelProductSurpassSale() { CustomerId = quarazoDataId, ManuProductId = Transform.TransInt64(id), IsSurpassSale = true });
             }
             return true;
         }

@@ -33,7 +33,7 @@ namespace BraveRel.DAL
         /// <param name="orderItem"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool PushOrderInfoAgency(OrderData orderItem, SqlTransaction tran)
+        public bool PushOrderInfoAgency(Model.OrderData orderItem, SqlTransaction tran)
         {
             if (orderItem == null || orderItem.Id <= 0)
             {
@@ -69,7 +69,7 @@ namespace BraveRel.DAL
         /// <param name="orderItem"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool PushOrderStateAgency(OrderData orderItem, SqlTransaction tran)
+        public bool PushOrderStateAgency(Model.OrderData orderItem, SqlTransaction tran)
         {
             if (orderItem == null || orderItem.Id <= 0)
             {
@@ -80,7 +80,7 @@ namespace BraveRel.DAL
                 agencyapiDal = new AgencyApiDal(_dbName);
                 orderDal = new OrderDataDal(_dbName);
                 string apiMethod = ConfigHelper.GetConfig("utility", "AgencyApiInfo", "OrderStateUpdate");
-                OrderData order = orderDal.GetModel(string.Format("Id={0}", orderItem.Id), tran);
+                Model.OrderData order = orderDal.GetModel(string.Format("Id={0}", orderItem.Id), tran);
                 if (order == null || order.Id <= 0)
                 {
                     return false;
@@ -113,24 +113,24 @@ namespace BraveRel.DAL
             addressDal = new ReceiveAddressDataDal(_dbName);
             orderaddressDal = new OrderReceiveAddressDataDal(_dbName);
 
-            OrderData order = orderDal.GetModel(orderId, tran);
-            IList<Order_product_mid> prodetails = Comm.DataTableHelper.DataTableToList<Order_product_mid>(orderpromidDal.GetList(string.Format("OrderId={0}", orderId), tran));
+            Model.OrderData order = orderDal.GetModel(orderId, tran);
+            IList<Model.Order_product_mid> prodetails = Comm.DataTableHelper.DataTableToList<Model.Order_product_mid>(orderpromidDal.GetList(string.Format("OrderId={0}", orderId), tran));
             if (order == null || order.Id <= 0 || prodetails == null || prodetails.Count <= 0)
             {
                 return null;
             }
-            OrderReceiveAddressData address = orderaddressDal.GetModel(string.Format("OrderId={0} and ReceiveAddressCustomerId='{1}'", order.Id, order.CustomerId), tran);
+            Model.OrderReceiveAddressData address = orderaddressDal.GetModel(string.Format("OrderId={0} and ReceiveAddressCustomerId='{1}'", order.Id, order.CustomerId), tran);
             if (address == null || address.Id <= 0)
             {
-                address = Utility.ObjectToObject<OrderReceiveAddressData>(addressDal.GetModel(order.ReceiveAddressId, tran));
-                address = address != null ? address : new OrderReceiveAddressData();
+                address = Utility.ObjectToObject<Model.OrderReceiveAddressData>(addressDal.GetModel(order.ReceiveAddressId, tran));
+                address = address != null ? address : new Model.OrderReceiveAddressData();
                 address.ProvinceName = ConfigHelper.GetRegionName("province", address.Province.ToString());
                 address.CityName = ConfigHelper.GetRegionName("city", address.City.ToString());
                 address.AreaName = ConfigHelper.GetRegionName("area", address.Area.ToString());
             }
 
             AgencyPushOrder newOrder = Utility.ObjectToObject<AgencyPushOrder>(order);
-            ((OrderData)newOrder).ProductDetailList = prodetails.ToList();
+            ((Model.OrderData)newOrder).ProductDetailList = prodetails.ToList();
             newOrder.ReceiveAddressInfo = address;
 
             return newOrder;

@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using BraveRel.Comm;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
-using BraveRel.Model.Shop;
 
 namespace BraveRel.DAL
 {
@@ -240,8 +239,8 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public ReturnData UpdateOrderAll(OrderData item, List<Order_product_mid> midList,
-            List<OutputData> outputList, bool isCustomer, List<Order_product_mid> salespreseproList = null)
+        public ReturnData UpdateOrderAll(Model.OrderData item, List<Model.Order_product_mid> midList,
+            List<Model.OutputData> outputList, bool isCustomer, List<Model.Order_product_mid> salespreseproList = null)
         {
             var result = new ReturnData();
             #region 更新活动商品ID
@@ -254,8 +253,8 @@ namespace BraveRel.DAL
                         productDal = new ProductDataDal(_dbName);
                         string productIds = "";
                         midList.Where(m => m.UnitId == 0).ToList().ForEach(pid => { productIds = productIds + pid.ProductId.ToString() + ","; });
-                        var productList = DataTableHelper.DataTableToList<ProductData>(productDal.GetList(0, "Id,UnitId", string.Format(" Id in({0})", productIds + "-1"), " Id "));
-                        ProductData product = null;
+                        var productList = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList(0, "Id,UnitId", string.Format(" Id in({0})", productIds + "-1"), " Id "));
+                        Model.ProductData product = null;
                         foreach (var opm in midList)
                         {
                             if (opm.UnitId == 0)
@@ -293,13 +292,13 @@ namespace BraveRel.DAL
             bool isSuccess = false;
 
             #region 批量取供货价
-            var customerData = customerDal.GetModel(item.CustomerId) ?? new CustomerData();
+            var customerData = customerDal.GetModel(item.CustomerId) ?? new Model.CustomerData();
             if (customerData.ManufacturersId == customerData.ParentId)
             {
-                var productList = DataTableHelper.DataTableToList<ProductData>(productDal.GetList(0, "Id,CostPrice", string.Format(" ID IN ({0}) AND SupplierId<>'{1}'", string.Join(",", midList.Select(t => t.ProductId)), Guid.Empty), "Id"));
+                var productList = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList(0, "Id,CostPrice", string.Format(" ID IN ({0}) AND SupplierId<>'{1}'", string.Join(",", midList.Select(t => t.ProductId)), Guid.Empty), "Id"));
                 foreach (var mid in midList)
                 {
-                    ProductData item2 = productList
+                    Model.ProductData item2 = productList
                         .FirstOrDefault(t => t.Id == mid.ProductId);
                     if (item2 != null)
                     {
@@ -345,7 +344,7 @@ namespace BraveRel.DAL
                         if (Exists(item.Id))//判断是否存在.存在则为更新
                         {
                             var order = GetModel(item.Id);
-                            order = order ?? new OrderData();
+                            order = order ?? new Model.OrderData();
                             item.LiveIds = order.LiveIds;
 
                             //是否为预售订单处理
@@ -380,12 +379,12 @@ namespace BraveRel.DAL
                             if (midList.Count > 0)
                             {
                                 #region 为了分销保存sku信息
-                                Order_product_mid oldMid = null;
+                                Model.Order_product_mid oldMid = null;
                                 var mdt = opmidDal.GetList(string.Format("[OrderId]={0}", item.Id));
-                                var oldMidList = new List<Order_product_mid>();
+                                var oldMidList = new List<Model.Order_product_mid>();
                                 for (int i = 0; i < mdt.Rows.Count; i++)
                                 {
-                                    oldMidList.Add(new Order_product_mid()
+                                    oldMidList.Add(new Model.Order_product_mid()
                                     {
                                         Id = Transform.TransInt64(mdt.Rows[i]["id"].ToString()),
                                         ProductId = Transform.TransInt64(mdt.Rows[i]["productId"].ToString()),
@@ -480,7 +479,7 @@ namespace BraveRel.DAL
                                 couponrecordDal.UpdateCouponNoUse(item.ManufacturersId, item.CustomerId, item.Id, trans);
                             }
                             #region 提成规则（修改时生成提成数据）
-                            List<DistributionOrderProduct> distributionOrderProductList = new List<DistributionOrderProduct>();
+                            List<Model.DistributionOrderProduct> distributionOrderProductList = new List<Model.DistributionOrderProduct>();
                             if (!distributionOrderProductDal.UpdateDistributionProductRule(item, midList, trans, out distributionOrderProductList))
                             {
                                 trans.Rollback();
@@ -524,14 +523,14 @@ namespace BraveRel.DAL
                             #region 处理新增的需要的数据
 
                             #region 订单上门地址处理
-                            List<OrderReceiveAddressData> packagereceivelist = new List<OrderReceiveAddressData>();
+                            List<Model.OrderReceiveAddressData> packagereceivelist = new List<Model.OrderReceiveAddressData>();
                             try
                             {
-                                var item_receiveaddress = new OrderReceiveAddressData();
+                                var item_receiveaddress = new Model.OrderReceiveAddressData();
 
                                 if (item.OrderReceiveAddress != null && item.OrderReceiveAddress.ReceiveAddressCustomerId != Guid.Empty && item.OrderReceiveAddress.Id > 0)
                                 {
-                                    Utility.ObjectToObject<OrderReceiveAddressData>(item.OrderReceiveAddress);
+                                    Utility.ObjectToObject<Model.OrderReceiveAddressData>(item.OrderReceiveAddress);
                                     packagereceivelist.Add(item.OrderReceiveAddress);
                                 }
                                 foreach (var mid in midList)
@@ -552,7 +551,7 @@ namespace BraveRel.DAL
                                     item.IsAssistDelivery = true;
                                 }
 
-                                Order_product_mid mid2 = null;
+                                Model.Order_product_mid mid2 = null;
                                 foreach (var output in outputList)
                                 {
                                     if (output.ReceiveAddressCustomerId == Guid.Empty)
@@ -634,7 +633,7 @@ namespace BraveRel.DAL
                                 Dictionary<Guid, long> dicReceiveAddress = new Dictionary<Guid, long>();
                                 if (packagereceivelist != null && packagereceivelist.Count > 0)
                                 {
-                                    foreach (OrderReceiveAddressData d_or in packagereceivelist)
+                                    foreach (Model.OrderReceiveAddressData d_or in packagereceivelist)
                                     {
                                         if (d_or != null && d_or.Id > 0 && !dicReceiveAddress.ContainsKey(d_or.ReceiveAddressCustomerId))
                                         {
@@ -745,7 +744,7 @@ namespace BraveRel.DAL
         /// <param name="fileTempList"></param>
         /// <param name="isCustomer"></param>
         /// <returns></returns>
-        public bool UpdateOrderAll(OrderData item, List<Order_product_mid> midList, List<OutputData> outputList, List<AttachmentDataTemp> fileTempList, bool isCustomer)
+        public bool UpdateOrderAll(Model.OrderData item, List<Model.Order_product_mid> midList, List<Model.OutputData> outputList, List<Model.AttachmentDataTemp> fileTempList, bool isCustomer)
         {
             attDal = new AttachmentData(_dbName);
             atttmpdal = new AttachmentDataTemp(_dbName);
@@ -789,12 +788,12 @@ namespace BraveRel.DAL
                             {
 
                                 #region 为了分销保存sku信息
-                                Order_product_mid oldMid = null;
+                                Model.Order_product_mid oldMid = null;
                                 var mdt = opmidDal.GetList(string.Format("[OrderId]={0}", item.Id));
-                                IList<Order_product_mid> oldMidList = new List<Order_product_mid>();
+                                IList<Model.Order_product_mid> oldMidList = new List<Model.Order_product_mid>();
                                 for (int i = 0; i < mdt.Rows.Count; i++)
                                 {
-                                    oldMidList.Add(new Order_product_mid()
+                                    oldMidList.Add(new Model.Order_product_mid()
                                     {
                                         Id = Transform.TransInt64(mdt.Rows[i]["id"].ToString()),
                                         ProductId = Transform.TransInt64(mdt.Rows[i]["productId"].ToString()),
@@ -957,7 +956,7 @@ namespace BraveRel.DAL
                             //添加订单附件
                             for (int i = 0; i < fileTempList.Count; i++)
                             {
-                                AttachmentData d_att = new AttachmentData();
+                                Model.AttachmentData d_att = new Model.AttachmentData();
                                 d_att.Id = GetRandomId.CreateModelId();
                                 d_att.ItemId = long.Parse(fileTempList[i].ItemId);
                                 d_att.SaveName = fileTempList[i].SaveName;
@@ -1053,8 +1052,8 @@ namespace BraveRel.DAL
         /// <param name="orderId"></param>
         /// <returns></returns>
         public bool CancelOrder(long orderId, Guid quarazoDataId, bool isDeposit, out decimal unloadingChargeMoney, Guid operaterId, string operaterName,
-            OrderData orderData,
-            List<StockOutDetail> listStockOut, List<StockInDetail> listStockIn, out bool isReturnCoupon, int source = 0)
+            Model.OrderData orderData,
+            List<Model.StockOutDetail> listStockOut, List<Model.StockInDetail> listStockIn, out bool isReturnCoupon, int source = 0)
         {
             proceedsDal = new ProceedsDataDal(_dbName);
             strockDal = new StockDal(_dbName);
@@ -1078,14 +1077,14 @@ namespace BraveRel.DAL
             #region 获取专送订单
             if (orderData.IsDeliverOrder)
             {
-                var connectOrderList = DataTableHelper.DataTableToList<OrderConnectData>(new OrderConnectData(_dbName)
+                var connectOrderList = DataTableHelper.DataTableToList<Model.OrderConnectData>(new OrderConnectData(_dbName)
                     .GetList(string.Format(" Release=1 AND CustomerOrderId IN (SELECT CustomerOrderId FROM OrderConnectData WHERE ConnectOrderId={0})", orderId))).ToList();
 
                 if (connectOrderList.Count > 1)
                 {
                     if (connectOrderList.Exists(t => t.ConnectOrderId == orderId && t.QuarazoType == (int)AffiliationType.ClientBillPage))
                     {
-                        OrderConnectData obj = connectOrderList.Where(t => t.QuarazoType == (int)AffiliationType.SupplierOrder).FirstOrDefault();
+                        Model.OrderConnectData obj = connectOrderList.Where(t => t.QuarazoType == (int)AffiliationType.SupplierOrder).FirstOrDefault();
                         if (obj != null)
                         {
                             supplierOrderId = obj.ConnectOrderId;
@@ -1140,7 +1139,7 @@ namespace BraveRel.DAL
                         StockRecordDal stockrecordDal = new StockRecordDal();
                         foreach (var e in listStockOut)
                         {
-                            StockRecord stockrecordModel = new StockRecord();
+                            Model.StockRecord stockrecordModel = new Model.StockRecord();
                             stockrecordModel.Id = GetRandomId.CreateModelId();
                             stockrecordModel.ManufacturersId = quarazoDataId;
                             stockrecordModel.CustomerId = quarazoDataId;
@@ -1166,7 +1165,7 @@ namespace BraveRel.DAL
 
                         foreach (var e in listStockIn)
                         {
-                            StockRecord stockrecordModel = new StockRecord();
+                            Model.StockRecord stockrecordModel = new Model.StockRecord();
                             stockrecordModel.Id = GetRandomId.CreateModelId();
                             stockrecordModel.ManufacturersId = orderData.CustomerId;
                             stockrecordModel.CustomerId = orderData.CustomerId;
@@ -1194,17 +1193,17 @@ namespace BraveRel.DAL
                         if (isDeposit && model != null && model.Id > 0 && proceedsData != null && proceedsData.Count > 0)
                         {
                             //返还预存款
-                            ProceedsData proceedsModel = proceedsData[0];
+                            Model.ProceedsData proceedsModel = proceedsData[0];
                             unloadingChargeMoney = proceedsDal.GetOrderPaidMoney(_dbName, orderId);//根据付款记录获取付款金额
                             long dproceedsid = GetRandomId.CreateModelId();
 
                             long dproceedminid = GetRandomId.CreateModelId();
                             if (unloadingChargeMoney > 0)
                             {
-                                CustomerData cmodel = customerDal.GetModel(model.CustomerId);
+                                Model.CustomerData cmodel = customerDal.GetModel(model.CustomerId);
 
                                 //为了保持和其它的收款保持一致，退款时，需要在收款记录里面添加一条退款记录
-                                proceedsDal.Add(new ProceedsData()
+                                proceedsDal.Add(new Model.ProceedsData()
                                 {
                                     Id = dproceedsid,
                                     ManufacturersId = quarazoDataId,
@@ -1234,7 +1233,7 @@ namespace BraveRel.DAL
 
                                 cmodel.Deposit += unloadingChargeMoney;
                                 customerDal.Update(string.Format(" Deposit=isnull(Deposit,0) + {0}", unloadingChargeMoney), string.Format(" Id='{0}'", model.CustomerId), trans);
-                                billoperationlogDal.Add(new BillOperationLog()
+                                billoperationlogDal.Add(new Model.BillOperationLog()
                                 {
                                     Id = Guid.NewGuid(),
                                     ManufacturersId = quarazoDataId,
@@ -1252,7 +1251,7 @@ namespace BraveRel.DAL
                                 }, trans);
 
                                 decimal balance = cmodel.Deposit;
-                                proceedsDal.Add(new ProceedsData()
+                                proceedsDal.Add(new Model.ProceedsData()
                                 {
                                     Id = dproceedminid,
                                     ManufacturersId = quarazoDataId,
@@ -1279,7 +1278,7 @@ namespace BraveRel.DAL
                                 }, trans);
                                 bllNoFormulateDal.UpdateSetting(quarazoDataId, BillType.Proceeds);
 
-                                billoperationlogDal.Add(new BillOperationLog()
+                                billoperationlogDal.Add(new Model.BillOperationLog()
                                 {
                                     Id = Guid.NewGuid(),
                                     ManufacturersId = quarazoDataId,
@@ -1432,7 +1431,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool UpdateOrderCheck(Guid manufacturersId, OrderData item, List<Order_product_mid> midList, List<OutputData> outputList, List<OrderRecord> recList, out decimal unloadingChargeMoney,
+        public bool UpdateOrderCheck(Guid manufacturersId, Model.OrderData item, List<Model.Order_product_mid> midList, List<Model.OutputData> outputList, List<Model.OrderRecord> recList, out decimal unloadingChargeMoney,
             Guid createrId, string createrName, bool isUpdateProceeds, int stockRecordSource)
         {
             #region 更新活动商品ID
@@ -1445,8 +1444,8 @@ namespace BraveRel.DAL
                         productDal = new ProductDataDal(_dbName);
                         string productIds = "";
                         midList.Where(m => m.UnitId == 0).ToList().ForEach(pid => { productIds = productIds + pid.ProductId.ToString() + ","; });
-                        var productList = DataTableHelper.DataTableToList<ProductData>(productDal.GetList(0, "Id,UnitId", string.Format(" Id in({0})", productIds + "-1"), " Id "));
-                        ProductData product = null;
+                        var productList = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList(0, "Id,UnitId", string.Format(" Id in({0})", productIds + "-1"), " Id "));
+                        Model.ProductData product = null;
                         foreach (var opm in midList)
                         {
                             if (opm.UnitId == 0)
@@ -1486,10 +1485,10 @@ namespace BraveRel.DAL
             #region 批量取供货价
             if (manufacturersId == item.ManufacturersId)
             {
-                var productList = DataTableHelper.DataTableToList<ProductData>(productDal.GetList(0, "Id,CostPrice", string.Format(" ID IN ({0}) AND SupplierId<>'{1}'", string.Join(",", midList.Select(t => t.ProductId)), Guid.Empty), "Id"));
+                var productList = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList(0, "Id,CostPrice", string.Format(" ID IN ({0}) AND SupplierId<>'{1}'", string.Join(",", midList.Select(t => t.ProductId)), Guid.Empty), "Id"));
                 foreach (var mid in midList)
                 {
-                    ProductData item2 = productList
+                    Model.ProductData item2 = productList
                         .FirstOrDefault(t => t.Id == mid.ProductId);
                     if (item2 != null)
                     {
@@ -1532,17 +1531,17 @@ namespace BraveRel.DAL
 
                             Update(item, trans);
 
-                            var logisticsList = DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format("OrderId={0}", item.Id), trans));
+                            var logisticsList = DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format("OrderId={0}", item.Id), trans));
 
                             if (midList != null && midList.Count > 0)
                             {
-                                Order_product_mid mid = null;
+                                Model.Order_product_mid mid = null;
                                 #region 为了分销保存sku信息
                                 var mdt = opmidDal.GetList(string.Format("[OrderId]={0}", item.Id));
-                                IList<Order_product_mid> midDataList = new List<Order_product_mid>();
+                                IList<Model.Order_product_mid> midDataList = new List<Model.Order_product_mid>();
                                 for (int i = 0; i < mdt.Rows.Count; i++)
                                 {
-                                    midDataList.Add(new Order_product_mid()
+                                    midDataList.Add(new Model.Order_product_mid()
                                     {
                                         Id = Transform.TransInt64(mdt.Rows[i]["id"].ToString()),
                                         ProductId = Transform.TransInt64(mdt.Rows[i]["productId"].ToString()),
@@ -1556,10 +1555,10 @@ namespace BraveRel.DAL
                                 }
                                 #region 订单编码
                                 var stockInCustomSpecDt = stockInCustomSpecDal.GetList(string.Format("opmId IN ({0})", string.Join(",", midDataList.Select(t => t.Id))));
-                                IList<StockInCustomSpec> stockInCustomSpecDataList = new List<StockInCustomSpec>();
+                                List<Model.StockInCustomSpec> stockInCustomSpecDataList = new List<Model.StockInCustomSpec>();
                                 for (int i = 0; i < stockInCustomSpecDt.Rows.Count; i++)
                                 {
-                                    stockInCustomSpecDataList.Add(new StockInCustomSpec()
+                                    stockInCustomSpecDataList.Add(new Model.StockInCustomSpec()
                                     {
                                         Id = Transform.TransGuid(stockInCustomSpecDt.Rows[i]["id"].ToString()),
                                         OpmId = Transform.TransInt64(stockInCustomSpecDt.Rows[i]["opmId"].ToString()),
@@ -1631,12 +1630,12 @@ namespace BraveRel.DAL
                                 Dictionary<long, decimal> updateroomdic = new Dictionary<long, decimal>();//经过库存设置，出库数量大的商品的出库减去的设置量
                                 #region 获取修改订单之前出库单信息 以及 相应的库存设置和产品的出库数量
                                 var outputdt = outputDal.GetList(string.Format("[OrderId]={0}", item.Id));
-                                IList<OutputData> dataModelList = DataTableHelper.DataTableToList<OutputData>(outputdt);
+                                IList<Model.OutputData> dataModelList = DataTableHelper.DataTableToList<Model.OutputData>(outputdt);
                                 #endregion
 
-                                IList<OutputData> tempOutput = new List<OutputData>();
+                                IList<Model.OutputData> tempOutput = new List<Model.OutputData>();
 
-                                OutputData model = null;
+                                Model.OutputData model = null;
                                 #region 减库存
                                 foreach (var outputItem in dataModelList)
                                 {
@@ -1645,7 +1644,7 @@ namespace BraveRel.DAL
                                     if (outputItem.IsGift)
                                     {
                                         //赠品直接放到最后
-                                        tempOutput.Add(Utility.Clone<OutputData>(outputItem));
+                                        tempOutput.Add(Utility.Clone<Model.OutputData>(outputItem));
                                     }
                                     else
                                     {
@@ -1671,7 +1670,7 @@ namespace BraveRel.DAL
                                         outputDal.Add(outputList[i], trans);
                                     }
                                 }
-                                var tempList = Utility.Clone<List<OutputData>>(outputList);
+                                var tempList = Utility.Clone<List<Model.OutputData>>(outputList);
                                 foreach (var outputM in tempOutput)
                                 {
                                     model = tempList.Where(lm => lm.ProductId == outputM.ProductId && lm.IsGift == outputM.IsGift).FirstOrDefault();
@@ -1739,7 +1738,7 @@ namespace BraveRel.DAL
                             //插入提成数据
                             DistributionOrderProductDal distributionOrderProductDal = new DistributionOrderProductDal(_dbName);
                             #region 提成规则
-                            List<DistributionOrderProduct> distributionOrderProductList = new List<DistributionOrderProduct>();
+                            List<Model.DistributionOrderProduct> distributionOrderProductList = new List<Model.DistributionOrderProduct>();
                             if (!distributionOrderProductDal.UpdateDistributionProductRule(item, midList, trans, out distributionOrderProductList))
                             {
                                 trans.Rollback();
@@ -1796,7 +1795,7 @@ namespace BraveRel.DAL
         /// <param name="stockRecordSource">库存操作来源</param>
         /// <returns>是否成功</returns>
         public bool OrderCheckCalc(SqlTransaction trans, long orderid, out decimal unloadingChargeMoney,
-            Guid createrId, string createrName, bool isUpdateProceeds, int stockRecordSource, OrderData item)
+            Guid createrId, string createrName, bool isUpdateProceeds, int stockRecordSource, Model.OrderData item)
         {
             bool res = false;
             unloadingChargeMoney = 0;
@@ -2167,7 +2166,7 @@ namespace BraveRel.DAL
             else
             {
                 logisticsDal = new LogisticsDataDal(_dbName);
-                IList<LogisticsData> lists = DataTableHelper.DataTableToList<LogisticsData>(logisticsDal.GetList(string.Format("[OrderId]={0}", orderId), trans));
+                IList<Model.LogisticsData> lists = DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsDal.GetList(string.Format("[OrderId]={0}", orderId), trans));
                 if (lists.ToList().Where(a => a.State == 2).Count() > 0)
                 {
                     res = Update(string.Format("[OrderState]={0}", (int)OrderState.WaitShipments), string.Format("[Id]={0}", orderId), trans);
@@ -2191,7 +2190,7 @@ namespace BraveRel.DAL
         /// <param name="orderId"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public OrderData GetModel(long orderId, SqlTransaction tran)
+        public Model.OrderData GetModel(long orderId, SqlTransaction tran)
         {
             return GetModel(string.Format("Id={0}", orderId), tran);
         }
@@ -2202,12 +2201,12 @@ namespace BraveRel.DAL
         /// <param name="where"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public OrderData GetModel(string @where, SqlTransaction tran)
+        public Model.OrderData GetModel(string @where, SqlTransaction tran)
         {
-            var data = DataTableHelper.DataTableToList<OrderData>(GetList(@where, tran));
+            var data = DataTableHelper.DataTableToList<Model.OrderData>(GetList(@where, tran));
             if (data == null || data.Count <= 0)
             {
-                return new OrderData();
+                return new Model.OrderData();
             }
             else
             {
@@ -2296,7 +2295,7 @@ namespace BraveRel.DAL
         /// <param name="manufacturersId"></param>
         /// <param name="orderItem"></param>
         /// <returns></returns>
-        public bool AutoOrderCheck(Guid manufacturersId, OrderData orderItem)
+        public bool AutoOrderCheck(Guid manufacturersId, Model.OrderData orderItem)
         {
             billoperationlogDal = new BillOperationLogDal(_dbName);
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -2312,7 +2311,7 @@ namespace BraveRel.DAL
                         }
                         if (orderItem.OrderState == (int)OrderState.WaitOrderCheck)
                         {
-                            BillOperationLog operationLog = new BillOperationLog();
+                            Model.BillOperationLog operationLog = new Model.BillOperationLog();
                             operationLog.Id = Guid.NewGuid();
                             operationLog.ManufacturersId = manufacturersId;
                             operationLog.CustomerId = orderItem.ManufacturersId;
@@ -2334,7 +2333,7 @@ namespace BraveRel.DAL
                             }
                         }
 
-                        BillOperationLog operationLog2 = new BillOperationLog();
+                        Model.BillOperationLog operationLog2 = new Model.BillOperationLog();
                         operationLog2.Id = Guid.NewGuid();
                         operationLog2.ManufacturersId = manufacturersId;
                         operationLog2.CustomerId = orderItem.ManufacturersId;
@@ -2373,7 +2372,7 @@ namespace BraveRel.DAL
         /// <param name="orderItem"></param>
         /// <param name="userAccount"></param>
         /// <returns></returns>
-        public bool OrderCheckDeliver(Guid manufacturersId, OrderData orderItem, string userAccount)
+        public bool OrderCheckDeliver(Guid manufacturersId, Model.OrderData orderItem, string userAccount)
         {
             var orderPackageLogDal = new OrderPackageLog(_dbName);
             SetDeliverOrderCommission(manufacturersId, orderItem);
@@ -2388,7 +2387,7 @@ namespace BraveRel.DAL
                         {
                             return false;
                         }
-                        OrderPackageLog packageModel = new OrderPackageLog()
+                        Model.OrderPackageLog packageModel = new Model.OrderPackageLog()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = orderItem.Id,
@@ -2424,7 +2423,7 @@ namespace BraveRel.DAL
         /// 设置专送订单提成
         /// </summary>
         /// <param name="item"></param>
-        public void SetDeliverOrderCommission(Guid manufacturersId, OrderData item)
+        public void SetDeliverOrderCommission(Guid manufacturersId, Model.OrderData item)
         {
             opmidDal = new Order_product_mid(_dbName);
             productDal = new ProductDataDal(_dbName);
@@ -2433,11 +2432,11 @@ namespace BraveRel.DAL
                 if (manufacturersId == item.ManufacturersId && item.IsDeliverOrder && item.DeliverQuarazoType == (int)AffiliationType.Shop)
                 {
                     decimal commission = 0;
-                    var opmList = DataTableHelper.DataTableToList<Order_product_mid>(opmidDal.GetList(string.Format("OrderId={0}", item.Id)));
-                    var productList = DataTableHelper.DataTableToList<ProductData>(productDal.GetList("Id IN (" + string.Join(",", opmList.Select(t => t.ProductId)) + ")"));
+                    var opmList = DataTableHelper.DataTableToList<Model.Order_product_mid>(opmidDal.GetList(string.Format("OrderId={0}", item.Id)));
+                    var productList = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList("Id IN (" + string.Join(",", opmList.Select(t => t.ProductId)) + ")"));
                     foreach (var opm in opmList)
                     {
-                        var product = productList.FirstOrDefault(t => t.Id == opm.ProductId) ?? new ProductData();
+                        var product = productList.FirstOrDefault(t => t.Id == opm.ProductId) ?? new Model.ProductData();
                         commission += Math.Round(product.CostPrice * product.CommissionPercent * opm.OrderCount / 100, 2);
                     }
                     item.DeliverCommission = commission;
@@ -2547,9 +2546,9 @@ namespace BraveRel.DAL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public OrderData GetDeliverCommissinSum(string strWhere)
+        public Model.OrderData GetDeliverCommissinSum(string strWhere)
         {
-            OrderData model = null;
+            Model.OrderData model = null;
             try
             {
                 StringBuilder strSql = new StringBuilder(@"SELECT SUM(DeliverCommission) DeliverCommission,SUM(PayDeliverCommission) PayDeliverCommission FROM [View_DeliverCommissinList]");
@@ -2560,7 +2559,7 @@ namespace BraveRel.DAL
                 DataTable dt = Query(strSql.ToString()).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    model = new OrderData();
+                    model = new Model.OrderData();
                     model.DeliverCommission = Transform.TransDecimal(dt.Rows[0]["DeliverCommission"].ToString(), 0);
                     model.PayDeliverCommission = Transform.TransDecimal(dt.Rows[0]["PayDeliverCommission"].ToString(), 0);
                 }
@@ -2638,7 +2637,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        OrderData item = new OrderData();
+                        Model.OrderData item = new Model.OrderData();
                         item.Id = DateTime.Now.Ticks;
                         item.ManufacturersId = Transform.TransGuid("4C31C5E8-8CDF-468E-BEE3-F9FEB0F19F39");
                         item.CustomerId = Transform.TransGuid("4C31C5E8-8CDF-468E-BEE3-F9FEB0F19F39");

@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Data;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Collections.Generic;
 using BraveRel.Comm;
 
@@ -47,7 +48,7 @@ namespace BraveRel.DAL
         /// <param name="orderId"></param>
         /// <param name="qty"></param>
         /// <returns></returns>
-        public bool SaveShipmentSup(Int64 orderId, int qty, List<OrderPackage> list, string accountName)
+        public bool SaveShipmentSup(Int64 orderId, int qty, List<Model.OrderPackage> list, string accountName)
         {
             supOrderDal = new SupplierOrderDal(_dbName);
             orderDal = new OrderDataDal(_dbName);
@@ -99,7 +100,7 @@ namespace BraveRel.DAL
 
                         // The log entry is written last and inside the same transaction, so a
                         // logged count always matches a committed change.
-                        OrderPackageLog packageItem = new OrderPackageLog
+                        Model.OrderPackageLog packageItem = new Model.OrderPackageLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = orderId,
@@ -141,7 +142,7 @@ namespace BraveRel.DAL
         /// <param name="oldPackKey"></param>
         /// <param name="list"></param>
         /// <returns></returns>
-        public bool EditPackageQtySup(Int64 orderId, int qty, long oldPackKey, List<OrderPackage> list, string accountName)
+        public bool EditPackageQtySup(Int64 orderId, int qty, long oldPackKey, List<Model.OrderPackage> list, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             supOrderDal = new SupplierOrderDal(_dbName);
@@ -186,7 +187,7 @@ namespace BraveRel.DAL
                             }
                         }
 
-                        OrderPackageLog packageItem = new OrderPackageLog
+                        Model.OrderPackageLog packageItem = new Model.OrderPackageLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = orderId,
@@ -224,7 +225,7 @@ namespace BraveRel.DAL
         /// <param name="orderId"></param>
         /// <param name="qty"></param>
         /// <returns></returns>
-        public bool AddPackageQty(long orderId, int qty, bool isAgency, List<OrderPackage> list, string accountName)
+        public bool AddPackageQty(long orderId, int qty, bool isAgency, List<Model.OrderPackage> list, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             packageLogDal = new OrderPackageLog(_dbName);
@@ -265,7 +266,7 @@ namespace BraveRel.DAL
                             }
                         }
 
-                        OrderPackageLog packageItem = new OrderPackageLog
+                        Model.OrderPackageLog packageItem = new Model.OrderPackageLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = orderId,
@@ -303,7 +304,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="list"></param>
         /// <returns></returns>
-        public bool EditPackageQty(long orderId, int qty, long parentOrderId, bool isAgency, List<OrderPackage> addList, List<OrderPackage> updateList, List<OrderPackage> deleteList, string accountName)
+        public bool EditPackageQty(long orderId, int qty, long parentOrderId, bool isAgency, List<Model.OrderPackage> addList, List<Model.OrderPackage> updateList, List<Model.OrderPackage> deleteList, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             supOrderDal = new SupplierOrderDal(_dbName);
@@ -389,7 +390,7 @@ namespace BraveRel.DAL
                             }
                         }
 
-                        OrderPackageLog packageItem = new OrderPackageLog
+                        Model.OrderPackageLog packageItem = new Model.OrderPackageLog
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = orderId,
@@ -413,7 +414,7 @@ namespace BraveRel.DAL
                         {
                             if (item.State == (int)PackageState.InStock)
                             {
-                                packageItem = new OrderPackageLog
+                                packageItem = new Model.OrderPackageLog
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     OrderId = item.OrderId,
@@ -453,7 +454,7 @@ namespace BraveRel.DAL
         /// <param name="logisticState"></param>
         /// <param name="roomId"></param>
         /// <returns></returns>
-        public bool UpdateLogisticState(OrderData orderItem, int logisticState, Guid roomId, long parentOrderId, long sonOrderId, bool isAgency, string accountName)
+        public bool UpdateLogisticState(Model.OrderData orderItem, int logisticState, Guid roomId, long parentOrderId, long sonOrderId, bool isAgency, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             supOrderDal = new SupplierOrderDal(_dbName);
@@ -612,7 +613,7 @@ namespace BraveRel.DAL
                                     message = string.Format("{0}号包裹已签收", dr["OrderIndex"]);
                                 }
 
-                                OrderPackageLog packageItem = new OrderPackageLog
+                                Model.OrderPackageLog packageItem = new Model.OrderPackageLog
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     OrderId = orderId,
@@ -651,14 +652,14 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool ManuStockInSupplier(OrderPackage item, OrderPackage supItem, int opType, string accountName)
+        public bool ManuStockInSupplier(Model.OrderPackage item, Model.OrderPackage supItem, int opType, string accountName)
         {
             supOrderDal = new SupplierOrderDal(_dbName);
             orderDal = new OrderDataDal(_dbName);
             packageLogDal = new OrderPackageLog(_dbName);
             // The old row is read outside the transaction to tell a room-only edit from a state
             // change.
-            OrderPackage oldItem = GetModel(item.Id);
+            Model.OrderPackage oldItem = GetModel(item.Id);
 
             // True when every other released package of the order is already in stock, so this
             // package completes the order; the check runs before the update and so ignores this
@@ -723,7 +724,7 @@ namespace BraveRel.DAL
                                 return false;
                             }
                         }
-                        OrderPackageLog logItem = new OrderPackageLog()
+                        Model.OrderPackageLog logItem = new Model.OrderPackageLog()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = item.OrderId,
@@ -761,11 +762,11 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="parItem"></param>
         /// <returns></returns>
-        public bool AgencyStockInManu(OrderPackage item, OrderPackage parItem, int opType, string accountName)
+        public bool AgencyStockInManu(Model.OrderPackage item, Model.OrderPackage parItem, int opType, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             packageLogDal = new OrderPackageLog(_dbName);
-            OrderPackage oldItem = GetModel(item.Id);
+            Model.OrderPackage oldItem = GetModel(item.Id);
 
             bool isParMatch = !Exists(string.Format("OrderId={0} AND Id!={1} AND State!={2} AND Release=1", item.OrderId, item.Id, (int)PackageState.InStock));
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -823,7 +824,7 @@ namespace BraveRel.DAL
                                 return false;
                             }
                         }
-                        OrderPackageLog logItem = new OrderPackageLog()
+                        Model.OrderPackageLog logItem = new Model.OrderPackageLog()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = item.OrderId,
@@ -858,11 +859,11 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool StockIn(OrderPackage item, int opType, int quarazoType, string accountName)
+        public bool StockIn(Model.OrderPackage item, int opType, int quarazoType, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             packageLogDal = new OrderPackageLog(_dbName);
-            OrderPackage oldItem = GetModel(item.Id);
+            Model.OrderPackage oldItem = GetModel(item.Id);
 
             bool isParMatch = !Exists(string.Format("OrderId={0} AND Id!={1} AND State!={2} AND Release=1", item.OrderId, item.Id, (int)PackageState.InStock));
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -907,7 +908,7 @@ namespace BraveRel.DAL
                                 return false;
                             }
                         }
-                        OrderPackageLog logItem = new OrderPackageLog()
+                        Model.OrderPackageLog logItem = new Model.OrderPackageLog()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = item.OrderId,
@@ -943,7 +944,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="sonOrderId"></param>
         /// <returns></returns>
-        public bool StockOut(OrderPackage item, long sonOrderId, int opType, int quarazoType, string accountName)
+        public bool StockOut(Model.OrderPackage item, long sonOrderId, int opType, int quarazoType, string accountName)
         {
             packageLogDal = new OrderPackageLog(_dbName);
             orderDal = new OrderDataDal(_dbName);
@@ -986,7 +987,7 @@ namespace BraveRel.DAL
                                 return false;
                             }
                         }
-                        OrderPackageLog logItem = new OrderPackageLog()
+                        Model.OrderPackageLog logItem = new Model.OrderPackageLog()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = item.OrderId,
@@ -1022,7 +1023,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="parItem"></param>
         /// <returns></returns>
-        public bool Sign(OrderPackage item, int opType, int quarazoType, string accountName)
+        public bool Sign(Model.OrderPackage item, int opType, int quarazoType, string accountName)
         {
             orderDal = new OrderDataDal(_dbName);
             packageLogDal = new OrderPackageLog(_dbName);
@@ -1056,7 +1057,7 @@ namespace BraveRel.DAL
                             return false;
                         }
 
-                        OrderPackageLog logItem = new OrderPackageLog()
+                        Model.OrderPackageLog logItem = new Model.OrderPackageLog()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = item.OrderId,

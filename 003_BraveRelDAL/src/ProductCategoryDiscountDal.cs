@@ -37,7 +37,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        public bool DeleteAndAdd(List<ProductCategoryDiscount> list)
+        public bool DeleteAndAdd(List<Model.ProductCategoryDiscount> list)
         {
             // An empty or null list returns true without touching the database, so existing rows
             // for that level stay.

@@ -5,13 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO.Compression;
 
-using BraveRel.DBUtility;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
 using BraveRel.Comm;
-using BraveRel.Model.Response;
 using BraveRel.DAL;
-using BraveRel.Model.RequestModel;
 
 namespace BraveRel.DAL
 {
@@ -32,7 +29,7 @@ namespace BraveRel.DAL
         /// <param name="addSearchImage"></param>
         /// <param name="updateIsAllowPriceName"></param>
         /// <returns></returns>
-        public string Update(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductData item, List<ProductCustomItemData> customItemList,
+        public string Update(Guid manufacturersId, Guid quarazoDataId, string userAccount, Model.ProductData item, List<Model.ProductCustomItemData> customItemList,
             ProductSpec productspec, bool addSearchImage = false, bool updateIsAllowPriceName = false)
         {
             attachmentdal = new AttachmentDataDal(_dbName);
@@ -44,7 +41,7 @@ namespace BraveRel.DAL
             BraveRel.DAL.Product_Category_mid category = new BraveRel.DAL.Product_Category_mid(_dbName);
             BraveRel.DAL.Product_CategoryShop_mid categoryMid = new BraveRel.DAL.Product_CategoryShop_mid(_dbName);
 
-            IList<LevelData> levels = DataTableHelper.DataTableToList<LevelData>(levelDal.GetList(string.Format("ManufacturersId='{0}'", quarazoDataId)));
+            IList<Model.LevelData> levels = DataTableHelper.DataTableToList<Model.LevelData>(levelDal.GetList(string.Format("ManufacturersId='{0}'", quarazoDataId)));
 
             bool priceSetting = settingDal.SalePriceSetting(quarazoDataId);
 
@@ -79,22 +76,22 @@ namespace BraveRel.DAL
                         bool existChildMultiProduct = multiproductDal.Exists(string.Format("[ManuProductId]={0} AND [CustomerId]='{1}'", item.Id, quarazoDataId));
                         // Old level prices are read before anything is written, so the price log
                         // can record the values before the edit.
-                        IList<Product_level_mid> oldplmids = GetProductLevelPrice(manufacturersId, quarazoDataId, null, new List<long> { item.Id });
-                        IList<Product_level_mid> plmids = DataTableHelper.DataTableToList<Product_level_mid>(plmidDal.GetList(string.Format(" ManufacturersId='{0}' and ProductId ={1}", quarazoDataId, item.Id)));
-                        IList<Product_level_mid> plmidsNoPutawayAllowPriceName = new List<Product_level_mid>();
-                        Product_level_mid plmidNoPutawayAllowPriceName = null;
-                        IList<Product_customer_mid> pcmids = DataTableHelper.DataTableToList<Product_customer_mid>(pcmdal.GetList(string.Format(" ManufacturersId='{0}' and ProductId ={1}", quarazoDataId, item.Id)));
-                        pcmids = pcmids == null ? new List<Product_customer_mid>() : pcmids;
-                        IList<Product_customer_mid> pcmidsNoPutawayAllowPriceName = new List<Product_customer_mid>();
-                        Product_customer_mid pcmidNoPutawayAllowPriceName = null;
+                        IList<Model.Product_level_mid> oldplmids = GetProductLevelPrice(manufacturersId, quarazoDataId, null, new List<long> { item.Id });
+                        IList<Model.Product_level_mid> plmids = DataTableHelper.DataTableToList<Model.Product_level_mid>(plmidDal.GetList(string.Format(" ManufacturersId='{0}' and ProductId ={1}", quarazoDataId, item.Id)));
+                        IList<Model.Product_level_mid> plmidsNoPutawayAllowPriceName = new List<Model.Product_level_mid>();
+                        Model.Product_level_mid plmidNoPutawayAllowPriceName = null;
+                        IList<Model.Product_customer_mid> pcmids = DataTableHelper.DataTableToList<Model.Product_customer_mid>(pcmdal.GetList(string.Format(" ManufacturersId='{0}' and ProductId ={1}", quarazoDataId, item.Id)));
+                        pcmids = pcmids == null ? new List<Model.Product_customer_mid>() : pcmids;
+                        IList<Model.Product_customer_mid> pcmidsNoPutawayAllowPriceName = new List<Model.Product_customer_mid>();
+                        Model.Product_customer_mid pcmidNoPutawayAllowPriceName = null;
                         // Any line that allows price negotiation is stored with a zero order
                         // price, so a price typed alongside the flag is discarded before logging
                         // and saving.
-                        foreach (Product_level_mid prolevel in productspec.proLevelList)
+                        foreach (Model.Product_level_mid prolevel in productspec.proLevelList)
                         {
                             prolevel.OrderPrice = prolevel.IsAllowPriceName ? 0 : prolevel.OrderPrice;
                         }
-                        foreach (Product_customer_mid procustomer in productspec.pricingList)
+                        foreach (Model.Product_customer_mid procustomer in productspec.pricingList)
                         {
                             procustomer.OrderPrice = procustomer.IsAllowPriceName ? 0 : procustomer.OrderPrice;
                         }
@@ -156,9 +153,9 @@ namespace BraveRel.DAL
                         //先删除
                         pCustomItemdal.DeleteByWhere(string.Format("[ProductId]={0}", item.Id), tra);
                         //再保存
-                        foreach (ProductCustomItemData citem in customItemList)
+                        foreach (Model.ProductCustomItemData citem in customItemList)
                         {
-                            BraveRel.Model.ProductCustomItemData itemmodel = new ProductCustomItemData()
+                            BraveRel.Model.ProductCustomItemData itemmodel = new Model.ProductCustomItemData()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ProductId = item.Id,//保存商品Id
@@ -214,7 +211,7 @@ namespace BraveRel.DAL
                             return "生成市场价和成本价操作日志错误！";
                         }
                         //保存记录操作记录--级别价格
-                        foreach (Product_level_mid lmd in productspec.proLevelList)
+                        foreach (Model.Product_level_mid lmd in productspec.proLevelList)
                         {
                             lmd.ProductId = item.Id;
                             lmd.LevelId = Transform.TransInt64(lmd.LevelId2);
@@ -227,7 +224,7 @@ namespace BraveRel.DAL
                             return "生成级别价格操作日志错误！";
                         }
                         //保存级别价格
-                        foreach (Product_level_mid prolevelmodel in productspec.proLevelList)
+                        foreach (Model.Product_level_mid prolevelmodel in productspec.proLevelList)
                         {
                             // Levels are looked up among those owned by the dealer (quarazoDataId); a
                             // level id from the request that is not found there is skipped without
@@ -249,7 +246,7 @@ namespace BraveRel.DAL
                                 {
                                     if (prolevelmodel.Id == 0)
                                     {
-                                        plmidNoPutawayAllowPriceName = new Product_level_mid()
+                                        plmidNoPutawayAllowPriceName = new Model.Product_level_mid()
                                         {
                                             Id = GetRandomId.CreateModelId(),
                                             ManufacturersId = quarazoDataId,
@@ -272,7 +269,7 @@ namespace BraveRel.DAL
                                     }
                                     else
                                     {
-                                        plmidNoPutawayAllowPriceName = new Product_level_mid()
+                                        plmidNoPutawayAllowPriceName = new Model.Product_level_mid()
                                         {
                                             Id = Transform.TransInt64(prolevelmodel.Id2),
                                             ManufacturersId = quarazoDataId,
@@ -310,7 +307,7 @@ namespace BraveRel.DAL
                                     // A deleted row is still passed on with negotiation off, so
                                     // the lower-tier update can clear negotiation it had set
                                     // earlier for this level.
-                                    plmidsNoPutawayAllowPriceName.Add(new Product_level_mid()
+                                    plmidsNoPutawayAllowPriceName.Add(new Model.Product_level_mid()
                                     {
                                         LevelId = prolevelmodel.LevelId,
                                         ProductId = prolevelmodel.ProductId,
@@ -337,7 +334,7 @@ namespace BraveRel.DAL
 
                         //保存客户指定价格
                         //保存记录操作记录
-                        foreach (Product_customer_mid pricingmodel in productspec.pricingList)
+                        foreach (Model.Product_customer_mid pricingmodel in productspec.pricingList)
                         {
                             pricingmodel.ProductId = item.Id;
                         }
@@ -354,9 +351,9 @@ namespace BraveRel.DAL
                         // product is deleted, and each incoming entry gets a new id, including
                         // entries with no price difference.
                         pcmdal.DeleteByWhere(string.Format("ManufacturersId='{0}' and [ProductId]={1}", quarazoDataId, item.Id), tra);
-                        foreach (Product_customer_mid pricingmodel in productspec.pricingList)
+                        foreach (Model.Product_customer_mid pricingmodel in productspec.pricingList)
                         {
-                            pcmidNoPutawayAllowPriceName = new Product_customer_mid()
+                            pcmidNoPutawayAllowPriceName = new Model.Product_customer_mid()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = quarazoDataId,
@@ -394,21 +391,21 @@ namespace BraveRel.DAL
 
                         //保存商品的规格组合
                         string affiliationIdSql = (item.AffiliationId ?? string.Empty).Replace("'", "''");
-                        IList<ProductSpecData> oldpsds = DataTableHelper.DataTableToList<ProductSpecData>(psdal.GetList(string.Format(" AffiliationId='{0}' and ProductId={1} ", affiliationIdSql, item.Id)));
-                        IList<ProductSpecValue> oldpsvs = DataTableHelper.DataTableToList<ProductSpecValue>(psvdal.GetList(string.Format("AffiliationId='{0}'", affiliationIdSql)));
-                        IList<ProductSpecName> oldpsns = DataTableHelper.DataTableToList<ProductSpecName>(specNameDal.GetList(string.Format("AffiliationId='{0}'", affiliationIdSql)));
+                        IList<Model.ProductSpecData> oldpsds = DataTableHelper.DataTableToList<Model.ProductSpecData>(psdal.GetList(string.Format(" AffiliationId='{0}' and ProductId={1} ", affiliationIdSql, item.Id)));
+                        IList<Model.ProductSpecValue> oldpsvs = DataTableHelper.DataTableToList<Model.ProductSpecValue>(psvdal.GetList(string.Format("AffiliationId='{0}'", affiliationIdSql)));
+                        IList<Model.ProductSpecName> oldpsns = DataTableHelper.DataTableToList<Model.ProductSpecName>(specNameDal.GetList(string.Format("AffiliationId='{0}'", affiliationIdSql)));
                         foreach (var prospec in productspec.productSpecInfoList)
                         {
                             // A spec row matched on both name and value has that value text
                             // updated in place; the spec value row is updated too, and an empty
                             // model is used when it is missing.
-                            IList<ProductSpecData> psdModels = oldpsds.Where(ps => ps.SpecNameId == Transform.TransInt64(prospec.specNameId2) && ps.SpecValueId == Transform.TransInt64(prospec.specValueId2)).ToList();
+                            IList<Model.ProductSpecData> psdModels = oldpsds.Where(ps => ps.SpecNameId == Transform.TransInt64(prospec.specNameId2) && ps.SpecValueId == Transform.TransInt64(prospec.specValueId2)).ToList();
                             var psdModel = psdModels == null || psdModels.Count <= 0 ? null : psdModels[0];
                             if (psdModel != null && psdModel.Id > 0)
                             {
                                 psdModel.Value = prospec.specValue;
                                 var psvModel = oldpsvs.Where(sv => sv.Id == Transform.TransInt64(prospec.specValueId2)).FirstOrDefault();
-                                psvModel = psvModel == null ? new ProductSpecValue() : psvModel;
+                                psvModel = psvModel == null ? new Model.ProductSpecValue() : psvModel;
                                 psvModel.Value = prospec.specValue;
                                 if (!(psvdal.Update(psvModel, tra) && psdal.Update(psdModel, tra)))
                                 {
@@ -423,7 +420,7 @@ namespace BraveRel.DAL
                                 // re-pointed to the new value id, or an empty model is updated
                                 // when there is none.
                                 psdModels = oldpsds.Where(ps => ps.SpecNameId == Transform.TransInt64(prospec.specNameId2)).ToList();
-                                psdModel = psdModels == null || psdModels.Count <= 0 ? new ProductSpecData() : psdModels[0];
+                                psdModel = psdModels == null || psdModels.Count <= 0 ? new Model.ProductSpecData() : psdModels[0];
                                 psdModel.Value = prospec.specValue;
                                 psdModel.SpecValueId = Transform.TransInt64(prospec.specValueId2);
                                 if (!psdal.Update(psdModel, tra))
@@ -436,7 +433,7 @@ namespace BraveRel.DAL
 
                             if (prospec.isCustom)//定制规格属性修改
                             {
-                                ProductSpecName specNameModel = oldpsns.FirstOrDefault(t => t.IdStr == prospec.specNameId2);
+                                Model.ProductSpecName specNameModel = oldpsns.FirstOrDefault(t => t.IdStr == prospec.specNameId2);
                                 if (specNameModel != null)
                                 {
                                     var mCustomSpecIds = new List<long>();
@@ -506,7 +503,7 @@ namespace BraveRel.DAL
                             foreach (var recommMatchModel in productspec.recommandMatchList)
                             {
                                 recordNo++;
-                                if (!recommandMatchDal.Add(new RecommandMatch()
+                                if (!recommandMatchDal.Add(new Model.RecommandMatch()
                                 {
                                     Id = recommMatchModel.Id == 0 ? GetRandomId.CreateModelId() : recommMatchModel.Id,
                                     ManufacturersId = quarazoDataId,
@@ -530,22 +527,22 @@ namespace BraveRel.DAL
                         // state changed.
                         if (item.ManufacturersId == item.CustomerId)
                         {
-                            IList<SupplierDataUpdate> supplierDataUpdateList = new List<SupplierDataUpdate>();
-                            supplierDataUpdateList.Add(new SupplierDataUpdate()
+                            IList<Model.SupplierDataUpdate> supplierDataUpdateList = new List<Model.SupplierDataUpdate>();
+                            supplierDataUpdateList.Add(new Model.SupplierDataUpdate()
                             {
                                 ManufacturersId = item.ManufacturersId,
                                 ItemId = item.IdStr,
                                 Category = (int)SupplierDataUpdateCategotyEnum.ProductPutaway,
                                 OperationType = (int)SupplierDataUpdateTypeEnum.ProductPutaway
                             });
-                            supplierDataUpdateList.Add(new SupplierDataUpdate()
+                            supplierDataUpdateList.Add(new Model.SupplierDataUpdate()
                             {
                                 ManufacturersId = item.ManufacturersId,
                                 ItemId = item.IdStr,
                                 Category = (int)SupplierDataUpdateCategotyEnum.ProductPriceQrCode,
                                 OperationType = (int)SupplierDataUpdateTypeEnum.ProductPriceQrCode
                             });
-                            supplierDataUpdateList.Add(new SupplierDataUpdate()
+                            supplierDataUpdateList.Add(new Model.SupplierDataUpdate()
                             {
                                 ManufacturersId = item.ManufacturersId,
                                 ItemId = item.IdStr,
@@ -554,7 +551,7 @@ namespace BraveRel.DAL
                             });
                             if (productmodel.IsPutaway != item.IsPutaway)
                             {
-                                supplierDataUpdateList.Add(new SupplierDataUpdate()
+                                supplierDataUpdateList.Add(new Model.SupplierDataUpdate()
                                 {
                                     ManufacturersId = item.ManufacturersId,
                                     ItemId = item.IdStr,

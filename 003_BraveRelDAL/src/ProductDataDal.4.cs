@@ -455,15 +455,15 @@ namespace BraveRel.DAL
 
   
             
-            IList<CustomerData> customerList = null;
+            IList<Model.CustomerData> customerList = null;
 
             if (isBathPushAllAgency)
             {
-                customerList=DataTableHelper.DataTableToList<CustomerData>(customerDal.GetList(string.Format("[ParentId] ='{0}' AND [IsMultiLevel]=1 AND [Release]=1", quarazoDataId)));
+                customerList=DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetList(string.Format("[ParentId] ='{0}' AND [IsMultiLevel]=1 AND [Release]=1", quarazoDataId)));
             }
             else
             {
-                customerList=DataTableHelper.DataTableToList<CustomerData>(customerDal.GetList(string.Format("[Id] in({0}) AND [IsMultiLevel]=1 AND [Release]=1", agencyIds)));
+                customerList=DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetList(string.Format("[Id] in({0}) AND [IsMultiLevel]=1 AND [Release]=1", agencyIds)));
             }
             
             if (customerList != null && customerList.Count > 0)
@@ -480,16 +480,16 @@ namespace BraveRel.DAL
                     //区分商家，只允许特定商家才执行更新价格
                     Dictionary<Guid, bool> checkMallCostPriceDic = new Dictionary<Guid, bool>();
 
-                    var enumAllCustomer = new List<CustomerData>();
+                    var enumAllCustomer = new List<Model.CustomerData>();
                     foreach (var curcustomer in customerList)
                     {
-                        enumAllCustomer = new List<CustomerData>();
+                        enumAllCustomer = new List<Model.CustomerData>();
                         enumAllCustomer.Add(curcustomer);
                         //一并推送全部下级
                         if (isAllNextLevelCus)
                         {
                             var mulLowwerIds = customerDal.GetMultiLevelLowerIds(curcustomer.Id);
-                            var lowerCus = DataTableHelper.DataTableToList<CustomerData>(customerDal.GetList(string.Format("[Id] in({0}) and [Id] <>'{1}' AND [IsMultiLevel]=1 AND [Release]=1"
+                            var lowerCus = DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetList(string.Format("[Id] in({0}) and [Id] <>'{1}' AND [IsMultiLevel]=1 AND [Release]=1"
                                                                                                                               , mulLowwerIds, curcustomer.Id)));
                             if (lowerCus != null && lowerCus.Count > 0)
                             {
@@ -508,7 +508,7 @@ namespace BraveRel.DAL
                             bool customerCanExcuteCostPrice = false;
                             if (!checkMallCostPriceDic.ContainsKey(curcus.ParentId))
                             {
-                                var sysSettingList = DataTableHelper.DataTableToList<SystemSetting>(settingDal.GetList(string.Format("CustomerId='{0}' and code='{1}'", curcus.ParentId, "AllowPushUpdateProductCostPrice")));
+                                var sysSettingList = DataTableHelper.DataTableToList<Model.SystemSetting>(settingDal.GetList(string.Format("CustomerId='{0}' and code='{1}'", curcus.ParentId, "AllowPushUpdateProductCostPrice")));
                                 if (sysSettingList != null && sysSettingList.Count > 0)
                                 {
                                     customerCanExcuteCostPrice = Transform.TransBool(sysSettingList[0].Value);
@@ -628,14 +628,14 @@ namespace BraveRel.DAL
             int pushedCusTotalNum = 0;
             int pushNum = 0;
 
-            IList<CustomerData> customerList = DataTableHelper.DataTableToList<CustomerData>(customerDal.GetList(string.Format("[ParentId] ='{0}' AND [IsMultiLevel]=1 AND [Release]=1 AND IsBan=0 ", quarazoDataId)));
+            IList<Model.CustomerData> customerList = DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetList(string.Format("[ParentId] ='{0}' AND [IsMultiLevel]=1 AND [Release]=1 AND IsBan=0 ", quarazoDataId)));
 
             if (customerList != null && customerList.Count > 0)
             {
                 
-                IList<CustomerData> emptypushCus = new List<CustomerData>();
-                ProductAllPushCustomer sProductAllPushCustomer = proallpushcustomerDal.GetPushingModel(quarazoDataId);
-                sProductAllPushCustomer = sProductAllPushCustomer == null ? new ProductAllPushCustomer() : sProductAllPushCustomer;
+                IList<Model.CustomerData> emptypushCus = new List<Model.CustomerData>();
+                Model.ProductAllPushCustomer sProductAllPushCustomer = proallpushcustomerDal.GetPushingModel(quarazoDataId);
+                sProductAllPushCustomer = sProductAllPushCustomer == null ? new Model.ProductAllPushCustomer() : sProductAllPushCustomer;
                 if (!string.IsNullOrEmpty(sProductAllPushCustomer.PushCustomerId))
                 {
                     string[] pushCustomerIds = sProductAllPushCustomer.PushCustomerId.Split(',');
@@ -643,7 +643,7 @@ namespace BraveRel.DAL
                     {
                         if (Transform.TransGuid(pushCustomerIds[i]) != Guid.Empty)
                         {
-                            emptypushCus.Add(new CustomerData { Id = Transform.TransGuid(pushCustomerIds[i])});
+                            emptypushCus.Add(new Model.CustomerData { Id = Transform.TransGuid(pushCustomerIds[i])});
                         }
                     }
                 }

@@ -388,8 +388,8 @@ namespace BraveRel.DAL
             }
         }
 
-        public bool UpdateImport(System.Collections.Generic.Dictionary<long, ProductData> dicPrductData, Dictionary<long, System.Collections.Generic.List<ProductSpecData>> dicSpecList
-            , Dictionary<long, System.Collections.Generic.List<Product_level_mid>> dicLevelList, Dictionary<long, System.Collections.Generic.List<ProductSpecName>> dicSpecNameList, Dictionary<long, System.Collections.Generic.List<ProductSpecValue>> dicSpecValueList)
+        public bool UpdateImport(System.Collections.Generic.Dictionary<long, Model.ProductData> dicPrductData, Dictionary<long, System.Collections.Generic.List<Model.ProductSpecData>> dicSpecList
+            , Dictionary<long, System.Collections.Generic.List<Model.Product_level_mid>> dicLevelList, Dictionary<long, System.Collections.Generic.List<Model.ProductSpecName>> dicSpecNameList, Dictionary<long, System.Collections.Generic.List<Model.ProductSpecValue>> dicSpecValueList)
         {
             plmidDal = new Product_level_midDal(_dbName);
             productSpecDal = new ProductSpecData(_dbName);
@@ -405,11 +405,11 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        ProductData prd = null;
-                        System.Collections.Generic.List<ProductSpecData> specList = null;
-                        System.Collections.Generic.List<Product_level_mid> levelList = null;
-                        System.Collections.Generic.List<ProductSpecName> specnameList = null;
-                        System.Collections.Generic.List<ProductSpecValue> specvalueList = null;
+                        Model.ProductData prd = null;
+                        System.Collections.Generic.List<Model.ProductSpecData> specList = null;
+                        System.Collections.Generic.List<Model.Product_level_mid> levelList = null;
+                        System.Collections.Generic.List<Model.ProductSpecName> specnameList = null;
+                        System.Collections.Generic.List<Model.ProductSpecValue> specvalueList = null;
                         Guid mId = Guid.Empty;
                         foreach (var item in dicPrductData)
                         {
@@ -430,7 +430,7 @@ namespace BraveRel.DAL
                                 dv1 = oldspecdt.DefaultView;
                                 dv2 = oldlevel.DefaultView;
                                 DataView specnamedv = oldspecname.DefaultView;
-                                var oldspecvaluelist = BraveRel.Comm.DataTableHelper.DataTableToList<ProductSpecValue>(oldspecvalue);
+                                var oldspecvaluelist = BraveRel.Comm.DataTableHelper.DataTableToList<Model.ProductSpecValue>(oldspecvalue);
                                 if (GetModel(prd.Id) == null)
                                 {
                                     result = Add(prd, trans);
@@ -440,7 +440,7 @@ namespace BraveRel.DAL
                                     {
                                         rId = Guid.Parse(rdt.Rows[0]["Id"].ToString());
                                     }
-                                    result = result && stockdal.Add(new Stock()
+                                    result = result && stockdal.Add(new Model.Stock()
                                     {
                                         Id = Guid.NewGuid(),
                                         ManufacturersId = mId,
@@ -461,7 +461,7 @@ namespace BraveRel.DAL
                                 }
                                 for (int i = 0; i < dv2.Count; i++)
                                 {
-                                    Product_level_mid findTmp = levelList.Find(x => x.Id == Int64.Parse(dv2[i]["id"].ToString()));
+                                    Model.Product_level_mid findTmp = levelList.Find(x => x.Id == Int64.Parse(dv2[i]["id"].ToString()));
                                     if (findTmp == null)
                                     {
                                         plmidDal.DeleteByWhere(String.Format("id={0}", dv2[i]["id"]), trans);
@@ -482,7 +482,7 @@ namespace BraveRel.DAL
 
                                 for (int i = 0; i < dv1.Count; i++)
                                 {
-                                    ProductSpecData findItem = specList.Find(x => x.Id == Int64.Parse(dv1[i]["id"].ToString()));
+                                    Model.ProductSpecData findItem = specList.Find(x => x.Id == Int64.Parse(dv1[i]["id"].ToString()));
                                     if (findItem == null)
                                     {
                                         productSpecDal.DeleteByWhere(String.Format("id={0}", dv1[i]["id"]), trans);
@@ -509,7 +509,7 @@ namespace BraveRel.DAL
                                 }
                                 var sdata = specvalueList.GroupJoin(oldspecvaluelist,
                                                         specvalue => specvalue.Id, 
-                                                        oldspecvalue => oldspecvalue.Id,
+                                                        oldspecvalue2 => oldspecvalue2.Id,
                                                         (specvalue, allspecvalue) => new { specvalue, allspecvalue })
                                                         .SelectMany(a => a.allspecvalue.DefaultIfEmpty()
                                                         ,(a,oldspecvalue2)=> new { SpecValue = a.specvalue, OldSpecValue = oldspecvalue2 })

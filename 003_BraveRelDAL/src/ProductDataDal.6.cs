@@ -32,8 +32,8 @@ namespace BraveRel.DAL
         /// <param name="salePriceSetting"></param>
         /// <param name="levelList"></param>
         /// <returns></returns>
-        public bool UpdateImportMarketPrice(Guid manufacturersId, Guid quarazoDataId, string userAccount, BraveRel.Model.ProductData productItem, MultiLevelProduct multiproductItem,
-            MultiLevelProduct oldmultiProductpriceModel, MultiLevelProduct newmultiProductpriceModel, List<Product_level_mid> levelmidList, List<Product_level_mid> levelmidList2, List<Product_level_mid> levelmidoldList, MultiLevelProductMarketCostOrderPrice oldmulpromcp, bool salePriceSetting, List<LevelData> levelList)
+        public bool UpdateImportMarketPrice(Guid manufacturersId, Guid quarazoDataId, string userAccount, BraveRel.Model.ProductData productItem, Model.MultiLevelProduct multiproductItem,
+            Model.MultiLevelProduct oldmultiProductpriceModel, Model.MultiLevelProduct newmultiProductpriceModel, List<Model.Product_level_mid> levelmidList, List<Model.Product_level_mid> levelmidList2, List<Model.Product_level_mid> levelmidoldList, MultiLevelProductMarketCostOrderPrice oldmulpromcp, bool salePriceSetting, List<Model.LevelData> levelList)
         {
 
             multiproductDal = new MultiLevelProductDal(_dbName);
@@ -42,7 +42,7 @@ namespace BraveRel.DAL
             multilproductputawayDal = new MultiLevelProductNoPutawayDal(_dbName);
             supplierProductDal = new SupplierProductDal(_dbName);
             BraveRel.Model.ProductData oldmodel = manufacturersId == quarazoDataId ? productItem != null && productItem.Id > 0 ? GetModel(productItem.Id) : null : multiproductItem != null && multiproductItem.Id > 0 ? GetModel(multiproductItem.ManuProductId) : null;
-            IList<Product_level_mid> oldlevelmidList = GetProductLevelPrice(manufacturersId, quarazoDataId, salePriceSetting, levelList, new List<MultiLevelProductMarketCostOrderPrice>() { oldmulpromcp }, levelmidoldList);
+            IList<Model.Product_level_mid> oldlevelmidList = GetProductLevelPrice(manufacturersId, quarazoDataId, salePriceSetting, levelList, new List<MultiLevelProductMarketCostOrderPrice>() { oldmulpromcp }, levelmidoldList);
 
             //现查询该产品是否存在多级价格表中，修改供应商产品时不一定存在该产品
             bool isExistMulti = false;

@@ -11,7 +11,7 @@ namespace BraveRel.DAL
 {
     public partial class ProductDataDal : ProductData
     {
-        public bool UpdateSupplyPrice_Old(List<long> productIdList, List<CustomerData> agencyList, Guid manufacturersId, Guid quarazoDataId, string userAccount, bool isAgency, bool isBathPushAll)
+        public bool UpdateSupplyPrice_Old(List<long> productIdList, List<Model.CustomerData> agencyList, Guid manufacturersId, Guid quarazoDataId, string userAccount, bool isAgency, bool isBathPushAll)
         {
             string productIds = string.Join(",", productIdList.ToArray());
             bool result = true;
@@ -82,7 +82,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool UpdateSupplyPrice(List<long> productIdList, CustomerData customerData, Guid manufacturersId, Guid quarazoDataId, string userAccount, bool isAgency, bool isBathPushAll)
+        public bool UpdateSupplyPrice(List<long> productIdList, Model.CustomerData customerData, Guid manufacturersId, Guid quarazoDataId, string userAccount, bool isAgency, bool isBathPushAll)
         {
             string productIds = string.Join(",", productIdList.ToArray());
             bool result = true;
@@ -411,7 +411,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 设置多级特价商品
         /// </summary>
-        public bool InitProductPrice(Guid affidataId, List<long> delMulProList, List<long> delPlmList, List<MultiLevelProductNoPutaway> delPutawayList, string userAccount)
+        public bool InitProductPrice(Guid affidataId, List<long> delMulProList, List<long> delPlmList, List<Model.MultiLevelProductNoPutaway> delPutawayList, string userAccount)
         {
             multiLevelDal = new MultiLevelProductDal(_dbName);
             plmidDal = new Product_level_midDal(_dbName);
@@ -440,7 +440,7 @@ namespace BraveRel.DAL
                                 return false;
                             }
                         }
-                        foreach (MultiLevelProductNoPutaway x in delPutawayList)
+                        foreach (Model.MultiLevelProductNoPutaway x in delPutawayList)
                         {
                             if (!multilproductputawayDal.Delete(x.CustomerId, x.ManuProductId, tran))
                             {
@@ -484,7 +484,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 关联出库回写库存数量
         /// </summary>
-        public bool UpdateDeliverStockQty(List<Order_product_mid> opmList)
+        public bool UpdateDeliverStockQty(List<Model.Order_product_mid> opmList)
         {
             supplierProductDal = new SupplierProductDal(_dbName);
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -494,7 +494,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        foreach (Order_product_mid opm in opmList)
+                        foreach (Model.Order_product_mid opm in opmList)
                         {
                             //更新出库数量和库存数量
                             string upSql = string.Format("DeliverSaleQty=ISNULL(DeliverSaleQty,0)+{0},DeliverStockQty=ISNULL(DeliverStockQty,0)-{0}", opm.OrderCount);
@@ -581,7 +581,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 定时更新成本价、市场价
         /// </summary>
-        public bool ScheduleUpdateMarketCostPrice(ProductPriceRecord record)
+        public bool ScheduleUpdateMarketCostPrice(Model.ProductPriceRecord record)
         {
             supplierProductDal = new SupplierProductDal(_dbName);
             ProductPriceRecordDal priceRecordDal = new ProductPriceRecordDal(_dbName);
@@ -635,7 +635,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 定时更新级别价
         /// </summary>
-        public bool ScheduleUpdateLevelPrice(ProductPriceRecord record, List<BraveRel.Model.Product_level_mid_Wait> list)
+        public bool ScheduleUpdateLevelPrice(Model.ProductPriceRecord record, List<BraveRel.Model.Product_level_mid_Wait> list)
         {
             levelDal = new LevelDataDal(_dbName);
             ProductPriceRecordDal priceRecordDal = new ProductPriceRecordDal(_dbName);
@@ -649,7 +649,7 @@ namespace BraveRel.DAL
                     try
                     {
                         BraveRel.Model.ProductData pd = GetModel(record.ProductId);
-                        LevelData ld = levelDal.GetModel(record.PriceLevelId);
+                        Model.LevelData ld = levelDal.GetModel(record.PriceLevelId);
                         BraveRel.Model.Product_level_mid_Wait waitPlm = list.FirstOrDefault(t => t.ProductPriceRecordId == record.Id);
                         if (pd == null || ld == null || waitPlm == null)
                         {
@@ -694,7 +694,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 定时更新客户指定价
         /// </summary>
-        public bool ScheduleUpdateCustomerPrice(ProductPriceRecord record, List<BraveRel.Model.Product_customer_mid_Wait> list)
+        public bool ScheduleUpdateCustomerPrice(Model.ProductPriceRecord record, List<BraveRel.Model.Product_customer_mid_Wait> list)
         {
             ProductPriceRecordDal priceRecordDal = new ProductPriceRecordDal(_dbName);
             Product_customer_mid cusMidDal = new Product_customer_mid(_dbName);

@@ -188,7 +188,7 @@ namespace BraveRel.DAL
 
         #region 售价计算
 
-        public DataTable GetProductMarketCostOrderPrice(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, string ProductIds, SqlTransaction trans)
+        public DataTable GetProductMarketCostOrderPrice(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, string ProductIds, SqlTransaction trans = null)
         {
             try
             {
@@ -235,7 +235,7 @@ namespace BraveRel.DAL
         ///  <param name="ProductIdList"></param>
         ///  <param name="trans"></param>
         /// <returns></returns>
-        public DataTable GetProductMarketCostOrderPrice(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, List<long> ProductIdList, SqlTransaction trans)
+        public DataTable GetProductMarketCostOrderPrice(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, List<long> ProductIdList, SqlTransaction trans = null)
         {
             try
             {

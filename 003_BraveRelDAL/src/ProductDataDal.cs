@@ -124,7 +124,7 @@ namespace BraveRel.DAL
         /// <param name="isAgency">是否代销商品</param>
         /// <param name="pricetype"></param>
         /// <returns></returns>
-        public bool BatchUpdatePriceByFormula(Guid quarazoDataId, List<BraveRel.Model.ProductData> productList, List<Product_level_mid> plmList, bool isAgency, PriceType pricetype, string setAttSql, string where, string productIds)
+        public bool BatchUpdatePriceByFormula(Guid quarazoDataId, List<BraveRel.Model.ProductData> productList, List<Model.Product_level_mid> plmList, bool isAgency, PriceType pricetype, string setAttSql, string where, string productIds)
         {
             multiLevelDal = new MultiLevelProductDal(_dbName);
             pcmidDal = new Product_customer_midDal(_dbName);
@@ -154,7 +154,7 @@ namespace BraveRel.DAL
                                             {
                                                 if (item.MarketPrice != 0 || item.CostPrice != 0)
                                                 {
-                                                    MultiLevelProduct multiproduct = new MultiLevelProduct()
+                                                    Model.MultiLevelProduct multiproduct = new Model.MultiLevelProduct()
                                                     {
                                                         Id = BraveRel.Comm.GetRandomId.CreateModelId(),
                                                         ManuProductId = item.Id,
@@ -174,13 +174,13 @@ namespace BraveRel.DAL
                                 {
                                     if (plmList != null && plmList.Count() > 0)
                                     {
-                                        foreach (Product_level_mid item in plmList)
+                                        foreach (Model.Product_level_mid item in plmList)
                                         {
                                             plmidDal.DeleteByWhere(string.Format("ManufacturersId='{0}' and ProductId={1} and LevelId={2}", quarazoDataId, item.ProductId, item.LevelId), trans);
                                             //不符合建议零售价的设置
                                             if (!item.IsOrder || item.IsAllowPriceName || item.MinOrderCount > 0 || item.MaxOrderCount > 0 || item.OrderPrice > 0)
                                             {
-                                                Product_level_mid model = new Product_level_mid()
+                                                Model.Product_level_mid model = new Model.Product_level_mid()
                                                 {
                                                     Id = GetRandomId.CreateModelId(),
                                                     ManufacturersId = quarazoDataId,
@@ -216,13 +216,13 @@ namespace BraveRel.DAL
                             case PriceType.客户级别价:
                                 if (plmList != null && plmList.Count() > 0)
                                 {
-                                    foreach (Product_level_mid item in plmList)
+                                    foreach (Model.Product_level_mid item in plmList)
                                     {
                                         plmidDal.DeleteByWhere(string.Format("ManufacturersId='{0}' and ProductId={1} and LevelId={2}", quarazoDataId, item.ProductId, item.LevelId), trans);
                                         //不符合建议零售价的设置
                                         if (!item.IsOrder || item.IsAllowPriceName || item.MinOrderCount > 0 || item.MaxOrderCount > 0 || item.OrderPrice > 0)
                                         {
-                                            Product_level_mid model = new Product_level_mid()
+                                            Model.Product_level_mid model = new Model.Product_level_mid()
                                             {
                                                 Id = GetRandomId.CreateModelId(),
                                                 ManufacturersId = quarazoDataId,
@@ -264,7 +264,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="specList"></param>
         /// <returns></returns>
-        public ReturnData Save(List<BraveRel.Model.ProductData> pList, List<BraveRel.Model.ProductSpecName> pnList, List<BraveRel.Model.ProductSpecValue> pvList, List<BraveRel.Model.ProductSpecData> psList, List<ProductCustomItemData> pciList, List<Product_customer_mid> pcmList, List<AttachmentDataTemp> attList)
+        public ReturnData Save(List<BraveRel.Model.ProductData> pList, List<BraveRel.Model.ProductSpecName> pnList, List<BraveRel.Model.ProductSpecValue> pvList, List<BraveRel.Model.ProductSpecData> psList, List<Model.ProductCustomItemData> pciList, List<Model.Product_customer_mid> pcmList, List<Model.AttachmentDataTemp> attList)
         {
             productSpecDal = new ProductSpecData(_dbName);
 
@@ -317,7 +317,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="specList"></param>
         /// <returns></returns>
-        public bool Save(BraveRel.Model.ProductData item, List<BraveRel.Model.ProductSpecData> specList, Stock stockmodel)
+        public bool Save(BraveRel.Model.ProductData item, List<BraveRel.Model.ProductSpecData> specList, Model.Stock stockmodel)
         {
             productSpecDal = new ProductSpecData(_dbName);
             stockdal = new StockDal(_dbName);
@@ -346,7 +346,7 @@ namespace BraveRel.DAL
                             //倍需多级商品表
                             if (item.ManufacturersId != item.CustomerId)
                             {
-                                MultiLevelProduct model = new MultiLevelProduct()
+                                Model.MultiLevelProduct model = new Model.MultiLevelProduct()
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     ManuProductId = item.Id,
@@ -440,7 +440,7 @@ namespace BraveRel.DAL
         /// <param name="specValueList">按规格分组的规格值集合</param>
         /// <param name="productspeclist"></param>
         /// <returns></returns>
-        public string Insert(Guid manufacturersId, Guid QuarazoDataId, BraveRel.Model.ProductData item, List<ProductCustomItemData> customItemList, Dictionary<string, BraveRel.Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, BraveRel.Model.ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage = false, bool updateIsAllowPriceName = false)
+        public string Insert(Guid manufacturersId, Guid QuarazoDataId, BraveRel.Model.ProductData item, List<Model.ProductCustomItemData> customItemList, Dictionary<string, BraveRel.Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, BraveRel.Model.ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage = false, bool updateIsAllowPriceName = false)
         {
             attachmentdal = new AttachmentDataDal(_dbName);
             pcmidDal = new Product_customer_midDal(_dbName);
@@ -460,13 +460,13 @@ namespace BraveRel.DAL
             Product_Category_mid product_Category_mid = new Product_Category_mid(_dbName);
             Product_CategoryShop_mid product_CategoryShop = new Product_CategoryShop_mid(_dbName);
 
-            IList<LevelData> levelList = DataTableHelper.DataTableToList<LevelData>(levelDal.GetList(string.Format("ManufacturersId='{0}'", QuarazoDataId)));
-            IList<Product_level_mid> oldproductlevelList = new List<Product_level_mid>();//之前的所有级别价
-            IList<Product_level_mid> productlevelList = new List<Product_level_mid>();//后面统一添加
-            Product_level_mid productlevelModel = null;
-            IList<Product_customer_mid> productcustomerList = new List<Product_customer_mid>();//之前的指定价
-            IList<Product_customer_mid> pcustomermidlist = new List<Product_customer_mid>();//后面统一添加
-            Product_customer_mid product_customer_mid_Model = null;
+            IList<Model.LevelData> levelList = DataTableHelper.DataTableToList<Model.LevelData>(levelDal.GetList(string.Format("ManufacturersId='{0}'", QuarazoDataId)));
+            IList<Model.Product_level_mid> oldproductlevelList = new List<Model.Product_level_mid>();//之前的所有级别价
+            IList<Model.Product_level_mid> productlevelList = new List<Model.Product_level_mid>();//后面统一添加
+            Model.Product_level_mid productlevelModel = null;
+            IList<Model.Product_customer_mid> productcustomerList = new List<Model.Product_customer_mid>();//之前的指定价
+            IList<Model.Product_customer_mid> pcustomermidlist = new List<Model.Product_customer_mid>();//后面统一添加
+            Model.Product_customer_mid product_customer_mid_Model = null;
             bool pricesetting = settingDal.SalePriceSetting(QuarazoDataId);
 
             item.LoadingFee = Math.Round(item.LoadingFee, 2, MidpointRounding.AwayFromZero);
@@ -621,7 +621,7 @@ namespace BraveRel.DAL
 
                             foreach (var customitem in customItemList)
                             {
-                                if (!pCustomItemDal.Add(new ProductCustomItemData()
+                                if (!pCustomItemDal.Add(new Model.ProductCustomItemData()
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     ProductId = productitem.id,
@@ -657,9 +657,9 @@ namespace BraveRel.DAL
                             }
 
                             //级别价
-                            foreach (Product_level_mid prolevelmodel in productitem.proLevelList)
+                            foreach (Model.Product_level_mid prolevelmodel in productitem.proLevelList)
                             {
-                                LevelData levelmodel = levelList.Where(l => l.Id == Transform.TransInt64(prolevelmodel.LevelId2)).FirstOrDefault();
+                                Model.LevelData levelmodel = levelList.Where(l => l.Id == Transform.TransInt64(prolevelmodel.LevelId2)).FirstOrDefault();
                                 if (levelmodel != null && levelmodel.Id > 0)
                                 {
                                     decimal orderprice = Math.Round(prolevelmodel.OrderPrice, 2, MidpointRounding.AwayFromZero);
@@ -668,7 +668,7 @@ namespace BraveRel.DAL
                                     //不符合批发价的设置
                                     if (!prolevelmodel.IsOrder || prolevelmodel.IsAllowPriceName || prolevelmodel.MinOrderCount > 0 || prolevelmodel.MaxOrderCount > 0 || orderprice != addprice)
                                     {
-                                        productlevelModel = new Product_level_mid()
+                                        productlevelModel = new Model.Product_level_mid()
                                         {
                                             Id = GetRandomId.CreateModelId(),
                                             ManufacturersId = QuarazoDataId,
@@ -709,9 +709,9 @@ namespace BraveRel.DAL
                             }
 
                             //特殊价格
-                            foreach (Product_customer_mid productlevelitem in productitem.pricingList)
+                            foreach (Model.Product_customer_mid productlevelitem in productitem.pricingList)
                             {
-                                product_customer_mid_Model = new Product_customer_mid()
+                                product_customer_mid_Model = new Model.Product_customer_mid()
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     ManufacturersId = QuarazoDataId,
@@ -736,10 +736,10 @@ namespace BraveRel.DAL
                             if (item.IsProcessRecommandProduct)
                             {
                                 int i = 0;
-                                foreach (RecommandMatch recommandmatchmodel in productitem.recommandMatchList)
+                                foreach (Model.RecommandMatch recommandmatchmodel in productitem.recommandMatchList)
                                 {
                                     i++;
-                                    if (!recommandMatchDal.Add(new RecommandMatch()
+                                    if (!recommandMatchDal.Add(new Model.RecommandMatch()
                                     {
                                         Id = GetRandomId.CreateModelId(),
                                         ManufacturersId = QuarazoDataId,

@@ -82,7 +82,7 @@ namespace BraveRel.DAL
         /// <param name="item">产品标签实体</param>
         /// <param name="mlList">产品多标签数据列表</param>
         /// <returns></returns>
-        public bool AddWithMultiLevel(Model.ProductLabelData item, List<MultiLevelLabel> mlList)
+        public bool AddWithMultiLevel(Model.ProductLabelData item, List<Model.MultiLevelLabel> mlList)
         {
             bool result = false;
             using (SqlConnection connection = new SqlConnection(this.ConnectionString))
@@ -120,7 +120,7 @@ namespace BraveRel.DAL
         /// <param name="item">产品标签实体</param>
         /// <param name="mlList">产品多标签数据列表</param>
         /// <returns></returns>
-        public bool AddWithMultiLevelBulkCopy(Model.ProductLabelData item, List<MultiLevelLabel> mlList)
+        public bool AddWithMultiLevelBulkCopy(Model.ProductLabelData item, List<Model.MultiLevelLabel> mlList)
         {
             bool result = false;
             using (SqlConnection connection = new SqlConnection(this.ConnectionString))

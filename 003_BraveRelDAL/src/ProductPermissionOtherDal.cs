@@ -50,7 +50,7 @@ namespace BraveRel.DAL
         /// <param name="propermList">经营范围</param>
         /// <param name="permissionType">经营范围的权限类型</param>
         /// <param name="operatorType">操作类型（1：新增，2：覆盖, 3:新增权限）</param>
-        public ReturnData Insert(IList<ProductPermissionOther> manufproList, IList<ProductPermissionOther> propermList
+        public ReturnData Insert(IList<Model.ProductPermissionOther> manufproList, IList<Model.ProductPermissionOther> propermList
             , int permissionType, int operatorType, SqlTransaction transparam)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败" };
@@ -61,54 +61,54 @@ namespace BraveRel.DAL
                 return result;
             }
 
-            IList<ProductPermissionOther> olpermList = null;
-            IList<ProductPermissionOther> existednewpermList = null;
+            IList<Model.ProductPermissionOther> olpermList = null;
+            IList<Model.ProductPermissionOther> existednewpermList = null;
 
-            IList<ProductPermissionOther> delpermList = new List<ProductPermissionOther>();
-            IList<ProductPermissionOther> addnewpermList = new List<ProductPermissionOther>();//经营屏蔽数据集
+            IList<Model.ProductPermissionOther> delpermList = new List<Model.ProductPermissionOther>();
+            IList<Model.ProductPermissionOther> addnewpermList = new List<Model.ProductPermissionOther>();//经营屏蔽数据集
 
 
-            IList<ProductPermissionOther> delpropermList = new List<ProductPermissionOther>();
+            IList<Model.ProductPermissionOther> delpropermList = new List<Model.ProductPermissionOther>();
 
-            foreach (ProductPermissionOther properm in manufproList)
+            foreach (Model.ProductPermissionOther properm in manufproList)
             {
-                existednewpermList = new List<ProductPermissionOther>();
+                existednewpermList = new List<Model.ProductPermissionOther>();
                 if (propermList != null && propermList.Count > 0)
                 {
                     existednewpermList = propermList.Where(p=>p.ManufacturersId == properm.ManufacturersId && p.ItemId==properm.ItemId).ToList();
                 }
-                existednewpermList = existednewpermList ?? new List<ProductPermissionOther>();
+                existednewpermList = existednewpermList ?? new List<Model.ProductPermissionOther>();
 
-                olpermList = new List<ProductPermissionOther>();
+                olpermList = new List<Model.ProductPermissionOther>();
 
                 if (operatorType == 1 || operatorType == 2)
                 {
                     //获取物理表存在的数据
                     if (transparam != null)
                     {
-                        olpermList = DataTableHelper.DataTableToList<ProductPermissionOther>(
+                        olpermList = DataTableHelper.DataTableToList<Model.ProductPermissionOther>(
                 this.GetList(string.Format("[ManufacturersId]='{0}' and [ItemId] = '{1}' AND PermissionType={2}", properm.ManufacturersId, properm.ItemId, permissionType), transparam));
                     }
                     else
                     {
-                        olpermList = DataTableHelper.DataTableToList<ProductPermissionOther>(
+                        olpermList = DataTableHelper.DataTableToList<Model.ProductPermissionOther>(
                this.GetList(string.Format("[ManufacturersId]='{0}' and [ItemId] = '{1}' AND PermissionType={2}", properm.ManufacturersId, properm.ItemId, permissionType)));
                     }
                 }
-                olpermList = olpermList ?? new List<ProductPermissionOther>();
+                olpermList = olpermList ?? new List<Model.ProductPermissionOther>();
 
                 if (operatorType == 2)
                 {
 
                     //保存正在操作的主体
                     delpropermList.Add(
-                        new ProductPermissionOther()
+                        new Model.ProductPermissionOther()
                         {
                             ManufacturersId = properm.ManufacturersId,
                             ItemId = properm.ItemId
                         });
                     //保存已存在的新增主体
-                    foreach (ProductPermissionOther perm in olpermList)
+                    foreach (Model.ProductPermissionOther perm in olpermList)
                     {
                         delpermList.Add(perm);
                     }
@@ -118,10 +118,10 @@ namespace BraveRel.DAL
                 {
                     if (existednewpermList != null && existednewpermList.Count > 0)
                     {
-                        foreach (ProductPermissionOther perm in existednewpermList)
+                        foreach (Model.ProductPermissionOther perm in existednewpermList)
                         {
                             delpermList.Add(
-                           new ProductPermissionOther()
+                           new Model.ProductPermissionOther()
                                {
                                    ManufacturersId = properm.ManufacturersId,
                                    ItemId = properm.ItemId,
@@ -140,10 +140,10 @@ namespace BraveRel.DAL
                     //新增经营范围
                     if (propermList != null && propermList.Count > 0)
                     {
-                        foreach (ProductPermissionOther perm in propermList.Where(p => p.ManufacturersId == properm.ManufacturersId && p.ItemId == properm.ItemId && p.PermissionType == permissionType))
+                        foreach (Model.ProductPermissionOther perm in propermList.Where(p => p.ManufacturersId == properm.ManufacturersId && p.ItemId == properm.ItemId && p.PermissionType == permissionType))
                         {
                             addnewpermList.Add(
-                                new ProductPermissionOther()
+                                new Model.ProductPermissionOther()
                                 {
                                     ManufacturersId = properm.ManufacturersId,
                                     ItemId = properm.ItemId,
@@ -161,10 +161,10 @@ namespace BraveRel.DAL
                     bool isExisted = true;
                     if (existednewpermList != null && olpermList != null)
                     {
-                        foreach (ProductPermissionOther perm in existednewpermList)
+                        foreach (Model.ProductPermissionOther perm in existednewpermList)
                         {
                             isExisted = true;
-                            foreach (ProductPermissionOther oldperm in olpermList)
+                            foreach (Model.ProductPermissionOther oldperm in olpermList)
                             {
                                 if ((perm.Type == 1 && oldperm.Type == 1 && perm.LevelId == oldperm.LevelId && perm.PermissionType == oldperm.PermissionType)
                                     || (perm.Type == 2 && oldperm.Type == 2 && perm.AreaId == oldperm.AreaId && perm.PermissionType == oldperm.PermissionType)
@@ -176,7 +176,7 @@ namespace BraveRel.DAL
                             if (isExisted)
                             {
                                 addnewpermList.Add(
-                             new ProductPermissionOther()
+                             new Model.ProductPermissionOther()
                              {
                                  ManufacturersId = properm.ManufacturersId,
                                  ItemId = properm.ItemId,
@@ -239,8 +239,8 @@ namespace BraveRel.DAL
         /// <param name="delmanufproList">经营屏蔽(被删除的商品)</param>
         /// <param name="delpropermList">经营范围</param>
         public ReturnData Insert(
-            IList<ProductPermissionOther> appendmanufproList, IList<ProductPermissionOther> appendpropermList,
-            IList<ProductPermissionOther> delmanufproList, IList<ProductPermissionOther> delpropermList, int permissionType)
+            IList<Model.ProductPermissionOther> appendmanufproList, IList<Model.ProductPermissionOther> appendpropermList,
+            IList<Model.ProductPermissionOther> delmanufproList, IList<Model.ProductPermissionOther> delpropermList, int permissionType)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败" };
 
@@ -293,8 +293,8 @@ namespace BraveRel.DAL
         /// <summary>
         /// 经营屏蔽（高级经营范围）
         /// </summary>
-        private bool Insert(IList<ProductPermissionOther> delAllPermList,
-            IList<ProductPermissionOther> delPermList, IList<ProductPermissionOther> addPermList, int permissionType, int operatorType, SqlTransaction trans)
+        private bool Insert(IList<Model.ProductPermissionOther> delAllPermList,
+            IList<Model.ProductPermissionOther> delPermList, IList<Model.ProductPermissionOther> addPermList, int permissionType, int operatorType, SqlTransaction trans)
         {
             try
             {
@@ -303,7 +303,7 @@ namespace BraveRel.DAL
                     //删除全部
                     if (delAllPermList != null)
                     {
-                        foreach (ProductPermissionOther perm in delAllPermList)
+                        foreach (Model.ProductPermissionOther perm in delAllPermList)
                         {
                             this.DeleteByWhere(string.Format("[ManufacturersId]='{0}' and [ItemId] = '{1}' AND PermissionType={2}", perm.ManufacturersId, perm.ItemId, permissionType), trans);
                         }
@@ -314,7 +314,7 @@ namespace BraveRel.DAL
                 {
                     if (delPermList != null)
                     {
-                        foreach (ProductPermissionOther perm in delPermList)
+                        foreach (Model.ProductPermissionOther perm in delPermList)
                         {
                             if (perm.Type == 1)
                             {
@@ -337,7 +337,7 @@ namespace BraveRel.DAL
                 //插入语句
                 if (addPermList != null)
                 {
-                    foreach (ProductPermissionOther perm in addPermList)
+                    foreach (Model.ProductPermissionOther perm in addPermList)
                     {
                         perm.Id = Guid.NewGuid();
                         if (!Add(perm, trans))

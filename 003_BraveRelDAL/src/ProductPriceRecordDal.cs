@@ -228,12 +228,12 @@ namespace BraveRel.DAL
         /// <param name="oldproductModel">旧编辑的产品</param> 
         /// <param name="checkType">0同时校验 1校验 2不校验成本价</param>
         /// <returns>是否成功</returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, ProductData productModel, ProductData oldproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.ProductData productModel, Model.ProductData oldproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             if (productModel == null || oldproductModel == null)
                 return true;
-            IList<ProductData> list = new List<ProductData> { productModel };
-            IList<ProductData> oldlist = new List<ProductData> { oldproductModel == null ? new ProductData() : oldproductModel };
+            IList<Model.ProductData> list = new List<Model.ProductData> { productModel };
+            IList<Model.ProductData> oldlist = new List<Model.ProductData> { oldproductModel == null ? new Model.ProductData() : oldproductModel };
             return AddPriceRecord(manufacturersId, quarazoDataId, userAccount, operationtype, list, oldlist, checkType, tran, effectTime);
         }
 
@@ -248,13 +248,13 @@ namespace BraveRel.DAL
         /// <param name="oldmulproductModel">旧编辑的套装产品</param> 
         /// <param name="checkType">0同时校验 1校验 2不校验成本价</param>
         /// <returns>是否成功</returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, MultiLevelProduct mulproductModel, MultiLevelProduct oldmulproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.MultiLevelProduct mulproductModel, Model.MultiLevelProduct oldmulproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             if (mulproductModel == null || oldmulproductModel == null)
                 return true;
-            var oldmulproduct = (oldmulproductModel == null) ? new MultiLevelProduct() : oldmulproductModel;
-            var productModel = new ProductData { Id = mulproductModel.ManuProductId, MarketPrice = mulproductModel.MarketPrice, CostPrice = mulproductModel.CostPrice };
-            var oldproduct = new ProductData { Id = oldmulproduct.ManuProductId, MarketPrice = oldmulproduct.MarketPrice, CostPrice = oldmulproduct.CostPrice };
+            var oldmulproduct = (oldmulproductModel == null) ? new Model.MultiLevelProduct() : oldmulproductModel;
+            var productModel = new Model.ProductData { Id = mulproductModel.ManuProductId, MarketPrice = mulproductModel.MarketPrice, CostPrice = mulproductModel.CostPrice };
+            var oldproduct = new Model.ProductData { Id = oldmulproduct.ManuProductId, MarketPrice = oldmulproduct.MarketPrice, CostPrice = oldmulproduct.CostPrice };
             return AddPriceRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productModel, oldproduct, checkType, tran, effectTime);
         }
 
@@ -269,11 +269,11 @@ namespace BraveRel.DAL
         /// <param name="oldproductList">旧编辑的产品列表</param> 
         /// <param name="checkType">0同时校验 1校验 2不校验成本价</param>
         /// <returns>是否成功</returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<ProductData> productList, IList<ProductData> oldproductList, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.ProductData> oldproductList, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             if (productList == null || productList.Count <= 0)
                 return true;
-            IList<ProductData> oldlist = oldproductList ?? new List<ProductData>();
+            IList<Model.ProductData> oldlist = oldproductList ?? new List<Model.ProductData>();
             var list = new List<Model.ProductPriceRecord>();
             var serverTime = DateTime.Now;
             var isnotifypricemarket = true;
@@ -345,21 +345,21 @@ namespace BraveRel.DAL
             return true;
         }
 
-        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, ProductData productModel, IList<Product_level_mid> list, IList<Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.ProductData productModel, IList<Model.Product_level_mid> list, IList<Model.Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             if (productModel == null)
                 return true;
-            IList<ProductData> productList = new List<ProductData> { productModel };
+            IList<Model.ProductData> productList = new List<Model.ProductData> { productModel };
             return AddLevelRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productList, list, oldlist, tran, effectTime);
         }
 
-        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<ProductData> productList, IList<Product_level_mid> list, IList<Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.Product_level_mid> list, IList<Model.Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             var whunitDal = new WholeHouseProductDal(_dbName);
             if (productList == null || productList.Count <= 0)
                 return true;
-            list = list ?? new List<Product_level_mid>();
-            oldlist = oldlist ?? new List<Product_level_mid>();
+            list = list ?? new List<Model.Product_level_mid>();
+            oldlist = oldlist ?? new List<Model.Product_level_mid>();
             var recordlist = new List<Model.ProductPriceRecord>();
             var publishlist = new List<Model.ProductPriceRecord>();
             var blisWait = new List<Model.Product_level_mid_Wait>();
@@ -440,20 +440,20 @@ namespace BraveRel.DAL
             return true;
         }
 
-        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, ProductData productModel, IList<Product_customer_mid> list, IList<Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.ProductData productModel, IList<Model.Product_customer_mid> list, IList<Model.Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             if (productModel == null)
                 return true;
-            IList<ProductData> productList = new List<ProductData>() { productModel };
+            IList<Model.ProductData> productList = new List<Model.ProductData>() { productModel };
             return AddCustomerRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productList, list, oldlist, tran, effectTime);
         }
 
-        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<ProductData> productList, IList<Product_customer_mid> list, IList<Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.Product_customer_mid> list, IList<Model.Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             if (productList == null || productList.Count <= 0)
                 return true;
-            list = list ?? new List<Product_customer_mid>();
-            oldlist = oldlist ?? new List<Product_customer_mid>();
+            list = list ?? new List<Model.Product_customer_mid>();
+            oldlist = oldlist ?? new List<Model.Product_customer_mid>();
             var recordlist = new List<Model.ProductPriceRecord>();
             var blisWait = new List<Model.Product_customer_mid_Wait>();
             var serverTime = DateTime.Now;

@@ -39,7 +39,7 @@ namespace BraveRel.DAL
         /// <param name="specNameList">规格参数</param>
         /// <param name="specValueList">规格参数值</param>
         /// <returns></returns>
-        public bool AddNameAndValue(List<ProductSpecName> specNameList, List<BraveRel.Model.ProductSpecValue> specValueList)
+        public bool AddNameAndValue(List<Model.ProductSpecName> specNameList, List<BraveRel.Model.ProductSpecValue> specValueList)
         {
             specNameDal = new ProductSpecName(_dbName);
             specValueDal = new ProductSpecValue(_dbName);
@@ -83,7 +83,7 @@ namespace BraveRel.DAL
         /// <param name="wheres">where子句</param>
         /// <param name="orderBy">orderBy子句</param>
         /// <returns></returns>
-        public List<ProductSpecData> GetListFromView(string wheres, string orderBy)
+        public List<Model.ProductSpecData> GetListFromView(string wheres, string orderBy)
         {
             StringBuilder strSql = new StringBuilder("SELECT * FROM [View_ProductSpec]");
             if (!string.IsNullOrEmpty(wheres))
@@ -105,7 +105,7 @@ namespace BraveRel.DAL
         /// <returns></returns>
         public IList<BraveRel.Model.ProductSpecData> GetListFromView(string fields, string wheres, string orderBy)
         {
-            IList<ProductSpecData> list = new List<ProductSpecData>();
+            IList<Model.ProductSpecData> list = new List<Model.ProductSpecData>();
             StringBuilder strSql = new StringBuilder("SELECT " + (string.IsNullOrEmpty(fields) ? " * " : fields) + " FROM [View_ProductSpec]");
             if (!string.IsNullOrEmpty(wheres))
             {
@@ -132,7 +132,7 @@ namespace BraveRel.DAL
         /// <param name="wheres">where子句</param>
         /// <param name="orderBy">orderBy子句</param>
         /// <returns></returns>
-        public List<ProductSpecData> GetListMultFromView(string wheres, string orderBy)
+        public List<Model.ProductSpecData> GetListMultFromView(string wheres, string orderBy)
         {
             StringBuilder strSql = new StringBuilder("SELECT [ProductId] ,[Release] ,[AffiliationId] ,[SpecName]  ,[specNameId] ,[NameOrderIndex],[SpecValue] ,[specValueId] ,[ValueOrderIndex] ,[IsPutaway] , '' as [ProductCode] , '' as [Barcode] , 0 as [OrderIndex] , '' as [CreateTime] , '' as [ImgName]  , '' as [ModelNum] FROM [View_ProductSpec_MultiLevel]");
             if (!string.IsNullOrEmpty(wheres))
@@ -151,9 +151,9 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="ds"></param>
         /// <returns></returns>
-        private List<ProductSpecData> GetDataList(DataSet ds)
+        private List<Model.ProductSpecData> GetDataList(DataSet ds)
         {
-            List<ProductSpecData> list = new List<ProductSpecData>();
+            List<Model.ProductSpecData> list = new List<Model.ProductSpecData>();
             if (ds.Tables != null)
             {
                 DataTable dt = ds.Tables[0];
@@ -161,7 +161,7 @@ namespace BraveRel.DAL
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
-                        ProductSpecData psdData = new ProductSpecData();
+                        Model.ProductSpecData psdData = new Model.ProductSpecData();
                         if (!string.IsNullOrEmpty(dt.Rows[i]["ProductId"].ToString()))
                         {
                             psdData.ProductId = long.Parse(dt.Rows[i]["ProductId"].ToString());

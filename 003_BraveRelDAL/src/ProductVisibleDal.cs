@@ -7,6 +7,7 @@ using System.Data;
 using System.Data.SqlClient;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.DAL
 {
@@ -87,7 +88,7 @@ namespace BraveRel.DAL
         /// <param name="visibleList">已存在的权限列表</param>
         /// <param name="operatorType">1：修改权限；2：修改权限和产品;3：产品变更可见</param>
         /// <returns></returns>
-        public ReturnData Insert(IList<ProductVisible> itemList, IList<ProductVisible> visibleList, int operatorType, SqlTransaction transparam)
+        public ReturnData Insert(IList<Model.ProductVisible> itemList, IList<Model.ProductVisible> visibleList, int operatorType, SqlTransaction transparam)
         {
             ReturnData result = new ReturnData { Result = false, Message = "保存经营可见失败" };
             levelDal = new LevelDataDal(_dbName);
@@ -95,25 +96,25 @@ namespace BraveRel.DAL
             {
                 return result;
             }
-            IList<ProductVisible> selList = null; //已存在的某项的权限
-            IList<ProductVisible> newsList = null;//新状态的某项权限
-            IList<ProductVisible> addList = new List<ProductVisible>();
-            IList<ProductVisible> delList = new List<ProductVisible>();
-            IList<ProductVisible> delAllList = new List<ProductVisible>();
+            IList<Model.ProductVisible> selList = null; //已存在的某项的权限
+            IList<Model.ProductVisible> newsList = null;//新状态的某项权限
+            IList<Model.ProductVisible> addList = new List<Model.ProductVisible>();
+            IList<Model.ProductVisible> delList = new List<Model.ProductVisible>();
+            IList<Model.ProductVisible> delAllList = new List<Model.ProductVisible>();
             //总店级别
-            IList<LevelData> levelList = DataTableHelper.DataTableToList<LevelData>(levelDal.GetList(string.Format("ManufacturersId='{0}' AND Release=1", itemList[0].ManufacturersId)));
+            IList<Model.LevelData> levelList = DataTableHelper.DataTableToList<Model.LevelData>(levelDal.GetList(string.Format("ManufacturersId='{0}' AND Release=1", itemList[0].ManufacturersId)));
             //遍历传入的状态
             foreach (var item in itemList)
             {
-                newsList = new List<ProductVisible>();
+                newsList = new List<Model.ProductVisible>();
                 if (visibleList != null && visibleList.Count > 0)
                 {
                     newsList = visibleList.Where(p => p.ManufacturersId == item.ManufacturersId
                     && p.ItemId == item.ItemId).ToList();
                 }
-                newsList = newsList ?? new List<ProductVisible>();
+                newsList = newsList ?? new List<Model.ProductVisible>();
                 //查询数据库中原先的权限
-                selList = new List<ProductVisible>();
+                selList = new List<Model.ProductVisible>();
                 if (operatorType == (int)OperatorVisibleType.ViOp_OnlyEdit ||
                     operatorType == (int)OperatorVisibleType.ViOp_EditVi_EditPro ||
                     (operatorType == (int)OperatorVisibleType.ViOp_VisibleChange_NewPro
@@ -121,22 +122,22 @@ namespace BraveRel.DAL
                 {
                     if (transparam != null)
                     {
-                        selList = DataTableHelper.DataTableToList<ProductVisible>(
+                        selList = DataTableHelper.DataTableToList<Model.ProductVisible>(
                                   GetList(string.Format("[ManufacturersId]='{0}' and [ItemId] = '{1}' AND VisibleType={2}",
                                   item.ManufacturersId, item.ItemId, item.VisibleType), transparam));
                     }
                     else
                     {
-                        selList = DataTableHelper.DataTableToList<ProductVisible>(
+                        selList = DataTableHelper.DataTableToList<Model.ProductVisible>(
                         GetList(string.Format("[ManufacturersId]='{0}' and [ItemId] = '{1}' AND VisibleType={2}",
                           item.ManufacturersId, item.ItemId, item.VisibleType)));
                     }
                 }
-                selList = selList ?? new List<ProductVisible>();
+                selList = selList ?? new List<Model.ProductVisible>();
                 if (operatorType == (int)OperatorVisibleType.ViOp_EditVi_EditPro)
                 {
                     //删除之前权限
-                    delAllList.Add(new ProductVisible { ManufacturersId = item.ManufacturersId, ItemId = item.ItemId, VisibleType = item.VisibleType });
+                    delAllList.Add(new Model.ProductVisible { ManufacturersId = item.ManufacturersId, ItemId = item.ItemId, VisibleType = item.VisibleType });
                     //编辑 查询经营可见的某项权限
                     foreach (var modelVisible in selList)
                     {
@@ -168,7 +169,7 @@ namespace BraveRel.DAL
                             {
                                 if (newsList.Count(t => t.LevelId == level.Id) == 0)
                                 {
-                                    addList.Add(new ProductVisible
+                                    addList.Add(new Model.ProductVisible
                                     {
                                         ManufacturersId = item.ManufacturersId,
                                         ItemId = item.ItemId,
@@ -188,7 +189,7 @@ namespace BraveRel.DAL
                         foreach (var modelVisible in newsList)
                         {
                             delList.Add(
-                                new ProductVisible
+                                new Model.ProductVisible
                                 {
                                     ManufacturersId = item.ManufacturersId,
                                     ItemId = item.ItemId,
@@ -210,7 +211,7 @@ namespace BraveRel.DAL
                     {
                         foreach (var modelVisible in visibleList.Where(p => p.ManufacturersId == item.ManufacturersId && p.ItemId == item.ItemId && p.VisibleType == item.VisibleType))
                         {
-                            addList.Add(new ProductVisible
+                            addList.Add(new Model.ProductVisible
                             {
                                 ManufacturersId = item.ManufacturersId,
                                 ItemId = item.ItemId,
@@ -229,10 +230,10 @@ namespace BraveRel.DAL
                     bool isNew = true;
                     if (newsList != null && selList != null)
                     {
-                        foreach (ProductVisible modelNew in newsList)
+                        foreach (Model.ProductVisible modelNew in newsList)
                         {
                             isNew = true;
-                            foreach (ProductVisible modelOld in selList)
+                            foreach (Model.ProductVisible modelOld in selList)
                             {
                                 if (modelOld.LevelId == (int)LevelDataProperty.总店 ||
                                (modelNew.Type == (int)OperatorType.产品变更_区域 && modelOld.Type == (int)OperatorType.产品变更_区域 && modelNew.LevelId == modelOld.LevelId
@@ -249,7 +250,7 @@ namespace BraveRel.DAL
                             if (isNew)
                             {
                                 addList.Add(
-                                        new ProductVisible
+                                        new Model.ProductVisible
                                         {
                                             ManufacturersId = item.ManufacturersId,
                                             ItemId = item.ItemId,
@@ -309,7 +310,7 @@ namespace BraveRel.DAL
         /// <param name="operatorType"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        private bool Insert(IList<ProductVisible> delAllList, IList<ProductVisible> delList, IList<ProductVisible> addList, int operatorType, SqlTransaction trans)
+        private bool Insert(IList<Model.ProductVisible> delAllList, IList<Model.ProductVisible> delList, IList<Model.ProductVisible> addList, int operatorType, SqlTransaction trans)
         {
             try
             {
@@ -356,7 +357,7 @@ namespace BraveRel.DAL
                         item.Id = GetRandomId.CreateModelId();
                         item.Release = true;
                     }
-                    DataTable dt = DataTableHelper.ListToDataTable<ProductVisible>(addList);
+                    DataTable dt = DataTableHelper.ListToDataTable<Model.ProductVisible>(addList);
                     ExecuteSqlBatchTran(dt, "ProductVisible", trans);
                 }
             }

@@ -163,11 +163,11 @@ namespace BraveRel.DAL
         /// <summary>
         /// 根据产品ID、机构Id和往来商Id得到是否显示产品报价
         /// </summary>
-        public Product_customer_mid GetProductCustomerMid_IsAllowPriceName(Guid affidataId, Guid customerId, long productId)
+        public Model.Product_customer_mid GetProductCustomerMid_IsAllowPriceName(Guid affidataId, Guid customerId, long productId)
         {
             systemsettingDal = new SystemSettingDal(_dbName);
             bool isUsePriceName = systemsettingDal.IsUsePriceName(affidataId);
-            IList<Product_customer_mid> list = DataTableHelper.DataTableToList<Product_customer_mid>(GetList(string.Format("ManufacturersId='{0}' and CustomerId='{1}' and ProductId={2} and release=1",
+            IList<Model.Product_customer_mid> list = DataTableHelper.DataTableToList<Model.Product_customer_mid>(GetList(string.Format("ManufacturersId='{0}' and CustomerId='{1}' and ProductId={2} and release=1",
                 affidataId, customerId, productId)));
             if (list != null && list.Count > 0)
             {
@@ -182,7 +182,7 @@ namespace BraveRel.DAL
         /// </summary>
         public Nullable<bool> GetCustomerIsAllowPriceName(Guid customerId, long productId)
         {
-            IList<Product_customer_mid> list = DataTableHelper.DataTableToList<Product_customer_mid>(GetList(string.Format("CustomerId='{0}' and ProductId={1} and release=1",
+            IList<Model.Product_customer_mid> list = DataTableHelper.DataTableToList<Model.Product_customer_mid>(GetList(string.Format("CustomerId='{0}' and ProductId={1} and release=1",
                                     customerId, productId)));
             if (list != null && list.Count > 0)
             {
@@ -208,7 +208,7 @@ namespace BraveRel.DAL
             DataTable resultDt;
             //获得往来商关联数据
             customerDal = new CustomerDataDal(_dbName);
-            CustomerData cdata = customerDal.GetModel(customerId);
+            Model.CustomerData cdata = customerDal.GetModel(customerId);
             if (null != cdata)
             {
                 manufacturersId = cdata.ParentId;

@@ -5,6 +5,7 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 namespace BraveRel.DAL
 {
@@ -330,7 +331,7 @@ namespace BraveRel.DAL
         /// <param name="ruleList">阶梯规则 列表</param>
         /// <param name="isUpdate">是否是更新</param>
         /// <returns>true成功false失败</returns>
-        public bool Save(List<PromotionData> list, List<PromotionRuleData> ruleList, bool isUpdate)
+        public bool Save(List<Model.PromotionData> list, List<Model.PromotionRuleData> ruleList, bool isUpdate)
         {
             promotionRuleDal = new PromotionRuleData(_dbName);
             bool result = false;
@@ -341,7 +342,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        foreach (PromotionData data in list)
+                        foreach (Model.PromotionData data in list)
                         {
                             if (isUpdate)//更新
                             {

@@ -66,7 +66,7 @@ namespace BraveRel.DAL
                     {
                         // 退货单明细
                         ReturnBillDetailDal returnBillDetailDal = new ReturnBillDetailDal();
-                        IList<ReturnBillDetail> listDetail = DataTableHelper.DataTableToList<ReturnBillDetail>(returnBillDetailDal.GetList(string.Format("ReturnBillId='{0}'", returnBillModel.Id)));
+                        IList<Model.ReturnBillDetail> listDetail = DataTableHelper.DataTableToList<Model.ReturnBillDetail>(returnBillDetailDal.GetList(string.Format("ReturnBillId='{0}'", returnBillModel.Id)));
 
                         // 作废入库单
                         if (!InvalidInboundOrder(trans, listDetail))
@@ -118,7 +118,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="listModel">退货单实体集合</param>
         /// <returns></returns>
-        public int InvalidReturnBill(List<Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int InvalidReturnBill(List<Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -284,7 +284,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单模型</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillCheck(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCheck(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -315,10 +315,10 @@ namespace BraveRel.DAL
                         }
 
                         // 更新退货单明细表
-                        foreach (ReturnBillDetail mode in listDetail)
+                        foreach (Model.ReturnBillDetail mode in listDetail)
                         {
                             if (!new ReturnBillDetailDal().Update(string.Format("InStockRoomId='{0}',Qty={1},Conversion={2},BaseUnitId='{3}',BaseUnitName='{4}',ApprovedPrice={5},Description='{6}'",
-                                            mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                            mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                             {
                                 trans.Rollback();
                                 return (int)ReturnVal.NotDetailData;
@@ -348,7 +348,7 @@ namespace BraveRel.DAL
         /// <param name="listModel">退货单模型集合</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillCheck(List<Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCheck(List<Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -381,10 +381,10 @@ namespace BraveRel.DAL
                             }
 
                             // 更新退货单明细表
-                            foreach (ReturnBillDetail mode in listDetail.Where(n => n.ReturnBillId == masterModel.Id).ToList()) 
+                            foreach (Model.ReturnBillDetail mode in listDetail.Where(n => n.ReturnBillId == masterModel.Id).ToList()) 
                             {
                                 if (!new ReturnBillDetailDal().Update(string.Format("InStockRoomId='{0}',Qty={1},Conversion={2},BaseUnitId='{3}',BaseUnitName='{4}',ApprovedPrice={5},Description='{6}'",
-                                                mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                                mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                                 {
                                     trans.Rollback();
                                     return (int)ReturnVal.NotDetailData;
@@ -415,7 +415,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单模型</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillCargoSend(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCargoSend(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -446,10 +446,10 @@ namespace BraveRel.DAL
                         }
 
                         // 更新退货单明细表
-                        foreach (ReturnBillDetail mode in listDetail)
+                        foreach (Model.ReturnBillDetail mode in listDetail)
                         {
                             if (!new ReturnBillDetailDal().Update(string.Format("InStockRoomId='{0}',Qty={1},Conversion={2},BaseUnitId='{3}',BaseUnitName='{4}',ApprovedPrice={5},Description='{6}'",
-                                            mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                            mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                             {
                                 trans.Rollback();
                                 return (int)ReturnVal.NotDetailData;
@@ -480,7 +480,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单模型</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int C_ReturnBillCargoSend(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int C_ReturnBillCargoSend(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
 
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -541,7 +541,7 @@ namespace BraveRel.DAL
         /// <param name="listModel">退货单模型集合</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillCargoSend(List<Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCargoSend(List<Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -574,10 +574,10 @@ namespace BraveRel.DAL
                             }
 
                             // 更新退货单明细表
-                            foreach (ReturnBillDetail mode in listDetail.Where(n => n.ReturnBillId == masterModel.Id).ToList())
+                            foreach (Model.ReturnBillDetail mode in listDetail.Where(n => n.ReturnBillId == masterModel.Id).ToList())
                             {
                                 if (!new ReturnBillDetailDal().Update(string.Format("InStockRoomId='{0}',Qty={1},Conversion={2},BaseUnitId='{3}',BaseUnitName='{4}',ApprovedPrice={5},Description='{6}'",
-                                                mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                                mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                                 {
                                     trans.Rollback();
                                     return (int)ReturnVal.NotDetailData;
@@ -608,7 +608,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单模型</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillCargoAffirm(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int ReturnBillCargoAffirm(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -653,10 +653,10 @@ namespace BraveRel.DAL
                         }
 
                         // 更新退货单明细表
-                        foreach (ReturnBillDetail mode in listDetail)
+                        foreach (Model.ReturnBillDetail mode in listDetail)
                         {
                             if (!new ReturnBillDetailDal().Update(string.Format("InStockId='{0}',InStockRoomId='{1}',Qty={2},Conversion={3},BaseUnitId='{4}',BaseUnitName='{5}',ApprovedPrice={6},Description='{7}'",
-                                            mode.InStockId,mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                            mode.InStockId,mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                             {
                                 trans.Rollback();
                                 return (int)ReturnVal.NotDetailData;
@@ -687,7 +687,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单模型</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int C_ReturnBillCargoAffirm(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int C_ReturnBillCargoAffirm(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -731,10 +731,10 @@ namespace BraveRel.DAL
                         }
 
                         // 更新退货单明细表
-                        foreach (ReturnBillDetail mode in listDetail)
+                        foreach (Model.ReturnBillDetail mode in listDetail)
                         {
                             if (!new ReturnBillDetailDal().Update(string.Format("InStockId='{0}',InStockRoomId='{1}',Qty={2},Conversion={3},BaseUnitId='{4}',BaseUnitName='{5}',ApprovedPrice={6},Description='{7}'",
-                                            mode.InStockId, mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                            mode.InStockId, mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                             {
                                 trans.Rollback();
                                 return (int)ReturnVal.NotDetailData;
@@ -765,7 +765,7 @@ namespace BraveRel.DAL
         /// <param name="listModel">退货单模型集合</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillCargoAffirm(List<Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int ReturnBillCargoAffirm(List<Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -813,10 +813,10 @@ namespace BraveRel.DAL
                             }
 
                             // 更新退货单明细表
-                            foreach (ReturnBillDetail mode in listDetail.Where(n => n.ReturnBillId == masterModel.Id).ToList())
+                            foreach (Model.ReturnBillDetail mode in listDetail.Where(n => n.ReturnBillId == masterModel.Id).ToList())
                             {
                                 if (!new ReturnBillDetailDal().Update(string.Format("InStockId='{0}',InStockRoomId='{1}',Qty={2},Conversion={3},BaseUnitId='{4}',BaseUnitName='{5}',ApprovedPrice={6},Description='{7}'",
-                                                mode.InStockId, mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                                mode.InStockId, mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                                 {
                                     trans.Rollback();
                                     return (int)ReturnVal.NotDetailData;
@@ -847,7 +847,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单模型</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillRefundAffirm(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillRefundAffirm(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -899,7 +899,7 @@ namespace BraveRel.DAL
         /// <param name="listModel">退货单模型集合</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns></returns>
-        public int ReturnBillRefundAffirm(List<Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillRefundAffirm(List<Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -1002,7 +1002,7 @@ namespace BraveRel.DAL
         /// <param name="returnBillModel">退货单信息</param>
         /// <param name="listDetail">退货单明细模型</param>
         /// <returns>1：返回 成功；其它：失败</returns>
-        public int ReturnBillBackCargoSend(Model.ReturnBill returnBillModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int ReturnBillBackCargoSend(Model.ReturnBill returnBillModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -1061,7 +1061,7 @@ namespace BraveRel.DAL
         /// <param name="listDetail">退货单明细</param>
         /// <param name="recordSource">库存记录来源</param>
         /// <returns>1：完成退货 成功;其它：失败</returns>
-        public int SetReturnBillDone(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int SetReturnBillDone(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -1088,7 +1088,7 @@ namespace BraveRel.DAL
                         }
 
                         // 更新退货单明细表
-                        foreach (ReturnBillDetail model in listDetail)
+                        foreach (Model.ReturnBillDetail model in listDetail)
                         {
                             if (!new ReturnBillDetailDal().Update(string.Format("InStockId='{0}'", model.InStockId), string.Format("Id='{0}'", model.Id), trans))
                             {
@@ -1120,7 +1120,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="masterModel">退货单主信息</param>
         /// <returns>1：保存成功;其它：保存失败</returns>
-        public int SaveReturnBillInfo(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int SaveReturnBillInfo(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -1145,10 +1145,10 @@ namespace BraveRel.DAL
                         }
 
                         // 更新退货单明细表
-                        foreach (ReturnBillDetail mode in listDetail)
+                        foreach (Model.ReturnBillDetail mode in listDetail)
                         {
                             if (!new ReturnBillDetailDal().Update(string.Format("InStockRoomId='{0}',Qty={1},Conversion={2},BaseUnitId='{3}',BaseUnitName='{4}',ApprovedPrice={5},Description='{6}'",
-                                            mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)ReturnBillDetail.BillDataState.Exist), trans))
+                                            mode.InStockRoomId, mode.Qty, mode.Conversion, mode.BaseUnitId, EscapeSql(mode.BaseUnitName), mode.ApprovedPrice, EscapeSql(mode.Description)), string.Format("Id='{0}' and ReturnBillId={1} and DataState={2}", mode.Id, masterModel.Id, (int)Model.ReturnBillDetail.BillDataState.Exist), trans))
                             {
                                 trans.Rollback();
                                 return (int)ReturnVal.NotDetailData;
@@ -1218,7 +1218,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">退货单主信息</param>
         /// <param name="listDetail">退货单明细</param>
         /// <returns></returns>
-        public int SaveAddReturnBill(Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int SaveAddReturnBill(Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             customerDal = new CustomerData(_dbName);
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -1253,7 +1253,7 @@ namespace BraveRel.DAL
                         }
 
                         //保存退货单明细
-                        foreach (ReturnBillDetail mode in listDetail)
+                        foreach (Model.ReturnBillDetail mode in listDetail)
                         {
                             // 保存退货单明细
                             if (!new ReturnBillDetailDal().Add(mode, trans))
@@ -1293,7 +1293,7 @@ namespace BraveRel.DAL
                             + " SELECT ISNULL((CASE WHEN rb.ApprovedPriceTotal != 0 THEN rb.ApprovedPriceTotal ELSE"
                             + "(SELECT SUM(rd.Qty * rd.ApprovedPrice) FROM dbo.ReturnBillDetail rd WHERE rd.ReturnBillId = rb.Id AND rd.DataState = " + (int)Model.ReturnBill.BillDataState.Exist + " AND rd.ReturnBillId = {0}) end), 0) AS RefundTotal,"
                             + " ISNULL((SELECT SUM(cord.RefundPrice) FROM dbo.ReturnBillRefundRecord cord WHERE cord.ReturnBillId = rb.Id AND cord.PaymentState != "
-                            + (int)ReturnBillRefundRecord.FlowState.NotPass + " AND cord.ReturnBillId = {0}), 0) AS " // 因为二审不通过后再修改退款单仍显示为已退款，所以不计入实际退款金额
+                            + (int)Model.ReturnBillRefundRecord.FlowState.NotPass + " AND cord.ReturnBillId = {0}), 0) AS " // 因为二审不通过后再修改退款单仍显示为已退款，所以不计入实际退款金额
                             + " RetiredTotal,"
                             + " rb.Id FROM  ReturnBill rb WHERE rb.DataState = " + (int)Model.ReturnBill.BillDataState.Exist + " AND rb.Id = {0}"
                             + " ) t) WHERE Id = {0}";
@@ -1324,7 +1324,7 @@ namespace BraveRel.DAL
         /// <param name="listDetail"></param>
         /// <param name="recordSource"></param>
         /// <returns></returns>
-        private bool AddStockQuantity(SqlTransaction trans, Model.ReturnBill masterModel, IList<ReturnBillDetail> listDetail, OrderSource recordSource)
+        private bool AddStockQuantity(SqlTransaction trans, Model.ReturnBill masterModel, IList<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" if exists(select 1 from Stock where CustomerId = @CustomerId and RoomId = @RoomId and ProductId = @ProductId) ");
@@ -1343,10 +1343,10 @@ namespace BraveRel.DAL
             {
                 StockRecordDal recordDal = new StockRecordDal();
                 // 以(产品Id,入库仓库)分组合并入库产品
-                List<ReturnBillDetail> listDetailNew = new List<ReturnBillDetail>();
-                foreach (ReturnBillDetail itemDetail in listDetail.Clone())
+                List<Model.ReturnBillDetail> listDetailNew = new List<Model.ReturnBillDetail>();
+                foreach (Model.ReturnBillDetail itemDetail in listDetail.Clone())
                 {
-                    ReturnBillDetail detail = listDetailNew.Where(n => n.ProductId == itemDetail.ProductId && n.InStockRoomId == itemDetail.InStockRoomId).FirstOrDefault();
+                    Model.ReturnBillDetail detail = listDetailNew.Where(n => n.ProductId == itemDetail.ProductId && n.InStockRoomId == itemDetail.InStockRoomId).FirstOrDefault();
                     if (detail != null)
                     {
                         detail.Qty += itemDetail.Qty;
@@ -1357,7 +1357,7 @@ namespace BraveRel.DAL
                     }
                 }
 
-                foreach (ReturnBillDetail model in listDetailNew)
+                foreach (Model.ReturnBillDetail model in listDetailNew)
                 {
                     if (model.InStockRoomId == Guid.Empty) return false;
                     SqlParameter[] parmk ={
@@ -1374,7 +1374,7 @@ namespace BraveRel.DAL
                     parmk[4].Value = model.Qty * model.Conversion;
                     parmk[5].Value = DateTime.Now;
 
-                    StockRecord record = new StockRecord();
+                    Model.StockRecord record = new Model.StockRecord();
                     record.Id = GetRandomId.CreateModelId();
                     record.ManufacturersId = masterModel.QuarazoDataId;
                     record.CustomerId = masterModel.QuarazoDataId;
@@ -1383,7 +1383,7 @@ namespace BraveRel.DAL
                     record.StockRoomId = model.InStockRoomId;
                     record.StockQty = model.Qty * model.Conversion;
                     record.OldStockQty = 0;
-                    record.Type = (int)StockRecord.Types.Add;
+                    record.Type = (int)Model.StockRecord.Types.Add;
                     record.Remark = "退货单入库";
                     record.Source = (int)recordSource;
                     record.Creater = "系统生成";
@@ -1420,9 +1420,9 @@ namespace BraveRel.DAL
                 if (listObj.Count < 2) return false;
 
                 // 厂家出库单
-                List<StockOut> listStockOut = listObj[0] as List<StockOut>;
+                List<Model.StockOut> listStockOut = listObj[0] as List<Model.StockOut>;
                 // 退货单明细
-                List<ReturnBillDetail> listDetail = listObj[1] as List<ReturnBillDetail>;
+                List<Model.ReturnBillDetail> listDetail = listObj[1] as List<Model.ReturnBillDetail>;
                 StockOutDal stockOutDal = new StockOutDal();
                 StockOutDetailDal stockOutDetailDal = new StockOutDetailDal();
 
@@ -1446,9 +1446,9 @@ namespace BraveRel.DAL
                 StockRecordDal recordDal = new StockRecordDal();
                 ReturnBillDetailDal returnBillDetailDal = new ReturnBillDetailDal();
 
-                foreach (StockOut stockOut in listStockOut)
+                foreach (Model.StockOut stockOut in listStockOut)
                 {
-                    List<ReturnBillDetail> mergerDetail = listDetail;
+                    List<Model.ReturnBillDetail> mergerDetail = listDetail;
                     // 代厂的退货明细
                     if (stockOut.RoomId != Guid.Empty)
                     {
@@ -1470,13 +1470,13 @@ namespace BraveRel.DAL
                     if (!result) return result;
 
                     // 以(产品Id,出库仓库)分组合并出库产品
-                    List<ReturnBillDetail> listDetailNew = new List<ReturnBillDetail>();
-                    foreach (ReturnBillDetail itemDetail in mergerDetail.Clone())
+                    List<Model.ReturnBillDetail> listDetailNew = new List<Model.ReturnBillDetail>();
+                    foreach (Model.ReturnBillDetail itemDetail in mergerDetail.Clone())
                     {
                         result = returnBillDetailDal.Update(string.Format("OutStockRoomId='{0}',OutStockId='{1}'", itemDetail.OutStockRoomId,stockOut.BillId), string.Format("Id='{0}'", itemDetail.Id), trans);
                         if (!result) return result;
                         
-                        ReturnBillDetail detail = listDetailNew.Where(n => n.ProductId == itemDetail.ProductId && n.OutStockRoomId == itemDetail.OutStockRoomId).FirstOrDefault();
+                        Model.ReturnBillDetail detail = listDetailNew.Where(n => n.ProductId == itemDetail.ProductId && n.OutStockRoomId == itemDetail.OutStockRoomId).FirstOrDefault();
                         if (detail != null)
                         {
                             detail.Qty += itemDetail.Qty;
@@ -1488,10 +1488,10 @@ namespace BraveRel.DAL
                     }
 
                     // 扣减厂家库存
-                    foreach (ReturnBillDetail model in listDetailNew)
+                    foreach (Model.ReturnBillDetail model in listDetailNew)
                     {
                         if (model.OutStockRoomId == Guid.Empty) return false;
-                        StockRecord record = new StockRecord();
+                        Model.StockRecord record = new Model.StockRecord();
                         record.Id = GetRandomId.CreateModelId();
                         record.ManufacturersId = stockOut.CustomerId;
                         record.CustomerId = stockOut.CustomerId;
@@ -1500,7 +1500,7 @@ namespace BraveRel.DAL
                         record.StockRoomId = model.OutStockRoomId;
                         record.StockQty = model.Qty;
                         record.OldStockQty = 0;
-                        record.Type = (int)StockRecord.Types.Delete;
+                        record.Type = (int)Model.StockRecord.Types.Delete;
                         record.Remark = "经销商退货生成的出库单";
                         record.Source = (int)recordSource;
                         record.Creater = stockOut.CreateMan;
@@ -1511,7 +1511,7 @@ namespace BraveRel.DAL
                         }
 
                         // 增加出库单明细
-                        result = stockOutDetailDal.Add(new StockOutDetail()
+                        result = stockOutDetailDal.Add(new Model.StockOutDetail()
                         {
                             Id = Guid.NewGuid(),
                             BillId = stockOut.BillId,
@@ -1558,7 +1558,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
         /// <returns>Id</returns>
-        private bool AddInboundOrder(SqlTransaction trans, Model.ReturnBill masterModel, IList<ReturnBillDetail> listDetail)
+        private bool AddInboundOrder(SqlTransaction trans, Model.ReturnBill masterModel, IList<Model.ReturnBillDetail> listDetail)
         {
             try
             {
@@ -1578,7 +1578,7 @@ namespace BraveRel.DAL
                         DataRow[] drs = dt.Select("Id=" + listDetail[i].ProductId);
                         if (drs.Length > 0)
                         {
-                            if (drs[0]["CustomType"].ToString() == ((int)ProductData.CustomProduct.Allow).ToString())
+                            if (drs[0]["CustomType"].ToString() == ((int)Model.ProductData.CustomProduct.Allow).ToString())
                             {
                                 listDetail.Remove(listDetail[i]);
                             }
@@ -1592,17 +1592,17 @@ namespace BraveRel.DAL
 
 
                 // 以(入库仓库)分组合并入库产品
-                foreach (IGrouping<Guid, ReturnBillDetail> stkGroup in listDetail.GroupBy(a => a.InStockRoomId).ToList())
+                foreach (IGrouping<Guid, Model.ReturnBillDetail> stkGroup in listDetail.GroupBy(a => a.InStockRoomId).ToList())
                 {
                     if (stkGroup.Key == Guid.Empty) return false;
 
-                    ReturnBillDetail model = stkGroup.FirstOrDefault();
+                    Model.ReturnBillDetail model = stkGroup.FirstOrDefault();
                     if (model == null) return false;
 
                     Guid guidInStockId = Guid.NewGuid();
 
                     // 增加经销商入库单
-                    result = inBoundOrderDal.Add(new StockIn()
+                    result = inBoundOrderDal.Add(new Model.StockIn()
                     {
                         Id = guidInStockId,
                         ManufacturersId = masterModel.ManufacturersId,
@@ -1610,8 +1610,8 @@ namespace BraveRel.DAL
                         BillId = guidInStockId,
                         BillDate = DateTime.Now,
                         BillNo = model.InStockNo,
-                        BillStatusId = (int)StockIn.BillStatus.Complete,
-                        BillTypeId = (int)StockIn.BillType.ReturnBillIn,
+                        BillStatusId = (int)Model.StockIn.BillStatus.Complete,
+                        BillTypeId = (int)Model.StockIn.BillType.ReturnBillIn,
                         RoomId = model.InStockRoomId,
                         CreateMan = "系统生成",
                         CreateTime = DateTime.Now,
@@ -1621,12 +1621,12 @@ namespace BraveRel.DAL
                     if (!result) return result;
 
                     int i = 0;
-                    foreach (ReturnBillDetail itemDetail in stkGroup)
+                    foreach (Model.ReturnBillDetail itemDetail in stkGroup)
                     {
                         itemDetail.InStockId = guidInStockId;
 
                         // 增加经销商入库单明细
-                        result = inBoundOrderDetailDal.Add(new StockInDetail()
+                        result = inBoundOrderDetailDal.Add(new Model.StockInDetail()
                         {
                             Id = Guid.NewGuid(),
                             BillId = guidInStockId,
@@ -2058,7 +2058,7 @@ where 1 = 1
         /// </summary>
         /// <param name="trans"></param>
         /// <returns>true:成功;false:失败</returns>
-        private bool InvalidInboundOrder(SqlTransaction trans, IList<ReturnBillDetail> listDetail)
+        private bool InvalidInboundOrder(SqlTransaction trans, IList<Model.ReturnBillDetail> listDetail)
         {
             try
             {
@@ -2067,7 +2067,7 @@ where 1 = 1
                 strSql.Append(" BillStatusId = @BillStatusId ");
                 strSql.Append(" where ");
                 strSql.Append(" Id = @Id ");
-                foreach (ReturnBillDetail model in listDetail)
+                foreach (Model.ReturnBillDetail model in listDetail)
                 {
                     if (model.InStockId != Guid.Empty)
                     {
@@ -2075,7 +2075,7 @@ where 1 = 1
                                           new SqlParameter("@Id", SqlDbType.UniqueIdentifier),
                                           new SqlParameter("@BillStatusId", SqlDbType.Int,4)};
                         parmk[0].Value = model.InStockId;
-                        parmk[1].Value = (int)StockIn.BillStatus.Invalid;
+                        parmk[1].Value = (int)Model.StockIn.BillStatus.Invalid;
 
                         if (ExecuteSqlTran(trans, strSql.ToString(), parmk) < 1)
                         {
@@ -2098,7 +2098,7 @@ where 1 = 1
         /// <param name="returnBillModel"></param>
         /// <param name="listDetail"></param>
         /// <returns></returns>
-        private bool InvalidOutboundOrder(SqlTransaction trans, Model.ReturnBill returnBillModel, IList<ReturnBillDetail> listDetail, OrderSource recordSource)
+        private bool InvalidOutboundOrder(SqlTransaction trans, Model.ReturnBill returnBillModel, IList<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             try
             {
@@ -2115,14 +2115,14 @@ where 1 = 1
                         strSql.Append(" Id = @Id ");
 
                         StockRecordDal recordDal = new StockRecordDal();
-                        StockRecord record = new StockRecord();
+                        Model.StockRecord record = new Model.StockRecord();
                         if (listDetail != null && listDetail.Count > 0)
                         {
                             // 以(产品Id,入库仓库)分组合并产品
-                            List<ReturnBillDetail> listDetailNew = new List<ReturnBillDetail>();
-                            foreach (ReturnBillDetail itemDetail in listDetail.Clone())
+                            List<Model.ReturnBillDetail> listDetailNew = new List<Model.ReturnBillDetail>();
+                            foreach (Model.ReturnBillDetail itemDetail in listDetail.Clone())
                             {
-                                ReturnBillDetail detail = listDetailNew.Where(n => n.ProductId == itemDetail.ProductId && n.InStockRoomId == itemDetail.InStockRoomId).FirstOrDefault();
+                                Model.ReturnBillDetail detail = listDetailNew.Where(n => n.ProductId == itemDetail.ProductId && n.InStockRoomId == itemDetail.InStockRoomId).FirstOrDefault();
                                 if (detail != null)
                                 {
                                     detail.Qty += itemDetail.Qty;
@@ -2134,12 +2134,12 @@ where 1 = 1
                             }
 
                             // 经销商扣减库存
-                            foreach (ReturnBillDetail model in listDetailNew)
+                            foreach (Model.ReturnBillDetail model in listDetailNew)
                             {
                                 // 已确认退货单以上的流程扣除退回仓库经销商库存
                                 if (returnBillModel.FlowState != (int)Model.ReturnBill.BillFlowState.ConfirmCargo&&model.InStockId!=Guid.Empty)
                                 {
-                                    record = new StockRecord();
+                                    record = new Model.StockRecord();
                                     record.Id = GetRandomId.CreateModelId();
                                     record.ManufacturersId = returnBillModel.ManufacturersId;
                                     record.CustomerId = returnBillModel.ManufacturersId;
@@ -2148,7 +2148,7 @@ where 1 = 1
                                     record.StockRoomId = model.InStockRoomId;
                                     record.StockQty = model.Qty * model.Conversion;
                                     record.OldStockQty = 0;
-                                    record.Type = (int)StockRecord.Types.Delete;
+                                    record.Type = (int)Model.StockRecord.Types.Delete;
                                     record.Remark = "退货单厂家出库";
                                     record.Source = (int)recordSource;
                                     record.Creater = "系统生成";
@@ -2160,10 +2160,10 @@ where 1 = 1
                             }
 
                             // 以(产品Id,出库仓库)分组合并出库产品
-                            List<ReturnBillDetail> listStockOut = new List<ReturnBillDetail>();
-                            foreach (ReturnBillDetail itemDetail in listDetail.Clone())
+                            List<Model.ReturnBillDetail> listStockOut = new List<Model.ReturnBillDetail>();
+                            foreach (Model.ReturnBillDetail itemDetail in listDetail.Clone())
                             {
-                                ReturnBillDetail detail = listStockOut.Where(n => n.ProductId == itemDetail.ProductId && n.OutStockRoomId == itemDetail.OutStockRoomId).FirstOrDefault();
+                                Model.ReturnBillDetail detail = listStockOut.Where(n => n.ProductId == itemDetail.ProductId && n.OutStockRoomId == itemDetail.OutStockRoomId).FirstOrDefault();
                                 if (detail != null)
                                 {
                                     detail.Qty += itemDetail.Qty;
@@ -2175,11 +2175,11 @@ where 1 = 1
                             }
 
                             // 厂家增加库存
-                            foreach (ReturnBillDetail model in listStockOut)
+                            foreach (Model.ReturnBillDetail model in listStockOut)
                             {
                                 if (model.OutStockId != Guid.Empty)
                                 {
-                                    record = new StockRecord();
+                                    record = new Model.StockRecord();
                                     record.Id = GetRandomId.CreateModelId();
                                     record.ManufacturersId = returnBillModel.CustomerId;
                                     record.CustomerId = returnBillModel.CustomerId;
@@ -2188,7 +2188,7 @@ where 1 = 1
                                     record.StockRoomId = model.OutStockRoomId;
                                     record.StockQty = model.Qty * model.Conversion;
                                     record.OldStockQty = 0;
-                                    record.Type = (int)StockRecord.Types.Add;
+                                    record.Type = (int)Model.StockRecord.Types.Add;
                                     record.Remark = "退货单经销商入库";
                                     record.Source = (int)recordSource;
                                     record.Creater = "系统生成";
@@ -2200,7 +2200,7 @@ where 1 = 1
                             }
                         }
 
-                        foreach (ReturnBillDetail model in listDetail)
+                        foreach (Model.ReturnBillDetail model in listDetail)
                         {
                             // 已确认退货单以上的流程扣除退回仓库经销商库存
                             if (returnBillModel.FlowState != (int)Model.ReturnBill.BillFlowState.ConfirmCargo&&model.InStockId!=Guid.Empty)
@@ -2223,7 +2223,7 @@ where 1 = 1
                                           new SqlParameter("@Id", SqlDbType.UniqueIdentifier),
                                           new SqlParameter("@BillStatusId", SqlDbType.Int)};
                                 parmk[0].Value = model.OutStockId;
-                                parmk[1].Value = (int)StockOut.BillStatus.Invalid;
+                                parmk[1].Value = (int)Model.StockOut.BillStatus.Invalid;
 
                                 result = ExecuteSqlTran(trans, strSql.ToString(), parmk) > 0;
                                 if (!result)

@@ -15,7 +15,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 充值并且更新余额
         /// </summary>
-        public bool RechargeAndUpdateBalance(SMSRecharge rechargeItem, SMSBalance balanceItem)
+        public bool RechargeAndUpdateBalance(Model.SMSRecharge rechargeItem, Model.SMSBalance balanceItem)
         {
             bool result = false;
             using (SqlConnection conn = new SqlConnection(baseDal.ConnectionString))

@@ -267,9 +267,9 @@ where Id = @salespresellId";
         /// <param name="manuId">品牌方Id</param>
         /// <param name="dateTime">活动时间</param>
         /// <returns>模型</returns>
-        public SalesPresell GetModel(long pId, Guid manuId, DateTime dateTime)
+        public Model.SalesPresell GetModel(long pId, Guid manuId, DateTime dateTime)
         {
-            SalesPresell model = new SalesPresell();
+            Model.SalesPresell model = new Model.SalesPresell();
             try
             {
                 string strSql = @"select * from salespresell where State=1 and ProductId=@pId and ManufacturersId=@manuId and @dateTime Between StartTime and EndTime ";
@@ -280,7 +280,7 @@ where Id = @salespresellId";
                 var dt = Query(strSql, parahelper.GetParas).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
-                    model = DataTableHelper.DataTableToList<SalesPresell>(dt)[0];
+                    model = DataTableHelper.DataTableToList<Model.SalesPresell>(dt)[0];
                 }
             }
             catch (Exception ex)
@@ -298,7 +298,7 @@ where Id = @salespresellId";
         /// <param name="list">预售活动列表</param>
         /// <param name="isUpdate">操作类型:false插入 true更新</param>
         /// <returns>操作结果:true操作成功 false操作失败</returns>
-        public bool Save(List<SalesPresell> list, bool isUpdate)
+        public bool Save(List<Model.SalesPresell> list, bool isUpdate)
         {
             bool flag = false;
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
@@ -440,7 +440,7 @@ where Id = @salespresellId";
         /// <param name="proList">产品列表</param>
         /// <param name="oldCount">原始订单数量</param>
         /// <returns>操作结果</returns>
-        public ReturnData CheckSalesPresellOrderCanEdit(Guid manufacturersId, Guid quarazoDataId, IList<Order_product_mid> proList, out decimal oldCount)
+        public ReturnData CheckSalesPresellOrderCanEdit(Guid manufacturersId, Guid quarazoDataId, IList<Model.Order_product_mid> proList, out decimal oldCount)
         {
             oldCount = 0;
             orderDetailDal = new OrderDetailDal(_dbName);
@@ -451,18 +451,18 @@ where Id = @salespresellId";
             {
                 if (order.SalesPresellId != 0)
                 {
-                    IList<SalesPresell> list = DataTableHelper.DataTableToList<SalesPresell>(this.GetList(string.Format("ID={0} and State in ({1},{2},{3})", order.SalesPresellId, (int)SalesPresellStateEnum.ALREADY_PAY, (int)SalesPresellStateEnum.IN_PROGRESS, (int)SalesPresellStateEnum.IS_OVER)));
-                    SalesPresell pre = list == null || list.Count <= 0 ? null : list[0];
+                    IList<Model.SalesPresell> list = DataTableHelper.DataTableToList<Model.SalesPresell>(this.GetList(string.Format("ID={0} and State in ({1},{2},{3})", order.SalesPresellId, (int)SalesPresellStateEnum.ALREADY_PAY, (int)SalesPresellStateEnum.IN_PROGRESS, (int)SalesPresellStateEnum.IS_OVER)));
+                    Model.SalesPresell pre = list == null || list.Count <= 0 ? null : list[0];
                     if (pre != null)
                     {
                         //检查活动是否可编辑订单数量
-                        Order_product_mid oldOrderMid = null;
+                        Model.Order_product_mid oldOrderMid = null;
                         DataTable dt = opmDal.GetList(string.Format("OrderId={0} AND ProductId={1}", order.OrderId, order.ProductId));
                         if (dt != null && dt.Rows.Count > 0)
                         {
-                            oldOrderMid = DataTableHelper.DataRowToModel<Order_product_mid>(dt.Rows[0]);
+                            oldOrderMid = DataTableHelper.DataRowToModel<Model.Order_product_mid>(dt.Rows[0]);
                         }
-                        oldOrderMid = oldOrderMid ?? new Order_product_mid();
+                        oldOrderMid = oldOrderMid ?? new Model.Order_product_mid();
                         oldCount = oldOrderMid.OrderCount / order.Conversion;
                         if (oldOrderMid.OrderCount != order.OrderCount)
                         {
@@ -487,7 +487,7 @@ where Id = @salespresellId";
         /// <param name="proList">产品列表</param>
         /// <param name="trans">事务</param>
         /// <returns>操作结果</returns>
-        public ReturnData CheckSalesPresellQty(Guid manufacturersId, Guid quarazoDataId, Guid CustomerId, IList<Order_product_mid> proList, SqlTransaction trans = null)
+        public ReturnData CheckSalesPresellQty(Guid manufacturersId, Guid quarazoDataId, Guid CustomerId, IList<Model.Order_product_mid> proList, SqlTransaction trans = null)
         {
             orderDetailDal = new OrderDetailDal(_dbName);
             productDal = new ProductDataDal(_dbName);
@@ -501,7 +501,7 @@ where Id = @salespresellId";
             {
                 if (order.SalesPresellId != 0)
                 {
-                    SalesPresell presell = GetModel(order.SalesPresellId, trans);
+                    Model.SalesPresell presell = GetModel(order.SalesPresellId, trans);
                     if (presell != null)//检查是否预售
                     {
                         #region 检查预售商品购买数量是否正确
@@ -514,7 +514,7 @@ where Id = @salespresellId";
                             {
                                 PointThreshold = presell.PointThreshold;
                                 //预售跨境商品的积分
-                                CustomerData cust = customerDal.GetModel(CustomerId, trans);
+                                Model.CustomerData cust = customerDal.GetModel(CustomerId, trans);
                                 if (!(cust != null && cust.TotalPoint > PointThreshold))
                                 {
                                     //不符合需求
@@ -537,14 +537,14 @@ where Id = @salespresellId";
                             }
                         }
                         //以下情况检查购买数量是否正确
-                        Order_product_mid oldOrderMid = null;
-                        IList<Order_product_mid> templist = opmDal.GetList(string.Format("OrderId={0} AND ProductId={1}", order.OrderId, order.ProductId), trans);
+                        Model.Order_product_mid oldOrderMid = null;
+                        IList<Model.Order_product_mid> templist = opmDal.GetList(string.Format("OrderId={0} AND ProductId={1}", order.OrderId, order.ProductId), trans);
                         if (templist != null && templist.Count > 0)
                         {
                             oldOrderMid = templist[0];
                         }
-                        oldOrderMid = oldOrderMid ?? new Order_product_mid();
-                        ProductData proData = this.productDal.GetModel(order.ProductId, trans);
+                        oldOrderMid = oldOrderMid ?? new Model.Order_product_mid();
+                        Model.ProductData proData = this.productDal.GetModel(order.ProductId, trans);
                         string proCode = proData != null ? proData.ProductCode : "";
                         if (oldOrderMid.OrderCount != order.OrderCount)
                         {
@@ -702,7 +702,7 @@ where Id = @salespresellId";
         /// <param name="proList">产品列表</param>
         /// <param name="isCheckState">检查订单是否可编辑</param>
         /// <returns>操作结果</returns>
-        public ReturnData CheckSalesPresellQty(Guid manufacturersId, Guid quarazoDataId, Guid CustomerId, IList<Order_product_mid> proList, bool isCheckState)
+        public ReturnData CheckSalesPresellQty(Guid manufacturersId, Guid quarazoDataId, Guid CustomerId, IList<Model.Order_product_mid> proList, bool isCheckState)
         {
             decimal oldCount = 0;
             ReturnData data = new ReturnData();
@@ -763,9 +763,9 @@ where Id = @salespresellId";
         /// 获取模型
         /// </summary>
         /// <param name="strWhere">!!!条件</param>
-        public IList<SalesPresell> GetList(string strWhere, SqlTransaction tran)
+        public IList<Model.SalesPresell> GetList(string strWhere, SqlTransaction tran)
         {
-            IList<SalesPresell> list = new List<SalesPresell>();
+            IList<Model.SalesPresell> list = new List<Model.SalesPresell>();
             try
             {
                 StringBuilder strSql = new StringBuilder();
@@ -776,7 +776,7 @@ where Id = @salespresellId";
                     strSql.Append(" where " + strWhere);
                 }
                 var ds = QueryTran(strSql.ToString(), tran);
-                list = DataTableHelper.DataTableToList<SalesPresell>(ds.Tables[0]);
+                list = DataTableHelper.DataTableToList<Model.SalesPresell>(ds.Tables[0]);
             }
             catch (Exception ex)
             {
@@ -790,13 +790,13 @@ where Id = @salespresellId";
         /// <param name="Id">活动Id</param>
         /// <param name="trans">事务</param>
         /// <returns>模型</returns>
-        public SalesPresell GetModel(long Id, SqlTransaction trans)
+        public Model.SalesPresell GetModel(long Id, SqlTransaction trans)
         {
             if (trans == null)
             {
                 return base.GetModel(Id);
             }
-            IList<SalesPresell> list = GetList(string.Format("Id={0}", Id), trans);
+            IList<Model.SalesPresell> list = GetList(string.Format("Id={0}", Id), trans);
             if (list != null && list.Count > 0)
             {
                 return list[0];
@@ -911,7 +911,7 @@ where Id = @salespresellId";
         /// <param name="list">预售活动列表</param>
         /// <param name="isUpdate">操作类型:false插入 true更新</param>
         /// <returns>操作结果:true操作成功 false操作失败</returns>
-        public bool SaveAcrossData(Guid manufacturersId, List<SalesPresell> list, bool isUpdate)
+        public bool SaveAcrossData(Guid manufacturersId, List<Model.SalesPresell> list, bool isUpdate)
         {
             promotionDal = new PromotionDataDal(_dbName);
             mulproputawayDal = new MultiLevelProductNoPutawayDal(_dbName);
@@ -973,7 +973,7 @@ where Id = @salespresellId";
                                 parahelper.Add("AgencyIds", string.IsNullOrEmpty(list[0].AgencyIds) ? "00000000-0000-0000-0000-000000000000" : list[0].AgencyIds);
 
                                 DataTable dt = this.Query(updatasql.ToString(), parahelper.GetParas).Tables[0];
-                                IList<MultiLevelProductNoPutaway> mullist = DataTableHelper.DataTableToList<MultiLevelProductNoPutaway>(dt);
+                                IList<Model.MultiLevelProductNoPutaway> mullist = DataTableHelper.DataTableToList<Model.MultiLevelProductNoPutaway>(dt);
 
                                 foreach (var item in mullist)
                                 {

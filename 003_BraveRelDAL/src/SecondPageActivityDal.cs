@@ -19,7 +19,7 @@ namespace BraveRel.DAL
         public SecondPageActivityDal() : base() { _dbName = ""; }
         public SecondPageActivityDal(string dbKey) : base(dbKey) { _dbName = dbKey; }
 
-        public bool DeleteWithSeries(long activityId, List<SecondPageFloor> floorList, List<SecondPageFloorDraft> floorDraftList)
+        public bool DeleteWithSeries(long activityId, List<Model.SecondPageFloor> floorList, List<Model.SecondPageFloorDraft> floorDraftList)
         {
             bool result = false;
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))

@@ -1,6 +1,7 @@
 using System;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;

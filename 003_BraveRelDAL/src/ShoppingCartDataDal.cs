@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using System.Data.SqlClient;
-using BraveRel.DBUtility;
 using BraveRel.Comm;
 using BraveRel.Model;
 using System.Linq;
@@ -28,7 +27,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 增加多条记录
         /// </summary>
-        public bool Add(List<ShoppingCartData> list)
+        public bool Add(List<Model.ShoppingCartData> list)
         {
             bool result = false;
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
@@ -262,21 +261,21 @@ namespace BraveRel.DAL
             }
         }
 
-        public IList<ShoppingCartData> GetListByWhere(string wheresql)
+        public IList<Model.ShoppingCartData> GetListByWhere(string wheresql)
         {
             return this.DataTableToList(this.GetList(wheresql));
 
         }
 
-        public IList<ShoppingCartData> DataTableToList(DataTable table)
+        public IList<Model.ShoppingCartData> DataTableToList(DataTable table)
         {
-            IList<ShoppingCartData> list = new List<ShoppingCartData>();
+            IList<Model.ShoppingCartData> list = new List<Model.ShoppingCartData>();
             if (table != null && table.Rows.Count > 0)
             {
-                ShoppingCartData model = new ShoppingCartData();
+                Model.ShoppingCartData model = new Model.ShoppingCartData();
                 for (int i = 0; i < table.Rows.Count; i++)
                 {
-                    model = new ShoppingCartData();
+                    model = new Model.ShoppingCartData();
                     if (table.Rows[i]["Id"].ToString() != "")
                     {
                         model.Id = long.Parse(table.Rows[i]["Id"].ToString());
@@ -338,15 +337,15 @@ namespace BraveRel.DAL
         /// <param name="customerId"></param>
         /// <param name="cartlist"></param>
         /// <returns></returns>
-        public bool AddAndMerge(Guid customerId, IList<ShoppingCartData> cartlist)
+        public bool AddAndMerge(Guid customerId, IList<Model.ShoppingCartData> cartlist)
         {
             string prodre = ",";
             foreach (var pro in cartlist)
             {
                 prodre += pro.ProductId.ToString() + ",";
             }
-            IList<ShoppingCartData> shoppingcartlist = this.GetListByWhere(string.Format(" [CustomerId]='{0}'", customerId));
-            ShoppingCartData model = null;
+            IList<Model.ShoppingCartData> shoppingcartlist = this.GetListByWhere(string.Format(" [CustomerId]='{0}'", customerId));
+            Model.ShoppingCartData model = null;
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
                 conn.Open();
@@ -354,7 +353,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        foreach (ShoppingCartData cartmodel in cartlist)
+                        foreach (Model.ShoppingCartData cartmodel in cartlist)
                         {
                             model = shoppingcartlist.Where(oc => oc.ProductId == cartmodel.ProductId).FirstOrDefault();
                             if (model != null && model.Id > 0)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using BraveRel.Model;
-using BraveRel.DBUtility;
+using BraveRel.Model.Enum;
 using System.Data.SqlClient;
 using BraveRel.Comm;
 
@@ -41,7 +41,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool StaffUpdate(StaffData item)
+        public bool StaffUpdate(Model.StaffData item)
         {
             bool Issuccess = this.Update(item);
             if (Issuccess)
@@ -56,7 +56,7 @@ namespace BraveRel.DAL
         /// 修改员工信息(员工表与中间角色表一起修改)
         /// </summary>
         /// <returns></returns>
-        public bool Save(StaffData item, List<Staff_role_mid> roleList)
+        public bool Save(Model.StaffData item, List<Model.Staff_role_mid> roleList)
         {
             bool result = false;
             bool isAdd = false;
@@ -111,11 +111,11 @@ namespace BraveRel.DAL
         /// 批量修改员工信息
         /// </summary>
         /// <returns></returns>
-        public bool Save(IList<StaffData> itemList)
+        public bool Save(IList<Model.StaffData> itemList)
         {
             bool result = false;
-            IList<StaffData> addItems = new List<StaffData>();
-            IList<StaffData> updateItems = new List<StaffData>();
+            IList<Model.StaffData> addItems = new List<Model.StaffData>();
+            IList<Model.StaffData> updateItems = new List<Model.StaffData>();
             using (SqlConnection conn = new SqlConnection(this.ConnectionString))
             {
                 conn.Open();
@@ -123,7 +123,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        foreach (StaffData item in itemList)
+                        foreach (Model.StaffData item in itemList)
                         {
                             if (item.Id != Guid.Empty)
                             {
@@ -137,7 +137,7 @@ namespace BraveRel.DAL
                                 this.Add(item, trans);
                                 addItems.Add(item);
                             }
-                            foreach (Staff_role_mid role in item.RoleList)
+                            foreach (Model.Staff_role_mid role in item.RoleList)
                             {
                                 role.StaffId = item.Id;
                                 this.srmidDal.Add(role, trans);
@@ -272,16 +272,16 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="staffId">员工ID</param>
         /// <returns></returns>
-        public IList<CustomerData> GetStaffPowerCustomer(Guid staffId)
+        public IList<Model.CustomerData> GetStaffPowerCustomer(Guid staffId)
         {
             string strSql = string.Format(@" select CustomerData.* from fun_GetStaffCustomer('{0}') as StaffCustomer 
                                              inner join CustomerData on StaffCustomer.CustomerId = CustomerData.Id ", staffId);
             DataSet ds = this.Query(strSql);
             if (ds != null && ds.Tables != null && ds.Tables.Count > 0)
             {
-                return DataTableHelper.DataTableToList<CustomerData>(ds.Tables[0]);
+                return DataTableHelper.DataTableToList<Model.CustomerData>(ds.Tables[0]);
             }
-            return new List<CustomerData>();
+            return new List<Model.CustomerData>();
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="staff"></param>
         /// <returns></returns>
-        public bool TGRStaffInser(StaffData staff)
+        public bool TGRStaffInser(Model.StaffData staff)
         {
             bool result = true;
             if (staff != null && new DBSetting().IsRdsDB(this.DataBase))
@@ -370,7 +370,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="newstaff"></param>
         /// <returns></returns>
-        public bool TGRStaffUpdate(StaffData newstaff)
+        public bool TGRStaffUpdate(Model.StaffData newstaff)
         {
             bool result = true;
             if (newstaff != null && new DBSetting().IsRdsDB(this.DataBase))

@@ -31,7 +31,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool CalSafeQty(StockSetting item)
+        public bool CalSafeQty(Model.StockSetting item)
         {
             try
             {

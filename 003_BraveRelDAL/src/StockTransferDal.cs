@@ -41,7 +41,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="stockTransferModel"></param>
         /// <returns></returns>
-        public int InvalidStockTransfer(StockTransfer stockTransferModel)
+        public int InvalidStockTransfer(Model.StockTransfer stockTransferModel)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -55,8 +55,8 @@ namespace BraveRel.DAL
                     {
                         DataTable masterTable = GetList(1, "*", string.Format("Id='{0}'", stockTransferModel.Id), "CreateTime desc");
                         DataTable detailTable = new StockTransferDetailDal().GetList(string.Format("StockTransferId='{0}'", stockTransferModel.Id));
-                        StockTransfer masterModel = DataTableHelper.DataRowToModel<StockTransfer>(masterTable != null && masterTable.Rows.Count > 0 ? masterTable.Rows[0] : null);
-                        IList<StockTransferDetail> listDetail = DataTableHelper.DataTableToList<StockTransferDetail>(detailTable);
+                        Model.StockTransfer masterModel = DataTableHelper.DataRowToModel<Model.StockTransfer>(masterTable != null && masterTable.Rows.Count > 0 ? masterTable.Rows[0] : null);
+                        IList<Model.StockTransferDetail> listDetail = DataTableHelper.DataTableToList<Model.StockTransferDetail>(detailTable);
                         //减少在途库存
                         if (!InTransitQtyOperate(trans, masterModel, listDetail, 0))
                         {
@@ -68,9 +68,9 @@ namespace BraveRel.DAL
                             masterModel.InStockRoomId = masterModel.OutStockRoomId;
                             masterModel.InStockNo = stockTransferModel.InStockNo; //注意：更新为新的入库单号
                             StockRecordDal stockRecordDal = new StockRecordDal();
-                            foreach (StockTransferDetail detail in listDetail)
+                            foreach (Model.StockTransferDetail detail in listDetail)
                             {
-                                StockRecord record = new StockRecord();
+                                Model.StockRecord record = new Model.StockRecord();
                                 record.Id = GetRandomId.CreateModelId();
                                 record.ManufacturersId = masterModel.CustomerId;
                                 record.CustomerId = masterModel.CustomerId;
@@ -122,7 +122,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="stockTransferModel"></param>
         /// <returns></returns>
-        public int StockTransferCheck(StockTransfer stockTransferModel)
+        public int StockTransferCheck(Model.StockTransfer stockTransferModel)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -136,8 +136,8 @@ namespace BraveRel.DAL
                     {
                         DataTable masterTable = GetList(1, "*", string.Format("Id='{0}'", stockTransferModel.Id), "CreateTime desc");
                         DataTable detailTable = new StockTransferDetailDal().GetList(string.Format("StockTransferId='{0}'", stockTransferModel.Id));
-                        StockTransfer masterModel = DataTableHelper.DataRowToModel<StockTransfer>(masterTable != null && masterTable.Rows.Count > 0 ? masterTable.Rows[0] : null);
-                        IList<StockTransferDetail> listDetail = DataTableHelper.DataTableToList<StockTransferDetail>(detailTable);
+                        Model.StockTransfer masterModel = DataTableHelper.DataRowToModel<Model.StockTransfer>(masterTable != null && masterTable.Rows.Count > 0 ? masterTable.Rows[0] : null);
+                        IList<Model.StockTransferDetail> listDetail = DataTableHelper.DataTableToList<Model.StockTransferDetail>(detailTable);
 
                         //增加库存入库单
                         masterModel.InStockNo = stockTransferModel.InStockNo;
@@ -201,8 +201,8 @@ namespace BraveRel.DAL
                     {
                         DataTable masterTable = GetList(string.Format("Id='{0}'", id));
                         DataTable detailTable = new StockTransferDetailDal().GetList(string.Format("StockTransferId='{0}'", id));
-                        StockTransfer masterModel = DataTableHelper.DataRowToModel<StockTransfer>(masterTable != null && masterTable.Rows.Count > 0 ? masterTable.Rows[0] : null);
-                        IList<StockTransferDetail> listDetail = DataTableHelper.DataTableToList<StockTransferDetail>(detailTable);
+                        Model.StockTransfer masterModel = DataTableHelper.DataRowToModel<Model.StockTransfer>(masterTable != null && masterTable.Rows.Count > 0 ? masterTable.Rows[0] : null);
+                        IList<Model.StockTransferDetail> listDetail = DataTableHelper.DataTableToList<Model.StockTransferDetail>(detailTable);
                         //设置入库单已经作废
                         if (!stockIn1Dal.Update("BillStatusId=3", string.Format("BillNo='{0}' AND ManufacturersId='{1}' AND CustomerId='{2}'", masterModel.InStockNo, masterModel.ManufacturersId,masterModel.CustomerId), trans))
                         {
@@ -234,7 +234,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
         /// <returns></returns>
-        public int SaveAddStockTransfer(StockTransfer masterModel, List<StockTransferDetail> listDetail)
+        public int SaveAddStockTransfer(Model.StockTransfer masterModel, List<Model.StockTransferDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -269,7 +269,7 @@ namespace BraveRel.DAL
                             trans.Rollback();
                             return 20;
                         }
-                        foreach (StockTransferDetail detail in listDetail)
+                        foreach (Model.StockTransferDetail detail in listDetail)
                         {
                             if (!new StockTransferDetailDal().Add(detail, trans))
                             {
@@ -300,7 +300,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">调拨单</param>
         /// <param name="listDetail">调拨单明细</param>
         /// <returns></returns>
-        public bool SaveUpdateStockTransfer(StockTransfer masterModel, List<StockTransferDetail> listDetail)
+        public bool SaveUpdateStockTransfer(Model.StockTransfer masterModel, List<Model.StockTransferDetail> listDetail)
         {
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -323,7 +323,7 @@ namespace BraveRel.DAL
                         detailDal.DeleteByWhere(string.Format("StockTransferId='{0}'", masterModel.Id), trans);
 
                         //循环增加调拨单明细
-                        foreach (StockTransferDetail detail in listDetail)
+                        foreach (Model.StockTransferDetail detail in listDetail)
                         {
                             result = detailDal.Add(detail, trans);
                             if (!result)
@@ -356,7 +356,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel">调拨单主表的实体</param>
         /// <param name="listDetail">调拨单明细的表的实体</param>
         /// <returns></returns>
-        private bool ReduceStockQuantity(SqlTransaction trans, StockTransfer masterModel, List<StockTransferDetail> listDetail)
+        private bool ReduceStockQuantity(SqlTransaction trans, Model.StockTransfer masterModel, List<Model.StockTransferDetail> listDetail)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("update Stock set ");
@@ -367,7 +367,7 @@ namespace BraveRel.DAL
             try
             {
                 StockRecordDal stockRecordDal = new StockRecordDal();
-                foreach (StockTransferDetail model in listDetail)
+                foreach (Model.StockTransferDetail model in listDetail)
                 {
                     SqlParameter[] parameters = {
 					            new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier),
@@ -385,7 +385,7 @@ namespace BraveRel.DAL
 
                     #region 记录库存
                     {
-                        StockRecord record = new StockRecord();
+                        Model.StockRecord record = new Model.StockRecord();
                         record.Id = GetRandomId.CreateModelId();
                         record.ManufacturersId = masterModel.CustomerId;
                         record.CustomerId = masterModel.CustomerId;
@@ -426,7 +426,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
         /// <returns></returns>
-        private bool AddStockQuantity(SqlTransaction trans, StockTransfer masterModel, IList<StockTransferDetail> listDetail)
+        private bool AddStockQuantity(SqlTransaction trans, Model.StockTransfer masterModel, IList<Model.StockTransferDetail> listDetail)
         {
 
             StringBuilder strSql = new StringBuilder();
@@ -438,7 +438,7 @@ namespace BraveRel.DAL
             try
             {
                 StockRecordDal stockRecordDal = new StockRecordDal();
-                foreach (StockTransferDetail model in listDetail)
+                foreach (Model.StockTransferDetail model in listDetail)
                 {
                     SqlParameter[] parameters = {
 					            new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier),
@@ -456,7 +456,7 @@ namespace BraveRel.DAL
 
                     #region 记录库存
                     {
-                        StockRecord record = new StockRecord();
+                        Model.StockRecord record = new Model.StockRecord();
                         record.Id = GetRandomId.CreateModelId();
                         record.ManufacturersId = masterModel.CustomerId;
                         record.CustomerId = masterModel.CustomerId;
@@ -495,7 +495,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
         /// <param name="type">0=减少在途，1=增加在途</param>
-        private bool InTransitQtyOperate(SqlTransaction trans, StockTransfer masterModel, IList<StockTransferDetail> listDetail, int type)
+        private bool InTransitQtyOperate(SqlTransaction trans, Model.StockTransfer masterModel, IList<Model.StockTransferDetail> listDetail, int type)
         {
             if (masterModel.InStockRoomId == System.Guid.Empty)
             {
@@ -523,7 +523,7 @@ namespace BraveRel.DAL
             strSql.Append(" end ");
             try
             {
-                foreach (StockTransferDetail model in listDetail)
+                foreach (Model.StockTransferDetail model in listDetail)
                 {
                     SqlParameter[] parameters = {
 					            new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier),
@@ -558,7 +558,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
         /// <returns></returns>
-        private bool AddOutboundOrder(SqlTransaction trans, StockTransfer masterModel, List<StockTransferDetail> listDetail)
+        private bool AddOutboundOrder(SqlTransaction trans, Model.StockTransfer masterModel, List<Model.StockTransferDetail> listDetail)
         {
             try
             {
@@ -566,7 +566,7 @@ namespace BraveRel.DAL
                 StockOutDetailDal stockoutDetailDal = new StockOutDetailDal();
                 //新增单据
                 Guid billId = System.Guid.NewGuid();
-                bool result = stockoutDal.Add(new StockOut()
+                bool result = stockoutDal.Add(new Model.StockOut()
                 {
                     Id = billId,
                     ManufacturersId = masterModel.ManufacturersId,
@@ -587,9 +587,9 @@ namespace BraveRel.DAL
                     return result;
                 }
                 //新增明细
-                foreach (StockTransferDetail detail in listDetail)
+                foreach (Model.StockTransferDetail detail in listDetail)
                 {
-                    result = stockoutDetailDal.Add(new StockOutDetail()
+                    result = stockoutDetailDal.Add(new Model.StockOutDetail()
                     {
                         Id = System.Guid.NewGuid(),
                         BillId = billId,
@@ -619,7 +619,7 @@ namespace BraveRel.DAL
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
         /// <returns></returns>
-        private bool AddInboundOrder(SqlTransaction trans, StockTransfer masterModel, IList<StockTransferDetail> listDetail)
+        private bool AddInboundOrder(SqlTransaction trans, Model.StockTransfer masterModel, IList<Model.StockTransferDetail> listDetail)
         {
             try
             {
@@ -631,7 +631,7 @@ namespace BraveRel.DAL
                 StockInDetailDal stockInDetailDal = new StockInDetailDal();
                 //新增单据
                 Guid billId = System.Guid.NewGuid();
-                bool result = stockInDal.Add(new StockIn()
+                bool result = stockInDal.Add(new Model.StockIn()
                 {
                     Id = billId,
                     ManufacturersId = masterModel.ManufacturersId,
@@ -652,9 +652,9 @@ namespace BraveRel.DAL
                     return result;
                 }
                 //新增明细
-                foreach (StockTransferDetail detail in listDetail)
+                foreach (Model.StockTransferDetail detail in listDetail)
                 {
-                    result = stockInDetailDal.Add(new StockInDetail()
+                    result = stockInDetailDal.Add(new Model.StockInDetail()
                     {
                         Id = System.Guid.NewGuid(),
                         BillId = billId,
@@ -683,7 +683,7 @@ namespace BraveRel.DAL
         /// <param name="trans"></param>
         /// <param name="masterModel"></param>
         /// <returns></returns>
-        private bool InvalidOutboundOrder(SqlTransaction trans, StockTransfer masterModel)
+        private bool InvalidOutboundOrder(SqlTransaction trans, Model.StockTransfer masterModel)
         {
             try
             {

@@ -75,7 +75,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="supplier">供应商</param>
         /// <returns></returns>
-        public bool TGRSupplierInser(Supplier supplier)
+        public bool TGRSupplierInser(Model.Supplier supplier)
         {
             bool result = true;
             if (supplier != null && !string.IsNullOrEmpty(supplier.Account) && (new DBSetting()).IsRdsDB(DataBase))
@@ -121,7 +121,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="newsupplier">最新的供应商</param>
         /// <returns></returns>
-        public bool TGRSupplierUpdate(Supplier newsupplier)
+        public bool TGRSupplierUpdate(Model.Supplier newsupplier)
         {
             bool result = true;
             if (newsupplier != null && (new DBSetting()).IsRdsDB(DataBase))

@@ -10,7 +10,7 @@ namespace BraveRel.DAL
     ///<summary>
     /// 数据变更通知数据访问类。
     ///</summary>
-    public class SupplierDataUpdateDal : Basic.SupplierDataUpdate
+    public class SupplierDataUpdateDal : SupplierDataUpdate
     {
         //构造函数
         public SupplierDataUpdateDal()

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.DAL
 {

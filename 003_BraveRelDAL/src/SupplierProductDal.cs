@@ -145,7 +145,7 @@ namespace BraveRel.DAL
         /// <param name="productspeclist">厂家商品型号(规格)列表</param>
         /// <param name="addSearchImage">是否保存搜索图（保存索引时）</param>
         /// <returns>为空时 表示，保存成功；不为空 保存失败</returns> 
-        public string Insert(Guid manufacturersId, Guid QuarazoDataId, BraveRel.Model.SupplierProduct item, List<SupplierProductCustomItemData> customItemList, Dictionary<string, BraveRel.Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, BraveRel.Model.ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage = false)
+        public string Insert(Guid manufacturersId, Guid QuarazoDataId, BraveRel.Model.SupplierProduct item, List<Model.SupplierProductCustomItemData> customItemList, Dictionary<string, BraveRel.Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, BraveRel.Model.ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage = false)
         {
             attachmentdal = new AttachmentDataDal(_dbName);
             pCustomItemDal = new SupplierProductCustomItemDataDal(_dbName);
@@ -266,7 +266,7 @@ namespace BraveRel.DAL
                             #region 保存商品(SKU/SPU)自定义属性
                             foreach (var customItem in customItemList)
                             {
-                                if (!pCustomItemDal.Add(new SupplierProductCustomItemData()
+                                if (!pCustomItemDal.Add(new Model.SupplierProductCustomItemData()
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     ProductId = productitem.id,
@@ -306,7 +306,7 @@ namespace BraveRel.DAL
         /// <param name="productspec">商品(SKU)</param>
         /// <param name="addSearchImage">保存时是否生成首选图片</param>
         /// <returns></returns>
-        public string Update(Guid manufacturersId, Guid quarazoDataId, string userAccount, BraveRel.Model.SupplierProduct item, List<SupplierProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
+        public string Update(Guid manufacturersId, Guid quarazoDataId, string userAccount, BraveRel.Model.SupplierProduct item, List<Model.SupplierProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
         {
             attachmentdal = new AttachmentDataDal(_dbName);
             pCustomItemDal = new SupplierProductCustomItemDataDal(_dbName);
@@ -329,7 +329,7 @@ namespace BraveRel.DAL
                         //安装顺序存放图片ID
                         List<long> imageids = new List<long>();
                         //实际从数据库读取
-                        List<AttachmentData> imgList = new List<AttachmentData>();
+                        List<Model.AttachmentData> imgList = new List<Model.AttachmentData>();
                         foreach (var item2 in productspec.productSpecPhotoList)
                         {
                             if (!string.IsNullOrEmpty(item2.id2) && !string.IsNullOrWhiteSpace(item2.id2))
@@ -339,7 +339,7 @@ namespace BraveRel.DAL
                         }
                         if (imageids.Count > 0)
                         {
-                            imgList = attachmentdal.GetList("Id IN (" + string.Join(",", imageids) + ")").DataTableToList<AttachmentData>().ToList();
+                            imgList = attachmentdal.GetList("Id IN (" + string.Join(",", imageids) + ")").DataTableToList<Model.AttachmentData>().ToList();
                             foreach (var prophoto in productspec.productSpecPhotoList)
                             {
                                 if (!string.IsNullOrEmpty(prophoto.id2) && !string.IsNullOrWhiteSpace(prophoto.id2))
@@ -383,7 +383,7 @@ namespace BraveRel.DAL
                         pCustomItemDal.DeleteByWhere(string.Format("[ProductId]={0}", item.Id), trans);
                         foreach (var customItem in customItemList)
                         {
-                            if (!pCustomItemDal.Add(new SupplierProductCustomItemData()
+                            if (!pCustomItemDal.Add(new Model.SupplierProductCustomItemData()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ProductId = item.Id,
@@ -694,7 +694,7 @@ namespace BraveRel.DAL
 
             ids = string.Join(",", (ids ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => Transform.TransInt64(id)));
 
-            IList<ProductData> productList = productDal.GetList(string.Format("Id IN ({0})", ids)).DataTableToList<ProductData>();
+            IList<Model.ProductData> productList = productDal.GetList(string.Format("Id IN ({0})", ids)).DataTableToList<Model.ProductData>();
             IList<BraveRel.Model.SupplierProduct> challenges = GetList(string.Format("Id IN ({0})", ids)).DataTableToList<BraveRel.Model.SupplierProduct>();
 
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -864,7 +864,7 @@ namespace BraveRel.DAL
         /// <param name="productspec">供应商商品</param>
         /// <param name="addSearchImage">保存时是否生成首选图片</param>
         /// <returns>为空时 表示，保存成功；不为空 保存失败</returns>
-        public string SaveToProductData(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductData item, List<ProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
+        public string SaveToProductData(Guid manufacturersId, Guid quarazoDataId, string userAccount, Model.ProductData item, List<Model.ProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
         {
             ProductCustomItemDataDal productCustomDal = new ProductCustomItemDataDal(_dbName);
             productSpecDal = new ProductSpecData(_dbName);
@@ -887,7 +887,7 @@ namespace BraveRel.DAL
                         //操作转至商品后的价格等
                         var proModel = productDal.GetModel(item.Id);
                         var prolevelList = productDal.GetProductLevelPrice(manufacturersId, quarazoDataId, null, new List<long> { item.Id }, false);
-                        var procustomerList = procusmidDal.GetList(string.Format(" ManufacturersId='{0}' and ProductId ={1}", quarazoDataId, item.Id)).DataTableToList<Product_customer_mid>();
+                        var procustomerList = procusmidDal.GetList(string.Format(" ManufacturersId='{0}' and ProductId ={1}", quarazoDataId, item.Id)).DataTableToList<Model.Product_customer_mid>();
                         if (!isexict)
                         {
                             if (!productDal.Add(item, trans))
@@ -912,7 +912,7 @@ namespace BraveRel.DAL
                         productCustomDal.DeleteByWhere(string.Format("[ProductId]={0}", item.Id), trans);
                         foreach (var customItem in customItemList)
                         {
-                            if (!productCustomDal.Add(new ProductCustomItemData()
+                            if (!productCustomDal.Add(new Model.ProductCustomItemData()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ProductId = item.Id,
@@ -971,7 +971,7 @@ namespace BraveRel.DAL
                             {
                                 if (!isexict)
                                 {
-                                    if (!plmidDal.Add(new Product_level_mid()
+                                    if (!plmidDal.Add(new Model.Product_level_mid()
                                     {
                                         Id = GetRandomId.CreateModelId(),
                                         ManufacturersId = quarazoDataId,
@@ -993,7 +993,7 @@ namespace BraveRel.DAL
                             }
                             else
                             {
-                                if (!prolevelmidDal.Update(new Product_level_mid()
+                                if (!prolevelmidDal.Update(new Model.Product_level_mid()
                                 {
                                     Id = proleveldata.Id2.TransInt64(),
                                     ManufacturersId = quarazoDataId,
@@ -1035,7 +1035,7 @@ namespace BraveRel.DAL
                         procusmidDal.DeleteByWhere(string.Format("ManufacturersId='{0}' and [ProductId]={1}", quarazoDataId, item.Id), trans);
                         foreach (var customerItem in productspec.pricingList)
                         {
-                            if (!procusmidDal.Add(new Product_customer_mid()
+                            if (!procusmidDal.Add(new Model.Product_customer_mid()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ManufacturersId = quarazoDataId,
@@ -1077,7 +1077,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="product">商品</param>
         /// <returns>true:成功，false:失败</returns>
-        public bool ConvertSupplierToManu(ProductData product)
+        public bool ConvertSupplierToManu(Model.ProductData product)
         {
             productDal = new ProductDataDal(_dbName);
             pCustomItemDal = new SupplierProductCustomItemDataDal(_dbName);

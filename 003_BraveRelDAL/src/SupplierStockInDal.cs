@@ -113,7 +113,7 @@ namespace BraveRel.DAL
             }
         }
         
-        public bool AddBill(SupplierStockIn item, List<SupplierStockInDetail> mList,int source)
+        public bool AddBill(Model.SupplierStockIn item, List<Model.SupplierStockInDetail> mList,int source)
         {
             bool result = false;
             if (item == null || mList == null || mList.Count <= 0)
@@ -156,7 +156,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool UpdateBill(SupplierStockIn item, List<SupplierStockInDetail> mList)
+        public bool UpdateBill(Model.SupplierStockIn item, List<Model.SupplierStockInDetail> mList)
         {
             bool result = false;
             if (item == null || mList == null || mList.Count <= 0)

@@ -74,7 +74,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="mList"></param>
         /// <returns></returns>
-        public bool AddBill(SupplierStockInventory item, List<SupplierStockInventoryDetail> mList)
+        public bool AddBill(Model.SupplierStockInventory item, List<Model.SupplierStockInventoryDetail> mList)
         {
             bool result = false;
        
@@ -122,7 +122,7 @@ namespace BraveRel.DAL
         /// <param name="item"></param>
         /// <param name="mList"></param>
         /// <returns></returns>
-        public bool UpdateBill(SupplierStockInventory item, List<SupplierStockInventoryDetail> mList)
+        public bool UpdateBill(Model.SupplierStockInventory item, List<Model.SupplierStockInventoryDetail> mList)
         {
             bool result = false;
             

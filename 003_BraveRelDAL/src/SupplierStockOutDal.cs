@@ -103,7 +103,7 @@ namespace BraveRel.DAL
             }
         }
         
-        public bool AddBill(SupplierStockOut item, List<SupplierStockOutDetail> mList,bool autoAudit)
+        public bool AddBill(Model.SupplierStockOut item, List<Model.SupplierStockOutDetail> mList,bool autoAudit)
         {
             bool result = false;
             stockOutDetailDal = new SupplierStockOutDetail(_dbName);
@@ -165,7 +165,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool UpdateBill(SupplierStockOut item, List<SupplierStockOutDetail> mList)
+        public bool UpdateBill(Model.SupplierStockOut item, List<Model.SupplierStockOutDetail> mList)
         {
             bool result = false;
             stockOutDetailDal = new SupplierStockOutDetail(_dbName);

@@ -17,7 +17,7 @@ namespace BraveRel.DAL
             _dbName = dbname;
         }
 
-        StockRecord stockInDetail = new StockRecord();
+        Model.StockRecord stockInDetail = new Model.StockRecord();
 
         /// <summary>
         /// 查询库存流水
@@ -59,7 +59,7 @@ namespace BraveRel.DAL
         /// <param name="model"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool InsertStockRecord(SupplierStockRecord model, SqlTransaction tran)
+        public bool InsertStockRecord(Model.SupplierStockRecord model, SqlTransaction tran)
         {
             try
             {
@@ -108,7 +108,7 @@ namespace BraveRel.DAL
         /// <param name="strSymbol">运算符</param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool InsertStockRecord(SupplierStockRecord model, string strSymbol, SqlTransaction trans)
+        public bool InsertStockRecord(Model.SupplierStockRecord model, string strSymbol, SqlTransaction trans)
         {
             try
             {

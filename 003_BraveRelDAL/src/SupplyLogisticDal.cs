@@ -74,7 +74,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public virtual bool Add(LogisticsData model)
+        public virtual bool Add(Model.LogisticsData model)
         {
 
             return Add(model,null);
@@ -82,7 +82,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public virtual bool Add(LogisticsData model,SqlTransaction tran)
+        public virtual bool Add(Model.LogisticsData model,SqlTransaction tran)
         {
             try
             {
@@ -154,7 +154,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(LogisticsData model)
+        public virtual bool Update(Model.LogisticsData model)
         {
 
             return Update(model,null);
@@ -162,7 +162,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(LogisticsData model,SqlTransaction tran)
+        public virtual bool Update(Model.LogisticsData model,SqlTransaction tran)
         {
             try
             {
@@ -376,7 +376,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public virtual LogisticsData GetModel(long Id)
+        public virtual Model.LogisticsData GetModel(long Id)
         {
             try
             {
@@ -388,7 +388,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
 
-                LogisticsData model = new LogisticsData();
+                Model.LogisticsData model = new Model.LogisticsData();
                 DataSet ds = NewBaseDal.Query(strSql.ToString(), parameters);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -580,7 +580,7 @@ namespace BraveRel.DAL
         /// <param name="orderId">订单id</param>
         /// <param name="feedbackState">订单状态</param>
         /// <returns></returns>
-        public bool SaveLogisticData(List<LogisticsData>list, long orderId, int feedbackState)
+        public bool SaveLogisticData(List<Model.LogisticsData>list, long orderId, int feedbackState)
         {
             SupplyOrderDal dalSupplyOrder = new SupplyOrderDal();
             SupplyLogisticDetailDal dalDetail = new SupplyLogisticDetailDal();
@@ -637,7 +637,7 @@ namespace BraveRel.DAL
         /// <param name="item">物流单</param>
         /// <param name="feedbackState">反馈状态</param>
         /// <returns></returns>
-        public bool Receive(LogisticsData item, int feedbackState)
+        public bool Receive(Model.LogisticsData item, int feedbackState)
         {
             SupplyOrderDal dalSupplyOrder = new SupplyOrderDal();
             using (SqlConnection conn = new SqlConnection(NewBaseDal.ConnectionString))
@@ -680,7 +680,7 @@ namespace BraveRel.DAL
         /// <param name="list">物流单列表</param>
         /// <param name="orderId">订单id</param>
         /// <returns></returns>
-        public bool Receive(List<LogisticsData> list, long orderId)
+        public bool Receive(List<Model.LogisticsData> list, long orderId)
         {
             SupplyOrderDal dalSupplyOrder = new SupplyOrderDal();
             using (SqlConnection conn = new SqlConnection(NewBaseDal.ConnectionString))

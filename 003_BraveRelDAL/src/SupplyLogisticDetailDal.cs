@@ -68,14 +68,14 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public virtual bool Add(Product_logistics_mid model)
+		public virtual bool Add(Model.Product_logistics_mid model)
 		{
             return Add(model, null);
 		}
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public virtual bool Add(Product_logistics_mid model, SqlTransaction tran)
+        public virtual bool Add(Model.Product_logistics_mid model, SqlTransaction tran)
         {
             try
             {
@@ -125,14 +125,14 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 更新一条数据
 		/// </summary>
-		public virtual bool Update(Product_logistics_mid model)
+		public virtual bool Update(Model.Product_logistics_mid model)
 		{
             return Update(model, null);
 		}
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(Product_logistics_mid model, SqlTransaction tran)
+        public virtual bool Update(Model.Product_logistics_mid model, SqlTransaction tran)
         {
             try
             {
@@ -313,7 +313,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 得到一个对象实体
 		/// </summary>
-		public virtual Product_logistics_mid GetModel(Int64 Id)
+		public virtual Model.Product_logistics_mid GetModel(Int64 Id)
 		{
 		    try
 		    {
@@ -326,7 +326,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
 
-                var model = new Product_logistics_mid();
+                var model = new Model.Product_logistics_mid();
                 DataSet ds = NewBaseDal.Query(strSql.ToString(), parameters);
                 if (ds.Tables[0].Rows.Count > 0)
                 {

@@ -1,4 +1,5 @@
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -67,14 +68,14 @@ namespace BraveRel.DAL
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public virtual bool Add(SupplierOrder model)
+        public virtual bool Add(Model.SupplierOrder model)
         {
             return Add(model, null);
         }
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public virtual bool Add(SupplierOrder model, SqlTransaction tran)
+        public virtual bool Add(Model.SupplierOrder model, SqlTransaction tran)
         {
             try
             {
@@ -140,14 +141,14 @@ namespace BraveRel.DAL
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(SupplierOrder model)
+        public virtual bool Update(Model.SupplierOrder model)
         {
             return Update(model, null);
         }
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(SupplierOrder model, SqlTransaction tran)
+        public virtual bool Update(Model.SupplierOrder model, SqlTransaction tran)
         {
             try
             {
@@ -361,7 +362,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public virtual SupplierOrder GetModel(long Id)
+        public virtual Model.SupplierOrder GetModel(long Id)
         {
             try
             {
@@ -373,7 +374,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
 
-                SupplierOrder model = new SupplierOrder();
+                Model.SupplierOrder model = new Model.SupplierOrder();
                 DataSet ds = NewBaseDal.Query(strSql.ToString(), parameters);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
@@ -547,12 +548,12 @@ namespace BraveRel.DAL
         /// <summary>
         /// 生成采购单
         /// </summary>
-        public bool SavePurchaseShipment(List<SupplierOrder> list, List<Model.SupplierOrderConnectInfo> connectInfoList)
+        public bool SavePurchaseShipment(List<Model.SupplierOrder> list, List<Model.SupplierOrderConnectInfo> connectInfoList)
         {
             bool result = false;
 
             AttachmentDataDal dataDal = new AttachmentDataDal();
-            SupplyOrderDetailDal detailDal = new SupplyOrderDetailDal();
+            SupplierOrderDetail detailDal = new SupplierOrderDetail();
 
             SupplierOrderConnectInfo infoDal = new SupplierOrderConnectInfo();
             using (SqlConnection con = new SqlConnection(this.NewBaseDal.ConnectionString))
@@ -563,7 +564,7 @@ namespace BraveRel.DAL
                     try
                     {
                         //新增供应单
-                        foreach (SupplierOrder item in list)
+                        foreach (Model.SupplierOrder item in list)
                         {
                             //主档
                             //isToCancel 是生成采购单时取消的供应单  
@@ -585,7 +586,7 @@ namespace BraveRel.DAL
                                 return false;
                             }
                             //明细档
-                            foreach (SupplierOrderDetail steelItem in item.DetailList)
+                            foreach (Model.SupplierOrderDetail steelItem in item.DetailList)
                             {
                                 if (!detailDal.Add(steelItem, tran))
                                 {
@@ -695,7 +696,7 @@ namespace BraveRel.DAL
         public bool CancelOrder2(long orderId)
         {
             bool result = false;
-            SupplyOrderDetailDal detailDal = new SupplyOrderDetailDal();
+            SupplierOrderDetail detailDal = new SupplierOrderDetail();
             using (SqlConnection con = new SqlConnection(NewBaseDal.ConnectionString))
             {
                 con.Open();
@@ -763,9 +764,9 @@ namespace BraveRel.DAL
         /// <summary>
         /// 采购单支付统计
         /// </summary>
-        public SupplierOrder GetOrderMoney(string strWhere)
+        public Model.SupplierOrder GetOrderMoney(string strWhere)
         {
-            SupplierOrder result = null;
+            Model.SupplierOrder result = null;
             try
             {
                 StringBuilder strSql = new StringBuilder(@"SELECT SUM(NewSumPrice) NewSumPrice,SUM(WaitCheckMoney) WaitCheckMoney,SUM(PayMoney) PayMoney FROM [View_SOrderList]");
@@ -776,7 +777,7 @@ namespace BraveRel.DAL
                 DataTable dt = NewBaseDal.Query(strSql.ToString()).Tables[0];
                 if (dt.Rows.Count > 0)
                 {
-					result = Comm.DataTableHelper.DataRowToModel<SupplierOrder>(dt.Rows[0]);
+					result = Comm.DataTableHelper.DataRowToModel<Model.SupplierOrder>(dt.Rows[0]);
 				}
             }
             catch (Exception ex)
@@ -787,7 +788,7 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public bool UpdateOrderPaymentState(ProceedsData proceedItem, SupplierOrder orderItem)
+        public bool UpdateOrderPaymentState(Model.ProceedsData proceedItem, Model.SupplierOrder orderItem)
         {
 			ProceedsDataDal proceedDal = new ProceedsDataDal();
 			using (SqlConnection con = new SqlConnection(NewBaseDal.ConnectionString))
@@ -877,9 +878,9 @@ namespace BraveRel.DAL
 
         #region 获取部品采购信息
 
-        public List<Order_product_mid> GetProductChart(string wheres)
+        public List<Model.Order_product_mid> GetProductChart(string wheres)
         {
-            var result = new List<Order_product_mid>();
+            var result = new List<Model.Order_product_mid>();
             try
             {
                 string sql = string.Format(@"SELECT ProductId,Price,OrderCount,
@@ -891,7 +892,7 @@ namespace BraveRel.DAL
                 DataTable dt = NewBaseDal.Query(sql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    result = Comm.DataTableHelper.DataTableToList<Order_product_mid>(dt).ToList();
+                    result = Comm.DataTableHelper.DataTableToList<Model.Order_product_mid>(dt).ToList();
                 }
             }
             catch (Exception ex)
@@ -901,9 +902,9 @@ namespace BraveRel.DAL
             return result;
         }
 
-        public List<SupplierOrder> GetOrderChart(string wheres)
+        public List<Model.SupplierOrder> GetOrderChart(string wheres)
         {
-            var result = new List<SupplierOrder>();
+            var result = new List<Model.SupplierOrder>();
             try
             {
                 string sql = string.Format(@"SELECT NewSumPrice,FeedbackState,CreateTime,SupplierId FROM SupplierOrder WHERE {0} ORDER BY [CreateTime]", wheres);
@@ -911,7 +912,7 @@ namespace BraveRel.DAL
                 DataTable dt = NewBaseDal.Query(sql).Tables[0];
                 if (dt != null && dt.Rows.Count > 0)
                 {
-                    result = Comm.DataTableHelper.DataTableToList<SupplierOrder>(dt).ToList();
+                    result = Comm.DataTableHelper.DataTableToList<Model.SupplierOrder>(dt).ToList();
                 }
             }
             catch (Exception ex)

@@ -64,7 +64,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public virtual bool Add(ProceedsData model)
+		public virtual bool Add(Model.ProceedsData model)
 		{
 			return Add(model, null);
 		}
@@ -72,7 +72,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public virtual bool Add(ProceedsData model, SqlTransaction tran)
+		public virtual bool Add(Model.ProceedsData model, SqlTransaction tran)
 		{
 			try
 			{
@@ -154,7 +154,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 更新一条数据
 		/// </summary>
-		public virtual bool Update(ProceedsData model)
+		public virtual bool Update(Model.ProceedsData model)
 		{
 			return Update(model, null);
 		}
@@ -162,7 +162,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(ProceedsData model, SqlTransaction tran)
+        public virtual bool Update(Model.ProceedsData model, SqlTransaction tran)
         {
             try
             {
@@ -403,7 +403,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 得到一个对象实体
 		/// </summary>
-		public virtual ProceedsData GetModel(long Id)
+		public virtual Model.ProceedsData GetModel(long Id)
 		{
 			
 			try
@@ -416,7 +416,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
 				parameters[0].Value = Id;
 
-				ProceedsData model=new ProceedsData();
+				Model.ProceedsData model=new Model.ProceedsData();
 				DataSet ds=NewBaseDal.Query(strSql.ToString(),parameters);
 				if(ds.Tables[0].Rows.Count>0)
 				{
@@ -664,9 +664,9 @@ namespace BraveRel.DAL
         /// 获取金额
         /// </summary>
         /// <returns></returns>
-        public List<ProceedsData> GetMoneyData(string wheres)
+        public List<Model.ProceedsData> GetMoneyData(string wheres)
         {
-            var result = new List<ProceedsData>();
+            var result = new List<Model.ProceedsData>();
             var sql = new StringBuilder(@"SELECT [State]
                                                   ,[Money]
                                               FROM [View_SProceedList]");
@@ -681,7 +681,7 @@ namespace BraveRel.DAL
             {
                 for (int i = 0; i < count; i++)
                 {
-                    var proceed = new ProceedsData();
+                    var proceed = new Model.ProceedsData();
                     if (da.Rows[i]["State"].ToString() != "")
                     {
                         proceed.State = int.Parse(da.Rows[i]["State"].ToString());

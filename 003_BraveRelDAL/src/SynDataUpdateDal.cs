@@ -9,12 +9,12 @@ namespace BraveRel.DAL
 {
     public class SynDataUpdateDal : SynDataUpdate
     {
-        public bool Insert(SynDataUpdate DTO, SqlTransaction trans)
+        public bool Insert(Model.SynDataUpdate DTO, SqlTransaction trans)
         {
             bool flag = false;
             try
             {
-                List<SynDataUpdate> DTOList = new List<SynDataUpdate>();
+                List<Model.SynDataUpdate> DTOList = new List<Model.SynDataUpdate>();
                 if(DTO != null)
                 {
                     if((DTO.ManuIdList == null || DTO.ManuIdList.Count <= 0) && (DTO.ItemIdList == null || DTO.ItemIdList.Count <= 0))
@@ -55,13 +55,13 @@ namespace BraveRel.DAL
             return flag;
         }
 
-        public bool Insert(IList<SynDataUpdate> list, SqlTransaction trans)
+        public bool Insert(IList<Model.SynDataUpdate> list, SqlTransaction trans)
         {
             bool flag = true;
             try
             {
                 DateTime now = DateTime.Now;
-                foreach(SynDataUpdate item in list)
+                foreach(Model.SynDataUpdate item in list)
                 {
                     item.Id = GetRandomId.CreateModelId();
 
@@ -98,15 +98,15 @@ namespace BraveRel.DAL
         /// <param name="productItem"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool ProductInsert(ProductData productItem, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool ProductInsert(Model.ProductData productItem, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(productItem != null && productItem.IsToDropship)
             {
                 if(productItem.ManufacturersId == productItem.CustomerId
                     || productItem.CustomerId == Guid.Empty)
                 {
-                    return this.ProductInsert(new List<SynDataUpdate> { 
-                        new SynDataUpdate
+                    return this.ProductInsert(new List<Model.SynDataUpdate> { 
+                        new Model.SynDataUpdate
                         {
                             SourceId = productItem.ManufacturersId,
                             ItemId = productItem.IdStr,
@@ -124,21 +124,21 @@ namespace BraveRel.DAL
         /// <param name="productList"></param>
         /// <param name="operationType"></param>
         /// <returns></returns>
-        public bool ProductInsert(IList<ProductData> productList, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductInsert(IList<Model.ProductData> productList, SynDataUpdateOperationTypeEnum operationType)
         {
             if(productList != null && productList.Count > 0)
             {
                 try
                 {
-                    IList<SynDataUpdate> list = new List<SynDataUpdate>();
-                    foreach(ProductData item in productList)
+                    IList<Model.SynDataUpdate> list = new List<Model.SynDataUpdate>();
+                    foreach(Model.ProductData item in productList)
                     {
                         if(item.IsToDropship)
                         {
                             if(item.ManufacturersId == item.CustomerId
                                 || item.CustomerId == Guid.Empty)
                             {
-                                list.Add(new SynDataUpdate
+                                list.Add(new Model.SynDataUpdate
                                 {
                                     SourceId = item.ManufacturersId,
                                     ItemId = item.IdStr,
@@ -163,27 +163,27 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        private bool ProductInsert(IList<SynDataUpdate> list)
+        private bool ProductInsert(IList<Model.SynDataUpdate> list)
         {
             if(list != null && list.Count > 0)
             {
                 try
                 {
-                    IList<SynDataUpdate> list2 = new List<SynDataUpdate>();
-                    foreach(SynDataUpdate item in list)
+                    IList<Model.SynDataUpdate> list2 = new List<Model.SynDataUpdate>();
+                    foreach(Model.SynDataUpdate item in list)
                     {
                         list2.Add(item);
 
                         if(item.OperationType == (int)SynDataUpdateOperationTypeEnum.Delete)
                         {
-                            list2.Add(new SynDataUpdate
+                            list2.Add(new Model.SynDataUpdate
                             {
                                 SourceId = item.SourceId,
                                 ItemId = item.ItemId,
                                 Category = (int)SynCateoryEnum.SynProductPriceRecord,
                                 OperationType = (int)SynDataUpdateOperationTypeEnum.DeleteSyn
                             });
-                            list2.Add(new SynDataUpdate
+                            list2.Add(new Model.SynDataUpdate
                             {
                                 SourceId = item.SourceId,
                                 ItemId = item.ItemId,
@@ -194,7 +194,7 @@ namespace BraveRel.DAL
 
                         if(item.OperationType == (int)SynDataUpdateOperationTypeEnum.DeleteSynAll)
                         {
-                            list2.Add(new SynDataUpdate
+                            list2.Add(new Model.SynDataUpdate
                             {
                                 SourceId = item.SourceId,
                                 ItemId = item.ItemId,
@@ -219,14 +219,14 @@ namespace BraveRel.DAL
         /// <param name="category"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool ProductCategoryInsert(ProductCategoryData category, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool ProductCategoryInsert(Model.ProductCategoryData category, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(category != null)
             {
                 if(category.ManufacturersId == category.CustomerId
                     || category.CustomerId == Guid.Empty)
                 {
-                    return this.Insert(new SynDataUpdate
+                    return this.Insert(new Model.SynDataUpdate
                     {
                         SourceId = category.ManufacturersId,
                         ItemId = category.Id.ToString(),
@@ -243,14 +243,14 @@ namespace BraveRel.DAL
         /// <param name="unit"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool ProductUnitInsert(UnitData unit, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool ProductUnitInsert(Model.UnitData unit, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(unit != null)
             {
                 if(unit.ManufacturersId == unit.CustomerId
                     || unit.CustomerId == Guid.Empty)
                 {
-                    return this.Insert(new SynDataUpdate
+                    return this.Insert(new Model.SynDataUpdate
                     {
                         SourceId = unit.ManufacturersId,
                         ItemId = unit.Id.ToString(),
@@ -267,14 +267,14 @@ namespace BraveRel.DAL
         /// <param name="brand"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool ProductBrandInsert(BrandData brand, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool ProductBrandInsert(Model.BrandData brand, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(brand != null)
             {
                 if(brand.ManufacturersId == brand.CustomerId
                     || brand.CustomerId == Guid.Empty)
                 {
-                    return this.Insert(new SynDataUpdate
+                    return this.Insert(new Model.SynDataUpdate
                     {
                         SourceId = brand.ManufacturersId,
                         ItemId = brand.Id.ToString(),
@@ -291,14 +291,14 @@ namespace BraveRel.DAL
         /// <param name="label"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool ProductLableInsert(ProductLabelData label, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool ProductLableInsert(Model.ProductLabelData label, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(label != null)
             {
                 if(label.ManufacturersId == label.CustomerId
                     || label.CustomerId == Guid.Empty)
                 {
-                    return this.Insert(new SynDataUpdate
+                    return this.Insert(new Model.SynDataUpdate
                     {
                         SourceId = label.ManufacturersId,
                         ItemId = label.Id.ToString(),
@@ -317,11 +317,11 @@ namespace BraveRel.DAL
         /// <param name="operationType">操作类型</param>
         /// <param name="tran">事务</param>
         /// <returns></returns>
-        public bool CustomerLevelInsert(Guid targetId, LevelData level, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool CustomerLevelInsert(Guid targetId, Model.LevelData level, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(level != null)
             {
-                return this.Insert(new SynDataUpdate {
+                return this.Insert(new Model.SynDataUpdate {
                     SourceId = level.ManufacturersId,
                     TargetId = targetId,
                     ItemId = level.IdStr,
@@ -339,11 +339,11 @@ namespace BraveRel.DAL
         /// <param name="operationType"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool BankAccountInsert(Guid manufacturersId, BankAccountData bankAccount, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool BankAccountInsert(Guid manufacturersId, Model.BankAccountData bankAccount, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(bankAccount != null)
             {
-                return this.Insert(new SynDataUpdate
+                return this.Insert(new Model.SynDataUpdate
                 {
                     SourceId = manufacturersId,
                     ItemId = bankAccount.IdStr,
@@ -359,11 +359,11 @@ namespace BraveRel.DAL
         /// <param name="setting"></param>
         /// <param name="trans"></param>
         /// <returns></returns>
-        public bool SystemSettingInsert(SystemSetting setting, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool SystemSettingInsert(Model.SystemSetting setting, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(setting != null)
             {
-                return this.Insert(new SynDataUpdate
+                return this.Insert(new Model.SynDataUpdate
                 {
                     SourceId = setting.ManufacturersId,
                     ItemId = setting.Id.ToString(),
@@ -380,11 +380,11 @@ namespace BraveRel.DAL
         /// <param name="operationType"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool ProductPriceRecordInsert(ProductPriceRecord ppRecord, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
+        public bool ProductPriceRecordInsert(Model.ProductPriceRecord ppRecord, SynDataUpdateOperationTypeEnum operationType, SqlTransaction tran)
         {
             if(ppRecord != null)
             {
-                return this.Insert(new SynDataUpdate
+                return this.Insert(new Model.SynDataUpdate
                 {
                     SourceId = ppRecord.ManufacturersId,
                     ItemId = ppRecord.Id.ToString(),
@@ -401,18 +401,18 @@ namespace BraveRel.DAL
         /// <param name="recordList"></param>
         /// <param name="operationType"></param>
         /// <returns></returns>
-        public bool ProductPriceRecordInsert(IList<ProductPriceRecord> recordList, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductPriceRecordInsert(IList<Model.ProductPriceRecord> recordList, SynDataUpdateOperationTypeEnum operationType)
         {
             if(recordList != null && recordList.Count > 0)
             {
                 try
                 {
-                    IList<SynDataUpdate> list = new List<SynDataUpdate>();
-                    foreach(ProductPriceRecord item in recordList)
+                    IList<Model.SynDataUpdate> list = new List<Model.SynDataUpdate>();
+                    foreach(Model.ProductPriceRecord item in recordList)
                     {
                         if(item.ManufacturersId != Guid.Empty)
                         {
-                            list.Add(new SynDataUpdate
+                            list.Add(new Model.SynDataUpdate
                             {
                                 SourceId = item.ManufacturersId,
                                 ItemId = item.Id.ToString(),
@@ -440,9 +440,9 @@ namespace BraveRel.DAL
         /// <param name="manuId"></param>
         /// <param name="itemId"></param>
         /// <returns></returns>
-        private SynDataUpdate copyData(SynDataUpdate DTO, Guid manuId, string itemId)
+        private Model.SynDataUpdate copyData(Model.SynDataUpdate DTO, Guid manuId, string itemId)
         {
-            return new SynDataUpdate
+            return new Model.SynDataUpdate
             {
                 SourceId = DTO.SourceId,
                 TargetId = (manuId == Guid.Empty ? DTO.TargetId: manuId),

@@ -5,7 +5,6 @@ using BraveRel.Model;
 using BraveRel.Comm;
 using System.Data.SqlClient;
 using System.Data;
-using BraveRel.Comm.Page;
 
 namespace BraveRel.DAL
 {

@@ -32,7 +32,7 @@ namespace BraveRel.DAL
         /// <param name="record"></param>
         /// <param name="planId"></param>
         /// <returns></returns>
-        public bool ClockIn(VisitRecords record, long planId)
+        public bool ClockIn(Model.VisitRecords record, long planId)
         {
             bool result = true;
             baseDal = new BaseDal(_dbName);

@@ -27,9 +27,9 @@ namespace BraveRel.DAL
         /// <summary>
         /// 获取微信小店信息
         /// </summary>
-        public WXSmallShopInfo GetModelDB(string fileNames, string where)
+        public Model.WXSmallShopInfo GetModelDB(string fileNames, string where)
         {
-            WXSmallShopInfo model = null;
+            Model.WXSmallShopInfo model = null;
 
             try
             {
@@ -44,7 +44,7 @@ namespace BraveRel.DAL
                     DataTable dt = ds.Tables[0];
                     if (dt.Rows != null && dt.Rows.Count > 0)
                     {
-                        model = DataTableHelper.DataRowToModel<WXSmallShopInfo>(dt.Rows[0]);
+                        model = DataTableHelper.DataRowToModel<Model.WXSmallShopInfo>(dt.Rows[0]);
                     }
                 }
             }
@@ -59,7 +59,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 设置微信小店信息
         /// </summary>
-        public bool SetWxSmallShopInfo(Guid manufacturersId, Guid affidataId, CustomerData cuModel)
+        public bool SetWxSmallShopInfo(Guid manufacturersId, Guid affidataId, Model.CustomerData cuModel)
         {
             bool result;
             try
@@ -73,7 +73,7 @@ namespace BraveRel.DAL
                         return false;
                     }
 
-                    WXSmallShopInfo shopmodel = new WXSmallShopInfo()
+                    Model.WXSmallShopInfo shopmodel = new Model.WXSmallShopInfo()
                     {
                         Id = GetRandomId.CreateModelId(),
                         ManufacturersId = cuModel.ParentId,

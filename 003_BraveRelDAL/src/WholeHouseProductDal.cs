@@ -67,7 +67,7 @@ namespace BraveRel.DAL
         /// <param name="oldlist"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool ResetWholeHouseSettingPrice(Guid manufacturersId, Guid quarazoDataId, IList<ProductData> productList, IList<Product_level_mid> list, IList<Product_level_mid> oldlist, SqlTransaction tran)
+        public bool ResetWholeHouseSettingPrice(Guid manufacturersId, Guid quarazoDataId, IList<Model.ProductData> productList, IList<Model.Product_level_mid> list, IList<Model.Product_level_mid> oldlist, SqlTransaction tran)
         {
 
             if (productList == null || productList.Count <= 0)
@@ -75,8 +75,8 @@ namespace BraveRel.DAL
                 return true;
             }
 
-            list = list ?? new List<Product_level_mid>();
-            oldlist = oldlist ?? new List<Product_level_mid>();
+            list = list ?? new List<Model.Product_level_mid>();
+            oldlist = oldlist ?? new List<Model.Product_level_mid>();
 
             foreach (var item in list.GroupJoin(oldlist, levelmid => new { ProductId = levelmid.ProductId, LevelId = levelmid.LevelId }, oldlevelmid => new { ProductId = oldlevelmid.ProductId, LevelId = oldlevelmid.LevelId }, (levelmid, leftlevelmid) => new { levelmid, leftlevelmid }).SelectMany(a => a.leftlevelmid.DefaultIfEmpty(), (a, oldlevelmid) => new { a.levelmid, oldlevelmid }))
             {

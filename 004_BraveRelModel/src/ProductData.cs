@@ -2374,5 +2374,14 @@ namespace BraveRel.Model
         public Guid ShopAffidataId { get { return (SupplierId != Guid.Empty) ? SupplierId : ProductCustomerId; } }
         #endregion
 
+
+        // Named by DAL ReturnBillDal as ProductData.CustomProduct
+        /// <summary>
+        /// 商品自定义类型（CustomType；值同 ProductCustomType：1自定义）
+        /// </summary>
+        public enum CustomProduct
+        {
+            Allow = 1
+        }
     }
 }

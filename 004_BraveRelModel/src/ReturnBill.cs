@@ -451,5 +451,36 @@ namespace BraveRel.Model
 
         public string RelevanceOrderReceiveAddress { get; set; }
         #endregion
+
+	    // Named by DAL ReturnBillDal as Model.ReturnBill.X
+	    /// <summary>
+	    /// 退货单流程状态（FlowState；值同 EnumReturnBillFlowState）
+	    /// </summary>
+	    public enum BillFlowState
+	    {
+	        Invalid = 0,
+	        Backed = 10,
+	        Return = 25,
+	        SendCargo = 30,
+	        ConfirmCargo = 40,
+	        Done = 100
+	    }
+	    /// <summary>
+	    /// 退款状态（RefundState；值同 EnumReturnBillRefundState）
+	    /// </summary>
+	    public enum RefundFlowState
+	    {
+	        NotTo = 0,
+	        PartialTo = 1,
+	        AllTo = 2
+	    }
+	    /// <summary>
+	    /// 数据状态（DataState；值同 EnumReturnBillDataState）
+	    /// </summary>
+	    public enum BillDataState
+	    {
+	        Delete = 0,
+	        Exist = 1
+	    }
 	}
 }

@@ -663,5 +663,14 @@ namespace BraveRel.Model
             get;
         }
         #endregion Model
+
+        // Named by DAL ReturnBillDal as ReturnBillDetail.BillDataState
+        /// <summary>
+        /// 数据状态（DataState；值同 EnumReturnBillDataState）
+        /// </summary>
+        public enum BillDataState
+        {
+            Exist = 1
+        }
     }
 }

@@ -244,5 +244,14 @@ namespace BraveRel.Model
         }
 		#endregion Model
 
+
+	    // Named by DAL ReturnBillDal as ReturnBillRefundRecord.FlowState
+	    /// <summary>
+	    /// 退款记录审核状态
+	    /// </summary>
+	    public enum FlowState
+	    {
+	        NotPass = 3
+	    }
 	}
 }

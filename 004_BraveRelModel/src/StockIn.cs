@@ -109,5 +109,23 @@ namespace BraveRel.Model
         {
             get { return SupplierLogisticId.ToString(); }
         }
+
+        // Named by DAL ReturnBillDal/SupplierOrderDal as StockIn.X
+        /// <summary>
+        /// 入库单状态（BillStatusId；值同 StockInOrderType：2已审核 3作废）
+        /// </summary>
+        public enum BillStatus
+        {
+            Complete = 2,
+            已入库 = 2,
+            Invalid = 3
+        }
+        /// <summary>
+        /// 入库类型（BillTypeId；值同 StockInType：3退货入库）
+        /// </summary>
+        public enum BillType
+        {
+            ReturnBillIn = 3
+        }
     }
 }

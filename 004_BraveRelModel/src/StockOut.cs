@@ -109,5 +109,14 @@ namespace BraveRel.Model
         ///     是否发布(审核)
         /// </summary>
         public bool Release { get; set; }
+
+        // Named by DAL ReturnBillDal as StockOut.BillStatus
+        /// <summary>
+        /// 出库单状态（BillStatusId；值同 StockOutOrderType：3作废）
+        /// </summary>
+        public enum BillStatus
+        {
+            Invalid = 3
+        }
     }
 }

@@ -302,5 +302,15 @@ namespace BraveRel.Model
         public bool IsFromSupply { get; set; }
 
         public Guid SupplierId { get; set; }
+
+        // Named by DAL ReturnBillDal as StockRecord.Types
+        /// <summary>
+        /// 库存流水类型（Type；值同 EnumStockRecordType：2入库 1出库）
+        /// </summary>
+        public enum Types
+        {
+            Add = 2,
+            Delete = 1
+        }
     }
 }

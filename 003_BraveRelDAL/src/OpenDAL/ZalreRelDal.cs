@@ -38,12 +38,12 @@ namespace BraveRel.DAL.OpenDAL
         {
             productDal = new ProductDataDal(_dbName);
             ReturnData rd = new ReturnData() { Result = true };
-            ProductData proData = null;
+            Model.ProductData proData = null;
             IList<BraveRel.Model.UnitData> listUnitData = null;
 
-            ProductCategoryData productCategoryData = null;
-            ProductLabelData productLabelData = null;
-            BrandData brandData = null;
+            Model.ProductCategoryData productCategoryData = null;
+            Model.ProductLabelData productLabelData = null;
+            Model.BrandData brandData = null;
 
             ProductUnitInfo unitInfo1 = null;
             ProductUnitInfo unitInfo2 = null;
@@ -71,7 +71,7 @@ namespace BraveRel.DAL.OpenDAL
             if (!string.IsNullOrEmpty(proinfo.CategoryName))
             {
                 ProductCategoryDataDal proCateDal = new ProductCategoryDataDal(_dbName);
-                IList<ProductCategoryData> listProCate = DataTableHelper.DataTableToList<ProductCategoryData>(proCateDal.GetList(string.Format("ManufacturersId='{0}' and name='{1}' and not Exists(select Id from ProductCategoryData AAD where ManufacturersId='{0}' and AAD.Parent = ProductCategoryData.Id) ", manuId, proinfo.CategoryName.Replace("'", "''"))));
+                IList<Model.ProductCategoryData> listProCate = DataTableHelper.DataTableToList<Model.ProductCategoryData>(proCateDal.GetList(string.Format("ManufacturersId='{0}' and name='{1}' and not Exists(select Id from ProductCategoryData AAD where ManufacturersId='{0}' and AAD.Parent = ProductCategoryData.Id) ", manuId, proinfo.CategoryName.Replace("'", "''"))));
                 productCategoryData = listProCate != null && listProCate.Count > 0 ? listProCate[0] : null;
                 if (productCategoryData == null) { valiStr += (string.IsNullOrEmpty(valiStr) ? "" : "；") + proinfo.CategoryName + "商品类别不存在或不能设置该类别"; }
             }
@@ -159,7 +159,7 @@ namespace BraveRel.DAL.OpenDAL
             if (!string.IsNullOrEmpty(proinfo.LabelName))
             {
                 ProductLabelDataDal proLabelDal = new ProductLabelDataDal(_dbName);
-                productLabelData = DataTableHelper.DataTableToList<ProductLabelData>(proLabelDal.GetList(1, "*", string.Format("CustomerId='{0}' and Name='{1}'", manuId, proinfo.LabelName.Replace("'", "''")), "Id")).FirstOrDefault();
+                productLabelData = DataTableHelper.DataTableToList<Model.ProductLabelData>(proLabelDal.GetList(1, "*", string.Format("CustomerId='{0}' and Name='{1}'", manuId, proinfo.LabelName.Replace("'", "''")), "Id")).FirstOrDefault();
                 productLabelData = productLabelData == null || productLabelData.Id <= 0 ? null : productLabelData;
                 if (productLabelData == null) { valiStr += (string.IsNullOrEmpty(valiStr) ? "" : "；") + "标签名称不存在"; }
             }
@@ -168,12 +168,12 @@ namespace BraveRel.DAL.OpenDAL
             if (!string.IsNullOrEmpty(proinfo.BrandName))
             {
                 BrandDataDal brDal = new BrandDataDal(_dbName);
-                brandData = DataTableHelper.DataTableToList<BrandData>(brDal.GetList(1, "*", string.Format("CustomerId='{0}' and Name='{1}'", manuId, proinfo.BrandName.Replace("'", "''")), "Id")).FirstOrDefault();
+                brandData = DataTableHelper.DataTableToList<Model.BrandData>(brDal.GetList(1, "*", string.Format("CustomerId='{0}' and Name='{1}'", manuId, proinfo.BrandName.Replace("'", "''")), "Id")).FirstOrDefault();
                 brandData = brandData == null || brandData.Id <= 0 ? null : brandData;
                 if (brandData == null) { valiStr += (string.IsNullOrEmpty(valiStr) ? "" : "；") + "品牌名称不存在"; }
             }
 
-            proData = DataTableHelper.DataTableToList<ProductData>(productDal.GetList(1, "*", string.Format(" CustomerId='{0}' and ModelNum='{1}'", manuId, (proinfo.ModelNum ?? "").Replace("'", "''")), "Id")).FirstOrDefault();
+            proData = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList(1, "*", string.Format(" CustomerId='{0}' and ModelNum='{1}'", manuId, (proinfo.ModelNum ?? "").Replace("'", "''")), "Id")).FirstOrDefault();
             proData = proData == null || proData.Id <= 0 ? null : proData;
 
             #region 规格
@@ -219,17 +219,17 @@ namespace BraveRel.DAL.OpenDAL
             proSpecNameDal = new ProductSpecName(_dbName);
             proSpecValueDal = new ProductSpecValueDal(_dbName);
 
-            ProductData product;
+            Model.ProductData product;
             #region 组装商品（SKU）数据
             bool isIns = true;
             string affiliationId = proData != null ? proData.AffiliationId : GetRandomId.GuidTo16String();
-            ProductData proInfo = DataTableHelper.DataTableToList<ProductData>(productDal.GetList(1, "*", string.Format(" CustomerId='{0}' and ProductCode='{1}'", manuId, (proinfo.ProductCode ?? "").Replace("'", "''")), "Id")).FirstOrDefault();
+            Model.ProductData proInfo = DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetList(1, "*", string.Format(" CustomerId='{0}' and ProductCode='{1}'", manuId, (proinfo.ProductCode ?? "").Replace("'", "''")), "Id")).FirstOrDefault();
             proInfo = proInfo == null || proInfo.Id <= 0 ? null : proInfo;
             product = proInfo;
             if (proInfo == null)
             {
                 isIns = false;
-                product = new ProductData()
+                product = new Model.ProductData()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManufacturersId = manuId,
@@ -296,23 +296,23 @@ namespace BraveRel.DAL.OpenDAL
             #region 组装规格信息
 
 
-            List<ProductSpecData> proSpecList = new List<ProductSpecData>();
+            List<Model.ProductSpecData> proSpecList = new List<Model.ProductSpecData>();
             List<BraveRel.Model.ProductSpecName> insProSpecNameList = new List<BraveRel.Model.ProductSpecName>();
             IList<BraveRel.Model.ProductSpecName> listProSpecName = new List<BraveRel.Model.ProductSpecName>();
-            List<ProductSpecValue> insProSpecValueList = new List<ProductSpecValue>();
-            IList<ProductSpecValue> listProSpecValue = new List<ProductSpecValue>();
+            List<Model.ProductSpecValue> insProSpecValueList = new List<Model.ProductSpecValue>();
+            IList<Model.ProductSpecValue> listProSpecValue = new List<Model.ProductSpecValue>();
 
 
 
             if (proData != null)
             {
                 listProSpecName = DataTableHelper.DataTableToList<BraveRel.Model.ProductSpecName>(proSpecNameDal.GetList(string.Format("affiliationId='{0}'", affiliationId)));
-                listProSpecValue = DataTableHelper.DataTableToList<ProductSpecValue>(proSpecValueDal.GetList(string.Format("affiliationId='{0}'", affiliationId)));
+                listProSpecValue = DataTableHelper.DataTableToList<Model.ProductSpecValue>(proSpecValueDal.GetList(string.Format("affiliationId='{0}'", affiliationId)));
             }
 
             if (proinfo.SpecList != null && proinfo.SpecList.Count > 0)
             {
-                foreach (ProductSpecInfo specNV in proinfo.SpecList)
+                foreach (var specNV in proinfo.SpecList)
                 {
                     BraveRel.Model.ProductSpecName prospecName = listProSpecName.Where(sn => sn.Name.ToLower() == specNV.SpecName.ToLower()).FirstOrDefault();
                     prospecName = prospecName == null || prospecName.Id <= 0 ? null : prospecName;
@@ -329,11 +329,11 @@ namespace BraveRel.DAL.OpenDAL
                         insProSpecNameList.Add(prospecName);
                     }
 
-                    ProductSpecValue prospecValue = listProSpecValue.Where(sv => sv.Value.ToLower() == specNV.SpecValue.ToLower()).FirstOrDefault();
+                    Model.ProductSpecValue prospecValue = listProSpecValue.Where(sv => sv.Value.ToLower() == specNV.SpecValue.ToLower()).FirstOrDefault();
                     prospecValue = prospecValue == null || prospecValue.Id <= 0 ? null : prospecValue;
                     if (prospecValue == null)
                     {
-                        prospecValue = new ProductSpecValue()
+                        prospecValue = new Model.ProductSpecValue()
                         {
                             Id = GetRandomId.CreateModelId(),
                             AffiliationId = affiliationId,
@@ -345,7 +345,7 @@ namespace BraveRel.DAL.OpenDAL
                     }
 
 
-                    proSpecList.Add(new ProductSpecData()
+                    proSpecList.Add(new Model.ProductSpecData()
                     {
                         Id = GetRandomId.CreateModelId(),
                         AffiliationId = affiliationId,
@@ -395,7 +395,7 @@ namespace BraveRel.DAL.OpenDAL
                         proSpecDal.DeleteByWhere(string.Format("affiliationId='{0}' and productId={1}", affiliationId, product.Id));
                         if (proSpecList != null && proSpecList.Count > 0)
                         {
-                            foreach (ProductSpecData proSpec in proSpecList)
+                            foreach (Model.ProductSpecData proSpec in proSpecList)
                             {
                                 if (rd.Result)
                                 {
@@ -429,7 +429,7 @@ namespace BraveRel.DAL.OpenDAL
 
                         if (rd.Result && insProSpecValueList != null && insProSpecValueList.Count > 0)
                         {
-                            foreach (ProductSpecValue spcVal in insProSpecValueList)
+                            foreach (Model.ProductSpecValue spcVal in insProSpecValueList)
                             {
                                 if (rd.Result)
                                 {
@@ -627,7 +627,7 @@ namespace BraveRel.DAL.OpenDAL
 
             Guid cusId = manuId;
 
-            CustomerData cusdata = null;
+            Model.CustomerData cusdata = null;
             if (stockinfo == null)
             {
                 rd.Result = false;
@@ -645,7 +645,7 @@ namespace BraveRel.DAL.OpenDAL
                 if (string.IsNullOrEmpty(stockinfo.DistributorCode)) { valstr += (string.IsNullOrEmpty(valstr) ? "" : "；") + "经销商编号不能为空"; }
                 else
                 {
-                    cusdata = DataTableHelper.DataTableToList<CustomerData>(new CustomerDataDal(_dbName).GetList(1, "*", string.Format("ParentId='{0}' and CustomeCode='{1}'", manuId, stockinfo.DistributorCode.Replace("'", "''")), "Id")).FirstOrDefault();
+                    cusdata = DataTableHelper.DataTableToList<Model.CustomerData>(new CustomerDataDal(_dbName).GetList(1, "*", string.Format("ParentId='{0}' and CustomeCode='{1}'", manuId, stockinfo.DistributorCode.Replace("'", "''")), "Id")).FirstOrDefault();
                     cusdata = cusdata == null || cusdata.Id == Guid.Empty ? null : cusdata;
                     if (cusdata == null)
                     {
@@ -671,7 +671,7 @@ namespace BraveRel.DAL.OpenDAL
                 }
             }
 
-            IList<ProductData> listPro = null;
+            IList<Model.ProductData> listPro = null;
 
             //商品库存信息校验
             if (stockinfo.ProductList != null && stockinfo.ProductList.Count > 0)
@@ -681,7 +681,7 @@ namespace BraveRel.DAL.OpenDAL
                     stockinfo.ProductList = stockinfo.ProductList.Where(sp => !string.IsNullOrEmpty(sp.ProductCode)).ToList();
 
                     listPro = new ProductDataDal(_dbName).GetProductListByProCodes(string.Join(",", (from sp in stockinfo.ProductList select sp.ProductCode).ToList()));
-                    listPro = listPro == null ? new List<ProductData>() : listPro;
+                    listPro = listPro == null ? new List<Model.ProductData>() : listPro;
 
                     string noprostr = "";
                     foreach (StockProInfo stockpro in stockinfo.ProductList)
@@ -727,7 +727,7 @@ namespace BraveRel.DAL.OpenDAL
                 SqlTransaction sqlTran = conn.BeginTransaction();
                 try
                 {
-                    ProductData product = null;
+                    Model.ProductData product = null;
                     BraveRel.Model.Stock stock = null;
                     foreach (StockProInfo stockpro in stockinfo.ProductList)
                     {
@@ -743,7 +743,7 @@ namespace BraveRel.DAL.OpenDAL
                                 stock = stock == null || stock.Id == Guid.Empty ? null : stock;
 
                                 #region 记录操作
-                                StockRecord stockRecord = new StockRecord();
+                                Model.StockRecord stockRecord = new Model.StockRecord();
                                 stockRecord.Id = GetRandomId.CreateModelId();
                                 stockRecord.ManufacturersId = cusId;
                                 stockRecord.CustomerId = cusId;

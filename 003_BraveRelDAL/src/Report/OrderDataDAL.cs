@@ -7,6 +7,7 @@ using BraveRel.Comm;
 
 namespace BraveRel.DAL.Report
 {
+    using OrderData = BraveRel.Model.Report.OrderData;
     public class OrderDataDAL:BaseDal
     {
         public OrderDataDAL()

@@ -5,6 +5,7 @@ using BraveRel.Model.Report;
 
 namespace BraveRel.DAL.Report
 {
+    using ProceedsData = BraveRel.Model.Report.ProceedsData;
     public class ProceedsDataDAL:BaseDal
     {
         public ProceedsDataDAL()

@@ -32,5 +32,15 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("排队中")]
         Queue = 4,//排队中
+        // BLL DistributionCommissionGrantLogBll/QueueBll names: 发放中/发放成功/发放失败
+        [Description("发放中")]
+        预支付 = 1,
+        [Description("发放成功")]
+        已发放 = 2,
+        [Description("发放失败")]
+        不允许发放 = 3,
+        // DAL DistributionCommissionGrantDal: = Fail
+        [Description("发放失败")]
+        PayFail = 3
     }
 }

@@ -17,6 +17,8 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("店铺海报")]
         Shop = 1,
-        
+        // BLL DistributionLibraryBll
+        DistributionBuyer = 2,
+        DistributionUser = 3
     }
 }

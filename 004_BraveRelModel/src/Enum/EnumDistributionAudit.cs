@@ -23,5 +23,12 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("审核未通过")]
         NoPassAudit = 3,
+        // BLL DistributionMemberBll names: same values
+        [Description("审核通过")]
+        isPassAudit = 1,
+        [Description("待审核")]
+        applyAudit = 2,
+        [Description("审核未通过")]
+        notPassAudit = 3
     }
 }

@@ -17,6 +17,11 @@ namespace BraveRel.Model.Enum
         /// 已禁用
         /// </summary>
         [Description("已禁用")]
-        Disabled = 2
+        Disabled = 2,
+        // BLL DistributionMemberBll names: same values
+        [Description("开启中")]
+        IsUse = 1,
+        [Description("已禁用")]
+        NotUse = 2
     }
 }

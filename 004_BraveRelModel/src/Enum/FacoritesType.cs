@@ -16,6 +16,9 @@ namespace BraveRel.Model.Enum
         /// 商品
         /// </summary>
         [Description("商品")]
-        Product = 2
+        Product = 2,
+        // BLL FacoritesBll: 生活馆收藏 = LifeDecorate
+        [Description("生活馆装修案例")]
+        Decorate = 1
     }
 }

@@ -85,5 +85,10 @@ namespace BraveRel.Model.Enum
         /// App模板20  banner 上滑3-4块 拼图4、5、8格
         /// </summary>
         AppTemplate20 = 20,
+        // DAL TemplateStyleSelect
+        AppStyle_0 = 1,
+        AppStyle_1 = 2,
+        AppStyle_2 = 3,
+        ForeseeStyle1 = 4
     }
 }

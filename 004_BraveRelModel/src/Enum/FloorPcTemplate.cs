@@ -41,5 +41,10 @@ namespace BraveRel.Model.Enum
         /// 电脑模板9 上中下结构
         /// </summary>
         PcTemplate9 = 9,
+        // DAL TemplateStyleSelect
+        PcStyle_0 = 1,
+        PcStyle_1 = 2,
+        PcStyle_2 = 3,
+        PcStyle_3 = 4
     }
 }

@@ -30,5 +30,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("订单抵扣")]
         OrderReduce = 3,
+        // DAL DistributionCommissionGrantDal
+        WaitCheck = 4
     }
 }

@@ -8,6 +8,9 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 供应链
         /// </summary>
-        SupplyCenter = 1
+        SupplyCenter = 1,
+        // BLL LogisticsDataBll, StockBll
+        Order = 2,
+        异常日志 = 3
     }
 }

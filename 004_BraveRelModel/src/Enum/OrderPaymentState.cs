@@ -25,6 +25,11 @@ namespace BraveRel.Model.Enum
         /// 已付款
         /// </summary>
         [Description("已付款")]
-        AllPayment = 3
+        AllPayment = 3,
+        // BLL OrderDataBll, DAL MemberPointCustomerLogDal: Unpaid = NotPayment; ZaiXianZhiFu (在线支付, paid) = AllPayment
+        [Description("待付款")]
+        Unpaid = 1,
+        [Description("已付款")]
+        ZaiXianZhiFu = 3
     }
 }

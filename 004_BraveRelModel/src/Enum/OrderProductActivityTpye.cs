@@ -25,6 +25,11 @@ namespace BraveRel.Model.Enum
         /// 整屋商品
         /// </summary>
         [Description("全屋套餐")]
-        WholeHouse = 3
+        WholeHouse = 3,
+        // BLL CommBll names: same values
+        [Description("预售")]
+        SetSalesPresell = 1,
+        [Description("促销")]
+        SetPromotion = 2
     }
 }

@@ -20,6 +20,8 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 删除
         /// </summary>
-        Delete = 3
+        Delete = 3,
+        // BLL OpenBLL/ZalreRelBll: = Update
+        Modify = 2
     }
 }

@@ -76,5 +76,15 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("终端机下单")]
         AIOOrderSide = 13,
+        // BLL OrderDataBll.7, StockOutBll, BLL.StockIn: APP = APPOrderSide, MiniProgram = WxSmallSide
+        [Description("App订货端")]
+        APP = 3,
+        [Description("微信小程序")]
+        MiniProgram = 8,
+        APP100 = 14,
+        Weixin = 15,
+        Seller = 16,
+        FromSetmeal = 17,
+        PCWarehousing = 18
     }
 }

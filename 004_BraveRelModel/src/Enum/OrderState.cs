@@ -64,8 +64,52 @@ namespace BraveRel.Model.Enum
         /// 部分出库
         /// </summary>
         [Description("部分出库")]
-        PartOutput = 8
+        PartOutput = 8,
         #endregion
+        // Names used by BLL/DAL/006 (cast to int): same values as the states above
+        Ungenerated = 0,
+        [Description("待订单审核")]
+        WaitOrderCheck = 1,
+        [Description("待订单审核")]
+        Check = 1,
+        [Description("待订单审核")]
+        Submit = 1,
+        [Description("待订单审核")]
+        Order = 1,
+        [Description("待订单审核")]
+        Create = 1,
+        [Description("待订单审核")]
+        TODO = 1,
+        [Description("待财务审核")]
+        WaitFinanceCheck = 2,
+        [Description("待出库")]
+        WaitOutput = 3,
+        [Description("待出库")]
+        InProcess = 3,
+        [Description("待发货")]
+        WaitShipments = 4,
+        [Description("待发货")]
+        OutStock = 4,
+        [Description("待收货")]
+        WaitReceive = 5,
+        [Description("已完成")]
+        Finish = 6,
+        [Description("已作废")]
+        Zuofei = 7,
+        [Description("已作废")]
+        Discard = 7,
+        [Description("已作废")]
+        Reject = 7,
+        [Description("已作废")]
+        CANCEL = 7,
+        [Description("已作废")]
+        AlreadyCanceled = 7,
+        [Description("已作废")]
+        INVALID = 7,
+        [Description("已作废")]
+        Invalid = 7,
+        [Description("已作废")]
+        已作废 = 7
     }
 
     /// <summary>

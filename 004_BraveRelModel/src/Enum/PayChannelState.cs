@@ -24,6 +24,8 @@ namespace BraveRel.Model.Enum
         /// 已关闭
         /// </summary>
         [Description("已关闭")]
-        Closed = 2
+        Closed = 2,
+        // DAL WxSmallPayAuthDal
+        Authenticated = 3
     }
 }

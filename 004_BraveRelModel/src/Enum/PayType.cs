@@ -9,6 +9,10 @@ namespace BraveRel.Model.Enum
     public enum PayType
     {
         Alipay = 0,
-        Weixinpay = 1
+        Weixinpay = 1,
+        // BLL WXPayBll/DistributionCommissionGrantBll, 006 AlPay: AliPay = Alipay, 微信支付 = Weixinpay; SPZF = WxSmallPayConfig.Type of the mini-program pay config
+        AliPay = 0,
+        微信支付 = 1,
+        SPZF = 2
     }
 }

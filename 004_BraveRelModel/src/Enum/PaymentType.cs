@@ -35,6 +35,13 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 易宝
         /// </summary>
-        [Description("易宝")] YopPayment=5
+        [Description("易宝")] YopPayment=5,
+        // BLL ProceedsDataBll: cash = OffPayment, deposit = BalancePayment, quick = WeChatPayment (online, checked at once)
+        [Description("线下转账")] cash = 1,
+        [Description("预存款余额")] deposit = 2,
+        [Description("微信")] quick = 3,
+        // DAL OrderDataDal/ProceedsDataDal: = OffPayment, BalancePayment
+        [Description("线下转账")] TransferAccounts = 1,
+        [Description("预存款余额")] Money = 2
     }
 }

@@ -14,6 +14,15 @@ namespace BraveRel.Model.Enum
         MarketPrice = 1,
         CostPrice = 2,
         LevelPrice = 3,
-        ClientPrice = 4
+        ClientPrice = 4,
+        // BLL ProductDataBll.5, ProductPriceRecordBll: CustomerPrice = ClientPrice
+        CustomerPrice = 4,
+        InOrder = 5,
+        SalePrice = 6,
+        // DAL ProductDataDal: = MarketPrice, CostPrice, LevelPrice, ClientPrice
+        市场价 = 1,
+        成本价 = 2,
+        客户级别价 = 3,
+        客户指定价 = 4
     }
 }

@@ -19,6 +19,20 @@ namespace BraveRel.Model.Enum
         CreditGranting = 12,
         DistributionPay = 13,
         SupplierOrderPayment = 14,//供应商打款单
-        DeliverCommission=15//交货提成
+        DeliverCommission=15,//交货提成
+        // BLL ProceedsDataBll, DistributionCommissionGrantBll: Order = OrderPayment, ProceedCommission = DeliverCommission
+        Order = 3,
+        InvalidOrderPayment = 16,
+        Mobile = 17,
+        NoOrder = 18,
+        OrderCheck = 19,
+        ProceedCommission = 15,
+        ReturnInvalid = 20,
+        余额支付 = 21,
+        相抵 = 22,
+        // DAL OrderDataDal: OrderCanceledRefund = Refund, DepositPayment = 余额支付
+        OrderCanceledRefund = 6,
+        DepositPayment = 21,
+        OrderCanceledRefundToDeposit = 23
     }
 }

@@ -14,6 +14,18 @@ namespace BraveRel.Model.Enum
         /// </summary>
         ProcceedCancel = 3,//对单操作引起的作废
 
-        Cancel = 4
+        Cancel = 4,
+        // BLL ProceedsDataBll, DistributionCommissionGrantBll: NoCheck = NotCheck, OK/已支付 = Complete
+        NoCheck = 1,
+        OK = 2,
+        已支付 = 2,
+        Deleted = 5,
+        // DAL OrderDataDal/ProceedsDataDal: = NotCheck, Complete, Cancel
+        WaitCheck = 1,
+        WaitingForAudit = 1,
+        Normal = 2,
+        Completed = 2,
+        Invalid = 4,
+        FailureOrInvalid = 4
     }
 }

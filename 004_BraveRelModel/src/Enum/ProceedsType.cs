@@ -6,6 +6,8 @@ namespace BraveRel.Model.Enum
     public enum ProceedsType
     {
         Proceeds = 1,
-        Payment = 2
+        Payment = 2,
+        // BLL ProceedsDataBll: = Proceeds
+        Receivable = 1
     }
 }

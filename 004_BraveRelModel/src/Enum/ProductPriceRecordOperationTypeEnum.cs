@@ -53,6 +53,19 @@ namespace BraveRel.Model.Enum
         PCPriceName = 13,
 
         [Description("PC端修改客户级别价")]
-        PCCustomerLevel = 14
+        PCCustomerLevel = 14,
+        // BLL LevelDataBll, ProductPriceRecordBll: = PCFormulaUpdate, PCCustomerLevel
+        [Description("PC端公式修改价格")]
+        FormulaUpdate = 4,
+        [Description("PC端修改客户级别价")]
+        LevelUpdate = 14,
+        // DAL ProductDataDal/SupplierProductDal: UpdateProduct = PCProductUpdate, ModifyImport = PCProductImport, Add = PCSupplierProductUpdate
+        [Description("PC端商品编辑")]
+        UpdateProduct = 1,
+        [Description("PC端商品导入")]
+        ModifyImport = 2,
+        [Description("PC端修改供应商商品")]
+        Add = 9,
+        Convert = 15
     }
 }

@@ -20,6 +20,11 @@ namespace BraveRel.Model.Enum
         /// Uses 4 like PriceType.ClientPrice, so the two enums map by number.
         /// </summary>
         [Description("客户指定价")]
-        CustomerPrice = 4
+        CustomerPrice = 4,
+        // DAL ProductPriceRecordDal: = LevelPrice, CustomerPrice
+        [Description("级别价")]
+        VIP = 3,
+        [Description("客户指定价")]
+        AppointCustomer = 4
     }
 }

@@ -14,6 +14,13 @@ namespace BraveRel.Model.Enum
         Update = 2,
 
         [Description("删除")]
-        Delete = 3
+        Delete = 3,
+        // DAL ProductPriceRecordDal: = Append, Update, Delete
+        [Description("增加")]
+        New = 1,
+        [Description("修改")]
+        Edit = 2,
+        [Description("删除")]
+        Remove = 3
     }
 }

@@ -18,6 +18,8 @@ namespace BraveRel.Model.Enum
         /// 组合
         /// </summary>
 
-        CombinedPromotion = 3
+        CombinedPromotion = 3,
+        // BLL PromotionDataBll: 赠品活动 (order line ActivityTpye)
+        sendactivities = 4
     }
 }

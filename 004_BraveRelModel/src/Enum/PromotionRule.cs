@@ -26,6 +26,19 @@ namespace BraveRel.Model.Enum
         SumFullAndSubtract = 5,
 
         [Description("金额满折")]
-        SumFullAndDiscount = 6
+        SumFullAndDiscount = 6,
+        // BLL PromotionDataBll: count-based (FullGift/FullReduce/FullDiscount) and sum-based (FullGiftMoney/AppreciablyNarrow/AppreciablyNarrowDiscount) = the rules above
+        [Description("数量满赠")]
+        FullGift = 1,
+        [Description("数量满降")]
+        FullReduce = 2,
+        [Description("数量满折")]
+        FullDiscount = 3,
+        [Description("金额满赠")]
+        FullGiftMoney = 4,
+        [Description("金额满减")]
+        AppreciablyNarrow = 5,
+        [Description("金额满折")]
+        AppreciablyNarrowDiscount = 6
     }
 }

@@ -12,6 +12,16 @@ namespace BraveRel.Model.Enum
 
         Overdue = 3,
 
-        Cancel = 4
+        Cancel = 4,
+        // BLL PromotionDataBll, RecommandMatchBLL: same values
+        InProgress = 1,
+        Effective = 1,
+        NotStart = 2,
+        Expired = 3,
+        Toinvalid = 4,
+        // DAL PromotionDataDal: = Start, NoStart, Overdue
+        进行中 = 1,
+        即将开始 = 2,
+        已结束 = 3
     }
 }

@@ -16,7 +16,28 @@ namespace BraveRel.Model.Enum
         [Description("暂停")]
         Disable = 3,
         [Description("作废")]
-        Scrap = 4
+        Scrap = 4,
+        // BLL SalesPresellBll, ShoppingCartDataBll: same values
+        [Description("未开始")]
+        NOTSTART = 0,
+        [Description("未开始")]
+        NotStarted = 0,
+        [Description("进行中")]
+        IN = 1,
+        [Description("进行中")]
+        OnGoingActive = 1,
+        [Description("结束")]
+        END = 2,
+        [Description("暂停")]
+        PAUSE = 3,
+        [Description("作废")]
+        VOID = 4,
+        // DAL SalesPresellDal: IN_PROGRESS = Start, IS_OVER = End
+        [Description("进行中")]
+        IN_PROGRESS = 1,
+        [Description("结束")]
+        IS_OVER = 2,
+        ALREADY_PAY = 5
     }
 
 }

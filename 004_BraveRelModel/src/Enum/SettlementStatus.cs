@@ -20,7 +20,16 @@ namespace BraveRel.Model.Enum
         [Description("结算中")]
         Paying = 5,
         [Description("部分结算")]
-        Part = 6
+        Part = 6,
+        // DAL DistributionCommissionGrantDal: = NotPay, Pay, Fail, Cancel
+        [Description("待结算")]
+        OrderCreated = 1,
+        [Description("已结算")]
+        SettlementSucceed = 2,
+        [Description("发放失败")]
+        SettlementFail = 3,
+        [Description("已作废")]
+        PaymentCancelled = 4
     }
 
 }

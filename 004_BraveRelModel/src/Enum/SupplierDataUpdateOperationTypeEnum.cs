@@ -278,7 +278,26 @@ namespace BraveRel.Model.Enum
         /// 商品标签 - 删除
         /// </summary>
         [Description("商品标签")]
-        ProductLabel_Delete = 182
-
+        ProductLabel_Delete = 182,
+        // DAL SupplierDataUpdateDal: same values as the matching members above
+        [Description("商品修改")]
+        SupProdUpdate = 22,
+        ProdPermsBrandUpdate = 26,
+        [Description("商品经营屏蔽")]
+        ProdPermsBrandAdd = 27,
+        [Description("订单修改")]
+        SupOrderTransUpdate = 31,
+        [Description("订单状态修改")]
+        SupOrderTransPushState = 32,
+        [Description("订单新增")]
+        SupOrderTransInsert = 34,
+        NoticeInsert = 61,
+        CustomerLevelInsert = 71,
+        CustomerLevelUpdate = 72,
+        CustomerLevelDel = 73,
+        StockUpdate = 91,
+        SupProdPriceUpdate = 111,
+        ReturnBillCargoSend = 121,
+        ReturnBillCancelCargoSend = 122
     }
 }

@@ -16,6 +16,10 @@ namespace BraveRel.Model.Enum
         AllProcess = 2,
 
         [Description("部分处理")]
-        PartProcess = 3
+        PartProcess = 3,
+        // DAL OrderDataDal: SupplierPrepared = AllProcess (compared with >=), Shopcanceled new
+        [Description("全部处理")]
+        SupplierPrepared = 2,
+        Shopcanceled = 4
     }
 }

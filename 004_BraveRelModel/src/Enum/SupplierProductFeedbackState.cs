@@ -31,6 +31,16 @@ namespace BraveRel.Model.Enum
         /// Value 7 is not used, so this value is 8.
         /// </summary>
         [Description("待发货(部分)")]
-        PartShipmentsCheck = 8
+        PartShipmentsCheck = 8,
+        // BLL SupplierOrderBll, SupplyOrderBll: NoFeedback = None, Finish = Processed, CancelOrder = Cancel
+        [Description("无")]
+        NoFeedback = 0,
+        [Description("已处理")]
+        Finish = 3,
+        [Description("已作废")]
+        CancelOrder = 4,
+        Complete = 7,
+        FinishTotalStock = 9,
+        PurchasePart = 10
     }
 }

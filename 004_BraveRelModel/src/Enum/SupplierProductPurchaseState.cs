@@ -13,6 +13,13 @@ namespace BraveRel.Model.Enum
         PurchaseToStock = 1,
 
         [Description("代发至客户")]
-        PurchaseToCustomer = 2
+        PurchaseToCustomer = 2,
+        // BLL SupplierOrderBll, SupplyOrderBll: = WaitPurchase, PurchaseToStock, PurchaseToCustomer
+        [Description("未采购")]
+        Normal = 0,
+        [Description("采购至仓库")]
+        Stock = 1,
+        [Description("代发至客户")]
+        PurchaseOrder = 2
     }
 }

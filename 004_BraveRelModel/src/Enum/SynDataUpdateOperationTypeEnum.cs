@@ -328,6 +328,17 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 商品价格记录删除
         /// </summary>
-        ProductPriceRecord_Delete = 212
+        ProductPriceRecord_Delete = 212,
+        // BLL ProductDataBll: = ProductInfo_Putaway/Outaway
+        [Description("商品上架")]
+        商品上架 = 24,
+        [Description("商品下架")]
+        商品下架 = 25,
+        // DAL SynDataUpdateDal/ProductPriceRecordDal
+        Delete = 221,
+        DeleteSyn = 222,
+        DeleteSynAll = 223,
+        OrderChangeRecordConvertInsert = 224,
+        ProductPriceRecordConvertInsert = 225
     }
 }

@@ -15,6 +15,11 @@ namespace BraveRel.Model.Enum
         [System.ComponentModel.Description("已认证")]
         Configured = 2,
         [System.ComponentModel.Description("已过期")]
-        Expired = 3
+        Expired = 3,
+        // DAL WxSmallPayAuthDal, CustomerDataDal: = WaitPay, Paid
+        [System.ComponentModel.Description("待付款")]
+        Default = 0,
+        [System.ComponentModel.Description("已付款")]
+        AlreadyPay = 1
     }
 }

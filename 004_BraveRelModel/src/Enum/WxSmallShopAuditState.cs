@@ -22,6 +22,8 @@ namespace BraveRel.Model.Enum
         /// 审核不通过
         /// </summary>
         [System.ComponentModel.Description("审核不通过")]
-        NoPassAudit = 3
+        NoPassAudit = 3,
+        // BLL WXSmallShopInfoBll: 已提交 = WaitAudit
+        Submited = 1
     }
 }

@@ -1,0 +1,534 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:Carousel
+	/// </summary>
+	public class Carousel : BaseDal
+	{
+		public Carousel() : base(null) { }
+		public Carousel(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from Carousel");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from Carousel");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.Carousel model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.Carousel model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into Carousel(");
+				strSql.Append("[SlideImg],[SlideImgMobile],[IsLink],[ItemId],[Type],[Creater],[CreateTime],[UpdateTime],[Release],[OrderIndex],[Remark],[BeginTime],[EndTime],[SlideImgUrl]");
+				strSql.Append(") values (");
+				strSql.Append("@SlideImg,@SlideImgMobile,@IsLink,@ItemId,@Type,@Creater,@CreateTime,@UpdateTime,@Release,@OrderIndex,@Remark,@BeginTime,@EndTime,@SlideImgUrl");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@SlideImg", SqlDbType.NVarChar),
+					new SqlParameter("@SlideImgMobile", SqlDbType.NVarChar),
+					new SqlParameter("@IsLink", SqlDbType.Bit,1),
+					new SqlParameter("@ItemId", SqlDbType.NVarChar),
+					new SqlParameter("@Type", SqlDbType.Int,4),
+					new SqlParameter("@Creater", SqlDbType.NVarChar),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@UpdateTime", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@Remark", SqlDbType.NVarChar),
+					new SqlParameter("@BeginTime", SqlDbType.DateTime),
+					new SqlParameter("@EndTime", SqlDbType.DateTime),
+					new SqlParameter("@SlideImgUrl", SqlDbType.NVarChar)};
+				parameters[0].Value = model.SlideImg;
+				parameters[1].Value = model.SlideImgMobile;
+				parameters[2].Value = model.IsLink;
+				parameters[3].Value = model.ItemId;
+				parameters[4].Value = model.Type;
+				parameters[5].Value = model.Creater;
+				if (model.CreateTime != DateTime.MinValue)
+				{
+					parameters[6].Value = model.CreateTime;
+				}
+				else
+				{
+					parameters[6].Value = DBNull.Value;
+				}
+				if (model.UpdateTime != DateTime.MinValue)
+				{
+					parameters[7].Value = model.UpdateTime;
+				}
+				else
+				{
+					parameters[7].Value = DBNull.Value;
+				}
+				parameters[8].Value = model.Release;
+				parameters[9].Value = model.OrderIndex;
+				parameters[10].Value = model.Remark;
+				if (model.BeginTime != DateTime.MinValue)
+				{
+					parameters[11].Value = model.BeginTime;
+				}
+				else
+				{
+					parameters[11].Value = DBNull.Value;
+				}
+				if (model.EndTime != DateTime.MinValue)
+				{
+					parameters[12].Value = model.EndTime;
+				}
+				else
+				{
+					parameters[12].Value = DBNull.Value;
+				}
+				parameters[13].Value = model.SlideImgUrl;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.Carousel model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.Carousel model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update Carousel set ");
+				strSql.Append(" [SlideImg] = @SlideImg , ");
+				strSql.Append(" [SlideImgMobile] = @SlideImgMobile , ");
+				strSql.Append(" [IsLink] = @IsLink , ");
+				strSql.Append(" [ItemId] = @ItemId , ");
+				strSql.Append(" [Type] = @Type , ");
+				strSql.Append(" [Creater] = @Creater , ");
+				strSql.Append(" [UpdateTime] = @UpdateTime , ");
+				strSql.Append(" [Release] = @Release , ");
+				strSql.Append(" [OrderIndex] = @OrderIndex , ");
+				strSql.Append(" [Remark] = @Remark , ");
+				strSql.Append(" [BeginTime] = @BeginTime , ");
+				strSql.Append(" [EndTime] = @EndTime , ");
+				strSql.Append(" [SlideImgUrl] = @SlideImgUrl ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@SlideImg", SqlDbType.NVarChar),
+					new SqlParameter("@SlideImgMobile", SqlDbType.NVarChar),
+					new SqlParameter("@IsLink", SqlDbType.Bit,1),
+					new SqlParameter("@ItemId", SqlDbType.NVarChar),
+					new SqlParameter("@Type", SqlDbType.Int,4),
+					new SqlParameter("@Creater", SqlDbType.NVarChar),
+					new SqlParameter("@UpdateTime", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@Remark", SqlDbType.NVarChar),
+					new SqlParameter("@BeginTime", SqlDbType.DateTime),
+					new SqlParameter("@EndTime", SqlDbType.DateTime),
+					new SqlParameter("@SlideImgUrl", SqlDbType.NVarChar),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.SlideImg;
+				parameters[1].Value = model.SlideImgMobile;
+				parameters[2].Value = model.IsLink;
+				parameters[3].Value = model.ItemId;
+				parameters[4].Value = model.Type;
+				parameters[5].Value = model.Creater;
+				if (model.UpdateTime != DateTime.MinValue)
+				{
+					parameters[6].Value = model.UpdateTime;
+				}
+				else
+				{
+					parameters[6].Value = DBNull.Value;
+				}
+				parameters[7].Value = model.Release;
+				parameters[8].Value = model.OrderIndex;
+				parameters[9].Value = model.Remark;
+				if (model.BeginTime != DateTime.MinValue)
+				{
+					parameters[10].Value = model.BeginTime;
+				}
+				else
+				{
+					parameters[10].Value = DBNull.Value;
+				}
+				if (model.EndTime != DateTime.MinValue)
+				{
+					parameters[11].Value = model.EndTime;
+				}
+				else
+				{
+					parameters[11].Value = DBNull.Value;
+				}
+				parameters[12].Value = model.SlideImgUrl;
+				parameters[13].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE Carousel SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from Carousel ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from Carousel ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from Carousel ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.Carousel GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from Carousel ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.Carousel DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.Carousel model = new BraveRel.Model.Carousel();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["SlideImg"] != null)
+				{
+					model.SlideImg = row["SlideImg"].ToString();
+				}
+				if (row["SlideImgMobile"] != null)
+				{
+					model.SlideImgMobile = row["SlideImgMobile"].ToString();
+				}
+				if (row["IsLink"] != null && row["IsLink"].ToString() != "")
+				{
+					if ((row["IsLink"].ToString() == "1") || (row["IsLink"].ToString().ToLower() == "true"))
+					{
+						model.IsLink = true;
+					}
+					else
+					{
+						model.IsLink = false;
+					}
+				}
+				if (row["ItemId"] != null)
+				{
+					model.ItemId = row["ItemId"].ToString();
+				}
+				if (row["Type"] != null && row["Type"].ToString() != "")
+				{
+					model.Type = int.Parse(row["Type"].ToString());
+				}
+				if (row["Creater"] != null)
+				{
+					model.Creater = row["Creater"].ToString();
+				}
+				if (row["CreateTime"] != null && row["CreateTime"].ToString() != "")
+				{
+					model.CreateTime = DateTime.Parse(row["CreateTime"].ToString());
+				}
+				if (row["UpdateTime"] != null && row["UpdateTime"].ToString() != "")
+				{
+					model.UpdateTime = DateTime.Parse(row["UpdateTime"].ToString());
+				}
+				if (row["Release"] != null && row["Release"].ToString() != "")
+				{
+					if ((row["Release"].ToString() == "1") || (row["Release"].ToString().ToLower() == "true"))
+					{
+						model.Release = true;
+					}
+					else
+					{
+						model.Release = false;
+					}
+				}
+				if (row["OrderIndex"] != null && row["OrderIndex"].ToString() != "")
+				{
+					model.OrderIndex = int.Parse(row["OrderIndex"].ToString());
+				}
+				if (row["Remark"] != null)
+				{
+					model.Remark = row["Remark"].ToString();
+				}
+				if (row["BeginTime"] != null && row["BeginTime"].ToString() != "")
+				{
+					model.BeginTime = DateTime.Parse(row["BeginTime"].ToString());
+				}
+				if (row["EndTime"] != null && row["EndTime"].ToString() != "")
+				{
+					model.EndTime = DateTime.Parse(row["EndTime"].ToString());
+				}
+				if (row["SlideImgUrl"] != null)
+				{
+					model.SlideImgUrl = row["SlideImgUrl"].ToString();
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM Carousel ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM Carousel ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("Carousel", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("Carousel", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,443 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:CompetingGoodsSpec
+	/// </summary>
+	public class CompetingGoodsSpec : BaseDal
+	{
+		public CompetingGoodsSpec() : base(null) { }
+		public CompetingGoodsSpec(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from CompetingGoodsSpec");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from CompetingGoodsSpec");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.CompetingGoodsSpec model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.CompetingGoodsSpec model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into CompetingGoodsSpec(");
+				strSql.Append("[ManufacturersId],[CustomerId],[Name],[Parent],[LevelNum],[OrderIndex],[IsAgency],[Release],[CategoryId]");
+				strSql.Append(") values (");
+				strSql.Append("@ManufacturersId,@CustomerId,@Name,@Parent,@LevelNum,@OrderIndex,@IsAgency,@Release,@CategoryId");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Name", SqlDbType.NVarChar),
+					new SqlParameter("@Parent", SqlDbType.BigInt,8),
+					new SqlParameter("@LevelNum", SqlDbType.Int,4),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@IsAgency", SqlDbType.Bit,1),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@CategoryId", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.CustomerId;
+				parameters[2].Value = model.Name;
+				parameters[3].Value = model.Parent;
+				parameters[4].Value = model.LevelNum;
+				parameters[5].Value = model.OrderIndex;
+				parameters[6].Value = model.IsAgency;
+				parameters[7].Value = model.Release;
+				parameters[8].Value = model.CategoryId;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.CompetingGoodsSpec model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.CompetingGoodsSpec model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update CompetingGoodsSpec set ");
+				strSql.Append(" [ManufacturersId] = @ManufacturersId , ");
+				strSql.Append(" [CustomerId] = @CustomerId , ");
+				strSql.Append(" [Name] = @Name , ");
+				strSql.Append(" [Parent] = @Parent , ");
+				strSql.Append(" [LevelNum] = @LevelNum , ");
+				strSql.Append(" [OrderIndex] = @OrderIndex , ");
+				strSql.Append(" [IsAgency] = @IsAgency , ");
+				strSql.Append(" [Release] = @Release , ");
+				strSql.Append(" [CategoryId] = @CategoryId ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Name", SqlDbType.NVarChar),
+					new SqlParameter("@Parent", SqlDbType.BigInt,8),
+					new SqlParameter("@LevelNum", SqlDbType.Int,4),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@IsAgency", SqlDbType.Bit,1),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@CategoryId", SqlDbType.BigInt,8),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.CustomerId;
+				parameters[2].Value = model.Name;
+				parameters[3].Value = model.Parent;
+				parameters[4].Value = model.LevelNum;
+				parameters[5].Value = model.OrderIndex;
+				parameters[6].Value = model.IsAgency;
+				parameters[7].Value = model.Release;
+				parameters[8].Value = model.CategoryId;
+				parameters[9].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE CompetingGoodsSpec SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from CompetingGoodsSpec ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from CompetingGoodsSpec ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from CompetingGoodsSpec ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.CompetingGoodsSpec GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from CompetingGoodsSpec ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.CompetingGoodsSpec DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.CompetingGoodsSpec model = new BraveRel.Model.CompetingGoodsSpec();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["ManufacturersId"] != null && row["ManufacturersId"].ToString() != "")
+				{
+					model.ManufacturersId = Guid.Parse(row["ManufacturersId"].ToString());
+				}
+				if (row["CustomerId"] != null && row["CustomerId"].ToString() != "")
+				{
+					model.CustomerId = Guid.Parse(row["CustomerId"].ToString());
+				}
+				if (row["Name"] != null)
+				{
+					model.Name = row["Name"].ToString();
+				}
+				if (row["Parent"] != null && row["Parent"].ToString() != "")
+				{
+					model.Parent = long.Parse(row["Parent"].ToString());
+				}
+				if (row["LevelNum"] != null && row["LevelNum"].ToString() != "")
+				{
+					model.LevelNum = int.Parse(row["LevelNum"].ToString());
+				}
+				if (row["OrderIndex"] != null && row["OrderIndex"].ToString() != "")
+				{
+					model.OrderIndex = int.Parse(row["OrderIndex"].ToString());
+				}
+				if (row["IsAgency"] != null && row["IsAgency"].ToString() != "")
+				{
+					if ((row["IsAgency"].ToString() == "1") || (row["IsAgency"].ToString().ToLower() == "true"))
+					{
+						model.IsAgency = true;
+					}
+					else
+					{
+						model.IsAgency = false;
+					}
+				}
+				if (row["Release"] != null && row["Release"].ToString() != "")
+				{
+					if ((row["Release"].ToString() == "1") || (row["Release"].ToString().ToLower() == "true"))
+					{
+						model.Release = true;
+					}
+					else
+					{
+						model.Release = false;
+					}
+				}
+				if (row["CategoryId"] != null && row["CategoryId"].ToString() != "")
+				{
+					model.CategoryId = long.Parse(row["CategoryId"].ToString());
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM CompetingGoodsSpec ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM CompetingGoodsSpec ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("CompetingGoodsSpec", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("CompetingGoodsSpec", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

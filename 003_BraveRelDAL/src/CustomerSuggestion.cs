@@ -1,0 +1,458 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:CustomerSuggestion
+	/// </summary>
+	public class CustomerSuggestion : BaseDal
+	{
+		public CustomerSuggestion() : base(null) { }
+		public CustomerSuggestion(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from CustomerSuggestion");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from CustomerSuggestion");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.CustomerSuggestion model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.CustomerSuggestion model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into CustomerSuggestion(");
+				strSql.Append("[CustomerId],[Suggestion],[Phone],[Remark],[CreateTime],[Release],[Account],[CustomerName],[AgencyId],[AgencyName],[LevelName]");
+				strSql.Append(") values (");
+				strSql.Append("@CustomerId,@Suggestion,@Phone,@Remark,@CreateTime,@Release,@Account,@CustomerName,@AgencyId,@AgencyName,@LevelName");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Suggestion", SqlDbType.NVarChar),
+					new SqlParameter("@Phone", SqlDbType.NVarChar),
+					new SqlParameter("@Remark", SqlDbType.NVarChar),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Account", SqlDbType.NVarChar),
+					new SqlParameter("@CustomerName", SqlDbType.NVarChar),
+					new SqlParameter("@AgencyId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@AgencyName", SqlDbType.NVarChar),
+					new SqlParameter("@LevelName", SqlDbType.NVarChar)};
+				parameters[0].Value = model.CustomerId;
+				parameters[1].Value = model.Suggestion;
+				parameters[2].Value = model.Phone;
+				parameters[3].Value = model.Remark;
+				if (model.CreateTime != DateTime.MinValue)
+				{
+					parameters[4].Value = model.CreateTime;
+				}
+				else
+				{
+					parameters[4].Value = DBNull.Value;
+				}
+				parameters[5].Value = model.Release;
+				parameters[6].Value = model.Account;
+				parameters[7].Value = model.CustomerName;
+				parameters[8].Value = model.AgencyId;
+				parameters[9].Value = model.AgencyName;
+				parameters[10].Value = model.LevelName;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.CustomerSuggestion model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.CustomerSuggestion model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update CustomerSuggestion set ");
+				strSql.Append(" [CustomerId] = @CustomerId , ");
+				strSql.Append(" [Suggestion] = @Suggestion , ");
+				strSql.Append(" [Phone] = @Phone , ");
+				strSql.Append(" [Remark] = @Remark , ");
+				strSql.Append(" [Release] = @Release , ");
+				strSql.Append(" [Account] = @Account , ");
+				strSql.Append(" [CustomerName] = @CustomerName , ");
+				strSql.Append(" [AgencyId] = @AgencyId , ");
+				strSql.Append(" [AgencyName] = @AgencyName , ");
+				strSql.Append(" [LevelName] = @LevelName ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Suggestion", SqlDbType.NVarChar),
+					new SqlParameter("@Phone", SqlDbType.NVarChar),
+					new SqlParameter("@Remark", SqlDbType.NVarChar),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Account", SqlDbType.NVarChar),
+					new SqlParameter("@CustomerName", SqlDbType.NVarChar),
+					new SqlParameter("@AgencyId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@AgencyName", SqlDbType.NVarChar),
+					new SqlParameter("@LevelName", SqlDbType.NVarChar),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.CustomerId;
+				parameters[1].Value = model.Suggestion;
+				parameters[2].Value = model.Phone;
+				parameters[3].Value = model.Remark;
+				parameters[4].Value = model.Release;
+				parameters[5].Value = model.Account;
+				parameters[6].Value = model.CustomerName;
+				parameters[7].Value = model.AgencyId;
+				parameters[8].Value = model.AgencyName;
+				parameters[9].Value = model.LevelName;
+				parameters[10].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE CustomerSuggestion SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from CustomerSuggestion ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from CustomerSuggestion ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from CustomerSuggestion ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.CustomerSuggestion GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from CustomerSuggestion ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.CustomerSuggestion DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.CustomerSuggestion model = new BraveRel.Model.CustomerSuggestion();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["CustomerId"] != null && row["CustomerId"].ToString() != "")
+				{
+					model.CustomerId = Guid.Parse(row["CustomerId"].ToString());
+				}
+				if (row["Suggestion"] != null)
+				{
+					model.Suggestion = row["Suggestion"].ToString();
+				}
+				if (row["Phone"] != null)
+				{
+					model.Phone = row["Phone"].ToString();
+				}
+				if (row["Remark"] != null)
+				{
+					model.Remark = row["Remark"].ToString();
+				}
+				if (row["CreateTime"] != null && row["CreateTime"].ToString() != "")
+				{
+					model.CreateTime = DateTime.Parse(row["CreateTime"].ToString());
+				}
+				if (row["Release"] != null && row["Release"].ToString() != "")
+				{
+					if ((row["Release"].ToString() == "1") || (row["Release"].ToString().ToLower() == "true"))
+					{
+						model.Release = true;
+					}
+					else
+					{
+						model.Release = false;
+					}
+				}
+				if (row["Account"] != null)
+				{
+					model.Account = row["Account"].ToString();
+				}
+				if (row["CustomerName"] != null)
+				{
+					model.CustomerName = row["CustomerName"].ToString();
+				}
+				if (row["AgencyId"] != null && row["AgencyId"].ToString() != "")
+				{
+					model.AgencyId = Guid.Parse(row["AgencyId"].ToString());
+				}
+				if (row["AgencyName"] != null)
+				{
+					model.AgencyName = row["AgencyName"].ToString();
+				}
+				if (row["LevelName"] != null)
+				{
+					model.LevelName = row["LevelName"].ToString();
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM CustomerSuggestion ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM CustomerSuggestion ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("CustomerSuggestion", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("CustomerSuggestion", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

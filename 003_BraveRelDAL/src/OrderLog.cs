@@ -1,0 +1,413 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:OrderLog
+	/// </summary>
+	public class OrderLog : BaseDal
+	{
+		public OrderLog() : base(null) { }
+		public OrderLog(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from OrderLog");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from OrderLog");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.OrderLog model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.OrderLog model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into OrderLog(");
+				strSql.Append("[OrderId],[ManufacturersId],[CreateTime],[Behavior],[LogContent],[Release]");
+				strSql.Append(") values (");
+				strSql.Append("@OrderId,@ManufacturersId,@CreateTime,@Behavior,@LogContent,@Release");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@OrderId", SqlDbType.BigInt,8),
+					new SqlParameter("@ManufacturersId", SqlDbType.BigInt,8),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@Behavior", SqlDbType.NVarChar),
+					new SqlParameter("@LogContent", SqlDbType.NVarChar),
+					new SqlParameter("@Release", SqlDbType.Bit,1)};
+				parameters[0].Value = model.OrderId;
+				parameters[1].Value = model.ManufacturersId;
+				if (model.CreateTime != DateTime.MinValue)
+				{
+					parameters[2].Value = model.CreateTime;
+				}
+				else
+				{
+					parameters[2].Value = DBNull.Value;
+				}
+				parameters[3].Value = model.Behavior;
+				parameters[4].Value = model.LogContent;
+				parameters[5].Value = model.Release;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.OrderLog model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.OrderLog model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update OrderLog set ");
+				strSql.Append(" [OrderId] = @OrderId , ");
+				strSql.Append(" [ManufacturersId] = @ManufacturersId , ");
+				strSql.Append(" [Behavior] = @Behavior , ");
+				strSql.Append(" [LogContent] = @LogContent , ");
+				strSql.Append(" [Release] = @Release ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@OrderId", SqlDbType.BigInt,8),
+					new SqlParameter("@ManufacturersId", SqlDbType.BigInt,8),
+					new SqlParameter("@Behavior", SqlDbType.NVarChar),
+					new SqlParameter("@LogContent", SqlDbType.NVarChar),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.OrderId;
+				parameters[1].Value = model.ManufacturersId;
+				parameters[2].Value = model.Behavior;
+				parameters[3].Value = model.LogContent;
+				parameters[4].Value = model.Release;
+				parameters[5].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE OrderLog SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from OrderLog ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from OrderLog ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from OrderLog ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.OrderLog GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from OrderLog ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.OrderLog DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.OrderLog model = new BraveRel.Model.OrderLog();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["OrderId"] != null && row["OrderId"].ToString() != "")
+				{
+					model.OrderId = long.Parse(row["OrderId"].ToString());
+				}
+				if (row["ManufacturersId"] != null && row["ManufacturersId"].ToString() != "")
+				{
+					model.ManufacturersId = long.Parse(row["ManufacturersId"].ToString());
+				}
+				if (row["CreateTime"] != null && row["CreateTime"].ToString() != "")
+				{
+					model.CreateTime = DateTime.Parse(row["CreateTime"].ToString());
+				}
+				if (row["Behavior"] != null)
+				{
+					model.Behavior = row["Behavior"].ToString();
+				}
+				if (row["LogContent"] != null)
+				{
+					model.LogContent = row["LogContent"].ToString();
+				}
+				if (row["Release"] != null && row["Release"].ToString() != "")
+				{
+					if ((row["Release"].ToString() == "1") || (row["Release"].ToString().ToLower() == "true"))
+					{
+						model.Release = true;
+					}
+					else
+					{
+						model.Release = false;
+					}
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM OrderLog ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM OrderLog ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("OrderLog", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("OrderLog", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

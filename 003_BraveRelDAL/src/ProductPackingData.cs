@@ -1,0 +1,452 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:ProductPackingData
+	/// </summary>
+	public class ProductPackingData : BaseDal
+	{
+		public ProductPackingData() : base(null) { }
+		public ProductPackingData(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from ProductPackingData");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from ProductPackingData");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ProductPackingData model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.ProductPackingData model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into ProductPackingData(");
+				strSql.Append("[QuarazoDataId],[ManufacturersId],[Name],[Long],[Width],[Height],[OrderIndex],[Release],[CustomerId],[IsAgency]");
+				strSql.Append(") values (");
+				strSql.Append("@QuarazoDataId,@ManufacturersId,@Name,@Long,@Width,@Height,@OrderIndex,@Release,@CustomerId,@IsAgency");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@QuarazoDataId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Name", SqlDbType.NVarChar),
+					new SqlParameter("@Long", SqlDbType.Decimal,9),
+					new SqlParameter("@Width", SqlDbType.Decimal,9),
+					new SqlParameter("@Height", SqlDbType.Decimal,9),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@IsAgency", SqlDbType.Bit,1)};
+				parameters[0].Value = model.QuarazoDataId;
+				parameters[1].Value = model.ManufacturersId;
+				parameters[2].Value = model.Name;
+				parameters[3].Value = model.Long;
+				parameters[4].Value = model.Width;
+				parameters[5].Value = model.Height;
+				parameters[6].Value = model.OrderIndex;
+				parameters[7].Value = model.Release;
+				parameters[8].Value = model.CustomerId;
+				parameters[9].Value = model.IsAgency;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ProductPackingData model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.ProductPackingData model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update ProductPackingData set ");
+				strSql.Append(" [QuarazoDataId] = @QuarazoDataId , ");
+				strSql.Append(" [ManufacturersId] = @ManufacturersId , ");
+				strSql.Append(" [Name] = @Name , ");
+				strSql.Append(" [Long] = @Long , ");
+				strSql.Append(" [Width] = @Width , ");
+				strSql.Append(" [Height] = @Height , ");
+				strSql.Append(" [OrderIndex] = @OrderIndex , ");
+				strSql.Append(" [Release] = @Release , ");
+				strSql.Append(" [CustomerId] = @CustomerId , ");
+				strSql.Append(" [IsAgency] = @IsAgency ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@QuarazoDataId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Name", SqlDbType.NVarChar),
+					new SqlParameter("@Long", SqlDbType.Decimal,9),
+					new SqlParameter("@Width", SqlDbType.Decimal,9),
+					new SqlParameter("@Height", SqlDbType.Decimal,9),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@IsAgency", SqlDbType.Bit,1),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.QuarazoDataId;
+				parameters[1].Value = model.ManufacturersId;
+				parameters[2].Value = model.Name;
+				parameters[3].Value = model.Long;
+				parameters[4].Value = model.Width;
+				parameters[5].Value = model.Height;
+				parameters[6].Value = model.OrderIndex;
+				parameters[7].Value = model.Release;
+				parameters[8].Value = model.CustomerId;
+				parameters[9].Value = model.IsAgency;
+				parameters[10].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE ProductPackingData SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from ProductPackingData ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from ProductPackingData ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from ProductPackingData ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ProductPackingData GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from ProductPackingData ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.ProductPackingData DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.ProductPackingData model = new BraveRel.Model.ProductPackingData();
+			if (row != null)
+			{
+				if (row["QuarazoDataId"] != null && row["QuarazoDataId"].ToString() != "")
+				{
+					model.QuarazoDataId = Guid.Parse(row["QuarazoDataId"].ToString());
+				}
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["ManufacturersId"] != null && row["ManufacturersId"].ToString() != "")
+				{
+					model.ManufacturersId = Guid.Parse(row["ManufacturersId"].ToString());
+				}
+				if (row["Name"] != null)
+				{
+					model.Name = row["Name"].ToString();
+				}
+				if (row["Long"] != null && row["Long"].ToString() != "")
+				{
+					model.Long = decimal.Parse(row["Long"].ToString());
+				}
+				if (row["Width"] != null && row["Width"].ToString() != "")
+				{
+					model.Width = decimal.Parse(row["Width"].ToString());
+				}
+				if (row["Height"] != null && row["Height"].ToString() != "")
+				{
+					model.Height = decimal.Parse(row["Height"].ToString());
+				}
+				if (row["OrderIndex"] != null && row["OrderIndex"].ToString() != "")
+				{
+					model.OrderIndex = int.Parse(row["OrderIndex"].ToString());
+				}
+				if (row["Release"] != null && row["Release"].ToString() != "")
+				{
+					if ((row["Release"].ToString() == "1") || (row["Release"].ToString().ToLower() == "true"))
+					{
+						model.Release = true;
+					}
+					else
+					{
+						model.Release = false;
+					}
+				}
+				if (row["CustomerId"] != null && row["CustomerId"].ToString() != "")
+				{
+					model.CustomerId = Guid.Parse(row["CustomerId"].ToString());
+				}
+				if (row["IsAgency"] != null && row["IsAgency"].ToString() != "")
+				{
+					if ((row["IsAgency"].ToString() == "1") || (row["IsAgency"].ToString().ToLower() == "true"))
+					{
+						model.IsAgency = true;
+					}
+					else
+					{
+						model.IsAgency = false;
+					}
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM ProductPackingData ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM ProductPackingData ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("ProductPackingData", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("ProductPackingData", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,425 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:SalesRecord
+	/// </summary>
+	public class SalesRecord : BaseDal
+	{
+		public SalesRecord() : base(null) { }
+		public SalesRecord(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from SalesRecord");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from SalesRecord");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.SalesRecord model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.SalesRecord model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into SalesRecord(");
+				strSql.Append("[ManufacturersId],[CustomerId],[SalesType],[ProductId],[OrderId],[CreaTime],[Source]");
+				strSql.Append(") values (");
+				strSql.Append("@ManufacturersId,@CustomerId,@SalesType,@ProductId,@OrderId,@CreaTime,@Source");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SalesType", SqlDbType.Int,4),
+					new SqlParameter("@ProductId", SqlDbType.BigInt,8),
+					new SqlParameter("@OrderId", SqlDbType.BigInt,8),
+					new SqlParameter("@CreaTime", SqlDbType.DateTime),
+					new SqlParameter("@Source", SqlDbType.Int,4)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.CustomerId;
+				parameters[2].Value = model.SalesType;
+				parameters[3].Value = model.ProductId;
+				parameters[4].Value = model.OrderId;
+				if (model.CreaTime != DateTime.MinValue)
+				{
+					parameters[5].Value = model.CreaTime;
+				}
+				else
+				{
+					parameters[5].Value = DBNull.Value;
+				}
+				parameters[6].Value = model.Source;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.SalesRecord model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.SalesRecord model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update SalesRecord set ");
+				strSql.Append(" [ManufacturersId] = @ManufacturersId , ");
+				strSql.Append(" [CustomerId] = @CustomerId , ");
+				strSql.Append(" [SalesType] = @SalesType , ");
+				strSql.Append(" [ProductId] = @ProductId , ");
+				strSql.Append(" [OrderId] = @OrderId , ");
+				strSql.Append(" [CreaTime] = @CreaTime , ");
+				strSql.Append(" [Source] = @Source ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@SalesType", SqlDbType.Int,4),
+					new SqlParameter("@ProductId", SqlDbType.BigInt,8),
+					new SqlParameter("@OrderId", SqlDbType.BigInt,8),
+					new SqlParameter("@CreaTime", SqlDbType.DateTime),
+					new SqlParameter("@Source", SqlDbType.Int,4),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.CustomerId;
+				parameters[2].Value = model.SalesType;
+				parameters[3].Value = model.ProductId;
+				parameters[4].Value = model.OrderId;
+				if (model.CreaTime != DateTime.MinValue)
+				{
+					parameters[5].Value = model.CreaTime;
+				}
+				else
+				{
+					parameters[5].Value = DBNull.Value;
+				}
+				parameters[6].Value = model.Source;
+				parameters[7].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE SalesRecord SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from SalesRecord ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from SalesRecord ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from SalesRecord ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.SalesRecord GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from SalesRecord ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.SalesRecord DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.SalesRecord model = new BraveRel.Model.SalesRecord();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["ManufacturersId"] != null && row["ManufacturersId"].ToString() != "")
+				{
+					model.ManufacturersId = Guid.Parse(row["ManufacturersId"].ToString());
+				}
+				if (row["CustomerId"] != null && row["CustomerId"].ToString() != "")
+				{
+					model.CustomerId = Guid.Parse(row["CustomerId"].ToString());
+				}
+				if (row["SalesType"] != null && row["SalesType"].ToString() != "")
+				{
+					model.SalesType = int.Parse(row["SalesType"].ToString());
+				}
+				if (row["ProductId"] != null && row["ProductId"].ToString() != "")
+				{
+					model.ProductId = long.Parse(row["ProductId"].ToString());
+				}
+				if (row["OrderId"] != null && row["OrderId"].ToString() != "")
+				{
+					model.OrderId = long.Parse(row["OrderId"].ToString());
+				}
+				if (row["CreaTime"] != null && row["CreaTime"].ToString() != "")
+				{
+					model.CreaTime = DateTime.Parse(row["CreaTime"].ToString());
+				}
+				if (row["Source"] != null && row["Source"].ToString() != "")
+				{
+					model.Source = int.Parse(row["Source"].ToString());
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM SalesRecord ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM SalesRecord ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("SalesRecord", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("SalesRecord", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

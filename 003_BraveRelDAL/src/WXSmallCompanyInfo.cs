@@ -1,0 +1,431 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:WXSmallCompanyInfo
+	/// </summary>
+	public class WXSmallCompanyInfo : BaseDal
+	{
+		public WXSmallCompanyInfo() : base(null) { }
+		public WXSmallCompanyInfo(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from WXSmallCompanyInfo");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from WXSmallCompanyInfo");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.WXSmallCompanyInfo model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.WXSmallCompanyInfo model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into WXSmallCompanyInfo(");
+				strSql.Append("[ManufacturersId],[Title],[IsShowTitle],[Content],[Description],[Type],[SortNumber],[CreateTime]");
+				strSql.Append(") values (");
+				strSql.Append("@ManufacturersId,@Title,@IsShowTitle,@Content,@Description,@Type,@SortNumber,@CreateTime");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Title", SqlDbType.NVarChar),
+					new SqlParameter("@IsShowTitle", SqlDbType.Bit,1),
+					new SqlParameter("@Content", SqlDbType.NVarChar),
+					new SqlParameter("@Description", SqlDbType.NVarChar),
+					new SqlParameter("@Type", SqlDbType.Int,4),
+					new SqlParameter("@SortNumber", SqlDbType.Int,4),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.Title;
+				parameters[2].Value = model.IsShowTitle;
+				parameters[3].Value = model.Content;
+				parameters[4].Value = model.Description;
+				parameters[5].Value = model.Type;
+				parameters[6].Value = model.SortNumber;
+				if (model.CreateTime != DateTime.MinValue)
+				{
+					parameters[7].Value = model.CreateTime;
+				}
+				else
+				{
+					parameters[7].Value = DBNull.Value;
+				}
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.WXSmallCompanyInfo model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.WXSmallCompanyInfo model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update WXSmallCompanyInfo set ");
+				strSql.Append(" [ManufacturersId] = @ManufacturersId , ");
+				strSql.Append(" [Title] = @Title , ");
+				strSql.Append(" [IsShowTitle] = @IsShowTitle , ");
+				strSql.Append(" [Content] = @Content , ");
+				strSql.Append(" [Description] = @Description , ");
+				strSql.Append(" [Type] = @Type , ");
+				strSql.Append(" [SortNumber] = @SortNumber ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Title", SqlDbType.NVarChar),
+					new SqlParameter("@IsShowTitle", SqlDbType.Bit,1),
+					new SqlParameter("@Content", SqlDbType.NVarChar),
+					new SqlParameter("@Description", SqlDbType.NVarChar),
+					new SqlParameter("@Type", SqlDbType.Int,4),
+					new SqlParameter("@SortNumber", SqlDbType.Int,4),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.Title;
+				parameters[2].Value = model.IsShowTitle;
+				parameters[3].Value = model.Content;
+				parameters[4].Value = model.Description;
+				parameters[5].Value = model.Type;
+				parameters[6].Value = model.SortNumber;
+				parameters[7].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE WXSmallCompanyInfo SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from WXSmallCompanyInfo ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from WXSmallCompanyInfo ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from WXSmallCompanyInfo ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.WXSmallCompanyInfo GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from WXSmallCompanyInfo ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.WXSmallCompanyInfo DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.WXSmallCompanyInfo model = new BraveRel.Model.WXSmallCompanyInfo();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["ManufacturersId"] != null && row["ManufacturersId"].ToString() != "")
+				{
+					model.ManufacturersId = Guid.Parse(row["ManufacturersId"].ToString());
+				}
+				if (row["Title"] != null)
+				{
+					model.Title = row["Title"].ToString();
+				}
+				if (row["IsShowTitle"] != null && row["IsShowTitle"].ToString() != "")
+				{
+					if ((row["IsShowTitle"].ToString() == "1") || (row["IsShowTitle"].ToString().ToLower() == "true"))
+					{
+						model.IsShowTitle = true;
+					}
+					else
+					{
+						model.IsShowTitle = false;
+					}
+				}
+				if (row["Content"] != null)
+				{
+					model.Content = row["Content"].ToString();
+				}
+				if (row["Description"] != null)
+				{
+					model.Description = row["Description"].ToString();
+				}
+				if (row["Type"] != null && row["Type"].ToString() != "")
+				{
+					model.Type = int.Parse(row["Type"].ToString());
+				}
+				if (row["SortNumber"] != null && row["SortNumber"].ToString() != "")
+				{
+					model.SortNumber = int.Parse(row["SortNumber"].ToString());
+				}
+				if (row["CreateTime"] != null && row["CreateTime"].ToString() != "")
+				{
+					model.CreateTime = DateTime.Parse(row["CreateTime"].ToString());
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM WXSmallCompanyInfo ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM WXSmallCompanyInfo ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("WXSmallCompanyInfo", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("WXSmallCompanyInfo", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

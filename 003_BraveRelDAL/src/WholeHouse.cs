@@ -1,0 +1,517 @@
+using System;
+using System.Data;
+using System.Text;
+using System.Data.SqlClient;
+
+namespace BraveRel.DAL
+{
+	/// <summary>
+	/// 数据访问类:WholeHouse
+	/// </summary>
+	public class WholeHouse : BaseDal
+	{
+		public WholeHouse() : base(null) { }
+		public WholeHouse(string dbname) : base(dbname) { }
+		#region  BasicMethod
+
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from WholeHouse");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return Exists(strSql.ToString(), parameters);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 是否存在该记录
+		/// </summary>
+		public virtual bool Exists(string where)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select count(1) from WholeHouse");
+				if (where.Trim() != "")
+				{
+					strSql.Append(" where " + where);
+				}
+				return Exists(strSql.ToString(), null);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.WholeHouse model)
+		{
+			return Add(model, null);
+		}
+		/// <summary>
+		/// 带事务的增加一条数据
+		/// </summary>
+		public virtual bool Add(BraveRel.Model.WholeHouse model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("insert into WholeHouse(");
+				strSql.Append("[ManufacturersId],[Title],[StyleId],[DesignerName],[DesignerImg],[Describe],[Release],[Creater],[CreateTime],[Modifier],[UpdateTime],[VRUrl],[OrderIndex],[StyleName],[ProgrammeCount],[WholeHousePrice]");
+				strSql.Append(") values (");
+				strSql.Append("@ManufacturersId,@Title,@StyleId,@DesignerName,@DesignerImg,@Describe,@Release,@Creater,@CreateTime,@Modifier,@UpdateTime,@VRUrl,@OrderIndex,@StyleName,@ProgrammeCount,@WholeHousePrice");
+				strSql.Append(") ");
+				strSql.Append(";select @@IDENTITY");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Title", SqlDbType.NVarChar),
+					new SqlParameter("@StyleId", SqlDbType.BigInt,8),
+					new SqlParameter("@DesignerName", SqlDbType.NVarChar),
+					new SqlParameter("@DesignerImg", SqlDbType.NVarChar),
+					new SqlParameter("@Describe", SqlDbType.NVarChar),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Creater", SqlDbType.NVarChar),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@Modifier", SqlDbType.NVarChar),
+					new SqlParameter("@UpdateTime", SqlDbType.DateTime),
+					new SqlParameter("@VRUrl", SqlDbType.NVarChar),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@StyleName", SqlDbType.NVarChar),
+					new SqlParameter("@ProgrammeCount", SqlDbType.Int,4),
+					new SqlParameter("@WholeHousePrice", SqlDbType.Decimal,9)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.Title;
+				parameters[2].Value = model.StyleId;
+				parameters[3].Value = model.DesignerName;
+				parameters[4].Value = model.DesignerImg;
+				parameters[5].Value = model.Describe;
+				parameters[6].Value = model.Release;
+				parameters[7].Value = model.Creater;
+				if (model.CreateTime != DateTime.MinValue)
+				{
+					parameters[8].Value = model.CreateTime;
+				}
+				else
+				{
+					parameters[8].Value = DBNull.Value;
+				}
+				parameters[9].Value = model.Modifier;
+				if (model.UpdateTime != DateTime.MinValue)
+				{
+					parameters[10].Value = model.UpdateTime;
+				}
+				else
+				{
+					parameters[10].Value = DBNull.Value;
+				}
+				parameters[11].Value = model.VRUrl;
+				parameters[12].Value = model.OrderIndex;
+				parameters[13].Value = model.StyleName;
+				parameters[14].Value = model.ProgrammeCount;
+				parameters[15].Value = model.WholeHousePrice;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.WholeHouse model)
+		{
+			return Update(model, null);
+		}
+		/// <summary>
+		/// 带事务的更新一条数据
+		/// </summary>
+		public virtual bool Update(BraveRel.Model.WholeHouse model, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("update WholeHouse set ");
+				strSql.Append(" [ManufacturersId] = @ManufacturersId , ");
+				strSql.Append(" [Title] = @Title , ");
+				strSql.Append(" [StyleId] = @StyleId , ");
+				strSql.Append(" [DesignerName] = @DesignerName , ");
+				strSql.Append(" [DesignerImg] = @DesignerImg , ");
+				strSql.Append(" [Describe] = @Describe , ");
+				strSql.Append(" [Release] = @Release , ");
+				strSql.Append(" [Creater] = @Creater , ");
+				strSql.Append(" [Modifier] = @Modifier , ");
+				strSql.Append(" [UpdateTime] = @UpdateTime , ");
+				strSql.Append(" [VRUrl] = @VRUrl , ");
+				strSql.Append(" [OrderIndex] = @OrderIndex , ");
+				strSql.Append(" [StyleName] = @StyleName , ");
+				strSql.Append(" [ProgrammeCount] = @ProgrammeCount , ");
+				strSql.Append(" [WholeHousePrice] = @WholeHousePrice ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@Title", SqlDbType.NVarChar),
+					new SqlParameter("@StyleId", SqlDbType.BigInt,8),
+					new SqlParameter("@DesignerName", SqlDbType.NVarChar),
+					new SqlParameter("@DesignerImg", SqlDbType.NVarChar),
+					new SqlParameter("@Describe", SqlDbType.NVarChar),
+					new SqlParameter("@Release", SqlDbType.Bit,1),
+					new SqlParameter("@Creater", SqlDbType.NVarChar),
+					new SqlParameter("@Modifier", SqlDbType.NVarChar),
+					new SqlParameter("@UpdateTime", SqlDbType.DateTime),
+					new SqlParameter("@VRUrl", SqlDbType.NVarChar),
+					new SqlParameter("@OrderIndex", SqlDbType.Int,4),
+					new SqlParameter("@StyleName", SqlDbType.NVarChar),
+					new SqlParameter("@ProgrammeCount", SqlDbType.Int,4),
+					new SqlParameter("@WholeHousePrice", SqlDbType.Decimal,9),
+					new SqlParameter("@Id", SqlDbType.BigInt,8)};
+				parameters[0].Value = model.ManufacturersId;
+				parameters[1].Value = model.Title;
+				parameters[2].Value = model.StyleId;
+				parameters[3].Value = model.DesignerName;
+				parameters[4].Value = model.DesignerImg;
+				parameters[5].Value = model.Describe;
+				parameters[6].Value = model.Release;
+				parameters[7].Value = model.Creater;
+				parameters[8].Value = model.Modifier;
+				if (model.UpdateTime != DateTime.MinValue)
+				{
+					parameters[9].Value = model.UpdateTime;
+				}
+				else
+				{
+					parameters[9].Value = DBNull.Value;
+				}
+				parameters[10].Value = model.VRUrl;
+				parameters[11].Value = model.OrderIndex;
+				parameters[12].Value = model.StyleName;
+				parameters[13].Value = model.ProgrammeCount;
+				parameters[14].Value = model.WholeHousePrice;
+				parameters[15].Value = model.Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where)
+		{
+			return Update(setAttSql, where, null);
+		}
+		/// <summary>
+		/// 带事务的更新数据
+		/// </summary>
+		public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
+		{
+			try
+			{
+				string sqlStr = string.Format("UPDATE WholeHouse SET {0} WHERE {1}", setAttSql, where);
+				return ExecuteSqlTran(tran, sqlStr) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id)
+		{
+			return Delete(Id, null);
+		}
+		/// <summary>
+		/// 带事务的删除一条数据
+		/// </summary>
+		public virtual bool Delete(long Id, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from WholeHouse ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids)
+		{
+			return DeleteList(ids, null);
+		}
+		/// <summary>
+		/// 带事务的批量删除数据
+		/// </summary>
+		public virtual bool DeleteList(string ids, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from WholeHouse ");
+				strSql.Append(" where Id in (" + ids + ")  ");
+				return ExecuteSqlTran(tran, strSql.ToString()) > 0;
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return false;
+			}
+		}
+		/// <summary>
+		/// 根据条件删除
+		/// </summary>
+		public virtual int DeleteByWhere(string where)
+		{
+			return DeleteByWhere(where, null);
+		}
+		/// <summary>
+		/// 带事务的根据条件删除
+		/// </summary>
+		/// <returns>返回受影响的行数</returns>
+		public virtual int DeleteByWhere(string where, SqlTransaction tran)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("delete from WholeHouse ");
+				strSql.Append(string.Format(" where {0} ", where));
+				return ExecuteSqlTran(tran, strSql.ToString());
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return 0;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.WholeHouse GetModel(long Id)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * from WholeHouse ");
+				strSql.Append(" where Id = @Id ");
+				SqlParameter[] parameters = {
+					new SqlParameter("@Id", SqlDbType.BigInt,8) };
+				parameters[0].Value = Id;
+				DataSet ds = Query(strSql.ToString(), parameters);
+				if (ds.Tables[0].Rows.Count > 0)
+				{
+					return DataRowToModel(ds.Tables[0].Rows[0]);
+				}
+				else
+				{
+					return null;
+				}
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 得到一个对象实体
+		/// </summary>
+		public virtual BraveRel.Model.WholeHouse DataRowToModel(DataRow row)
+		{
+			BraveRel.Model.WholeHouse model = new BraveRel.Model.WholeHouse();
+			if (row != null)
+			{
+				if (row["Id"] != null && row["Id"].ToString() != "")
+				{
+					model.Id = long.Parse(row["Id"].ToString());
+				}
+				if (row["ManufacturersId"] != null && row["ManufacturersId"].ToString() != "")
+				{
+					model.ManufacturersId = Guid.Parse(row["ManufacturersId"].ToString());
+				}
+				if (row["Title"] != null)
+				{
+					model.Title = row["Title"].ToString();
+				}
+				if (row["StyleId"] != null && row["StyleId"].ToString() != "")
+				{
+					model.StyleId = long.Parse(row["StyleId"].ToString());
+				}
+				if (row["DesignerName"] != null)
+				{
+					model.DesignerName = row["DesignerName"].ToString();
+				}
+				if (row["DesignerImg"] != null)
+				{
+					model.DesignerImg = row["DesignerImg"].ToString();
+				}
+				if (row["Describe"] != null)
+				{
+					model.Describe = row["Describe"].ToString();
+				}
+				if (row["Release"] != null && row["Release"].ToString() != "")
+				{
+					if ((row["Release"].ToString() == "1") || (row["Release"].ToString().ToLower() == "true"))
+					{
+						model.Release = true;
+					}
+					else
+					{
+						model.Release = false;
+					}
+				}
+				if (row["Creater"] != null)
+				{
+					model.Creater = row["Creater"].ToString();
+				}
+				if (row["CreateTime"] != null && row["CreateTime"].ToString() != "")
+				{
+					model.CreateTime = DateTime.Parse(row["CreateTime"].ToString());
+				}
+				if (row["Modifier"] != null)
+				{
+					model.Modifier = row["Modifier"].ToString();
+				}
+				if (row["UpdateTime"] != null && row["UpdateTime"].ToString() != "")
+				{
+					model.UpdateTime = DateTime.Parse(row["UpdateTime"].ToString());
+				}
+				if (row["VRUrl"] != null)
+				{
+					model.VRUrl = row["VRUrl"].ToString();
+				}
+				if (row["OrderIndex"] != null && row["OrderIndex"].ToString() != "")
+				{
+					model.OrderIndex = int.Parse(row["OrderIndex"].ToString());
+				}
+				if (row["StyleName"] != null)
+				{
+					model.StyleName = row["StyleName"].ToString();
+				}
+				if (row["ProgrammeCount"] != null && row["ProgrammeCount"].ToString() != "")
+				{
+					model.ProgrammeCount = int.Parse(row["ProgrammeCount"].ToString());
+				}
+				if (row["WholeHousePrice"] != null && row["WholeHousePrice"].ToString() != "")
+				{
+					model.WholeHousePrice = decimal.Parse(row["WholeHousePrice"].ToString());
+				}
+			}
+			return model;
+		}
+		/// <summary>
+		/// 获得数据列表
+		/// </summary>
+		public virtual DataTable GetList(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM WholeHouse ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 获得前几行数据
+		/// </summary>
+		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select ");
+				if (top > 0)
+				{
+					strSql.Append(" top " + top);
+				}
+				strSql.Append(" " + fileNames + " FROM WholeHouse ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				strSql.Append(" order by " + orderBy);
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("WholeHouse", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		/// <summary>
+		/// 分页获取数据列表
+		/// </summary>
+		/// <param name="Counts">总条数</param>
+		public virtual DataTable GetList(string fldName, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+		{
+			try
+			{
+				return GetListByPager("WholeHouse", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				Counts = 0;
+				return null;
+			}
+		}
+		#endregion  BasicMethod
+	}
+}

@@ -1,0 +1,18 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 订单计算来源
+    /// Users: 001_BraveRelBLL/ShoppingCartDataBll.cs
+    /// </summary>
+    public enum CalcOrderType
+    {
+        /// <summary>
+        /// 购物车
+        /// </summary>
+        Cart = 1,
+        /// <summary>
+        /// 直播下单
+        /// </summary>
+        LiveOrder = 2
+    }
+}

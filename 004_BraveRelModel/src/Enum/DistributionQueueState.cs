@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销佣金发放队列状态
+    /// Users: 001_BraveRelBLL/DistributionCommissionQueueBll.cs
+    /// </summary>
+    public enum DistributionQueueState
+    {
+        未发放 = 0
+    }
+}

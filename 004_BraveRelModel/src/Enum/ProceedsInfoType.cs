@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款说明（值同 ProceedsInfo：1充值/客户预存款）
+    /// Users: 003_BraveRelDAL/ProceedsDataDal.cs, 006_BraveRelWebService/AlPay/APPnotify_url.ashx.cs, 006_BraveRelWebService/AlPay/APPreturn_url.ashx.cs
+    /// </summary>
+    public enum ProceedsInfoType
+    {
+        NoProceedsInfo = 0,
+        CustomerDeposits = 1
+    }
+}
