@@ -5,6 +5,9 @@ using System.Net;
 using System.Text;
 using Newtonsoft.Json.Linq;
 
+// The tests share one program and one database: they run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BraveRel.Tests
 {
     /// <summary>

@@ -144,7 +144,7 @@ namespace BraveRel.DAL
         /// <param name="strWhere">查询条件，type=1 and affdataid==？and whatever</param>
         /// <param name="orderBy">列名 排序规则</param>
         /// <returns></returns>
-        public IList<SysNotice> GetSysSimpleList(string strWhere, string orderBy)
+        public IList<Model.SysNotice> GetSysSimpleList(string strWhere, string orderBy)
         {
             string strSql = "select Id,Title from [SysNotice]";
             if (!string.IsNullOrEmpty(strWhere))
@@ -155,7 +155,7 @@ namespace BraveRel.DAL
             {
                 strSql += string.Format(" order by {0}", orderBy);
             }
-            return DataTableHelper.DataTableToList<SysNotice>(Query(strSql).Tables[0]);
+            return DataTableHelper.DataTableToList<Model.SysNotice>(Query(strSql).Tables[0]);
         }
     }
 }

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Web;
+using System.Web.SessionState;
+using BraveRel.DAL;
+using BraveRel.Model;
+using Xunit;
+
+namespace BraveRel.Tests
+{
+    /// <summary>
+    /// Rules of the data-access base (003_BraveRelDAL/src/BaseDal.cs) that every job rests on, run against the
+    /// SQL Server stand-in with the seed manufacturer database (TestEnv.DbName). Each test works on rows of its
+    /// own (a fresh ManufacturersId) in the StockRoom table and removes them again.
+    /// </summary>
+    public class BaseDalTests : IDisposable
+    {
+        readonly Guid _manu = Guid.NewGuid();
+
+        public void Dispose()
+        {
+            HttpContext.Current = null;
+            new BaseDal(TestEnv.DbName).ExecuteSql("DELETE FROM StockRoom WHERE ManufacturersId=@M", new SqlParameter("@M", _manu));
+        }
+
+        BraveRel.Model.StockRoom Room(int n)
+        {
+            return new BraveRel.Model.StockRoom
+            {
+                Id = Guid.NewGuid(),
+                ManufacturersId = _manu,
+                CustomerId = _manu,
+                RoomNo = "R" + n.ToString("00"),
+                RoomName = "Room " + n,
+                RoomSize = n,
+                Address = "",
+                StoreManager = "",
+                Remark = "",
+                Release = true
+            };
+        }
+
+        [Fact]
+        public void PagingGivesTheRowsOfEachPageInOrderAndTheTotalCount()
+        {
+            var dal = new BraveRel.DAL.StockRoom(TestEnv.DbName);
+            for (int n = 1; n <= 7; n++)
+                Assert.True(dal.Add(Room(n)));
+            string where = string.Format("ManufacturersId='{0}'", _manu);
+
+            var pages = new List<List<int>>();
+            for (int page = 1; page <= 4; page++)
+            {
+                int count;
+                DataTable dt = dal.GetList(where, "RoomSize DESC", 3, page, out count);
+                Assert.Equal(7, count);
+                var sizes = new List<int>();
+                foreach (DataRow row in dt.Rows)
+                    sizes.Add(Convert.ToInt32(row["RoomSize"]));
+                pages.Add(sizes);
+            }
+
+            Assert.Equal(new[] { 7, 6, 5 }, pages[0]);
+            Assert.Equal(new[] { 4, 3, 2 }, pages[1]);
+            Assert.Equal(new[] { 1 }, pages[2]);
+            Assert.Empty(pages[3]);
+        }
+
+        [Fact]
+        public void PagingOverAQueryCountsItsRowsAndKeepsOnlyTheTablesColumns()
+        {
+            var dal = new BraveRel.DAL.StockRoom(TestEnv.DbName);
+            for (int n = 1; n <= 5; n++)
+                Assert.True(dal.Add(Room(n)));
+
+            int count;
+            DataTable dt = dal.ListByPager(string.Format("SELECT RoomNo, RoomSize FROM StockRoom WHERE ManufacturersId='{0}'", _manu),
+                2, 2, "*", "RoomNo", out count);
+
+            Assert.Equal(5, count);
+            Assert.Equal(2, dt.Rows.Count);
+            Assert.Equal("R03", dt.Rows[0]["RoomNo"].ToString());
+            Assert.Equal("R04", dt.Rows[1]["RoomNo"].ToString());
+            Assert.Equal(2, dt.Columns.Count);
+        }
+
+        [Fact]
+        public void WritesInACallersTransactionAreUndoneWhenALaterStatementFails()
+        {
+            var dal = new BraveRel.DAL.StockRoom(TestEnv.DbName);
+            var first = Room(1);
+            using (var conn = new SqlConnection(dal.ConnectionString))
+            {
+                conn.Open();
+                using (SqlTransaction tran = conn.BeginTransaction())
+                {
+                    try
+                    {
+                        Assert.True(dal.Add(first, tran));
+                        // the same primary key again: the statement fails inside the transaction
+                        dal.ExecuteSqlTran(tran, "INSERT INTO StockRoom(Id,ManufacturersId) VALUES (@Id,@M)",
+                            new SqlParameter("@Id", first.Id), new SqlParameter("@M", _manu));
+                        tran.Commit();
+                    }
+                    catch (SqlException)
+                    {
+                        tran.Rollback();
+                    }
+                }
+            }
+            Assert.False(dal.Exists(first.Id));
+        }
+
+        [Fact]
+        public void BatchWriteWithoutATransactionWritesAllRowsOrNone()
+        {
+            var dal = new BaseDal(TestEnv.DbName);
+            var table = new DataTable();
+            table.Columns.Add("Id", typeof(Guid));
+            table.Columns.Add("ManufacturersId", typeof(Guid));
+            table.Columns.Add("RoomNo", typeof(string));
+            table.Columns.Add("NotAColumnOfTheTable", typeof(string));
+            Guid a = Guid.NewGuid(), b = Guid.NewGuid();
+            table.Rows.Add(a, _manu, "A", "x");
+            table.Rows.Add(b, _manu, "B", "x");
+            table.Rows.Add(a, _manu, "A again", "x");
+
+            Assert.False(dal.ExecuteSqlBatchTran(table, "StockRoom"));
+            Assert.Equal(0, Convert.ToInt32(dal.GetSingle("SELECT COUNT(1) FROM StockRoom WHERE ManufacturersId=@M", new SqlParameter("@M", _manu))));
+
+            table.Rows.RemoveAt(2);
+            Assert.True(dal.ExecuteSqlBatchTran(table, "StockRoom"));
+            Assert.Equal(2, Convert.ToInt32(dal.GetSingle("SELECT COUNT(1) FROM StockRoom WHERE ManufacturersId=@M", new SqlParameter("@M", _manu))));
+        }
+
+        [Fact]
+        public void AWriteInACallersTransactionIsGoneAfterItsRollback()
+        {
+            var dal = new BraveRel.DAL.StockRoom(TestEnv.DbName);
+            var room = Room(1);
+            using (var conn = new SqlConnection(dal.ConnectionString))
+            {
+                conn.Open();
+                using (SqlTransaction tran = conn.BeginTransaction())
+                {
+                    Assert.True(dal.Add(room, tran));
+                    Assert.Equal(1, dal.QueryTran("SELECT Id FROM StockRoom WHERE Id=@Id", tran, new SqlParameter("@Id", room.Id)).Tables[0].Rows.Count);
+                    tran.Rollback();
+                }
+            }
+            Assert.False(dal.Exists(room.Id));
+        }
+
+        [Fact]
+        public void ADalWithoutANameUsesTheSignedInAccountsDatabase()
+        {
+            var room = Room(1);
+            Assert.True(new BraveRel.DAL.StockRoom(TestEnv.DbName).Add(room));
+
+            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            context.Session["accountItem"] = new LoginData { DBName = TestEnv.DbName };
+
+            var unnamed = new BraveRel.DAL.StockRoom();
+            Assert.Equal(TestEnv.DbName, unnamed.DataBase);
+            Assert.True(unnamed.Exists(room.Id));
+
+            // a name given to the DAL wins over the account's database
+            Assert.Equal("WelleLixDB_Sys", new BaseDal("WelleLixDB_Sys").DataBase);
+        }
+
+        [Fact]
+        public void ADalWithoutANameAndNoSignedInAccountHasNoDatabase()
+        {
+            HttpContext.Current = null;
+            Assert.Equal("", new BaseDal().DataBase);
+            Assert.Equal("", new BaseDal(null).DataBase);
+        }
+    }
+}
