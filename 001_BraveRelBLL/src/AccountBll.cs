@@ -237,7 +237,7 @@ namespace BraveRel.BLL
         /// </summary>
         private void AccountSetCompanyInfo(IList<LoginData> loginList)
         {
-            CompanyData companyData = null;
+            Model.CompanyData companyData = null;
             foreach (var loginData in loginList)
             {
                 if (!string.IsNullOrEmpty(loginData.DBName))
@@ -265,7 +265,7 @@ namespace BraveRel.BLL
         /// </summary>
         private void AccountSetCompanyInfoForSmallCard(IList<LoginData> loginList)
         {
-            CompanyData companyData = null;
+            Model.CompanyData companyData = null;
             foreach (var loginData in loginList)
             {
                 if (!string.IsNullOrEmpty(loginData.DBName))
@@ -340,7 +340,7 @@ namespace BraveRel.BLL
                     DistributionMemberBll distrubutionBll = new DistributionMemberBll(loginData.DBName);
                     if (loginData.Type == 2)
                     {
-                        DistributionMember distributionMember = distrubutionBll.GetModel(string.Format("CustomerId='{0}' AND ManufacturersId='{1}' AND AuditState=1 AND UseState!=3 AND Release=1", loginData.Id, loginData.ManufacturersId));
+                        Model.DistributionMember distributionMember = distrubutionBll.GetModel(string.Format("CustomerId='{0}' AND ManufacturersId='{1}' AND AuditState=1 AND UseState!=3 AND Release=1", loginData.Id, loginData.ManufacturersId));
                         if (distributionMember != null)
                         {
                             loginData.AccountTypeForSmallCard = 4;
@@ -377,7 +377,7 @@ namespace BraveRel.BLL
         /// </summary>
         private void AccountSetCustomerInfo(IList<LoginData> loginList)
         {
-            CustomerData customerData = null;
+            Model.CustomerData customerData = null;
             CustomerDataBll customerDataBll = null;
             foreach (var loginData in loginList)
             {
@@ -398,7 +398,7 @@ namespace BraveRel.BLL
         /// </summary>
         private void AccountSetCustomerInfoForSmallCard(IList<LoginData> loginList)
         {
-            CustomerData customerData = null;
+            Model.CustomerData customerData = null;
             CustomerDataBll customerDataBll = null;
             foreach (var loginData in loginList)
             {
@@ -652,15 +652,15 @@ namespace BraveRel.BLL
                     accountName = isGetName ? manuData.Name : manuData.Account;
                     break;
                 case 3:
-                    StaffData staff = staffData.GetModel(userId);
+                    Model.StaffData staff = staffData.GetModel(userId);
                     accountName = isGetName ? staff.Name : staff.Account;
                     break;
                 case 2:
-                    CustomerData customerStaff1 = customerData.GetModel(userId);
+                    Model.CustomerData customerStaff1 = customerData.GetModel(userId);
                     accountName = isGetName ? customerStaff1.CustomerName : customerStaff1.Account;
                     break;
                 case 4:
-                    CustomerData customerStaff2 = customerData.GetModel(userId);
+                    Model.CustomerData customerStaff2 = customerData.GetModel(userId);
                     accountName = isGetName ? customerStaff2.CustomerName : customerStaff2.Account;
                     break;
                 default:
@@ -723,22 +723,22 @@ namespace BraveRel.BLL
             return dal.GetWxSmallVerType(ManufacturersId);
         }
 
-        public WeixPlayConfig GetWxCofigPara(Guid ManufacturersId)
+        public Model.WeixPlayConfig GetWxCofigPara(Guid ManufacturersId)
         {
             return dal.GetWxCofigPara(ManufacturersId);
         }
 
-        public List<Notice_Sys> GetManuSysList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.Notice_Sys> GetManuSysList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             return dal.GetManuSysList(strWhere, orderBy, pageSize, pageIndex, out Counts);
         }
 
-        public Notice_Sys GetManuSysItem(Guid id, int type)
+        public Model.Notice_Sys GetManuSysItem(Guid id, int type)
         {
             return dal.GetManuSysItem(id, type);
         }
 
-        public Notice_Sys GetManuSysItem(Guid id)
+        public Model.Notice_Sys GetManuSysItem(Guid id)
         {
             return dal.GetManuSysItem(id);
         }
@@ -769,7 +769,7 @@ namespace BraveRel.BLL
             return dal.GetTopManuSysItem(type, readIds, isManu, 1, isRead, false);
         }
 
-        public List<Notice_Sys> GetTopManuSysItemList(string dbkey, bool isManu, int type, Guid userId, int top, bool isPopup, bool isRead = true)
+        public List<Model.Notice_Sys> GetTopManuSysItemList(string dbkey, bool isManu, int type, Guid userId, int top, bool isPopup, bool isRead = true)
         {
             var readList = new SystemNoticeReadBll(dbkey).GetModelList(string.Format("[CustomerId]='{0}' and Type={1} ", userId, type));
             string readIds = string.Empty;
@@ -782,7 +782,7 @@ namespace BraveRel.BLL
             return dal.GetTopManuSysItemList(type, readIds, top, isManu, isRead, isPopup);
         }
 
-        public List<AttachmentOtherData> GetSysAttachmentList(string strWhere)
+        public List<Model.AttachmentOtherData> GetSysAttachmentList(string strWhere)
         {
             return dal.GetSysAttachmentList(strWhere);
         }
@@ -826,7 +826,7 @@ namespace BraveRel.BLL
                                 System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace(true);
                                 var method = st.GetFrame(1).GetMethod();
                                 new OperationLogbll().Add(
-                                    new OperationLog()
+                                    new Model.OperationLog()
                                     {
                                         Id = Guid.NewGuid(),
                                         ManufacturersId = accountInfo.ManufacturersId,
@@ -1010,7 +1010,7 @@ namespace BraveRel.BLL
                     System.Diagnostics.StackTrace st = new System.Diagnostics.StackTrace(true);
                     var method = st.GetFrame(1).GetMethod();
                     new OperationLogbll().Add(
-                        new OperationLog()
+                        new Model.OperationLog()
                         {
                             Id = Guid.NewGuid(),
                             ManufacturersId = accinfo1.Id,

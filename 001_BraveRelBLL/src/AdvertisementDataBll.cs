@@ -132,7 +132,7 @@ namespace BraveRel.BLL
             if (advertisementIdList.Count == 0) return false;
             // The ManufacturersId condition limits copies to banners owned by manuId.
             var advertisementList = advertisementBll.GetModelList(string.Format(@"[ManufacturersId]='{0}' AND [Id] IN ({1})", manuId, string.Join(",", advertisementIdList)));
-            List<AdvertisementData> list = null;
+            List<Model.AdvertisementData> list = null;
             string[] agencyIdArray = agencyIds.Split(',');
 
             for (int i = 0; i < agencyIdArray.Length; i++)
@@ -140,7 +140,7 @@ namespace BraveRel.BLL
                 Guid agencyId = Transform.TransGuid(agencyIdArray[i]);
                 // Holds the copies for one agency. It is rebuilt for each agency and grows by one
                 // per banner.
-                list = new List<AdvertisementData>();
+                list = new List<Model.AdvertisementData>();
             
                 for (int j = 0; j < advertisementList.Count; j++)
                 {
@@ -153,7 +153,7 @@ namespace BraveRel.BLL
                     string agencyfiledir = Path.Combine(phyRootPath, agencyId.ToString(), AttachmentCategory.Advertisement.ToString(), adId.ToString());
 
                     //实体
-                    AdvertisementData adveristData = new AdvertisementData
+                    Model.AdvertisementData adveristData = new Model.AdvertisementData
                     {
                         Id = adId,
                         ImgName = advertisementList[j].ImgName,

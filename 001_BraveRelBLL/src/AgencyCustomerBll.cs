@@ -54,10 +54,10 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取经销商专属客户列表
         /// </summary>
-        public IList<CustomerData> GetAgencyCustomer(string strWhere)
+        public IList<Model.CustomerData> GetAgencyCustomer(string strWhere)
         {
             // strWhere reaches the DAL unchanged.
-            return agencycustomerDal.GetAgencyCustomer(strWhere);
+            return agencycustomerDal.GetAgencyCustomer(strWhere, null);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace BraveRel.BLL
         /// </summary>
         public bool Exists(Guid supplierId, Guid agencyId)
         {
-            return agencycustomerDal.Exists(supplierId, agencyId);
+            return agencycustomerDal.Exists(supplierId, agencyId, null);
         }
     }
 }

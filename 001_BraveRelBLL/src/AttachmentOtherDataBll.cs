@@ -159,7 +159,7 @@ namespace BraveRel.BLL
             if (allModel.Any(c => c.ManufacturersId == QuarazoDataId))
             {
                 var customer = allModel.FirstOrDefault(c => c.ManufacturersId == QuarazoDataId);
-                if (customer.SaveName.IsNullOrEmpty())
+                if (string.IsNullOrEmpty(customer.SaveName))
                 {
                     return GetModel(customer.Id);
                 }

@@ -37,7 +37,7 @@ namespace BraveRel.BLL
         {
             count = 0;
             IList<View_AutoSoldoutProduct> dataList = new List<View_AutoSoldoutProduct>();
-            DataTable dt = autosoldoutproductDal.GetViewAutoSoldoutProduct(strWhere, pageSize, pageIndex, orderByFields, ref count);
+            DataTable dt = autosoldoutproductDal.GetViewAutoSoldoutProduct(strWhere, pageSize, pageIndex, orderByFields, out count);
             if (dt != null && dt.Rows.Count > 0)
             {
                 dataList = Utility.ConvertTo<View_AutoSoldoutProduct>(dt);
@@ -52,7 +52,7 @@ namespace BraveRel.BLL
         {
             count = 0;
             IList<View_AutoSoldoutProduct> dataList = new List<View_AutoSoldoutProduct>();
-            DataTable dt = autosoldoutproductDal.GetViewAutoSoldoutProduct_MultiLevel(strWhere, pageSize, pageIndex, orderByFields, ref count);
+            DataTable dt = autosoldoutproductDal.GetViewAutoSoldoutProduct_MultiLevel(strWhere, pageSize, pageIndex, orderByFields, out count);
             if (dt != null && dt.Rows.Count > 0)
             {
                 dataList = Utility.ConvertTo<View_AutoSoldoutProduct>(dt);
@@ -68,7 +68,7 @@ namespace BraveRel.BLL
         {
             count = 0;
             IList<View_AutoSoldoutProduct> dataList = new List<View_AutoSoldoutProduct>();
-            DataTable dt = autosoldoutproductDal.GetViewAutoSoldoutProduct(viewName, strWhere, pageSize, pageIndex, orderByFields, ref count);
+            DataTable dt = autosoldoutproductDal.GetViewAutoSoldoutProduct(viewName, strWhere, pageSize, pageIndex, orderByFields, out count);
             if (dt != null && dt.Rows.Count > 0)
             {
                 dataList = Utility.ConvertTo<View_AutoSoldoutProduct>(dt);

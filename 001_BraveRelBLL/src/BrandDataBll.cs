@@ -80,7 +80,7 @@ namespace BraveRel.BLL
         /// 添加商家产品新品
         /// </summary>
         /// <param name="list">分级品牌数据</param>
-        public bool AddWithMultiLevel(List<MultiLevelBrand> list)
+        public bool AddWithMultiLevel(List<Model.MultiLevelBrand> list)
         {
             // No brand item is passed, so only the given multi-level rows reach the DAL.
             return brandDal.AddWithMultiLevel(null, list);
@@ -89,14 +89,14 @@ namespace BraveRel.BLL
         /// <summary>
         /// 添加商家产品新品
         /// </summary>
-        public bool AddWithMultiLevel(Model.BrandData item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevel(Model.BrandData item, List<Model.CustomerData> agencyList)
         {
-            var list = new List<MultiLevelBrand>();
+            var list = new List<Model.MultiLevelBrand>();
             // Each agency gets a row with its own new id, OrderIndex 0 and Release true; a null
             // agencyList throws here.
             for (var i = 0; i < agencyList.Count(); i++)
             {
-                var mulitem = new MultiLevelBrand
+                var mulitem = new Model.MultiLevelBrand
                 {
                     Id = global::BraveRel.Comm.GetRandomId.CreateModelId(),
                     ManuBrandId = item.Id,
@@ -112,7 +112,7 @@ namespace BraveRel.BLL
             if (item.IsAgency)
             {
                 //添加自己
-                var mulitem = new MultiLevelBrand
+                var mulitem = new Model.MultiLevelBrand
                 {
                     Id = global::BraveRel.Comm.GetRandomId.CreateModelId(),
                     ManuBrandId = item.Id,
@@ -129,12 +129,12 @@ namespace BraveRel.BLL
         /// <summary>
         /// 添加商家产品新品
         /// </summary>
-        public bool AddWithMultiLevelBulkCopy(Model.BrandData item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevelBulkCopy(Model.BrandData item, List<Model.CustomerData> agencyList)
         {
-            var list = new List<MultiLevelBrand>();
+            var list = new List<Model.MultiLevelBrand>();
             for (var i = 0; i < agencyList.Count(); i++)
             {
-                var mulitem = new MultiLevelBrand
+                var mulitem = new Model.MultiLevelBrand
                 {
                     Id = global::BraveRel.Comm.GetRandomId.CreateModelId(),
                     ManuBrandId = item.Id,
@@ -149,7 +149,7 @@ namespace BraveRel.BLL
             if (item.IsAgency)
             {
                 //添加自己
-                var mulitem = new MultiLevelBrand
+                var mulitem = new Model.MultiLevelBrand
                 {
                     Id = global::BraveRel.Comm.GetRandomId.CreateModelId(),
                     ManuBrandId = item.Id,

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using BraveRel.DAL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 
 namespace BraveRel.BLL
@@ -30,7 +31,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取数据列表
         /// </summary>
-        public List<OrderData> GetOrderChart(string wheres)
+        public List<Model.OrderData> GetOrderChart(string wheres)
         {
             return dal.GetOrderChart(wheres);
         }
@@ -54,14 +55,14 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取数据列表
         /// </summary>
-        public List<CustomerData> GetCustomerForChart(string wheres)
+        public List<Model.CustomerData> GetCustomerForChart(string wheres)
         {
             return dal.GetCustomerForChart(wheres);
         }
         /// <summary>
         /// 获取数据列表
         /// </summary>
-        public List<Order_product_mid> GetProductChart(string wheres)
+        public List<Model.Order_product_mid> GetProductChart(string wheres)
         {
             return dal.GetProductChart(wheres);
         }
@@ -130,7 +131,7 @@ namespace BraveRel.BLL
             if (areaId != 0)
             {
                 string _areaIdStr = string.Empty;
-                List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                 for (int i = 0; i < _areaList.Count; i++)
                 {
                     _areaIdStr += _areaList[i].Id;
@@ -151,7 +152,7 @@ namespace BraveRel.BLL
                 _sbWheres.AppendFormat(" AND {0}", whereSql);
             }
             //获取订单列表
-            List<OrderData> _orderList = GetOrderChart(_sbWheres.ToString());
+            List<Model.OrderData> _orderList = GetOrderChart(_sbWheres.ToString());
             //获取日期间隔
             TimeSpan ts = endTime.AddDays(1).Subtract(beginTime);
             List<OrderChartReturnData> _all = new List<OrderChartReturnData>();
@@ -160,7 +161,7 @@ namespace BraveRel.BLL
                 decimal _dayPriceCount = 0;
                 DateTime _thTime = beginTime.AddDays(i);
                 DateTime _nextTime = beginTime.AddDays(i + 1);
-                List<OrderData> _thOrderList = _orderList.Where(a => a.CreateTime > _thTime && a.CreateTime < _nextTime).ToList();
+                List<Model.OrderData> _thOrderList = _orderList.Where(a => a.CreateTime > _thTime && a.CreateTime < _nextTime).ToList();
                 for (int j = 0; j < _thOrderList.Count; j++)
                 {
                     _dayPriceCount += _thOrderList[j].NewSumPrice;
@@ -238,8 +239,8 @@ namespace BraveRel.BLL
             int _dataCount = 0;
             Guid _staffId = (agencyId != Guid.Empty) ? agencyId : quarazoDataId;
             List<OrderAreaChartReturnData> _all = new List<OrderAreaChartReturnData>();
-            List<AttributionAreaData> _areaList = new List<AttributionAreaData>();
-            List<AttributionAreaData> _childAreaList = new List<AttributionAreaData>();
+            List<Model.AttributionAreaData> _areaList = new List<Model.AttributionAreaData>();
+            List<Model.AttributionAreaData> _childAreaList = new List<Model.AttributionAreaData>();
             StringBuilder _sbWheres = new StringBuilder();
             _sbWheres.AppendFormat("[Release]=1 AND [ManufacturersId]='{0}' AND [OrderState]!={1} AND [CreateTime] BETWEEN '{2}' AND '{3}'", _staffId, (int)OrderState.Cancel, beginTime, endTime.AddDays(1));
             if (levelId != 0)
@@ -267,7 +268,7 @@ namespace BraveRel.BLL
             //所有区总列表
             if (areaId == 0)
             {
-                _areaList.Add(new AttributionAreaData()
+                _areaList.Add(new Model.AttributionAreaData()
                 {
                     Id = 0,
                     Name = "无区域"
@@ -281,7 +282,7 @@ namespace BraveRel.BLL
                 string _wheres = null;
                 //子区域列表
                 if (_areaList[i].Id == 0)
-                    _childAreaList = new List<AttributionAreaData>() { new AttributionAreaData() { Id = 0, Name = "无区域" } };
+                    _childAreaList = new List<Model.AttributionAreaData>() { new Model.AttributionAreaData() { Id = 0, Name = "无区域" } };
                 else
                     _childAreaList = areaBll.GetChild(_areaList[i].Id, quarazoDataId);
                 for (int j = 0; j < _childAreaList.Count; j++)
@@ -299,7 +300,7 @@ namespace BraveRel.BLL
                 {
                     _wheres = _sbWheres.ToString();
                 }
-                List<OrderData> _newList = GetOrderChart(_wheres);
+                List<Model.OrderData> _newList = GetOrderChart(_wheres);
                 //计算
                 for (int j = 0; j < _newList.Count; j++)
                 {
@@ -394,7 +395,7 @@ namespace BraveRel.BLL
             if (areaId != 0)
             {
                 string _areaIdStr = string.Empty;
-                List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                 for (int i = 0; i < _areaList.Count; i++)
                 {
                     _areaIdStr += _areaList[i].Id;
@@ -420,15 +421,15 @@ namespace BraveRel.BLL
             {
                 _sbWheresForC.AppendFormat(" AND {0}", whereSqlForC);
             }
-            List<CustomerData> customerList = GetCustomerForChart(_sbWheresForC.ToString());
+            List<Model.CustomerData> customerList = GetCustomerForChart(_sbWheresForC.ToString());
             //获取订单列表
-            List<OrderData> _orderList = GetOrderChart(_sbWheres.ToString());
+            List<Model.OrderData> _orderList = GetOrderChart(_sbWheres.ToString());
             decimal _orderPriceCount = 0;
             List<OrderCustomerChartReturnData> _all = new List<OrderCustomerChartReturnData>();
             for (int i = 0; i < customerList.Count; i++)
             {
                 decimal _customerPriceCount = 0;
-                List<OrderData> _thOrderList = _orderList.Where(a => a.CustomerId == customerList[i].Id).ToList();
+                List<Model.OrderData> _thOrderList = _orderList.Where(a => a.CustomerId == customerList[i].Id).ToList();
 
                 for (int j = 0; j < _thOrderList.Count; j++)
                 {
@@ -504,7 +505,7 @@ namespace BraveRel.BLL
             if (areaId != 0)
             {
                 string _areaIdStr = string.Empty;
-                List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                 for (int i = 0; i < _areaList.Count; i++)
                 {
                     _areaIdStr += _areaList[i].Id;
@@ -531,7 +532,7 @@ namespace BraveRel.BLL
                         long categoryid_ = Transform.TransInt64(i, 0);
                         if (categoryid_ > 0)
                         {
-                            List<ProductCategoryData> categoryList = categoryBll.GetChild(categoryid_);
+                            List<Model.ProductCategoryData> categoryList = categoryBll.GetChild(categoryid_);
                             for (int j = 0; j < categoryList.Count; j++)
                             {
                                 if (string.IsNullOrEmpty(whereString_in))
@@ -569,14 +570,14 @@ namespace BraveRel.BLL
                 _sbWheres.AppendFormat(" AND EXISTS\r\n                (\r\n                    SELECT 1 FROM\r\n                    (\r\n                        SELECT SupplierOrderDetail.OrderId oId,SupplierOrderDetail.ProductId pId from SupplierOrder\r\n                        LEFT JOIN SupplierOrderDetail ON SupplierOrder.Id = SupplierOrderId\r\n                        WHERE SupplierId = '{0}'\r\n                    )t WHERE OrderId=oId AND ProductId=pId\r\n                ) ", supplierId);
             }
             //获取订单产品列表
-            List<Order_product_mid> _dataList = GetProductChart(_sbWheres.ToString());
+            List<Model.Order_product_mid> _dataList = GetProductChart(_sbWheres.ToString());
             {
 
                 #region NEW
                 List<long> productIdList = _dataList.Select(a => a.ProductId).Distinct().ToList();
                 for (int i = 0; i < productIdList.Count; i++)
                 {
-                    List<Order_product_mid> _thList = _dataList.Where(a => a.ProductId == productIdList[i]).ToList();
+                    List<Model.Order_product_mid> _thList = _dataList.Where(a => a.ProductId == productIdList[i]).ToList();
                     if (_thList.Count != 0)
                     {
                         decimal _productCountSum_ = 0;
@@ -667,7 +668,7 @@ namespace BraveRel.BLL
             int _dataCount = 0;
             Guid _staffId = (agencyId != Guid.Empty) ? agencyId : quarazoDataId;
             List<ProductCategoryChartReturnData> _all = new List<ProductCategoryChartReturnData>();
-            List<ProductCategoryData> _categoryList = new List<ProductCategoryData>();
+            List<Model.ProductCategoryData> _categoryList = new List<Model.ProductCategoryData>();
             StringBuilder _sbWheres = new StringBuilder();
             _sbWheres.AppendFormat("[IsGift]=0 AND [Release]=1 AND [ManufacturersId]='{0}' AND [OrderState] != {1} AND [CreateTime] BETWEEN '{2}' AND '{3}'", _staffId, (int)OrderState.Cancel, beginTime, endTime.AddDays(1));
             if (levelId != 0)
@@ -681,7 +682,7 @@ namespace BraveRel.BLL
             if (areaId != 0)
             {
                 string _areaIdStr = string.Empty;
-                List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                 for (int i = 0; i < _areaList.Count; i++)
                 {
                     _areaIdStr += _areaList[i].Id;
@@ -720,12 +721,12 @@ namespace BraveRel.BLL
 
             string _newsbWheres = null;
             string procateids = "";
-            Dictionary<long, List<ProductCategoryData>> dprochilds = new Dictionary<long, List<ProductCategoryData>>();
+            Dictionary<long, List<Model.ProductCategoryData>> dprochilds = new Dictionary<long, List<Model.ProductCategoryData>>();
             for (int i = 0; i < _categoryList.Count; i++)
             {
-                List<ProductCategoryData> chilids = categoryBll.GetChild(_categoryList[i].Id);
-                chilids = chilids ?? new List<ProductCategoryData>();
-                chilids.Add(new ProductCategoryData() { Id = _categoryList[i].Id });
+                List<Model.ProductCategoryData> chilids = categoryBll.GetChild(_categoryList[i].Id);
+                chilids = chilids ?? new List<Model.ProductCategoryData>();
+                chilids.Add(new Model.ProductCategoryData() { Id = _categoryList[i].Id });
                 if (chilids != null && chilids.Count > 0)
                 {
                     if (dprochilds.ContainsKey(_categoryList[i].Id))
@@ -751,8 +752,8 @@ namespace BraveRel.BLL
             {
                 _newsbWheres = _sbWheres.ToString();
             }
-            List<Order_product_mid> data = GetProductChart(_newsbWheres);
-            data = data ?? new List<Order_product_mid>();
+            List<Model.Order_product_mid> data = GetProductChart(_newsbWheres);
+            data = data ?? new List<Model.Order_product_mid>();
             _productPriceSum = 0;
             _productCountSum = 0;
             for (int j = 0; j < data.Count; j++)
@@ -767,7 +768,7 @@ namespace BraveRel.BLL
                 decimal _productCountSum_ = 0;
                 decimal _productPriceSum_ = 0;
                 dprocategories = new Dictionary<long, long>();
-                List<ProductCategoryData> _thchildCategorys = dprochilds.ContainsKey(_categoryList[i].Id) ? dprochilds[_categoryList[i].Id] : new List<ProductCategoryData>();
+                List<Model.ProductCategoryData> _thchildCategorys = dprochilds.ContainsKey(_categoryList[i].Id) ? dprochilds[_categoryList[i].Id] : new List<Model.ProductCategoryData>();
 
                 if (_thchildCategorys != null && _thchildCategorys.Count > 0)
                 {
@@ -775,7 +776,7 @@ namespace BraveRel.BLL
                     {
                         if (!dprocategories.ContainsKey(procategory.Id))
                         {
-                            IEnumerable<Order_product_mid> _thList = data.Where(d => d.MultipleCategoryId != null && d.MultipleCategoryId.Contains(procategory.IdStr));
+                            IEnumerable<Model.Order_product_mid> _thList = data.Where(d => d.MultipleCategoryId != null && d.MultipleCategoryId.Contains(procategory.IdStr));
                             if (_thList != null && _thList.Count() > 0)
                             {
                                 _productCountSum_ += _thList.Sum(d => d.OrderCount);
@@ -856,7 +857,7 @@ namespace BraveRel.BLL
             Guid _staffId = quarazoDataId;
 
             List<OrderStaffChartReturnData> _all = new List<OrderStaffChartReturnData>();
-            List<AttributionAreaData> _childAreaList = new List<AttributionAreaData>();
+            List<Model.AttributionAreaData> _childAreaList = new List<Model.AttributionAreaData>();
             StringBuilder _sbWheres = new StringBuilder();
             _sbWheres.AppendFormat("[Release]=1 AND [ManufacturersId]='{0}' AND [OrderState]!={1} AND [CreateTime] BETWEEN '{2}' AND '{3}'", _staffId, (int)OrderState.Cancel, beginTime, endTime.AddDays(1));
             if (areaId != 0)
@@ -892,7 +893,7 @@ namespace BraveRel.BLL
             {
                 staffsql += string.Format(" and id in ({0})", staffIds);
             }
-            List<StaffData> staffList = staffBll.GetModelList(staffsql);
+            List<Model.StaffData> staffList = staffBll.GetModelList(staffsql);
             if (staffIds.Length > 0)
             {
                 if (staffList.Count > 0)
@@ -904,10 +905,10 @@ namespace BraveRel.BLL
                     _sbWheres.Append(" AND 1=0 ");
                 }
             }
-            List<OrderData> orderlist = GetOrderChart(_sbWheres.ToString());
+            List<Model.OrderData> orderlist = GetOrderChart(_sbWheres.ToString());
             if (orderlist.Exists(t => t.StaffId == Guid.Empty))
             {
-                staffList.Add(new StaffData() { Id = Guid.Empty, Name = "无所属业务员" });
+                staffList.Add(new Model.StaffData() { Id = Guid.Empty, Name = "无所属业务员" });
             }
             //所有区总列表
             for (int i = 0; i < staffList.Count; i++)
@@ -918,7 +919,7 @@ namespace BraveRel.BLL
                 _wheres = string.Format("{0} AND [staffId] = '{1}'", _sbWheres.ToString(), staffList[i].Id);
 
                 //获取订单列表
-                List<OrderData> _newList = orderlist.Where(t => t.StaffId == staffList[i].Id).ToList();
+                List<Model.OrderData> _newList = orderlist.Where(t => t.StaffId == staffList[i].Id).ToList();
                 //计算
                 for (int j = 0; j < _newList.Count; j++)
                 {
@@ -1003,7 +1004,7 @@ namespace BraveRel.BLL
                     long areaId = Transform.TransInt64(areaIds[i]);
                     if (areaId != 0)
                     {
-                        List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                        List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                         for (int j = 0; j < _areaList.Count; j++)
                         {
                             subIdStr.Append(_areaList[j].Id);
@@ -1078,7 +1079,7 @@ namespace BraveRel.BLL
             if (areaId != 0)
             {
                 string _areaIdStr = string.Empty;
-                List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                 for (int i = 0; i < _areaList.Count; i++)
                 {
                     _areaIdStr += _areaList[i].Id;
@@ -1105,7 +1106,7 @@ namespace BraveRel.BLL
                         long categoryid_ = Transform.TransInt64(i, 0);
                         if (categoryid_ > 0)
                         {
-                            List<ProductCategoryData> categoryList = categoryBll.GetChild(categoryid_);
+                            List<Model.ProductCategoryData> categoryList = categoryBll.GetChild(categoryid_);
                             for (int j = 0; j < categoryList.Count; j++)
                             {
                                 if (string.IsNullOrEmpty(whereString_in))
@@ -1178,7 +1179,7 @@ namespace BraveRel.BLL
             if (areaId != 0)
             {
                 string _areaIdStr = string.Empty;
-                List<AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
+                List<Model.AttributionAreaData> _areaList = areaBll.GetChild(areaId, quarazoDataId);
                 for (int i = 0; i < _areaList.Count; i++)
                 {
                     _areaIdStr += _areaList[i].Id;
@@ -1205,7 +1206,7 @@ namespace BraveRel.BLL
                         long categoryid_ = Transform.TransInt64(i, 0);
                         if (categoryid_ > 0)
                         {
-                            List<ProductCategoryData> categoryList = categoryBll.GetChild(categoryid_);
+                            List<Model.ProductCategoryData> categoryList = categoryBll.GetChild(categoryid_);
                             for (int j = 0; j < categoryList.Count; j++)
                             {
                                 if (string.IsNullOrEmpty(whereString_in))
@@ -2617,7 +2618,7 @@ namespace BraveRel.BLL
                 _sbWheres.AppendFormat(" AND {0}", whereSql);
             }
             //获取订单列表
-            List<SupplierOrder> _orderList = dal.GetSupplierOrderChart(_sbWheres.ToString());
+            List<Model.SupplierOrder> _orderList = dal.GetSupplierOrderChart(_sbWheres.ToString());
             //获取日期间隔
             TimeSpan ts = endTime.AddDays(1).Subtract(beginTime);
             List<OrderChartReturnData> _all = new List<OrderChartReturnData>();
@@ -2626,7 +2627,7 @@ namespace BraveRel.BLL
                 decimal _dayPriceCount = 0;
                 DateTime _thTime = beginTime.AddDays(i);
                 DateTime _nextTime = beginTime.AddDays(i + 1);
-                List<SupplierOrder> _thOrderList = _orderList.Where(a => a.CreateTime > _thTime && a.CreateTime < _nextTime).ToList();
+                List<Model.SupplierOrder> _thOrderList = _orderList.Where(a => a.CreateTime > _thTime && a.CreateTime < _nextTime).ToList();
                 for (int j = 0; j < _thOrderList.Count; j++)
                 {
                     _dayPriceCount += _thOrderList[j].NewSumPrice;
@@ -2678,14 +2679,14 @@ namespace BraveRel.BLL
                 _sbWheres.AppendFormat(" AND {0}", whereSql);
             }
             //获取订单产品列表
-            List<Order_product_mid> _dataList = dal.GetSupplierProductChart(_sbWheres.ToString());
+            List<Model.Order_product_mid> _dataList = dal.GetSupplierProductChart(_sbWheres.ToString());
             {
 
                 #region NEW
                 List<long> productIdList = _dataList.Select(a => a.ProductId).Distinct().ToList();
                 for (int i = 0; i < productIdList.Count; i++)
                 {
-                    List<Order_product_mid> _thList = _dataList.Where(a => a.ProductId == productIdList[i]).ToList();
+                    List<Model.Order_product_mid> _thList = _dataList.Where(a => a.ProductId == productIdList[i]).ToList();
                     if (_thList.Count != 0)
                     {
                         decimal _productCountSum_ = 0;
@@ -2752,15 +2753,15 @@ namespace BraveRel.BLL
             }
 
             //获取订单列表
-            List<SupplierOrder> _orderList = dal.GetSupplierOrderChart(_sbWheres.ToString());
+            List<Model.SupplierOrder> _orderList = dal.GetSupplierOrderChart(_sbWheres.ToString());
             //获取供应商列表
-            List<Supplier> supplierList = supplierBll.GetModelList(_sbWheresForC.ToString());
+            List<Model.Supplier> supplierList = supplierBll.GetModelList(_sbWheresForC.ToString());
             int _dataCount = 0;
             decimal _orderPriceCount = 0;
             List<OrderSupplierChartReturnData> _all = new List<OrderSupplierChartReturnData>();
             for (int i = 0; i < supplierList.Count; i++)
             {
-                List<SupplierOrder> _thOrderList = _orderList.Where(a => a.SupplierId == supplierList[i].Id).ToList();
+                List<Model.SupplierOrder> _thOrderList = _orderList.Where(a => a.SupplierId == supplierList[i].Id).ToList();
 
                 decimal _price = Math.Round(_thOrderList.Sum(t => t.NewSumPrice), 2);
                string _supplierName = supplierList[i].SupplierName;

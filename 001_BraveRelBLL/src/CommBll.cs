@@ -41,7 +41,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId"></param>
         /// <param name="promotionList"></param>
         /// <returns></returns>
-        public ReturnData CheckPromotionProduct(Guid manufacturersId, Guid quarazoDataId,bool IsMFAgency, List<PromotionData> promotionList, int category)
+        public ReturnData CheckPromotionProduct(Guid manufacturersId, Guid quarazoDataId,bool IsMFAgency, List<Model.PromotionData> promotionList, int category)
         {
             List<CheckPromotionData> checkList = new List<CheckPromotionData>();
             foreach (var item in promotionList)
@@ -55,7 +55,7 @@ namespace BraveRel.BLL
             return CheckActivityBase(manufacturersId, quarazoDataId, IsMFAgency, category,OrderProductActivityTpye.SetPromotion,checkList);
         }
 
-        public ReturnData CheckSalespresell(Guid manufacturersId, Guid quarazoDataId, bool IsMFAgency, List<SalesPresell> salespresellList)
+        public ReturnData CheckSalespresell(Guid manufacturersId, Guid quarazoDataId, bool IsMFAgency, List<Model.SalesPresell> salespresellList)
         {
             List<CheckPromotionData> checkList = new List<CheckPromotionData>();
             foreach (var item in salespresellList)
@@ -82,7 +82,7 @@ namespace BraveRel.BLL
             promotionBll = new PromotionDataBll(_dbName);
             salespresellBll = new SalesPresellBll(_dbName);
             ReturnData rs = new ReturnData() { Result = true };
-            List<ProductData> returnData = new List<ProductData>();
+            List<Model.ProductData> returnData = new List<Model.ProductData>();
             // True when an agent, not the manufacturer, is making the setting.
             bool IsMFAgencyId = manufacturersId != quarazoDataId;
             // Stays 0 for a manufacturer setting. For an agent it is the agent's level, which
@@ -149,7 +149,7 @@ namespace BraveRel.BLL
                         // new item matches any non-empty existing list.
                         if (Utility.RepeatCheck(item.AttributionAreaIds.Split(new[] { ',' }), t.AttributionAreaIds.Split(new[] { ',' })) || item.AttributionAreaIds == "all")
                         {
-                            returnData.Add(new ProductData { Id = item.ProductId });
+                            returnData.Add(new Model.ProductData { Id = item.ProductId });
                             flag = true;
                             break;
                         }
@@ -159,7 +159,7 @@ namespace BraveRel.BLL
                     {
                         if (Utility.RepeatCheck(item.LevelIds.Split(new[] { ',' }), t.LevelIds.Split(new[] { ',' })) || item.LevelIds == "all")
                         {
-                            returnData.Add(new ProductData { Id = item.ProductId });
+                            returnData.Add(new Model.ProductData { Id = item.ProductId });
                             flag = true;
                             break;
                         }
@@ -170,7 +170,7 @@ namespace BraveRel.BLL
                     {
                         if (Utility.RepeatCheck(item.CustomerIds.Split(new[] { ',' }), t.CustomerIds.Split(new[] { ',' })))
                         {
-                            returnData.Add(new ProductData { Id = item.ProductId });
+                            returnData.Add(new Model.ProductData { Id = item.ProductId });
                             flag = true;
                             break;
                         }
@@ -207,14 +207,14 @@ namespace BraveRel.BLL
                             }
                         }
                         //这里根按厂商设置来判断
-                        returnData.Add(new ProductData { Id = item.ProductId, IsSalesPresell = true });
+                        returnData.Add(new Model.ProductData { Id = item.ProductId, IsSalesPresell = true });
                         flag = true;
                         break;
                     }
                     // If either presell is not open, any time overlap is a conflict.
                     if (!t.IsOpen || !item.IsOpen)
                     {
-                        returnData.Add(new ProductData { Id = item.ProductId, IsSalesPresell = true });
+                        returnData.Add(new Model.ProductData { Id = item.ProductId, IsSalesPresell = true });
                         flag = true;
                         break;
                     }
@@ -223,7 +223,7 @@ namespace BraveRel.BLL
                     List<string> ids2 = t.CustomerIds.Split(new[] { ',' }).ToList();
                     if (ids.Count > 0 && ids2.Count > 0 && ids[0] != "" && ids.Intersect(ids2).Count() > 0)
                     {
-                        returnData.Add(new ProductData { Id = item.ProductId, IsSalesPresell = true });
+                        returnData.Add(new Model.ProductData { Id = item.ProductId, IsSalesPresell = true });
                         flag = true;
                         break;
                     }
@@ -234,7 +234,7 @@ namespace BraveRel.BLL
                     {
                         if (item.LevelIds == t.LevelIds && item.AttributionAreaIds == t.AttributionAreaIds)
                         {
-                            returnData.Add(new ProductData { Id = item.ProductId, IsSalesPresell = true });
+                            returnData.Add(new Model.ProductData { Id = item.ProductId, IsSalesPresell = true });
                             flag = true;
                             break;
                         }
@@ -246,10 +246,10 @@ namespace BraveRel.BLL
             {
                 // One lookup covers all flagged ids. The ids are joined unquoted, which only works
                 // for numeric product ids.
-                List<ProductData> products = productBll.GetModelList("Id IN (" + string.Join(",", returnData.Select(t => { return t.Id; })) + ")");
-                foreach (ProductData pro in returnData)
+                List<Model.ProductData> products = productBll.GetModelList("Id IN (" + string.Join(",", returnData.Select(t => { return t.Id; })) + ")");
+                foreach (Model.ProductData pro in returnData)
                 {
-                    ProductData product = products.FirstOrDefault(t => { return t.Id == pro.Id; });
+                    Model.ProductData product = products.FirstOrDefault(t => { return t.Id == pro.Id; });
                     if (product != null)
                     {
                         // Each message starts with a comma. A flagged product not found in the
@@ -272,7 +272,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId"></param>
         /// <param name="salespresellList"></param>
         /// <returns></returns>
-        public bool CloseAgencySalespresell(Guid manufacturersId, Guid quarazoDataId, List<SalesPresell> salespresellList)
+        public bool CloseAgencySalespresell(Guid manufacturersId, Guid quarazoDataId, List<Model.SalesPresell> salespresellList)
         {
             List<CheckPromotionData> checkList = new List<CheckPromotionData>();
             foreach (var item in salespresellList)
@@ -290,7 +290,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId"></param>
         /// <param name="promotionList"></param>
         /// <returns></returns>
-        public bool CloseAgencyCombinedPromotion(Guid manufacturersId, Guid quarazoDataId, List<PromotionData> promotionList)
+        public bool CloseAgencyCombinedPromotion(Guid manufacturersId, Guid quarazoDataId, List<Model.PromotionData> promotionList)
         {
             List<CheckPromotionData> checkList = new List<CheckPromotionData>();
             foreach (var item in promotionList)
@@ -313,9 +313,9 @@ namespace BraveRel.BLL
             salespresellBll = new SalesPresellBll(_dbName);
             customerBll = new CustomerDataBll(_dbName);
 
-            List<CustomerData> customerList = new List<CustomerData>();
-            List<PromotionData> promotions = new List<PromotionData>();
-            List<SalesPresell> presells = new List<SalesPresell>();
+            List<Model.CustomerData> customerList = new List<Model.CustomerData>();
+            List<Model.PromotionData> promotions = new List<Model.PromotionData>();
+            List<Model.SalesPresell> presells = new List<Model.SalesPresell>();
             try
             {
                 if (manufacturersId == quarazoDataId && checkList.Count > 0)//厂商设置,并且要全部是跨级，才能调用
@@ -400,7 +400,7 @@ namespace BraveRel.BLL
                             }
                         }
                         // Returns the data layer's result. Any exception above returns false.
-                        return commDal.CloseActivity(promotions, presells);
+                        return commDal.CloseActivity(promotions, presells, null);
                     }
                 }
             }

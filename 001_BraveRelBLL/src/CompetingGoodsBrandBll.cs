@@ -32,13 +32,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public bool AddWithMultiLevel(BraveRel.Model.CompetingGoodsBrand item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevel(BraveRel.Model.CompetingGoodsBrand item, List<Model.CustomerData> agencyList)
         {
             // One released permission row per agent, all with OrderIndex 0.
-            List<MultiLevelBrand> list = new List<MultiLevelBrand>();
+            List<Model.MultiLevelBrand> list = new List<Model.MultiLevelBrand>();
             for (int i = 0; i < agencyList.Count; i++)
             {
-                MultiLevelBrand info = new MultiLevelBrand()
+                Model.MultiLevelBrand info = new Model.MultiLevelBrand()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuBrandId = item.Id,
@@ -52,7 +52,7 @@ namespace BraveRel.BLL
             if (item.IsAgency)
             {
                 //厂商自己不要生成权限,一般生成了权限也不会使用，为了和 CommodityBrandBll 保持一致还是添加了
-                MultiLevelBrand curInfo = new MultiLevelBrand()
+                Model.MultiLevelBrand curInfo = new Model.MultiLevelBrand()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuBrandId = item.Id,

@@ -106,7 +106,7 @@ namespace BraveRel.BLL
             return data;
         }
          //查询所有子级Id
-        private static List<long> GetChildId(long id, List<CompetingGoodsCategoryData> sourceList)
+        private static List<long> GetChildId(long id, List<Model.CompetingGoodsCategoryData> sourceList)
         {
             var result = new List<long>();
             var childrens = sourceList.Where(a => a.Parent == id).ToList();
@@ -120,22 +120,22 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取分类列表（商品分类视图）
         /// </summary>
-        public List<CompetingGoodsCategoryData> GetListFromView(string strWhere)
+        public List<Model.CompetingGoodsCategoryData> GetListFromView(string strWhere)
         {
             // A null conversion result becomes an empty list, so callers never receive null.
-            var modelList = DataTableHelper.DataTableToList<CompetingGoodsCategoryData>(categoryDal.GetListFromView(strWhere));
-            return (modelList ?? new List<CompetingGoodsCategoryData>()).ToList();
+            var modelList = DataTableHelper.DataTableToList<Model.CompetingGoodsCategoryData>(categoryDal.GetListFromView(strWhere));
+            return (modelList ?? new List<Model.CompetingGoodsCategoryData>()).ToList();
         }
       
         /// <summary> 
         /// 增加商品分类，多级分类，且保存多级分类关联关系（新增对象）
         /// </summary>
-        public bool AddWithMultiLevel(CompetingGoodsCategoryData item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevel(Model.CompetingGoodsCategoryData item, List<Model.CustomerData> agencyList)
         {
-            var productCategories = new List<MultiLevelProductCategory>();
+            var productCategories = new List<Model.MultiLevelProductCategory>();
             for (int i = 0; i < agencyList.Count(); i++ )
             {
-                MultiLevelProductCategory productCategory = new MultiLevelProductCategory()
+                Model.MultiLevelProductCategory productCategory = new Model.MultiLevelProductCategory()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuCategoryId = item.Id,
@@ -147,7 +147,7 @@ namespace BraveRel.BLL
             }
             if (item.IsAgency)
             {
-                MultiLevelProductCategory productCategory = new MultiLevelProductCategory()
+                Model.MultiLevelProductCategory productCategory = new Model.MultiLevelProductCategory()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuCategoryId = item.Id,
@@ -199,16 +199,16 @@ namespace BraveRel.BLL
         /// <summary>
         /// 查询所有子级，无子级时返回自己
         /// </summary>
-        public List<BraveRel.Model.CompetingGoodsCategoryData> GetChildList(long id, List<CompetingGoodsCategoryData> list)
+        public List<BraveRel.Model.CompetingGoodsCategoryData> GetChildList(long id, List<Model.CompetingGoodsCategoryData> list)
         {
             if (list.Where(a => a.Parent == id).ToList().Count == 0)
             {
                 var catItem = list.Where(a => a.Id == id).FirstOrDefault();
                 if (catItem == null)
                 {
-                    return new List<CompetingGoodsCategoryData>();
+                    return new List<Model.CompetingGoodsCategoryData>();
                 }
-                var result = new List<CompetingGoodsCategoryData>();
+                var result = new List<Model.CompetingGoodsCategoryData>();
                 result.Add(catItem);
                 return result;
             }
@@ -220,12 +220,12 @@ namespace BraveRel.BLL
         /// <summary>
         /// 找到model的顶级父类
         /// </summary>
-        private CompetingGoodsCategoryData GetRootId(long targetId, List<CompetingGoodsCategoryData> sourceList)
+        private Model.CompetingGoodsCategoryData GetRootId(long targetId, List<Model.CompetingGoodsCategoryData> sourceList)
         {
             var model = sourceList.FirstOrDefault(p => p.Id == targetId);
             if (model == null)
             {
-                return new CompetingGoodsCategoryData();
+                return new Model.CompetingGoodsCategoryData();
             }
             if (model.Parent == 0)
             {

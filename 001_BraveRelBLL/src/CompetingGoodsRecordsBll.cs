@@ -75,8 +75,8 @@ namespace BraveRel.BLL
             // Spec rows with RecordId equal to the record's Id are loaded so they can be removed
             // along with the record. A null result becomes an empty list, so the DAL always
             // receives a list.
-            List<CompetingGoodsSpecRecords> specRecords = specRecordsBll.GetModelList(string.Format(" RecordId='{0}'",model.Id));
-            return competingGoodsRecordsDal.Delete(model, specRecords ?? new List<CompetingGoodsSpecRecords>());
+            List<Model.CompetingGoodsSpecRecords> specRecords = specRecordsBll.GetModelList(string.Format(" RecordId='{0}'",model.Id));
+            return competingGoodsRecordsDal.Delete(model, specRecords ?? new List<Model.CompetingGoodsSpecRecords>());
         }
 
 

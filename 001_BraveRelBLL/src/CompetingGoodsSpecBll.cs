@@ -35,13 +35,13 @@ namespace BraveRel.BLL
         {
             return specCategoryDal.GetOrderIndexMax(wheres);
         }
-        public List<CompetingGoodsSpecData> GetListFromView(string strWhere, string strOrder)
+        public List<Model.CompetingGoodsSpecData> GetListFromView(string strWhere, string strOrder)
         {
-            var result = new List<CompetingGoodsSpecData>();
+            var result = new List<Model.CompetingGoodsSpecData>();
             var dt = specCategoryDal.GetListFromView(strWhere, strOrder);
             if (dt != null)
             {
-                result = DataTableHelper.DataTableToList<CompetingGoodsSpecData>(dt).ToList();
+                result = DataTableHelper.DataTableToList<Model.CompetingGoodsSpecData>(dt).ToList();
             }
             return result;
         }
@@ -83,9 +83,9 @@ namespace BraveRel.BLL
         /// 删除类目，删除父类目时一并删除其子类目
         /// </summary>
         /// <param name="categoryItem">目标类目Model</param>
-        public ReturnData DeleteSpecCategory(CompetingGoodsSpec categoryItem, out List<CompetingGoodsSpecData> delSpecList)
+        public ReturnData DeleteSpecCategory(Model.CompetingGoodsSpec categoryItem, out List<Model.CompetingGoodsSpecData> delSpecList)
         {
-            delSpecList = new List<CompetingGoodsSpecData>();
+            delSpecList = new List<Model.CompetingGoodsSpecData>();
             specDataBll = new CompetingGoodsSpecData(_dbName);
             specNameBll = new ProductSpecName(_dbName);
             var result = new ReturnData() { Result = false, Message = "删除失败," };
@@ -136,7 +136,7 @@ namespace BraveRel.BLL
             return DataTableHelper.DataTableToList<CompetingGoodsSpecModel>(specCategoryDal.GetPageList(strWhere, orderBy, pageSize, pageIndex, out Counts)).ToList();
         }
 
-        public bool SaveSpecAndUpdateValue(CompetingGoodsSpec model)
+        public bool SaveSpecAndUpdateValue(Model.CompetingGoodsSpec model)
         {
             specCategoryDal = new DAL.CompetingGoodsSpecDal(_dbName);
             return specCategoryDal.SaveSpecAndUpdateValue(model);

@@ -156,7 +156,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public virtual BraveRel.Model.CompetingGoodsSpecRecords GetModel(System.Guid Id)
+        public virtual BraveRel.Model.CompetingGoodsSpecRecords GetModel(long Id)
 		{
 			
 			return dal.GetModel(Id);

@@ -34,7 +34,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据商品Id列表获取该用户的适用的优惠券列表
         /// </summary>
-        public IList<Coupon> GetProductCouponList(Guid affidataId, Guid customerId, string productids)
+        public IList<Model.Coupon> GetProductCouponList(Guid affidataId, Guid customerId, string productids)
         {
             couponBll = new CouponBll(_dbName);
             int counts = 0;
@@ -48,7 +48,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取用户相关优惠券领取列表
         /// </summary>
-        public IList<Coupon> GetCustomerCouponList(Guid quarazoDataId, Guid customerId, int useState, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.Coupon> GetCustomerCouponList(Guid quarazoDataId, Guid customerId, int useState, int pageSize, int pageIndex, out int Counts)
         {
             couponBll = new CouponBll(_dbName);
 
@@ -80,7 +80,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="couponIds">优惠卷Id</param>
         /// <param name="customerId">会员ID</param>
-        public IList<Coupon> LeadCoupons(Guid affidataId, Guid customerId, string couponIds)
+        public IList<Model.Coupon> LeadCoupons(Guid affidataId, Guid customerId, string couponIds)
         {
             couponBll = new CouponBll(_dbName);
             // couponIds is split on commas without trimming. A null value throws before the call.

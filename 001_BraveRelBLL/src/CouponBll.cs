@@ -49,7 +49,7 @@ namespace BraveRel.BLL
         public bool UpdateState()
         {
             // Expires coupons according to their effective times.
-            return couponDal.UpdateState();
+            return couponDal.UpdateState(null);
         }
 
         public int GetCustomerCanLeadQty(Guid quarazoDataId, Guid customerId,string couponIds)

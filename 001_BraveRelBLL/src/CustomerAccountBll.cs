@@ -266,10 +266,10 @@ namespace BraveRel.BLL
         /// id itself. Example: A has B and C, B has D; for A the result is [B, D, C]. Each level
         /// rescans the whole source list.
         /// </summary>
-        public List<Guid> GetChildId(Guid id, List<CustomerData> sourceList)
+        public List<Guid> GetChildId(Guid id, List<Model.CustomerData> sourceList)
         {
             List<Guid> newList = new List<Guid>();
-            List<CustomerData> csList = sourceList.Where(a => a.ParentId == id).ToList();
+            List<Model.CustomerData> csList = sourceList.Where(a => a.ParentId == id).ToList();
             for (int i = 0; i < csList.Count(); i++)
             {
                 newList.Add(csList[i].Id);
@@ -478,7 +478,7 @@ namespace BraveRel.BLL
                 }
 
                 //允许开通账号数量上限
-                SystemSetting systemSetting = settingBll.GetModel(string.Format("[Code]='{0}' AND [CustomerId]='{1}'", "AllowCustomerAccountMax", MultilevelId));
+                Model.SystemSetting systemSetting = settingBll.GetModel(string.Format("[Code]='{0}' AND [CustomerId]='{1}'", "AllowCustomerAccountMax", MultilevelId));
                 // The extra cap applies only when the stored value is exactly "True". It limits
                 // the number requested in this call, not the total already used.
                 if (systemSetting != null && systemSetting.Value == "True")

@@ -48,7 +48,7 @@ namespace BraveRel.BLL
 
                 // ShopId and QuarazoType are copied from the shop row at the moment of following, and
                 // the new row is stored as released.
-                var concernModel = new CustomerConcernRecord()
+                var concernModel = new Model.CustomerConcernRecord()
                 {
                     Id = GetRandomId.CreateModelId(),
                     QuarazoDataId = shopAffidataId,
@@ -98,12 +98,12 @@ namespace BraveRel.BLL
         /// <summary>
         /// Returns an empty list, never null, when the DAL returns no table.
         /// </summary>
-        public IList<DeliverShopInfo> GetViewList(string strWhere, string strOrder){
-            IList<DeliverShopInfo> modelList = new List<DeliverShopInfo>();
+        public IList<Model.DeliverShopInfo> GetViewList(string strWhere, string strOrder){
+            IList<Model.DeliverShopInfo> modelList = new List<Model.DeliverShopInfo>();
             DataTable dt= _dal.GetViewList(strWhere, strOrder);
             if (dt != null)
             {
-                modelList = DataTableHelper.DataTableToList<DeliverShopInfo>(dt);
+                modelList = DataTableHelper.DataTableToList<Model.DeliverShopInfo>(dt);
             }
             return modelList;
         }
@@ -111,13 +111,13 @@ namespace BraveRel.BLL
         /// <summary>
         /// Counts comes straight from the DAL, even when no table is returned.
         /// </summary>
-        public IList<DeliverShopInfo> GetViewList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.DeliverShopInfo> GetViewList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            IList<DeliverShopInfo> modelList = new List<DeliverShopInfo>();
+            IList<Model.DeliverShopInfo> modelList = new List<Model.DeliverShopInfo>();
             var dt= _dal.GetViewList(strWhere,orderBy, pageSize, pageIndex, out Counts);
             if (dt != null)
             {
-                modelList = DataTableHelper.DataTableToList<DeliverShopInfo>(dt);
+                modelList = DataTableHelper.DataTableToList<Model.DeliverShopInfo>(dt);
             }
             return modelList;
         }

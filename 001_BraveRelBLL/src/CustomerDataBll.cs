@@ -1525,7 +1525,7 @@ namespace BraveRel.BLL
             return DataTableHelper.DataTableToList<View_Customer_Area_Level>(customerDal.GetListByView(strWhere, orderBy));
         }
 
-        public IList<Model.CustomerData> GetListCustomerModelByView(string strWhere, string orderBy)
+        public IList<Model.CustomerData> GetListCustomerModelByView(string strWhere, string orderBy = "")
         {
             return DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetListByView(strWhere, orderBy));
         }
@@ -1907,7 +1907,7 @@ namespace BraveRel.BLL
         {
             PageData<Model.CustomerData> pager = new PageData<Model.CustomerData>();
             int counts = 0;
-            foreach (var item in DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetListFilterView(strWhere, orderBy, pageSize, pageIndex, ref counts)))
+            foreach (var item in DataTableHelper.DataTableToList<Model.CustomerData>(customerDal.GetListFilterView(strWhere, orderBy, pageSize, pageIndex, out counts)))
             {
                 pager.Items.Add(item);
             }

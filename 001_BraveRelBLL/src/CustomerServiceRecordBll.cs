@@ -72,10 +72,10 @@ namespace BraveRel.BLL
                 string whereString = string.Format(" CustomerId='{0}'", customerId);
                 string orderString = "SendTime DESC";
                 // Rows come newest first by SendTime.
-                DataTable resultDt = dal.GetCustomerServiceShopList(whereString, orderString, pageSize, pageIndex, ref Counts);
+                DataTable resultDt = dal.GetCustomerServiceShopList(whereString, orderString, pageSize, pageIndex, out Counts);
 
                 //获取当前用户
-                CustomerData customerItem = customerBll.GetModel(customerId);
+                Model.CustomerData customerItem = customerBll.GetModel(customerId);
                 // An unknown customer yields an empty list even when resultDt has rows, and Counts
                 // keeps the value the DAL set.
                 if (customerItem == null)
@@ -84,7 +84,7 @@ namespace BraveRel.BLL
                 }
 
                 //获取当前用户所属企业
-                CompanyData company = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", customerItem.ManufacturersId));
+                Model.CompanyData company = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", customerItem.ManufacturersId));
 
                 //格式化数据
                 if (resultDt != null)
@@ -123,7 +123,7 @@ namespace BraveRel.BLL
                             {
                                 // A missing company record becomes an empty CompanyData, so
                                 // ShopName takes its default Name instead of throwing.
-                                CompanyData supplierModel = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", item.ShopId)) ?? new CompanyData ();
+                                Model.CompanyData supplierModel = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", item.ShopId)) ?? new Model.CompanyData ();
                                 item.ShopName = supplierModel.Name;
                                 // When the linked company has no app logo, the current user's own
                                 // company logo is shown instead.
@@ -221,7 +221,7 @@ namespace BraveRel.BLL
            try
            {
                bool isCs = false;
-               CustomerData customerItem = customerBll.GetModel(customerId) ?? new CustomerData();//获取当前用户
+               Model.CustomerData customerItem = customerBll.GetModel(customerId) ?? new Model.CustomerData();//获取当前用户
                // When ManufacturersId equals ParentId, the customer's own IsConnectSupplier
                // decides. Otherwise the parent must also have the flag set.
                if (customerItem.ManufacturersId == customerItem.ParentId)//自主开发员
@@ -230,7 +230,7 @@ namespace BraveRel.BLL
                }
                else
                {
-                   CustomerData parentCustomerItem = customerBll.GetModel(customerItem.ParentId) ?? new CustomerData();//获取父级
+                   Model.CustomerData parentCustomerItem = customerBll.GetModel(customerItem.ParentId) ?? new Model.CustomerData();//获取父级
                    if (parentCustomerItem.IsConnectSupplier)
                    {
                        isCs = customerItem.IsConnectSupplier;
@@ -248,18 +248,18 @@ namespace BraveRel.BLL
                {
                    if (isSupplier)
                    {
-                       Supplier supplierModel = supplierBll.GetModel(shopAffidataId) ?? new Supplier();
+                       Model.Supplier supplierModel = supplierBll.GetModel(shopAffidataId) ?? new Model.Supplier();
                        result = supplierModel.CustomerServiceName;
                    }
                    else
                    {
-                       CompanyData companyModel = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", shopAffidataId)) ?? new CompanyData();
+                       Model.CompanyData companyModel = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", shopAffidataId)) ?? new Model.CompanyData();
                        result = companyModel.Name;
                    }
                }
                else
                {
-                   CompanyData companyModel = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", customerItem.ParentId)) ?? new CompanyData();
+                   Model.CompanyData companyModel = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", customerItem.ParentId)) ?? new Model.CompanyData();
                    result = companyModel.Name;
                }
            }

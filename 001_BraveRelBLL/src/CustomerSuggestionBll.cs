@@ -30,26 +30,26 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取列表
         /// </summary>
-        public List<CustomerSuggestion> GetViewList(string strWhere, string orderBy)
+        public List<Model.CustomerSuggestion> GetViewList(string strWhere, string orderBy)
         {
-            var result = new List<CustomerSuggestion>();
+            var result = new List<Model.CustomerSuggestion>();
             var dt= _dal.GetViewList(strWhere,orderBy);
             if (dt != null&&dt.Rows.Count>0)
             {
-                result = DataTableHelper.DataTableToList<CustomerSuggestion>(dt).ToList();
+                result = DataTableHelper.DataTableToList<Model.CustomerSuggestion>(dt).ToList();
             }
             return result;
         }
         /// <summary>
         /// 获取列表（分页）
         /// </summary>
-        public List<CustomerSuggestion> GetViewList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.CustomerSuggestion> GetViewList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            var result = new List<CustomerSuggestion>();
+            var result = new List<Model.CustomerSuggestion>();
             var dt= _dal.GetViewList(strWhere,orderBy, pageSize, pageIndex, out Counts);
             if (dt != null&&dt.Rows.Count>0)
             {
-                result = DataTableHelper.DataTableToList<CustomerSuggestion>(dt).ToList();
+                result = DataTableHelper.DataTableToList<Model.CustomerSuggestion>(dt).ToList();
             }
             return result;
         }

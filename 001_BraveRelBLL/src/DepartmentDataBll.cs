@@ -58,7 +58,7 @@ namespace BraveRel.BLL
             List<long> sourceId = new List<long>();
             // The descendant tree is resolved in memory from this unfiltered list. The id list
             // holds the department itself first, then its descendants depth-first.
-            List<DepartmentData> sourceAll = GetModelList();
+            List<Model.DepartmentData> sourceAll = GetModelList();
             sourceId.Add(id);
             sourceId.AddRange(GetChildId(id, sourceAll));
             // A single descendant with a Release=1 staff row blocks the whole delete. Nothing is
@@ -96,9 +96,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public List<DepartmentData> GetChild(long id, Guid manuId)
+        public List<Model.DepartmentData> GetChild(long id, Guid manuId)
         {
-            List<DepartmentData> departList = GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", manuId));
+            List<Model.DepartmentData> departList = GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", manuId));
             // With no children among active departments of this manufacturer, the department
             // itself is returned, fetched by id without the Release filter. The result is empty if
             // the department does not exist.
@@ -108,24 +108,24 @@ namespace BraveRel.BLL
             }
             else
             {
-                DepartmentData data = GetModel(id);
+                Model.DepartmentData data = GetModel(id);
                 if (data == null)
                 {
-                    return new List<DepartmentData>();
+                    return new List<Model.DepartmentData>();
                 }
-                return new List<DepartmentData>() { data };
+                return new List<Model.DepartmentData>() { data };
             }
         }
 
         /// <summary>
         /// 获取子部门
         /// </summary>
-        public List<DepartmentData> GetChild(long id, List<DepartmentData> sourceList)
+        public List<Model.DepartmentData> GetChild(long id, List<Model.DepartmentData> sourceList)
         {
-            List<DepartmentData> result = new List<DepartmentData>();
+            List<Model.DepartmentData> result = new List<Model.DepartmentData>();
             // Depth-first, with each child before its own descendants: for 1→{2,3} and 2→{4}, the
             // result is 2, 4, 3. Parent links must not form a cycle, or the recursion never ends.
-            List<DepartmentData> resultTemp1 = sourceList.Where(a => a.Parent == id).ToList();
+            List<Model.DepartmentData> resultTemp1 = sourceList.Where(a => a.Parent == id).ToList();
             for (int i = 0; i < resultTemp1.Count(); i++)
             {
                 result.Add(resultTemp1[i]);
@@ -139,11 +139,11 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
-        public List<long> GetChildId(long id, List<DepartmentData> sourceList)
+        public List<long> GetChildId(long id, List<Model.DepartmentData> sourceList)
         {
             List<long> result = new List<long>();
             // Same order and acyclic precondition as GetChild, returning ids only.
-            List<DepartmentData> resultTemp1 = sourceList.Where(a => a.Parent == id).ToList();
+            List<Model.DepartmentData> resultTemp1 = sourceList.Where(a => a.Parent == id).ToList();
             for (int i = 0; i < resultTemp1.Count(); i++)
             {
                 result.Add(resultTemp1[i].Id);

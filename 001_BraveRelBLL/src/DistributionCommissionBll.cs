@@ -45,7 +45,7 @@ namespace BraveRel.BLL
         /// 保存分销设置
         /// </summary>
         /// <returns></returns>
-        public bool SaveDistributionCommission(BraveRel.Model.DistributionCommission moCommission, List<DistributionLevel> listLevel, List<DistributionUpgrade> upgradeList)
+        public bool SaveDistributionCommission(BraveRel.Model.DistributionCommission moCommission, List<Model.DistributionLevel> listLevel, List<Model.DistributionUpgrade> upgradeList)
         {
             return _dal.SaveDistributionCommission(moCommission,listLevel,upgradeList);
         }
@@ -68,7 +68,7 @@ namespace BraveRel.BLL
         /// <param name="gQuarazoDataId"></param>
         /// <param name="gCustomerId"></param>
         /// <returns></returns>
-        public IList<DistributionCommission> GetDistributionProductIncome(string strProductId, Guid gQuarazoDataId, Guid gCustomerId)
+        public IList<Model.DistributionCommission> GetDistributionProductIncome(string strProductId, Guid gQuarazoDataId, Guid gCustomerId)
         {
             // Returns null rather than an empty list for missing input or for no rows, so callers
             // must check for null.
@@ -97,7 +97,7 @@ namespace BraveRel.BLL
         /// 保存分销等级信息（供应商后台-分销等级）
         /// </summary>
         /// <returns></returns>
-        public bool SaveWithMid(LevelData modelLevelData, bool isUpdate, Guid manufacturersId = new Guid(), string userAccount = "")
+        public bool SaveWithMid(Model.LevelData modelLevelData, bool isUpdate, Guid manufacturersId = new Guid(), string userAccount = "")
         {
             // A new LevelDataBll is built per call on the same database. An omitted
             // manufacturersId arrives as Guid.Empty.

@@ -110,8 +110,8 @@ namespace BraveRel.BLL
 
                 // The balance row is matched on CustomerId using the merchant id. A missing row
                 // blocks a payout just like a balance that is too low.
-                DistributionBalance balanceModel = distributionBalanceBll.GetModel(string.Format("CustomerId='{0}'", item.ManufacturersId));
-                DistributionMember distributorModel = distributionMemberBll.GetModel(distributorId);
+                Model.DistributionBalance balanceModel = distributionBalanceBll.GetModel(string.Format("CustomerId='{0}'", item.ManufacturersId));
+                Model.DistributionMember distributorModel = distributionMemberBll.GetModel(distributorId);
                 Guid mId = distributorModel.ManufacturersId;
                 Guid affId = distributorModel.QuarazoDataId;
 

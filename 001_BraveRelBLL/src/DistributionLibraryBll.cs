@@ -89,7 +89,7 @@ namespace BraveRel.BLL
                 model.CreateTime = DateTime.Now;
                 model.Modifier = "Auto";
                 model.UpdateTime = DateTime.Now;
-                model.GatherInfo = new Model.DistributionLibrary().SetRuleID(model.GatherInfo, GetRandomId.CreateModelId());
+                model.GatherInfo = new Model.DistributionLibrary().SetRuleID(model.GatherInfo, GetRandomId.CreateModelId(), false);
 
                 // If copying the images fails, no record is saved for this poster.
                 if (!InitialPosterImg(model.Id, mId, customerId, (int)DistributionPosterType.DistributionUser))

@@ -1313,7 +1313,7 @@ namespace BraveRel.BLL
             PageData<Model.CustomerData> result = new PageData<Model.CustomerData>();
             int Counts = 0;
 
-            var items = DataTableHelper.DataTableToList<Model.CustomerData>(_dal.GetCustomerListByView(strWhere, orderBy, pageSize, pageIndex, ref Counts));
+            var items = DataTableHelper.DataTableToList<Model.CustomerData>(_dal.GetCustomerListByView(strWhere, orderBy, pageSize, pageIndex, out Counts));
             foreach (var i in items)
             {
                 result.Items.Add(i);
@@ -1499,7 +1499,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "chart";
                 }
-                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto,ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto,out iDataCount, out strErrorInfo);
                 StringBuilder sbRes = new StringBuilder();
                 if (ds != null && ds.Tables.Count > 0)
                 {
@@ -1562,7 +1562,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "detail";
                 }
-                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto,ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto,out iDataCount, out strErrorInfo);
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     result = DataTableHelper.DataTableToList<View_DistributionOrderAnalysis>(ds.Tables[0]);
@@ -1595,7 +1595,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "veidoo";
                 }
-                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto, ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto, out iDataCount, out strErrorInfo);
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     result = DataTableHelper.DataRowToModel<View_DistributionOrderAnalysis>(ds.Tables[0].Rows[0]);
@@ -1632,7 +1632,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "order";
                 }
-                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto,ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionOrderAnalysis(dto,out iDataCount, out strErrorInfo);
                 if (ds != null && ds.Tables.Count > 2)
                 {
                     DataTable dtRow = ds.Tables[0];
@@ -1706,7 +1706,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "chart";
                 }
-                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto,ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto,out iDataCount, out strErrorInfo);
                 StringBuilder sbRes = new StringBuilder();
                 if (ds != null && ds.Tables.Count > 0)
                 {
@@ -1767,7 +1767,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "detail";
                 }
-                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto, ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto, out iDataCount, out strErrorInfo);
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     result = DataTableHelper.DataTableToList<View_DistributionMemberAnalysis>(ds.Tables[0]);
@@ -1800,7 +1800,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "veidoo";
                 }
-                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto, ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto, out iDataCount, out strErrorInfo);
                 if (ds != null && ds.Tables.Count > 0)
                 {
                     result = DataTableHelper.DataRowToModel<View_DistributionMemberAnalysis>(ds.Tables[0].Rows[0]);
@@ -1838,7 +1838,7 @@ namespace BraveRel.BLL
                 {
                     dto.Operate = "member";
                 }
-                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto, ref iDataCount, ref strErrorInfo);
+                DataSet ds = this._dal.GetDistributionMemberAnalysis(dto, out iDataCount, out strErrorInfo);
                 if (ds != null && ds.Tables.Count > 2)
                 {
                     DataTable dtRow = ds.Tables[0];
@@ -1973,7 +1973,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="proceedItem">提成表</param>
         /// <returns></returns>
-        public bool UpgradePay(ProceedsData proceedItem)
+        public bool UpgradePay(Model.ProceedsData proceedItem)
         {
             Model.DistributionMember model = GetModel(string.Format("CustomerId='{0}' AND AuditState=1 AND Release=1", proceedItem.CustomerId));
             return _dal.UpgradePay(proceedItem, model);

@@ -8,7 +8,7 @@ namespace BraveRel.BLL
 	/// <summary>
 	/// 分销员操作记录表 业务逻辑类DistributionOperationLog 的摘要描述
 	/// </summary>
-	public class DistributionOperationLogBll : BraveRel.Model.DistributionOperationLog
+	public class DistributionOperationLogBll : DistributionOperationLog
     {
         private string _dbName;
         private DistributionOperationLogDal _dal;
@@ -37,12 +37,12 @@ namespace BraveRel.BLL
 		/// <param name="pageSize">条数</param>
 		/// <param name="pageIndex">第几页</param>
 		/// <param name="Counts">总页数</param>
-	    public IList<DistributionOperationLog> GetList(string fldName, string strWhere, string orderBy, int pageSize,
+	    public IList<Model.DistributionOperationLog> GetList(string fldName, string strWhere, string orderBy, int pageSize,
 	        int pageIndex, out int Counts)
 	    {
 			// Counts is set only by the data-access call, and the returned rows are mapped to
 			// DistributionOperationLog by DataTableHelper.
-			return DataTableHelper.DataTableToList<DistributionOperationLog>(_dal.GetList(fldName, strWhere, orderBy,
+			return DataTableHelper.DataTableToList<Model.DistributionOperationLog>(_dal.GetList(fldName, strWhere, orderBy,
 	            pageSize, pageIndex, out Counts));
 		}
         #endregion

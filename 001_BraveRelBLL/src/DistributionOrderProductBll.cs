@@ -4,7 +4,6 @@ using System.Linq;
 using BraveRel.DAL;
 using BraveRel.Model;
 using BraveRel.Comm;
-using BraveRel.Model.ViewModel;
 using System.Data;
 using LitJson;
 using System.Data.SqlClient;
@@ -55,7 +54,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId">统积数据库ID</param>
         /// <param name="orderItem">订单</param>
         /// <param name="opmidList">订单商品列表</param>
-        public bool CalcDistributionOrderAdd(Guid quarazoDataId, OrderData orderItem, List<Order_product_mid> opmidList)
+        public bool CalcDistributionOrderAdd(Guid quarazoDataId, Model.OrderData orderItem, List<Model.Order_product_mid> opmidList)
         {
             // The helpers are created again on each call against the same database name.
             disMemberBll = new DistributionMemberBll(_dbName);
@@ -66,12 +65,12 @@ namespace BraveRel.BLL
             try
             {
                 #region 获取解析订单佣金规则
-                DistributionCommission disCommission = disCommissionBll.GetModel("[CustomerId]='" + quarazoDataId + "' AND Switch=1 AND Release=1");
+                Model.DistributionCommission disCommission = disCommissionBll.GetModel("[CustomerId]='" + quarazoDataId + "' AND Switch=1 AND Release=1");
                 #endregion
 
                 #region 获取解析会员佣金规则
 
-                DistributionMember disMember = disMemberBll.GetModel("CustomerId='" + orderItem.CustomerId + "' AND AuditState=1 AND Release=1");
+                Model.DistributionMember disMember = disMemberBll.GetModel("CustomerId='" + orderItem.CustomerId + "' AND AuditState=1 AND Release=1");
                 #endregion
 
                 #region 获取解析分销等级
@@ -96,7 +95,7 @@ namespace BraveRel.BLL
                 List<long> levelOneList = opmidList.Where(t => !t.IsGift).Select(t => t.ProductId).Distinct().ToList();
 
                 BraveRel.Model.DistributionLevel levelOne = disLevelList.FirstOrDefault(t => t.Id == disMember.DistributionLevelId);
-                List<DistributionProduct> disProductList = disProductBll.GetModelList("QuarazoDataId='" + quarazoDataId + "' AND ProductId IN (" + String.Join(",", levelOneList) + ")");
+                List<Model.DistributionProduct> disProductList = disProductBll.GetModelList("QuarazoDataId='" + quarazoDataId + "' AND ProductId IN (" + String.Join(",", levelOneList) + ")");
 
                 decimal orderAmount = 0;
                 List<long> levelOneGrantList = new List<long>();
@@ -187,8 +186,8 @@ namespace BraveRel.BLL
                         // In this branch a line collects both its level-one and level-two
                         // commission. Both are added to the DistributionPrice already on the line,
                         // while the other branch overwrites it.
-                        DistributionProduct model = disProductList.FirstOrDefault(t => t.ProductId == mid.ProductId && t.DistributionLevelId == disMember.DistributionLevelId);
-                        DistributionProduct levelTwoModel = disProductList.FirstOrDefault(t => t.ProductId == mid.ProductId && t.DistributionLevelId == levelTwo.Id);
+                        Model.DistributionProduct model = disProductList.FirstOrDefault(t => t.ProductId == mid.ProductId && t.DistributionLevelId == disMember.DistributionLevelId);
+                        Model.DistributionProduct levelTwoModel = disProductList.FirstOrDefault(t => t.ProductId == mid.ProductId && t.DistributionLevelId == levelTwo.Id);
 
                         //完成特殊优惠设置的商品
                         if (model != null)
@@ -264,7 +263,7 @@ namespace BraveRel.BLL
                     }
                     else
                     {
-                        DistributionProduct model = disProductList.FirstOrDefault(t => t.ProductId == mid.ProductId && t.DistributionLevelId == disMember.DistributionLevelId);
+                        Model.DistributionProduct model = disProductList.FirstOrDefault(t => t.ProductId == mid.ProductId && t.DistributionLevelId == disMember.DistributionLevelId);
 
                         if (model != null)
                         {
@@ -327,7 +326,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId">统积数据库ID</param>
         /// <param name="orderItem">订单</param>
         /// <param name="opmidList">订单商品列表</param>
-        public bool CalcDistributionOrder(Guid quarazoDataId, OrderData orderItem, List<Order_product_mid> opmidList)
+        public bool CalcDistributionOrder(Guid quarazoDataId, Model.OrderData orderItem, List<Model.Order_product_mid> opmidList)
         {
             // This recalculates from the rule stored on the order's grant record (RuleDetail), not
             // from the current commission rule. It only acts when a grant exists with SelfType
@@ -341,7 +340,7 @@ namespace BraveRel.BLL
             {
                 #region 获取解析会员佣金规则
 
-                DistributionMember disMember = disMemberBll.GetModel("CustomerId='" + orderItem.CustomerId + "' AND AuditState=1 AND Release=1");
+                Model.DistributionMember disMember = disMemberBll.GetModel("CustomerId='" + orderItem.CustomerId + "' AND AuditState=1 AND Release=1");
                 if (disMember == null)
                 {
                     return true;
@@ -352,14 +351,14 @@ namespace BraveRel.BLL
                 List<long> productIds = opmidList.Where(t => !t.IsGift).Select(t => t.ProductId).ToList();
 
                 //获取订单佣金规则
-                DistributionCommissionGrant disCommissionGrant = disCommissionGrantBll.GetModel(string.Format("OrderId={0}", orderItem.Id));
+                Model.DistributionCommissionGrant disCommissionGrant = disCommissionGrantBll.GetModel(string.Format("OrderId={0}", orderItem.Id));
 
                 //不满足条件,不计算
                 //1.自购返佣为非返佣
                 if (disCommissionGrant != null && disCommissionGrant.SelfType > 0)
                 {
                     #region 获取解析订单佣金规则
-                    DistributionCommission disCommission = ConvertToCommission(disCommissionGrant.RuleDetail);
+                    Model.DistributionCommission disCommission = ConvertToCommission(disCommissionGrant.RuleDetail);
                     #endregion
                     //获取订单的分销商品
                     List<BraveRel.Model.DistributionOrderProduct> orderProList = this.GetModelList(string.Format("OrderId={0}", orderItem.Id));
@@ -389,7 +388,7 @@ namespace BraveRel.BLL
                         return false;
                     }
                     int disLevelNum = disLevelModel.LevelNum;//分销级别序数
-                    List<DistributionProduct> disProductList = new List<DistributionProduct>();
+                    List<Model.DistributionProduct> disProductList = new List<Model.DistributionProduct>();
                     //获取会员没有购买过的商品的分销优惠记录
                     List<long> pIds = productIds.Except(orderProList.Select(t => t.ProductId)).ToList();
                     if (pIds.Count > 0)
@@ -402,8 +401,8 @@ namespace BraveRel.BLL
 
                     decimal levelOneAmount = 0;//一级分销合计金额
                     decimal levelTwoAmount = 0;//二级分销合计金额
-                    DistributionProduct model = null;
-                    DistributionProduct levelTwoModel = null;
+                    Model.DistributionProduct model = null;
+                    Model.DistributionProduct levelTwoModel = null;
                     BraveRel.Model.DistributionOrderProduct onlyOne = null;
                     BraveRel.Model.DistributionOrderProduct onlyTwo = null;
 
@@ -631,9 +630,9 @@ namespace BraveRel.BLL
         /// 创建日期：2016-7-7
         /// 异 步：否
         /// </summary>
-        public DistributionCommission ConvertToCommission(string ruleDetail)
+        public Model.DistributionCommission ConvertToCommission(string ruleDetail)
         {
-            DistributionCommission model = new DistributionCommission();
+            Model.DistributionCommission model = new Model.DistributionCommission();
             // An empty rule gives null. So does a parse failure, after it has been reported.
             if (string.IsNullOrEmpty(ruleDetail))
             {

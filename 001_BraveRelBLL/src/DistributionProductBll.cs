@@ -43,18 +43,18 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetProductCommissionList(Guid quarazoDataId, bool isOrderWhere, string wheres,
+        public List<Model.ProductData> GetProductCommissionList(Guid quarazoDataId, bool isOrderWhere, string wheres,
                                                                 string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             // Callers always get a list, never null. It is empty when the DAL returns no table or
             // no rows, while Counts is still set by the DAL.
-            List<ProductData> currenList = new List<ProductData>();
+            List<Model.ProductData> currenList = new List<Model.ProductData>();
             DataTable dt = dal.GetProductCommissionList(quarazoDataId, isOrderWhere, wheres, orderBy, pageSize, pageIndex, out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 // Rows are mapped to ProductData, the returned type, not to the
                 // DistributionProduct model this class inherits.
-                currenList = DataTableHelper.DataTableToList<ProductData>(dt).ToList();
+                currenList = DataTableHelper.DataTableToList<Model.ProductData>(dt).ToList();
             }
             return currenList;
         }
@@ -67,7 +67,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId"></param>
         /// <param name="userAccount"></param>
         /// <returns></returns>
-        public bool SaveProductList(List<DistributionProduct> proList, Guid manufacturersId, Guid quarazoDataId, string userAccount)
+        public bool SaveProductList(List<Model.DistributionProduct> proList, Guid manufacturersId, Guid quarazoDataId, string userAccount)
         {
             return dal.SaveProductList(proList, manufacturersId, quarazoDataId, userAccount);
         }
@@ -80,14 +80,14 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId"></param>
         /// <param name="userAccount"></param>
         /// <returns></returns>
-        public bool ModifyProductList(List<DistributionProduct> proList, Guid manufacturersId, Guid quarazoDataId, string userAccount)
+        public bool ModifyProductList(List<Model.DistributionProduct> proList, Guid manufacturersId, Guid quarazoDataId, string userAccount)
         {
             // The level lookup is built on each call with this instance's database name, so the
             // levels come from the same database as the products.
             levelBll = new DistributionLevel(_dbName);
             // Only levels of this manufacturer and this affiliate are passed on; the DAL matches
             // ratio and amount against them.
-            List<DistributionLevel> allLevels = levelBll.GetModelList(string.Format("ManufacturersId='{0}' AND QuarazoDataId='{1}'", manufacturersId, quarazoDataId));
+            List<Model.DistributionLevel> allLevels = levelBll.GetModelList(string.Format("ManufacturersId='{0}' AND QuarazoDataId='{1}'", manufacturersId, quarazoDataId));
             return dal.ModifyProductList(proList, allLevels, manufacturersId, quarazoDataId, userAccount);
         }
     }

@@ -33,7 +33,7 @@ namespace BraveRel.BLL
 
         public ReturnData InitialRuleDescription(Guid mId,Guid customerId)
         {
-            DistributionRuleDescription ruleModel = null;
+            Model.DistributionRuleDescription ruleModel = null;
             // The result starts as a failure. Every early return keeps Result false, except the
             // case where a record already exists.
             ReturnData result = new ReturnData() { Message = "初始化分销规则文案失败" };
@@ -47,7 +47,7 @@ namespace BraveRel.BLL
                     result.Message = "分销规则文案已存在";
                     return result;
                 }
-                ruleModel = new DistributionRuleDescription()
+                ruleModel = new Model.DistributionRuleDescription()
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManufacturersId = mId,
@@ -84,7 +84,7 @@ namespace BraveRel.BLL
             result.Result = true;
             return result;
         }
-        private bool InitialImage(DistributionRuleDescription ruleModel, Guid mId, Guid customerId)
+        private bool InitialImage(Model.DistributionRuleDescription ruleModel, Guid mId, Guid customerId)
         {
             string pPath = SystemPath.PhysicalUploadFilePath;
             // There is one folder per rule record, under

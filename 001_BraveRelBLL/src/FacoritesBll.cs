@@ -134,7 +134,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex">分页索引</param>
         /// <param name="pageSize">分页数量</param>
         /// <returns></returns>
-        public List<ProductData> GetFacoritesProductList( Guid customerId, int pageIndex, int pageSize)
+        public List<Model.ProductData> GetFacoritesProductList( Guid customerId, int pageIndex, int pageSize)
         {
             //总条数
             int pTotal = 0;
@@ -142,8 +142,8 @@ namespace BraveRel.BLL
             customerBll = new CustomerDataBll(_dbName);
             settingBll = new SystemSettingBll(_dbName);
 
-            List<ProductData> proList = new List<ProductData>();
-            List<ProductData> promotionList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
+            List<Model.ProductData> promotionList = new List<Model.ProductData>();
             try
             {
                 // Only released product favourites are read. This query has no paging; the page is
@@ -200,21 +200,21 @@ namespace BraveRel.BLL
                         // AffiliationId.
                         string productidlist = ",";
                         string manufIds = ",";
-                        foreach (ProductData p in proList)
+                        foreach (Model.ProductData p in proList)
                         {
                             productidlist = productidlist + p.Id.ToString() + ",";
                             manufIds = manufIds + p.AffiliationId + ",";
                         }
                         var specCountMaps = proBll.GetProductSpecCountList(manufIds);
 
-                        IList<ProductSpecData> specs = proBll.GetProductSpecNameValueList(productidlist);
-                        ProductSpecData prosd = null;
-                        foreach (ProductData productItem in proList)
+                        IList<Model.ProductSpecData> specs = proBll.GetProductSpecNameValueList(productidlist);
+                        Model.ProductSpecData prosd = null;
+                        foreach (Model.ProductData productItem in proList)
                         {
                             // Only the first spec row per product is used. A product with no row
                             // gets an empty ProductSpecData instead of null.
                             prosd = specs.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
-                            prosd = prosd == null ? new ProductSpecData() : prosd;
+                            prosd = prosd == null ? new Model.ProductSpecData() : prosd;
                             proBll.ConnectionProSpec(prosd);
                             
                             //SPEC
@@ -237,7 +237,7 @@ namespace BraveRel.BLL
                             {
                                 // This step runs after the presell tag, so a matching promotion
                                 // overwrites "预售" in PromotionName.
-                                ProductData proPromotion = promotionList.Where(p => p.Id == productItem.Id).FirstOrDefault();
+                                Model.ProductData proPromotion = promotionList.Where(p => p.Id == productItem.Id).FirstOrDefault();
                                 if (proPromotion != null && proPromotion.Id > 0 && proPromotion.PromotionList != null)
                                 {
                                     // Only the first promotion's rule becomes the tag.
@@ -253,7 +253,7 @@ namespace BraveRel.BLL
                         }
                     }
 
-                    foreach (ProductData proTemp in proList)
+                    foreach (Model.ProductData proTemp in proList)
                     {
                         // The share price step below works only on ShareProductData. It needs the
                         // product id and both prices copied in first.
@@ -296,8 +296,8 @@ namespace BraveRel.BLL
 
             List<Model.LifeDecorate> defaultList = new List<Model.LifeDecorate>();
             List<long> productIds = new List<long>();
-            List<ProductData> packageProList = new List<ProductData>();
-            List<ProductData> promotionList = new List<ProductData>();
+            List<Model.ProductData> packageProList = new List<Model.ProductData>();
+            List<Model.ProductData> promotionList = new List<Model.ProductData>();
             List<Model.LifeDecorateProduct> decorateProductList = new List<Model.LifeDecorateProduct>();
             List<Model.LifeDecorateImage> decorateImgList = new List<Model.LifeDecorateImage>();
             List<Model.LifeDecorateImageLabel> decorateImgLabelList = new List<Model.LifeDecorateImageLabel>();
@@ -320,7 +320,7 @@ namespace BraveRel.BLL
                     // Page 1 with a page size equal to the id count returns every matched article
                     // at once. pTotal is overwritten.
                     defaultList = lifeDecorateBll.GetListByView(_where, _order, fcDecList.Count, 1, out pTotal);
-                    CustomerData custModel = customerBll.GetModel(customerId);
+                    Model.CustomerData custModel = customerBll.GetModel(customerId);
                     foreach (Model.LifeDecorate item in defaultList)
                     {
                         Model.Facorites fac = fcList.FirstOrDefault(t => t.ItemId == item.Id) ?? new Model.Facorites();
@@ -404,7 +404,7 @@ namespace BraveRel.BLL
                             // 获取商品对应推荐商品信息
                             foreach (var decpratePro in item.LifeDecorateProductList)
                             {
-                                var pro = packageProList.FirstOrDefault(x => x.Id == decpratePro.ProductId) ?? new ProductData();
+                                var pro = packageProList.FirstOrDefault(x => x.Id == decpratePro.ProductId) ?? new Model.ProductData();
                                 // A UnitId of 0 is treated as unset and takes the product's own
                                 // unit.
                                 decpratePro.UnitId = decpratePro.UnitId == 0 ? pro.UnitId : decpratePro.UnitId;
@@ -430,7 +430,7 @@ namespace BraveRel.BLL
 
                         foreach (var decPro in item.LifeDecorateProductList)
                         {
-                            ProductData pro = packageProList.FirstOrDefault(t => t.Id == decPro.ProductId) ?? new ProductData();
+                            Model.ProductData pro = packageProList.FirstOrDefault(t => t.Id == decPro.ProductId) ?? new Model.ProductData();
 
                             decPro.ImgName = pro.ImgName;
                             decPro.ProductName = pro.Name;
@@ -461,7 +461,7 @@ namespace BraveRel.BLL
                             if (promotionList != null && promotionList.Count > 0)
                             {
                                 // A matching promotion overwrites the "预售" tag set just above.
-                                ProductData proPromotion = promotionList.Where(p => p.Id == pro.Id).FirstOrDefault();
+                                Model.ProductData proPromotion = promotionList.Where(p => p.Id == pro.Id).FirstOrDefault();
                                 if (proPromotion != null && proPromotion.Id > 0 && proPromotion.PromotionList != null)
                                 {
                                     decPro.PromotionName = Utility.GetPromotionRule(proPromotion.PromotionList[0].PromotionRule);
@@ -475,7 +475,7 @@ namespace BraveRel.BLL
                         decimal sumPrice = Decimal.Zero;
                         foreach (var lifepro in item.LifeDecorateProductList)
                         {
-                            ProductData proTemp = packageProList.FirstOrDefault(t => t.Id == lifepro.ProductId);
+                            Model.ProductData proTemp = packageProList.FirstOrDefault(t => t.Id == lifepro.ProductId);
                             // Only found, on-shelf products without a price label are summed.
                             // Presell with PresellType 1 and PresellState 0, or presell at 100%
                             // sold or more, is skipped. Otherwise a product counts only when

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using BraveRel.Common;
 using BraveRel.Model;
 using System.Data.SqlClient;
 namespace BraveRel.BLL

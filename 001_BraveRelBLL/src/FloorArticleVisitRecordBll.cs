@@ -37,7 +37,7 @@ namespace BraveRel.BLL
             // One clock reading keeps VisitDate, VisitTime and CreateTime consistent. VisitDate is
             // the date part at midnight, which the per-day queries match on.
             DateTime NowTime = DateTime.Now;
-            FloorArticleVisitRecord articlerec = new FloorArticleVisitRecord()
+            Model.FloorArticleVisitRecord articlerec = new Model.FloorArticleVisitRecord()
             {
                 Id = GetRandomId.CreateModelId(),
                 ManufacturersId = affidataId,

@@ -1,6 +1,7 @@
 using System.Data;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Collections.Generic;
 using System;
 using System.Linq;
@@ -69,14 +70,14 @@ namespace BraveRel.BLL
                     }
                     else if (modelfloor.Type == 1)
                     {
-                        modelfloor.ProductModel = DataTableHelper.DataRowToModel<ProductData>(item) ?? new ProductData();
+                        modelfloor.ProductModel = DataTableHelper.DataRowToModel<Model.ProductData>(item) ?? new Model.ProductData();
                         // The nested model's Id is forced to the detail's ProductId so later
                         // lookups by product Id match.
                         modelfloor.ProductModel.Id = modelfloor.ProductId;
                     }
                     else if (modelfloor.Type == 3)
                     {
-                        modelfloor.PromotionMainModel = DataTableHelper.DataRowToModel<PromotionMainData>(item) ?? new PromotionMainData();
+                        modelfloor.PromotionMainModel = DataTableHelper.DataRowToModel<Model.PromotionMainData>(item) ?? new Model.PromotionMainData();
                         modelfloor.PromotionMainModel.Id = modelfloor.PromotionMainId;
                     }
                     flooderlist.Add(modelfloor);
@@ -94,8 +95,8 @@ namespace BraveRel.BLL
                     // filter is "Id IN (12,15)".
                     if (ids.Count > 0)
                     {
-                        List<ProductData> iprodlist = productBll.GetModelList("Id IN (" + string.Join(",", ids) + ")");
-                        List<ProductData> probl = bll.GetVisibleProduct(manufacturersId, customerId, iprodlist);
+                        List<Model.ProductData> iprodlist = productBll.GetModelList("Id IN (" + string.Join(",", ids) + ")");
+                        List<Model.ProductData> probl = bll.GetVisibleProduct(manufacturersId, customerId, iprodlist);
 
                         foreach (Model.FloorDetail item in flooderlist)
                         {
@@ -199,8 +200,8 @@ namespace BraveRel.BLL
 
                     // A missing customer yields a blank CustomerData, so the ParentId reads below
                     // don't throw.
-                    var customer = bllCustomer.GetModel(customerId) ?? new CustomerData();
-                    var itemprice = !",".Equals(itemids) ? productBll.GetProductOrderPriceList(manufacturersId, customer.ParentId, customerId, itemids) : new List<ProductData>();
+                    var customer = bllCustomer.GetModel(customerId) ?? new Model.CustomerData();
+                    var itemprice = !",".Equals(itemids) ? productBll.GetProductOrderPriceList(manufacturersId, customer.ParentId, customerId, itemids) : new List<Model.ProductData>();
                     // 获取商品促销信息
                     var pdlist = productBll.GetProductPromotionList(customer.ParentId, customerId, 1, (int)PromotionType.Normal, (int)LimitedTime.LimitedTimePromotional, itemids, false);
                     //商品规格
@@ -212,9 +213,9 @@ namespace BraveRel.BLL
 
                     #endregion
 
-                    ProductData itemprice_tmp = null;
-                    ProductData pdmodel_tmp = null;
-                    ProductData productSpecCounts_tmp = null;
+                    Model.ProductData itemprice_tmp = null;
+                    Model.ProductData pdmodel_tmp = null;
+                    Model.ProductData productSpecCounts_tmp = null;
                     foreach (var detailmodel in productlist)
                     {
 

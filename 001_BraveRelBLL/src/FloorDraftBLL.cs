@@ -54,7 +54,7 @@ namespace BraveRel.BLL
                 // The DAL result must hold at least two tables. Table 0 lists the floors whose
                 // upload folders are removed, and table 1 is the list returned. Fewer tables, a
                 // null result or any error text gives an empty list.
-                DataSet ds = floorDraftDal.FloorPush(QuarazoDataId, agencyIds, ParameterFloorId, selectAppType,SynchroType, ref strErr);
+                DataSet ds = floorDraftDal.FloorPush(QuarazoDataId, agencyIds, ParameterFloorId, selectAppType,SynchroType, out strErr);
                 if (ds != null && ds.Tables.Count > 1 && string.IsNullOrEmpty(strErr))
                 {
                     for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

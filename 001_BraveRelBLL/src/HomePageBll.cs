@@ -35,7 +35,7 @@ namespace BraveRel.BLL
             chartBll = new ChartBll(_dbName);
             HomePage homePage = new HomePage();
             #region 待办事项
-            List<OrderData> orders = chartBll.GetOrderChart(whereForOrder);
+            List<Model.OrderData> orders = chartBll.GetOrderChart(whereForOrder);
             //待审核
             homePage.OrderCheck = orders.Where(a => a.OrderState == 1).Count();
             //待财审

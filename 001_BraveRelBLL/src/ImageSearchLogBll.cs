@@ -73,7 +73,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 添加产品图片搜图日志
         /// </summary>
-        public ReturnData AddProductImg(ProductData proItem, string userAccount, string imgPath, int source = 1, string remark = "")
+        public ReturnData AddProductImg(Model.ProductData proItem, string userAccount, string imgPath, int source = 1, string remark = "")
         {
             return _dal.AddProductImg(proItem, userAccount, imgPath, source, remark);
         }

@@ -13,7 +13,7 @@ using BraveRel.Model.Enum;
 
 namespace BraveRel.BLL
 {
-    public class LevelDataBll : BraveRel.Model.LevelData
+    public class LevelDataBll : LevelData
     {
         #region MyRegion
 
@@ -99,7 +99,7 @@ namespace BraveRel.BLL
         /// <param name="manufacturersId"></param>
         /// <param name="userAccount"></param>
         /// <returns></returns>
-        public bool SaveWithMid(LevelData item, bool isUpdate, Guid manufacturersId = new Guid(), string userAccount = "")
+        public bool SaveWithMid(Model.LevelData item, bool isUpdate, Guid manufacturersId = new Guid(), string userAccount = "")
         {
             bool flag = false;
             //折扣是否被修改
@@ -109,12 +109,12 @@ namespace BraveRel.BLL
             Product_level_midBll product_level_midBll = new Product_level_midBll(_dbName);
             ProductCategoryDiscountBll productCategoryDiscountBll = new ProductCategoryDiscountBll(_dbName);
             ProductEditRecord peBll = new ProductEditRecord(_dbName);
-            var proList = new List<ProductData>();
+            var proList = new List<Model.ProductData>();
             //折扣修改的客户：修改前的客户类型专属价（含未修改）
-            var oldPlmList = new List<Product_level_mid>();
-            var newPlmList = new List<Product_level_mid>();
-            var customPlmList = new List<Product_level_mid>();
-            var oldcateDiscountList = new List<ProductCategoryDiscount>();
+            var oldPlmList = new List<Model.Product_level_mid>();
+            var newPlmList = new List<Model.Product_level_mid>();
+            var customPlmList = new List<Model.Product_level_mid>();
+            var oldcateDiscountList = new List<Model.ProductCategoryDiscount>();
             // These snapshots are read before dal.SaveWithMid so they still hold the level's
             // pre-save prices and category discounts.
             if (isUpdate == true && item != null)
@@ -130,14 +130,14 @@ namespace BraveRel.BLL
                 {
                     strWhere = strWhere + string.Format(" AND (CustomerId='{0}' OR CustomerId IS NULL OR CustomerId='{1}' OR CustomerId='{2}')", Guid.Empty, manufacturersId, item.ManufacturersId);
                 }
-                proList = productBll.GetList(0, "Id,MarketPrice,IsToDropship", strWhere, "Id").DataTableToList<ProductData>().ToList();
+                proList = productBll.GetList(0, "Id,MarketPrice,IsToDropship", strWhere, "Id").DataTableToList<Model.ProductData>().ToList();
                 customPlmList = product_level_midBll.GetModelList(string.Format("ManufacturersId='{0}' AND LevelId={1}", item.ManufacturersId, item.Id));
                 oldcateDiscountList = productCategoryDiscountBll.GetModelList(string.Format("ManufacturersId='{0}' AND LevelId={1}", item.ManufacturersId, item.Id));
             }
 
             // isModifyOrderRatio is set by the DAL through ref and gates the background price
             // history.
-            flag = dal.SaveWithMid(item, isUpdate, ref isModifyOrderRatio);
+            flag = dal.SaveWithMid(item, isUpdate, out isModifyOrderRatio);
             //保存折扣修改记录
             if (flag && isModifyOrderRatio)
             {
@@ -177,7 +177,7 @@ namespace BraveRel.BLL
                             // ratio: MarketPrice 200 at OldDiscountRatio 85 gives 170.00.
                             if (oldplm == null)
                             {
-                                oldplm = new Product_level_mid()
+                                oldplm = new Model.Product_level_mid()
                                 {
                                     ManufacturersId = taskPara.item.ManufacturersId,
                                     ProductId = pro.Id,
@@ -190,7 +190,7 @@ namespace BraveRel.BLL
                             taskPara.oldPlmList.Add(oldplm);
                             // Starts from oldplm, and only OrderPrice is replaced. At
                             // DiscountRatio 90 the same product gives 180.00.
-                            var newplm = oldplm.ObjectToObject<Product_level_mid>();
+                            var newplm = oldplm.ObjectToObject<Model.Product_level_mid>();
                             newplm.OrderPrice = (costPriceMarketPrice.MarketPrice * taskPara.item.DiscountRatio / 100).Round(2);
                             taskPara.newPlmList.Add(newplm);//新折扣修改之后的客户级别产品价格
                         }
@@ -287,7 +287,7 @@ namespace BraveRel.BLL
             return dal.GetOrderIndexMax(wheres);
         }
 
-        public List<LevelData> GetModelList(int systemUserType, Guid systemUserId, string defaultStrWhere)
+        public List<Model.LevelData> GetModelList(int systemUserType, Guid systemUserId, string defaultStrWhere)
         {
             string strWhere = defaultStrWhere;
             // Admin, Manufacturers and any other type use defaultStrWhere unchanged.
@@ -343,7 +343,7 @@ namespace BraveRel.BLL
         public long GetDefaultLevelId(Guid quarazoDataId)
         {
             // Only a released level marked IsDefault counts. 0 is returned when there is none.
-            LevelData model = GetModel(string.Format("ManufacturersId='{0}' AND IsDefault = 1 AND Release=1 ", quarazoDataId));
+            Model.LevelData model = GetModel(string.Format("ManufacturersId='{0}' AND IsDefault = 1 AND Release=1 ", quarazoDataId));
             if (model == null)
             {
                 return 0;

@@ -60,10 +60,10 @@ namespace BraveRel.BLL {
 
             decimal productTotalPrice = 0;// 商品总价
             List<long> inProductIds = new List<long>();
-            List<ProductData> promotionProList = new List<ProductData>(); //促销信息
+            List<Model.ProductData> promotionProList = new List<Model.ProductData>(); //促销信息
             BraveRel.Model.LifeDecorate decModel = GetModel(Id);
             //客户信息
-            CustomerData _customer = customerBll.GetModel(customerId);
+            Model.CustomerData _customer = customerBll.GetModel(customerId);
             // When no scheme matches Id, null is returned and none of the lists below are loaded.
             if (decModel != null) {
                 //所有商品VS
@@ -117,7 +117,7 @@ namespace BraveRel.BLL {
                 foreach (BraveRel.Model.LifeDecorateProduct decpratePro in decModel.LifeDecorateProductList) {
                     // A link whose product was not returned gets an empty ProductData, so its
                     // fields fall back to defaults instead of throwing.
-                    ProductData pro = decModel.LifeProductList.FirstOrDefault(x => x.Id == decpratePro.ProductId) ?? new ProductData();
+                    Model.ProductData pro = decModel.LifeProductList.FirstOrDefault(x => x.Id == decpratePro.ProductId) ?? new Model.ProductData();
                     // A stored unit of 0 means the link uses the product's own base unit.
                     decpratePro.UnitId = decpratePro.UnitId == 0 ? pro.UnitId : decpratePro.UnitId;
                     decpratePro.IsAllUnit = pro.IsAllUnits;
@@ -155,25 +155,25 @@ namespace BraveRel.BLL {
                         // 34 this gives ",12,34,".
                         string proids = ",";
                         string afffids = ",";
-                        foreach (ProductData item in decModel.LifeProductList) {
+                        foreach (Model.ProductData item in decModel.LifeProductList) {
                             proids += item.Id + ",";
                             afffids += item.AffiliationId + ",";
                         }
                         proBll.GetProductSpecCountList(afffids);
-                        IList<ProductSpecData> _proList = proBll.GetProductSpecNameValueList(proids);
-                        ProductSpecData pdata = null;
-                        foreach (ProductData productItem in decModel.LifeProductList) {
+                        IList<Model.ProductSpecData> _proList = proBll.GetProductSpecNameValueList(proids);
+                        Model.ProductSpecData pdata = null;
+                        foreach (Model.ProductData productItem in decModel.LifeProductList) {
                             pdata = _proList.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
                             // A product with no spec row gets an empty ProductSpecData, so
                             // ConnectionProSpec always receives an object.
-                            pdata = pdata == null ? new ProductSpecData() : pdata;
+                            pdata = pdata == null ? new Model.ProductSpecData() : pdata;
                             proBll.ConnectionProSpec(pdata);
                             productItem.SpecsName = pdata.SpecNameValue;
                         }
                     }
                     //设置标签VS
                     foreach (BraveRel.Model.LifeDecorateImageLabel label in decModel.LifeImgLabelList) {
-                        ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == label.ProductId) ?? new ProductData();
+                        Model.ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == label.ProductId) ?? new Model.ProductData();
                         label.LabelText = pro.Name;
                     }
 
@@ -184,7 +184,7 @@ namespace BraveRel.BLL {
 
                     //商品信息
                     foreach (BraveRel.Model.LifeDecorateProduct decPro in decModel.LifeDecorateProductList) {
-                        ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == decPro.ProductId) ?? new ProductData();
+                        Model.ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == decPro.ProductId) ?? new Model.ProductData();
                         decPro.ImgName = pro.ImgName;
                         decPro.ProductImgUrl = proBll.SetProductImgUrl(manuId, pro, ImgSize.Bmiddle);
                         decPro.ProductName = pro.Name;
@@ -220,7 +220,7 @@ namespace BraveRel.BLL {
                             // The order of assignments sets the label that is shown. The product's
                             // name is first, then the presale label, then the first promotion
                             // rule, and "定制" is last and always wins.
-                            ProductData ppc = promotionProList.Where(p => p.Id == pro.Id).FirstOrDefault();
+                            Model.ProductData ppc = promotionProList.Where(p => p.Id == pro.Id).FirstOrDefault();
                             if (ppc != null && ppc.Id > 0 && ppc.PromotionList != null) {
                                 decPro.PromotionName = Utility.GetPromotionRule(ppc.PromotionList[0].PromotionRule);
                             }
@@ -255,13 +255,13 @@ namespace BraveRel.BLL {
                     decModel.ProductTotalPrice = productTotalPrice;
 
                     //收藏
-                    Facorites fac = facoritesBll.GetModel(string.Format("CustomerId='{0}' AND itemId={1} AND Type={2}", customerId, decModel.Id, 1)) ?? new Facorites();
+                    Model.Facorites fac = facoritesBll.GetModel(string.Format("CustomerId='{0}' AND itemId={1} AND Type={2}", customerId, decModel.Id, 1)) ?? new Model.Facorites();
                     decModel.FacoritesId = fac.Id;
                     //获取分销分佣金
                     if (_customer != null && GetProductIncome(decModel.LifeProductList, _customer)) {
                         foreach (BraveRel.Model.LifeDecorateProduct decPro in decModel.LifeDecorateProductList) {
 
-                            ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == decPro.ProductId);
+                            Model.ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == decPro.ProductId);
                             if (pro != null) {
                                 decPro.CommissionType = pro.CommissionType;
                                 decPro.ProductIncome = pro.ProductIncome;
@@ -276,7 +276,7 @@ namespace BraveRel.BLL {
 
                     if (_customer != null) {
                         foreach (BraveRel.Model.LifeDecorateProduct decPro in decModel.LifeDecorateProductList) {
-                            ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == decPro.ProductId);
+                            Model.ProductData pro = decModel.LifeProductList.FirstOrDefault(t => t.Id == decPro.ProductId);
                             if (pro != null) {
                                 // Each link's ShareProductData is filled first, and the whole set
                                 // is then priced in one call for the customer's manufacturer and
@@ -336,7 +336,7 @@ namespace BraveRel.BLL {
 
             if (labelList != null && labelList.Count > 0) {
                 //商品列表
-                List<ProductData> proList = new List<ProductData>();
+                List<Model.ProductData> proList = new List<Model.ProductData>();
                 List<long> inProductIds = labelList.Select(t => t.ProductId).Distinct().ToList();
 
                 int count = 0;
@@ -360,7 +360,7 @@ namespace BraveRel.BLL {
                 labelList = labelList.Where(t => proList.Count(p => p.Id == t.ProductId) > 0).ToList();
                 //设置标签VS
                 foreach (BraveRel.Model.LifeDecorateImageLabel label in labelList) {
-                    ProductData pro = proList.FirstOrDefault(t => t.Id == label.ProductId) ?? new ProductData();
+                    Model.ProductData pro = proList.FirstOrDefault(t => t.Id == label.ProductId) ?? new Model.ProductData();
                     label.LabelText = pro.Name;
                 }
                 decImgModel.LabelList = labelList;
@@ -394,7 +394,7 @@ namespace BraveRel.BLL {
         /// <param name="modelList">商品</param>
         /// <param name="_Customer">用户信息</param>
         /// <returns></returns>
-        private bool GetProductIncome(List<ProductData> modelList, CustomerData _Customer) {
+        private bool GetProductIncome(List<Model.ProductData> modelList, Model.CustomerData _Customer) {
             // Returns true only when both the commission setting and the member record are found.
             // On that path it also writes commission values into every product in modelList.
             bool isProduct = false;
@@ -408,7 +408,7 @@ namespace BraveRel.BLL {
                 //获取分佣模式
                 BraveRel.Model.DistributionCommission comMM = _DisCommBll.GetModel(string.Format("CustomerId = '{0}'", _Customer.ParentId));
                 //获取分销员信息
-                DistributionMember memM = _DisMemBll.GetModel(string.Format("AuditState=1 AND UseState={0} and QuarazoDataId='{1}' and CustomerId = '{2}' AND Release = 1", (int)DataState.use, _Customer.ParentId, _Customer.Id));
+                Model.DistributionMember memM = _DisMemBll.GetModel(string.Format("AuditState=1 AND UseState={0} and QuarazoDataId='{1}' and CustomerId = '{2}' AND Release = 1", (int)DataState.use, _Customer.ParentId, _Customer.Id));
                 BraveRel.Model.DistributionCommission modelcc = null;
                 if (comMM != null && memM != null) {
                     isProduct = true;
@@ -416,7 +416,7 @@ namespace BraveRel.BLL {
                     BraveRel.Model.DistributionLevel levelOneRate = _DisLevBll.GetModel(string.Format(" Id='{0}' ", memM.DistributionLevelId));
                     BraveRel.Model.DistributionLevel levelTwoRate = _DisLevBll.GetModel(string.Format(" QuarazoDataId = '{0}' and LevelNum = 2 and  Release=1 ", _Customer.ParentId));
                     IList<BraveRel.Model.DistributionCommission> ccList = _DisCommBll.GetDistributionProductIncome(strProductIds, _Customer.ParentId, _Customer.Id);
-                    foreach (ProductData item in modelList) {
+                    foreach (Model.ProductData item in modelList) {
                         modelcc = ccList.Where(x => x.ProductId == item.Id).FirstOrDefault();
                         // A product with no commission row gets an empty DistributionCommission,
                         // so its incomes stay at the type's defaults.

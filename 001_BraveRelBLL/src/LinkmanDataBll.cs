@@ -27,13 +27,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strWhere">where语句</param>
         /// <returns>返回IList</returns>
-        public IList<LinkmanData> GetListByView(string strWhere)
+        public IList<Model.LinkmanData> GetListByView(string strWhere)
         {
             // strWhere reaches the DAL unchanged, so callers must supply a condition valid for the
             // view.
             DataTable dt = limkmanDal.GetListByView(strWhere);
             // Each row of the table becomes one LinkmanData through DataTableHelper.
-            return DataTableHelper.DataTableToList<LinkmanData>(dt);
+            return DataTableHelper.DataTableToList<Model.LinkmanData>(dt);
         }
     }
 }

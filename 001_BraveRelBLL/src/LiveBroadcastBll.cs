@@ -395,13 +395,13 @@ namespace BraveRel.BLL
             BraveRel.Model.AuthorizedInfo authororized = new AuthorizedInfoBll(_dbName).GetModel(string.Format("CustomerId='{0}'", accountId));
             // Missing records are replaced by empty objects so that each fallback below applies
             // instead of failing.
-            authororized = authororized != null ? authororized : new AuthorizedInfo();
+            authororized = authororized != null ? authororized : new Model.AuthorizedInfo();
             //用户授权信息
             BraveRel.Model.CustomerWxInfo wxinfo = new CustomerWxInfo(_dbName).GetModel(string.Format("CustomerId='{0}'", accountId));
             wxinfo = wxinfo != null ? wxinfo : new BraveRel.Model.CustomerWxInfo();
             //用户信息
             BraveRel.Model.CustomerData customerData = new CustomerDataBll(_dbName).GetModel(accountId);
-            customerData = customerData != null ? customerData : new CustomerData();
+            customerData = customerData != null ? customerData : new Model.CustomerData();
             // Head image fallback: Upload/{manuId}/{affidataId}/{CLINETIMG}/{customerId}/{HeadImg}
             // under dhfilewebUrl, or Content/images/WX.png when the customer has no image.
             customerData.HeadImg = string.IsNullOrWhiteSpace(customerData.HeadImg) ? String.Format("{0}/{1}", dhfilewebUrl, "Content/images/WX.png") : String.Format("{0}/{1}/{2}", dhfilewebUrl, string.Format("Upload/{0}/{1}/{2}/{3}", manuId, affidataId, AttachmentCategory.CLINETIMG, customerData.Id), customerData.HeadImg);
@@ -455,7 +455,7 @@ namespace BraveRel.BLL
                 this.liveProductBll = new LiveProduct(_dbName);
                 this.productBll = new ProductDataBll(_dbName);
                 this.unitbll = new UnitDataBll(_dbName);//单位
-                item.LiveProductInfoList = new List<ProductData>();
+                item.LiveProductInfoList = new List<Model.ProductData>();
 
                 item.LiveProductList = this.liveProductBll.GetModelList(string.Format(" LiveId={0}", item.Id));
                 if (item.LiveProductList != null && item.LiveProductList.Count > 0)
@@ -483,8 +483,8 @@ namespace BraveRel.BLL
                     // an empty record.
                     foreach (BraveRel.Model.LiveProduct lpitem in item.LiveProductList)
                     {
-                        ProductData pditem = item.LiveProductInfoList.FirstOrDefault(x => x.Id == lpitem.ProductId);
-                        pditem = pditem == null ? new ProductData() : pditem;
+                        Model.ProductData pditem = item.LiveProductInfoList.FirstOrDefault(x => x.Id == lpitem.ProductId);
+                        pditem = pditem == null ? new Model.ProductData() : pditem;
                         SetLiveProductUnits(lpitem, pditem);////设置直播商品对应的单位信息
                     }
                     //处理规格，上下级关系
@@ -492,17 +492,17 @@ namespace BraveRel.BLL
                     {
                         string productIds = ",";
                         string quarazoDataIds = ",";
-                        foreach (ProductData tempItem in item.LiveProductInfoList)
+                        foreach (Model.ProductData tempItem in item.LiveProductInfoList)
                         {
                             productIds += tempItem.Id.ToString() + ",";
                             quarazoDataIds += tempItem.AffiliationId + ",";
                         }
 
                         //获取商品SKU显示信息（商品id，属性名字：属性值）拼接
-                        IList<ProductSpecData> proSpec = this.productBll.GetProductSpecCountList(quarazoDataIds);//商品数量是否有库存判断
-                        IList<ProductSpecData> productSpecNameValueList = this.productBll.GetProductSpecNameValueList(productIds);//规格拼接
-                        IList<ProductData> productPromotionList = this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
-                        List<ProductData> productPriceList = new List<ProductData>();
+                        IList<Model.ProductData> proSpec = this.productBll.GetProductSpecCountList(quarazoDataIds);//商品数量是否有库存判断
+                        IList<Model.ProductSpecData> productSpecNameValueList = this.productBll.GetProductSpecNameValueList(productIds);//规格拼接
+                        IList<Model.ProductData> productPromotionList = this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
+                        List<Model.ProductData> productPriceList = new List<Model.ProductData>();
                         if (customerId != Guid.Empty)
                         {
                             // productIds is built as ",1,2,", so the padding gives "Id
@@ -518,13 +518,13 @@ namespace BraveRel.BLL
                                 productPriceList = this.productBll.GetListFromView(quarazoDataId, customerId, "", false, "", "", "", true, Guid.Empty, filter, "", item.LiveProductList.Count, 1, out Counts);
                             }
                         }
-                        productPriceList = productPriceList != null ? productPriceList : new List<ProductData>();
+                        productPriceList = productPriceList != null ? productPriceList : new List<Model.ProductData>();
 
-                        ProductSpecData specData = null;
-                        ProductData operatePricePoint = null;
-                        ProductData activeLabel = null;
+                        Model.ProductSpecData specData = null;
+                        Model.ProductData operatePricePoint = null;
+                        Model.ProductData activeLabel = null;
                         //赋值
-                        foreach (ProductData productItem in item.LiveProductInfoList)
+                        foreach (Model.ProductData productItem in item.LiveProductInfoList)
                         {
                             if (customerId != Guid.Empty)
                             {
@@ -533,7 +533,7 @@ namespace BraveRel.BLL
                             }
                             specData = productSpecNameValueList.Where(ps => ps.ProductId == productItem.Id)
                                 .FirstOrDefault();
-                            specData = specData == null ? new ProductSpecData() : specData;
+                            specData = specData == null ? new Model.ProductSpecData() : specData;
                             this.productBll.ConnectionProSpec(specData);
                             productItem.SpecsName = specData.SpecNameValue;
                             activeLabel = productPromotionList.Where(p => p.Id == productItem.Id).FirstOrDefault();
@@ -553,7 +553,7 @@ namespace BraveRel.BLL
                                 }
                             }
                         }
-                        item.LiveProductInfoList = item.LiveProductInfoList.OrderBy(lpi => lpi.OrderIndex).ToList<ProductData>();
+                        item.LiveProductInfoList = item.LiveProductInfoList.OrderBy(lpi => lpi.OrderIndex).ToList<Model.ProductData>();
                     }
                 }
             }
@@ -569,12 +569,12 @@ namespace BraveRel.BLL
         /// <param name="isPermission"> </param>
         /// <param name="proIds"></param>
         /// <returns></returns>
-        public IList<ProductData> GetLiveProductInfo(System.Guid manufacturersId, Guid quarazoDataId, System.Guid customerId, bool isShowShield, bool isPermission, string proIds)
+        public IList<Model.ProductData> GetLiveProductInfo(System.Guid manufacturersId, Guid quarazoDataId, System.Guid customerId, bool isShowShield, bool isPermission, string proIds)
         {
             this.liveProductBll = new LiveProduct(_dbName);
             this.productBll = new ProductDataBll(_dbName);
             this.unitbll = new UnitDataBll(_dbName);//单位
-            IList<ProductData> productList = new List<ProductData>();
+            IList<Model.ProductData> productList = new List<Model.ProductData>();
             StringBuilder filterString = new StringBuilder();
             filterString.Append(string.Format(" Id in({0})", ToIdList(proIds)));
             int Counts = 0;
@@ -593,16 +593,16 @@ namespace BraveRel.BLL
             {
                 string productIds = ",";
                 string quarazoDataIds = ",";
-                foreach (ProductData tempItem in productList)
+                foreach (Model.ProductData tempItem in productList)
                 {
                     productIds += tempItem.Id.ToString() + ",";
                     quarazoDataIds += tempItem.AffiliationId + ",";
                 }
                 //获取商品SKU显示信息（商品id，属性名字：属性值）拼接
-                IList<ProductSpecData> proSpec = this.productBll.GetProductSpecCountList(quarazoDataIds);//商品数量是否有库存判断
-                IList<ProductSpecData> productSpecNameValueList = this.productBll.GetProductSpecNameValueList(productIds);//规格拼接
-                IList<ProductData> productPromotionList = this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
-                List<ProductData> productPriceList = new List<ProductData>();
+                IList<Model.ProductData> proSpec = this.productBll.GetProductSpecCountList(quarazoDataIds);//商品数量是否有库存判断
+                IList<Model.ProductSpecData> productSpecNameValueList = this.productBll.GetProductSpecNameValueList(productIds);//规格拼接
+                IList<Model.ProductData> productPromotionList = this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
+                List<Model.ProductData> productPriceList = new List<Model.ProductData>();
                 if (customerId != Guid.Empty)
                 {
                     string filter = string.Format("Id in(0{0}0)", productIds);
@@ -615,12 +615,12 @@ namespace BraveRel.BLL
                         productPriceList = this.productBll.GetListFromView(quarazoDataId, customerId, "", false, "", "", "", true, Guid.Empty, filter, "", pagesize, 1, out Counts);
                     }
                 }
-                productPriceList = productPriceList != null ? productPriceList : new List<ProductData>();
+                productPriceList = productPriceList != null ? productPriceList : new List<Model.ProductData>();
 
-                ProductSpecData specData = null;
-                ProductData operatePricePoint = null;
-                ProductData activeLabel = null;
-                foreach (ProductData productItem in productList)
+                Model.ProductSpecData specData = null;
+                Model.ProductData operatePricePoint = null;
+                Model.ProductData activeLabel = null;
+                foreach (Model.ProductData productItem in productList)
                 {
                     if (customerId != Guid.Empty)
                     {
@@ -629,7 +629,7 @@ namespace BraveRel.BLL
                     }
                     specData = productSpecNameValueList.Where(ps => ps.ProductId == productItem.Id)
                         .FirstOrDefault();
-                    specData = specData == null ? new ProductSpecData() : specData;
+                    specData = specData == null ? new Model.ProductSpecData() : specData;
                     this.productBll.ConnectionProSpec(specData);
                     productItem.SpecsName = specData.SpecNameValue;
                     activeLabel = productPromotionList.Where(p => p.Id == productItem.Id).FirstOrDefault();
@@ -648,7 +648,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="lpitem"></param>
         /// <param name="pitem"></param>
-        public void SetLiveProductUnits(BraveRel.Model.LiveProduct lpitem, ProductData pitem)
+        public void SetLiveProductUnits(BraveRel.Model.LiveProduct lpitem, Model.ProductData pitem)
         {
             // A null product leaves the live product's unit, name and conversion untouched.
             if (pitem == null)
@@ -708,8 +708,8 @@ namespace BraveRel.BLL
                 this.unitbll = new UnitDataBll(_dbName);//单位
                 
 
-                IList<ProductData> productlist = null;
-                ProductData pditem = null;
+                IList<Model.ProductData> productlist = null;
+                Model.ProductData pditem = null;
                 //条件：如果是分流直播，则判断是否开启优化缓存开关
                 //不满足任何条件则默认允许走缓存更新
                 bool isEnableFilter = true;
@@ -739,7 +739,7 @@ namespace BraveRel.BLL
                         foreach (BraveRel.Model.LiveProduct lproductItem in liveProductList)
                         {
                             pditem = productlist.Where(cp => cp.Id == lproductItem.ProductId).FirstOrDefault();
-                            pditem = pditem != null ? pditem : new ProductData();
+                            pditem = pditem != null ? pditem : new Model.ProductData();
                             lproductItem.ProductName = pditem.Name;
                             // Price rule: a diversion live with a positive LivePrice uses
                             // LivePrice as is. Otherwise OldOrderPrice is scaled by the unit
@@ -786,8 +786,8 @@ namespace BraveRel.BLL
                 this.productBll = new ProductDataBll(_dbName);
                 this.unitbll = new UnitDataBll(_dbName);//单位
 
-                IList<ProductData> productlist = null;
-                ProductData pditem = null;
+                IList<Model.ProductData> productlist = null;
+                Model.ProductData pditem = null;
                 productlist = this.GetCuLiveProductList(manufacturersId, quarazoDataId, customerId, item.IsDiversionLive, string.Empty, liveId, 1, 1, true, out Counts);
                 if (productlist != null && productlist.Count > 0)
                 {
@@ -800,7 +800,7 @@ namespace BraveRel.BLL
                         foreach (BraveRel.Model.LiveProduct lproductItem in liveProductList)
                         {
                             pditem = productlist.Where(cp => cp.Id == lproductItem.ProductId).FirstOrDefault();
-                            pditem = pditem != null ? pditem : new ProductData();
+                            pditem = pditem != null ? pditem : new Model.ProductData();
                             lproductItem.ProductName = pditem.Name;
                             lproductItem.ShowPrice = item.IsDiversionLive && lproductItem.LivePrice > decimal.Zero ? lproductItem.LivePrice : pditem.OldOrderPrice;
                             lproductItem.ImgName = pditem.ImgName;//商品图片名
@@ -856,12 +856,12 @@ namespace BraveRel.BLL
 
                 // liveId is passed as 0 so GetCuLiveProductList selects by this id list, not by
                 // the live.
-                IList<ProductData> products = string.IsNullOrWhiteSpace(proIs) ? new List<ProductData>() : this.GetCuLiveProductList(manufacturersId, quarazoDataId, customerId, item.IsDiversionLive, proIs, 0, liveProductList.Count, 1, isEnableFilter, out Counts);
-                ProductData product = null;
+                IList<Model.ProductData> products = string.IsNullOrWhiteSpace(proIs) ? new List<Model.ProductData>() : this.GetCuLiveProductList(manufacturersId, quarazoDataId, customerId, item.IsDiversionLive, proIs, 0, liveProductList.Count, 1, isEnableFilter, out Counts);
+                Model.ProductData product = null;
                 foreach (BraveRel.Model.LiveProduct lproductItem in liveProductList)
                 {
                     product = products.Where(cp => cp.Id == lproductItem.ProductId).FirstOrDefault();
-                    product = product != null ? product : new ProductData();
+                    product = product != null ? product : new Model.ProductData();
                     // Wall products whose product was not returned are left out of the result.
                     if (product.Id > 0)
                     {
@@ -890,9 +890,9 @@ namespace BraveRel.BLL
         /// <param name="item">直播Id</param>
         /// <param name="Counts">总条数</param>
         /// <returns>直播商品列表</returns>
-        public IList<ProductData> GetLiveProductInfoList(Guid manufacturersId, Guid quarazoDataId, Guid customerId, BraveRel.Model.LiveBroadcast item, int pageIndex, int pageSize, out int Counts)
+        public IList<Model.ProductData> GetLiveProductInfoList(Guid manufacturersId, Guid quarazoDataId, Guid customerId, BraveRel.Model.LiveBroadcast item, int pageIndex, int pageSize, out int Counts)
         {
-            IList<ProductData> list = new List<ProductData>();
+            IList<Model.ProductData> list = new List<Model.ProductData>();
             Counts = 0;
             try
             {
@@ -916,7 +916,7 @@ namespace BraveRel.BLL
                     {
                         string productIds = ",";
                         string quarazoDataIds = ",";
-                        foreach (ProductData tempItem in list)
+                        foreach (Model.ProductData tempItem in list)
                         {
                             productIds += tempItem.Id.ToString() + ",";
                             quarazoDataIds += tempItem.AffiliationId + ",";
@@ -925,8 +925,8 @@ namespace BraveRel.BLL
                         IList<BraveRel.Model.ShoppingCartData> cartItems = cartBll.GetModelList(string.Format(" customerId='{0}' and productId in(0{1}0)", customerId, productIds));
                         IList<BraveRel.Model.LiveProduct> liveProducts = this.liveProductBll.GetModelList(string.Format(" LiveId={0}", liveId));
 
-                        IList<ProductSpecData> productSpecNameValueList = new List<ProductSpecData>();
-                        IList<ProductData> productPromotionList = new List<ProductData>();
+                        IList<Model.ProductSpecData> productSpecNameValueList = new List<Model.ProductSpecData>();
+                        IList<Model.ProductData> productPromotionList = new List<Model.ProductData>();
                         if (isEnableFilter)
                         {
                             //获取商品SKU显示信息（商品id，属性名字：属性值）拼接
@@ -934,11 +934,11 @@ namespace BraveRel.BLL
                             this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
                         }
 
-                        ProductSpecData specData = null;
-                        ProductData activeLabel = null;
+                        Model.ProductSpecData specData = null;
+                        Model.ProductData activeLabel = null;
                         BraveRel.Model.LiveProduct liveProduct = null;
                         //赋值
-                        foreach (ProductData productItem in list)
+                        foreach (Model.ProductData productItem in list)
                         {
                             if (cartItems != null && cartItems.Count > 0)
                             {
@@ -956,7 +956,7 @@ namespace BraveRel.BLL
                             {
                                 specData = productSpecNameValueList.Where(ps => ps.ProductId == productItem.Id)
                                 .FirstOrDefault();
-                                specData = specData == null ? new ProductSpecData() : specData;
+                                specData = specData == null ? new Model.ProductSpecData() : specData;
                                 this.productBll.ConnectionProSpec(specData);
                                 productItem.SpecsName = specData.SpecNameValue;
                             }
@@ -1014,9 +1014,9 @@ namespace BraveRel.BLL
             return list;
         }
 
-        public IList<ProductData> GetCuLiveProductList(Guid manufacturersId, Guid quarazoDataId, Guid customerId, bool IsDiversion, string productIds, long liveId, int pageSize, int pageIndex, bool isEnableFilter, out int Counts)
+        public IList<Model.ProductData> GetCuLiveProductList(Guid manufacturersId, Guid quarazoDataId, Guid customerId, bool IsDiversion, string productIds, long liveId, int pageSize, int pageIndex, bool isEnableFilter, out int Counts)
         {
-            IList<ProductData> list = new List<ProductData>();
+            IList<Model.ProductData> list = new List<Model.ProductData>();
             StringBuilder filterString = new StringBuilder();
             // Only released, put-away, orderable products with IsAllowPriceName 0 are listed.
             // Presale products are excluded unless the live is a diversion live.
@@ -1086,7 +1086,7 @@ namespace BraveRel.BLL
                 //获取所有的时候，为了过滤掉所有已经上架但没有关联到直播的产品，过滤条件重新赋值为关联到直播的商品Id集
                 if (string.IsNullOrEmpty(productIds))
                 {
-                    IList<ProductData> resultList = new List<ProductData>();
+                    IList<Model.ProductData> resultList = new List<Model.ProductData>();
                     var tmpList = RedisBll.GetLiveProduct(_dbName, quarazoDataId, liveId);
                     Counts = tmpList.Count;
                     // Pages in memory over the cached live products ordered by OrderIndex. For
@@ -1096,8 +1096,8 @@ namespace BraveRel.BLL
                     {
                         // A linked product missing from the cached base info yields an empty
                         // ProductData, so the page keeps its size and order.
-                        var tmpItem = list.FirstOrDefault(t => t.Id == livePro.ProductId) ?? new ProductData();
-                        resultList.Add(tmpItem.ObjectToObject<ProductData>());
+                        var tmpItem = list.FirstOrDefault(t => t.Id == livePro.ProductId) ?? new Model.ProductData();
+                        resultList.Add(tmpItem.ObjectToObject<Model.ProductData>());
                     }
                     list = resultList.ToList();
                 }
@@ -1137,13 +1137,13 @@ namespace BraveRel.BLL
         /// <param name="manufacturersId"></param>
         /// <param name="list"></param>
         /// <returns></returns>
-        public IList<ProductData> CheckNoBuyProduct(System.Guid manufacturersId, Guid quarazoDataId, Guid customerId, IList<ProductData> list)
+        public IList<Model.ProductData> CheckNoBuyProduct(System.Guid manufacturersId, Guid quarazoDataId, Guid customerId, IList<Model.ProductData> list)
         {
             try
             {
                 if (list.Count > 0)
                 {
-                    CustomerData cusItem = new CustomerDataBll(_dbName).GetModel(customerId);
+                    Model.CustomerData cusItem = new CustomerDataBll(_dbName).GetModel(customerId);
                     // An unknown customer leaves the list unchanged. An exception is logged and
                     // returns the list with whatever removals were already made.
                     if (cusItem != null)
@@ -1153,10 +1153,10 @@ namespace BraveRel.BLL
                         Product_level_midBll prolevelmidBll = new Product_level_midBll(_dbName);
 
                         //对商品进行验证，过滤掉不允许购买的商品
-                        foreach (ProductData productItem in list.ToList())
+                        foreach (Model.ProductData productItem in list.ToList())
                         {
                             //修改的商品最低等级设置逻辑，商品新增的超设会员等级时计算关系表，在关系表里面实时取出当前允许购买状态
-                            Product_level_mid prodcutlevelmid = prolevelmidBll.GetModel(string.Format("[ManufacturersId] = '{0}' and [ProductId] = '{1}' and [LevelId] = '{2}'", cusItem.ParentId, productItem.Id, cusItem.LevelId));
+                            Model.Product_level_mid prodcutlevelmid = prolevelmidBll.GetModel(string.Format("[ManufacturersId] = '{0}' and [ProductId] = '{1}' and [LevelId] = '{2}'", cusItem.ParentId, productItem.Id, cusItem.LevelId));
                             if (prodcutlevelmid != null)
                             {
                                 //会员等级商品设置
@@ -1181,7 +1181,7 @@ namespace BraveRel.BLL
                             else
                             {
                                 //处理多级关系的商品信息处理                            
-                                MultiLevelProduct multiLevelModel = new MultiLevelProductBll(_dbName).GetModel(string.Format("ManuProductId = '{0}' and CustomerId = '{1}'", productItem.Id, customerId));
+                                Model.MultiLevelProduct multiLevelModel = new MultiLevelProductBll(_dbName).GetModel(string.Format("ManuProductId = '{0}' and CustomerId = '{1}'", productItem.Id, customerId));
                                 if (multiLevelModel != null)
                                 {
                                     if (!multiLevelModel.IsPutaway)

@@ -29,6 +29,15 @@ namespace BraveRel.BLL
         }
 
         /// <summary>
+        /// 得到一个对象实体，通过条件查询（无则返回null）
+        /// </summary>
+        public BraveRel.Model.LogisticsCompanyData GetModel(string strWhere)
+        {
+            var list = GetList(strWhere).DataTableToList<BraveRel.Model.LogisticsCompanyData>();
+            return list.Count > 0 ? list[0] : null;
+        }
+
+        /// <summary>
         /// 物流公司数据表(iCare_LogisticCompanyData)
         /// </summary>
         /// <param name="companyId"></param>

@@ -344,7 +344,7 @@ namespace BraveRel.BLL
                 // none exists.
                 if (exists.HasValue && !exists.Value)
                 {
-                    Stock stock = new Stock
+                    Model.Stock stock = new Model.Stock
                     {
                         Id = Guid.NewGuid(),
                         ManufacturersId = manuId,
@@ -476,7 +476,7 @@ namespace BraveRel.BLL
         public bool Receive(Model.LogisticsData item, Guid customerId, long logisticsId, bool isAgency)
         {
             multiLevelBll = new MultiLevelProductBll(_dbName);
-            List<MultiLevelProduct> multiLevelList = new List<MultiLevelProduct>();
+            List<Model.MultiLevelProduct> multiLevelList = new List<Model.MultiLevelProduct>();
             // For multi-level customers, each shipped product adds its quantity to the customer's
             // own product record, matched by ManuProductId. Products without such a record are
             // skipped.
@@ -487,7 +487,7 @@ namespace BraveRel.BLL
                 List<Model.Product_logistics_mid> productLogisList = plmidBll.GetModelList(string.Format("[LogisticsId]={0} AND [Release]=1", logisticsId));
                 for (int i = 0; i < productLogisList.Count; i++)
                 {
-                    MultiLevelProduct multiLevel = multiLevelBll.GetModel(string.Format("[ManuProductId]={0} AND [CustomerId]='{1}' AND [Release]=1", productLogisList[i].ProductId, customerId));
+                    Model.MultiLevelProduct multiLevel = multiLevelBll.GetModel(string.Format("[ManuProductId]={0} AND [CustomerId]='{1}' AND [Release]=1", productLogisList[i].ProductId, customerId));
                     if (multiLevel != null)
                     {
                         multiLevel.InventoryCount = multiLevel.InventoryCount + productLogisList[i].OutputCount;
@@ -503,7 +503,7 @@ namespace BraveRel.BLL
             if (res && item.SupplierOrderId > 0 && new SupplierOrderBll(_dbName).CheckUpdateOrderState(item.SupplierOrderId))
             {
                 // A missing supplier order becomes an empty object instead of throwing.
-                SupplierOrder also = new SupplierOrderBll(_dbName).GetModel(item.SupplierOrderId) ?? new SupplierOrder();
+                Model.SupplierOrder also = new SupplierOrderBll(_dbName).GetModel(item.SupplierOrderId) ?? new Model.SupplierOrder();
                 if (also.IsSupplyOrder && !new SupplyLogisticBll().Receive(item, also.FeedbackState))
                 {
                     ExceptionHandler.HandleException(string.Format("同步订单确认收货（代发至客户）失败，物流单{0}", item.Id), LogType.异常日志.ToString());
@@ -537,8 +537,8 @@ namespace BraveRel.BLL
             customerBll = new CustomerDataBll(_dbName);
             stockinBll = new StockInBll(_dbName);
             Model.LogisticsData logisticsItem = null;
-            OrderData orderItem = null;
-            CustomerData cusData = null;
+            Model.OrderData orderItem = null;
+            Model.CustomerData cusData = null;
             List<long> lstLogid = new List<long>();
             // An order id without a shipment id receives every shipment of the order in State 3.
             // If there are none, the loop does not run and the initial failure is returned.
@@ -582,7 +582,7 @@ namespace BraveRel.BLL
                 }
                 // Falls back to an empty customer so IsMultiLevel can be read when the customer is
                 // missing.
-                cusData = customerBll.GetModel(orderItem.CustomerId) ?? new CustomerData();
+                cusData = customerBll.GetModel(orderItem.CustomerId) ?? new Model.CustomerData();
                 // The caller's customer must own the order.
                 if (orderItem.CustomerId != customerId)
                 {
@@ -843,7 +843,7 @@ namespace BraveRel.BLL
                         productName += "（赠品）";
                     }
                     // A product with no spec entry uses an empty spec.
-                    var productSpec = productSpecList.FirstOrDefault(t => t.ProductId == iModel.ProductId) ?? new ProductSpecData();
+                    var productSpec = productSpecList.FirstOrDefault(t => t.ProductId == iModel.ProductId) ?? new Model.ProductSpecData();
                     productBll.ConnectionProSpec(productSpec, iRow["CustomSpecs"].ToString());
                     iModel.ProductName = string.Format("{0}{1}", productName, productSpec.SpecNameValue);
                     // ProductSpec drops the 【 and 】 around the spec text, which ProductName keeps.
@@ -1087,7 +1087,7 @@ namespace BraveRel.BLL
                     prdIdSb.Append(iRow["ProductId"].ToString() + ",");
                 }
                 var prdSpecList = productBll.GetProductSpecNameValueList(prdIdSb.ToString());
-                ProductSpecData prdSpec = null;
+                Model.ProductSpecData prdSpec = null;
                 foreach (DataRow iRow in dt.Rows)
                 {
                     View_LogisticsOrder iModel = new View_LogisticsOrder();
@@ -1125,7 +1125,7 @@ namespace BraveRel.BLL
                     iModel.ProductName = iRow["ProductName"].ToString();
                     iModel.CustomSpecs = iRow["CustomSpecs"].ToString();
                     prdSpec = prdSpecList.Where(ps => ps.ProductId == Transform.TransInt64(iRow["ProductId"].ToString())).FirstOrDefault();
-                    prdSpec = prdSpec == null ? new ProductSpecData() : prdSpec;
+                    prdSpec = prdSpec == null ? new Model.ProductSpecData() : prdSpec;
                     productBll.ConnectionProSpec(prdSpec, iModel.CustomSpecs);
 
                     iModel.ProductSpec = prdSpec.SpecNameValue;
@@ -1383,7 +1383,7 @@ namespace BraveRel.BLL
         /// <param name="plmList"></param>
         /// <param name="userAccount"></param>
         /// <returns></returns>
-        public ReturnData SupplierShipment(SupplierOrder supOrderItem, Model.LogisticsData logItem, List<Model.Product_logistics_mid> plmList, string userAccount, HttpPostedFileBase ShipmentVoucherImgFile)
+        public ReturnData SupplierShipment(Model.SupplierOrder supOrderItem, Model.LogisticsData logItem, List<Model.Product_logistics_mid> plmList, string userAccount, HttpPostedFileBase ShipmentVoucherImgFile)
         {
             ReturnData rd = new ReturnData() { Message = "失败" };
             orderBll = new OrderDataBll(_dbName);
@@ -1394,10 +1394,10 @@ namespace BraveRel.BLL
                 List<Model.OutputData> osList = new List<Model.OutputData>();
                 List<Model.LogisticsData> logisticsList = new List<Model.LogisticsData>();
                 List<Model.OutputData> logOusList = new List<Model.OutputData>();//支持多级分销物流出库商品
-                List<StockIn> stockInList = new List<StockIn>();
-                List<StockInDetail> stockInDetList = new List<StockInDetail>();
+                List<Model.StockIn> stockInList = new List<Model.StockIn>();
+                List<Model.StockInDetail> stockInDetList = new List<Model.StockInDetail>();
 
-                List<StockSetting> stockSettingList = new List<StockSetting>();
+                List<Model.StockSetting> stockSettingList = new List<Model.StockSetting>();
                 List<Model.SupplierOrderDetail> odList = sodBll.GetModelList(string.Format("SupplierOrderId={0}", supOrderItem.Id));
                 osList = outputBll.GetModelList(string.Format("OrderId IN ({0})", string.Join(",", odList.Select(t => t.OrderId))));
                 // One shipment is created per customer order that appears in the supplier order's
@@ -1501,7 +1501,7 @@ namespace BraveRel.BLL
                 {
                     foreach (var log in logisticsList)
                     {
-                        StockIn stockInItem = new StockIn
+                        Model.StockIn stockInItem = new Model.StockIn
                         {
                             Id = Guid.NewGuid(),
                             ManufacturersId = supOrderItem.ManufacturersId,
@@ -1529,7 +1529,7 @@ namespace BraveRel.BLL
                             // grouped orders. When the product has no detail line, the price is
                             // that of an empty detail object.
                             Model.SupplierOrderDetail sodTemp = odList.FirstOrDefault(t => t.ProductId == mItem.ProductId) ?? new Model.SupplierOrderDetail();
-                            StockInDetail stockInDetailItem = new StockInDetail
+                            Model.StockInDetail stockInDetailItem = new Model.StockInDetail
                             {
                                 Id = Guid.NewGuid(),
                                 BillId = stockInItem.Id,
@@ -1556,7 +1556,7 @@ namespace BraveRel.BLL
                     // give 10.
                     foreach (var stock in plmTemp.GroupBy(t => t.ProductId))
                     {
-                        stockSettingList.Add(new StockSetting() { CustomerId = supOrderItem.ManufacturersId, ProductId = stock.Key, StockQty = stock.Sum(t => t.OutputCount) });
+                        stockSettingList.Add(new Model.StockSetting() { CustomerId = supOrderItem.ManufacturersId, ProductId = stock.Key, StockQty = stock.Sum(t => t.OutputCount) });
                     }
                 }
                 //保存发货凭证
@@ -1691,8 +1691,8 @@ namespace BraveRel.BLL
             StockInDetailBll sidBll = new StockInDetailBll(_dbName);
             // When no stock-in bill references the shipment, an empty StockIn is passed, and its
             // details are looked up by that object's Id.
-            StockIn siItem = siBll.GetModel(string.Format("SupplierLogisticId={0}", item.Id)) ?? new StockIn();
-            List<StockInDetail> sidList = sidBll.GetModelList(string.Format("BillId='{0}'", siItem.Id)) ?? new List<StockInDetail>();
+            Model.StockIn siItem = siBll.GetModel(string.Format("SupplierLogisticId={0}", item.Id)) ?? new Model.StockIn();
+            List<Model.StockInDetail> sidList = sidBll.GetModelList(string.Format("BillId='{0}'", siItem.Id)) ?? new List<Model.StockInDetail>();
             return dal.ReceiveSupplier(item, siItem, sidList);
         }
 
@@ -1701,7 +1701,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="orderItem"></param>
         /// <returns></returns>
-        public bool ReceiveSupplier(SupplierOrder orderItem)
+        public bool ReceiveSupplier(Model.SupplierOrder orderItem)
         {
             StockInBll siBll = new StockInBll(_dbName);
             StockInDetailBll sidBll = new StockInDetailBll(_dbName);
@@ -1712,7 +1712,7 @@ namespace BraveRel.BLL
             {
                 return false;
             }
-            List<StockIn> siList = siBll.GetModelList("SupplierLogisticId IN (" + string.Join(",", logItem.Select(t => t.Id)) + ")") ?? new List<StockIn>();
+            List<Model.StockIn> siList = siBll.GetModelList("SupplierLogisticId IN (" + string.Join(",", logItem.Select(t => t.Id)) + ")") ?? new List<Model.StockIn>();
             if (siList.Count == 0)
             {
                 return false;
@@ -1723,7 +1723,7 @@ namespace BraveRel.BLL
                 // Bill ids are GUIDs, so each is quoted in the IN list.
                 SupplierLogisticIds += string.Format("'{0}',", tempSi.Id);
             }
-            List<StockInDetail> sidList = sidBll.GetModelList("BillId IN (" + SupplierLogisticIds.Trim(',') + ")") ?? new List<StockInDetail>();
+            List<Model.StockInDetail> sidList = sidBll.GetModelList("BillId IN (" + SupplierLogisticIds.Trim(',') + ")") ?? new List<Model.StockInDetail>();
             bool r = dal.ReceiveSupplier(orderItem.Id, logItem, siList, sidList);
             // Syncing the supply order runs only after a successful save. A failure is logged and
             // does not change the result.
@@ -1740,7 +1740,7 @@ namespace BraveRel.BLL
         /// <param name="ShipmentVoucherImgFile"></param>
         /// <param name="orderItem"></param>
         /// <param name="logisticList"></param>
-        public void SaveShipmentVoucherImg(HttpPostedFileBase ShipmentVoucherImgFile, SupplierOrder orderItem, List<Model.LogisticsData> logisticList)
+        public void SaveShipmentVoucherImg(HttpPostedFileBase ShipmentVoucherImgFile, Model.SupplierOrder orderItem, List<Model.LogisticsData> logisticList)
         {
             if (logisticList != null && logisticList.Count > 0)
             {

@@ -37,7 +37,7 @@ namespace BraveRel.BLL
             string defaultUrl = "/Content/images/imagePoster";
             List<Model.MaterialPoster> list = new List<Model.MaterialPoster>();
             Model.MaterialPoster item = null;
-            if (type == (int)Model.MaterialPoster.MaterialPosterType.Product)
+            if (type == (int)Model.Enum.MaterialPosterType.ProductPoster)
             {
                 // Makes three posters, pro_1.png to pro_3.png, with OrderIndex 1 to 3 matching the
                 // file number.
@@ -66,7 +66,7 @@ namespace BraveRel.BLL
                     list.Add(item);
                 }
             }
-            else if(type == (int)Model.MaterialPoster.MaterialPosterType.Activity){
+            else if(type == (int)Model.Enum.MaterialPosterType.ActivityPoster){
                 // Makes three posters, ac_1.png to ac_3.png, with OrderIndex 1 to 3.
                 for (int i = 0; i < 3; i++)
                 {

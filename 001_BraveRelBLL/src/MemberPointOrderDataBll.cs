@@ -42,7 +42,7 @@ namespace BraveRel.BLL
             // Counts is passed by ref to the DAL, so it has to be set first.
             Counts = 0;
             List<Model.MemberPointOrderData> list = new List<Model.MemberPointOrderData>();
-            DataTable dt = _dal.GetListByView(strWhere, orderBy, pageSize, pageIndex,ref Counts);
+            DataTable dt = _dal.GetListByView(strWhere, orderBy, pageSize, pageIndex,out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 // Returns an empty list, never null, when there are no rows.
@@ -66,7 +66,7 @@ namespace BraveRel.BLL
             Model.MemberPointOrderData order = null;
             // Reuses the list view filtered on Id with page size 1 and page 1, so at most one row
             // comes back. The total count is not used.
-            DataTable dt = _dal.GetListByView("Id=" + orderId, "CreateTime", 1,1, ref Counts);
+            DataTable dt = _dal.GetListByView("Id=" + orderId, "CreateTime", 1,1, out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 order = DataTableHelper.DataRowToModel<Model.MemberPointOrderData>(dt.Rows[0]);

@@ -1,11 +1,9 @@
 using System;
-using DBUtility;//Please add references
 using LitJson;
 
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.DBUtility;
 using System.Data.SqlClient;
 
 namespace BraveRel.BLL
@@ -46,7 +44,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="pointRuleItem">积分规则对象</param>
         /// <param name="customerItem">代理商对象</param>
-        public bool IsShowFlashSale(MemberPointRule pointRuleItem, CustomerData customerItem, out int threshold)
+        public bool IsShowFlashSale(Model.MemberPointRule pointRuleItem, Model.CustomerData customerItem, out int threshold)
         {
             // Defaults to showing the sale. It is hidden only for a level 2 or 3 customer whose
             // level flag is set and whose points do not exceed the threshold. A customer whose
@@ -81,12 +79,12 @@ namespace BraveRel.BLL
             if (manuId != affidataId)
             {
                 customerBll = new CustomerData(_dbName);
-                CustomerData customer = customerBll.GetModel(affidataId);
+                Model.CustomerData customer = customerBll.GetModel(affidataId);
                 if (customer != null)
                 {
                     int levelNum = customer.LevelNum;
                     string wheres = string.Format("ManufacturersId = '{0}' and Release = 1", manuId);
-                    MemberPointRule rule = GetModel(wheres);
+                    Model.MemberPointRule rule = GetModel(wheres);
                     isSetting = IsSettingFlashSaleThreshold(levelNum, rule, out threshold);
                 }
             }
@@ -96,7 +94,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 检查是否设置了商品可见的积分门槛
         /// </summary>
-        public bool IsSettingFlashSaleThreshold(int AgencyLevelNum, MemberPointRule rule, out int threshold)
+        public bool IsSettingFlashSaleThreshold(int AgencyLevelNum, Model.MemberPointRule rule, out int threshold)
         {
             threshold = 0;
             bool isSetting = false;
@@ -126,12 +124,12 @@ namespace BraveRel.BLL
             if (manuId != affidataId)
             {
                 customerBll = new CustomerData(_dbName);
-                CustomerData customer = customerBll.GetModel(affidataId);
+                Model.CustomerData customer = customerBll.GetModel(affidataId);
                 if (customer != null)
                 {
                     int levelNum = customer.LevelNum;
                     string wheres = string.Format("ManufacturersId = '{0}' and Release = 1", manuId);
-                    MemberPointRule rule = GetModel(wheres);
+                    Model.MemberPointRule rule = GetModel(wheres);
                     isSetting = IsSettingCrowdfundingThreshold(levelNum, rule, out threshold);
                 }
             }
@@ -141,7 +139,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 检查众筹是否设置积分门槛
         /// </summary>
-        public bool IsSettingCrowdfundingThreshold(int AgencyLevelNum, MemberPointRule rule, out int threshold)
+        public bool IsSettingCrowdfundingThreshold(int AgencyLevelNum, Model.MemberPointRule rule, out int threshold)
         {
             threshold = 0;
             bool isSetting = false;
@@ -164,7 +162,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否满足限时抢购积分门槛
         /// </summary>
-        public bool IsSufficeFlashSaleThreshold(CustomerData customer, int threshold)
+        public bool IsSufficeFlashSaleThreshold(Model.CustomerData customer, int threshold)
         {
             bool isSuffice = true;
             // A null customer or a threshold of 0 counts as satisfied. Otherwise points must
@@ -179,7 +177,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 检查是否满足商品可见积分门槛
         /// </summary>
-        public bool IsSufficeProductThreshold(CustomerData customer, int threshold)
+        public bool IsSufficeProductThreshold(Model.CustomerData customer, int threshold)
         {
             bool isSuffice = true;
             // Same test as the flash sale: a null customer or threshold 0 passes, and otherwise

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using DBUtility;//Please add references
 using LitJson;
 
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.DBUtility;
 using System.Data.SqlClient;
 
 namespace BraveRel.BLL
@@ -36,7 +34,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 保存积分设置-滑动图片
         /// </summary>
-        public bool SaveData(Guid quarazoDataId, string userAccount, List<MemberPointSlideShow> list)
+        public bool SaveData(Guid quarazoDataId, string userAccount, List<Model.MemberPointSlideShow> list)
         {
             // Passes the slide list for this affiliate, with the saving account, to the DAL and
             // returns its success flag.

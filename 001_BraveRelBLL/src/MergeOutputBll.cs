@@ -49,13 +49,13 @@ namespace BraveRel.BLL
                 return result;
             }
 
-            IList<ProductData> stockList = new List<ProductData>();
+            IList<Model.ProductData> stockList = new List<Model.ProductData>();
             var gpmergeproductlist = from mergeproduct in mergeproductList
                                      group mergeproduct by new { mergeproduct.ProductId, mergeproduct.CurOutputRoomId } into gpmergepro
                                      select new { gpmergepro.Key.ProductId, gpmergepro.Key.CurOutputRoomId, CurOutputCount = gpmergepro.Sum(gpm => gpm.CurOutputCount) };
             foreach (var gpmp in gpmergeproductlist)
             {
-                stockList.Add(new ProductData() { Id = gpmp.ProductId, RoomId = gpmp.CurOutputRoomId, StockQty = gpmp.CurOutputCount });
+                stockList.Add(new Model.ProductData() { Id = gpmp.ProductId, RoomId = gpmp.CurOutputRoomId, StockQty = gpmp.CurOutputCount });
             }
             ReturnData stockResult = stockBll.CheckFactQtySurpassOutput(manufacturersId, quarazoDataId, stockList, false);
             if (!stockResult.Result)
@@ -64,7 +64,7 @@ namespace BraveRel.BLL
                 return result;
             }
 
-            IList<OrderData> orderList = new List<OrderData>();
+            IList<Model.OrderData> orderList = new List<Model.OrderData>();
             string orderids = "";
             mergeproductList.GroupBy(merprolist => merprolist.OrderId).Select(gpmerprolist => gpmerprolist.Key).ToList().ForEach(lp =>
             {
@@ -81,7 +81,7 @@ namespace BraveRel.BLL
             {
                 return orderResult;
             }
-            List<OrderData> ordernostates = orderList.Where(ol => ol.OrderState != 3).ToList();
+            List<Model.OrderData> ordernostates = orderList.Where(ol => ol.OrderState != 3).ToList();
             if (ordernostates != null && ordernostates.Count() > 0)
             {
                 string ordernostateids = "";
@@ -98,17 +98,17 @@ namespace BraveRel.BLL
             string mergeoutputset = settingBll.GetModelByCode(SettingKey.AllowMergeOutput.ToString(), quarazoDataId);
             bool allowmergeoutput = string.IsNullOrEmpty(mergeoutputset) ? true : mergeoutputset == "True";
 
-            Dictionary<OrderData, IList<MergeOutputDetailProduct>> mergeOutputs = new Dictionary<OrderData, IList<MergeOutputDetailProduct>>();
-            Dictionary<string, OrderData> orderState2 = new Dictionary<string, OrderData>();
+            Dictionary<Model.OrderData, IList<MergeOutputDetailProduct>> mergeOutputs = new Dictionary<Model.OrderData, IList<MergeOutputDetailProduct>>();
+            Dictionary<string, Model.OrderData> orderState2 = new Dictionary<string, Model.OrderData>();
             string orderRoomId = "";
-            OrderData orderstate2item = null;
+            Model.OrderData orderstate2item = null;
             IList<MergeOutputDetailProduct> promodels = new List<MergeOutputDetailProduct>();
-            foreach (OrderData orderitem in orderList)
+            foreach (Model.OrderData orderitem in orderList)
             {
                 promodels = mergeproductList.Where(mpl => mpl.OrderId == orderitem.Id).ToList();
                 if (allowmergeoutput)
                 {
-                    orderstate2item = Utility.Clone<OrderData>(orderitem);
+                    orderstate2item = Utility.Clone<Model.OrderData>(orderitem);
                     mergeOutputs.Add(orderstate2item, promodels);
                 }
                 else
@@ -116,7 +116,7 @@ namespace BraveRel.BLL
                     foreach (MergeOutputDetailProduct mp in promodels)
                     {
                         orderRoomId = orderitem.Id.ToString() + "-" + mp.CurOutputRoomId.ToString();
-                        orderstate2item = Utility.Clone<OrderData>(orderitem);
+                        orderstate2item = Utility.Clone<Model.OrderData>(orderitem);
                         orderstate2item.StaffId = mp.CurOutputRoomId;
                         if (!orderState2.ContainsKey(orderRoomId))
                         {
@@ -152,7 +152,7 @@ namespace BraveRel.BLL
                 wxTemplateBll = new WXTemplateBll(_dbName);
                 smsbll = new SMSBll(_dbName);
                 billnoticebll = new BillNoticeBll(_dbName);
-                OrderData orderresultitem = null;
+                Model.OrderData orderresultitem = null;
                 IList<MergeOutputDetailProduct> prolist = null;
                 foreach (var op in mergeOutputs)
                 {
@@ -210,7 +210,7 @@ namespace BraveRel.BLL
                 return result;
             }
             string cancellogisticsIds = Utility.ReplacesSplitString(logisticsIds, ',', ",");
-            IList<OrderData> orderList = GetMergeOutputOrderList(cancellogisticsIds);
+            IList<Model.OrderData> orderList = GetMergeOutputOrderList(cancellogisticsIds);
             if (orderList == null || orderList.Count <= 0)
             {
                 return result;
@@ -234,7 +234,7 @@ namespace BraveRel.BLL
             return result;
         }
 
-        public ReturnData Shipments(Guid manufacturersId, Guid quarazoDataId, Guid userId, string userAccount, int userType, Guid mergeoutputId, LogisticsData logisticsItem, string logisticsIds)
+        public ReturnData Shipments(Guid manufacturersId, Guid quarazoDataId, Guid userId, string userAccount, int userType, Guid mergeoutputId, Model.LogisticsData logisticsItem, string logisticsIds)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "发货失败，刷新重试" };
             customerBll = new CustomerDataBll(_dbName);
@@ -250,7 +250,7 @@ namespace BraveRel.BLL
                 return result;
             }
             string shipmentslogisticsIds = Utility.ReplacesSplitString(logisticsIds, ',', ",");
-            IList<OrderData> orderList = GetMergeOutputOrderList(shipmentslogisticsIds);
+            IList<Model.OrderData> orderList = GetMergeOutputOrderList(shipmentslogisticsIds);
             if (orderList == null || orderList.Count <= 0)
             {
                 return result;
@@ -265,7 +265,7 @@ namespace BraveRel.BLL
                 return checkResult;
             }
 
-            CustomerData customerModel = customerBll.GetModel(mergeItem.CustomerId);
+            Model.CustomerData customerModel = customerBll.GetModel(mergeItem.CustomerId);
             if (customerModel != null && customerModel.PaymentMethod == 1)
             {
                 if (orderList.Where(o => o.PaymentState != 3).Count() > 0)
@@ -282,12 +282,12 @@ namespace BraveRel.BLL
                 wxTemplateBll = new WXTemplateBll(_dbName);
                 smsbll = new SMSBll(_dbName);
                 billnoticebll = new BillNoticeBll(_dbName);
-                IList<LogisticsData> logisticsList = logisticsBll.GetModelList(string.Format(" Id in({0})", shipmentslogisticsIds));
-                OrderData orderresultmodel = null;
+                IList<Model.LogisticsData> logisticsList = logisticsBll.GetModelList(string.Format(" Id in({0})", shipmentslogisticsIds));
+                Model.OrderData orderresultmodel = null;
 
                 Dictionary<string, string> noticeParams;
 
-                foreach (LogisticsData logisticsModel in logisticsList)
+                foreach (Model.LogisticsData logisticsModel in logisticsList)
                 {
                     orderresultmodel = orderList.Where(o => o.Id == logisticsModel.OrderId).FirstOrDefault();
 
@@ -331,7 +331,7 @@ namespace BraveRel.BLL
                 return result;
             }
             string receivelogisticsIds = Utility.ReplacesSplitString(logisticsIds, ',', ",");
-            IList<OrderData> orderList = GetMergeOutputOrderList(receivelogisticsIds);
+            IList<Model.OrderData> orderList = GetMergeOutputOrderList(receivelogisticsIds);
             if (orderList==null || orderList.Count<=0)
             {
                 return result;
@@ -353,12 +353,12 @@ namespace BraveRel.BLL
                 wxTemplateBll = new WXTemplateBll(_dbName);
                 smsbll = new SMSBll(_dbName);
                 billnoticebll = new BillNoticeBll(_dbName);
-                IList<LogisticsData> logisticsList = logisticsBll.GetModelList(string.Format(" Id in({0})", receivelogisticsIds));
-                OrderData orderresultmodel = null;
+                IList<Model.LogisticsData> logisticsList = logisticsBll.GetModelList(string.Format(" Id in({0})", receivelogisticsIds));
+                Model.OrderData orderresultmodel = null;
 
                 Dictionary<string, string> noticeParams;
 
-                foreach (LogisticsData logisticsModel in logisticsList)
+                foreach (Model.LogisticsData logisticsModel in logisticsList)
                 {
                     orderresultmodel = orderList.Where(o => o.Id == logisticsModel.OrderId).FirstOrDefault();
 
@@ -396,11 +396,11 @@ namespace BraveRel.BLL
             return result;
         }
 
-        public ReturnData CheckData(Guid manufacturersId, Guid quarazoDataId, Guid userId, int userType, IList<OrderData> orderList)
+        public ReturnData CheckData(Guid manufacturersId, Guid quarazoDataId, Guid userId, int userType, IList<Model.OrderData> orderList)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "出库失败，刷新重试" };
 
-            List<OrderData> nosameAffs = orderList.Where(ol => ol.ManufacturersId != quarazoDataId).ToList();
+            List<Model.OrderData> nosameAffs = orderList.Where(ol => ol.ManufacturersId != quarazoDataId).ToList();
             if (nosameAffs != null && nosameAffs.Count() > 0)
             {
                 string ordernoaffids = "";
@@ -415,7 +415,7 @@ namespace BraveRel.BLL
             if (userType == 3)
             {
                 staffBll = new StaffDataBll(_dbName);
-                IList<CustomerData> staffcustomers = staffBll.GetStaffPowerCustomer(userId);
+                IList<Model.CustomerData> staffcustomers = staffBll.GetStaffPowerCustomer(userId);
                 var emptystaffcuslist = from ordercus in orderList
                                         join staffcus in staffcustomers on ordercus.CustomerId equals staffcus.Id into emptyordercus
                                         from emptystaffcus in emptyordercus.DefaultIfEmpty()
@@ -464,7 +464,7 @@ namespace BraveRel.BLL
             }
             logisticsBll = new LogisticsDataBll(_dbName);
             string receivelogisticsIds = Utility.ReplacesSplitString(logisticsIds, ',', ",");
-            IList<LogisticsData> logisticlist = logisticsBll.GetModelList(string.Format(" MergeOutputId='{0}'", mergeoutputId));
+            IList<Model.LogisticsData> logisticlist = logisticsBll.GetModelList(string.Format(" MergeOutputId='{0}'", mergeoutputId));
             var emptylogisticsList = from operationlogis in logisticsBll.GetModelList(string.Format(" Id in({0})", receivelogisticsIds))
                                      join mergeoutputlogis in logisticlist on operationlogis.Id equals mergeoutputlogis.Id into emptymergeoutputlogis
                                      from emptyMergeoutLogis in emptymergeoutputlogis.DefaultIfEmpty()
@@ -517,11 +517,11 @@ namespace BraveRel.BLL
             {
                 proids = proids + promodel.ProductIdStr.ToString() + ",";
             }
-            IList<ProductSpecData> specdataList = productBll.GetProductSpecNameValueList(proids);
+            IList<Model.ProductSpecData> specdataList = productBll.GetProductSpecNameValueList(proids);
             foreach (MergeOutputDetailProduct promodel in mergeproducts)
             {
-                ProductSpecData specData = specdataList.Where(ps => ps.ProductId == promodel.ProductId).FirstOrDefault();
-                specData = specData == null ? new ProductSpecData() : specData;
+                Model.ProductSpecData specData = specdataList.Where(ps => ps.ProductId == promodel.ProductId).FirstOrDefault();
+                specData = specData == null ? new Model.ProductSpecData() : specData;
                 productBll.ConnectionProSpec(specData, promodel.CustomSpecs);
                 promodel.SpecsName = specData.SpecNameValue.TrimStart('【').TrimEnd('】');
             }
@@ -555,11 +555,11 @@ namespace BraveRel.BLL
             {
                 proids = proids + promodel.ProductIdStr.ToString() + ",";
             }
-            IList<ProductSpecData> specdataList = productBll.GetProductSpecNameValueList(proids);
+            IList<Model.ProductSpecData> specdataList = productBll.GetProductSpecNameValueList(proids);
             foreach (MergeOutputDetailProduct promodel in mergeproducts)
             {
-                ProductSpecData specData = specdataList.Where(ps => ps.ProductId == promodel.ProductId).FirstOrDefault();
-                specData = specData == null ? new ProductSpecData() : specData;
+                Model.ProductSpecData specData = specdataList.Where(ps => ps.ProductId == promodel.ProductId).FirstOrDefault();
+                specData = specData == null ? new Model.ProductSpecData() : specData;
                 productBll.ConnectionProSpec(specData, promodel.CustomSpecs);
                 promodel.SpecsName = specData.SpecNameValue.TrimStart('【').TrimEnd('】');
             }
@@ -633,23 +633,23 @@ namespace BraveRel.BLL
         {
             return mergeoutputDal.GetMergeOutputProductTotalSum(mergeoutputId);
         }
-        public IList<OrderData> GetMergeOutputOrderList(Guid mergeoutputId)
+        public IList<Model.OrderData> GetMergeOutputOrderList(Guid mergeoutputId)
         {
-            return DataTableHelper.DataTableToList<OrderData>(mergeoutputDal.GetMergeOutputOrderList(mergeoutputId));
+            return DataTableHelper.DataTableToList<Model.OrderData>(mergeoutputDal.GetMergeOutputOrderList(mergeoutputId));
         }
-        public IList<OrderData> GetMergeOutputOrderList(string logisticsIds)
+        public IList<Model.OrderData> GetMergeOutputOrderList(string logisticsIds)
         {
             if (!IsIdList(logisticsIds))
             {
-                return new List<OrderData>();
+                return new List<Model.OrderData>();
             }
-            return DataTableHelper.DataTableToList<OrderData>(mergeoutputDal.GetMergeOutputOrderList(logisticsIds));
+            return DataTableHelper.DataTableToList<Model.OrderData>(mergeoutputDal.GetMergeOutputOrderList(logisticsIds));
         }
 
         public int GetMergeOutputLogisticsState(Guid mergeoutputId)
         {
             logisticsBll = new LogisticsDataBll(_dbName);
-            IList<LogisticsData> logisticslist = DataTableHelper.DataTableToList<LogisticsData>(logisticsBll.GetList(string.Format(" MergeOutputId='{0}'", mergeoutputId)));
+            IList<Model.LogisticsData> logisticslist = DataTableHelper.DataTableToList<Model.LogisticsData>(logisticsBll.GetList(string.Format(" MergeOutputId='{0}'", mergeoutputId)));
             if (logisticslist == null || logisticslist.Count <= 0)
             {
                 return 0;
@@ -694,19 +694,19 @@ namespace BraveRel.BLL
                     proids = proids + mp.ProductId.ToString() + ",";
                 });
                 proids = proids + "-1";
-                List<Stock> stockList = stockBll.GetModelList(string.Format("CustomerId='{0}' and ProductId in({1})", quarazoDataId, proids));
+                List<Model.Stock> stockList = stockBll.GetModelList(string.Format("CustomerId='{0}' and ProductId in({1})", quarazoDataId, proids));
                 MergeOutputDetailProduct resultProduct = null;
-                foreach (Stock stockitem in stockList)
+                foreach (Model.Stock stockitem in stockList)
                 {
                     if (stockitem.Id != Guid.Empty)
                     {
                         resultProduct = resultList.Where(mp => mp.ProductId == stockitem.ProductId).FirstOrDefault();
                         if (resultProduct == null || resultProduct.ProductId <= 0)
                         {
-                            resultProduct = new MergeOutputDetailProduct() { ProductId = stockitem.ProductId, StockList = new List<Stock>() };
+                            resultProduct = new MergeOutputDetailProduct() { ProductId = stockitem.ProductId, StockList = new List<Model.Stock>() };
                             resultList.Add(resultProduct);
                         }
-                        resultProduct.StockList.Add(new Stock() { RoomId = stockitem.RoomId, FactQty = stockitem.FactQty });
+                        resultProduct.StockList.Add(new Model.Stock() { RoomId = stockitem.RoomId, FactQty = stockitem.FactQty });
                     }
                 }
             }
@@ -740,7 +740,7 @@ namespace BraveRel.BLL
                 {
                     proids = proids + drow["ProductId"].ToString() + ",";
                 }
-                IList<ProductSpecData> specdataList = productBll.GetProductSpecNameValueList(proids);
+                IList<Model.ProductSpecData> specdataList = productBll.GetProductSpecNameValueList(proids);
                 foreach (DataRow drow in outputDetailTable.Rows)
                 {
                     if (outputDetailTable.Columns["OrderNo"] != null)
@@ -755,8 +755,8 @@ namespace BraveRel.BLL
                         }
                     }
                     drow["ExportUnitName"] = Transform.TransDecimal(drow["OrderConversion"].ToString()) > 1 ? string.Format("{0}(1{1}={2}{3})", drow["OrderUnitName"], drow["OrderUnitName"], Transform.DecimalToString(Transform.TransDecimal(drow["OrderConversion"].ToString()), "0"), drow["UnitName"]) : drow["OrderUnitName"].ToString();
-                    ProductSpecData specData = specdataList.Where(ps => ps.ProductIdStr == drow["ProductId"].ToString()).FirstOrDefault();
-                    specData = specData == null ? new ProductSpecData() : specData;
+                    Model.ProductSpecData specData = specdataList.Where(ps => ps.ProductIdStr == drow["ProductId"].ToString()).FirstOrDefault();
+                    specData = specData == null ? new Model.ProductSpecData() : specData;
                     productBll.ConnectionProSpec(specData, drow["CustomSpecs"].ToString());
                     drow["ProductName"] = drow["ProductOnlyName"] + specData.SpecNameValue;
                 }
@@ -769,22 +769,22 @@ namespace BraveRel.BLL
         {
             if (mergeproList != null)
             {
-                IList<Stock> stockList = null;
+                IList<Model.Stock> stockList = null;
                 string[] factQtystocks = null;
                 foreach (MergeOutputDetailProduct mergeproitem in mergeproList)
                 {
                     mergeproitem.isShow = true;
                     mergeproitem.CreateTimeStr = Transform.TimeToString(mergeproitem.CreateTime);
-                    mergeproitem.StockList = new List<Stock>();
+                    mergeproitem.StockList = new List<Model.Stock>();
                     if (!string.IsNullOrEmpty(mergeproitem.FactQtys) && !string.IsNullOrWhiteSpace(mergeproitem.FactQtys))
                     {
-                        stockList = new List<Stock>();
+                        stockList = new List<Model.Stock>();
                         foreach (string stockstr in mergeproitem.FactQtys.Split(','))
                         {
                             factQtystocks = stockstr.Split(':');
                             if (factQtystocks.Length >= 2)
                             {
-                                stockList.Add(new Stock() { RoomId = Transform.TransGuid(factQtystocks[0]), FactQty = Transform.TransDecimal(factQtystocks[1]) });
+                                stockList.Add(new Model.Stock() { RoomId = Transform.TransGuid(factQtystocks[0]), FactQty = Transform.TransDecimal(factQtystocks[1]) });
                             }
                         }
                         mergeproitem.StockList = stockList;

@@ -4,7 +4,6 @@ using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
 using System.Data;
-using BraveRel.Model.QueryModel;
 using System;
 using System.Data.SqlClient;
 using BraveRel.Model.Enum;
@@ -155,7 +154,7 @@ namespace BraveRel.BLL
         public bool UpdateMultiLevelProductMarketPrice(Guid manufacturersId, Guid quarazoDataId, long productId, decimal OldMarketPrice, decimal NewMarketPrice)
         {
             // Both the old and the new price are passed to the Dal unchanged.
-            return mulLevelDal.UpdateMultiLevelProductMarketPrice(manufacturersId, quarazoDataId, productId, OldMarketPrice, NewMarketPrice);
+            return mulLevelDal.UpdateMultiLevelProductMarketPrice(manufacturersId, quarazoDataId, productId, OldMarketPrice, NewMarketPrice, null);
         }
     }
 }

@@ -2,7 +2,6 @@ using BraveRel.DAL;
 using BraveRel.Model;
 using System;
 using System.Data.SqlClient;
-using BraveRel.Model.QueryModel;
 using BraveRel.Comm;
 
 namespace BraveRel.BLL

@@ -1,7 +1,6 @@
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.Model.QueryModel;
 using System.Data.SqlClient;
 using System;
 

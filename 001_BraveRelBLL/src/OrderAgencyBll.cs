@@ -38,7 +38,7 @@ namespace BraveRel.BLL
         /// </summary>
         public AgencyPushOrder GetAgencyOrderInfo(long orderId)
         {
-            return orderagencyDal.GetAgencyOrderInfo(orderId);
+            return orderagencyDal.GetAgencyOrderInfo(orderId, null);
         }
     }
 }

@@ -7,16 +7,12 @@ using System.Transactions;
 using System.Data;
 using BraveRel.Model;
 using BraveRel.DAL;
-using Yeepay;
 using BraveRel.Model.Enum;
-using BraveRel.WeixinSDK.Model;
 using BraveRel.WeixinSDK.Helpers;
-using BraveRel.BLL.TmpData;
 using LitJson;
 using System.Data.SqlClient;
 using BraveRel.Redis;
 using BraveRel.Yilianyun;
-using BraveRel.Yilianyun.Common;
 using BraveRel.Yilianyun.Models;
 
 namespace BraveRel.BLL
@@ -33,7 +29,7 @@ namespace BraveRel.BLL
         /// <param name="mlist"></param>
         /// <param name="outlist"></param>
         /// <returns></returns>
-        public BraveRel.Model.OrderData OrderDataConfimSubmit(BraveRel.Model.OrderData ordermodel, List<Order_product_mid> mlist, List<BraveRel.Model.OutputData> outlist, LoginData LoginData, List<GiftData> giftData, int orderIndex, bool isSaleOrder, string conPonid, bool isRetry = false,int RecalculationType = 0, List<long> diversionProIdList = null)
+        public BraveRel.Model.OrderData OrderDataConfimSubmit(BraveRel.Model.OrderData ordermodel, List<Model.Order_product_mid> mlist, List<BraveRel.Model.OutputData> outlist, LoginData LoginData, List<GiftData> giftData, int orderIndex, bool isSaleOrder, string conPonid = null, bool isRetry = false,int RecalculationType = 0, List<long> diversionProIdList = null)
         {
             try
             {
@@ -96,7 +92,7 @@ namespace BraveRel.BLL
                         }
                         if (!isHas)
                         {
-                            Order_product_mid midentity = new Order_product_mid();
+                            Model.Order_product_mid midentity = new Model.Order_product_mid();
                             midentity.Id = GetRandomId.CreateModelId();
                             midentity.OrderId = ordermodel.Id;
                             midentity.ProductId = giftProId;
@@ -267,10 +263,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public ReturnData UpdateOrderAll(
             BraveRel.Model.OrderData item,
-            List<Order_product_mid> midList,
+            List<Model.Order_product_mid> midList,
             List<BraveRel.Model.OutputData> outputList,
-            bool isCustomer,
-            List<Order_product_mid> salespreseproList=null
+            bool isCustomer = false,
+            List<Model.Order_product_mid> salespreseproList=null
             )
         {
             // Output records are deduplicated on OrderId, ProductId and IsGift. The first one wins
@@ -308,7 +304,7 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public bool UpdateOrderAll(
             BraveRel.Model.OrderData item,
-            List<Order_product_mid> midList,
+            List<Model.Order_product_mid> midList,
             List<BraveRel.Model.OutputData> outputList,
             List<BraveRel.Model.AttachmentDataTemp> attTemp,
             bool isCustomer
@@ -379,17 +375,17 @@ namespace BraveRel.BLL
                 // The order is read outside the try, so a failure here is not caught by this
                 // method.
                 BraveRel.Model.OrderData model = this.GetModel(orderId);
-            List<StockInDetail> allStockInDetail = new List<StockInDetail>();
-            List<StockOutDetail> allStockOutDetail = new List<StockOutDetail>();
+            List<Model.StockInDetail> allStockInDetail = new List<Model.StockInDetail>();
+            List<Model.StockOutDetail> allStockOutDetail = new List<Model.StockOutDetail>();
             try
             {
                 StockOutDetailBll sodBll = new StockOutDetailBll(_dbName);
                 StockInDetailBll sidBll = new StockInDetailBll(_dbName);
                 // Only released, non-cancelled stock bills of this order are counted.
-                List<StockOutDetail> StockOutDetailList = sodBll.GetModelList(string.Format("EXISTS(SELECT 1 FROM StockOut WHERE StockOut.Id=StockOutDetail.BillId AND Release=1 AND OrderId={0} AND BillStatusId!={1})", orderId, (int)BillStatusEnum.Cancelled));
-                List<StockInDetail> StockInDetailList = sidBll.GetModelList(string.Format("EXISTS(SELECT 1 FROM StockIn WHERE StockIn.Id=StockInDetail.BillId AND Release=1 AND OrderId={0} AND BillStatusId!={1})", orderId, (int)BillStatusEnum.Cancelled));
+                List<Model.StockOutDetail> StockOutDetailList = sodBll.GetModelList(string.Format("EXISTS(SELECT 1 FROM StockOut WHERE StockOut.Id=StockOutDetail.BillId AND Release=1 AND OrderId={0} AND BillStatusId!={1})", orderId, (int)BillStatusEnum.Cancelled));
+                List<Model.StockInDetail> StockInDetailList = sidBll.GetModelList(string.Format("EXISTS(SELECT 1 FROM StockIn WHERE StockIn.Id=StockInDetail.BillId AND Release=1 AND OrderId={0} AND BillStatusId!={1})", orderId, (int)BillStatusEnum.Cancelled));
                 //订单出库明细
-                foreach (StockOutDetail itemDetail in Utility.Clone(StockOutDetailList))
+                foreach (Model.StockOutDetail itemDetail in Utility.Clone(StockOutDetailList))
                 {
                     // Details are merged by product and warehouse room. Rows of 3 and 4 for the
                     // same product and room become one row of 7.
@@ -404,7 +400,7 @@ namespace BraveRel.BLL
                     }
                 }
                 //售后入库明细
-                foreach (StockInDetail itemDetail in Utility.Clone(StockInDetailList))
+                foreach (Model.StockInDetail itemDetail in Utility.Clone(StockInDetailList))
                 {
                     var itemDetailPlus = allStockInDetail.Where(n => n.ProductId == itemDetail.ProductId && n.RoomId == itemDetail.RoomId).FirstOrDefault();
                     if (itemDetailPlus != null)
@@ -495,7 +491,7 @@ namespace BraveRel.BLL
             return rData;
         }
         //订单增加反审核
-        public bool UpdateOrderCheck(Guid manufacturersId, BraveRel.Model.OrderData item, List<Order_product_mid> midList, List<BraveRel.Model.OutputData> outputList, List<OrderRecord> recList, out decimal unloadingChargeMoney, Guid createrId, string createrName,bool isUpdateProceeds,int stockRecordSource)
+        public bool UpdateOrderCheck(Guid manufacturersId, BraveRel.Model.OrderData item, List<Model.Order_product_mid> midList, List<BraveRel.Model.OutputData> outputList, List<Model.OrderRecord> recList, out decimal unloadingChargeMoney, Guid createrId, string createrName,bool isUpdateProceeds,int stockRecordSource)
         {
             return orderDal.UpdateOrderCheck(manufacturersId, item, midList, outputList, recList, out unloadingChargeMoney, createrId, createrName,isUpdateProceeds, stockRecordSource);
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using BraveRel.Model;
-using BraveRel.DAL.MsSql;
 using BraveRel.Comm;
 
 namespace BraveRel.BLL
@@ -12,13 +11,11 @@ namespace BraveRel.BLL
     /// <summary>
     /// 订单
     /// </summary>
-    public class OrderDataBll : OrderData
+    public partial class OrderDataBll : OrderData
     {
         #region 变量、属性
 
-        string _dbName;
 
-        ProductDataBll productBll;
 
         #endregion
 
@@ -116,14 +113,14 @@ namespace BraveRel.BLL
                 {
                     proidlst += item.ProductId.ToString() + ",";
                 }
-                IList<ProductSpecData> pslst = productBll.GetProductSpecNameValueList(proidlst);
-                ProductSpecData proSpecData = null;
+                IList<Model.ProductSpecData> pslst = productBll.GetProductSpecNameValueList(proidlst);
+                Model.ProductSpecData proSpecData = null;
                 foreach (var orderpromodel in headdataList)
                 {
                     proSpecData = pslst.Where(ps => ps.ProductId == orderpromodel.ProductId).FirstOrDefault();
                     // A product with no spec row still goes through ConnectionProSpec with an
                     // empty object, so every entry gets a SpecNameValue assigned.
-                    proSpecData = proSpecData == null ? new ProductSpecData() : proSpecData;
+                    proSpecData = proSpecData == null ? new Model.ProductSpecData() : proSpecData;
                     productBll.ConnectionProSpec(proSpecData);
                     orderpromodel.SpecNameValue = proSpecData.SpecNameValue;
                 }
@@ -145,13 +142,13 @@ namespace BraveRel.BLL
                 }
 
                 //从商品类型中获取到一级分类
-                IList<ProductCategoryData> roatModel = new List<ProductCategoryData>();
+                IList<Model.ProductCategoryData> roatModel = new List<Model.ProductCategoryData>();
                 // This gives one entry per category id among the kept lines. Its name is the
                 // greatest category name seen for that id.
-                List<ProductCategoryData> roatList = (from basedata in listNew
+                List<Model.ProductCategoryData> roatList = (from basedata in listNew
                                                       group basedata by new { basedata.CategoryId } into basegroup
                                                       orderby basegroup.Key.CategoryId
-                                                      select new ProductCategoryData
+                                                      select new Model.ProductCategoryData
                                                       {
                                                           Id = basegroup.Key.CategoryId,
                                                           Name = basegroup.Max(p => p.CategoryName)
@@ -219,12 +216,12 @@ namespace BraveRel.BLL
                 {
                     proidlst += item.CustomerProduct.ProductId.ToString() + ",";
                 }
-                IList<ProductSpecData> pslst = productBll.GetProductSpecNameValueList(proidlst);
-                ProductSpecData proSpecData = null;
+                IList<Model.ProductSpecData> pslst = productBll.GetProductSpecNameValueList(proidlst);
+                Model.ProductSpecData proSpecData = null;
                 foreach (var orderpromodel in returndata)
                 {
                     proSpecData = pslst.Where(ps => ps.ProductId == orderpromodel.CustomerProduct.ProductId).FirstOrDefault();
-                    proSpecData = proSpecData == null ? new ProductSpecData() : proSpecData;
+                    proSpecData = proSpecData == null ? new Model.ProductSpecData() : proSpecData;
                     productBll.ConnectionProSpec(proSpecData);
                     orderpromodel.CustomerProduct.SpecNameValue = proSpecData.SpecNameValue;
                 }
@@ -305,12 +302,12 @@ namespace BraveRel.BLL
                 {
                     proidlst += item.CustomerProduct.ProductId.ToString() + ",";
                 }
-                IList<ProductSpecData> pslst = productBll.GetProductSpecNameValueList(proidlst);
-                ProductSpecData proSpecData = null;
+                IList<Model.ProductSpecData> pslst = productBll.GetProductSpecNameValueList(proidlst);
+                Model.ProductSpecData proSpecData = null;
                 foreach (var orderpromodel in returndata)
                 {
                     proSpecData = pslst.Where(ps => ps.ProductId == orderpromodel.CustomerProduct.ProductId).FirstOrDefault();
-                    proSpecData = proSpecData == null ? new ProductSpecData() : proSpecData;
+                    proSpecData = proSpecData == null ? new Model.ProductSpecData() : proSpecData;
                     productBll.ConnectionProSpec(proSpecData);
                     orderpromodel.CustomerProduct.SpecNameValue = proSpecData.SpecNameValue;
                 }

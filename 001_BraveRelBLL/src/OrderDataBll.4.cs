@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Linq.Expressions;
 using System.Linq;
 using BraveRel.Comm;
-using BraveRel.Comm.Enum;
 using BraveRel.DAL;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
@@ -140,14 +139,14 @@ namespace BraveRel.BLL
         /// <param name="orderId">订单ID</param>
         /// <param name="checkProlist">需要验证库存的商品</param>
         /// <returns></returns>
-        public IList<ProductData> CheckSurpassProduct(Int64 orderId, IList<ProductData> checkProlist)
+        public IList<Model.ProductData> CheckSurpassProduct(Int64 orderId, IList<Model.ProductData> checkProlist)
         {
             orderdetailbll = new OrderDetailBll(_dbName);
-            IList<ProductData> _surpassProlist = new List<ProductData>();
+            IList<Model.ProductData> _surpassProlist = new List<Model.ProductData>();
             IList<BraveRel.Model.Order_product_mid> localOrderProductDetailList = orderdetailbll.GetOrderDetailList(" OrderId='" + orderId + "'  and IsGift=0 and Release=1");
               
             BraveRel.Model.Order_product_mid localOrderProductDetailModel = null;
-            foreach (ProductData promodel in checkProlist)
+            foreach (Model.ProductData promodel in checkProlist)
             {
                 if (localOrderProductDetailList!=null&&localOrderProductDetailList.Count>0)
                 {
@@ -196,7 +195,7 @@ namespace BraveRel.BLL
             bool isretained = settingBll.GetModelByCode("AllowOrderPriceOverSave", affidataid) == "True";
             if (isretained)
             {
-                IList<ProceedsData> paylist = proceedsBll.GetModelList(" OrderId=" + orderId + " and State=" + 1);
+                IList<Model.ProceedsData> paylist = proceedsBll.GetModelList(" OrderId=" + orderId + " and State=" + 1);
                 result = paylist != null && paylist.Count > 0;
                 count = paylist == null ? 0 : paylist.Count;
 
@@ -263,7 +262,7 @@ namespace BraveRel.BLL
         /// <param name="customerId">客户ID（当前登录的客户ID）</param>
         /// <param name="affidataId">帐套ID（当前登录的客户的帐套ID）</param>
         /// <returns></returns>
-        public IList<ProductData> CheckProductList(string productIds, Guid customerId, Guid affidataId, Guid manufacturersId)
+        public IList<Model.ProductData> CheckProductList(string productIds, Guid customerId, Guid affidataId, Guid manufacturersId)
         {
             permissionBll = new ProductPermissionBll(_dbName);
             productBll = new ProductDataBll(_dbName);
@@ -273,7 +272,7 @@ namespace BraveRel.BLL
             settingBll = new SystemSettingBll(_dbName);
             stockBll = new StockBll(_dbName);
             ProductVisibleBll visibleBll = new ProductVisibleBll(_dbName);
-            List<ProductData> _noBuyList = new List<ProductData>();
+            List<Model.ProductData> _noBuyList = new List<Model.ProductData>();
             bool isAllow = false;
             // Only digits, commas and '-' survive, since the list is placed directly into the SQL
             // text below.
@@ -286,7 +285,7 @@ namespace BraveRel.BLL
             string _condition2 = string.Format(" [ProductId] In({0}) ", productIds); //客户商品（金额、等级、权限）
             string _condition3 = string.Format("  [ManuProductId]  In({0}) ", productIds); //客户商品（金额、等级、权限）
 
-            IList<ProductData> productList = productBll.GetListByWhere(_whereCondition).ToList();   //厂商所有商品列表
+            List<Model.ProductData> productList = productBll.GetListByWhere(_whereCondition).ToList();   //厂商所有商品列表
             #region 该下单人的商品权限即可见的商品
             _noBuyList.AddRange(permissionBll.GetPermissionProduct(affidataId, customerId, productList));
             #endregion            
@@ -307,14 +306,14 @@ namespace BraveRel.BLL
                 }
             }            
             #endregion
-            IList<Product_customer_mid> pcmList;
-            IList<Product_level_mid> plmList;
-            IList<ProductData> eopList;
-            IList<ProductData> passList;
+            IList<Model.Product_customer_mid> pcmList;
+            IList<Model.Product_level_mid> plmList;
+            IList<Model.ProductData> eopList;
+            IList<Model.ProductData> passList;
 
             {
                 #region 预售商品
-                IList<MultiLevelProduct> salesModelList;
+                IList<Model.MultiLevelProduct> salesModelList;
                 // Below the top level, presale is read from the MultiLevelProduct rows of this
                 // account. At the top level it comes from the product's own IsPutaway flag.
                 if (manufacturersId != affidataId)//存在多级帐套时判断数量、金额是否满足  本级不需要判断
@@ -324,11 +323,11 @@ namespace BraveRel.BLL
                     salesModelList = mlProductBll.GetListByWhere(whereCondition);
                     if (salesModelList != null && salesModelList.Count > 0)
                     {
-                        foreach (MultiLevelProduct mlpromodel in salesModelList)
+                        foreach (Model.MultiLevelProduct mlpromodel in salesModelList)
                         {
                             if (_noBuyList.Where(p => p.Id == mlpromodel.ManuProductId).Count() == 0)
                             {
-                                _noBuyList.Add(new ProductData { Id = mlpromodel.ManuProductId }); //预售商品  
+                                _noBuyList.Add(new Model.ProductData { Id = mlpromodel.ManuProductId }); //预售商品  
                             }
                         }
                     }
@@ -339,11 +338,11 @@ namespace BraveRel.BLL
                     whereCondition = string.Format("[IsPutaway]=0 AND {0}", _whereCondition);
                     if (productList != null && productList.Count > 0)
                     {
-                        foreach (ProductData promodel in productList.Where(t => t.IsPutaway == false))
+                        foreach (Model.ProductData promodel in productList.Where(t => t.IsPutaway == false))
                         {
                             if (_noBuyList.Where(p => p.Id == promodel.Id).Count() == 0)
                             {
-                                _noBuyList.Add(new ProductData { Id = promodel.Id });   //预售商品  
+                                _noBuyList.Add(new Model.ProductData { Id = promodel.Id });   //预售商品  
                             }
                         }
                     }
@@ -354,13 +353,13 @@ namespace BraveRel.BLL
                 // custom-made and is blocked.
                 if (manufacturersId == affidataId || SolbeLiaConfig.SolbeLiaSetting_IsSolbeLiaSetting)
                 {
-                    IList<ProductData> plist = productBll.GetListByWhere(_whereCondition);
+                    IList<Model.ProductData> plist = productBll.GetListByWhere(_whereCondition);
                     if (plist != null && plist.Count > 0)
                     {
                         foreach (var pd in plist)
                         {
                             if (pd.CustomerId != pd.ManufacturersId)
-                                _noBuyList.Add(new ProductData { Id = pd.Id });
+                                _noBuyList.Add(new Model.ProductData { Id = pd.Id });
                         }
                     }
                 }
@@ -380,11 +379,11 @@ namespace BraveRel.BLL
                 pcmList = pcmidBll.GetListByWhere(whereCondition);
                 if (pcmList != null && pcmList.Count > 0)
                 {
-                    foreach (Product_customer_mid pcmmodel in pcmList)
+                    foreach (Model.Product_customer_mid pcmmodel in pcmList)
                     {
                         if (_noBuyList.Where(p => p.Id == pcmmodel.ProductId).Count() == 0)
                         {
-                            _noBuyList.Add(new ProductData { Id = pcmmodel.ProductId });
+                            _noBuyList.Add(new Model.ProductData { Id = pcmmodel.ProductId });
                         }
                     }
                 }
@@ -402,11 +401,11 @@ namespace BraveRel.BLL
                 plmList = plmidBll.GetListByWhere(whereCondition);
                 if (plmList != null && plmList.Count > 0)
                 {
-                    foreach (Product_level_mid plmmodel in plmList)
+                    foreach (Model.Product_level_mid plmmodel in plmList)
                     {
                         if (_noBuyList.Where(p => p.Id == plmmodel.ProductId).Count() == 0)
                         {
-                            _noBuyList.Add(new ProductData { Id = plmmodel.ProductId });
+                            _noBuyList.Add(new Model.ProductData { Id = plmmodel.ProductId });
                         }
                     }
                 }
@@ -418,11 +417,11 @@ namespace BraveRel.BLL
             passList = stockBll.CheckStockQtySurpass(manufacturersId, affidataId, 1, eopList);
             if (passList != null && passList.Count > 0)
             {
-                foreach (ProductData passList1 in passList)
+                foreach (Model.ProductData passList1 in passList)
                 {
                     if (_noBuyList.Where(p => p.Id == passList1.Id).Count() == 0)
                     {
-                        _noBuyList.Add(new ProductData { Id = passList1.Id });  //库存不足  
+                        _noBuyList.Add(new Model.ProductData { Id = passList1.Id });  //库存不足  
                     }
                 }
             }
@@ -438,7 +437,7 @@ namespace BraveRel.BLL
         /// <param name="customerData">客户信息</param>
         /// <param name="orderReItem">订单数据</param>
         /// <returns></returns>
-        public ReturnData CraterParentOrder(string orderId, string creater, int orderCreateSoure, out CustomerData customerData, out BraveRel.Model.OrderData orderReItem, out List<BraveRel.Model.Order_product_mid> order_productmidList, out bool existNotBuyProductre)
+        public ReturnData CraterParentOrder(string orderId, string creater, int orderCreateSoure, out Model.CustomerData customerData, out BraveRel.Model.OrderData orderReItem, out List<BraveRel.Model.Order_product_mid> order_productmidList, out bool existNotBuyProductre)
         {
             ReturnData _resultItem = new ReturnData();
             _resultItem.Message = "生成上游订单失败";
@@ -453,7 +452,7 @@ namespace BraveRel.BLL
                 // default failure message.
                 BraveRel.Model.OrderData orderModel = GetModel(long.Parse(orderId));   //下级帐套下单信息
                 if (orderModel == null) { _resultItem.Message = "选择的订单不存在"; return _resultItem; }
-                CustomerData customerAccount = new CustomerDataBll(_dbName).GetModel(orderModel.ManufacturersId);//上级帐套服务信息          
+                Model.CustomerData customerAccount = new CustomerDataBll(_dbName).GetModel(orderModel.ManufacturersId);//上级帐套服务信息          
                 if (customerAccount == null) { _resultItem.Message = "上游客户信息不存在，请确认您是否在上级的客户列表中"; return _resultItem; }
                 // State 7 is refused as a voided order.
                 if (orderModel.OrderState == 7) { _resultItem.Message = "订单已作废，不能生成上游订单"; return _resultItem; }
@@ -486,12 +485,12 @@ namespace BraveRel.BLL
                 login.Type = 2;
                 login.Id = customerAccount.Id;
                 List<BraveRel.Model.Order_product_mid> order_productmidList1 = new List<BraveRel.Model.Order_product_mid>();
-                List<OutputData> outModelList = new List<OutputData>();
-                List<ProductData> proList = new List<ProductData>();
-                List<ProductSpecData> specDataList = new List<ProductSpecData>();
+                List<Model.OutputData> outModelList = new List<Model.OutputData>();
+                List<Model.ProductData> proList = new List<Model.ProductData>();
+                List<Model.ProductSpecData> specDataList = new List<Model.ProductSpecData>();
                 bool existNotBuyProduct = false;
                 //传的参数为 订单下级账套id
-                List<ProductData> canceProList = new List<ProductData>();
+                List<Model.ProductData> canceProList = new List<Model.ProductData>();
                 string sendMsg = string.Empty;
                 long recid = 0;
                 CreateParentOrder(orderItem, orderId, customerAccount.ManufacturersId, customerAccount.ParentId, customerAccount.Id, out order_productmidList1, out proList, out specDataList, out canceProList, out existNotBuyProduct, out sendMsg, out recid);  //生成订单
@@ -504,7 +503,7 @@ namespace BraveRel.BLL
                 {
                     // OrderIndex starts at 1 and follows the order of the generated lines.
                     orderIndex++;
-                    OutputData outmodel = new OutputData()
+                    Model.OutputData outmodel = new Model.OutputData()
                     {
                         Id = TimeHelper.GetExactNow().Ticks,
                         OrderId = orderItem.Id,

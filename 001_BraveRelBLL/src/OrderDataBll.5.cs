@@ -8,19 +8,8 @@ namespace BraveRel.BLL
     /// Builds merged parent orders and maps order and payment state codes to display names. Helper
     /// objects are created per call from _dbName.
     /// </summary>
-    public class OrderDataBll : OrderData
+    public partial class OrderDataBll : OrderData
     {
-        string _dbName;
-        BraveRel.DAL.OrderDataDal orderDal;
-        PromotionDataBll promobll;
-        ProductDataBll productBll;
-        Order_product_mid opmidBll;
-        UnitData unitBll;
-        StockBll stockBll;
-        ReceiveAddressDataBll reAddressBll;
-        ShortUrlBll shortUrlBll;
-        OrderProductDetailBll orderproductdetailBll;
-        CustomerDataBll customerBll;
 
         /// <summary>
         /// 创建主账户或者批发商账户 合并订单
@@ -541,7 +530,7 @@ namespace BraveRel.BLL
                 }
                 orderItem.OrderCustomerId = customerId2;
                 orderItem.OrderReceiveAddressId = reAddressId2;
-                orderItem.ELVENEXCustomerInfo = (new OpenBLL.GartaLixBll(_dbName)).GetELVENEXCustomerInfo(customerId2, reAddressId2);
+                orderItem.HLKCustomerInfo = (new OpenBLL.GartaLixBll(_dbName)).GetELVENEXCustomerInfo(customerId2, reAddressId2);
 
                 receiveAddressId = reAddressId2;
                 reAddressModel = reAddressBll.GetModel(reAddressId2);

@@ -13,7 +13,7 @@ using BraveRel.Model.Enum;
 
 namespace BraveRel.BLL
 {
-    public partial class OrderDataBll : Model.OrderData
+    public partial class OrderDataBll : OrderData
     {
         #region  创建或保存商品订单InsertOrUpdate
 
@@ -64,8 +64,8 @@ namespace BraveRel.BLL
                     productBll = new ProductDataBll(_dbName);
                     string proids = "";
                     errorList.ForEach(lp => { proids += (lp.ProductId.ToString() + ","); });
-                    IList<ProductData> products = productBll.GetModelList(string.Format(" Id in({0})", proids + "-1"));
-                    ProductData proDataNull = null;
+                    IList<Model.ProductData> products = productBll.GetModelList(string.Format(" Id in({0})", proids + "-1"));
+                    Model.ProductData proDataNull = null;
                     IList<OrderProductError> newErrorList = new List<OrderProductError>();
                     Dictionary<string, string> errorPros = new Dictionary<string, string>();
                     foreach (OrderProductError errorpro in errorList)
@@ -73,7 +73,7 @@ namespace BraveRel.BLL
                         if (!errorPros.ContainsKey(errorpro.ProductIdStr + "-" + errorpro.ErrorType))
                         {
                             proDataNull = products.Where(p => p.Id == errorpro.ProductId).FirstOrDefault();
-                            proDataNull = proDataNull ?? new ProductData();
+                            proDataNull = proDataNull ?? new Model.ProductData();
                             errorpro.ProductName = proDataNull.Name;
                             errorPros.Add(errorpro.ProductIdStr + "-" + errorpro.ErrorType, errorpro.ProductIdStr);
                             newErrorList.Add(errorpro);
@@ -100,7 +100,7 @@ namespace BraveRel.BLL
                     orderItem.ManufacturersId = affidataId;
                     orderItem.Release = true;
 
-                    StaffData staffItem = customerBll.GetCustomerStaff(orderItem.CustomerId) ?? new StaffData();
+                    Model.StaffData staffItem = customerBll.GetCustomerStaff(orderItem.CustomerId) ?? new Model.StaffData();
                     orderItem.SalesId = staffItem.Id;
                     orderItem.SalesName = staffItem.Name;                    
 
@@ -108,14 +108,14 @@ namespace BraveRel.BLL
                     {
                         orderItem.ReceiveTime = TimeHelper.SqlMinTime;
                     }
-                    foreach (Order_product_mid detailItem in orderItem.ProductDetailList)
+                    foreach (Model.Order_product_mid detailItem in orderItem.ProductDetailList)
                     {
                         detailItem.Release = true;
                     }
                 }
 
                 //默认收货地址
-                foreach (Order_product_mid opm in orderItem.ProductDetailList)
+                foreach (Model.Order_product_mid opm in orderItem.ProductDetailList)
                 {
                     if (opm.ReceiveAddressCustomerId == Guid.Empty)
                     {
@@ -132,7 +132,7 @@ namespace BraveRel.BLL
                 orderItem.ReceiveAddressId = reAddressBll.RelationReceiveAddressId(orderItem.OrderReceiveAddress, orderItem.CustomerId,true);
 
                 //重新计算促销价格
-                OrderData promoItem = promobll.PromotionCalculation(manufacturersId, affidataId, orderItem.CustomerId, orderItem);
+                Model.OrderData promoItem = promobll.PromotionCalculation(manufacturersId, affidataId, orderItem.CustomerId, orderItem);
 
                 int giftprocount = orderItem.GiftProductList != null ? orderItem.GiftProductList.Count : 0;
                 int giftprocount_temp = promoItem.GiftProductList != null ? promoItem.GiftProductList.Count : 0;
@@ -159,7 +159,7 @@ namespace BraveRel.BLL
                     {
                         isSure = false;
                     }
-                    foreach (ProductData giftpro in orderItem.GiftProductList)
+                    foreach (Model.ProductData giftpro in orderItem.GiftProductList)
                     {
                         if (promoItem.GiftProductList.Where(gp => gp.Id == giftpro.Id).Count() <= 0)
                         {
@@ -175,19 +175,19 @@ namespace BraveRel.BLL
                     }
                 }
 
-                Order_product_mid orderpro = null;
-                Order_product_mid prom = null;
-                foreach (Order_product_mid optemp in orderItem.ProductDetailList)
+                Model.Order_product_mid orderpro = null;
+                Model.Order_product_mid prom = null;
+                foreach (Model.Order_product_mid optemp in orderItem.ProductDetailList)
                 {
-                    Order_product_mid procount = promoItem.ProductDetailList.Where(pp => pp.ProductId == optemp.ProductId).FirstOrDefault();
-                    procount = procount ?? new Order_product_mid();
+                    Model.Order_product_mid procount = promoItem.ProductDetailList.Where(pp => pp.ProductId == optemp.ProductId).FirstOrDefault();
+                    procount = procount ?? new Model.Order_product_mid();
                     optemp.ActivityId = procount.ActivityId;
                 }
                 //商品促销有效性验证
                 Dictionary<string, string> proActivityId = new Dictionary<string, string>();
-                IList<ProductData> giftprom = null;
-                IList<ProductData> giftprv = null;
-                foreach (Order_product_mid optemp in orderItem.ProductDetailList)
+                IList<Model.ProductData> giftprom = null;
+                IList<Model.ProductData> giftprv = null;
+                foreach (Model.Order_product_mid optemp in orderItem.ProductDetailList)
                 {
                     if (optemp.ActivityId == System.Guid.Empty)
                     {
@@ -209,10 +209,10 @@ namespace BraveRel.BLL
                         }
                         prom = orderItem.ProductDetailList.Where(p => p.ActivityId == optemp.ActivityId && p.GiftProductList != null && p.GiftProductList.Count > 0).FirstOrDefault();
                         giftprocount = prom != null ? prom.GiftProductList.Count : 0;
-                        giftprom = prom == null ? new List<ProductData>() : prom.GiftProductList;
+                        giftprom = prom == null ? new List<Model.ProductData>() : prom.GiftProductList;
                         orderpro = promoItem.ProductDetailList.Where(p => p.ActivityId == optemp.ActivityId && p.GiftProductList != null && p.GiftProductList.Count > 0).FirstOrDefault();
                         giftprocount_temp = orderpro != null ? orderpro.GiftProductList.Count : 0;
-                        giftprv = orderpro == null ? new List<ProductData>() : orderpro.GiftProductList;
+                        giftprv = orderpro == null ? new List<Model.ProductData>() : orderpro.GiftProductList;
                     }
 
                     if ((giftprocount > 0 && giftprocount_temp <= 0) || (giftprocount_temp > 0 && giftprocount <= 0))
@@ -239,7 +239,7 @@ namespace BraveRel.BLL
                         {
                             isSure = false;
                         }
-                        foreach (ProductData giftpro in giftprom)
+                        foreach (Model.ProductData giftpro in giftprom)
                         {
                             if (giftprv.Where(gp => gp.Id == giftpro.Id).Count() <= 0)
                             {
@@ -276,7 +276,7 @@ namespace BraveRel.BLL
 
                 #region 订单商品促销、优惠券信息
                 orderpro = null;
-                foreach (Order_product_mid optemp in orderItem.ProductDetailList.Where(op => op.IsGift==false))
+                foreach (Model.Order_product_mid optemp in orderItem.ProductDetailList.Where(op => op.IsGift==false))
                 {
                     orderpro = promoItem.ProductDetailList.Where(op => op.ProductId == optemp.ProductId&& op.ReceiveAddressCustomerId == optemp.ReceiveAddressCustomerId&&op.IsGift==false).FirstOrDefault();
                     if (orderpro != null && orderpro.ProductId > 0)
@@ -331,19 +331,19 @@ namespace BraveRel.BLL
                 if (isInsert)
                 {
                     //合并赠品
-                    IList<ProductData> gpList = new List<ProductData>();
+                    IList<Model.ProductData> gpList = new List<Model.ProductData>();
                     if (orderItem.GiftProductList != null && orderItem.GiftProductList.Count > 0)
                     {
-                        foreach (ProductData pgift in orderItem.GiftProductList)
+                        foreach (Model.ProductData pgift in orderItem.GiftProductList)
                         {
                             gpList.Add(pgift);
                         }
                     }
-                    foreach (Order_product_mid opt in orderItem.ProductDetailList)
+                    foreach (Model.Order_product_mid opt in orderItem.ProductDetailList)
                     {
                         if (opt.GiftProductList != null && opt.GiftProductList.Count > 0)
                         {
-                            foreach (ProductData pgift in opt.GiftProductList)
+                            foreach (Model.ProductData pgift in opt.GiftProductList)
                             {
                                 gpList.Add(pgift);
                             }
@@ -353,15 +353,15 @@ namespace BraveRel.BLL
                     if (gpList != null && gpList.Count > 0)
                     {
                         int orderIndex = 1;
-                        foreach (ProductData pgift in gpList.GroupBy(pgift => pgift.Id).Select(pgift => new ProductData() { Id = pgift.Key, Count = pgift.Sum(pg => pg.Count) }))
+                        foreach (Model.ProductData pgift in gpList.GroupBy(pgift => pgift.Id).Select(pgift => new Model.ProductData() { Id = pgift.Key, Count = pgift.Sum(pg => pg.Count) }))
                         {
-                            orderItem.ProductDetailList.Add(new Order_product_mid() { ProductId = pgift.Id, OrderCount = pgift.Count, IsGift = true, Release = true, ReceiveAddressCustomerId = orderItem.OrderReceiveAddress == null || orderItem.OrderReceiveAddress.ReceiveAddressCustomerId == Guid.Empty ? orderItem.CustomerId : orderItem.OrderReceiveAddress.ReceiveAddressCustomerId, OrderIndex = orderIndex });
+                            orderItem.ProductDetailList.Add(new Model.Order_product_mid() { ProductId = pgift.Id, OrderCount = pgift.Count, IsGift = true, Release = true, ReceiveAddressCustomerId = orderItem.OrderReceiveAddress == null || orderItem.OrderReceiveAddress.ReceiveAddressCustomerId == Guid.Empty ? orderItem.CustomerId : orderItem.OrderReceiveAddress.ReceiveAddressCustomerId, OrderIndex = orderIndex });
                             orderIndex++;
                         }
                     }
 
 
-                    IList<OutputData> outputDataList = new List<OutputData>();
+                    List<Model.OutputData> outputDataList = new List<Model.OutputData>();
                     orderItem.Id = GetRandomId.CreateModelId();
 
                     Dictionary<Guid, long> ReceiveAddressIdList = new Dictionary<Guid, long>();
@@ -370,7 +370,7 @@ namespace BraveRel.BLL
                         ReceiveAddressIdList.Add(orderItem.OrderReceiveAddress.ReceiveAddressCustomerId, GetRandomId.CreateModelId());
                         orderItem.OrderReceiveAddress.Id = ReceiveAddressIdList[orderItem.OrderReceiveAddress.ReceiveAddressCustomerId];                        
                     }
-                    foreach (Order_product_mid opmItem in orderItem.ProductDetailList)
+                    foreach (Model.Order_product_mid opmItem in orderItem.ProductDetailList)
                     {
                         opmItem.OrderId = orderItem.Id;
                         opmItem.Id = GetRandomId.CreateModelId();
@@ -383,7 +383,7 @@ namespace BraveRel.BLL
                             opmItem.OrderReceiveAddress.Id = ReceiveAddressIdList[opmItem.OrderReceiveAddress.ReceiveAddressCustomerId];
                         }
 
-                        outputDataList.Add(new OutputData()
+                        outputDataList.Add(new Model.OutputData()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = orderItem.Id,
@@ -445,7 +445,7 @@ namespace BraveRel.BLL
                 return result;
             }
 
-            CustomerData customerItem = customerBll.GetModel(orderItem.CustomerId);
+            Model.CustomerData customerItem = customerBll.GetModel(orderItem.CustomerId);
             if (orderItem.CustomerId == Guid.Empty || customerItem == null || customerItem.Id == Guid.Empty)
             {
                 result.Result = false;
@@ -458,7 +458,7 @@ namespace BraveRel.BLL
                 result.Message = "商品信息不能为空";
                 return result;
             }
-            foreach (Order_product_mid proItem in orderItem.ProductDetailList)
+            foreach (Model.Order_product_mid proItem in orderItem.ProductDetailList)
             {
                 if (proItem.ProductId == 0)
                 {

@@ -21,7 +21,7 @@ namespace BraveRel.BLL
         /// 订单验证是否可以订购
         /// </summary>
         /// <param name="errorType">-1：全部；1:权限；2:上架；3:订购；4:可被订数量；5:库存;6:缺货价</param>
-        public List<OrderProductError> CheckProductSalable(Guid manufacturersId, Guid affidataId, Guid customerId, long orderId, List<Order_product_mid> orderproductList, int errorType)
+        public List<OrderProductError> CheckProductSalable(Guid manufacturersId, Guid affidataId, Guid customerId, long orderId, List<Model.Order_product_mid> orderproductList, int errorType = -1)
         {
             List<OrderProductError> errorInfolist = new List<OrderProductError>();
             if (orderproductList == null || orderproductList.Count <= 0)
@@ -31,10 +31,10 @@ namespace BraveRel.BLL
             permissionBll = new ProductPermissionBll(_dbName);
             productBll = new ProductDataBll(_dbName);
             stockBll = new StockBll(_dbName);
-            IList<ProductData> proList = new List<ProductData>();
+            IList<Model.ProductData> proList = new List<Model.ProductData>();
             foreach (var item in orderproductList)
             {
-                proList.Add(new ProductData()
+                proList.Add(new Model.ProductData()
                 {
                     Id = item.ProductId,
                     Count = item.OrderCount,
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
             // returns an empty list.
             if (errorType == -1 || errorType == 1)
             {
-                IList<ProductData> permissionList = permissionBll.CheckProductPermission(customerId, proList);
+                IList<Model.ProductData> permissionList = permissionBll.CheckProductPermission(customerId, proList);
                 if (permissionList != null && permissionList.Count > 0)
                 {
                     foreach (var item in permissionList)
@@ -61,7 +61,7 @@ namespace BraveRel.BLL
             }
             if (errorType == -1 || errorType == 2)
             {
-                IList<ProductData> putAwayList = productBll.CheckProductIsPutaway(manufacturersId,affidataId, proList);
+                IList<Model.ProductData> putAwayList = productBll.CheckProductIsPutaway(manufacturersId,affidataId, proList);
                 if (putAwayList != null && putAwayList.Count > 0)
                 {
                     foreach (var item in putAwayList)
@@ -72,7 +72,7 @@ namespace BraveRel.BLL
             }
             if (errorType == -1 || errorType == 3)
             {
-                IList<ProductData> orderList = productBll.CheckProductIsOrder(manufacturersId,affidataId, customerId, proList);
+                IList<Model.ProductData> orderList = productBll.CheckProductIsOrder(manufacturersId,affidataId, customerId, proList);
                 if (orderList != null && orderList.Count > 0)
                 {
                     foreach (var item in orderList)
@@ -80,7 +80,7 @@ namespace BraveRel.BLL
                         errorInfolist.Add(new OrderProductError { ProductId = item.Id, ErrorType = 3 });
                     }
                 }
-                IList<ProductData> orderPriceList = productBll.GetProductOrderPriceList(manufacturersId,affidataId, customerId, productIds);
+                IList<Model.ProductData> orderPriceList = productBll.GetProductOrderPriceList(manufacturersId,affidataId, customerId, productIds);
                 foreach (var orderpro in orderproductList)
                 {
                     // A product with no order price for this customer is flagged as type 3 as
@@ -93,10 +93,10 @@ namespace BraveRel.BLL
             }
             if (errorType == -1 || errorType == 4)
             {
-                IList<ProductData> countList = productBll.CheckProductOrderCount(manufacturersId,affidataId, customerId, proList);
+                IList<Model.ProductData> countList = productBll.CheckProductOrderCount(manufacturersId,affidataId, customerId, proList);
                 if (countList != null && countList.Count > 0)
                 {
-                    Order_product_mid orderPro = null;
+                    Model.Order_product_mid orderPro = null;
                     decimal minOrderCount = 0;
                     decimal maxOrderCount = 0;
                     foreach (var product in countList)
@@ -128,12 +128,12 @@ namespace BraveRel.BLL
             if (errorType == -1 || errorType == 5)
             {
                 //订单中存在出库量，新验证库存的时候需要增加订单中存在的产品及数量，如果订单中提交的数量大于实时库存数则提示库存不足（新需求）
-                IList<ProductData> surpassProList = CheckSurpassProduct(orderId, proList);
+                IList<Model.ProductData> surpassProList = CheckSurpassProduct(orderId, proList);
 
-                IList<ProductData> surpassList = stockBll.CheckStockQtySurpass(manufacturersId,affidataId, 1, surpassProList);
+                IList<Model.ProductData> surpassList = stockBll.CheckStockQtySurpass(manufacturersId,affidataId, 1, surpassProList);
                 if (surpassList != null && surpassList.Count > 0)
                 {
-                    Order_product_mid orderPro = null;
+                    Model.Order_product_mid orderPro = null;
                     foreach (var product in surpassList)
                     {
                         orderPro = orderproductList.Where(op => op.ProductId == product.Id).FirstOrDefault();
@@ -150,7 +150,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单验证是否缺货
         /// </summary>
-        public List<OrderProductError> CheckProductPrice(Guid manufacturersId,Guid affidataId, Guid customerId, List<Order_product_mid> orderproductList)
+        public List<OrderProductError> CheckProductPrice(Guid manufacturersId,Guid affidataId, Guid customerId, List<Model.Order_product_mid> orderproductList)
         {
             List<OrderProductError> errorInfolist = new List<OrderProductError>();
             if (orderproductList == null || orderproductList.Count <= 0)
@@ -160,7 +160,7 @@ namespace BraveRel.BLL
             productBll = new ProductDataBll(_dbName);
             string productIds = "0";
             orderproductList.ToList().ForEach(p => { productIds += "," + p.ProductIdStr; });
-            IList<ProductData> orderPriceList = productBll.GetProductOrderPriceList(manufacturersId, affidataId, customerId, productIds);
+            IList<Model.ProductData> orderPriceList = productBll.GetProductOrderPriceList(manufacturersId, affidataId, customerId, productIds);
             foreach (var orderpro in orderproductList)
             {
                 // Flags type 7 unless a price row exists for the product with IsOrder set,
@@ -177,7 +177,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单详情中产品为信息
         /// </summary>
-        public List<OrderProductInfo> OrderProductPriceInfo(IList<Order_product_mid> orderproductList, IList<ProductData> proInfolist, IList<OrderProductInfo> proPriceList)
+        public List<OrderProductInfo> OrderProductPriceInfo(IList<Model.Order_product_mid> orderproductList, IList<Model.ProductData> proInfolist, IList<OrderProductInfo> proPriceList)
         {
             List<OrderProductInfo> orderProductInfolist = new List<OrderProductInfo>();
             if (orderproductList == null || orderproductList.Count <= 0 || proInfolist == null || proInfolist.Count <= 0 || proPriceList == null || proPriceList.Count <= 0)
@@ -185,9 +185,9 @@ namespace BraveRel.BLL
                 return orderProductInfolist;
             }
             OrderProductInfo orderProInfo = null;
-            ProductData productInfo = null;
+            Model.ProductData productInfo = null;
             OrderProductInfo productPriceInfo = null;
-            foreach (Order_product_mid orderproductmid in orderproductList)
+            foreach (Model.Order_product_mid orderproductmid in orderproductList)
             {
                 productInfo = proInfolist.Where(pp => pp.Id == orderproductmid.ProductId).FirstOrDefault();
                 if (productInfo != null && orderproductmid.UnitId <= 0)
@@ -232,7 +232,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单详情中产品为信息
         /// </summary>
-        public List<OrderProductInfo> OrderProductPriceInfo(Guid manufacturersId, Guid affidataId,Guid customerId, IList<Order_product_mid> orderproductList)
+        public List<OrderProductInfo> OrderProductPriceInfo(Guid manufacturersId, Guid affidataId,Guid customerId, IList<Model.Order_product_mid> orderproductList)
         {
             if (orderproductList == null || orderproductList.Count <= 0)
             {
@@ -244,9 +244,9 @@ namespace BraveRel.BLL
             // example, 5 and 7 give "Id in(5,7,-1)".
             orderproductList.ToList().ForEach(pid => { productIds += pid.ProductId.ToString() + ","; });
 
-            IList<ProductData> proInfolist = productBll.GetModelList(string.Format(" Id in({0})", productIds + "-1"));
+            IList<Model.ProductData> proInfolist = productBll.GetModelList(string.Format(" Id in({0})", productIds + "-1"));
             IList<OrderProductInfo> proPriceList = new List<OrderProductInfo>();
-            IList<ProductData> priceList = productBll.GetProductOrderPriceList(manufacturersId,affidataId, customerId, productIds);
+            IList<Model.ProductData> priceList = productBll.GetProductOrderPriceList(manufacturersId,affidataId, customerId, productIds);
             if (priceList != null && priceList.Count > 0)
             {
                 // Only the product id and its order price are carried over. The order price
@@ -259,7 +259,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单详情中产品为TS信息
         /// </summary>
-        public List<OrderProductInfo> OrderProductUnitInfo(IList<Order_product_mid> orderproductList, IList<ProductData> proInfolist)
+        public List<OrderProductInfo> OrderProductUnitInfo(IList<Model.Order_product_mid> orderproductList, IList<Model.ProductData> proInfolist)
         {
             List<OrderProductInfo> orderProductInfolist = new List<OrderProductInfo>();
             if (orderproductList == null || orderproductList.Count <= 0 || proInfolist == null || proInfolist.Count <= 0)
@@ -267,8 +267,8 @@ namespace BraveRel.BLL
                 return orderProductInfolist;
             }
             OrderProductInfo orderProInfo = null;
-            ProductData productInfo = null;
-            foreach (Order_product_mid orderproductmid in orderproductList)
+            Model.ProductData productInfo = null;
+            foreach (Model.Order_product_mid orderproductmid in orderproductList)
             {
                 productInfo = proInfolist.Where(pp => pp.Id == orderproductmid.ProductId).FirstOrDefault();
                 if (productInfo != null && productInfo.Id > 0)
@@ -298,7 +298,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单详情中产品为TS信息
         /// </summary>
-        public List<OrderProductInfo> OrderProductUnitInfo(IList<Order_product_mid> orderproductList)
+        public List<OrderProductInfo> OrderProductUnitInfo(IList<Model.Order_product_mid> orderproductList)
         {
             if (orderproductList == null || orderproductList.Count <= 0)
             {
@@ -308,7 +308,7 @@ namespace BraveRel.BLL
             string productIds = "";
             orderproductList.ToList().ForEach(pid => { productIds += pid.ProductId.ToString() + ","; });
 
-            IList<ProductData> proInfolist = productBll.GetModelList(string.Format(" Id in({0})", productIds + "-1"));
+            IList<Model.ProductData> proInfolist = productBll.GetModelList(string.Format(" Id in({0})", productIds + "-1"));
             return OrderProductUnitInfo(orderproductList, proInfolist);
         }
 
@@ -323,7 +323,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单是否免审
         /// </summary>
-        public bool IsAutoOrderCheck(OrderData orderItem)
+        public bool IsAutoOrderCheck(Model.OrderData orderItem)
         {
             bool isCheck = false;
             customerBll = new CustomerDataBll(_dbName);
@@ -331,7 +331,7 @@ namespace BraveRel.BLL
             {
                 // A missing customer falls back to a new CustomerData. An exception is logged and
                 // the order is treated as needing a check.
-                isCheck = (customerBll.GetModel(orderItem.CustomerId) ?? new CustomerData()).IsOrderNoAudit;
+                isCheck = (customerBll.GetModel(orderItem.CustomerId) ?? new Model.CustomerData()).IsOrderNoAudit;
             }
             catch (Exception ex)
             {
@@ -343,7 +343,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 自动审核订单
         /// </summary>
-        public ReturnData AutoOrderCheck(Guid manufacturersId, OrderData orderItem)
+        public ReturnData AutoOrderCheck(Guid manufacturersId, Model.OrderData orderItem)
         {
             ReturnData returnItem = new ReturnData { Message = "失败" };
             customerBll = new CustomerDataBll(_dbName);
@@ -351,7 +351,7 @@ namespace BraveRel.BLL
             {
                 if (new AccountBll().NonStandardCheckPower(manufacturersId, 16))
                 {
-                    List<OrderData> orderList = new List<OrderData>();
+                    List<Model.OrderData> orderList = new List<Model.OrderData>();
                     //审核交货单
                     if (!orderItem.IsDeliverOrder)
                     {
@@ -366,7 +366,7 @@ namespace BraveRel.BLL
                     {
                         orderList.Add(orderItem);
                     }
-                    foreach (OrderData order in orderList)
+                    foreach (Model.OrderData order in orderList)
                     {
                         if (orderDal.OrderCheckDeliver(manufacturersId, order, "自动审核"))
                         {
@@ -393,7 +393,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 审核配送
         /// </summary>
-        public bool OrderCheckDeliver(Guid manufacturersId, OrderData orderItem, string userAccount)
+        public bool OrderCheckDeliver(Guid manufacturersId, Model.OrderData orderItem, string userAccount)
         {
             bool isResult = false;
             // Only delivery orders are checked. For any other order the DAL is never called and
@@ -409,7 +409,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 订单无需审核低于最低金额提交审核
         /// </summary>
-        public ReturnData PayAutoOrderCheck(Guid manufacturersId, OrderData orderItem)
+        public ReturnData PayAutoOrderCheck(Guid manufacturersId, Model.OrderData orderItem)
         {
             ReturnData returnItem = new ReturnData { Message = "失败" };
             customerBll = new CustomerDataBll(_dbName);
@@ -442,14 +442,14 @@ namespace BraveRel.BLL
         }
         #endregion
 
-        public ReturnData SplitOrder(OrderData item, List<Order_product_mid> midList, List<OutputData> outputList, bool isCustomer, List<Order_product_mid> salespreseproList = null)
+        public ReturnData SplitOrder(Model.OrderData item, List<Model.Order_product_mid> midList, List<Model.OutputData> outputList, bool isCustomer, List<Model.Order_product_mid> salespreseproList = null)
         {
             ReturnData returnData = new BraveRel.Model.ReturnData() { Result = false, Message = "失败" };
             productBll = new ProductDataBll(_dbName);
             try
             {
                 //检查订单中产品不是一个供应商的产品则拆分订单
-                List<ProductData> proList = productBll.GetModelList("Id IN (" + string.Join<long>(",", midList.Select(t => t.ProductId)) + ")");
+                List<Model.ProductData> proList = productBll.GetModelList("Id IN (" + string.Join<long>(",", midList.Select(t => t.ProductId)) + ")");
 
                 // Cost prices for all lines are looked up with the first product's
                 // ManufacturersId. An empty proList throws here, and the catch then returns the
@@ -463,21 +463,21 @@ namespace BraveRel.BLL
                     var mary = getMarketCostOrderPriceAsync.FirstOrDefault(t => t.ProductId == mid.ProductId) ?? new MultiLevelProductMarketCostOrderPrice();
                     mid.OrderCostPrice = mary.CostPrice;
 
-                    ProductData pt = proList.FirstOrDefault(t => t.Id == mid.ProductId) ?? new ProductData();
+                    Model.ProductData pt = proList.FirstOrDefault(t => t.Id == mid.ProductId) ?? new Model.ProductData();
                     mid.ProCommissionPercent = pt.CommissionPercent;
                 }
 
 
                 int suppType = 0;
                 List<long> midIds = new List<long>();
-                List<OrderData> orderDataList = new List<OrderData>();
+                List<Model.OrderData> orderDataList = new List<Model.OrderData>();
 
                 // One split order is built per supplying shop. The supplier type comes from the
                 // group's first product: 2 when it has a SupplierId, 0 when its CustomerId equals
                 // its ManufacturersId, otherwise 1.
                 foreach (var groupSup in proList.GroupBy(t => t.ShopAffidataId))
                 {
-                    ProductData pt = groupSup.FirstOrDefault();
+                    Model.ProductData pt = groupSup.FirstOrDefault();
                     if (pt.SupplierId != Guid.Empty)
                     {
                         suppType = 2;
@@ -494,7 +494,7 @@ namespace BraveRel.BLL
                     returnData = SplitOrderBase(item, midList, outputList, midIds, groupSup.Key, suppType);
                     if (returnData.Result)
                     {
-                        orderDataList.Add(returnData.ReturnObj as OrderData);
+                        orderDataList.Add(returnData.ReturnObj as Model.OrderData);
                     }
                     else
                     {
@@ -522,7 +522,7 @@ namespace BraveRel.BLL
                 {
                     BillOperationLogBll billOperationLogBll = new BillOperationLogBll(_dbName);
                     //拆分订单日志
-                    List<Order_product_mid> orderPros = new List<Order_product_mid>();
+                    List<Model.Order_product_mid> orderPros = new List<Model.Order_product_mid>();
                     var logStr = "创建订单";
                     // Sources not listed keep the generic log text.
                     if (item.OrderSource == (int)OrderSource.APP)
@@ -545,7 +545,7 @@ namespace BraveRel.BLL
                     {
                         logStr = "终端机创建订单";
                     }
-                    foreach (OrderData orderItem in orderDataList)
+                    foreach (Model.OrderData orderItem in orderDataList)
                     {
                         //幂等性处理，拆分的订单已经保存，这更新以下连带订单编码
                         returnData = UpdateOrderAll(orderItem, orderItem.ProductDetailList, orderItem.OutputList, isCustomer, null);

@@ -51,12 +51,12 @@ namespace BraveRel.BLL
                 // supplier order is made. A missing parent falls back to a new CustomerData.
                 if (customerItem.ManufacturersId != customerItem.ParentId)
                 {
-                    isAutoCheckParent = (customerBll.GetModel(customerItem.ParentId) ?? new CustomerData()).IsOrderNoAudit;
+                    isAutoCheckParent = (customerBll.GetModel(customerItem.ParentId) ?? new Model.CustomerData()).IsOrderNoAudit;
                 }
 
                 long customerOrderId = item.Id;
                 int orderIndex = 1;
-                var supOrderModel = new SupplierOrder();
+                var supOrderModel = new Model.SupplierOrder();
                 var generateOrders = new List<Model.OrderData>();
                 var connList = new List<Model.OrderConnectData>();
 
@@ -133,7 +133,7 @@ namespace BraveRel.BLL
                 {
                     // Only one product of the order is looked up, so its supplier receives the
                     // whole purchase order. With no supplier, nothing is made or linked.
-                    var productItem = productBll.GetModel(string.Format("exists(select * from order_product_mid where orderId={0} and productId=ProductData.Id)", item.Id)) ?? new ProductData();
+                    var productItem = productBll.GetModel(string.Format("exists(select * from order_product_mid where orderId={0} and productId=ProductData.Id)", item.Id)) ?? new Model.ProductData();
                     if (productItem.SupplierId != Guid.Empty)
                     {
                         // In a chain, the purchase order copies the generated order sold by the
@@ -159,7 +159,7 @@ namespace BraveRel.BLL
 
                         // rd.Result now holds only the purchase order save. The senior link and
                         // the supplier message follow only on success.
-                        rd.Result = supOrderBll.SavePurchaseShipment(new List<SupplierOrder>() { supOrderModel });
+                        rd.Result = supOrderBll.SavePurchaseShipment(new List<Model.SupplierOrder>() { supOrderModel });
                         if (rd.Result)
                         {
                             // Marks the order the purchase was built from, setting the purchase
@@ -203,11 +203,11 @@ namespace BraveRel.BLL
 
             // The parent's default address comes first. When none is found, the address id is that
             // of a new ReceiveAddressData.
-            ReceiveAddressData address = reAddressBll.GetModel(string.Format("CustomerId='{0}' order by isDefault desc ", parCus.Id)) ?? new ReceiveAddressData();
+            Model.ReceiveAddressData address = reAddressBll.GetModel(string.Format("CustomerId='{0}' order by isDefault desc ", parCus.Id)) ?? new Model.ReceiveAddressData();
 
 
             List<long> productIdList = item.ProductDetailList.Where(t => !t.IsGift).Select(t => t.ProductId).ToList();
-            List<ProductData> productList = productBll.GetModelList("Id IN (" + string.Join(",", productIdList) + ")");
+            List<Model.ProductData> productList = productBll.GetModelList("Id IN (" + string.Join(",", productIdList) + ")");
 
             // At the top of the chain, nothing is built for this level unless the first product
             // loaded belongs to the manufacturer. Orders from lower levels are kept.
@@ -261,7 +261,7 @@ namespace BraveRel.BLL
 
                 if (hasSup)
                 {
-                    var pro = productList.FirstOrDefault(t => t.Id == opm.ProductId) ?? new ProductData();
+                    var pro = productList.FirstOrDefault(t => t.Id == opm.ProductId) ?? new Model.ProductData();
                     opmid.ProCommissionPercent = pro.CommissionPercent;
                 }
 
@@ -305,17 +305,17 @@ namespace BraveRel.BLL
         /// Builds an unsaved purchase order from item's lines, priced at product cost price and
         /// carrying item's address and order number.
         /// </summary>
-        private SupplierOrder GenerateOrderSup(Model.OrderData item, Guid manufacturersId, Guid supplierId)
+        private Model.SupplierOrder GenerateOrderSup(Model.OrderData item, Guid manufacturersId, Guid supplierId)
         {
             productBll = new ProductDataBll(_dbName);
             BillNoFormulateBll billNoBll = new BillNoFormulateBll(_dbName);
 
             var productIdList = item.ProductDetailList.Where(t => !t.IsGift).Select(t => t.ProductId).ToList();
-            List<ProductData> productList = productBll.GetModelList("Id IN (" + string.Join(",", productIdList) + ")");
+            List<Model.ProductData> productList = productBll.GetModelList("Id IN (" + string.Join(",", productIdList) + ")");
 
 
-            List<SupplierOrderDetail> detailSup = new List<SupplierOrderDetail>();
-            SupplierOrder pm = new SupplierOrder()
+            List<Model.SupplierOrderDetail> detailSup = new List<Model.SupplierOrderDetail>();
+            Model.SupplierOrder pm = new Model.SupplierOrder()
             {
                 Id = GetRandomId.CreateModelId(),
                 ManufacturersId = manufacturersId,
@@ -347,7 +347,7 @@ namespace BraveRel.BLL
                 {
                     var proitem = productList.FirstOrDefault(t => t.Id == ord.ProductId);
                     // For a gift line, the unit count is its order count and the conversion is 1.
-                    supdetail = new SupplierOrderDetail()
+                    supdetail = new Model.SupplierOrderDetail()
                     {
                         Id = GetRandomId.CreateModelId(),
                         SupplierOrderId = pm.Id,

@@ -4,6 +4,7 @@ using System.Data;
 using BraveRel.Comm;
 using BraveRel.DAL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Linq;
 using System.Web.Configuration;
 using System.Web;

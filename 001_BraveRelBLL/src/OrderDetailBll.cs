@@ -73,7 +73,7 @@ namespace BraveRel.BLL
             if (table != null && table.Rows.Count > 0)
             {
                 string productIds = string.Join(",", table.AsEnumerable().Select(t => t.Field<long>("productId")));
-                IList<ProductSpecData> proSpecModelList = productBll.GetProductSpecNameValueList("," + productIds.Trim(',') + ",");
+                IList<Model.ProductSpecData> proSpecModelList = productBll.GetProductSpecNameValueList("," + productIds.Trim(',') + ",");
                 foreach (DataRow dr in table.Rows)
                 {
                     try
@@ -118,7 +118,7 @@ namespace BraveRel.BLL
                         {
                             sProductName += "（赠品）";
                         }
-                        var proSpecModel = proSpecModelList.FirstOrDefault(t => t.ProductId == model.ProductId) ?? new ProductSpecData();
+                        var proSpecModel = proSpecModelList.FirstOrDefault(t => t.ProductId == model.ProductId) ?? new Model.ProductSpecData();
                         productBll.ConnectionProSpec(proSpecModel, dr["CustomSpecs"].ToString());//产品规格
                         model.ProductName = string.Format("{0}{1}", sProductName, proSpecModel.SpecNameValue);
                         model.ModelNum = dr["ModelNum"].ToString();
@@ -293,13 +293,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="orderId"></param>
         /// <returns></returns>
-        public IList<ProductData> GetOrderDetailProductList(long orderId)
+        public IList<Model.ProductData> GetOrderDetailProductList(long orderId)
         {
-            IList<ProductData> proList = new List<ProductData>();
+            IList<Model.ProductData> proList = new List<Model.ProductData>();
             DataTable table = dal.GetOrderDetailProductList(orderId);
             if (table != null && table.Rows.Count > 0)
             {
-                proList = table.DataTableToList<ProductData>();
+                proList = table.DataTableToList<Model.ProductData>();
             }
             return proList;
         }
@@ -309,13 +309,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="orderId"></param>
         /// <returns></returns>
-        public IList<ProductSpecData> GetOrderDetailProSpecList(long orderId)
+        public IList<Model.ProductSpecData> GetOrderDetailProSpecList(long orderId)
         {
-            IList<ProductSpecData> proSpecList = new List<ProductSpecData>();
+            IList<Model.ProductSpecData> proSpecList = new List<Model.ProductSpecData>();
             DataTable table = dal.GetOrderDetailProSpecList(orderId);
             if (table != null && table.Rows.Count > 0)
             {
-                proSpecList = table.DataTableToList<ProductSpecData>();
+                proSpecList = table.DataTableToList<Model.ProductSpecData>();
             }
             return proSpecList;
         }

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DBUtility;//Please add references
 using LitJson;
 
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.DBUtility;
-using BraveRel.BLL.UserAppData;
 using System.Transactions;
 
 namespace BraveRel.BLL
@@ -42,28 +39,28 @@ namespace BraveRel.BLL
         /// Returns only released packages, ordered by OrderIndex. Never returns null: an empty list
         /// stands in when GetModelList yields none.
         /// </summary>
-        public List<OrderPackage> GetOrderPackList(long orderId)
+        public List<Model.OrderPackage> GetOrderPackList(long orderId)
         {
-            return GetModelList(string.Format("OrderId={0} AND Release=1 Order By OrderIndex", orderId)) ?? new List<OrderPackage>();
+            return GetModelList(string.Format("OrderId={0} AND Release=1 Order By OrderIndex", orderId)) ?? new List<Model.OrderPackage>();
         }
 
-        public bool SaveShipmentSup(long orderId, int qty, List<OrderPackage> list, string accountName)
+        public bool SaveShipmentSup(long orderId, int qty, List<Model.OrderPackage> list, string accountName)
         {
             return _dal.SaveShipmentSup(orderId, qty, list,accountName);
         }
 
-        public bool EditPackageQtySup(long orderId, int qty, long oldPackKey, List<OrderPackage> list, string accountName)
+        public bool EditPackageQtySup(long orderId, int qty, long oldPackKey, List<Model.OrderPackage> list, string accountName)
         {
             return _dal.EditPackageQtySup(orderId, qty, oldPackKey, list, accountName);
         }
 
-        public bool AddPackageQty(long orderId, int qty, bool isAgency, List<OrderPackage> list, string accountName)
+        public bool AddPackageQty(long orderId, int qty, bool isAgency, List<Model.OrderPackage> list, string accountName)
         {
             return _dal.AddPackageQty(orderId, qty, isAgency, list, accountName);
         }
 
 
-        public bool EditPackageQty(long orderId, int qty, long parentOrderId, bool isAgency, List<OrderPackage> addList, List<OrderPackage> updateList, List<OrderPackage> deleteList, string accountName)
+        public bool EditPackageQty(long orderId, int qty, long parentOrderId, bool isAgency, List<Model.OrderPackage> addList, List<Model.OrderPackage> updateList, List<Model.OrderPackage> deleteList, string accountName)
         {
             return _dal.EditPackageQty(orderId, qty, parentOrderId, isAgency, addList, updateList, deleteList, accountName);
         }
@@ -72,27 +69,27 @@ namespace BraveRel.BLL
         /// Resolves the linked order ids that the DAL needs alongside the logistic state. With one
         /// connection or none, both ids stay 0.
         /// </summary>
-        public bool UpdateLogisticState(OrderData orderItem, int logisticState, Guid roomId, bool isAgency, string accountName)
+        public bool UpdateLogisticState(Model.OrderData orderItem, int logisticState, Guid roomId, bool isAgency, string accountName)
         {
             long supOrderId = 0;
             long agencyOrderId = 0;
             orderConnectBll = new OrderConnectDataBll(_dbName);
-            List<OrderConnectData> orderConList = orderConnectBll.GetConnectOrderList(orderItem.Id);
+            List<Model.OrderConnectData> orderConList = orderConnectBll.GetConnectOrderList(orderItem.Id);
             if (orderConList.Count > 1)
             {
                 // The entry for this order gives its role (QuarazoType), which decides which linked
                 // ids are looked up.
-                OrderConnectData orderCon = orderConList.FirstOrDefault(t => t.ConnectOrderId == orderItem.Id);
+                Model.OrderConnectData orderCon = orderConList.FirstOrDefault(t => t.ConnectOrderId == orderItem.Id);
                 // For a type 0 order, the type 2 link fills supOrderId and the type 1 link fills
                 // agencyOrderId. A missing link leaves that id at 0.
                 if (orderCon.QuarazoType == 0)//代理订单
                 {
-                    OrderConnectData supCon = orderConList.FirstOrDefault(t => t.QuarazoType == 2);
+                    Model.OrderConnectData supCon = orderConList.FirstOrDefault(t => t.QuarazoType == 2);
                     if (supCon != null)
                     {
                         supOrderId = supCon.ConnectOrderId;
                     }
-                    OrderConnectData agencyCon = orderConList.FirstOrDefault(t => t.QuarazoType == 1);
+                    Model.OrderConnectData agencyCon = orderConList.FirstOrDefault(t => t.QuarazoType == 1);
                     if (agencyCon != null)
                     {
                         agencyOrderId = agencyCon.ConnectOrderId;
@@ -102,7 +99,7 @@ namespace BraveRel.BLL
                 {
                     // For a type 1 order, the type 0 order's id is passed in the supOrderId slot,
                     // and agencyOrderId stays 0.
-                    OrderConnectData agencyCon = orderConList.FirstOrDefault(t => t.QuarazoType == 0);
+                    Model.OrderConnectData agencyCon = orderConList.FirstOrDefault(t => t.QuarazoType == 0);
                     if (agencyCon != null)
                     {
                         supOrderId = agencyCon.ConnectOrderId;
@@ -116,10 +113,10 @@ namespace BraveRel.BLL
         /// State 2 is stock-in, 3 is stock-out and 4 is signing. Any other state, or an QuarazoType
         /// with no branch, ends in false. Exceptions go to ExceptionHandler and also return false.
         /// </summary>
-        public bool UpdatePackageState(OrderPackage item, int state,int opType,int quarazoType, string accountName)
+        public bool UpdatePackageState(Model.OrderPackage item, int state,int opType,int quarazoType, string accountName)
         { 
             orderConnectBll = new OrderConnectDataBll(_dbName);
-            List<OrderConnectData> orderConList;
+            List<Model.OrderConnectData> orderConList;
             try
             {
                 orderConList = orderConnectBll.GetConnectOrderList(item.OrderId);
@@ -145,16 +142,16 @@ namespace BraveRel.BLL
                     // With a supplier link (type 2), the current order's role picks the DAL call.
                     if (orderConList.Exists(t=>t.QuarazoType==2))//有供应商
                     {
-                        OrderConnectData currCon = orderConList.FirstOrDefault(t => t.ConnectOrderId == item.OrderId);
+                        Model.OrderConnectData currCon = orderConList.FirstOrDefault(t => t.ConnectOrderId == item.OrderId);
                         if (currCon.QuarazoType == 0)//代理
                         {
                             if (state == 2)//入库
                             {
-                                OrderConnectData supCon = orderConList.FirstOrDefault(t => t.QuarazoType == 2);
+                                Model.OrderConnectData supCon = orderConList.FirstOrDefault(t => t.QuarazoType == 2);
                                 // The supplier's package is matched by the same OrderIndex. It is
                                 // marked state 4 (signed) and saved in the same DAL call as this
                                 // stock-in.
-                                OrderPackage supItem = GetModel(string.Format("OrderId={0} AND OrderIndex={1}", supCon.ConnectOrderId, item.OrderIndex));
+                                Model.OrderPackage supItem = GetModel(string.Format("OrderId={0} AND OrderIndex={1}", supCon.ConnectOrderId, item.OrderIndex));
                                 supItem.State = 4;
                                 supItem.Updater = accountName;
                                 supItem.UpdateTime = DateTime.Now;
@@ -165,7 +162,7 @@ namespace BraveRel.BLL
                                 // Stock-out tells the DAL the type 1 order id, or 0 when there is
                                 // none.
                                 long manuOrderId = 0;
-                                OrderConnectData manuCon = orderConList.FirstOrDefault(t => t.QuarazoType == 1);
+                                Model.OrderConnectData manuCon = orderConList.FirstOrDefault(t => t.QuarazoType == 1);
                                 if (manuCon != null)
                                 {
                                     manuOrderId = manuCon.ConnectOrderId;
@@ -181,10 +178,10 @@ namespace BraveRel.BLL
                         {
                             if (state == 2)//代理入库，
                             {
-                                OrderConnectData agCon = orderConList.FirstOrDefault(t => t.QuarazoType == 0);
+                                Model.OrderConnectData agCon = orderConList.FirstOrDefault(t => t.QuarazoType == 0);
                                 // The type 0 order's package with the same OrderIndex is marked
                                 // state 4 and passed with this item to AgencyStockInManu.
-                                OrderPackage agItem = GetModel(string.Format("OrderId={0} AND OrderIndex={1}", agCon.ConnectOrderId, item.OrderIndex));
+                                Model.OrderPackage agItem = GetModel(string.Format("OrderId={0} AND OrderIndex={1}", agCon.ConnectOrderId, item.OrderIndex));
                                 agItem.State = 4;
                                 agItem.UpdateTime = DateTime.Now;
                                 return _dal.AgencyStockInManu(item, agItem, opType, accountName);
@@ -208,7 +205,7 @@ namespace BraveRel.BLL
                     }
                     else//无供应商
                     {
-                        OrderConnectData currCon = orderConList.FirstOrDefault(t => t.ConnectOrderId == item.OrderId);
+                        Model.OrderConnectData currCon = orderConList.FirstOrDefault(t => t.ConnectOrderId == item.OrderId);
                         if (currCon.QuarazoType == 0)//代理
                         {
                             if (state == 2)
@@ -220,7 +217,7 @@ namespace BraveRel.BLL
                             else if (state == 3)//发货
                             {
                                 long manuOrderId = 0;
-                                OrderConnectData manuCon = orderConList.FirstOrDefault(t => t.QuarazoType == 1);
+                                Model.OrderConnectData manuCon = orderConList.FirstOrDefault(t => t.QuarazoType == 1);
                                 if (manuCon != null)
                                 {
                                     manuOrderId = manuCon.ConnectOrderId;
@@ -236,8 +233,8 @@ namespace BraveRel.BLL
                         {
                             if (state == 2)//代理入库
                             {
-                                OrderConnectData agCon = orderConList.FirstOrDefault(t => t.QuarazoType == 0);
-                                OrderPackage agItem=GetModel(string.Format("OrderId={0} AND OrderIndex={1}",agCon.ConnectOrderId,item.OrderIndex));
+                                Model.OrderConnectData agCon = orderConList.FirstOrDefault(t => t.QuarazoType == 0);
+                                Model.OrderPackage agItem=GetModel(string.Format("OrderId={0} AND OrderIndex={1}",agCon.ConnectOrderId,item.OrderIndex));
                                 agItem.State = 4;
                                 agItem.UpdateTime = DateTime.Now;
                                 return _dal.AgencyStockInManu(item, agItem, opType, accountName);

@@ -160,7 +160,7 @@ namespace BraveRel.BLL
             if (table != null)
             {
                 string productIds = string.Join(",", table.AsEnumerable().Select(t => t.Field<long>("productId")));
-                IList<ProductSpecData> proSpecModelList = productBll.GetProductSpecNameValueList("," + productIds.Trim(',') + ",");
+                IList<Model.ProductSpecData> proSpecModelList = productBll.GetProductSpecNameValueList("," + productIds.Trim(',') + ",");
                 if (table != null && table.Rows.Count > 0)
                 {
                     foreach (DataRow dr in table.Rows)
@@ -185,7 +185,7 @@ namespace BraveRel.BLL
                             sProductName += "（赠品）";
                         }
 
-                        var proSpecModel = proSpecModelList.FirstOrDefault(t => t.ProductId == model.ProductId) ?? new ProductSpecData();
+                        var proSpecModel = proSpecModelList.FirstOrDefault(t => t.ProductId == model.ProductId) ?? new Model.ProductSpecData();
                         productBll.ConnectionProSpec(proSpecModel, dr["CustomSpecs"].ToString());//产品规格
                         model.ProductName = string.Format("{0}{1}", sProductName, proSpecModel.SpecNameValue);
                         model.ProductSpec = proSpecModel.SpecNameValue;

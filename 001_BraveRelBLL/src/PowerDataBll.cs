@@ -51,7 +51,7 @@ namespace BraveRel.BLL
         /// <param name="systemUserType">操作者类型</param>
         /// <param name="settingCounst">配置</param>
         /// <returns></returns>
-        public bool CheckPower(PowerNo powerNo, Guid mid, Guid quarazoDataId, Guid systemUserId, AccountType systemUserType, string settingCounst)
+        public bool CheckPower(PowerNo powerNo, Guid mid, Guid quarazoDataId, Guid systemUserId, AccountType systemUserType, string settingCounst = null)
         {
             PowerDataBll bllPower = new PowerDataBll(_dbName);
             SystemSettingBll bllSetting = new SystemSettingBll(_dbName);
@@ -160,7 +160,7 @@ namespace BraveRel.BLL
         {
             if (roleList == null)
             {
-                return Redis.RedisBll.CheckStaffPower(_dbName, manufacturersId, staffId, powerNo);
+                return RedisBll.CheckStaffPower(_dbName, manufacturersId, staffId, powerNo);
             }
             else
             {

@@ -6,8 +6,6 @@ using BraveRel.Comm;
 using BraveRel.DAL;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
-using BraveRel.Model.Mobile.Response;
-using BraveRel.Comm.Ext;
 
 namespace BraveRel.BLL
 {

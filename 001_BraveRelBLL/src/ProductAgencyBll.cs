@@ -35,7 +35,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取商品列表 定义经销商最近似更新的商品。
         /// </summary>
-        public Tuple<IList<ProductData>, IList<AttachmentData>, IList<ProductSpecData>> GetListProduct_AgencyGain(Guid quarazoDataId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public Tuple<List<Model.ProductData>, List<Model.AttachmentData>, List<Model.ProductSpecData>> GetListProduct_AgencyGain(Guid quarazoDataId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             productDal = new ProductDataDal(_dbName);
             Tuple<DataTable, DataTable, DataTable> tupleData = productDal.GetListProduct_AgencyGain(quarazoDataId, wheres, orderBy, pageSize, pageIndex, out Counts);
@@ -44,7 +44,7 @@ namespace BraveRel.BLL
             // the DAL.
             if (tupleData != null)
             {
-                return Tuple.Create(DataTableHelper.DataTableToList<ProductData>(tupleData.Item1), DataTableHelper.DataTableToList<AttachmentData>(tupleData.Item2), DataTableHelper.DataTableToList<ProductSpecData>(tupleData.Item3));
+                return Tuple.Create(DataTableHelper.DataTableToList<Model.ProductData>(tupleData.Item1), DataTableHelper.DataTableToList<Model.AttachmentData>(tupleData.Item2), DataTableHelper.DataTableToList<Model.ProductSpecData>(tupleData.Item3));
             }
             return null;
         }
@@ -52,7 +52,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取商品列表 定义经销商最近错误 更新的商品。
         /// </summary>
-        public Tuple<IList<ProductData>, IList<AttachmentData>, IList<ProductSpecData>> GetListProc_Product_AgencyErrorGain(Guid quarazoDataId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public Tuple<List<Model.ProductData>, List<Model.AttachmentData>, List<Model.ProductSpecData>> GetListProc_Product_AgencyErrorGain(Guid quarazoDataId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             productDal = new ProductDataDal(_dbName);
 
@@ -60,7 +60,7 @@ namespace BraveRel.BLL
             // Follows the same null rule and table order as GetListProduct_AgencyGain.
             if (tupleData != null)
             {
-                return Tuple.Create(DataTableHelper.DataTableToList<ProductData>(tupleData.Item1), DataTableHelper.DataTableToList<AttachmentData>(tupleData.Item2), DataTableHelper.DataTableToList<ProductSpecData>(tupleData.Item3));
+                return Tuple.Create(DataTableHelper.DataTableToList<Model.ProductData>(tupleData.Item1), DataTableHelper.DataTableToList<Model.AttachmentData>(tupleData.Item2), DataTableHelper.DataTableToList<Model.ProductSpecData>(tupleData.Item3));
             }
             return null;
         }
@@ -68,22 +68,22 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取商品列表 经销商获取价格
         /// </summary>
-        public IList<ProductData> Proc_ProductPrice_AgencyGain(Guid customerId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.ProductData> Proc_ProductPrice_AgencyGain(Guid customerId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             productDal = new ProductDataDal(_dbName);
             // Unlike the two methods above, the DAL table goes straight to DataTableToList with no
             // tuple check.
-            return DataTableHelper.DataTableToList<ProductData>(productDal.Proc_ProductPrice_AgencyGain(customerId, wheres, orderBy, pageSize, pageIndex, out Counts));
+            return DataTableHelper.DataTableToList<Model.ProductData>(productDal.Proc_ProductPrice_AgencyGain(customerId, wheres, orderBy, pageSize, pageIndex, out Counts));
         }
 
         /// <summary>
         /// 获取商品超出销量
         /// </summary>
-        public IList<ProductData> GetProductSurpassSale(List<long> productidList)
+        public IList<Model.ProductData> GetProductSurpassSale(List<long> productidList)
         {
             // Each call builds a new ProductDataDal on the stored database name.
             productDal = new ProductDataDal(_dbName);
-            return DataTableHelper.DataTableToList<ProductData>(productDal.GetProductSurpassSale(productidList));
+            return DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetProductSurpassSale(productidList));
         }
         
     }

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using DBUtility;//Please add references
 using LitJson;
 using System.Transactions;
 
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.DBUtility;
 using System.Data.SqlClient;
 namespace BraveRel.BLL
 {
@@ -36,7 +34,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// Hands the whole list to the DAL's delete-and-add and returns its success flag.
         /// </summary>
-        public bool DeleteAndAdd(List<ProductCategoryDiscount> list)
+        public bool DeleteAndAdd(List<Model.ProductCategoryDiscount> list)
         {
             return _dal.DeleteAndAdd(list);
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DBUtility;//Please add references
 using LitJson;
 using System.Data;
 using System.Transactions;
@@ -9,7 +8,6 @@ using System.Transactions;
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.DBUtility;
 using System.Data.SqlClient;
 namespace BraveRel.BLL
 {
@@ -63,7 +61,7 @@ namespace BraveRel.BLL
                 }
                 if (safeIds.Count > 0)
                 {
-                    List<ProductCategoryShopData> cateList = GetModelList("Id IN (" + string.Join(",", safeIds) + ")");
+                    List<Model.ProductCategoryShopData> cateList = GetModelList("Id IN (" + string.Join(",", safeIds) + ")");
                     // Rows come back in database order, so with more than one row they are
                     // re-sorted by their position in the input. For example, "7,3" yields the name
                     // of 7 and then the name of 3.
@@ -102,7 +100,7 @@ namespace BraveRel.BLL
             Product_CategoryShop_mid categoryMidBll = new Product_CategoryShop_mid(_dbName);
             bool check = true;
             List<long> deleteIds = new List<long>();
-            List<ProductCategoryShopData> list = GetModelList(string.Format("CustomerId='{0}'", customerId));
+            List<Model.ProductCategoryShopData> list = GetModelList(string.Format("CustomerId='{0}'", customerId));
             deleteIds.Add(id);
             deleteIds.AddRange(GetChildId(id, list));
             for(int i=0;i<deleteIds.Count();i++)
@@ -137,10 +135,10 @@ namespace BraveRel.BLL
         /// and 2 has child 4, the result is [2,4,3]. Parent links must form a tree, or this
         /// recurses without end.
         /// </summary>
-        static List<long> GetChildId(long id, List<ProductCategoryShopData> sourceList)
+        static List<long> GetChildId(long id, List<Model.ProductCategoryShopData> sourceList)
         {
             List<long> list = new List<long>();
-            List<ProductCategoryShopData> childList = sourceList.Where(a => a.Parent == id).ToList();
+            List<Model.ProductCategoryShopData> childList = sourceList.Where(a => a.Parent == id).ToList();
             for (int i = 0; i < childList.Count(); i++)
             {
                 list.Add(childList[i].Id);

@@ -26,7 +26,7 @@ namespace BraveRel.BLL
         /// <param name="list"></param>
         /// <param name="productId"></param>
         /// <returns></returns>
-        public bool DeleteAndAdd(List<ProductCustomItemData> list, long productId)
+        public bool DeleteAndAdd(List<Model.ProductCustomItemData> list, long productId)
         {
             return dal.DeleteAndAdd(list, productId);
         }

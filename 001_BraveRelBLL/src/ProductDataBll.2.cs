@@ -2,15 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.DAL;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web;
 using BraveRel.Comm;
 using BraveRel.WeixinSDK.Helpers;
-using BraveRel.WeixinSDK.Helpers.SignHelpers;
 using Newtonsoft.Json;
-using BraveRel.Yilianyun.Operation;
 using BraveRel.Redis;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -29,10 +28,10 @@ namespace BraveRel.BLL
         /// 产品产品级别信息
         /// </summary>
         /// <returns></returns>
-        public Product_level_mid GetProduct_LeveData(Guid mid, Guid cid, long levelId, long pid)
+        public Model.Product_level_mid GetProduct_LeveData(Guid mid, Guid cid, long levelId, long pid)
         {
             product_LeveBll = new Product_level_midBll(_dbName);
-            Product_level_mid pitem = new Product_level_mid();
+            Model.Product_level_mid pitem = new Model.Product_level_mid();
             // A levelId of 0 means no level. The caller then gets an empty instance instead of a
             // database row.
             if (levelId != 0)
@@ -48,15 +47,15 @@ namespace BraveRel.BLL
         /// 游客级别信息
         /// </summary>
         /// <returns></returns>
-        public Product_level_mid GetGuestProduct_LeveData(Guid mid, Guid cid, long pid)
+        public Model.Product_level_mid GetGuestProduct_LeveData(Guid mid, Guid cid, long pid)
         {
             product_LeveBll = new Product_level_midBll(_dbName);
             levelDataDal = new LevelData(_dbName);
 
             // The guest level is the level whose LevelCode is "guest" under either manufacturer
             // id. Without one, an empty instance is returned.
-            LevelData item = levelDataDal.GetModel(string.Format("(ManufacturersId='{0}' or  ManufacturersId='{1}')  and LevelCode='{2}'", mid, cid, "guest"));
-            Product_level_mid pitem = new Product_level_mid();
+            Model.LevelData item = levelDataDal.GetModel(string.Format("(ManufacturersId='{0}' or  ManufacturersId='{1}')  and LevelCode='{2}'", mid, cid, "guest"));
+            Model.Product_level_mid pitem = new Model.Product_level_mid();
             if (item != null)
                 pitem = product_LeveBll.GetModel(string.Format("productId='{0}' and levelId='{1}' and release=1 and (ManufacturersId='{2}' or ManufacturersId='{3}')", pid, item.Id, mid, cid));
             return pitem;
@@ -68,10 +67,10 @@ namespace BraveRel.BLL
         /// 客户指定级别信息
         /// </summary>
         /// <returns></returns>
-        public Product_customer_mid GetProduct_SpecificCustomer(string customerId, string pid, string ManufacturersId)
+        public Model.Product_customer_mid GetProduct_SpecificCustomer(string customerId, string pid, string ManufacturersId)
         {
             Product_customerBll = new Product_customer_midBll(_dbName);
-            Product_customer_mid pitem = new Product_customer_mid();
+            Model.Product_customer_mid pitem = new Model.Product_customer_mid();
             // A null or empty customer or product id skips the lookup and returns an empty
             // instance.
             if (!string.IsNullOrEmpty(customerId) && !string.IsNullOrEmpty(pid))
@@ -90,7 +89,7 @@ namespace BraveRel.BLL
         /// 商品信息筛选
         /// </summary>
         /// <returns></returns>
-        public void ProductFiltration(Guid manuId, Guid affidataId, Guid customerId, ProductData item)
+        public void ProductFiltration(Guid manuId, Guid affidataId, Guid customerId, Model.ProductData item)
         {
             // Guests (Guid.Empty customer) keep the price already on the item.
             if (item != null && customerId != Guid.Empty)
@@ -114,7 +113,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="item"></param>
         /// <param name="liveProductModel"></param>
-        public void SetProductLivePrice(ProductData item, LiveProduct liveProductModel)
+        public void SetProductLivePrice(Model.ProductData item, Model.LiveProduct liveProductModel)
         {
             //店铺开启直播价才获取价格，防止订单表又商品id和直播商品id相同的数据
             if (liveProductModel != null && liveProductModel.LivePrice > 0)
@@ -134,7 +133,7 @@ namespace BraveRel.BLL
             }
         }
 
-        public void SetMidProductLivePrice(Order_product_mid Order_mid_model, ProductData pitem, LiveProduct liveProductModel)
+        public void SetMidProductLivePrice(Model.Order_product_mid Order_mid_model, Model.ProductData pitem, Model.LiveProduct liveProductModel)
         {
             //店铺开启直播价才获取价格，防止订单表又商品id和直播商品id相同的数据
             if (liveProductModel != null)
@@ -168,7 +167,7 @@ namespace BraveRel.BLL
         /// 商品直播价已抢光检查
         /// </summary>
         /// <param name="liveProduct"></param>
-        public bool CheckLiveProductCountOver(LiveProduct liveProduct, Guid affidataId)
+        public bool CheckLiveProductCountOver(Model.LiveProduct liveProduct, Guid affidataId)
         {
             bool result = false;
 
@@ -195,7 +194,7 @@ namespace BraveRel.BLL
         /// 直播商品能抢的总数量
         /// </summary>
         /// <returns></returns>
-        public decimal GetLiveProductOrderCount(LiveProduct liveProductModel, Guid affidataId, Guid customerId)
+        public decimal GetLiveProductOrderCount(Model.LiveProduct liveProductModel, Guid affidataId, Guid customerId)
         {
             // The result is used as the quantity already ordered, in the same base units as
             // LiveCount × Conversion.
@@ -209,7 +208,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="Order_mid_model"></param>
         /// <param name="salesPressllItem"></param>
-        public void SetMidProductSalesPresellPrice(Order_product_mid Order_mid_model, SalesPresell salesPressllItem, List<long> diversionProIdList, bool  isOrder = false)
+        public void SetMidProductSalesPresellPrice(Model.Order_product_mid Order_mid_model, Model.SalesPresell salesPressllItem, List<long> diversionProIdList, bool  isOrder = false)
         {
             if (salesPressllItem != null)
             {
@@ -245,7 +244,7 @@ namespace BraveRel.BLL
 
                 if (Order_mid_model.IsSalesPresell)
                 {
-                    ProductData _product = GetModel(Order_mid_model.ProductId);
+                    Model.ProductData _product = GetModel(Order_mid_model.ProductId);
                     if (_product != null)
                     {
                         // If the presell unit is none of the product's three units, the presell is
@@ -294,7 +293,7 @@ namespace BraveRel.BLL
                     Order_mid_model.OrderCount = Order_mid_model.UnitCount * salesPressllItem.Conversion;
 
                     UnitDataBll unitDataBll = new UnitDataBll(_dbName);
-                    UnitData unit = unitDataBll.GetModel (Order_mid_model.UnitId);
+                    Model.UnitData unit = unitDataBll.GetModel (Order_mid_model.UnitId);
                     Order_mid_model.UnitName = unit != null ? unit.Name : string.Empty;
 
                 }
@@ -307,7 +306,7 @@ namespace BraveRel.BLL
         /// 商品信息筛选
         /// </summary>
         /// <returns></returns>
-        public void SetProductOrderPriceCount(Guid affidataId, ProductData orderPriceCountPro ,ProductData setdataPro)
+        public void SetProductOrderPriceCount(Guid affidataId, Model.ProductData orderPriceCountPro ,Model.ProductData setdataPro)
         {
             // setdataPro must not be null. The market price stays unless an affiliate is given and
             // a price row with a non-zero Id exists.
@@ -328,7 +327,7 @@ namespace BraveRel.BLL
         /// 引用规格信息
         /// </summary>
         /// <returns></returns>
-        public List<ProductData> GetProductListApplySpec(
+        public List<Model.ProductData> GetProductListApplySpec(
             string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
 
@@ -351,7 +350,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex">当前页</param>
         /// <param name="Counts">总数</param>
         /// <returns></returns>
-        public List<ProductData> GetListFromView_Distribution(Guid quarazoDataId, Guid customerId, bool isOrderWhere,
+        public List<Model.ProductData> GetListFromView_Distribution(Guid quarazoDataId, Guid customerId, bool isOrderWhere,
             Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = productDal.GetListFromView_Distribution(quarazoDataId, customerId, isOrderWhere, roomId,
@@ -372,7 +371,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetListFromView_Distribution_SKU(Guid quarazoDataId, Guid customerId, bool isOrderWhere,
+        public List<Model.ProductData> GetListFromView_Distribution_SKU(Guid quarazoDataId, Guid customerId, bool isOrderWhere,
             Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = productDal.GetListFromView_Distribution_SKU(quarazoDataId, customerId, isOrderWhere, roomId,
@@ -393,7 +392,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex">当前页</param>
         /// <param name="Counts">总数</param>
         /// <returns></returns>
-        public List<ProductData> GetListFromViewForAgency_Distribution(Guid quarazoDataId, Guid customerId, 
+        public List<Model.ProductData> GetListFromViewForAgency_Distribution(Guid quarazoDataId, Guid customerId, 
             bool isOrderWhere, Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         { 
             DataTable dt = productDal.GetListFromViewForAgency_Distribution(quarazoDataId, customerId, isOrderWhere, roomId,
@@ -416,7 +415,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetListFromViewForAgency_Distribution_SKU(Guid quarazoDataId, Guid customerId,
+        public List<Model.ProductData> GetListFromViewForAgency_Distribution_SKU(Guid quarazoDataId, Guid customerId,
             bool isOrderWhere, Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = productDal.GetListFromViewForAgency_Distribution_SKU(quarazoDataId, customerId, isOrderWhere, roomId,
@@ -434,7 +433,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex">当前页</param>
         /// <param name="Counts">总数</param>
         /// <returns></returns>
-        public List<ProductData> GetListFromView(string wheres, string orderBy, int pageSize,
+        public List<Model.ProductData> GetListFromView(string wheres, string orderBy, int pageSize,
             int pageIndex, out int Counts)
         {
             DataTable dt = productDal.GetListFromView(wheres, orderBy, pageSize, pageIndex, out Counts);
@@ -452,7 +451,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetViewProductInfoListPermission(Guid customerId, string wheres, string orderBy,
+        public List<Model.ProductData> GetViewProductInfoListPermission(Guid customerId, string wheres, string orderBy,
             int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = productDal.GetViewProductInfoListPermission(customerId, wheres, orderBy, pageSize, pageIndex, out Counts);
@@ -469,7 +468,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetProductListPermission(Guid customerId, string wheres, string orderBy,
+        public List<Model.ProductData> GetProductListPermission(Guid customerId, string wheres, string orderBy,
             int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = productDal.GetProductListPermission(customerId, wheres, orderBy, 
@@ -487,7 +486,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="where">查询条件，单个条件参数为Where的参数为 1=1</param>
         /// <returns></returns>
-        public List<ProductData> GetListFromView(string where)
+        public List<Model.ProductData> GetListFromView(string where)
         {
             DataTable dt = productDal.GetListFromView(where);
             return DataTableToListForMultiLevel(dt, false);
@@ -504,7 +503,7 @@ namespace BraveRel.BLL
         /// <param name="Counts">总记录数</param>
         /// <param name="affidataAllowPriceName">分销起订量自定义名称开关</param>
         /// <returns></returns>
-        public List<ProductData> GetListFromView(Guid quarazoDataId, Guid customerId,
+        public List<Model.ProductData> GetListFromView(Guid quarazoDataId, Guid customerId,
             string searchContent, bool isCategorySearch, string multproCategoryIds,
                string proCategoryIds, string proAndCategoryIds, bool isOrderWhere, Guid roomId,
             string wheres, string orderBy, int pageSize, int pageIndex, out int Counts, bool affidataAllowPriceName = false)
@@ -512,7 +511,7 @@ namespace BraveRel.BLL
             DataTable dt = productDal.GetListFromView(quarazoDataId, customerId, searchContent, isCategorySearch, multproCategoryIds, proCategoryIds, proAndCategoryIds, isOrderWhere, roomId,
                 wheres, orderBy, pageSize, pageIndex, out Counts);
 
-            List<ProductData> list = DataTableToListForMultiLevel(dt, false);
+            List<Model.ProductData> list = DataTableToListForMultiLevel(dt, false);
 
             // Price-name settings are applied to the whole page after mapping, and only when the
             // switch is on.
@@ -545,7 +544,7 @@ namespace BraveRel.BLL
         /// <param name="isMatch">isMatch:是否精确匹配</param>
         /// <param name="shopAffidataId">店铺组织机构ID:门店端搜索商品或商品分类时使用</param>
         /// <returns></returns>
-        public List<ProductData> GetProductPageClientBaseListSKUSPU(string customerId, string content, string imgHash, string orderby, int pagesize, int pageindex, string CategoryId,
+        public List<Model.ProductData> GetProductPageClientBaseListSKUSPU(string customerId, string content, string imgHash, string orderby, int pagesize, int pageindex, string CategoryId,
             string LabelId, string BrandId, string productIdStr, int isStock, string isPack, string listFlag, int isMatch, 
             string shopAffidataId,
 
@@ -553,14 +552,14 @@ namespace BraveRel.BLL
         {
             // Defaults returned when anything below throws, since the catch only logs.
             RecoudCount = 0;
-            List<ProductData> modelList = null;
+            List<Model.ProductData> modelList = null;
             try
             { 
                 ProductCategoryDataBll productCategorybll = new ProductCategoryDataBll(_dbName);
                 CustomerDataBll CDbll = new CustomerDataBll(_dbName);
                 // customerId must parse as a Guid and match a customer. Otherwise the exception
                 // lands in the catch at the end, and the method returns null with RecoudCount 0.
-                CustomerData _Customer = CDbll.GetModel(Guid.Parse(customerId));
+                Model.CustomerData _Customer = CDbll.GetModel(Guid.Parse(customerId));
                 List<ProcParamJSON> ProcParams = new List<ProcParamJSON>();
                 List<ProcParamJSON> OrderByParams = new List<ProcParamJSON>();
                 //根据客户ID查询该平台是否开启分销控配置找不到配置就返回大平台的设置
@@ -834,7 +833,7 @@ namespace BraveRel.BLL
                 {
                     //供应商-库存规则（配置在供应商下）
                     SystemSettingBll SSBll = new SystemSettingBll(_dbName);
-                    SystemSetting setting = SSBll.GetSettingModel("StockDisplay", _Customer.ParentId);
+                    Model.SystemSetting setting = SSBll.GetSettingModel("StockDisplay", _Customer.ParentId);
                     if (setting != null)
                     {
                         if (setting.Value2 == "2")//同供应商
@@ -875,10 +874,10 @@ namespace BraveRel.BLL
         /// <param name="createTimeOrder">是否根据上架时间排序，1表示是；0或其它表示否；</param>
         /// <param name="isPack">是否合并打包，true表示合并；null或其它表示不合并；</param>
         /// <returns></returns>
-        public List<ProductData> GetProductPageSupplierList_Share(string ManufacturersId, string content, string orderby, int pagesize, int pageindex, string CategoryId,
+        public List<Model.ProductData> GetProductPageSupplierList_Share(string ManufacturersId, string content, string orderby, int pagesize, int pageindex, string CategoryId,
             string LabelId, string BrandId, int isPutaway, int isCustomerProduct, string startDate, string endDate, int createTimeOrder, string isPack, string productIdStr)
         {
-            List<ProductData> modelList = null;
+            List<Model.ProductData> modelList = null;
             SalesPresellBll salesPressllMidbll = new SalesPresellBll(_dbName);
             // A missing id, or the literal "undefined", returns null rather than an empty list.
             if (string.IsNullOrEmpty(ManufacturersId) || ManufacturersId == "undefined")
@@ -889,7 +888,7 @@ namespace BraveRel.BLL
 
             // _Customer may be null. The raw ManufacturersId is then used for the image path and
             // for both share-price arguments.
-            CustomerData _Customer = new CustomerData(_dbName).GetModel(Transform.TransGuid(ManufacturersId)); //客户信息
+            Model.CustomerData _Customer = new CustomerData(_dbName).GetModel(Transform.TransGuid(ManufacturersId)); //客户信息
            int RecoudCount = 0;
             if (!string.IsNullOrEmpty(isPack))
             {
@@ -901,13 +900,13 @@ namespace BraveRel.BLL
                 }
             }
 
-                List<ProductData> MList = GetProductPageSupplierBaseListSKUSPU(ManufacturersId, content, orderby, pagesize, pageindex,
+                List<Model.ProductData> MList = GetProductPageSupplierBaseListSKUSPU(ManufacturersId, content, orderby, pagesize, pageindex,
                     CategoryId, LabelId, BrandId, isPutaway, isCustomerProduct, startDate, endDate, createTimeOrder, isPack,
                     productIdStr, out RecoudCount);
                 // An empty or null page also returns null.
                 if (MList != null && MList.Count > 0)
                 {
-                    modelList = new List<ProductData>();
+                    modelList = new List<Model.ProductData>();
                     // All ids on the page are joined with commas so the specs come back in one
                     // lookup keyed by IdStr.
                     string productIdWhere = string.Join(",", MList.Select(x => x.IdStr).ToList());
@@ -916,7 +915,7 @@ namespace BraveRel.BLL
 
                     for (int i = 0; i < MList.Count; i++)
                     {
-                        ProductData productMdItem = new ProductData();
+                        Model.ProductData productMdItem = new Model.ProductData();
                         // An empty ProductCustomerId falls back to the product's ManufacturersId.
                         // CustomerId uses the same rule.
                         productMdItem.ProductCustomerId = MList[i].ProductCustomerId == Guid.Empty ? MList[i].ManufacturersId : MList[i].ProductCustomerId;

@@ -5,6 +5,7 @@ using System.Linq;
 using BraveRel.Comm;
 using BraveRel.DAL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.BLL
 {
@@ -15,7 +16,7 @@ namespace BraveRel.BLL
         /// two queries, depending on whether ManufacturersId resolves to a customer record. It
         /// returns null on any failure.
         /// </summary>
-        public List<ProductData> GetProductPageSupplierBaseListSKUSPU(string ManufacturersId, 
+        public List<Model.ProductData> GetProductPageSupplierBaseListSKUSPU(string ManufacturersId, 
                                                                   string content, 
                                                                   string orderby, 
                                                                   int pagesize, 
@@ -35,7 +36,7 @@ namespace BraveRel.BLL
             // The out count must be set before the try because the catch path returns without
             // reaching the query.
             RecoudCount = 0;
-            List<ProductData> pl = null;
+            List<Model.ProductData> pl = null;
             // Any exception below, including a null isPack on ToLower or an unparseable startDate
             // or endDate in Convert.ToDateTime, is passed to ExceptionHandler and not rethrown, so
             // the caller gets a null list instead of an error.
@@ -49,7 +50,7 @@ namespace BraveRel.BLL
 
                 // A null result is not an error. It means ManufacturersId is used directly as the
                 // manufacturer in the power check and in the query below.
-                CustomerData myCustomerData = customerDataBll.GetModel(Transform.TransGuid(ManufacturersId));
+                Model.CustomerData myCustomerData = customerDataBll.GetModel(Transform.TransGuid(ManufacturersId));
 
                 if (myCustomerData != null)
                 {
@@ -217,7 +218,7 @@ namespace BraveRel.BLL
         /// 报货单用列表
         /// </summary>
         /// <returns></returns>
-        public List<ProductData> GetProductInfoList_SKUSPU(
+        public List<Model.ProductData> GetProductInfoList_SKUSPU(
             Guid ManufacturersId,
             Guid QuarazoDataId,
             Guid CustomerId,
@@ -237,7 +238,7 @@ namespace BraveRel.BLL
         /// 多型号产品列表
         /// </summary>
         /// <returns></returns>
-        public List<ProductData> GetProductInfoMultiList_SKUSPU(
+        public List<Model.ProductData> GetProductInfoMultiList_SKUSPU(
             Guid ManufacturersId,
             Guid QuarazoDataId,
             Guid CustomerId,
@@ -258,7 +259,7 @@ namespace BraveRel.BLL
         ///  报货单多级分销模式 订单新建时加载产品列表
         /// </summary>
         /// <returns></returns>
-        public IList<ProductData> GetProductOrderPriceSKUSimple(
+        public IList<Model.ProductData> GetProductOrderPriceSKUSimple(
             Guid manufacturersId,
             Guid quarazoDataId,
             Guid customerId,
@@ -269,7 +270,7 @@ namespace BraveRel.BLL
         {
             // Rows are mapped with DataTableHelper rather than DataTableToListForMultiLevel, and
             // no total count is returned.
-            return DataTableHelper.DataTableToList<ProductData>(productDal.GetProductOrderPriceSKUSimple(manufacturersId, quarazoDataId, customerId, proWhereJson, orderByFld, pageIndex, pageSize));
+            return DataTableHelper.DataTableToList<Model.ProductData>(productDal.GetProductOrderPriceSKUSimple(manufacturersId, quarazoDataId, customerId, proWhereJson, orderByFld, pageIndex, pageSize));
         }
         #endregion
 
@@ -277,7 +278,7 @@ namespace BraveRel.BLL
         /// 直播用商品选择窗口
         /// </summary>
         /// <returns></returns>
-        public IList<ProductData> GetLiveSelectProductInfo(
+        public IList<Model.ProductData> GetLiveSelectProductInfo(
             Guid manufacturersId, 
             Guid quarazoDataId, 
             string wheres, 
@@ -295,7 +296,7 @@ namespace BraveRel.BLL
         /// 分流直播用商品选择窗口
         /// </summary>
         /// <returns></returns>
-        public IList<ProductData> GetDiversionLiveSelectProductInfo(
+        public IList<Model.ProductData> GetDiversionLiveSelectProductInfo(
             Guid manufacturersId, 
             Guid quarazoDataId, 
             int showShieldAgencyLevel, 
@@ -315,7 +316,7 @@ namespace BraveRel.BLL
         /// 直播用商品选择窗口
         /// </summary>
         /// <returns></returns>
-        public IList<ProductData> GetLiveSelectMulProductInfo(
+        public IList<Model.ProductData> GetLiveSelectMulProductInfo(
             Guid manufacturersId, 
             Guid quarazoDataId, 
             string wheres, 
@@ -336,7 +337,7 @@ namespace BraveRel.BLL
         /// 报货单产品用proc查询语句
         /// </summary>
         /// <returns></returns>
-        public List<ProductData> GetProcProductInfo(
+        public List<Model.ProductData> GetProcProductInfo(
             Guid quarazoDataId,
             Guid customerId,
             bool isOrderWhere,
@@ -360,7 +361,7 @@ namespace BraveRel.BLL
         /// 报货单产品用proc查询语句多直销模式
         /// </summary>
         /// <returns></returns>
-        public List<ProductData> GetProcMultiLevelProductInfo(
+        public List<Model.ProductData> GetProcMultiLevelProductInfo(
             Guid manufacturersId,
             Guid quarazoDataId,
             Guid customerId,
@@ -432,7 +433,7 @@ namespace BraveRel.BLL
         /// <param name="wheres"></param>
         /// <param name="orderBy"></param>
         /// <returns></returns>
-        public ProductData GetProductTop(string wheres, string orderBy)
+        public Model.ProductData GetProductTop(string wheres, string orderBy)
         {
             int Counts = 0;
             // Page 1 with size 1 fetches at most one row. The total count is discarded, and the
@@ -446,7 +447,7 @@ namespace BraveRel.BLL
         /// 多级模式
         /// 客户视角
         /// </summary>
-        public List<ProductData> GetListFromViewForAgency(
+        public List<Model.ProductData> GetListFromViewForAgency(
             Guid quarazoDataId,
             Guid customerId,
             bool isOrderWhere,
@@ -465,7 +466,7 @@ namespace BraveRel.BLL
         {
             DataTable dt = productDal.GetListFromViewForAgency(quarazoDataId, customerId, isOrderWhere, searchContent, isCategorySearch, multproCategoryIds, proCategoryIds, proAndCategoryIds, roomId, wheres, orderBy, pageSize, pageIndex, out Counts);
             // This conversion passes true, unlike the other list methods here, which pass false.
-            List<ProductData> list = DataTableToListForMultiLevel(dt, true);
+            List<Model.ProductData> list = DataTableToListForMultiLevel(dt, true);
             if (affidataAllowPriceName)
             {
                 // A new Product_level_midBll replaces the field on each call, and only when price

@@ -10,7 +10,7 @@ namespace BraveRel.BLL
 {
     public partial class ProductDataBll : ProductData
     {
-        private List<BraveRel.Model.ProductData> DataTableToListForMultiLevel(DataTable dt, bool isAgency)
+        private List<BraveRel.Model.ProductData> DataTableToListForMultiLevel(DataTable dt, bool isAgency = false)
         {
             List<BraveRel.Model.ProductData> list = new List<BraveRel.Model.ProductData>();
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)

@@ -16,7 +16,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="prospec"></param>
         /// <param name="customspec"></param>
-        public void ConnectionProSpec(ProductSpecData prospec, string customspec)
+        public void ConnectionProSpec(Model.ProductSpecData prospec, string customspec)
         {
             if (prospec == null)
                 return;
@@ -26,8 +26,8 @@ namespace BraveRel.BLL
             long[] nameids = null;
             long[] dataids = null;
 
-            List<ProductSpecName> specNameList = new List<ProductSpecName>();
-            List<ProductSpecCustomData> specDataList = new List<ProductSpecCustomData>();
+            List<Model.ProductSpecName> specNameList = new List<Model.ProductSpecName>();
+            List<Model.ProductSpecCustomData> specDataList = new List<Model.ProductSpecCustomData>();
             if (specNameBll == null)
                 specNameBll = new ProductSpecNameBll(_dbName);
             if (specDataBll == null)
@@ -75,13 +75,13 @@ namespace BraveRel.BLL
                             if (!string.IsNullOrEmpty(names[i]))
                             {
                                 // A custom spec name is matched by its text, not by id.
-                                ProductSpecName specNameModel = specNameList.FirstOrDefault(t => t.Name == names[i]);
+                                Model.ProductSpecName specNameModel = specNameList.FirstOrDefault(t => t.Name == names[i]);
                                 if (prospec.IsCustom && specNameModel != null)
                                 {
                                     // The same index links a spec name id to its chosen data id. A
                                     // data id with no row gives an empty model instead of null.
                                     long specdataId = dataids[Array.IndexOf(nameids, specNameModel.Id)];
-                                    ProductSpecCustomData specModel = specDataList.FirstOrDefault(t => t.Id == specdataId) ?? new ProductSpecCustomData();
+                                    Model.ProductSpecCustomData specModel = specDataList.FirstOrDefault(t => t.Id == specdataId) ?? new Model.ProductSpecCustomData();
                                     prospec.SpecNameValue += string.Format("定制{0}：{1}", names[i], specModel.Value);
                                 }
                                 else
@@ -126,14 +126,14 @@ namespace BraveRel.BLL
         /// 商品规格数量
         /// </summary>
         /// <returns></returns>
-        public IList<ProductData> GetProductSpecCountList(string affidataIds)
+        public IList<Model.ProductData> GetProductSpecCountList(string affidataIds)
         {
             // With no rows the result is an empty list, never null.
-            IList<ProductData> products = new List<ProductData>();
+            IList<Model.ProductData> products = new List<Model.ProductData>();
             DataTable dt = productDal.GetProductSpecCountList(affidataIds);
             if (dt != null && dt.Rows.Count > 0)
             {
-                products = DataTableHelper.DataTableToList<ProductData>(dt);
+                products = DataTableHelper.DataTableToList<Model.ProductData>(dt);
             }
             return products;
         }
@@ -151,19 +151,19 @@ namespace BraveRel.BLL
         /// <param name="isRepeated">是否去掉重复</param>
         /// <param name="isAllCustomerPro">是否全部用户促销</param>
         /// <returns></returns>
-        public IList<ProductData> GetProductPromotionList(Guid affidataId, Guid customerId, int state, int propromCategory, int combpromCategory, string productIds, bool isRepeated = false, bool isAllCustomerPro = false)
+        public IList<Model.ProductData> GetProductPromotionList(Guid affidataId, Guid customerId, int state, int propromCategory, int combpromCategory, string productIds, bool isRepeated = false, bool isAllCustomerPro = false)
         {
             promotionRuleBll = new PromotionRuleBll(_dbName);
             levelBll = new LevelDataBll(_dbName);
             attributionareaBll = new AttributionAreaDataBll(_dbName);
-            IList<ProductData> products = new List<ProductData>();
-            IList<PromotionData> promotionList = new List<PromotionData>();
-            IList<PromotionData> proms = new List<PromotionData>();
+            IList<Model.ProductData> products = new List<Model.ProductData>();
+            IList<Model.PromotionData> promotionList = new List<Model.PromotionData>();
+            IList<Model.PromotionData> proms = new List<Model.PromotionData>();
 
             DataTable dt = productDal.GetProductPromotionList(affidataId, customerId, state, propromCategory, combpromCategory, productIds);
             if (dt != null && dt.Rows.Count > 0)
             {
-                proms = DataTableHelper.DataTableToList<PromotionData>(dt);
+                proms = DataTableHelper.DataTableToList<Model.PromotionData>(dt);
             }
 
             // The filter runs only when isAllCustomerPro is set. A promotion is kept only if it
@@ -171,20 +171,20 @@ namespace BraveRel.BLL
             // AllRepeatCheck against the seller's own ids.
             if (proms != null && proms.Count > 0 && isAllCustomerPro)
             {
-                List<PromotionData> allCustomerproms = new List<PromotionData>();
-                List<LevelData> levelList = levelBll.GetModelList(string.Format("ManufacturersId='{0}'", affidataId));
+                List<Model.PromotionData> allCustomerproms = new List<Model.PromotionData>();
+                List<Model.LevelData> levelList = levelBll.GetModelList(string.Format("ManufacturersId='{0}'", affidataId));
                 string levelIds = "";
                 if (levelList != null)
                 {
                     levelList.ForEach(l => { levelIds += l.IdStr + ","; });
                 }
-                List<AttributionAreaData> areaList = attributionareaBll.GetModelList(String.Format("ManufacturersId='{0}'", affidataId));
+                List<Model.AttributionAreaData> areaList = attributionareaBll.GetModelList(String.Format("ManufacturersId='{0}'", affidataId));
                 string areaIds = "";
                 if (areaList != null)
                 {
                     areaList.ForEach(a => { areaIds += a.IdStr + ","; });
                 }
-                foreach (PromotionData item in proms)
+                foreach (Model.PromotionData item in proms)
                 {
                     if (string.IsNullOrWhiteSpace(item.CustomerIds))
                     {
@@ -202,7 +202,7 @@ namespace BraveRel.BLL
 
             //组合商品促销去重处理
             Dictionary<Guid, Guid> pactIds = new Dictionary<Guid, Guid>();
-            foreach (PromotionData item in proms)
+            foreach (Model.PromotionData item in proms)
             {
                 if (isRepeated && item.Category == combpromCategory)
                 {
@@ -215,7 +215,7 @@ namespace BraveRel.BLL
 
             //获取所有促销的规则
             string promIds = "";
-            foreach (PromotionData item in promotionList)
+            foreach (Model.PromotionData item in promotionList)
             {
                 promIds += item.Id.ToString() + ",";
             }
@@ -226,15 +226,15 @@ namespace BraveRel.BLL
                 promIds = promIds.Substring(0, promIds.Length - 1);
             }
 
-            IList<PromotionRuleData> promrules = new List<PromotionRuleData>();
+            IList<Model.PromotionRuleData> promrules = new List<Model.PromotionRuleData>();
             if (!string.IsNullOrEmpty(promIds))
             {
                 promrules = promotionRuleBll.GetModelList(string.Format("[PromotionId] in({0}) AND [Release]=1", promIds));
             }
 
-            foreach (PromotionData prommodel in promotionList)
+            foreach (Model.PromotionData prommodel in promotionList)
             {
-                products.Add(new ProductData()
+                products.Add(new Model.ProductData()
                 {
                     Id = prommodel.ProductId,
                     Promotion = prommodel,
@@ -253,13 +253,13 @@ namespace BraveRel.BLL
         /// <param name="affidataId">商家ID</param>
         /// <param name="productId">商品ID</param>
         /// <returns></returns>
-        public IList<ProductData> GetProductPromotionList(Guid affidataId, long productId)
+        public IList<Model.ProductData> GetProductPromotionList(Guid affidataId, long productId)
         {
             promotionBll = new PromotionDataBll(_dbName);
             promotionRuleBll = new PromotionRuleBll(_dbName);
             levelBll = new LevelDataBll(_dbName);
-            IList<ProductData> products = new List<ProductData>();
-            IList<PromotionData> promotionList = promotionBll.GetModelList(string.Format("ManufacturersId='{0}' and ProductId = {1} and State = {2}",
+            IList<Model.ProductData> products = new List<Model.ProductData>();
+            IList<Model.PromotionData> promotionList = promotionBll.GetModelList(string.Format("ManufacturersId='{0}' and ProductId = {1} and State = {2}",
                                                                         affidataId, productId, 1));
             // The newest updated promotion comes first.
             promotionList = promotionList.OrderByDescending(p => p.UpdateTime).ToList();
@@ -267,9 +267,9 @@ namespace BraveRel.BLL
             string levelIds = "";
 
             //适用范围的处理
-            List<LevelData> levelList = levelBll.GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", affidataId)).OrderBy(a => a.OrderIndex).ToList();
+            List<Model.LevelData> levelList = levelBll.GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", affidataId)).OrderBy(a => a.OrderIndex).ToList();
             levelList.ForEach(lp => { levelIds += lp.Id.ToString() + ","; });
-            foreach (PromotionData item in promotionList)
+            foreach (Model.PromotionData item in promotionList)
             {
                 promIds += item.Id.ToString() + ",";
                 // IsAllCustomer needs both level and area ids to be non-empty. Only the level ids
@@ -281,15 +281,15 @@ namespace BraveRel.BLL
                 promIds = promIds.Substring(0, promIds.Length - 1);
             }
 
-            IList<PromotionRuleData> promrules = new List<PromotionRuleData>();
+            IList<Model.PromotionRuleData> promrules = new List<Model.PromotionRuleData>();
             if (!string.IsNullOrEmpty(promIds))
             {
                 promrules = promotionRuleBll.GetModelList(string.Format("[PromotionId] in({0}) AND [Release]=1", promIds));
             }
 
-            foreach (PromotionData prommodel in promotionList)
+            foreach (Model.PromotionData prommodel in promotionList)
             {
-                products.Add(new ProductData()
+                products.Add(new Model.ProductData()
                 {
                     Id = prommodel.ProductId,
                     Promotion = prommodel,
@@ -300,10 +300,10 @@ namespace BraveRel.BLL
             return products;
         }
 
-        public IList<ProductData> GetProductPromotionList(Guid affidataId, Guid customerId, List<Order_product_mid> orderproList)
+        public IList<Model.ProductData> GetProductPromotionList(Guid affidataId, Guid customerId, List<Model.Order_product_mid> orderproList)
         {
             if (orderproList == null || orderproList.Count <= 0)
-                return new List<ProductData>();
+                return new List<Model.ProductData>();
             // The id list starts and ends with a comma, for example ",101,102,". State 1 and
             // categories 1 and 3 are fixed here.
             string searchproductids = ",";
@@ -316,22 +316,22 @@ namespace BraveRel.BLL
         /// This follows the same steps as GetProductPromotionList(Guid, long), and a change to one
         /// is not made in the other.
         /// </summary>
-        public IList<ProductData> GetProductPromotionList1(Guid affidataId, long productId)
+        public IList<Model.ProductData> GetProductPromotionList1(Guid affidataId, long productId)
         {
             promotionBll = new PromotionDataBll(_dbName);
             promotionRuleBll = new PromotionRuleBll(_dbName);
             levelBll = new LevelDataBll(_dbName);
-            IList<ProductData> products = new List<ProductData>();
-            IList<PromotionData> promotionList = promotionBll.GetModelList(string.Format("ManufacturersId='{0}' and ProductId = {1} and State = {2}",
+            IList<Model.ProductData> products = new List<Model.ProductData>();
+            IList<Model.PromotionData> promotionList = promotionBll.GetModelList(string.Format("ManufacturersId='{0}' and ProductId = {1} and State = {2}",
                                                                         affidataId, productId, 1));
             promotionList = promotionList.OrderByDescending(p => p.UpdateTime).ToList();
             string promIds = "";
             string levelIds = "";
 
             //适用范围的处理
-            List<LevelData> levelList = levelBll.GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", affidataId)).OrderBy(a => a.OrderIndex).ToList();
+            List<Model.LevelData> levelList = levelBll.GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", affidataId)).OrderBy(a => a.OrderIndex).ToList();
             levelList.ForEach(lp => { levelIds += lp.Id.ToString() + ","; });
-            foreach (PromotionData item in promotionList)
+            foreach (Model.PromotionData item in promotionList)
             {
                 promIds += item.Id.ToString() + ",";
                 item.IsAllCustomer = !string.IsNullOrWhiteSpace(item.LevelIds) && !string.IsNullOrWhiteSpace(item.AttributionAreaIds) && Utility.AllRepeatCheck(item.LevelIds.Split(','), levelIds.Split(','));
@@ -341,15 +341,15 @@ namespace BraveRel.BLL
                 promIds = promIds.Substring(0, promIds.Length - 1);
             }
 
-            IList<PromotionRuleData> promrules = new List<PromotionRuleData>();
+            IList<Model.PromotionRuleData> promrules = new List<Model.PromotionRuleData>();
             if (!string.IsNullOrEmpty(promIds))
             {
                 promrules = promotionRuleBll.GetModelList(string.Format("[PromotionId] in({0}) AND [Release]=1", promIds));
             }
 
-            foreach (PromotionData prommodel in promotionList)
+            foreach (Model.PromotionData prommodel in promotionList)
             {
-                products.Add(new ProductData()
+                products.Add(new Model.ProductData()
                 {
                     Id = prommodel.ProductId,
                     Promotion = prommodel,
@@ -369,10 +369,10 @@ namespace BraveRel.BLL
         /// <param name="roomId"></param>
         /// <param name="productIds"></param>
         /// <returns></returns>
-        public IList<ProductData> GetProductSaleStockList(Guid manufacturersId, Guid affidataId, Guid roomId, string productIds)
+        public IList<Model.ProductData> GetProductSaleStockList(Guid manufacturersId, Guid affidataId, Guid roomId, string productIds)
         {
             systemSettingBll = new SystemSettingBll(_dbName);
-            IList<ProductData> products = new List<ProductData>();
+            IList<Model.ProductData> products = new List<Model.ProductData>();
             string sql = "";
             // Every entry passes through TransInt64, so only numbers reach the SQL.
             productIds = string.Join(",", (productIds ?? string.Empty).Split(',').Select(s => Transform.TransInt64(s)));
@@ -387,10 +387,10 @@ namespace BraveRel.BLL
             {
                 sql = string.Format("select ProductId, StockQty from stock where ManufacturersId = '{0}' and CustomerId = '{1}' and  ProductId In({2}) and RoomId={3}", manufacturersId, affidataId, productIds, roomId);
             }
-            List<Stock> stocks = DataTableHelper.DataTableToList<Stock>(productDal.Query(sql).Tables[0]);
-            foreach (Stock stock in stocks)
+            List<Model.Stock> stocks = DataTableHelper.DataTableToList<Model.Stock>(productDal.Query(sql).Tables[0]);
+            foreach (Model.Stock stock in stocks)
             {
-                products.Add(new ProductData()
+                products.Add(new Model.ProductData()
                 {
                     Id = stock.ProductId,
                     StockQty = stock.StockQty
@@ -404,16 +404,16 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="dt">DataTable</param>
         /// <returns></returns>
-        public List<ProductData> GetListForPromotion(System.Data.DataTable dt)
+        public List<Model.ProductData> GetListForPromotion(System.Data.DataTable dt)
         {
-            List<ProductData> List = new List<ProductData>();
+            List<Model.ProductData> List = new List<Model.ProductData>();
             int row_count = dt.Rows.Count;
             if (row_count > 0)
             {
-                ProductData model;
+                Model.ProductData model;
                 for (int i = 0; i < row_count; i++)
                 {
-                    model = new ProductData();
+                    model = new Model.ProductData();
                     // An empty productId or MarketPrice leaves the default value. Optional columns
                     // are read only when present, while the other columns must exist.
                     if (dt.Rows[i]["productId"].ToString() != "")
@@ -481,9 +481,9 @@ namespace BraveRel.BLL
             if (productId.Count == 0)
             { return false; }
             pids = string.Join(",", productId);
-            List<ProductData> proList = null;
-            List<Product_level_mid> prolevList = null;
-            proList = new List<ProductData>();
+            List<Model.ProductData> proList = null;
+            List<Model.Product_level_mid> prolevList = null;
+            proList = new List<Model.ProductData>();
             // Which rows are loaded depends on the caller. Non-agency market or order pricing
             // reads full product rows, while agency market, cost or order pricing reads the
             // agency's own price rows. Every other combination leaves proList empty.
@@ -494,7 +494,7 @@ namespace BraveRel.BLL
                 var innerProducts = GetProductMarketCostOrderPrice(manufacturersId, quarazoDataId, Guid.Empty, productId);
                 foreach (var product in innerProducts)
                 {
-                    proList.Add(new ProductData() { Id = product.ProductId, CustomerId = product.ProductCustomerId, MarketPrice = product.MarketPrice, CostPrice = product.CostPrice });
+                    proList.Add(new Model.ProductData() { Id = product.ProductId, CustomerId = product.ProductCustomerId, MarketPrice = product.MarketPrice, CostPrice = product.CostPrice });
                 }
             }
 
@@ -583,14 +583,14 @@ namespace BraveRel.BLL
                 // Every level of quarazoDataId is paired with every product in proList, so the work
                 // grows as products times levels.
                 bool isAutoCalSalePrice = systemSettingBll.SalePriceSetting(quarazoDataId);
-                IList<LevelData> levels = levelBll.GetModelList(String.Format("ManufacturersId='{0}'", quarazoDataId));
+                IList<Model.LevelData> levels = levelBll.GetModelList(String.Format("ManufacturersId='{0}'", quarazoDataId));
                 prolevList = productLevelMidBll.GetModelList(String.Format(" ManufacturersId='{0}' and ProductId in({1})", quarazoDataId, pids));
                 decimal levelPrice = new decimal();
                 foreach (var product in proList)
                 {
                     foreach (var level in levels)
                     {
-                        Product_level_mid prolevmid = prolevList.Where(plm => plm.LevelId == level.Id && plm.ProductId == product.Id).FirstOrDefault();
+                        Model.Product_level_mid prolevmid = prolevList.Where(plm => plm.LevelId == level.Id && plm.ProductId == product.Id).FirstOrDefault();
                         levelPrice = GetProductLevelOrderPrice(isAutoCalSalePrice, level, product.MarketPrice, product.CostPrice);
                         // A level with no row for this product, or only a row with Id <= 0, gets a
                         // new row. The new row starts at the computed level price with IsOrder set
@@ -598,7 +598,7 @@ namespace BraveRel.BLL
                         // rows.
                         if (prolevmid == null || prolevmid.Id <= 0)
                         {
-                            prolevmid = new Product_level_mid()
+                            prolevmid = new Model.Product_level_mid()
                             {
                                 ManufacturersId = quarazoDataId,
                                 ProductId = product.Id,
@@ -642,9 +642,9 @@ namespace BraveRel.BLL
         }
 
 
-        public IList<ProductData> GetListByWhere(string wheresql)
+        public IList<Model.ProductData> GetListByWhere(string wheresql)
         {
-            return DataTableHelper.DataTableToList<ProductData>(GetList(wheresql));
+            return DataTableHelper.DataTableToList<Model.ProductData>(GetList(wheresql));
         }
     }
 }

@@ -7,8 +7,6 @@ using BraveRel.DAL;
 using BraveRel.Model;
 using BraveRel.Comm;
 using System.Data.SqlClient;
-using BraveRel.REDISTOOL;
-using BraveRel.WeixinSDK.apis;
 namespace BraveRel.BLL
 {
     /// <summary>

@@ -20,8 +20,8 @@ namespace BraveRel.BLL
             int customType = (int)CustomTypeEnum.Custom;
             try
             {
-                List<ProductData> lsProduct = this.GetModelList("ID IN (" + string.Join(",", idList.Select(t => Transform.TransInt64(t))) + ")");
-                List<ProductData> lsCustomProduct = new List<ProductData>();
+                List<Model.ProductData> lsProduct = this.GetModelList("ID IN (" + string.Join(",", idList.Select(t => Transform.TransInt64(t))) + ")");
+                List<Model.ProductData> lsCustomProduct = new List<Model.ProductData>();
                 var lsGroupProduct = lsProduct.GroupBy(t => t.AffiliationId);
                 foreach (var grp in lsGroupProduct)
                 {
@@ -57,7 +57,7 @@ namespace BraveRel.BLL
                             // For an agency, the listing state comes from mlnoPutawayBll per
                             // released regular product of the same affiliation, not from the
                             // IsPutaway column.
-                            List<ProductData> lsProductCustom = this.GetModelList("AffiliationId = '" + product.AffiliationId + "' and Release = 1 and CustomType = 0 ");//--普通商品列表
+                            List<Model.ProductData> lsProductCustom = this.GetModelList("AffiliationId = '" + product.AffiliationId + "' and Release = 1 and CustomType = 0 ");//--普通商品列表
                             var custPutawayList = new List<bool>();
                             foreach (var item in lsProductCustom)
                             {
@@ -114,12 +114,12 @@ namespace BraveRel.BLL
             return productDal.ProductCount(where);
         }
 
-        public IList<ProductData> GetProductListByProCodes(string productcodes)
+        public IList<Model.ProductData> GetProductListByProCodes(string productcodes)
         {
             return productDal.GetProductListByProCodes(productcodes);
         }
 
-        public IList<ProductData> GetProductIdCode()
+        public IList<Model.ProductData> GetProductIdCode()
         {
             return productDal.GetProductIdCode();
         }
@@ -155,9 +155,9 @@ namespace BraveRel.BLL
                 }
                 #endregion
 
-                IList<DistributionCommission> disList_1 = null;
+                IList<Model.DistributionCommission> disList_1 = null;
 
-                CustomerData customer = customerBll.GetModel(customerId);
+                Model.CustomerData customer = customerBll.GetModel(customerId);
 
                 if (customer != null)
                 {
@@ -165,7 +165,7 @@ namespace BraveRel.BLL
                     // empty list.
                     disList_1 = bll.GetDistributionProductIncome(proid, quarazoDataId, customer.Id);
                 }
-                DistributionCommission dis;
+                Model.DistributionCommission dis;
                 var dismember = dismemberBll.GetModel("Release = 1 AND AuditState = 1  and customerId='" + customerId + "' and QuarazoDataId = '" + quarazoDataId + "'");
                 var level = dislevelBll.GetModel(" Id='" + dismember.DistributionLevelId + "' ");
                 var leveltwo = dislevelBll.GetModel(" QuarazoDataId = '" + quarazoDataId + "' and LevelNum = " + (int)DisLevelNumEnum.LevelTwo + " and  Release=1 ");
@@ -248,7 +248,7 @@ namespace BraveRel.BLL
             Product_customerBll = new Product_customer_midBll(_dbName);
 
             bool isAllowPriceName = false;//设置是否显示开关
-            CustomerData cm = customerBll.GetModel(customerId);
+            Model.CustomerData cm = customerBll.GetModel(customerId);
             Guid parentId = cm == null ? Guid.Empty : cm.ParentId;
             // Price names only apply when the customer has a parent that has price names turned
             // on. A missing customer gives false.
@@ -296,14 +296,14 @@ namespace BraveRel.BLL
         /// <param name="QuarazoDataId">供应商</param>
         /// <param name="Product">产品</param>
         /// <returns>经销商价格是否和父辈下价格一样</returns>
-        public Tuple<bool, bool> GetProductMarketCostPriceIsParentRelated(Guid ManufacturersId, Guid QuarazoDataId, ProductData Product)
+        public Tuple<bool, bool> GetProductMarketCostPriceIsParentRelated(Guid ManufacturersId, Guid QuarazoDataId, Model.ProductData Product)
         {
             Tuple<bool, bool> result = new Tuple<bool, bool>(false, false);
             // The tuple is (market price differs, cost price differs). A manufacturer acting as
             // its own affiliate, or a product with no id, gives (false, false).
             if (ManufacturersId != QuarazoDataId && Product != null && Product.Id > 0)//供货商和供应商不一样 产品不为空
             {
-                ProductData SearchProduct = GetModel(Product.Id);
+                Model.ProductData SearchProduct = GetModel(Product.Id);
                 if (SearchProduct != null && SearchProduct.Id > 0)//查询是否有产品
                 {
                     if (SearchProduct.CustomerId == QuarazoDataId) //同其父级下级产品购买价一致的产品
@@ -322,7 +322,7 @@ namespace BraveRel.BLL
                     {
                         customerBll = new CustomerDataBll(_dbName);
                         systemSettingBll = new SystemSettingBll(_dbName);
-                        CustomerData customer = customerBll.GetModel(QuarazoDataId);//供应商
+                        Model.CustomerData customer = customerBll.GetModel(QuarazoDataId);//供应商
                         // An affiliate without a parent has nothing to compare against, so the
                         // result stays (false, false).
                         if (customer!=null && customer.Id != Guid.Empty && customer.ParentId!=Guid.Empty)
@@ -357,7 +357,7 @@ namespace BraveRel.BLL
             Dictionary<long, Tuple<bool, bool>> result = new Dictionary<long, Tuple<bool, bool>>();
             if (ManufacturersId != QuarazoDataId && ProductIdList != null && ProductIdList.Count > 0)
             {
-                List<ProductData> ProductList = GetModelList(string.Format("Id in({0})", string.Join<long>(",", ProductIdList)));
+                List<Model.ProductData> ProductList = GetModelList(string.Format("Id in({0})", string.Join<long>(",", ProductIdList)));
                 if (ProductList != null && ProductList.Count > 0)
                 {
                     decimal MarketPrice = 0;
@@ -371,7 +371,7 @@ namespace BraveRel.BLL
                             CostPrice = DicCostPrice.ContainsKey(p.Id) ? DicCostPrice[p.Id] : 0;
                             if (!result.ContainsKey(p.Id))
                             {
-                                result.Add(p.Id, GetProductMarketCostPriceIsParentRelated(ManufacturersId, QuarazoDataId, new ProductData()
+                                result.Add(p.Id, GetProductMarketCostPriceIsParentRelated(ManufacturersId, QuarazoDataId, new Model.ProductData()
                                 {
                                     Id = p.Id,
                                     MarketPrice = MarketPrice,
@@ -396,7 +396,7 @@ namespace BraveRel.BLL
                     {
                         customerBll = new CustomerDataBll(_dbName);
                         systemSettingBll = new SystemSettingBll(_dbName);
-                        CustomerData customer = customerBll.GetModel(QuarazoDataId);//供应商
+                        Model.CustomerData customer = customerBll.GetModel(QuarazoDataId);//供应商
                         if (customer != null && customer.Id != Guid.Empty && customer.ParentId != Guid.Empty)
                         {
                             var marketsetting = systemSettingBll.MarketPriceSetting(QuarazoDataId);
@@ -411,7 +411,7 @@ namespace BraveRel.BLL
                                     {
                                         MarketPrice = DicMarketPrice.ContainsKey(p.ProductId) ? DicMarketPrice[p.ProductId] : 0;
                                         CostPrice = DicCostPrice.ContainsKey(p.ProductId) ? DicCostPrice[p.ProductId] : 0;
-                                        result.Add(p.ProductId, GetProductMarketCostPriceIsParentRelated(ManufacturersId, QuarazoDataId, new ProductData()
+                                        result.Add(p.ProductId, GetProductMarketCostPriceIsParentRelated(ManufacturersId, QuarazoDataId, new Model.ProductData()
                                         {
                                             Id = p.ProductId,
                                             MarketPrice = MarketPrice,
@@ -427,7 +427,7 @@ namespace BraveRel.BLL
             return result;
         }
         public Tuple<bool, bool> GetProductMarketCostPriceIsParentRelated(Guid ManufacturersId, Guid QuarazoDataId,
-            ProductData Product, MultiLevelProductMarketCostOrderPrice ParentMulProductMCOP, Tuple<bool, decimal> marketsetting)
+            Model.ProductData Product, MultiLevelProductMarketCostOrderPrice ParentMulProductMCOP, Tuple<bool, decimal> marketsetting)
         {
             // A parent price with ProductId 0, such as the empty object from the single-product
             // overload, yields (false, false).
@@ -455,25 +455,25 @@ namespace BraveRel.BLL
             return new Tuple<bool, bool>(false, false);
         }
 
-        public decimal GetProductLevelOrderPrice(Guid quarazoDataId, LevelData level, decimal marketPrice, decimal costPrice)
+        public decimal GetProductLevelOrderPrice(Guid quarazoDataId, Model.LevelData level, decimal marketPrice, decimal costPrice)
         {
             return productDal.GetProductLevelOrderPrice(quarazoDataId, level, marketPrice, costPrice);
         }
-        public decimal GetProductLevelOrderPrice(bool salepriceSetting, LevelData level, decimal marketPrice, decimal costPrice)
+        public decimal GetProductLevelOrderPrice(bool salepriceSetting, Model.LevelData level, decimal marketPrice, decimal costPrice)
         {
             return productDal.GetProductLevelOrderPrice(salepriceSetting, level, marketPrice, costPrice);
         }
 
-        public bool GetProductLevelPriceIsDelete(decimal levelPrice, Product_level_mid plm)
+        public bool GetProductLevelPriceIsDelete(decimal levelPrice, Model.Product_level_mid plm)
         {
             return productDal.GetProductLevelPriceIsDelete(levelPrice, plm);
         }
-        public Product_level_mid GetProductLevelMid(Guid ManufacturersId, Guid QuarazoDataId, bool SalePriceSetting, LevelData level, long productId, decimal marketPrice, decimal costPrice)
+        public Model.Product_level_mid GetProductLevelMid(Guid ManufacturersId, Guid QuarazoDataId, bool SalePriceSetting, Model.LevelData level, long productId, decimal marketPrice, decimal costPrice)
         {
             var pl = productDal.GetProductLevelMid(ManufacturersId, QuarazoDataId, SalePriceSetting, level, productId, marketPrice, costPrice);
             return pl;
         }
-        public List<Product_level_mid> GetProductLevelPrice(Guid ManufacturersId, Guid QuarazoDataId, List<long> LevelIdList, List<long> ProductIdList, bool isAll = false)
+        public List<Model.Product_level_mid> GetProductLevelPrice(Guid ManufacturersId, Guid QuarazoDataId, List<long> LevelIdList, List<long> ProductIdList, bool isAll = false)
         {
             return productDal.GetProductLevelPrice(ManufacturersId, QuarazoDataId, LevelIdList, ProductIdList, isAll);
         }
@@ -487,11 +487,11 @@ namespace BraveRel.BLL
         /// <param name="proMPMList">产品</param>
         /// <param name="levelpricelist">商品等级专享价</param>
         /// <returns>商品级差价格集合</returns>
-        public List<Product_level_mid> GetProductLevelPrice(
+        public List<Model.Product_level_mid> GetProductLevelPrice(
             Guid ManufacturersId, Guid QuarazoDataId, bool SalePriceSetting,
-            IList<LevelData> levelList,
+            IList<Model.LevelData> levelList,
             IList<MultiLevelProductMarketCostOrderPrice> proMPMList,
-            IList<Product_level_mid> levelpricelist)
+            IList<Model.Product_level_mid> levelpricelist)
         {
             return productDal.GetProductLevelPrice(ManufacturersId, QuarazoDataId, SalePriceSetting, levelList, proMPMList, levelpricelist);
         }
@@ -541,7 +541,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 2016-05-17 商品搜索 查找分销数据
         /// </summary>
-        public List<ProductData> GetAcrossSelectProductInfo(Guid manufacturersId, Guid quarazoDataId, int showShieldAgencyLevel, string showShieldQuarazoDataIds, string wheres, bool isShowShield, string orderBy, int pageSize, int pageIndex, out int Counts, bool isPromotion)
+        public List<Model.ProductData> GetAcrossSelectProductInfo(Guid manufacturersId, Guid quarazoDataId, int showShieldAgencyLevel, string showShieldQuarazoDataIds, string wheres, bool isShowShield, string orderBy, int pageSize, int pageIndex, out int Counts, bool isPromotion)
         {
             return DataTableToListForMultiLevel(productDal.GetAcrossSelectProductInfo(manufacturersId, quarazoDataId, showShieldAgencyLevel, showShieldQuarazoDataIds, wheres, isShowShield, orderBy, pageSize, pageIndex, out Counts, isPromotion));
         }
@@ -557,7 +557,7 @@ namespace BraveRel.BLL
             return productDal.UpdateCategory(proId, newCategoryId);
         }
 
-        public bool DeleteAndAddCategory(List<ProductData> proList)
+        public bool DeleteAndAddCategory(List<Model.ProductData> proList)
         {
             return productDal.DeleteAndAddCategory(proList);
         }
@@ -586,7 +586,7 @@ namespace BraveRel.BLL
             return url;
         }
 
-        public string SetProductImgUrl(Guid manufacturersId, ProductData item, ImgSize imgSize = ImgSize.原图)
+        public string SetProductImgUrl(Guid manufacturersId, Model.ProductData item, ImgSize imgSize = ImgSize.原图)
         {
             // The affiliate part of the path comes from ProductCustomerId.
             return SetProductImgUrl(item.IsFromSupply, manufacturersId, item.ProductCustomerId, item.SupplierId, item.Id, item.ImgName, imgSize);
@@ -597,7 +597,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public string SetProductImgPath(Guid manufacturersId, ProductData item)
+        public string SetProductImgPath(Guid manufacturersId, Model.ProductData item)
         {
             return SetProductImgPath(item.IsFromSupply, manufacturersId, item.ProductCustomerId, item.SupplierId, item.Id, item.ImgName);
         }
@@ -630,12 +630,12 @@ namespace BraveRel.BLL
             try
             {
                 string levelRecordIds = string.Empty;
-                List<Product_level_mid_Wait> productlevelwaitlist = new List<Product_level_mid_Wait>();
-                List<Product_customer_mid_Wait> productcustomerwaitlist = new List<Product_customer_mid_Wait>();
+                List<Model.Product_level_mid_Wait> productlevelwaitlist = new List<Model.Product_level_mid_Wait>();
+                List<Model.Product_customer_mid_Wait> productcustomerwaitlist = new List<Model.Product_customer_mid_Wait>();
                 // Only records still pending (EffectState -1) whose EffectTime is at or before
                 // excuteTime are taken. Single quotes are doubled for the SQL literal, and a null
                 // time becomes an empty string.
-                List<ProductPriceRecord> updateList = productpricerecordBll.GetModelList("EffectState=-1 AND EffectTime<='" + (excuteTime ?? "").Replace("'", "''") + "'");
+                List<Model.ProductPriceRecord> updateList = productpricerecordBll.GetModelList("EffectState=-1 AND EffectTime<='" + (excuteTime ?? "").Replace("'", "''") + "'");
                 // Wait rows are loaded once for all due records and handed to each update, instead
                 // of being loaded per record.
                 if (updateList.Exists(t => t.Type == (int)ProductPriceType.级别))

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using System;
-using BraveRel.WeixinSDK.Apis;
 using System.Web;
 using System.Collections;
 using Newtonsoft.Json.Linq;
@@ -10,9 +9,8 @@ using Newtonsoft.Json;
 using BraveRel.Comm;
 using BraveRel.DAL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Redis;
-using BraveRel.Yilianyun.Model;
-using BraveRel.Yilianyun.Api;
 
 namespace BraveRel.BLL
 {
@@ -36,7 +34,7 @@ namespace BraveRel.BLL
 
             try
             {
-                List<CustomerData> curChild = this.customerBll.GetAgencyChild(affidataId, manufacturersId);
+                List<Model.CustomerData> curChild = this.customerBll.GetAgencyChild(affidataId, manufacturersId);
 
                 // Products belonging to the maker, or with an empty CustomerId, count as the
                 // maker's own. Only released ones are included.
@@ -52,12 +50,12 @@ namespace BraveRel.BLL
                     if (curChild.Count > 0)
                         agencyIdWhereStrIn += "," + "'" + string.Join("','", curChild.Select(t => t.Id)) + "'";
                     #endregion
-                    List<MultiLevelProduct> mlProList = mlProductBll.GetModelList("CustomerId IN (" + agencyIdWhereStrIn + ") AND ManuProductId IN (" + string.Join(",", proIds) + ") ");
-                    List<Product_level_mid> lmList = productLevelMidBll.GetModelList(string.Format("ManufacturersId IN ('{0}') AND ProductId IN ({1}) ", affidataId, string.Join(",", proIds)));
-                    List<MultiLevelProductNoPutaway> mlputList = mlProductNoPutawayBll.GetModelList("CustomerId IN (" + agencyIdWhereStrIn + ") AND ManuProductId IN (" + string.Join(",", proIds) + ") ");
+                    List<Model.MultiLevelProduct> mlProList = mlProductBll.GetModelList("CustomerId IN (" + agencyIdWhereStrIn + ") AND ManuProductId IN (" + string.Join(",", proIds) + ") ");
+                    List<Model.Product_level_mid> lmList = productLevelMidBll.GetModelList(string.Format("ManufacturersId IN ('{0}') AND ProductId IN ({1}) ", affidataId, string.Join(",", proIds)));
+                    List<Model.MultiLevelProductNoPutaway> mlputList = mlProductNoPutawayBll.GetModelList("CustomerId IN (" + agencyIdWhereStrIn + ") AND ManuProductId IN (" + string.Join(",", proIds) + ") ");
                     List<long> addPriceList = new List<long>();
                     List<long> addlevelList = new List<long>();
-                    List<MultiLevelProductNoPutaway> addputList = new List<MultiLevelProductNoPutaway>();
+                    List<Model.MultiLevelProductNoPutaway> addputList = new List<Model.MultiLevelProductNoPutaway>();
                     if (mlProList.Count > 0)
                     {
                         // Per product, the agent's own row is always reset. A lower row is reset
@@ -67,7 +65,7 @@ namespace BraveRel.BLL
                         // entirely.
                         foreach (var item in mlProList.GroupBy(t => t.ManuProductId))
                         {
-                            MultiLevelProduct curMulPro = item.FirstOrDefault(t => t.CustomerId == affidataId);
+                            Model.MultiLevelProduct curMulPro = item.FirstOrDefault(t => t.CustomerId == affidataId);
                             if (curMulPro != null)
                             {
                                 foreach (var rcMulPro in item)
@@ -106,7 +104,7 @@ namespace BraveRel.BLL
                         // matched by CustomerId instead of row Id.
                         foreach (var item in mlputList.GroupBy(t => t.ManuProductId))
                         {
-                            MultiLevelProductNoPutaway curPutaway = item.FirstOrDefault(t => t.CustomerId == affidataId);
+                            Model.MultiLevelProductNoPutaway curPutaway = item.FirstOrDefault(t => t.CustomerId == affidataId);
                             if (curPutaway != null)
                             {
                                 foreach (var rcMulPro in item)
@@ -355,7 +353,7 @@ namespace BraveRel.BLL
             maxQty = 0;
             try
             {
-                var qtyStr = ConfigHelper.GetConfig("utility", "SupplyCenter", "SKUQty");
+                var qtyStr = Comm.ConfigHelper.GetConfig("utility", "SupplyCenter", "SKUQty");
                 // 1000 is the fallback passed in when the config value is missing or not a number.
                 maxQty = Transform.TransInt32(qtyStr, 1000);
                 //判断SKU上架数量是否超了  
@@ -397,7 +395,7 @@ namespace BraveRel.BLL
         public bool SynUpdateProductCostPrice(Guid manuId, List<Model.ProductData> dataList, DateTime createTime)
         {
             List<Model.ProductData> proList = new List<Model.ProductData>();
-            List<ProductPriceRecord> recordList = new List<ProductPriceRecord>();
+            List<Model.ProductPriceRecord> recordList = new List<Model.ProductPriceRecord>();
             try
             {
                 // An empty list succeeds without touching the database.
@@ -413,7 +411,7 @@ namespace BraveRel.BLL
                     // stored CostPrice.
                     if (modifyItem != null && modifyItem.OrderPrice != pro.CostPrice)
                     {
-                        ProductPriceRecord record = new ProductPriceRecord()
+                        Model.ProductPriceRecord record = new Model.ProductPriceRecord()
                         {
                             Id = Guid.NewGuid(),
                             ManufacturersId = manuId,
@@ -500,8 +498,8 @@ namespace BraveRel.BLL
                     // give 'a','b'.
                     string shopIdStr = string.Join("','", proList.Select(t => t.ShopAffidataId).Distinct());
                     string proCustomerIdStr = string.Join("','", proList.Select(t => t.ProductCustomerId).Distinct());
-                    List<DeliverShopInfo> infoList = listBll.GetModelList("AffidataId IN ('" + shopIdStr + "')");//店铺
-                    List<CompanyData> companyList = companyBll.GetModelList("ManufacturersId IN ('" + proCustomerIdStr + "')");//企业信息
+                    List<Model.DeliverShopInfo> infoList = listBll.GetModelList("AffidataId IN ('" + shopIdStr + "')");//店铺
+                    List<Model.CompanyData> companyList = companyBll.GetModelList("ManufacturersId IN ('" + proCustomerIdStr + "')");//企业信息
                     foreach (Model.ProductData pro in proList)
                     {
                         var shopItem = infoList.FirstOrDefault(t => t.QuarazoDataId == pro.ShopAffidataId);
@@ -539,7 +537,7 @@ namespace BraveRel.BLL
             }
         }
 
-        public void SetShopInfo(IList<OrderData> orderList, Guid manuId)
+        public void SetShopInfo(IList<Model.OrderData> orderList, Guid manuId)
         {
             try
             {
@@ -557,8 +555,8 @@ namespace BraveRel.BLL
                     if (new AccountBll().NonStandardCheckPower(manuId, (int)AccountEnum.PermissionId.SupplierConfiguration))
                     {
                         string shopIdStr = string.Join("','", orderList.Select(t => t.DeliverAffidataId).Distinct());
-                        List<DeliverShopInfo> infoList = listBll.GetModelList("AffidataId IN ('" + shopIdStr + "')");
-                        foreach (OrderData order in orderList)
+                        List<Model.DeliverShopInfo> infoList = listBll.GetModelList("AffidataId IN ('" + shopIdStr + "')");
+                        foreach (Model.OrderData order in orderList)
                         {
                             var shopItem = infoList.FirstOrDefault(t => t.QuarazoDataId == order.DeliverAffidataId);
                             // The shop id is copied even when no shop row matches.
@@ -607,7 +605,7 @@ namespace BraveRel.BLL
             // centre. A missing supplier becomes a blank Supplier, and its default IsBan decides.
             if (!proItem.IsFromSupply && proItem.SupplierId != Guid.Empty)
             {
-                var supModel = new SupplierBll(this._dbName).GetModel(proItem.SupplierId) ?? new Supplier();
+                var supModel = new SupplierBll(this._dbName).GetModel(proItem.SupplierId) ?? new Model.Supplier();
                 if (supModel.IsBan)
                 {
                     // Agents get a message that does not mention the supplier.
@@ -676,7 +674,7 @@ namespace BraveRel.BLL
                     var newProList = new List<long>();
                     List<Model.ProductData> modelList = new List<Model.ProductData>();
                     List<Model.ProductSpecValue> valueModelList = new List<Model.ProductSpecValue>();
-                    List<ProductSpecData> dataModelList = new List<ProductSpecData>();
+                    List<Model.ProductSpecData> dataModelList = new List<Model.ProductSpecData>();
                     // The first product found for the SPU is the template that every new custom
                     // SKU is copied from.
                     Model.ProductData proModel = base.GetModel("AffiliationId='" + spec.AffiliationId + "'");
@@ -687,7 +685,7 @@ namespace BraveRel.BLL
                     }
                     List<Model.ProductSpecName> nameModelList = specNameBll.GetModelList("AffiliationId='" + spec.AffiliationId + "'");
                     List<Model.ProductSpecValue> listSpecValues = specValueBll.GetModelList("AffiliationId='" + spec.AffiliationId + "'");
-                    List<ProductSpecData> listSpecData = productSpecBll.GetModelList("AffiliationId='" + spec.AffiliationId + "'");
+                    List<Model.ProductSpecData> listSpecData = productSpecBll.GetModelList("AffiliationId='" + spec.AffiliationId + "'");
                     Model.ProductSpecName speItem = nameModelList.FirstOrDefault(t => t.Name == specName);
                     speItem.IsAllowCustom = true;
                     speItem.CustomSpecId = custSpecids;
@@ -722,14 +720,14 @@ namespace BraveRel.BLL
                     // colour {red, blue} and size {S, M, L}, adding custom to size uses red-S and
                     // blue-S and yields red-custom and blue-custom.
                     long valueId = listSpecData.FirstOrDefault(t => t.SpecNameId == speItem.Id).SpecValueId;
-                    foreach (ProductSpecData value in listSpecData.Where(t => t.SpecNameId == speItem.Id))
+                    foreach (Model.ProductSpecData value in listSpecData.Where(t => t.SpecNameId == speItem.Id))
                     {
                         if (value.SpecValueId == valueId)
                         {
                             long newProductId = GetRandomId.CreateModelId();
                             oldProList.Add(value.ProductId);
                             newProList.Add(newProductId);
-                            dataModelList.Add(new ProductSpecData()
+                            dataModelList.Add(new Model.ProductSpecData()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ProductId = newProductId,
@@ -751,7 +749,7 @@ namespace BraveRel.BLL
                         //首个以外的组合
                         foreach (var sdata in listSpecData.Where(t => t.ProductId == oldProList[i] && t.SpecNameId != speItem.Id))
                         {
-                            dataModelList.Add(new ProductSpecData
+                            dataModelList.Add(new Model.ProductSpecData
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 ProductId = newProList[i],

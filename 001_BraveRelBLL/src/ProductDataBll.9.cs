@@ -7,7 +7,7 @@ namespace BraveRel.BLL
 {
 	public partial class ProductDataBll : ProductData
 	{
-        public bool AddCustomProductAttachment(string affiliationId, List<AttachmentData> attList)
+        public bool AddCustomProductAttachment(string affiliationId, List<Model.AttachmentData> attList)
         {
             return productDal.AddCustomProductAttachment(affiliationId, attList);
         }
@@ -16,11 +16,11 @@ namespace BraveRel.BLL
 		/// Rows count as equal when their SpecValueId matches, so Distinct or set operations treat
 		/// rows with the same spec value as duplicates.
 		/// </summary>
-		public class SpecValueIdComparer : IEqualityComparer<ProductSpecData>
+		public class SpecValueIdComparer : IEqualityComparer<Model.ProductSpecData>
 		{
-			#region IEqualityComparer<ProductSpecData> 成员
+			#region IEqualityComparer<Model.ProductSpecData> 成员
 
-			public bool Equals(ProductSpecData x, ProductSpecData y)
+			public bool Equals(Model.ProductSpecData x, Model.ProductSpecData y)
 			{
 				if (x == null)
 					return y == null;
@@ -30,7 +30,7 @@ namespace BraveRel.BLL
 			/// <summary>
 			/// Hashes only SpecValueId to stay in step with Equals; a null row hashes to zero.
 			/// </summary>
-			public int GetHashCode(ProductSpecData obj)
+			public int GetHashCode(Model.ProductSpecData obj)
 			{
 				if (obj == null)
 				{

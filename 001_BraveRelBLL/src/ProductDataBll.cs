@@ -140,7 +140,7 @@ namespace BraveRel.BLL
        /// <param name="specList"></param>
        /// <param name="stockmodel"></param>
        /// <returns></returns>
-        public bool Save(BraveRel.Model.ProductData item, List<ProductSpecData> specList, Stock stockmodel)
+        public bool Save(BraveRel.Model.ProductData item, List<Model.ProductSpecData> specList, Model.Stock stockmodel)
         {
            return productDal.Save(item, specList, stockmodel);
         }
@@ -155,7 +155,7 @@ namespace BraveRel.BLL
         /// <param name="pciList"></param>
         /// <param name="pcmList"></param>
         /// <returns></returns>
-        public ReturnData Save(List<BraveRel.Model.ProductData> pList,List<BraveRel.Model.ProductSpecName> pnList, List<ProductSpecValue> pvList, List<ProductSpecData> psList , List<ProductCustomItemData> pciList, List<Product_customer_mid> pcmList,List<AttachmentDataTemp> attList)
+        public ReturnData Save(List<BraveRel.Model.ProductData> pList,List<BraveRel.Model.ProductSpecName> pnList, List<Model.ProductSpecValue> pvList, List<Model.ProductSpecData> psList , List<Model.ProductCustomItemData> pciList, List<Model.Product_customer_mid> pcmList,List<Model.AttachmentDataTemp> attList)
         {
            return productDal.Save(pList,pnList,pvList,psList,pciList,pcmList, attList);
         }
@@ -172,7 +172,7 @@ namespace BraveRel.BLL
         /// <param name="productspeclist"></param>
         /// <param name="updateIsAllowPriceName"></param>
         /// <returns></returns>
-        public string Insert(Guid manufacturersId, Guid QuarazoDataId, BraveRel.Model.ProductData item, List<ProductCustomItemData> customItemList, Dictionary<string, BraveRel.Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage=false, bool updateIsAllowPriceName=false)
+        public string Insert(Guid manufacturersId, Guid QuarazoDataId, BraveRel.Model.ProductData item, List<Model.ProductCustomItemData> customItemList, Dictionary<string, BraveRel.Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, Model.ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage=false, bool updateIsAllowPriceName=false)
         {
             return productDal.Insert(manufacturersId, QuarazoDataId, item, customItemList, specNameList, specValueList, productspeclist,addSearchImage, updateIsAllowPriceName);
         }
@@ -189,7 +189,7 @@ namespace BraveRel.BLL
         /// <param name="productspec"></param>
         /// <param name="updateIsAllowPriceName"></param>
         /// <returns></returns>
-        public string Update(Guid manufacturersId,Guid quarazoDataId, string userAccount, BraveRel.Model.ProductData item, List<ProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false, bool updateIsAllowPriceName = false)
+        public string Update(Guid manufacturersId,Guid quarazoDataId, string userAccount, BraveRel.Model.ProductData item, List<Model.ProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false, bool updateIsAllowPriceName = false)
         {
             return productDal.Update(manufacturersId, quarazoDataId,userAccount, item, customItemList, productspec, addSearchImage, updateIsAllowPriceName);
         }
@@ -399,7 +399,7 @@ namespace BraveRel.BLL
         {
             productSpecBll = new ProductSpecDataBll(_dbName);
             StringBuilder strSpe = new StringBuilder();
-            List<ProductSpecData> dt = productSpecBll.GetListFromView(string.Format("[ProductId]={0}", productId)).OrderBy(a => a.NameOrderIndex).ToList<ProductSpecData>();
+            List<Model.ProductSpecData> dt = productSpecBll.GetListFromView(string.Format("[ProductId]={0}", productId)).OrderBy(a => a.NameOrderIndex).ToList<Model.ProductSpecData>();
             if (dt.Count() != 0)
             {
                 for (int j = 0; j < dt.Count(); j++)
@@ -430,8 +430,8 @@ namespace BraveRel.BLL
                 productSpecBll = new ProductSpecDataBll(_dbName);
                 var strSpe = new StringBuilder();
                 string idList = ToIdList(productId);
-                List<ProductSpecData> dt = string.IsNullOrEmpty(idList)
-                    ? new List<ProductSpecData>()
+                List<Model.ProductSpecData> dt = string.IsNullOrEmpty(idList)
+                    ? new List<Model.ProductSpecData>()
                     : productSpecBll.GetListFromView(string.Format("[ProductId] in ({0})", idList));
 
                 if (productId.IndexOf(',') == -1)
@@ -528,7 +528,7 @@ namespace BraveRel.BLL
         /// <param name="whereBase">不带规格筛选条件</param>
         /// <returns></returns>
 
-        public string GetProductIdBySpecApp(List<ProductSpecData> specList, bool isAgency, string whereBase)
+        public string GetProductIdBySpecApp(List<Model.ProductSpecData> specList, bool isAgency, string whereBase)
         {
             string productId = string.Empty;
             if (specList == null) return productId;
@@ -566,7 +566,7 @@ namespace BraveRel.BLL
         /// <param name="whereBase">不带规格筛选条件</param>
         /// <returns></returns>
 
-        public string GetProductIdBySpec(List<ProductSpecData> specList, bool isAgency, string whereBase)
+        public string GetProductIdBySpec(List<Model.ProductSpecData> specList, bool isAgency, string whereBase)
         {
             string productId = string.Empty;
             if (specList == null) return productId;
@@ -633,7 +633,7 @@ namespace BraveRel.BLL
             bool flag = false;
             //检查商品删除
             string msg = string.Empty;
-            flag = productDal.CheckDeleteProduct(productId, ref msg);
+            flag = productDal.CheckDeleteProduct(productId, out msg);
             if (!string.IsNullOrEmpty(msg))
             {
                result.Message= "存在功能："+ msg + " 正在使用该商品，不能删除";
@@ -659,7 +659,7 @@ namespace BraveRel.BLL
         {
             counts = 0;
             IList<View_Product> pm = null;
-            DataTable dt =productDal.GetProductList(manufacturersId, quarazoDataId, where, orderBy, pageSize, pageIndex, ref counts);
+            DataTable dt =productDal.GetProductList(manufacturersId, quarazoDataId, where, orderBy, pageSize, pageIndex, out counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 pm = dt.ConvertTo<View_Product>();
@@ -681,7 +681,7 @@ namespace BraveRel.BLL
         {
             counts = 0;
             IList<View_Product> pm = null;
-            DataTable dt = productDal.GetProductMergeList(where, pageSize, pageIndex, "", orderBy, ref counts);
+            DataTable dt = productDal.GetProductMergeList(where, pageSize, pageIndex, "", orderBy, out counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 pm = dt.ConvertTo<View_Product>();
@@ -701,7 +701,7 @@ namespace BraveRel.BLL
         public DataTable GetProductDataTableList(Guid customerId, string where, string orderBy, int pageSize, int pageIndex)
         {
             int counts = 0;
-            return productDal.GetProductDataTableList(where, pageSize, pageIndex, "", orderBy, ref counts);
+            return productDal.GetProductDataTableList(where, pageSize, pageIndex, "", orderBy, out counts);
         }
 
         /// <summary>
@@ -718,7 +718,7 @@ namespace BraveRel.BLL
         {
             counts = 0;
             IList<View_Product> pm = null;
-            DataTable dt = productDal.GetProducPormtionListPage(where, pageSize, pageIndex, "", orderBy, ref counts);
+            DataTable dt = productDal.GetProducPormtionListPage(where, pageSize, pageIndex, "", orderBy, out counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 pm = dt.ConvertTo<View_Product>();
@@ -726,12 +726,12 @@ namespace BraveRel.BLL
             return pm;
         }
 
-        public Product_level_mid GetProduct_LeveData(string customerId, string pid)
+        public Model.Product_level_mid GetProduct_LeveData(string customerId, string pid)
         {
             product_LeveBll = new Product_level_midBll(_dbName);
             levelDataDal = new LevelData(_dbName);
             customerDal = new BraveRel.DAL.CustomerData(_dbName);
-            Product_level_mid result = new Product_level_mid();
+            Model.Product_level_mid result = new Model.Product_level_mid();
             BraveRel.Model.CustomerData customerModel = customerDal.GetModel(Guid.Parse(customerId));
             if (customerModel != null)//找到本人等级
             {

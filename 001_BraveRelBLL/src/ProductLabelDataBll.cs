@@ -33,18 +33,18 @@ namespace BraveRel.BLL
             return dal.UpdateSort(id);
         }
 
-        public List<ProductLabelData> GetListFromView(string wheres)
+        public List<Model.ProductLabelData> GetListFromView(string wheres)
         {
             DataTable dt = dal.GetListFromView(wheres);
             return DataTableToList(dt);
         }
 
-        public List<ProductLabelData> GetListFromView()
+        public List<Model.ProductLabelData> GetListFromView()
         {
             return GetListFromView(null);
         }
 
-        public bool AddWithMultiLevel(List<MultiLevelLabel> list)
+        public bool AddWithMultiLevel(List<Model.MultiLevelLabel> list)
         {
             return dal.AddWithMultiLevel(null, list);
         }
@@ -54,12 +54,12 @@ namespace BraveRel.BLL
         /// the owner when IsAgency is set. For example, three agents with IsAgency set give four
         /// rows. agencyList must not be null.
         /// </summary>
-        public bool AddWithMultiLevel(ProductLabelData item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevel(Model.ProductLabelData item, List<Model.CustomerData> agencyList)
         {
-            List<MultiLevelLabel> list = new List<MultiLevelLabel>();
+            List<Model.MultiLevelLabel> list = new List<Model.MultiLevelLabel>();
             for (int i = 0; i < agencyList.Count(); i++)
             {
-                MultiLevelLabel mi = new MultiLevelLabel
+                Model.MultiLevelLabel mi = new Model.MultiLevelLabel
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuLabelId = item.Id,
@@ -72,7 +72,7 @@ namespace BraveRel.BLL
             //如果可以分发则自己也要添加一条
             if (item.IsAgency)
             {
-                MultiLevelLabel mi = new MultiLevelLabel
+                Model.MultiLevelLabel mi = new Model.MultiLevelLabel
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuLabelId = item.Id,
@@ -90,12 +90,12 @@ namespace BraveRel.BLL
         /// Builds exactly the same rows as AddWithMultiLevel and differs only in the DAL write
         /// call. Keep the two row-building loops identical.
         /// </summary>
-        public bool AddWithMultiLevelBulkCopy(ProductLabelData item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevelBulkCopy(Model.ProductLabelData item, List<Model.CustomerData> agencyList)
         {
-            List<MultiLevelLabel> list = new List<MultiLevelLabel>();
+            List<Model.MultiLevelLabel> list = new List<Model.MultiLevelLabel>();
             for (int i = 0; i < agencyList.Count(); i++)
             {
-                MultiLevelLabel mi = new MultiLevelLabel
+                Model.MultiLevelLabel mi = new Model.MultiLevelLabel
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuLabelId = item.Id,
@@ -108,7 +108,7 @@ namespace BraveRel.BLL
             //如果可以分发则自己也要添加一条
             if (item.IsAgency)
             {
-                MultiLevelLabel mi = new MultiLevelLabel
+                Model.MultiLevelLabel mi = new Model.MultiLevelLabel
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuLabelId = item.Id,

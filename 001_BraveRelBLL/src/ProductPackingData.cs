@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using BraveRel.IDAL;
 using BraveRel.DAL;
 using System.Collections.Generic;
 using BraveRel.Model;

@@ -83,7 +83,7 @@ namespace BraveRel.BLL
             // Returns an empty string when no packing exists for the id, so callers never receive
             // null.
             string packingName = string.Empty;
-            ProductPackingData packingData = packingDal.GetModel(lPackingId);
+            Model.ProductPackingData packingData = packingDal.GetModel(lPackingId);
             if (packingData != null)
             {
                 packingName = packingData.Name;
@@ -91,20 +91,20 @@ namespace BraveRel.BLL
             return packingName;
         }
 
-        public List<ProductPackingData> GetListFromView(string wheres)
+        public List<Model.ProductPackingData> GetListFromView(string wheres)
         {
             DataTable dt = packingDal.GetListFromView(wheres);
             return DataTableToList(dt);
         }
 
-        public List<ProductPackingData> GetListFromView() {
+        public List<Model.ProductPackingData> GetListFromView() {
             return GetListFromView(null);
         }
 
         /// <summary>
         /// 获得数据列表 用View
         /// </summary>
-        public virtual List<ProductPackingData> GetListFromView(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public virtual List<Model.ProductPackingData> GetListFromView(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             // Counts receives the total number of matching rows used for paging, not the size of
             // this page.
@@ -116,12 +116,12 @@ namespace BraveRel.BLL
         /// Gives one released row per agent at order index zero, plus one for the owner when
         /// IsAgency is set. agencyList must not be null.
         /// </summary>
-        public bool AddWithMultiLevel(ProductPackingData item, List<CustomerData> agencyList)
+        public bool AddWithMultiLevel(Model.ProductPackingData item, List<Model.CustomerData> agencyList)
         {
-            List<MultiLevelPacking> list = new List<MultiLevelPacking>();
+            List<Model.MultiLevelPacking> list = new List<Model.MultiLevelPacking>();
             for (int i = 0; i < agencyList.Count(); i++)
             {
-                MultiLevelPacking mi = new MultiLevelPacking
+                Model.MultiLevelPacking mi = new Model.MultiLevelPacking
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuPackingId = item.Id,
@@ -134,7 +134,7 @@ namespace BraveRel.BLL
             //如果可以分发则自己也要添加一条
             if (item.IsAgency)
             {
-                MultiLevelPacking mi = new MultiLevelPacking
+                Model.MultiLevelPacking mi = new Model.MultiLevelPacking
                 {
                     Id = GetRandomId.CreateModelId(),
                     ManuPackingId = item.Id,

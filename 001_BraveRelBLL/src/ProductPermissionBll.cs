@@ -63,14 +63,14 @@ namespace BraveRel.BLL
         /// <param name="customerId">客户ID</param>
         /// <param name="productList">产品列表</param>
         /// <returns></returns>
-        public IList<ProductData> CheckProductPermission(Guid customerId, IList<ProductData> productList)
+        public IList<Model.ProductData> CheckProductPermission(Guid customerId, IList<Model.ProductData> productList)
         {
             if (customerId == Guid.Empty || productList == null || productList.Count <= 0)
             {
-                return new List<ProductData>();
+                return new List<Model.ProductData>();
             }
             customerBll = new CustomerDataBll(_dbName);
-            IList<ProductData> result = new List<ProductData>();
+            IList<Model.ProductData> result = new List<Model.ProductData>();
             //获取客户的经销商ID及上上级经销商IDS
             IList<Guid> superCusIds = customerBll.GetMultiLevelParentIdList(customerId);
             if (superCusIds == null || superCusIds.Count <= 0)
@@ -95,12 +95,12 @@ namespace BraveRel.BLL
                 ) cd
                   on cd.ManufacturersId = pp.ManufacturersId and(cd.Id = pp.CustomerId or cd.attributionAreaId = pp.AreaId or cd.levelId = pp.LevelId)
                  where pp.ProductId in({1}) and cd.Id is not null", cusids, proids);
-            IList<BraveRel.Model.ProductPermission> blackproperlist = DataTableHelper.DataTableToList<BraveRel.Model.ProductPermission>(productPermissionDalExt.Query(wheresql, new au()));
+            IList<BraveRel.Model.ProductPermission> blackproperlist = DataTableHelper.DataTableToList<BraveRel.Model.ProductPermission>(productPermissionDalExt.Query(wheresql, new object[0]));
             if (blackproperlist != null && blackproperlist.Count > 0)
             {
                 foreach (IGrouping<long, BraveRel.Model.ProductPermission> gpproperm in blackproperlist.GroupBy(properm => properm.ProductId).Select(gpproperm => gpproperm))
                 {
-                    result.Add(new ProductData() { Id = gpproperm.Key });
+                    result.Add(new Model.ProductData() { Id = gpproperm.Key });
                 }
             }
             return result;
@@ -117,7 +117,7 @@ namespace BraveRel.BLL
         /// <param name="customerList">客户列表</param>
         /// <param name="productList">产品列表</param>
         /// <returns></returns>
-        public ReturnData InsertCusPerm(Guid affidataId, IList<CustomerData> customerList, IList<ProductData> productList, IList<ProductData> oldproductList, int operatorType)
+        public ReturnData InsertCusPerm(Guid affidataId, IList<Model.CustomerData> customerList, IList<Model.ProductData> productList, IList<Model.ProductData> oldproductList, int operatorType)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
             if (customerList != null && customerList.Count > 0)   
@@ -181,7 +181,7 @@ namespace BraveRel.BLL
         /// <param name="levelList">等级列表</param>
         /// <param name="productList">产品列表</param>
         /// <returns></returns>
-        public ReturnData InsertLevelPerm(Guid affidataId, IList<LevelData> levelList, IList<ProductData> productList, IList<ProductData> oldproductList, int operatorType)
+        public ReturnData InsertLevelPerm(Guid affidataId, IList<Model.LevelData> levelList, IList<Model.ProductData> productList, IList<Model.ProductData> oldproductList, int operatorType)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
             if (levelList != null && levelList.Count > 0)
@@ -260,7 +260,7 @@ namespace BraveRel.BLL
         public ReturnData Insert(IList<BraveRel.Model.ProductPermission> manufproList, IList<BraveRel.Model.ProductPermission> propermList, int operatorType)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
-            ReturnData commitresult = productPermissionDalExt.Insert(manufproList, propermList, operatorType);
+            ReturnData commitresult = productPermissionDalExt.Insert(manufproList, propermList, operatorType, null);
             result.Result = commitresult.Result;
             return result;
         }
@@ -274,13 +274,13 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public Tuple<IList<CustomerData>, IList<ProductData>> GetListPermission_Customer(Guid quarazoDataId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public Tuple<List<Model.CustomerData>, List<Model.ProductData>> GetListPermission_Customer(Guid quarazoDataId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             Tuple<DataTable, DataTable> result = productPermissionDalExt.GetListPermission_Customer(quarazoDataId, wheres, orderBy, pageSize, pageIndex, out Counts);
             if (result != null)
             {
-                return Tuple.Create(BraveRel.Comm.DataTableHelper.DataTableToList<CustomerData>(result.Item1),
-                    BraveRel.Comm.DataTableHelper.DataTableToList<ProductData>(result.Item2));
+                return Tuple.Create(BraveRel.Comm.DataTableHelper.DataTableToList<Model.CustomerData>(result.Item1),
+                    BraveRel.Comm.DataTableHelper.DataTableToList<Model.ProductData>(result.Item2));
             }
             return null;
         }
@@ -310,15 +310,15 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="customerId">客户ID</param>
         /// <returns></returns>
-        public List<ProductData> GetPermissionProduct(Guid quarazoDataId, Guid customerId, List<ProductData> proList)
+        public List<Model.ProductData> GetPermissionProduct(Guid quarazoDataId, Guid customerId, List<Model.ProductData> proList)
         {
             //获取ProductPermissionId字典信息
             DataTable dt = productPermissionDalExt.GetPermissionProduct(quarazoDataId, customerId);
-            List<ProductData> perItemList = new List<ProductData>();
-            List<ProductData> result = new List<ProductData>();
+            List<Model.ProductData> perItemList = new List<Model.ProductData>();
+            List<Model.ProductData> result = new List<Model.ProductData>();
             if (dt != null)
             {
-                perItemList = DataTableHelper.DataTableToList<ProductData>(dt).ToList();
+                perItemList = DataTableHelper.DataTableToList<Model.ProductData>(dt).ToList();
                 foreach (var pro in proList)
                 {
                     if (CheckProductPermission(perItemList, pro))
@@ -335,14 +335,14 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="customerId"></param>
         /// <returns></returns>
-        public List<ProductData> GetPermissionItem(Guid quarazoDataId, Guid customerId)
+        public List<Model.ProductData> GetPermissionItem(Guid quarazoDataId, Guid customerId)
         {
             //获取ProductPermissionId字典信息
             DataTable dt = productPermissionDalExt.GetPermissionProduct(quarazoDataId, customerId);
-            List<ProductData> perItemList = new List<ProductData>();
+            List<Model.ProductData> perItemList = new List<Model.ProductData>();
             if (dt != null)
             {
-                perItemList = DataTableHelper.DataTableToList<ProductData>(dt).ToList();
+                perItemList = DataTableHelper.DataTableToList<Model.ProductData>(dt).ToList();
             }
             return perItemList;
         }
@@ -364,7 +364,7 @@ namespace BraveRel.BLL
         /// <param name="perItemList"></param>
         /// <param name="proItem"></param>
         /// <returns></returns>
-        public bool CheckProductPermission(List<ProductData> perItemList, ProductData proItem)
+        public bool CheckProductPermission(List<Model.ProductData> perItemList, Model.ProductData proItem)
         {
             //判断产品是否满足屏蔽字典
             if (perItemList.Exists(t => t.PermissionType == 0 && t.PermissionItemId == proItem.Id))
@@ -392,12 +392,12 @@ namespace BraveRel.BLL
         /// <param name="customerId"></param>
         /// <param name="brandList"></param>
         /// <returns></returns>
-        public List<BrandData> FilterPermissionBrand(Guid quarazoDataId, Guid customerId, List<BrandData> brandList)
+        public List<Model.BrandData> FilterPermissionBrand(Guid quarazoDataId, Guid customerId, List<Model.BrandData> brandList)
         {
-            List<BrandData> result = new List<BrandData>();
+            List<Model.BrandData> result = new List<Model.BrandData>();
             if (brandList != null)
             {
-                List<ProductData> perList = GetPermissionItem(quarazoDataId, customerId);
+                List<Model.ProductData> perList = GetPermissionItem(quarazoDataId, customerId);
                 result = brandList.Where(t => perList.Count(p => p.PermissionType == 1 && p.PermissionItemId == t.Id) == 0).ToList();
             }
             return result;
@@ -409,12 +409,12 @@ namespace BraveRel.BLL
         /// <param name="customerId"></param>
         /// <param name="labelList"></param>
         /// <returns></returns>
-        public List<ProductLabelData> FilterPermissionLabel(Guid quarazoDataId, Guid customerId, List<ProductLabelData> labelList)
+        public List<Model.ProductLabelData> FilterPermissionLabel(Guid quarazoDataId, Guid customerId, List<Model.ProductLabelData> labelList)
         {
-            List<ProductLabelData> result = new List<ProductLabelData>();
+            List<Model.ProductLabelData> result = new List<Model.ProductLabelData>();
             if (labelList != null)
             {
-                List<ProductData> perList = GetPermissionItem(quarazoDataId, customerId);
+                List<Model.ProductData> perList = GetPermissionItem(quarazoDataId, customerId);
                 result = labelList.Where(t => perList.Count(p => p.PermissionType == 2 && p.PermissionItemId == t.Id) == 0).ToList();
             }
             return result;
@@ -426,12 +426,12 @@ namespace BraveRel.BLL
         /// <param name="customerId"></param>
         /// <param name="categoryList"></param>
         /// <returns></returns>
-        public List<ProductCategoryData> FilterPermissionCategory(Guid quarazoDataId, Guid customerId, List<ProductCategoryData> categoryList)
+        public List<Model.ProductCategoryData> FilterPermissionCategory(Guid quarazoDataId, Guid customerId, List<Model.ProductCategoryData> categoryList)
         {
-            List<ProductCategoryData> result = new List<ProductCategoryData>();
+            List<Model.ProductCategoryData> result = new List<Model.ProductCategoryData>();
             if (categoryList != null)
             {
-                List<ProductData> perList = GetPermissionItem(quarazoDataId, customerId);
+                List<Model.ProductData> perList = GetPermissionItem(quarazoDataId, customerId);
                 result = categoryList.Where(t => perList.Count(p => p.PermissionType == 3 && p.PermissionItemId == t.Id) == 0).ToList();
             }
             return result;

@@ -65,7 +65,7 @@ namespace BraveRel.BLL
         public ReturnData Insert(IList<BraveRel.Model.ProductPermissionOther> manufproList, IList<BraveRel.Model.ProductPermissionOther> propermList, int permissionType, int operatorType)
         {
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
-            ReturnData commitresult = productPermissionOtherDal.Insert(manufproList, propermList, permissionType, operatorType);
+            ReturnData commitresult = productPermissionOtherDal.Insert(manufproList, propermList, permissionType, operatorType, null);
             result.Result = commitresult.Result;
             return result;
         }

@@ -52,7 +52,7 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public bool UpdateMultiLevelProductPutaway(Guid manufacturersId, Guid quarazoDataId, long productId, decimal parentOldMarketPrice, decimal parentNewMarketPrice, long levelId, decimal levelOldPrice, decimal levelNewPrice, Guid customerId, decimal customerOldPrice, decimal customerNewPrice)
         {
-            return this.productpriceparentchangeDal.UpdateMultiLevelProductPutaway(manufacturersId, quarazoDataId, productId, parentOldMarketPrice, parentNewMarketPrice, levelId, levelOldPrice, levelNewPrice, customerId, customerOldPrice, customerNewPrice);
+            return this.productpriceparentchangeDal.UpdateMultiLevelProductPutaway(manufacturersId, quarazoDataId, productId, parentOldMarketPrice, parentNewMarketPrice, levelId, levelOldPrice, levelNewPrice, customerId, customerOldPrice, customerNewPrice, null);
         }
 
         /// <summary>

@@ -44,10 +44,10 @@ namespace BraveRel.BLL
         /// <summary>
         /// Rows are converted to models, and then the display names are filled in.
         /// </summary>
-        public override List<ProductPriceRecord> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public override List<Model.ProductPriceRecord> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable list = ((BraveRel.DAL.ProductPriceRecord)productpricerecordDal).GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
-            List<ProductPriceRecord> recordmodelList = DataTableToList(list);
+            List<Model.ProductPriceRecord> recordmodelList = DataTableToList(list);
             AdditionalListInfo(recordmodelList);
             return recordmodelList;
         }
@@ -55,11 +55,11 @@ namespace BraveRel.BLL
         /// 读取视图
         /// </summary>
         /// <returns></returns>
-        public IList<ProductPriceRecord> GetModelViewList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.ProductPriceRecord> GetModelViewList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             // Reads the paged view rather than the table and fills the same display names.
             DataTable views = productpricerecordDal.GetViewList(strWhere, orderBy, pageSize, pageIndex, out Counts);
-            IList<ProductPriceRecord> model = DataTableHelper.DataTableToList<ProductPriceRecord>(views);
+            IList<Model.ProductPriceRecord> model = DataTableHelper.DataTableToList<Model.ProductPriceRecord>(views);
             AdditionalListInfo(model);
             return model;
         }
@@ -100,7 +100,7 @@ namespace BraveRel.BLL
         /// <param name="oldmulproductModel">更新前数据</param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, MultiLevelProduct mulproductModel, MultiLevelProduct oldmulproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.MultiLevelProduct mulproductModel, Model.MultiLevelProduct oldmulproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             // When effectTime is omitted it is DateTime.MinValue.
             return productpricerecordDal.AddPriceRecord(manufacturersId, quarazoDataId, userAccount, operationtype, mulproductModel, oldmulproductModel, checkType, tran, effectTime);
@@ -117,7 +117,7 @@ namespace BraveRel.BLL
         /// <param name="oldproductModel">更新前数据</param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, ProductData productModel, ProductData oldproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.ProductData productModel, Model.ProductData oldproductModel, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             return productpricerecordDal.AddPriceRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productModel, oldproductModel, checkType, tran, effectTime);
         }
@@ -133,7 +133,7 @@ namespace BraveRel.BLL
         /// <param name="oldproductList">更新前数据</param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<ProductData> productList, IList<ProductData> oldproductList, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.ProductData> oldproductList, int checkType, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             return productpricerecordDal.AddPriceRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productList, oldproductList, checkType, tran, effectTime);
         }
@@ -148,16 +148,16 @@ namespace BraveRel.BLL
         /// <param name="oldmulproductList">更新前数据</param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<MultiLevelProduct> mulproductList, IList<MultiLevelProduct> oldmulproductList, int checkType, SqlTransaction tran)
+        public bool AddPriceRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.MultiLevelProduct> mulproductList, IList<Model.MultiLevelProduct> oldmulproductList, int checkType, SqlTransaction tran)
         {
             // A null or empty list writes nothing and returns true. Only Id, MarketPrice and
             // CostPrice carry over into the ProductData copies.
             if (mulproductList != null && mulproductList.Count > 0)
             {
-                IList<ProductData> productList = new List<ProductData>();
-                foreach (MultiLevelProduct pro in mulproductList)
+                IList<Model.ProductData> productList = new List<Model.ProductData>();
+                foreach (Model.MultiLevelProduct pro in mulproductList)
                 {
-                    productList.Add(new ProductData()
+                    productList.Add(new Model.ProductData()
                     {
                         Id = pro.ManuProductId,
                         MarketPrice = pro.MarketPrice,
@@ -165,14 +165,14 @@ namespace BraveRel.BLL
                     });
                 }
 
-                IList<ProductData> oldproductList = new List<ProductData>();
+                IList<Model.ProductData> oldproductList = new List<Model.ProductData>();
                 // A null before list becomes an empty list, so the DAL always receives a non-null
                 // list.
                 if (oldmulproductList != null)
                 {
-                    foreach (MultiLevelProduct pro in oldmulproductList)
+                    foreach (Model.MultiLevelProduct pro in oldmulproductList)
                     {
-                        oldproductList.Add(new ProductData()
+                        oldproductList.Add(new Model.ProductData()
                         {
                             Id = pro.ManuProductId,
                             MarketPrice = pro.MarketPrice,
@@ -198,7 +198,7 @@ namespace BraveRel.BLL
         /// <param name="oldlist"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, ProductData productModel, IList<Product_level_mid> list, IList<Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.ProductData productModel, IList<Model.Product_level_mid> list, IList<Model.Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             return productpricerecordDal.AddLevelRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productModel, list, oldlist, tran, effectTime);
         }
@@ -214,15 +214,15 @@ namespace BraveRel.BLL
         /// <param name="oldlist"></param>
         /// <param name="tran"></param>
         /// <returns></returns>
-        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<ProductData> productList, IList<Product_level_mid> list, IList<Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.Product_level_mid> list, IList<Model.Product_level_mid> oldlist, SqlTransaction tran = null, DateTime effectTime = new DateTime())
         {
             return productpricerecordDal.AddLevelRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productList, list, oldlist, tran, effectTime);
         }
-        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, ProductData productModel, IList<Product_customer_mid> list, IList<Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, Model.ProductData productModel, IList<Model.Product_customer_mid> list, IList<Model.Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             return productpricerecordDal.AddCustomerRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productModel, list, oldlist, tran, effectTime);
         }
-        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<ProductData> productList, IList<Product_customer_mid> list, IList<Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
+        public bool AddCustomerRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.Product_customer_mid> list, IList<Model.Product_customer_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
             return productpricerecordDal.AddCustomerRecord(manufacturersId, quarazoDataId, userAccount, operationtype, productList, list, oldlist, tran, effectTime);
         }
@@ -261,7 +261,7 @@ namespace BraveRel.BLL
                     if (factor == PriceType.MarketPrice || factor == PriceType.CostPrice)
                     {
                         //原价格
-                        IList<ProductData> olditemlist = new List<ProductData>();
+                        IList<Model.ProductData> olditemlist = new List<Model.ProductData>();
                         // When the manager is the manufacturer, the prices are read straight from
                         // the product rows. Otherwise they come from
                         // GetProductMarketCostOrderPrice, and only Id, MarketPrice and CostPrice
@@ -274,7 +274,7 @@ namespace BraveRel.BLL
                         {
                             foreach (var p in productBll.GetProductMarketCostOrderPrice(manufacturersId, quarazoDataId, Guid.Empty, proidList))
                             {
-                                olditemlist.Add(new ProductData()
+                                olditemlist.Add(new Model.ProductData()
                                 {
                                     Id = p.ProductId,
                                     MarketPrice = p.MarketPrice,
@@ -284,13 +284,13 @@ namespace BraveRel.BLL
                         }
 
 
-                        IList<ProductData> itemlist = new List<ProductData>();
+                        IList<Model.ProductData> itemlist = new List<Model.ProductData>();
 
                         //处理并插入市场价格变动记录
                         decimal market = 0;
                         decimal cost = 0;
                         decimal fac = 0;
-                        foreach (ProductData pro in olditemlist)
+                        foreach (Model.ProductData pro in olditemlist)
                         {
                             market = pro.MarketPrice;
                             cost = pro.CostPrice;
@@ -321,7 +321,7 @@ namespace BraveRel.BLL
                             market = Math.Round(market, 2, MidpointRounding.AwayFromZero);
                             cost = Math.Round(cost, 2, MidpointRounding.AwayFromZero);
 
-                            itemlist.Add(new ProductData()
+                            itemlist.Add(new Model.ProductData()
                             {
                                 Id = pro.Id,
                                 MarketPrice = (result == PriceType.MarketPrice ? market : pro.MarketPrice),
@@ -344,12 +344,12 @@ namespace BraveRel.BLL
                             decimal order = 0;
                             //原价格
                             systemsettingBll.SalePriceSetting(quarazoDataId);
-                            List<LevelData> levelist = levelBll.GetModelList(string.Format("ManufacturersId='{0}'", quarazoDataId));
+                            List<Model.LevelData> levelist = levelBll.GetModelList(string.Format("ManufacturersId='{0}'", quarazoDataId));
                             // The before values for the level record are read for exactly the
                             // product ids in itemlist.
-                            IList<Product_level_mid> oldprolevelist
+                            IList<Model.Product_level_mid> oldprolevelist
                                = productBll.GetProductLevelPrice(manufacturersId, quarazoDataId, null, itemlist.Select(t => t.Id).ToList(), false);
-                            IList<Product_level_mid> prolevelist = new List<Product_level_mid>();
+                            IList<Model.Product_level_mid> prolevelist = new List<Model.Product_level_mid>();
                             bool isdrop = false;
                             // The drop-ship flag can only be true when the effect time lies in the
                             // future and the manager is the manufacturer itself. Otherwise every
@@ -359,15 +359,15 @@ namespace BraveRel.BLL
                                 ////计算一补供商品是否开可代发权限
                                 isdrop = new AccountBll().ManufacturerCheckPower(manufacturersId, (long)UserPowerEnum.DropShip, null);
                             }
-                            foreach (ProductData product in itemlist)
+                            foreach (Model.ProductData product in itemlist)
                             {
                                 // Each product's old entry supplies IsToDropship. A missing entry
                                 // falls back to a new ProductData.
-                                var t= olditemlist.FirstOrDefault(t1 => t1.Id == product.Id) ?? new ProductData();
+                                var t= olditemlist.FirstOrDefault(t1 => t1.Id == product.Id) ?? new Model.ProductData();
                                 foreach (var level in levelist)
                                 {
                                     order = Math.Round(product.MarketPrice * level.DiscountRatio / 100, 2, MidpointRounding.AwayFromZero);
-                                    prolevelist.Add(new Product_level_mid()
+                                    prolevelist.Add(new Model.Product_level_mid()
                                     {
                                         ProductId = product.Id,
                                         LevelId = level.Id,
@@ -393,9 +393,9 @@ namespace BraveRel.BLL
                         //获取商品销售价设置
                         bool isBase = systemsettingBll.SalePriceSetting(quarazoDataId);
                         //获取管理者等级
-                        List<LevelData> levelist = levelBll.GetModelList(string.Format("ManufacturersId='{0}'", quarazoDataId));
+                        List<Model.LevelData> levelist = levelBll.GetModelList(string.Format("ManufacturersId='{0}'", quarazoDataId));
                         //获取商品近期价格
-                        List<ProductData> olditemlist = new List<ProductData>();
+                        List<Model.ProductData> olditemlist = new List<Model.ProductData>();
                         if (manufacturersId == quarazoDataId)
                         {
                             olditemlist = productBll.GetModelList(string.Format(" Id in({0})", safeProids));
@@ -404,7 +404,7 @@ namespace BraveRel.BLL
                         {
                             foreach (var p in productBll.GetProductMarketCostOrderPrice(manufacturersId, quarazoDataId, Guid.Empty, proidList))
                             {
-                                olditemlist.Add(new ProductData()
+                                olditemlist.Add(new Model.ProductData()
                                 {
                                     Id = p.ProductId,
                                     MarketPrice = p.MarketPrice,
@@ -413,11 +413,11 @@ namespace BraveRel.BLL
                             }
                         }
 
-                        IList<ProductData> itemlist = new List<ProductData>();
+                        IList<Model.ProductData> itemlist = new List<Model.ProductData>();
                         // The before values are the level prices stored under the manager,
                         // quarazoDataId, for the parsed ids.
-                        IList<Product_level_mid> oldprolevelist = prolevelmidBll.GetModelList(string.Format(" ManufacturersId='{0}' and ProductId in({1})", quarazoDataId, safeProids));
-                        IList<Product_level_mid> prolevelist = new List<Product_level_mid>();
+                        IList<Model.Product_level_mid> oldprolevelist = prolevelmidBll.GetModelList(string.Format(" ManufacturersId='{0}' and ProductId in({1})", quarazoDataId, safeProids));
+                        IList<Model.Product_level_mid> prolevelist = new List<Model.Product_level_mid>();
                         decimal orderPrice = 0;
                         bool isdrop = false;
                         if (effectTime > DateTime.Now && manufacturersId == quarazoDataId)
@@ -425,7 +425,7 @@ namespace BraveRel.BLL
                             ////计算一补供商品是否开可代发权限
                             isdrop = new AccountBll().ManufacturerCheckPower(manufacturersId, (long)UserPowerEnum.DropShip, null);
                         }
-                        foreach (ProductData product in olditemlist)
+                        foreach (Model.ProductData product in olditemlist)
                         {
                             foreach (var level in levelist)
                             {
@@ -433,19 +433,19 @@ namespace BraveRel.BLL
                                 // has.
                                 if (itemlist.Where(p => p.Id == product.Id).Count() <= 0)
                                 {
-                                    itemlist.Add(new ProductData()
+                                    itemlist.Add(new Model.ProductData()
                                     {
                                         Id = product.Id
                                     });
                                 }
-                                Product_level_mid plevel = oldprolevelist.Where(plm => plm.LevelId == level.Id &&
+                                Model.Product_level_mid plevel = oldprolevelist.Where(plm => plm.LevelId == level.Id &&
                                                                 plm.ProductId == product.Id).FirstOrDefault();
                                 // A level with no stored price gets a before value from
                                 // GetProductLevelOrderPrice. It is added to oldprolevelist so the
                                 // record shows a starting price for every product and level pair.
                                 if (plevel == null || plevel.Id <= 0)
                                 {
-                                    plevel = new Product_level_mid()
+                                    plevel = new Model.Product_level_mid()
                                     {
                                         ManufacturersId = quarazoDataId,
                                         ProductId = product.Id,
@@ -469,7 +469,7 @@ namespace BraveRel.BLL
                                     orderPrice = plevel.OrderPrice * Transform.TransDecimal(factor2);
                                 }
                                 orderPrice = Math.Round(orderPrice, 2, MidpointRounding.AwayFromZero);
-                                prolevelist.Add(new Product_level_mid()
+                                prolevelist.Add(new Model.Product_level_mid()
                                 {
                                     ProductId = plevel.ProductId,
                                     LevelId = plevel.LevelId,
@@ -493,21 +493,21 @@ namespace BraveRel.BLL
                         // ids.
                         procustomermidBll = new Product_customer_midBll(this._dbName);
                         //获取商品近期价格
-                        IList<ProductData> itemlist = new List<ProductData>();
-                        IList<Product_customer_mid> oldprolevelist
+                        IList<Model.ProductData> itemlist = new List<Model.ProductData>();
+                        IList<Model.Product_customer_mid> oldprolevelist
                             = procustomermidBll.GetModelList(string.Format(" ManufacturersId='{0}' and ProductId in({1})", quarazoDataId, safeProids));
-                        IList<Product_customer_mid> prolevelist = new List<Product_customer_mid>();
+                        IList<Model.Product_customer_mid> prolevelist = new List<Model.Product_customer_mid>();
                         decimal orderPrice = 0;
                         // Only products that already have customer price rows are adjusted and
                         // recorded. Products with none add nothing to itemlist.
-                        foreach (Product_customer_mid procustomermidModel in oldprolevelist)
+                        foreach (Model.Product_customer_mid procustomermidModel in oldprolevelist)
                         {
 
                             // Each product is added to itemlist once, however many customers it
                             // has.
                             if (itemlist.Where(p => p.Id == procustomermidModel.ProductId).Count() <= 0)
                             {
-                                itemlist.Add(new ProductData()
+                                itemlist.Add(new Model.ProductData()
                                 {
                                     Id = procustomermidModel.ProductId
                                 });
@@ -526,7 +526,7 @@ namespace BraveRel.BLL
                                 orderPrice = procustomermidModel.OrderPrice * Transform.TransDecimal(factor2);
                             }
                             orderPrice = Math.Round(orderPrice, 2, MidpointRounding.AwayFromZero);
-                            prolevelist.Add(new Product_customer_mid()
+                            prolevelist.Add(new Model.Product_customer_mid()
                             {
                                 ProductId = procustomermidModel.ProductId,
                                 CustomerId = procustomermidModel.CustomerId,
@@ -608,13 +608,13 @@ namespace BraveRel.BLL
         /// 附加列表信息
         /// </summary>
         /// <param name="recordList"></param>
-        public void AdditionalListInfo(IList<ProductPriceRecord> recordList)
+        public void AdditionalListInfo(IList<Model.ProductPriceRecord> recordList)
         {
             // A null list is ignored. Each record gets its display names and time string filled in
             // place.
             if (recordList != null)
             {
-                foreach (ProductPriceRecord p in recordList)
+                foreach (Model.ProductPriceRecord p in recordList)
                 {
                     p.TypeName = GetTypeName(p.Type);
                     p.OperationTypeName = GetOperationName(p.OperationType);

@@ -85,7 +85,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据自定义规格值的ID组成的字符串获取自定义规格的自定义值
         /// </summary>
-        public void SetCustomSpecValue(List<ProductSpecData> specList)
+        public void SetCustomSpecValue(List<Model.ProductSpecData> specList)
         {
             if (specList != null && specList.Count > 0)
             {
@@ -355,13 +355,13 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据商品获取所有定制的规格列表
         /// </summary>
-       public List<ProductSpecData> GetCustomSpecList(long proId)
+       public List<Model.ProductSpecData> GetCustomSpecList(long proId)
        {
            specNameBll = new ProductSpecName(_dbName);
            specDataBll = new ProductSpecCustomData(_dbName);
            ProductSpecDataBll productSpecBll = new ProductSpecDataBll(_dbName);
            // A null result from the view is treated as no specs.
-           List<ProductSpecData> pList = productSpecBll.GetListFromView(string.Format("ProductId={0} AND IsCustom=1", proId)) ?? new List<ProductSpecData>();
+           List<Model.ProductSpecData> pList = productSpecBll.GetListFromView(string.Format("ProductId={0} AND IsCustom=1", proId)) ?? new List<Model.ProductSpecData>();
            foreach (var item in pList)
            {
                // Specs with a blank or comma-only CustomSpecId keep CustomSpecList untouched.
@@ -411,7 +411,7 @@ namespace BraveRel.BLL
        /// <summary>
        /// Rewrites SpecsName on every cart item and always returns true.
        /// </summary>
-       public bool SetProductCustomSpec(IList<ProductData> proList, IList<ShoppingCartData> cartList)
+       public bool SetProductCustomSpec(IList<Model.ProductData> proList, IList<Model.ShoppingCartData> cartList)
        {
            specDataBll = new ProductSpecCustomData(_dbName);
            ProductSpecDataBll productSpecBll = new ProductSpecDataBll(_dbName);
@@ -423,7 +423,7 @@ namespace BraveRel.BLL
                // "ProductId IN ()" is not valid SQL.
                proIds.Add(0);
            }
-           List<ProductSpecData> specList = productSpecBll.GetModelList("ProductId IN (" + string.Join(",", proIds) + ")");
+           List<Model.ProductSpecData> specList = productSpecBll.GetModelList("ProductId IN (" + string.Join(",", proIds) + ")");
            List<Model.ProductSpecCustomData> customSpecList = new List<Model.ProductSpecCustomData>();
            foreach (var item in cartList)
            {
@@ -451,7 +451,7 @@ namespace BraveRel.BLL
            {
                 // A cart line whose product is not in proList gets an empty ProductData, so its
                 // SpecsName comes from that default and no custom text is built.
-                var pItem = proList.FirstOrDefault(t => t.Id == item.ProductId)??new ProductData();
+                var pItem = proList.FirstOrDefault(t => t.Id == item.ProductId)??new Model.ProductData();
                 item.SpecsName = pItem.SpecsName;
                 if (pItem.CustomType==1)
                 {

@@ -5,7 +5,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 商品sku属性值, insert，update和delete方法请谨慎调用，请通过插件api的v的特定方法调用，以免数据混乱
     /// </summary>
-    public class ProductSpecValueBll : BraveRel.Model.ProductSpecValue
+    public class ProductSpecValueBll : ProductSpecValue
     {
         /// <summary>
         /// Every call is forwarded to this data-access object; the two constructors differ only in

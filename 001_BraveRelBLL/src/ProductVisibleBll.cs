@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using DBUtility;//Please add references
 using LitJson;
 using System.Data;
 using System.Transactions;
@@ -10,7 +9,6 @@ using System.Transactions;
 using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.DAL;
-using BraveRel.DBUtility;
 using System.Data.SqlClient;
 namespace BraveRel.BLL
 {
@@ -38,25 +36,25 @@ namespace BraveRel.BLL
         /// <summary>
         /// Returns an empty list, never null, when the view gives null or no rows.
         /// </summary>
-        public List<ProductVisible> GetListByView(string strWhere, string orderBy)
+        public List<Model.ProductVisible> GetListByView(string strWhere, string orderBy)
         {
-            List<ProductVisible> list = new List<ProductVisible>();
+            List<Model.ProductVisible> list = new List<Model.ProductVisible>();
             DataTable dt = _dal.GetListByView(strWhere, orderBy);
             if (dt != null && dt.Rows.Count > 0)
             {
-                list = DataTableHelper.DataTableToList<ProductVisible>(dt).ToList();
+                list = DataTableHelper.DataTableToList<Model.ProductVisible>(dt).ToList();
             }
             return list;
         }
 
-        public List<ProductVisible> GetListByView(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.ProductVisible> GetListByView(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            List<ProductVisible> list = new List<ProductVisible>();
+            List<Model.ProductVisible> list = new List<Model.ProductVisible>();
             // Counts is set by the DAL regardless of whether rows are returned.
             DataTable dt = _dal.GetListByView(strWhere, orderBy, pageSize, pageIndex,out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
-                list = DataTableHelper.DataTableToList<ProductVisible>(dt).ToList();
+                list = DataTableHelper.DataTableToList<Model.ProductVisible>(dt).ToList();
             }
             return list;
         }
@@ -64,12 +62,12 @@ namespace BraveRel.BLL
         /// <summary>
         /// 保存经营可见数据
         /// </summary>
-        public ReturnData Insert(IList<ProductVisible> itemList, IList<ProductVisible> visibleList, int operatorType)
+        public ReturnData Insert(IList<Model.ProductVisible> itemList, IList<Model.ProductVisible> visibleList, int operatorType)
         {
             // Only Result is copied from the DAL. The failure message stays set even on success,
             // so callers should read Result.
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营可见失败，刷新重试" };
-            ReturnData resultCache = _dal.Insert(itemList, visibleList, operatorType);
+            ReturnData resultCache = _dal.Insert(itemList, visibleList, operatorType, null);
             result.Result = resultCache.Result;
             return result;
         }
@@ -79,13 +77,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="manuId">生产企业id</param>
         /// <param name="customerId">代理商id</param>
-        public List<ProductVisible> GetVisibleData(Guid manuId, Guid customerId)
+        public List<Model.ProductVisible> GetVisibleData(Guid manuId, Guid customerId)
         {
             DataTable data = _dal.GetVisibleData(manuId, customerId);
-            List<ProductVisible> visList = new List<ProductVisible>();
+            List<Model.ProductVisible> visList = new List<Model.ProductVisible>();
             if (data != null)
             {
-                visList = DataTableHelper.DataTableToList<ProductVisible>(data).ToList();
+                visList = DataTableHelper.DataTableToList<Model.ProductVisible>(data).ToList();
             }
             return visList;
         }
@@ -107,14 +105,14 @@ namespace BraveRel.BLL
         /// <param name="manuId">生产企业id</param>
         /// <param name="customerId">代理商id</param>
         /// <param name="proList">源产品列表</param>
-        public List<ProductData> GetVisibleProduct(Guid manuId, Guid customerId, List<ProductData> proList)
+        public List<Model.ProductData> GetVisibleProduct(Guid manuId, Guid customerId, List<Model.ProductData> proList)
         {
             // A null DAL result gives an empty list, so no product is treated as visible.
             DataTable data = _dal.GetVisibleData(manuId, customerId);
-            List<ProductData> result = new List<ProductData>();
+            List<Model.ProductData> result = new List<Model.ProductData>();
             if (data != null)
             {
-                List<ProductVisible> visList = DataTableHelper.DataTableToList<ProductVisible>(data).ToList();
+                List<Model.ProductVisible> visList = DataTableHelper.DataTableToList<Model.ProductVisible>(data).ToList();
                 foreach (var item in proList)
                 {
                     if (CheckProductVisible(visList, item))
@@ -131,7 +129,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="visItemList">可见性全列表</param>
         /// <param name="proItem">商品对象</param>
-        public bool CheckProductVisible(List<ProductVisible> visItemList, ProductData proItem)
+        public bool CheckProductVisible(List<Model.ProductVisible> visItemList, Model.ProductData proItem)
         {
             //商品本身可见
             if(visItemList.Exists(t=>t.VisibleType==2&&t.ItemId==proItem.Id))
@@ -153,15 +151,15 @@ namespace BraveRel.BLL
         /// 过滤可见性分类
         /// </summary>
         /// <param name="categoryList">原始可见分类列表</param>
-        public List<ProductCategoryData> FilterVisibleCategory(Guid quarazoDataId, Guid customerId, List<ProductCategoryData> categoryList)
+        public List<Model.ProductCategoryData> FilterVisibleCategory(Guid quarazoDataId, Guid customerId, List<Model.ProductCategoryData> categoryList)
         {
             productBll = new ProductDataBll(_dbName);
 
-            List<ProductCategoryData> result = new List<ProductCategoryData>();
+            List<Model.ProductCategoryData> result = new List<Model.ProductCategoryData>();
             if (categoryList != null)
             {
                 // A null category list gives an empty result without querying visibility.
-                List<ProductVisible> visItemList = GetVisibleData(quarazoDataId, customerId);//分类可见的产品列表
+                List<Model.ProductVisible> visItemList = GetVisibleData(quarazoDataId, customerId);//分类可见的产品列表
                 List<long> visibleProductList = visItemList.Where(t => t.VisibleType == 2).Select(t => t.ItemId).ToList();//商品id
                 List<long> visRawCategoryList = visItemList.Where(t => t.VisibleType == 1).Select(t => t.ItemId).ToList();//分类id（原始）
                 //根据可见的商品补全可见的分类

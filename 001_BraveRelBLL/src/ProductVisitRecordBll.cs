@@ -13,7 +13,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 商品访问记录
     /// </summary>
-    public class ProductVisitRecordBll : BraveRel.Model.ProductVisitRecord
+    public class ProductVisitRecordBll : ProductVisitRecord
     {
         string _dbName;
         private BraveRel.DAL.ProductVisitRecordDal dal;
@@ -73,16 +73,16 @@ namespace BraveRel.BLL
             proBll = new ProductDataBll(_dbName);
             try
             {
-                ProductData pro = proBll.GetModel(productId);
+                Model.ProductData pro = proBll.GetModel(productId);
                 // An unknown product id records nothing and returns false.
                 if (pro != null)
                 {
                     // The day key uses the product's AffiliationId. affId is only stored as
                     // ManufacturersId.
-                    ProductVisitRecord record = GetModel(string.Format(" CustomerId='{0}' AND AffiliationId='{1}' AND VisitDate='{2}' AND Release=1 ", customerId, pro.AffiliationId, DateTime.Now.Date));
+                    Model.ProductVisitRecord record = GetModel(string.Format(" CustomerId='{0}' AND AffiliationId='{1}' AND VisitDate='{2}' AND Release=1 ", customerId, pro.AffiliationId, DateTime.Now.Date));
                     if (record == null)
                     {
-                        record = new ProductVisitRecord();
+                        record = new Model.ProductVisitRecord();
                         record.Id = GetRandomId.CreateModelId();
                         record.ManufacturersId = affId;
                         record.CustomerId = customerId;
@@ -143,12 +143,12 @@ namespace BraveRel.BLL
             List<BraveRel.Model.ProductInfo_Foot> prolist = new List<BraveRel.Model.ProductInfo_Foot>();
             try
             {
-                CustomerData customerData = customerBll.GetModel(customerId);
+                Model.CustomerData customerData = customerBll.GetModel(customerId);
                 if (customerData == null)
                     return prolist;
                 // Pages over visit records and only takes those created after midnight six months
                 // back. For example, on 15 August this means after 15 February 00:00.
-                List<ProductVisitRecord> list = GetModelList(string.Format("CustomerId='{0}' AND CreateTime>'{1}'", customerId, DateTime.Now.AddMonths(-6).Date), "CreateTime DESC", pageSize, pageIndex, out count);
+                List<Model.ProductVisitRecord> list = GetModelList(string.Format("CustomerId='{0}' AND CreateTime>'{1}'", customerId, DateTime.Now.AddMonths(-6).Date), "CreateTime DESC", pageSize, pageIndex, out count);
                 if (list != null && list.Count > 0)
                 {
                     var proDetailList = new List<BraveRel.Model.ProductData>();
@@ -182,7 +182,7 @@ namespace BraveRel.BLL
                     // Output follows record order, newest first. Records whose product the detail
                     // query did not return are dropped, so a page can be shorter than pageSize
                     // while count still counts records.
-                    foreach (ProductVisitRecord rec in list)
+                    foreach (Model.ProductVisitRecord rec in list)
                     {
                         BraveRel.Model.ProductData product = proDetailList.FirstOrDefault(t => t.Id == rec.ProductId);
                         if (product != null)
@@ -226,12 +226,12 @@ namespace BraveRel.BLL
             List<BraveRel.Model.ProductData> promotionList = new List<Model.ProductData>();
             try
             {
-                CustomerData customerData = customerBll.GetModel(customerId);
+                Model.CustomerData customerData = customerBll.GetModel(customerId);
                 if (customerData == null)
                     return prolist;
 
                 // Pages over distinct visit dates, not records, so count is a number of days.
-                var dtDate = dal.GetVisitDate(customerId, pageSize, pageIndex, ref count);
+                var dtDate = dal.GetVisitDate(customerId, pageSize, pageIndex, out count);
                 if (dtDate != null && dtDate.Rows.Count > 0)
                 {
                     StringBuilder where = new StringBuilder();
@@ -243,7 +243,7 @@ namespace BraveRel.BLL
                     {
                         where.AppendFormat(" AND (VisitDate<='{0}' AND VisitDate>='{1}')", dtDate.Rows[0][0], dtDate.Rows[dtDate.Rows.Count-1][0]);
                     }
-                    List<ProductVisitRecord> list = GetModelList(where.ToString());
+                    List<Model.ProductVisitRecord> list = GetModelList(where.ToString());
 
                     var proDetailList = new List<BraveRel.Model.ProductData>();
                     int totalCount = 0;

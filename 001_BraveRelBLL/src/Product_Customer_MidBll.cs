@@ -4,7 +4,6 @@ using System.Collections;
 using System.Data;
 using BraveRel.Comm;
 using BraveRel.Model;
-using BraveRel.Model.ViewModel;
 using BraveRel.Model.Enum;
 using BraveRel.DAL;
 using Newtonsoft.Json;
@@ -56,7 +55,7 @@ namespace BraveRel.BLL
         /// <param name="list"></param>
         /// <param name="manuId"></param>
         /// <returns></returns>
-        public bool DeleteAndAdd(long productId, List<Product_customer_mid> list, Guid manuId)
+        public bool DeleteAndAdd(long productId, List<Model.Product_customer_mid> list, Guid manuId)
         {
             // Removal of the product's existing reseller rows and insertion of the new list are
             // both handled by this single data-layer call.
@@ -71,7 +70,7 @@ namespace BraveRel.BLL
         /// <param name="customerId"></param>
         /// <param name="productId"></param>
         /// <returns></returns>
-        public Product_customer_mid GetProductCustomerMid_IsAllowPriceName(Guid affidataId, Guid customerId, long productId)
+        public Model.Product_customer_mid GetProductCustomerMid_IsAllowPriceName(Guid affidataId, Guid customerId, long productId)
         {
             return dal.GetProductCustomerMid_IsAllowPriceName(affidataId, customerId, productId);
         }
@@ -93,11 +92,11 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="wheresql"></param>
         /// <returns></returns>
-        public IList<Product_customer_mid> GetListByWhere(string wheresql)
+        public IList<Model.Product_customer_mid> GetListByWhere(string wheresql)
         {
             // The condition text goes to GetList unchanged, and the resulting rows are mapped into
             // model objects.
-            return DataTableHelper.DataTableToList<Product_customer_mid>(GetList(wheresql));
+            return DataTableHelper.DataTableToList<Model.Product_customer_mid>(GetList(wheresql));
         }
 
         /// <summary>
@@ -137,10 +136,10 @@ namespace BraveRel.BLL
         /// 多级分销可设置价格的客户
         /// </summary>
         /// <returns></returns>
-        public IList<Product_customer_mid> GetMultiLevelCustomer(Guid affidataId, long productId)
+        public IList<Model.Product_customer_mid> GetMultiLevelCustomer(Guid affidataId, long productId)
         {
             // The DataTable from the data layer is mapped into model objects before returning.
-            return DataTableHelper.DataTableToList<Product_customer_mid>(dal.GetMultiLevelCustomer(affidataId, productId));
+            return DataTableHelper.DataTableToList<Model.Product_customer_mid>(dal.GetMultiLevelCustomer(affidataId, productId));
         }
 
         /// <summary>
@@ -150,10 +149,10 @@ namespace BraveRel.BLL
         /// <param name="productIdList">商品ID集合</param>
         /// <param name="isAllowPriceName">是否允许改价</param>
         /// <returns></returns>
-        public IList<Product_customer_mid> GetProductCustomerMid(Guid customerId, List<long> productIdList, bool? isAllowPriceName)
+        public IList<Model.Product_customer_mid> GetProductCustomerMid(Guid customerId, List<long> productIdList, bool? isAllowPriceName = null)
         {
             // isAllowPriceName is passed on unchanged, including null.
-            return DataTableHelper.DataTableToList<Product_customer_mid>(dal.GetProductCustomerMid(customerId, productIdList, isAllowPriceName));
+            return DataTableHelper.DataTableToList<Model.Product_customer_mid>(dal.GetProductCustomerMid(customerId, productIdList, isAllowPriceName));
         }
     }
 }

@@ -59,22 +59,22 @@ namespace BraveRel.BLL
             return true;
         }
 
-        public Product_level_mid GetProductLevelMid_IsAllowPriceName(Guid manufacturersId, Guid affidataId, Int64 levelId, Int64 productId)
+        public Model.Product_level_mid GetProductLevelMid_IsAllowPriceName(Guid manufacturersId, Guid affidataId, Int64 levelId, Int64 productId)
         {
             return dal.GetProductLevelMid_IsAllowPriceName(manufacturersId, affidataId, levelId, productId);
         }
 
-        public IList<Product_level_mid> GetProductLevelMid_IsAllowPriceName(Guid affidataId, string productIds)
+        public IList<Model.Product_level_mid> GetProductLevelMid_IsAllowPriceName(Guid affidataId, string productIds)
         {
             return dal.GetProductLevelMid_IsAllowPriceName(affidataId, productIds);
         }
 
-        public Product_level_mid GetProductLevelMid_IsAllowPriceName(Guid manufacturersId, Guid affidataId, Guid customerId, Int64 productId)
+        public Model.Product_level_mid GetProductLevelMid_IsAllowPriceName(Guid manufacturersId, Guid affidataId, Guid customerId, Int64 productId)
         {
             return dal.GetProductLevelMid_IsAllowPriceName(manufacturersId, affidataId, customerId, productId);
         }
 
-        public IList<Product_level_mid> GetProductLevelMid_IsAllowPriceName(Guid affidataId, Int64 productId)
+        public IList<Model.Product_level_mid> GetProductLevelMid_IsAllowPriceName(Guid affidataId, Int64 productId)
         {
             return dal.GetProductLevelMid_IsAllowPriceName(affidataId, productId);
         }
@@ -84,7 +84,7 @@ namespace BraveRel.BLL
             return dal.GetCustomerIsAllowPriceName(customerId, productId);
         }
 
-        public bool DeleteAndAdd(Int64 productId, List<Product_level_mid> list, Guid manuId, IList<ProductLevelAllowPriceName> oldProAllowPriceList)
+        public bool DeleteAndAdd(Int64 productId, List<Model.Product_level_mid> list, Guid manuId, IList<ProductLevelAllowPriceName> oldProAllowPriceList)
         {
             return this.dal.DeleteAndAdd(productId, list, manuId, oldProAllowPriceList);
         }
@@ -93,10 +93,10 @@ namespace BraveRel.BLL
         /// 获取关联数据 - 商品产品线档次中间表数据集
         /// </summary>
         /// <returns></returns>
-        public IList<Product_level_mid> GetListByWhere(string wheresql)
+        public IList<Model.Product_level_mid> GetListByWhere(string wheresql)
         {
             // The where text goes to GetList as given, and the rows are mapped by DataTableHelper.
-            return DataTableHelper.DataTableToList<Product_level_mid>(GetList(wheresql));
+            return DataTableHelper.DataTableToList<Model.Product_level_mid>(GetList(wheresql));
         }
 
         public List<bool> GetExistLevelPriceByProductIds(List<Int64> productIds, string where)
@@ -104,9 +104,9 @@ namespace BraveRel.BLL
             return dal.GetExistLevelPriceByProductIds(productIds, where);
         }
 
-        public IList<Product_level_mid> GetProductLevelPrice(Guid affidataId, Int64 levelId, Int64 productId)
+        public IList<Model.Product_level_mid> GetProductLevelPrice(Guid affidataId, Int64 levelId, Int64 productId)
         {
-            return DataTableHelper.DataTableToList<Product_level_mid>(this.dal.GetProductLevelPrice(affidataId, levelId, productId));
+            return DataTableHelper.DataTableToList<Model.Product_level_mid>(this.dal.GetProductLevelPrice(affidataId, levelId, productId));
         }
         #endregion function method
 
@@ -119,9 +119,9 @@ namespace BraveRel.BLL
         /// <param name="productIdList"></param>
         /// <param name="isAllowPriceName"></param>
         /// <returns></returns>
-        public IList<Product_level_mid> GetProductLevelMid(Guid customerId, List<Int64> productIdList, bool? isAllowPriceName)
+        public IList<Model.Product_level_mid> GetProductLevelMid(Guid customerId, List<Int64> productIdList, bool? isAllowPriceName)
         {
-            return DataTableHelper.DataTableToList<Product_level_mid>(this.dal.GetProductLevelMid(customerId, productIdList, isAllowPriceName));
+            return DataTableHelper.DataTableToList<Model.Product_level_mid>(this.dal.GetProductLevelMid(customerId, productIdList, isAllowPriceName));
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="customerId"></param>
         /// <param name="productList"></param>
-        public void SetAllowPriceName(Guid customerId, List<ProductData> productList)
+        public void SetAllowPriceName(Guid customerId, List<Model.ProductData> productList)
         {
             if (productList != null && productList.Count > 0)
             {
@@ -152,7 +152,7 @@ namespace BraveRel.BLL
                     var productCustomerMidList = cusmidBll.GetProductCustomerMid(customerId, productList.Select(pro => pro.Id).ToList());
                     // The null is replaced with an empty list because the tier loop below queries
                     // this list for every matching product.
-                    productCustomerMidList = productCustomerMidList == null ? new List<Product_customer_mid>() : productCustomerMidList;
+                    productCustomerMidList = productCustomerMidList == null ? new List<Model.Product_customer_mid>() : productCustomerMidList;
                     //设置为经销商设置的价格面议优先
                     if (productCustomerMidList != null && productCustomerMidList.Count > 0)
                     {
@@ -203,7 +203,7 @@ namespace BraveRel.BLL
         /// <param name="oldprocustomermidList">更新前经销商商品价格面议</param>
         /// <param name="newprocustomermidList">更新后经销商商品价格面议</param>
         /// <returns></returns>
-        public bool UpdateMultiLevelProductIsAllowPriceName(Guid manufacturersId, Guid quarazoDataId, Int64 productId, IList<Product_level_mid> oldprolevelmidList, IList<Product_level_mid> newprolevelmidList, IList<Product_customer_mid> oldprocustomermidList, IList<Product_customer_mid> newprocustomermidList)
+        public bool UpdateMultiLevelProductIsAllowPriceName(Guid manufacturersId, Guid quarazoDataId, Int64 productId, IList<Model.Product_level_mid> oldprolevelmidList, IList<Model.Product_level_mid> newprolevelmidList, IList<Model.Product_customer_mid> oldprocustomermidList, IList<Model.Product_customer_mid> newprocustomermidList)
         {
             // When the distributor is the manufacturer there is no one above it to pass changes
             // from, so true is returned without a database call.
@@ -231,7 +231,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId">经销商id</param>
         /// <param name="productId">商品id</param>
         /// <param name="prolevelList">商品档次价格面议数据</param>
-        public void SetProductLevelAllowPriceName(Guid manufacturersId, Guid quarazoDataId, Int64 productId, IList<Product_level_mid> prolevelList)
+        public void SetProductLevelAllowPriceName(Guid manufacturersId, Guid quarazoDataId, Int64 productId, IList<Model.Product_level_mid> prolevelList)
         {
             // Nothing happens for a product id of zero or less, or for a null or empty list.
             if (productId > 0 && prolevelList != null && prolevelList.Count > 0)
@@ -332,9 +332,9 @@ namespace BraveRel.BLL
                     }
                 }
 
-                List<ProductPriceRecord> priceRecordList = new List<ProductPriceRecord>();
+                List<Model.ProductPriceRecord> priceRecordList = new List<Model.ProductPriceRecord>();
 
-                List<Product_level_mid> productLevelMidList = new List<Product_level_mid>();
+                List<Model.Product_level_mid> productLevelMidList = new List<Model.Product_level_mid>();
 
                 // With explicit product ids, only existing rows for those products and levels are
                 // loaded. The ManufacturersId column of this table is matched with affidataId, the
@@ -379,7 +379,7 @@ namespace BraveRel.BLL
                     foreach (var lId in levelIdList)
                     {
                         //查找中间表记录
-                        Product_level_mid proLevelMid = productLevelMidList.FirstOrDefault(t => t.ProductId == pId && t.LevelId == lId);
+                        Model.Product_level_mid proLevelMid = productLevelMidList.FirstOrDefault(t => t.ProductId == pId && t.LevelId == lId);
 
                         //判断是取消价格面议还是设置为价格面议
                         if (isCancel)
@@ -411,7 +411,7 @@ namespace BraveRel.BLL
                                 //保存操作记录
                                 if (isSavePriceRecord)
                                 {
-                                    priceRecordList.Add(new ProductPriceRecord()
+                                    priceRecordList.Add(new Model.ProductPriceRecord()
                                     {
                                         Id = System.Guid.NewGuid(),
                                         ManufacturersId = manufacturersId,
@@ -438,7 +438,7 @@ namespace BraveRel.BLL
                                 if (!proLevelMid.IsAllowPriceName && isSavePriceRecord)
                                 {
                                     decimal oldOrderPrice = proLevelMid.OrderPrice;
-                                    priceRecordList.Add(new ProductPriceRecord()
+                                    priceRecordList.Add(new Model.ProductPriceRecord()
                                     {
                                         Id = System.Guid.NewGuid(),
                                         ManufacturersId = manufacturersId,
@@ -460,7 +460,7 @@ namespace BraveRel.BLL
                             {
                                 // A new row carries no price or order limits and is listed at
                                 // once, with only the mark set.
-                                proLevelMid = new Product_level_mid()
+                                proLevelMid = new Model.Product_level_mid()
                                 {
                                     Id = GetRandomId.CreateModelId(),
                                     ManufacturersId = affidataId,
@@ -482,7 +482,7 @@ namespace BraveRel.BLL
                                 //保存操作记录
                                 if (isSavePriceRecord)
                                 {
-                                    priceRecordList.Add(new ProductPriceRecord()
+                                    priceRecordList.Add(new Model.ProductPriceRecord()
                                     {
                                         Id = System.Guid.NewGuid(),
                                         ManufacturersId = manufacturersId,
@@ -516,8 +516,8 @@ namespace BraveRel.BLL
                     //需要设置下级经销商的数据 - 如果不是厂商进行设置以及是下级经销商进行的设置
                     if (manufacturersId != affidataId && ConfigHelper.UpdateIsAllowPriceName_IsEnable())
                     {
-                        IList<Product_level_mid> oldprolevelmidList = new List<Product_level_mid>();
-                        IList<Product_level_mid> newprolevelmidList = new List<Product_level_mid>();
+                        IList<Model.Product_level_mid> oldprolevelmidList = new List<Model.Product_level_mid>();
+                        IList<Model.Product_level_mid> newprolevelmidList = new List<Model.Product_level_mid>();
 
                         if (proLevelAllowPriceList == null)
                         {
@@ -529,21 +529,21 @@ namespace BraveRel.BLL
                         {
                             // Fresh lists for each product keep one product's levels from being
                             // passed on with another's.
-                            oldprolevelmidList = new List<Product_level_mid>();
-                            newprolevelmidList = new List<Product_level_mid>();
+                            oldprolevelmidList = new List<Model.Product_level_mid>();
+                            newprolevelmidList = new List<Model.Product_level_mid>();
                             //遍历更新前商品档次价格面议
                             foreach (var item in proLevelAllowPriceList.Where(t => t.ProductId == pId))
                             {
-                                oldprolevelmidList.Add(new Product_level_mid() { LevelId = item.LevelId, ProductId = item.ProductId, IsAllowPriceName = item.IsAllowPriceName });
+                                oldprolevelmidList.Add(new Model.Product_level_mid() { LevelId = item.LevelId, ProductId = item.ProductId, IsAllowPriceName = item.IsAllowPriceName });
 
                                 // A row saved in this call gives the new flag. A level with no
                                 // such row keeps its old flag, so old and new are equal for it.
-                                Product_level_mid promid = productLevelMidList.FirstOrDefault(t => t.ProductId == item.ProductId && t.LevelId == item.LevelId);
+                                Model.Product_level_mid promid = productLevelMidList.FirstOrDefault(t => t.ProductId == item.ProductId && t.LevelId == item.LevelId);
 
                                 if (promid == null)
-                                    newprolevelmidList.Add(new Product_level_mid() { LevelId = item.LevelId, ProductId = item.ProductId, IsAllowPriceName = item.IsAllowPriceName });
+                                    newprolevelmidList.Add(new Model.Product_level_mid() { LevelId = item.LevelId, ProductId = item.ProductId, IsAllowPriceName = item.IsAllowPriceName });
                                 else
-                                    newprolevelmidList.Add(new Product_level_mid() { LevelId = promid.LevelId, ProductId = promid.ProductId, IsAllowPriceName = promid.IsAllowPriceName });
+                                    newprolevelmidList.Add(new Model.Product_level_mid() { LevelId = promid.LevelId, ProductId = promid.ProductId, IsAllowPriceName = promid.IsAllowPriceName });
                             }
                             //更新下级经销商的商品价格面议数据
                             if (!this.UpdateMultiLevelProductIsAllowPriceName(manufacturersId, affidataId, pId, oldprolevelmidList, newprolevelmidList, null, null))

@@ -38,16 +38,16 @@ namespace BraveRel.BLL
         /// <param name="affidataId"></param>
         /// <param name="customerId"></param>
         /// <param name="orderId"></param>
-        public Tuple<bool, PromotionData, IList<PromotionRuleData>> GetOrderPromotion(Guid affidataId, Guid customerId, long orderId)
+        public Tuple<bool, Model.PromotionData, IList<Model.PromotionRuleData>> GetOrderPromotion(Guid affidataId, Guid customerId, long orderId)
         {
             promotionBll = new PromotionDataBll(_dbName);
             //返回标记该订单是否参加满减活动
             bool isPromotionSale = false;
             // Stays null when no rules come back. Only the first rule's promotion is loaded.
-            PromotionData model = null;
+            Model.PromotionData model = null;
 
             //先选适合该订单的满减活动
-            IList<PromotionRuleData> list = promotionBll.GetOrderPromotionList(customerId, affidataId, true, out isPromotionSale, orderId);
+            IList<Model.PromotionRuleData> list = promotionBll.GetOrderPromotionList(customerId, affidataId, true, out isPromotionSale, orderId);
 
             //如果有满减活动则得到第一个满减活动的编号
             if (list != null && list.Count > 0)
@@ -66,7 +66,7 @@ namespace BraveRel.BLL
         /// <param name="customerId">会员编号</param>
         /// <param name="productIds">商品编号，多个用,分隔，例如388,424</param>
         /// <param name="isRepeated">需要判断的是否为重复促销</param>
-        public IList<ProductData> GetProductPromotionList(Guid affidataId, Guid customerId, string productIds, bool isRepeated = false)
+        public IList<Model.ProductData> GetProductPromotionList(Guid affidataId, Guid customerId, string productIds, bool isRepeated = false)
         {
             productBll = new ProductDataBll(_dbName);
             // Always asks for the Repeated promotion type with the fixed arguments 1, 1 and a
@@ -79,7 +79,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="orderItem">订单实体</param>
         /// <returns></returns>
-        public OrderData PromotionCalculation(Guid manufacturersId,Guid affidataId, Guid customerId, OrderData orderItem)
+        public Model.OrderData PromotionCalculation(Guid manufacturersId,Guid affidataId, Guid customerId, Model.OrderData orderItem)
         {
             promotionBll = new PromotionDataBll(_dbName);
             return promotionBll.PromotionCalculation(manufacturersId,affidataId, customerId, orderItem);

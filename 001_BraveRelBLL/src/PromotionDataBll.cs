@@ -106,10 +106,10 @@ namespace BraveRel.BLL
         /// <param name="isSumGift">是总结赠品</param>
         /// <param name="isRetry">是再次计算优惠</param>
         /// <returns>订单详情</returns>
-        public OrderData OrderCalculate(LoginData loginData, List<Model.Order_product_mid> orderDetailList, out List<GiftData> giftList, bool iscomebileprice, bool isSumGift, bool isRetry = false, int RecalculationType = (int)Model.Enum.RecalculationType.NotRecalculation, List<long> diversionProIdList = null)
+        public Model.OrderData OrderCalculate(LoginData loginData, List<Model.Order_product_mid> orderDetailList, out List<GiftData> giftList, bool iscomebileprice, bool isSumGift, bool isRetry = false, int RecalculationType = (int)Model.Enum.RecalculationType.NotRecalculation, List<long> diversionProIdList = null)
         {
             productBll = new ProductDataBll(this._dbName);
-            OrderData orderModel = new OrderData();
+            Model.OrderData orderModel = new Model.OrderData();
             Guid customerId = loginData.Id;
             Guid manuId = loginData.ManufacturersId;
             Guid quarazoDataId = GetQuarazoDataId(loginData.Type, loginData.Id, loginData.ParentId);
@@ -120,7 +120,7 @@ namespace BraveRel.BLL
             bool isProductSelectGift = false;
             string gifts = string.Empty;
             giftList = new List<GiftData>();
-            List<ProductData> productlist = new List<ProductData>();
+            List<Model.ProductData> productlist = new List<Model.ProductData>();
             long orderid = 0;
             string searchproductids = string.Empty;
             foreach (Model.Order_product_mid op in orderDetailList)
@@ -131,15 +131,15 @@ namespace BraveRel.BLL
             searchproductids = "," + searchproductids;
             string productids = Utility.ReplacesSplitString(searchproductids, ',', ",");
             productids = productids == "" ? "-10" : productids;
-            IList<ProductData> proBaseInfo = productBll.GetModelList(string.Format(" Id in({0})", productids));//商品信息
+            IList<Model.ProductData> proBaseInfo = productBll.GetModelList(string.Format(" Id in({0})", productids));//商品信息
             productBll.SetShopInfo(proBaseInfo);
-            IList<ProductData> currentPriceList = productBll.GetProductOrderPriceList(manuId, quarazoDataId, customerId, searchproductids);
-            IList<ProductData> productPromotionList = productBll.GetProductPromotionList(quarazoDataId, customerId, (int)PromotionState.Effective, (int)PromotionCategory.ProductPromotion, (int)PromotionCategory.CombinedPromotion, searchproductids);//活动信息
-            IList<ProductSpecData> productSpecList = productBll.GetProductSpecNameValueList(searchproductids);
-            ProductData currentProductModel = null;
-            ProductData productItem = null;
-            ProductData tempProModel = null;
-            ProductSpecData currentSpecPro = null;
+            IList<Model.ProductData> currentPriceList = productBll.GetProductOrderPriceList(manuId, quarazoDataId, customerId, searchproductids);
+            IList<Model.ProductData> productPromotionList = productBll.GetProductPromotionList(quarazoDataId, customerId, (int)PromotionState.Effective, (int)PromotionCategory.ProductPromotion, (int)PromotionCategory.CombinedPromotion, searchproductids);//活动信息
+            IList<Model.ProductSpecData> productSpecList = productBll.GetProductSpecNameValueList(searchproductids);
+            Model.ProductData currentProductModel = null;
+            Model.ProductData productItem = null;
+            Model.ProductData tempProModel = null;
+            Model.ProductSpecData currentSpecPro = null;
             foreach (Model.Order_product_mid detail in orderDetailList)
             {
                 if (isRetry && RecalculationType == (int)Model.Enum.RecalculationType.Recalculation)//重算时，清空已分摊的优惠金额
@@ -205,7 +205,7 @@ namespace BraveRel.BLL
                     {
                         orderModel.IsCustomSpec = true;
                     }
-                    currentSpecPro = productSpecList.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault() ?? new ProductSpecData();
+                    currentSpecPro = productSpecList.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault() ?? new Model.ProductSpecData();
                     productBll.ConnectionProSpec(currentSpecPro, detail.CustomSpecs);
                     detail.SpeName = currentSpecPro.SpecNameValue.Replace("【", "").Replace("】", "");
                     if (detail.Release)
@@ -219,7 +219,7 @@ namespace BraveRel.BLL
             #region 没有活动促销
             if (!iscomebileprice)
             {
-                foreach (ProductData productmodel in productlist.Where(tp => tp.Promotion == null))
+                foreach (Model.ProductData productmodel in productlist.Where(tp => tp.Promotion == null))
                 {
                     gifts = CountProductPromotion(productmodel.Promotion, productmodel.PromotionList, productmodel, out isProductSelectGift, out tempSpeciesPromotionRule, diversionProIdList);
                     productmodel.NewOrderPrice = Math.Round(productmodel.NewOrderPrice, 4, MidpointRounding.AwayFromZero);
@@ -254,7 +254,7 @@ namespace BraveRel.BLL
             #region 有定价促销
             if (!iscomebileprice)
             {
-                foreach (ProductData productmodel in productlist.Where(tp => tp.Promotion != null && tp.Promotion.Category == (int)PromotionCategory.ProductPromotion))
+                foreach (Model.ProductData productmodel in productlist.Where(tp => tp.Promotion != null && tp.Promotion.Category == (int)PromotionCategory.ProductPromotion))
                 {
                     gifts = CountProductPromotion(productmodel.Promotion, productmodel.PromotionList, productmodel, out isProductSelectGift, out tempSpeciesPromotionRule, diversionProIdList);//计算促销
                     productmodel.NewOrderPrice = Math.Round(productmodel.NewOrderPrice, 4, MidpointRounding.AwayFromZero);
@@ -303,7 +303,7 @@ namespace BraveRel.BLL
                                  {
                                      promId = promotiongroup.Key
                                  };
-            List<ProductData> combprolist = new List<ProductData>();
+            List<Model.ProductData> combprolist = new List<Model.ProductData>();
             decimal combinedReduce = 0;
             decimal computerPrice = 0;
             foreach (var promotionobj in querypromlist2)
@@ -320,7 +320,7 @@ namespace BraveRel.BLL
                 }
                 decimal reduce = Transform.TransDecimal(result != null && result.ContainsKey("reduce") ? result["reduce"] : "0");
                 combinedReduce += reduce;//降价金额
-                foreach (ProductData productmodel in combprolist)
+                foreach (Model.ProductData productmodel in combprolist)
                 {
                     productmodel.NewOrderPrice = Math.Round(productmodel.NewOrderPrice, 4, MidpointRounding.AwayFromZero);
                     orderDetailList.Where(a => a.ProductId == productmodel.Id).FirstOrDefault().IsParticipatePromotion = productmodel.IsParticipatePromotion;
@@ -401,7 +401,7 @@ namespace BraveRel.BLL
             productBll = new ProductDataBll(this._dbName);
             unitBll = new UnitDataBll(this._dbName);
             GiftData model = new GiftData();
-            ProductData data = productBll.GetModel(giftId);
+            Model.ProductData data = productBll.GetModel(giftId);
             if (data != null)
             {
                 model.Id = data.Id.ToString();
@@ -512,7 +512,7 @@ namespace BraveRel.BLL
             Model.CustomerData customerModel = customerDal.GetModel(customerId);
             if (customerModel != null)
             {
-                System.Data.DataTable dt = promotionDal.GetCustomerOrderPromotionPage(pageSize, pageIndex, customerModel.LevelId, customerModel.AttributionAreaId, customerId, customerModel.ParentId, activityId, ref count);
+                System.Data.DataTable dt = promotionDal.GetCustomerOrderPromotionPage(pageSize, pageIndex, customerModel.LevelId, customerModel.AttributionAreaId, customerId, customerModel.ParentId, activityId, out count);
                 int num = dt.Rows.Count;
                 if (num > 0)
                 {
@@ -587,16 +587,16 @@ namespace BraveRel.BLL
         /// <param name="isAgency"></param>
         /// <param name="count"></param>
         /// <returns></returns>
-        public List<ProductData> GetCustomerProductPromotionData(int pageSize, int pageIndex, string @where, Guid customerId, bool isAgency, out int count)
+        public List<Model.ProductData> GetCustomerProductPromotionData(int pageSize, int pageIndex, string @where, Guid customerId, bool isAgency, out int count)
         {
             productBll = new ProductDataBll(this._dbName);
             customerDal = new DAL.CustomerData(this._dbName);
-            List<ProductData> list = new List<ProductData>();
+            List<Model.ProductData> list = new List<Model.ProductData>();
             Model.CustomerData customerModel = customerDal.GetModel(customerId);
             count = 0;
             if (customerModel != null)
             {
-                DataTable dt = promotionDal.GetCustomerProductPromotionData(customerModel.ManufacturersId, customerModel.ParentId, customerModel.Id, @where, pageSize, pageIndex, ref count);
+                DataTable dt = promotionDal.GetCustomerProductPromotionData(customerModel.ManufacturersId, customerModel.ParentId, customerModel.Id, @where, pageSize, pageIndex, out count);
                 list = productBll.GetListForPromotion(dt);
             }
             return list;
@@ -624,16 +624,16 @@ namespace BraveRel.BLL
         /// <param name="isAgency">是否是地区代理商</param>
         /// <param name="count">记录条数</param>
         /// <returns></returns>
-        public List<ProductData> GetQuarazoIdCustomerProductPromotionData(int pageSize, int pageIndex, string @where, Guid customerId, bool isAgency, out int count)
+        public List<Model.ProductData> GetQuarazoIdCustomerProductPromotionData(int pageSize, int pageIndex, string @where, Guid customerId, bool isAgency, out int count)
         {
             productBll = new ProductDataBll(this._dbName);
             customerDal = new DAL.CustomerData(this._dbName);
-            List<ProductData> list = new List<ProductData>();
+            List<Model.ProductData> list = new List<Model.ProductData>();
             Model.CustomerData customerModel = customerDal.GetModel(customerId);
             count = 0;
             if (customerModel != null)
             {
-                DataTable dt = promotionDal.GetQuarazoIdCustomerProductPromotionData(customerModel.ManufacturersId, customerModel.ParentId, customerModel.Id, @where, pageSize, pageIndex, ref count);
+                DataTable dt = promotionDal.GetQuarazoIdCustomerProductPromotionData(customerModel.ManufacturersId, customerModel.ParentId, customerModel.Id, @where, pageSize, pageIndex, out count);
                 list = productBll.GetListForPromotion(dt);
             }
             return list;
@@ -650,9 +650,9 @@ namespace BraveRel.BLL
         /// <param name="ManufacturersId"></param>
         /// <param name="count"></param>
         /// <returns></returns>
-        public List<ProductData> GetCustomerProductPromotionData(int pageSize, int pageIndex, string @where, Guid customerId, bool isAgency, bool isCombined, string ManufacturersId, out int count)
+        public List<Model.ProductData> GetCustomerProductPromotionData(int pageSize, int pageIndex, string @where, Guid customerId, bool isAgency, bool isCombined, string ManufacturersId, out int count)
         {
-            List<ProductData> list = new List<ProductData>();
+            List<Model.ProductData> list = new List<Model.ProductData>();
             count = 0;
             return list;
         }
@@ -673,7 +673,7 @@ namespace BraveRel.BLL
         {
             IList<Model.PromotionData> PromotionPage = new List<Model.PromotionData>();
             Counts = 0;
-            PromotionPage = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetCombinedPromotionPage(wheres, orderBy, pageSize, pageIndex, ref Counts));
+            PromotionPage = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetCombinedPromotionPage(wheres, orderBy, pageSize, pageIndex, out Counts));
             return PromotionPage;
         }
 
@@ -690,7 +690,7 @@ namespace BraveRel.BLL
         {
             IList<Model.PromotionData> PromotionPage = new List<Model.PromotionData>();
             Counts = 0;
-            PromotionPage = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetCombinedPromotionProPage(wheres, orderBy, pageSize, pageIndex, ref Counts));
+            PromotionPage = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetCombinedPromotionProPage(wheres, orderBy, pageSize, pageIndex, out Counts));
             return PromotionPage;
         }
         /// <summary>
@@ -709,7 +709,7 @@ namespace BraveRel.BLL
         {
             IList<Model.PromotionData> promotionList = new List<Model.PromotionData>();
             count = 0;
-            promotionList = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetPromotionInfoPage(manufacturersId, affidataId, isAgency, @where, orderby, pageSize, pageIndex, ref count));
+            promotionList = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetPromotionInfoPage(manufacturersId, affidataId, isAgency, @where, orderby, pageSize, pageIndex, out count));
             return promotionList;
         }
         /// <summary>
@@ -727,7 +727,7 @@ namespace BraveRel.BLL
         {
             IList<Model.PromotionData> promotionList = new List<Model.PromotionData>();
             count = 0;
-            promotionList = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetMultiLevelPromotionInfoPage(manufacturersId, affidataId, @where, orderby, pageSize, pageIndex, ref count));
+            promotionList = DataTableHelper.DataTableToList<Model.PromotionData>(promotionDal.GetMultiLevelPromotionInfoPage(manufacturersId, affidataId, @where, orderby, pageSize, pageIndex, out count));
             return promotionList;
         }
         /// <summary>
@@ -857,7 +857,7 @@ namespace BraveRel.BLL
                         {
                             if (showUnitId == 0)
                             {
-                                ProductData productModel = productBll.GetModel(onlyOneProductId);
+                                Model.ProductData productModel = productBll.GetModel(onlyOneProductId);
                                 if (productModel != null)
                                 {
                                     productUnitName = unitBll.GetUnitName(productModel.UnitId);
@@ -905,7 +905,7 @@ namespace BraveRel.BLL
                             }
                             for (int index = 0; index < giftdata.Count; index++)
                             {
-                                ProductData productData = productBll.GetModel(Transform.TransInt64(giftdata[index].Name));
+                                Model.ProductData productData = productBll.GetModel(Transform.TransInt64(giftdata[index].Name));
                                 if (productData != null)
                                 {
                                     string spec = productBll.GetSpec(productData.Id);
@@ -963,7 +963,7 @@ namespace BraveRel.BLL
                             }
                             for (int index = 0; index < giftdata2.Count(); index++)
                             {
-                                ProductData productData = productBll.GetModel(Transform.TransInt64(giftdata2[index].Name));
+                                Model.ProductData productData = productBll.GetModel(Transform.TransInt64(giftdata2[index].Name));
                                 if (productData != null)
                                 {
                                     string spec = productBll.GetSpec(productData.Id);
@@ -1037,9 +1037,9 @@ namespace BraveRel.BLL
         /// <param name="customerId">客户ID</param>
         /// <param name="orderItem">订单模型</param>
         /// <returns>订单级促销重算后金额</returns>
-        public OrderData PromotionCalculation(Guid manufacturersId, Guid affidataId, Guid customerId, OrderData orderItem)
+        public Model.OrderData PromotionCalculation(Guid manufacturersId, Guid affidataId, Guid customerId, Model.OrderData orderItem)
         {
-            OrderData orderModel = new OrderData();
+            Model.OrderData orderModel = new Model.OrderData();
             if (orderItem == null)
             {
                 return orderModel;
@@ -1050,7 +1050,7 @@ namespace BraveRel.BLL
             }
             productBll = new ProductDataBll(this._dbName);
             unitBll = new UnitDataBll(this._dbName);
-            orderModel = new OrderData()
+            orderModel = new Model.OrderData()
             {
                 Id = orderItem.Id,
                 ManufacturersId = affidataId,
@@ -1062,17 +1062,17 @@ namespace BraveRel.BLL
             orderItem.ProductDetailList.ForEach(p => { searchproductids += p.ProductId.ToString() + ","; });
             string productids = Utility.ReplacesSplitString(searchproductids, ',', ",");
             productids = productids == "" ? "-10" : productids;
-            IList<ProductData> proBaseInfo = productBll.GetModelList(string.Format(" Id in({0})", productids));//商品信息
-            IList<ProductData> productPromotionList = productBll.GetProductPromotionList(affidataId, customerId, (int)PromotionState.Effective, (int)PromotionCategory.ProductPromotion, (int)PromotionCategory.CombinedPromotion, searchproductids);//商品信息
-            IList<ProductSpecData> productSpecList = productBll.GetProductSpecNameValueList(searchproductids);
-            IList<UnitData> unitlist = unitBll.GetModelList().OrderBy(a => a.OrderIndex).ToList();
-            UnitData currentunit = null;
-            List<ProductData> productlist = new List<ProductData>();
-            ProductData temppromodel = new ProductData();
-            ProductData tempProModel = null;
+            IList<Model.ProductData> proBaseInfo = productBll.GetModelList(string.Format(" Id in({0})", productids));//商品信息
+            IList<Model.ProductData> productPromotionList = productBll.GetProductPromotionList(affidataId, customerId, (int)PromotionState.Effective, (int)PromotionCategory.ProductPromotion, (int)PromotionCategory.CombinedPromotion, searchproductids);//商品信息
+            IList<Model.ProductSpecData> productSpecList = productBll.GetProductSpecNameValueList(searchproductids);
+            IList<Model.UnitData> unitlist = unitBll.GetModelList().OrderBy(a => a.OrderIndex).ToList();
+            Model.UnitData currentunit = null;
+            List<Model.ProductData> productlist = new List<Model.ProductData>();
+            Model.ProductData temppromodel = new Model.ProductData();
+            Model.ProductData tempProModel = null;
             foreach (Model.Order_product_mid oproduct in orderItem.ProductDetailList)
             {
-                temppromodel = Utility.ObjectToObject<ProductData>(proBaseInfo.Where(sp => sp.Id == oproduct.ProductId).FirstOrDefault());
+                temppromodel = Utility.ObjectToObject<Model.ProductData>(proBaseInfo.Where(sp => sp.Id == oproduct.ProductId).FirstOrDefault());
                 if (temppromodel != null && temppromodel.Id > 0)
                 {
                     temppromodel.UnitId = oproduct.UnitId;
@@ -1085,7 +1085,7 @@ namespace BraveRel.BLL
                     temppromodel.UpdateOrderPrice = oproduct.Price;
                     temppromodel.ReceiveAddressCustomerId = oproduct.ReceiveAddressCustomerId;
                     currentunit = unitlist.Where(u => u.Id == temppromodel.UnitId).FirstOrDefault();
-                    currentunit = currentunit == null ? new UnitData() : currentunit;
+                    currentunit = currentunit == null ? new Model.UnitData() : currentunit;
                     temppromodel.UnitName = currentunit.Name;
                     tempProModel = productPromotionList.Where(p => p.Id == oproduct.ProductId).FirstOrDefault();
                     if (tempProModel != null && tempProModel.Id > 0)
@@ -1099,13 +1099,13 @@ namespace BraveRel.BLL
             decimal sumOldPrice = 0m;
             bool productSelectGift = false;
             Model.PromotionRuleData tempSpeciesPromotionRule = new Model.PromotionRuleData();
-            IList<ProductData> pgiftslist = new List<ProductData>();
-            foreach (ProductData productmodel in productlist)
+            IList<Model.ProductData> pgiftslist = new List<Model.ProductData>();
+            foreach (Model.ProductData productmodel in productlist)
             {
                 if (productmodel.Promotion == null || productmodel.Promotion.Category != (int)PromotionCategory.CombinedPromotion)
                 {
                     string gifts = CountProductPromotion(productmodel.Promotion, productmodel.PromotionList, productmodel, out productSelectGift, out tempSpeciesPromotionRule);
-                    pgiftslist = new List<ProductData>();
+                    pgiftslist = new List<Model.ProductData>();
                     if (productSelectGift && tempSpeciesPromotionRule != null && tempSpeciesPromotionRule.Id > 0)
                     {
                         gifts = tempSpeciesPromotionRule.Gifts;
@@ -1115,7 +1115,7 @@ namespace BraveRel.BLL
                         List<NameValueGroup> giftsList = GetGiftList(gifts);
                         foreach (NameValueGroup value in giftsList)
                         {
-                            pgiftslist.Add(new ProductData()
+                            pgiftslist.Add(new Model.ProductData()
                             {
                                 Id = Transform.TransInt64(value.Name),
                                 Count = Transform.TransDecimal(value.Value)
@@ -1158,14 +1158,14 @@ namespace BraveRel.BLL
                                  {
                                      promId = promotiongroup.Key
                                  };
-            List<ProductData> combprolist = new List<ProductData>();
+            List<Model.ProductData> combprolist = new List<Model.ProductData>();
             foreach (var promotionobj in querypromlist2)
             {
                 combprolist = productlist.Where(tp => tp.Promotion != null && tp.Promotion.ActivityId == promotionobj.promId).ToList();
                 Dictionary<string, string> result = CountCombinedPromotion(combprolist, out productSelectGift, out tempSpeciesPromotionRule);
-                List<ProductData> combiprolist = combprolist.Where(cp => cp.Release).ToList();
+                List<Model.ProductData> combiprolist = combprolist.Where(cp => cp.Release).ToList();
                 string gifts = result != null && result.ContainsKey("gifts") ? result["gifts"] : "";
-                pgiftslist = new List<ProductData>();
+                pgiftslist = new List<Model.ProductData>();
                 if (productSelectGift && combiprolist != null && combiprolist.Count > 0 && tempSpeciesPromotionRule != null && tempSpeciesPromotionRule.Id > 0)
                 {
                     gifts = tempSpeciesPromotionRule.Gifts;
@@ -1175,7 +1175,7 @@ namespace BraveRel.BLL
                     List<NameValueGroup> giftsList = GetGiftList(gifts);
                     foreach (NameValueGroup value in giftsList)
                     {
-                        pgiftslist.Add(new ProductData()
+                        pgiftslist.Add(new Model.ProductData()
                         {
                             Id = Transform.TransInt64(value.Name),
                             Count = Transform.TransDecimal(value.Value)
@@ -1183,7 +1183,7 @@ namespace BraveRel.BLL
                     }
                 }
                 bool hasrelease = false;
-                foreach (ProductData productmodel in combprolist)
+                foreach (Model.ProductData productmodel in combprolist)
                 {
                     if (!hasrelease && combiprolist != null && combiprolist.Count > 0 && combiprolist.Where(ncp => ncp.Id == productmodel.Id).Count() > 0)
                     {
@@ -1227,7 +1227,7 @@ namespace BraveRel.BLL
             orderModel.OldSumPrice = sumOldPrice;
             orderModel.NewSumPrice = orderModel.OldSumPrice - orderModel.PrivilegePrice;
             string gifts2 = CountOrderPromotion(orderModel, orderModel.ProductDetailList, out isOneMore, out tempSpeciesPromotionRule, out isFirst, orderModel.Id);
-            pgiftslist = new List<ProductData>();
+            pgiftslist = new List<Model.ProductData>();
             if (isOneMore && tempSpeciesPromotionRule != null && tempSpeciesPromotionRule.Id > 0)
             {
                 gifts2 = tempSpeciesPromotionRule.Gifts;
@@ -1237,7 +1237,7 @@ namespace BraveRel.BLL
                 List<NameValueGroup> giftsList = GetGiftList(gifts2);
                 foreach (NameValueGroup value in giftsList)
                 {
-                    pgiftslist.Add(new ProductData()
+                    pgiftslist.Add(new Model.ProductData()
                     {
                         Id = Transform.TransInt64(value.Name),
                         Count = Transform.TransDecimal(value.Value)
@@ -1263,26 +1263,26 @@ namespace BraveRel.BLL
             }
             if (!string.IsNullOrEmpty(giftproductIds))
             {
-                IList<ProductData> giftproductList = productBll.GetModelList(string.Format(" Id in({0})", giftproductIds + "-1"));//商品信息
-                IList<ProductSpecData> giftProSpecList = productBll.GetProductSpecNameValueList("," + giftproductIds);
-                IList<ProductData> gifttemplist = new List<ProductData>();
-                ProductData productinfo = null;
-                ProductSpecData currentSpecPro = null;
+                IList<Model.ProductData> giftproductList = productBll.GetModelList(string.Format(" Id in({0})", giftproductIds + "-1"));//商品信息
+                IList<Model.ProductSpecData> giftProSpecList = productBll.GetProductSpecNameValueList("," + giftproductIds);
+                IList<Model.ProductData> gifttemplist = new List<Model.ProductData>();
+                Model.ProductData productinfo = null;
+                Model.ProductSpecData currentSpecPro = null;
                 if (orderModel.GiftProductList != null && orderModel.GiftProductList.Count > 0)
                 {
-                    foreach (ProductData productgift in orderModel.GiftProductList)
+                    foreach (Model.ProductData productgift in orderModel.GiftProductList)
                     {
                         productinfo = giftproductList.Where(p => p.Id == productgift.Id).FirstOrDefault();
-                        productinfo = productinfo ?? new ProductData();
+                        productinfo = productinfo ?? new Model.ProductData();
                         currentunit = unitlist.Where(u => u.Id == productinfo.UnitId).FirstOrDefault();
-                        currentunit = currentunit == null ? new UnitData() : currentunit;
+                        currentunit = currentunit == null ? new Model.UnitData() : currentunit;
                         productinfo.UnitName = currentunit.Name;
                         currentSpecPro = giftProSpecList.Where(ps => ps.ProductId == productgift.Id).FirstOrDefault();
-                        currentSpecPro = currentSpecPro == null ? new ProductSpecData() : currentSpecPro;
+                        currentSpecPro = currentSpecPro == null ? new Model.ProductSpecData() : currentSpecPro;
                         productinfo.Count = productgift.Count;
                         productinfo.SpecsName = currentSpecPro.SpecName;
                         productinfo.SpeValue = currentSpecPro.SpecValue;
-                        gifttemplist.Add(Utility.ObjectToObject<ProductData>(productinfo));
+                        gifttemplist.Add(Utility.ObjectToObject<Model.ProductData>(productinfo));
                     }
                     orderModel.GiftProductList = gifttemplist;
                 }
@@ -1290,20 +1290,20 @@ namespace BraveRel.BLL
                 {
                     if (omodel.GiftProductList != null && omodel.GiftProductList.Count > 0)
                     {
-                        gifttemplist = new List<ProductData>();
-                        foreach (ProductData productgift in omodel.GiftProductList)
+                        gifttemplist = new List<Model.ProductData>();
+                        foreach (Model.ProductData productgift in omodel.GiftProductList)
                         {
                             productinfo = giftproductList.Where(p => p.Id == productgift.Id).FirstOrDefault();
-                            productinfo = productinfo ?? new ProductData();
+                            productinfo = productinfo ?? new Model.ProductData();
                             currentunit = unitlist.Where(u => u.Id == productinfo.UnitId).FirstOrDefault();
-                            currentunit = currentunit == null ? new UnitData() : currentunit;
+                            currentunit = currentunit == null ? new Model.UnitData() : currentunit;
                             productinfo.UnitName = currentunit.Name;
                             currentSpecPro = giftProSpecList.Where(ps => ps.ProductId == productgift.Id).FirstOrDefault();
-                            currentSpecPro = currentSpecPro == null ? new ProductSpecData() : currentSpecPro;
+                            currentSpecPro = currentSpecPro == null ? new Model.ProductSpecData() : currentSpecPro;
                             productinfo.Count = productgift.Count;
                             productinfo.SpecsName = currentSpecPro.SpecName;
                             productinfo.SpeValue = currentSpecPro.SpecValue;
-                            gifttemplist.Add(Utility.ObjectToObject<ProductData>(productinfo));
+                            gifttemplist.Add(Utility.ObjectToObject<Model.ProductData>(productinfo));
                         }
                         omodel.GiftProductList = gifttemplist;
                     }
@@ -1320,7 +1320,7 @@ namespace BraveRel.BLL
         /// <param name="promotionList">促销规则列表</param>
         /// <param name="productItem">商品模型</param>
         /// <returns>赠送赠品列表</returns>
-        public string CountProductPromotion(Model.PromotionData promotionItem, List<Model.PromotionRuleData> promotionList, ProductData productItem, out bool productSelectGift, out Model.PromotionRuleData speciesPromotionRule, List<long> diversionProIdList = null)
+        public string CountProductPromotion(Model.PromotionData promotionItem, List<Model.PromotionRuleData> promotionList, Model.ProductData productItem, out bool productSelectGift, out Model.PromotionRuleData speciesPromotionRule, List<long> diversionProIdList = null)
         {
             productSelectGift = false;
             speciesPromotionRule = new Model.PromotionRuleData();
@@ -1338,7 +1338,7 @@ namespace BraveRel.BLL
                     return giftlist;
                 }
                 productBll = new ProductDataBll(this._dbName);
-                ProductData currentProduct = productBll.GetModel(productItem.Id);//商品基本信息
+                Model.ProductData currentProduct = productBll.GetModel(productItem.Id);//商品基本信息
                 decimal sumUnitCount = 0;//活动有 商品议价 部分
                 productItem.Release = false;//组合促销没有释放出来的商品是不参加促销计算的
                 decimal proSalesUnitConversion = 0;
@@ -1434,7 +1434,7 @@ namespace BraveRel.BLL
         /// <param name="isFirstSingle">是否首单</param>
         /// <param name="orderId">订单ID</param>
         /// <returns>赠品</returns>
-        public string CountOrderPromotion(OrderData orderItem, List<Model.Order_product_mid> orderdetailList, out bool orderSelectGift, out Model.PromotionRuleData speciesPromotionRule, out bool isFirstSingle, long orderId)
+        public string CountOrderPromotion(Model.OrderData orderItem, List<Model.Order_product_mid> orderdetailList, out bool orderSelectGift, out Model.PromotionRuleData speciesPromotionRule, out bool isFirstSingle, long orderId)
         {
             speciesPromotionRule = new Model.PromotionRuleData();
             orderSelectGift = false;
@@ -1570,7 +1570,7 @@ namespace BraveRel.BLL
         /// <param name="productSelectGift">是否可选赠品</param>
         /// <param name="speciesPromotionRule">规则</param>
         /// <returns>字典</returns>
-        public Dictionary<string, string> CountCombinedPromotion(List<ProductData> productlist, out bool productSelectGift, out Model.PromotionRuleData speciesPromotionRule, List<long> diversionProIdList = null)
+        public Dictionary<string, string> CountCombinedPromotion(List<Model.ProductData> productlist, out bool productSelectGift, out Model.PromotionRuleData speciesPromotionRule, List<long> diversionProIdList = null)
         {
             speciesPromotionRule = new Model.PromotionRuleData();
             productSelectGift = false;
@@ -1593,18 +1593,18 @@ namespace BraveRel.BLL
             }
             productBll = new ProductDataBll(this._dbName);
             string proStr = "";
-            foreach (ProductData p in productlist)
+            foreach (Model.ProductData p in productlist)
             {
                 p.NewOrderPrice = p.OldOrderPrice;
                 proStr += p.Id.ToString() + ",";
             }
-            IList<ProductData> currentProductList = productBll.GetModelList(string.Format(" Id in({0})", proStr + "-1"));//商品信息
+            IList<Model.ProductData> currentProductList = productBll.GetModelList(string.Format(" Id in({0})", proStr + "-1"));//商品信息
             decimal sumUnitCount = 0;//活动活动类型为金额时：活动有 商品议价 部分
             decimal combinedReduce = 0, sumComputePrice = 0;
             decimal proSalesUnitConversion = 1;
             decimal buySkuConversion = 1;
             Dictionary<long, decimal> dicList = new Dictionary<long, decimal>();
-            foreach (ProductData promodel in productlist)
+            foreach (Model.ProductData promodel in productlist)
             {
                 promodel.Release = false;//组合促销没有释放出来的商品是不参加促销计算的
                 //略过分流商品
@@ -1612,7 +1612,7 @@ namespace BraveRel.BLL
                 {
                     continue;
                 }
-                ProductData currentProduct = currentProductList.Where(pi => pi.Id == promodel.Id).FirstOrDefault();//商品基本信息
+                Model.ProductData currentProduct = currentProductList.Where(pi => pi.Id == promodel.Id).FirstOrDefault();//商品基本信息
                 if (currentProduct != null && currentProduct.Id > 0)
                 {
                     #region 获取参加促销的在当前组合中释放出来的商品构成的数量
@@ -1695,8 +1695,8 @@ namespace BraveRel.BLL
                         }
                         else if (promotionRule == (int)PromotionRule.FullReduce)//满降
                         {
-                            List<ProductData> tempProductList = productlist.Where(p => p.Release && (!p.IsUpdatePrice)).ToList();//订货会 修改了价格的商品单价不参加满降促销的计算
-                            foreach (ProductData pro in tempProductList)
+                            List<Model.ProductData> tempProductList = productlist.Where(p => p.Release && (!p.IsUpdatePrice)).ToList();//订货会 修改了价格的商品单价不参加满降促销的计算
+                            foreach (Model.ProductData pro in tempProductList)
                             {
                                 //分流单品修改价格，享受组合促销
                                 proSalesUnitConversion = 1;
@@ -1713,8 +1713,8 @@ namespace BraveRel.BLL
                         }
                         else if (promotionRule == (int)PromotionRule.FullDiscount)//满折
                         {
-                            List<ProductData> tempProductList = productlist.Where(p => p.Release && (!p.IsUpdatePrice)).ToList();//订货会 修改了价格的商品单价不参加满折促销的计算
-                            foreach (ProductData pro in tempProductList)
+                            List<Model.ProductData> tempProductList = productlist.Where(p => p.Release && (!p.IsUpdatePrice)).ToList();//订货会 修改了价格的商品单价不参加满折促销的计算
+                            foreach (Model.ProductData pro in tempProductList)
                             {
                                 pro.NewOrderPrice = Math.Round(pro.OldOrderPrice * (rule.Privilege / 100), 2, MidpointRounding.AwayFromZero);
                                 pro.CombinedPrice = (pro.OldOrderPrice - pro.NewOrderPrice) * pro.Count;
@@ -1772,11 +1772,11 @@ namespace BraveRel.BLL
             //金额类型的组合促销，把降价金额按比例分摊到商品上
             if (privilege != decimal.Zero && proSalesType == (int)CombinedPromoSalesType.sum)
             {
-                ProductData promodel = null;
+                Model.ProductData promodel = null;
                 decimal sumShortPrice = 0;
                 decimal sumShortPrice2 = 0;
                 decimal sumShortPrice3 = 0;
-                List<ProductData> tempList = productlist.Where(p => (p.Release || combineSalesType == (int)CombinedPromoSalesType.sum) && !p.IsPromotionedChangePrice).OrderByDescending(p => p.IdStr).ToList();//组合促销没有释放出来的商品是不参加促销计算的
+                List<Model.ProductData> tempList = productlist.Where(p => (p.Release || combineSalesType == (int)CombinedPromoSalesType.sum) && !p.IsPromotionedChangePrice).OrderByDescending(p => p.IdStr).ToList();//组合促销没有释放出来的商品是不参加促销计算的
                 if (diversionProIdList != null && diversionProIdList.Count > 0)
                 {
                     tempList = tempList.Where(x => !diversionProIdList.ToArray().Contains(x.Id)).ToList();//不参加分摊
@@ -1808,7 +1808,7 @@ namespace BraveRel.BLL
             }
             if (flag)
             {
-                foreach (ProductData promodel in productlist)
+                foreach (Model.ProductData promodel in productlist)
                 {
                     if (!diversionpro.ContainsKey(promodel.Id))
                     {
@@ -1824,7 +1824,7 @@ namespace BraveRel.BLL
         /// <param name="customerId">会员id</param>
         /// <param name="item">商品模型</param>
         /// <param name="manuId">厂家id</param>
-        public void SetProductPromotion(Guid customerId, ProductData item, Guid manuId)
+        public void SetProductPromotion(Guid customerId, Model.ProductData item, Guid manuId)
         {
             if (item != null)
             {
@@ -2059,16 +2059,16 @@ namespace BraveRel.BLL
         /// <param name="pageSize">页大小</param>
         /// <param name="pageIndex">页索引</param>
         /// <param name="Counts">总数</param>
-        public IList<ProductData> GetCustomerProductPromotionInfoList(Guid manufacturersId, Guid affidataId, bool isAgency, string @where, Guid customerId, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.ProductData> GetCustomerProductPromotionInfoList(Guid manufacturersId, Guid affidataId, bool isAgency, string @where, Guid customerId, int pageSize, int pageIndex, out int Counts)
         {
             productBll = new ProductDataBll(this._dbName);
             customerDal = new DAL.CustomerData(this._dbName);
             Counts = 0;
-            IList<ProductData> promotionList = new List<ProductData>();
+            IList<Model.ProductData> promotionList = new List<Model.ProductData>();
             Model.CustomerData customerModel = customerDal.GetModel(customerId);
             if (customerModel != null)
             {
-                DataTable dataTable = promotionDal.GetCustomerProductPromotionInfoList(manufacturersId, affidataId, where, isAgency, customerModel.LevelId, customerModel.AttributionAreaId, customerModel.Id, customerModel.ParentId, customerModel.ManufacturersId, pageSize, pageIndex, ref Counts);
+                DataTable dataTable = promotionDal.GetCustomerProductPromotionInfoList(manufacturersId, affidataId, where, isAgency, customerModel.LevelId, customerModel.AttributionAreaId, customerModel.Id, customerModel.ParentId, customerModel.ManufacturersId, pageSize, pageIndex, out Counts);
                 promotionList = productBll.GetListForPromotion(dataTable);
             }
             return promotionList;
@@ -2221,14 +2221,14 @@ namespace BraveRel.BLL
             return modelList;
         }
 
-        public Tuple<IList<Model.PromotionData>, IList<Model.PromotionData>, IList<Model.PromotionRuleData>, IList<ProductData>> CustomerPromotionList(Guid affidataId, Guid customerId, int state, int propromCategory, int orderpromCategory, int combpromCategory, int pageIndex, int pageSize, out int count)
+        public Tuple<IList<Model.PromotionData>, IList<Model.PromotionData>, IList<Model.PromotionRuleData>, IList<Model.ProductData>> CustomerPromotionList(Guid affidataId, Guid customerId, int state, int propromCategory, int orderpromCategory, int combpromCategory, int pageIndex, int pageSize, out int count)
         {
             var dtuple = promotionDal.CustomerPromotionList(affidataId, customerId, state, propromCategory, orderpromCategory, combpromCategory, pageIndex, pageSize, out count);
-            return Tuple.Create<IList<Model.PromotionData>, IList<Model.PromotionData>, IList<Model.PromotionRuleData>, IList<ProductData>>(
+            return Tuple.Create<IList<Model.PromotionData>, IList<Model.PromotionData>, IList<Model.PromotionRuleData>, IList<Model.ProductData>>(
                 DataTableHelper.DataTableToList<Model.PromotionData>(dtuple.Item1),
                 DataTableHelper.DataTableToList<Model.PromotionData>(dtuple.Item2),
                 DataTableHelper.DataTableToList<Model.PromotionRuleData>(dtuple.Item3),
-                DataTableHelper.DataTableToList<ProductData>(dtuple.Item4));
+                DataTableHelper.DataTableToList<Model.ProductData>(dtuple.Item4));
         }
         /// <summary>
         /// 获取促销实体列表【不存储AreaId】
@@ -2280,7 +2280,7 @@ namespace BraveRel.BLL
                 result.Result = false;
                 foreach (var item in promotion)
                 {
-                    ProductData model = productBll.GetModel(item.ProductId);
+                    Model.ProductData model = productBll.GetModel(item.ProductId);
                     result.Message += "商品【编码：" + model.ProductCode + " " + model.Name + "】已经参加其他营销活动\r\n<br>";
                 }
             }
@@ -2349,7 +2349,7 @@ namespace BraveRel.BLL
         /// <param name="orderItem">订单模型</param>
         /// <param name="orderdetailList">订单明细</param>
         /// <returns>是否成功</returns>
-        public bool PromotionSplit(Guid quarazoDataId, OrderData orderItem, List<Model.Order_product_mid> orderdetailList)
+        public bool PromotionSplit(Guid quarazoDataId, Model.OrderData orderItem, List<Model.Order_product_mid> orderdetailList)
         {
             try
             {
@@ -2369,7 +2369,7 @@ namespace BraveRel.BLL
         /// <param name="orderItem">订单</param>
         /// <param name="orderdetailList">订单明细</param>
         /// <returns>是否成功</returns>
-        public bool CountOrderPromotionSplit(OrderData orderItem, List<Model.Order_product_mid> orderdetailList)
+        public bool CountOrderPromotionSplit(Model.OrderData orderItem, List<Model.Order_product_mid> orderdetailList)
         {
             if (orderItem != null)
             {
@@ -2415,7 +2415,7 @@ namespace BraveRel.BLL
         /// <param name="orderItem">订单</param>
         /// <param name="orderdetailList">订单明细</param>
         /// <returns>是否成功</returns>
-        public bool CountCombinedPromotionSplit(Guid quarazoDataId, OrderData orderItem, List<Model.Order_product_mid> orderdetailList)
+        public bool CountCombinedPromotionSplit(Guid quarazoDataId, Model.OrderData orderItem, List<Model.Order_product_mid> orderdetailList)
         {
             productBll = new ProductDataBll(this._dbName);
             Order_product_mid omodel = new Order_product_mid(this._dbName);
@@ -2433,12 +2433,12 @@ namespace BraveRel.BLL
                 }
             }
             string strprod = string.Join(",", proid);
-            List<ProductData> productlist = productBll.GetProductPromotionList(quarazoDataId, orderItem.CustomerId, (int)PromotionState.Effective, (int)PromotionCategory.ProductPromotion, (int)PromotionCategory.CombinedPromotion, ("," + strprod + ",")).ToList();//商品信息
+            List<Model.ProductData> productlist = productBll.GetProductPromotionList(quarazoDataId, orderItem.CustomerId, (int)PromotionState.Effective, (int)PromotionCategory.ProductPromotion, (int)PromotionCategory.CombinedPromotion, ("," + strprod + ",")).ToList();//商品信息
 
             //根据获取后台数据库的该商品的在本订单中的组合促销信息
             foreach (Model.Order_product_mid o in dborderlist)
             {
-                ProductData product = productlist.FirstOrDefault(t => t.Id == o.ProductId);
+                Model.ProductData product = productlist.FirstOrDefault(t => t.Id == o.ProductId);
                 if (product != null && product.Promotion != null)
                 {
                     Model.PromotionData p = product.Promotion;

@@ -5,7 +5,6 @@ using BraveRel.DAL;
 using BraveRel.Model;
 using BraveRel.Comm;
 using System.Data;
-using BraveRel.Model.PageModel;
 using System.Web;
 using BraveRel.Model.Enum;
 
@@ -58,11 +57,11 @@ namespace BraveRel.BLL
             unitBll = new UnitDataBll(_dbName);
             settingBll = new SystemSettingBll(_dbName);
             var list = new List<ProductInfo_Promotion>();
-            List<ProductData> _listProduct = new List<ProductData>();
+            List<Model.ProductData> _listProduct = new List<Model.ProductData>();
             try
             {
                 int totalRecord = 0;
-                List<ProductData> listProduct = new List<ProductData>();
+                List<Model.ProductData> listProduct = new List<Model.ProductData>();
                 // Only released recommendation rows for the logged-in enterprise and this product
                 // are read.
                 var listRecommand = GetModelList(string.Format("ManufacturersId='{0}' AND ProductId={1} AND Release=1", manufacturersId, productId));
@@ -102,13 +101,13 @@ namespace BraveRel.BLL
                         _listProduct.ForEach(r => { productIds = productIds + r.Id.ToString() + ","; affIds = affIds +r.AffiliationId+ ","; });
                         var nnn = proBll.GetProductSpecCountList(affIds);
                         var _listSpec = proBll.GetProductSpecNameValueList(productIds);
-                        ProductSpecData _specData = null; 
-                        foreach (ProductData productItem in _listProduct)
+                        Model.ProductSpecData _specData = null; 
+                        foreach (Model.ProductData productItem in _listProduct)
                         {
                             // A product with no spec row gets an empty ProductSpecData, so
                             // SpecsName is still assigned.
                             _specData = _listSpec.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
-                            _specData = _specData == null ? new ProductSpecData() : _specData;
+                            _specData = _specData == null ? new Model.ProductSpecData() : _specData;
                             proBll.ConnectionProSpec(_specData);
                             productItem.SpecsName = _specData.SpecNameValue;
                             productItem.ImgNameUrl = proBll.SetProductImgUrl(manufacturersId, productItem, ImgSize.Img100_100);
@@ -204,15 +203,15 @@ namespace BraveRel.BLL
             return list;
         }
 
-        public List<RecommandMatch> GetRecommandProductList_bakup(System.Guid manufacturersId, Guid quarazoDataId, Guid customerId, long productId, int pageIndex, int pageCount, bool isOnlyProduct = false)
+        public List<Model.RecommandMatch> GetRecommandProductList_bakup(System.Guid manufacturersId, Guid quarazoDataId, Guid customerId, long productId, int pageIndex, int pageCount, bool isOnlyProduct = false)
         {
             proBll = new ProductDataBll(_dbName);
             unitBll = new UnitDataBll(_dbName);
-            var list =new List<RecommandMatch>();
+            var list =new List<Model.RecommandMatch>();
             try
             {
                 int  totalRecord = 0;
-                List<ProductData> listProduct ,_listProduct = new List<ProductData>();
+                List<Model.ProductData> listProduct ,_listProduct = new List<Model.ProductData>();
                 // Unlike the current method, rows here are filtered by the storefront enterprise,
                 // and the product query does not add IsPermission.
                 var listRecommand = GetModelList(string.Format("ManufacturersId='{0}' AND ProductId={1} AND Release=1", quarazoDataId, productId));
@@ -244,11 +243,11 @@ namespace BraveRel.BLL
                             _listProduct.ForEach(r => { productIds = productIds + r.Id.ToString() + ","; affIds = affIds + r.AffiliationId + ","; });
                             var nnn = proBll.GetProductSpecCountList(affIds);
                             var _listSpec = proBll.GetProductSpecNameValueList(productIds);
-                            ProductSpecData _specData = null; 
-                            foreach (ProductData productItem in _listProduct)
+                            Model.ProductSpecData _specData = null; 
+                            foreach (Model.ProductData productItem in _listProduct)
                             {
                                 _specData =  _listSpec.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
-                                _specData = _specData == null ? new ProductSpecData() : _specData;
+                                _specData = _specData == null ? new Model.ProductSpecData() : _specData;
                                 proBll.ConnectionProSpec(_specData);
                                 productItem.SpecsName = _specData.SpecNameValue;
                             }
@@ -307,7 +306,7 @@ namespace BraveRel.BLL
                         {
                             // A missing product becomes a blank ProductData, so the fields below
                             // take default values.
-                            ProductData pro = _listProduct.FirstOrDefault(t => t.Id == item.RecommandProductId) ?? new ProductData { };
+                            Model.ProductData pro = _listProduct.FirstOrDefault(t => t.Id == item.RecommandProductId) ?? new Model.ProductData { };
                             item.ImgName = pro.ImgName;
                             item.ProductImgUrl = String.IsNullOrEmpty(pro.ImgName) ? "" : string.Format(@"/Upload/{0}/{1}/{2}/{3}/{4}", pro.ManufacturersId, pro.ProductCustomerId, AttachmentCategory.Product, pro.Id, pro.ImgName);
                             item.ModelNum = pro.ModelNum;
@@ -361,8 +360,8 @@ namespace BraveRel.BLL
             proBll = new ProductDataBll(_dbName);
             settingBll = new SystemSettingBll(_dbName);
             var list = new List<ProductInfo_Promotion>();
-            List<ProductData> _listProduct = new List<ProductData>();
-            List<ProductData> listProduct = new List<ProductData>();
+            List<Model.ProductData> _listProduct = new List<Model.ProductData>();
+            List<Model.ProductData> listProduct = new List<Model.ProductData>();
             try
             {
                 int totalRecord = 0;
@@ -384,7 +383,7 @@ namespace BraveRel.BLL
                 }
                 else 
                 {
-                    ProductData proData = proBll.GetModel(productId) ?? new ProductData();
+                    Model.ProductData proData = proBll.GetModel(productId) ?? new Model.ProductData();
                     where.Add(new ProcParamJSON { FieldName = "ProCategoryIds", Value1 = proData.MultipleCategoryId });
                 }
 
@@ -405,11 +404,11 @@ namespace BraveRel.BLL
                     _listProduct.ForEach(r => { productIds = productIds + r.Id.ToString() + ","; affIds = affIds + r.AffiliationId + ","; });
                     var nnn = proBll.GetProductSpecCountList(affIds);
                     var _listSpec = proBll.GetProductSpecNameValueList(productIds);
-                    ProductSpecData _specData = null; 
-                    foreach (ProductData productItem in _listProduct)
+                    Model.ProductSpecData _specData = null; 
+                    foreach (Model.ProductData productItem in _listProduct)
                     {
                         _specData = _listSpec.Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
-                        _specData = _specData == null ? new ProductSpecData() : _specData;
+                        _specData = _specData == null ? new Model.ProductSpecData() : _specData;
                         proBll.ConnectionProSpec(_specData);
                         productItem.SpecsName = _specData.SpecNameValue;
                         // This list uses the 400x400 image, while the recommendation list uses
@@ -463,7 +462,7 @@ namespace BraveRel.BLL
         /// With no image name, the URL is the bare "1.png". Otherwise imgSize is put directly in
         /// front of the file name with no separator.
         /// </summary>
-        private void SetImageUrl(Guid manufacturersId, ProductData item, string imgSize = "")
+        private void SetImageUrl(Guid manufacturersId, Model.ProductData item, string imgSize = "")
         {
             item.ImgNameUrl = string.IsNullOrEmpty(item.ImgName) ? "1.png" : string.Format(@"/Upload/{0}/{1}/{2}/{3}/{4}{5}", manufacturersId, item.ProductCustomerId, AttachmentCategory.Product, item.Id, imgSize, item.ImgName);
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BraveRel.Comm;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.BLL
 {

@@ -166,9 +166,9 @@ namespace BraveRel.BLL
                             CreateTime = orderData.CreateTime,
                         };
                         var authorizedInfo = authorizedInfoBll.GetModel(string.Format("CustomerId='{0}'", orderData.CustomerId));
-                        authorizedInfo = authorizedInfo ?? new AuthorizedInfo();
+                        authorizedInfo = authorizedInfo ?? new Model.AuthorizedInfo();
                         var cusModel = customerDataBll.GetModel(orderData.CustomerId);
-                        cusModel = cusModel ?? new CustomerData();
+                        cusModel = cusModel ?? new Model.CustomerData();
                         // Shows the authorized nickname when it is not blank, otherwise the
                         // customer's name.
                         liveCusOrderPro.CusWXName = string.IsNullOrWhiteSpace(authorizedInfo.NickName) ? cusModel.CustomerName : authorizedInfo.NickName;
@@ -179,7 +179,7 @@ namespace BraveRel.BLL
                         if (orderTempPro != null && orderTempPro.Count > 0)
                         {
                             var productData = productBll.GetModel(orderTempPro[0].ProductId);
-                            productData = productData ?? new ProductData();
+                            productData = productData ?? new Model.ProductData();
                             liveCusOrderPro.ProductId = orderTempPro[0].ProductId;
                             liveCusOrderPro.ProductName = productData.Name;
                         }
@@ -269,11 +269,11 @@ namespace BraveRel.BLL
         /// <param name="affidataId"></param>
         /// <param name="accountId"></param>
         /// <param name="liveCus"></param>
-        public static void SetLiveCommentAccountInfo(Guid affidataId, Guid accountId, LiveCustomer liveCus)
+        public static void SetLiveCommentAccountInfo(Guid affidataId, Guid accountId, Model.LiveCustomer liveCus)
         {
             if (liveCus != null)
             {
-                RedisBaseHelper.SetDT_Days<LiveCustomer>(RedisKeyHelper.LiveCommentAccountinfoRedisKey(affidataId, accountId), liveCus, 1);
+                RedisBaseHelper.SetDT_Days<Model.LiveCustomer>(RedisKeyHelper.LiveCommentAccountinfoRedisKey(affidataId, accountId), liveCus, 1);
             }
         }
         /// <summary>
@@ -291,9 +291,9 @@ namespace BraveRel.BLL
         /// <param name="affidataId"></param>
         /// <param name="accountId"></param>
         /// <returns></returns>
-        public static LiveCustomer GetLiveCommentAccountInfo(Guid affidataId, Guid accountId)
+        public static Model.LiveCustomer GetLiveCommentAccountInfo(Guid affidataId, Guid accountId)
         {
-            var liveCus = RedisBaseHelper.GetT<LiveCustomer>(RedisKeyHelper.LiveCommentAccountinfoRedisKey(affidataId, accountId));
+            var liveCus = RedisBaseHelper.GetT<Model.LiveCustomer>(RedisKeyHelper.LiveCommentAccountinfoRedisKey(affidataId, accountId));
             return liveCus;
         }
 
@@ -307,7 +307,7 @@ namespace BraveRel.BLL
         {
             var productBll = new ProductDataBll(dbName);
             var list = new LiveProduct(dbName).GetModelList(string.Format("LiveId={0}", liveId));
-            var proBaseInList = new List<ProductData>();
+            var proBaseInList = new List<Model.ProductData>();
             if (list != null && list.Count > 0)
             {
                 // The product list is cached only when the live has products. For a live with none
@@ -316,7 +316,7 @@ namespace BraveRel.BLL
                 //产品信息
                 proBaseInList = productBll.GetModelList(string.Format("exists (select 1 from LiveProduct where LiveId={0} and ProductData.Id=ProductId)", liveId));
                 //查询"产品--规格名规格值"
-                IList<ProductSpecData> proSpecNameValueList = new List<ProductSpecData>();
+                IList<Model.ProductSpecData> proSpecNameValueList = new List<Model.ProductSpecData>();
                 if (proBaseInList.Count > 0)
                 {
                     // The id list is wrapped in commas on both ends. Ids 5 and 9 give ",5,9,".
@@ -368,9 +368,9 @@ namespace BraveRel.BLL
         /// <param name="affidataId"></param>
         /// <param name="liveId"></param>
         /// <returns></returns>
-        public static System.Collections.Generic.List<ProductData> GetLiveProductBaseInfo(string dbName, Guid manufacturersId, Guid affidataId, long liveId)
+        public static System.Collections.Generic.List<Model.ProductData> GetLiveProductBaseInfo(string dbName, Guid manufacturersId, Guid affidataId, long liveId)
         {
-            var list = new System.Collections.Generic.List<ProductData>();
+            var list = new System.Collections.Generic.List<Model.ProductData>();
             // Reads the whole manufacturer hash, so products cached by other lives of the same
             // manufacturer are returned too.
             var hashValues = RedisBase.GetHashData(RedisKeyHelper.ProductReidsKey(manufacturersId));
@@ -378,7 +378,7 @@ namespace BraveRel.BLL
             {
                 // The hash stores ProductRedisInfo JSON. Json.NET fills only the ProductData
                 // properties whose names match.
-                list.Add(JsonConvert.DeserializeObject<ProductData>(proJson));
+                list.Add(JsonConvert.DeserializeObject<Model.ProductData>(proJson));
             }
             // The refill runs only when the hash has no entries. SetLiveProduct writes under each
             // product's own ManufacturersId, so the second read finds them only when that equals
@@ -389,7 +389,7 @@ namespace BraveRel.BLL
                 var hashValueslili = RedisBase.GetHashData(RedisKeyHelper.ProductReidsKey(manufacturersId));
                 foreach (var proJson in hashValueslili)
                 {
-                    list.Add(JsonConvert.DeserializeObject<ProductData>(proJson));
+                    list.Add(JsonConvert.DeserializeObject<Model.ProductData>(proJson));
                 }
             }
             return list;
@@ -450,7 +450,7 @@ namespace BraveRel.BLL
         /// 缓存供应商
         /// </summary>
         /// <param name="item"></param>
-        public static void SetSupplyShop(ShopInfo item)
+        public static void SetSupplyShop(Model.ShopInfo item)
         {
             // Every member gets score 1, so a repeated name is stored once, and Redis orders
             // equal-score members by their text.
@@ -460,7 +460,7 @@ namespace BraveRel.BLL
         /// 批量缓存供应商
         /// </summary>
         /// <param name="list"></param>
-        public static void SetSupplyShop(List<ShopInfo> list)
+        public static void SetSupplyShop(List<Model.ShopInfo> list)
         {
             RedisBaseHelper.AddSortSet(RedisKeyHelper.SupplyShopKey(), list.Select(t => t.ShopName).ToList(), 1);
         }
@@ -479,7 +479,7 @@ namespace BraveRel.BLL
         /// 缓存供应商品类
         /// </summary>
         /// <param name="item"></param>
-        public static void SetSupplyCategory(SupplyCategory item)
+        public static void SetSupplyCategory(Model.SupplyCategory item)
         {
             RedisBaseHelper.AddSortSet(RedisKeyHelper.SupplyCategoryKey(), item.Name, 1);
         }
@@ -498,7 +498,7 @@ namespace BraveRel.BLL
         /// 缓存供货商产品
         /// </summary>
         /// <param name="item"></param>
-        public static void SetSupplyProduct(ProductData item)
+        public static void SetSupplyProduct(Model.ProductData item)
         {
             RedisBaseHelper.AddSortSet(RedisKeyHelper.SupplyProductKey(), item.Name, 1);
         }
@@ -506,7 +506,7 @@ namespace BraveRel.BLL
         /// 批量缓存供货商产品
         /// </summary>
         /// <param name="list"></param>
-        public static void SetSupplyProduct(List<ProductData> list)
+        public static void SetSupplyProduct(List<Model.ProductData> list)
         {
             RedisBaseHelper.AddSortSet(RedisKeyHelper.SupplyProductKey(), list.Select(t => t.Name).ToList(), 1);
         }
@@ -525,7 +525,7 @@ namespace BraveRel.BLL
         /// 缓存供货商产品
         /// </summary>
         /// <param name="item"></param>
-        public static void SetAccessoryProduct(Guid affidataId, ProductData item)
+        public static void SetAccessoryProduct(Guid affidataId, Model.ProductData item)
         {
             RedisBaseHelper.AddSortSet(RedisKeyHelper.SupplyAccessoryKey(affidataId), item.Name, 1);
         }
@@ -533,7 +533,7 @@ namespace BraveRel.BLL
         /// 批量缓存供货商产品
         /// </summary>
         /// <param name="list"></param>
-        public static void SetAccessoryProduct(Guid affidataId, List<ProductData> list)
+        public static void SetAccessoryProduct(Guid affidataId, List<Model.ProductData> list)
         {
             RedisBaseHelper.AddSortSet(RedisKeyHelper.SupplyAccessoryKey(affidataId), list.Select(t => t.Name).ToList(), 1);
         }
@@ -668,7 +668,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="dbName"></param>
         /// <param name="manuId"></param>
-        public static void SetSearchProductTips(string dbName, Guid manuId, ProductData proItem)
+        public static void SetSearchProductTips(string dbName, Guid manuId, Model.ProductData proItem)
         {
             // A missing key triggers a full rebuild from the database instead of an append, so
             // proItem shows up only if that query returns it.
@@ -898,7 +898,7 @@ namespace BraveRel.BLL
         /// Writes one field per role with its comma-joined PowerNo values. Role 3 with powers 101
         /// and 102 becomes "3" = "101,102".
         /// </summary>
-        public static void SetPowerData(Guid manufacturersId, List<PowerData> list)
+        public static void SetPowerData(Guid manufacturersId, List<Model.PowerData> list)
         {
             if (list == null)
                 return;

@@ -59,12 +59,12 @@ namespace BraveRel.BLL
         /// 获取可退货的商品--过滤掉失败订单、支付中订单
         /// </summary>
         /// <param name="orderIdList">订单编号列表</param>
-        public IList<ReturnBill> GetOrderReturnProductList(IList<long> orderIdList, bool isNoInvalid, bool isNoDelete)
+        public IList<Model.ReturnBill> GetOrderReturnProductList(IList<long> orderIdList, bool isNoInvalid, bool isNoDelete)
         {
             returnbillDal = new ReturnBillDal(_dbName);
             // Any row the mapping cannot read still comes from the same table as the DataTable
             // variant, so both stay consistent.
-            return DataTableHelper.DataTableToList<ReturnBill>(returnbillDal.GetOrderReturnProductList(orderIdList, isNoInvalid, isNoDelete));
+            return DataTableHelper.DataTableToList<Model.ReturnBill>(returnbillDal.GetOrderReturnProductList(orderIdList, isNoInvalid, isNoDelete));
         }
 
         /// <summary>
@@ -81,10 +81,10 @@ namespace BraveRel.BLL
         /// <summary>
         ///添加退货明细信息 经销商业务
         /// </summary>
-        public DataTable AgencyOrderReturnBillDetail(ReturnBill returnbill)
+        public DataTable AgencyOrderReturnBillDetail(Model.ReturnBill returnbill)
         {
             returnbillDal = new ReturnBillDal(_dbName);
-            return returnbillDal.AgencyOrderReturnBillDetail(returnbill);
+            return returnbillDal.AgencyOrderReturnBillDetail(returnbill, null);
         }
     }
 }

@@ -71,7 +71,7 @@ namespace BraveRel.BLL
         /// <param name="listModel">退单model</param>
         /// <param name="recordSource">操作平台</param>
         /// <returns></returns>
-        public int InvalidReturnBill(List<BraveRel.Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int InvalidReturnBill(List<BraveRel.Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             return _dal.InvalidReturnBill(listModel, listDetail, recordSource);
         }
@@ -101,7 +101,7 @@ namespace BraveRel.BLL
         /// <param name="masterModel">退单表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns></returns>
-        public int ReturnBillCheck(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCheck(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.ReturnBillCheck(masterModel, listDetail);
         }
@@ -112,7 +112,7 @@ namespace BraveRel.BLL
         /// <param name="masterModel">退单表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns></returns>
-        public int ReturnBillCheck(List<BraveRel.Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCheck(List<BraveRel.Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.ReturnBillCheck(listModel, listDetail);
         }
@@ -127,7 +127,7 @@ namespace BraveRel.BLL
         /// <param name="masterModel">退单表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns></returns>
-        public int ReturnBillCargoSend(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCargoSend(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.ReturnBillCargoSend(masterModel, listDetail);
         }
@@ -138,7 +138,7 @@ namespace BraveRel.BLL
         /// <param name="masterModel">退单表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns></returns>
-        public int ReturnBillCargoSend(List<BraveRel.Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillCargoSend(List<BraveRel.Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.ReturnBillCargoSend(listModel, listDetail);
         }
@@ -151,7 +151,7 @@ namespace BraveRel.BLL
         /// 退单收货      
         /// </summary>        
         /// <returns></returns>
-        public int ReturnBillCargoAffirm(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int ReturnBillCargoAffirm(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             // Slip numbers are written onto the detail rows before the DAL receipt, so each row
             // carries its InStockNo into that call. The numbering calls have already run even if
@@ -165,7 +165,7 @@ namespace BraveRel.BLL
         /// 退单收货      
         /// </summary>        
         /// <returns></returns>
-        public int ReturnBillCargoAffirm(List<BraveRel.Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int ReturnBillCargoAffirm(List<BraveRel.Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             // This overload does not number stock-in slips. The batch SaveReturnBillFlowHinge does
             // that before calling here.
@@ -179,7 +179,7 @@ namespace BraveRel.BLL
         /// 退单退款    
         /// </summary>        
         /// <returns></returns>
-        public int ReturnBillRefundAffirm(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillRefundAffirm(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.ReturnBillRefundAffirm(masterModel, listDetail);
         }
@@ -188,7 +188,7 @@ namespace BraveRel.BLL
         /// 退单退款        
         /// </summary>        
         /// <returns></returns>
-        public int ReturnBillRefundAffirm(List<BraveRel.Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail)
+        public int ReturnBillRefundAffirm(List<BraveRel.Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.ReturnBillRefundAffirm(listModel, listDetail);
         }
@@ -215,7 +215,7 @@ namespace BraveRel.BLL
         /// <returns>1成功 -1失败  -2主订单未审核  -3子订单未审核 -4有拣货单  -5已发货  -6内库存不足 -7有对应调出单  -8已经退款</returns>
         public int ReturnBillBackCargoSend(BraveRel.Model.ReturnBill returnBillModel, OrderSource recordSource)
         {
-            List<ReturnBillDetail> listDetail = null;
+            List<Model.ReturnBillDetail> listDetail = null;
             // Only agency returns load their details, so the DAL can delete the stock-in slips of
             // the sub-orders. For other returns the DAL receives a null detail list.
             if (returnBillModel.IsAgency)
@@ -224,7 +224,7 @@ namespace BraveRel.BLL
                 var listDetailObj = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", returnBillModel.Id), "Sort asc");
                 // "as" yields null when GetDetailInfo returns anything other than
                 // List<ReturnBillDetail>, and that null also reaches the DAL.
-                listDetail = listDetailObj as List<ReturnBillDetail>;
+                listDetail = listDetailObj as List<Model.ReturnBillDetail>;
             }
             return _dal.ReturnBillBackCargoSend(returnBillModel, listDetail, recordSource);
         }
@@ -239,12 +239,12 @@ namespace BraveRel.BLL
         /// <param name="masterModel">退单主表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns>1 保存退单表，退单明细操作成功</returns>
-        public int SaveReturnBillInfo(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int SaveReturnBillInfo(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             // The stored bill and details are read before the save, so the log can show old values
             // against new ones.
             BraveRel.Model.ReturnBill oldMasterModel = GetModel("Id=" + masterModel.Id);
-            List<ReturnBillDetail> oldListDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", "ReturnBillId=" + masterModel.Id, "Sort asc") as List<ReturnBillDetail>;
+            List<Model.ReturnBillDetail> oldListDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", "ReturnBillId=" + masterModel.Id, "Sort asc") as List<Model.ReturnBillDetail>;
             int res = -1;
             if (oldMasterModel != null && oldListDetail != null)
             {
@@ -325,7 +325,7 @@ namespace BraveRel.BLL
         /// <param name="masterModel">新退单主表</param>
         /// <param name="listDetail">新退单明细列表</param>
         /// <returns></returns>
-        public string GetUpdateFieldRecord(BraveRel.Model.ReturnBill oldMasterModel, List<ReturnBillDetail> oldListDetail, BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public string GetUpdateFieldRecord(BraveRel.Model.ReturnBill oldMasterModel, List<Model.ReturnBillDetail> oldListDetail, BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             StringBuilder sbRecord = new StringBuilder();
 
@@ -403,8 +403,8 @@ namespace BraveRel.BLL
                 // oldListDetail[i] throws ArgumentOutOfRangeException.
                 for (int i = 0; i < listDetail.Count; i++)
                 {
-                    ReturnBillDetail oldDetail = oldListDetail[i];
-                    ReturnBillDetail detail = listDetail[i];
+                    Model.ReturnBillDetail oldDetail = oldListDetail[i];
+                    Model.ReturnBillDetail detail = listDetail[i];
 
                     StringBuilder sbRecordDetail = new StringBuilder();
                     if (oldDetail.Qty != detail.Qty)
@@ -500,7 +500,7 @@ namespace BraveRel.BLL
         /// <param name="masterModel">退单主表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns>1 保存退单操作成功</returns>
-        public int SaveAddReturnBill(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public int SaveAddReturnBill(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             return _dal.SaveAddReturnBill(masterModel, listDetail);
         }
@@ -514,7 +514,7 @@ namespace BraveRel.BLL
         /// <param name="listDetail">退单明细列表</param>
         /// <param name="recordSource">操作平台</param>
         /// <returns></returns>
-        public int SaveReturnBillFlowHinge(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int SaveReturnBillFlowHinge(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             // Same as the overload below with bType true, so sending and completion use the non-C_
             // paths and completion reduces member points.
@@ -529,13 +529,13 @@ namespace BraveRel.BLL
         /// <param name="bType">切换标识</param>
         /// <param name="recordSource">操作平台</param>
         /// <returns></returns>
-        public int SaveReturnBillFlowHinge(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail, bool bType, OrderSource recordSource)
+        public int SaveReturnBillFlowHinge(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail, bool bType, OrderSource recordSource)
         {
             int res = -1;
             int frontFlowState = masterModel.FlowState;//订单原有单据状态
             // This looks up the configured step following frontFlowState in flow "F200" for this
             // QuarazoDataId. When none is found, the bill is left untouched and -1 is returned.
-            SysFlowStep currentFlowStep = new SysFlowStepBll(_dbName).GetFrontAndBackFlowStep(masterModel.QuarazoDataId, "F200", frontFlowState, 0);//退单状态set值
+            Model.SysFlowStep currentFlowStep = new SysFlowStepBll(_dbName).GetFrontAndBackFlowStep(masterModel.QuarazoDataId, "F200", frontFlowState, 0);//退单状态set值
             if (currentFlowStep == null)
             {
                 return res;
@@ -545,8 +545,8 @@ namespace BraveRel.BLL
             masterModel.ReturnBillOperateLog = masterModel.ReturnBillOperateLog ?? new BraveRel.Model.ReturnBillOperateLog();
             BraveRel.Model.ReturnBill oldReturnBill = GetModel(masterModel.Id);
             oldReturnBill = oldReturnBill ?? new BraveRel.Model.ReturnBill();
-            List<ReturnBillDetail> listDetailOld = new ReturnBillDetailBll().GetModelList(string.Format("ReturnBillId={0}", masterModel.Id));
-            listDetailOld = listDetailOld ?? new List<ReturnBillDetail>();
+            List<Model.ReturnBillDetail> listDetailOld = new ReturnBillDetailBll().GetModelList(string.Format("ReturnBillId={0}", masterModel.Id));
+            listDetailOld = listDetailOld ?? new List<Model.ReturnBillDetail>();
             // The change record is built only for a bill that already exists and has stored
             // details. For a new bill, the blank model created above fails the Id > 0 test.
             if (oldReturnBill.Id > 0 && listDetailOld.Count > 0)
@@ -570,7 +570,7 @@ namespace BraveRel.BLL
                 {
 
                     //获取退单对应的明细数据
-                    listDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", masterModel.Id), "Sort asc") as List<ReturnBillDetail>;
+                    listDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", masterModel.Id), "Sort asc") as List<Model.ReturnBillDetail>;
                     // If no stored details are found, this returns the insert result and skips the
                     // DONE receipt and its log entry.
                     if (listDetail == null || listDetail.Count <= 0) { return res; }
@@ -628,7 +628,7 @@ namespace BraveRel.BLL
                     if (bType == false)
                     {
                         //获取退单对应的明细数据
-                        listDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", masterModel.Id), "Sort asc") as List<ReturnBillDetail>;
+                        listDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", masterModel.Id), "Sort asc") as List<Model.ReturnBillDetail>;
                         if (listDetail == null || listDetail.Count <= 0) { return res; }
                         SetDetailStockInInfo(masterModel, listDetail);
                         res = _dal.C_ReturnBillCargoAffirm(masterModel, listDetail, recordSource);
@@ -642,7 +642,7 @@ namespace BraveRel.BLL
                         if (res == 1)
                         {
                             //获取退单对应的明细数据
-                            listDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", masterModel.Id), "Sort asc") as List<ReturnBillDetail>;
+                            listDetail = new ReturnBillDetailBll().GetDetailInfo(0, "*", string.Format("ReturnBillId={0}", masterModel.Id), "Sort asc") as List<Model.ReturnBillDetail>;
                             // This throws NullReferenceException if the bill can no longer be read
                             // by Id.
                             masterModel.ReturnNo = GetModel(masterModel.Id).ReturnNo;
@@ -679,7 +679,7 @@ namespace BraveRel.BLL
         /// <param name="listModel">退单列表</param>
         /// <param name="listDetail">退单明细列表</param>
         /// <returns></returns>
-        public int SaveReturnBillFlowHinge(List<BraveRel.Model.ReturnBill> listModel, List<ReturnBillDetail> listDetail, OrderSource recordSource)
+        public int SaveReturnBillFlowHinge(List<BraveRel.Model.ReturnBill> listModel, List<Model.ReturnBillDetail> listDetail, OrderSource recordSource)
         {
             int res = -1;
             // -999 marks a value that has not been read yet. With an empty list the loop never
@@ -687,7 +687,7 @@ namespace BraveRel.BLL
             // equals -999.
             int frontFlowState = -999;//订单原有单据状态
             int currentFlow = -999;//单据当前实际状态
-            SysFlowStep currentFlowStep = null;
+            Model.SysFlowStep currentFlowStep = null;
             foreach (var masterModel in listModel)
             {
                 // The source state and the next step are read from the first bill only. Every bill
@@ -775,15 +775,15 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="masterModel"></param>
         /// <param name="listDetail"></param>
-        public void SetDetailStockInInfo(BraveRel.Model.ReturnBill masterModel, List<ReturnBillDetail> listDetail)
+        public void SetDetailStockInInfo(BraveRel.Model.ReturnBill masterModel, List<Model.ReturnBillDetail> listDetail)
         {
             // An empty list makes no numbering calls at all. A null list throws here.
             if (listDetail.Count > 0)
             {
                 BillNoFormulateBll numberBll = new BillNoFormulateBll();
-                List<IGrouping<Guid, ReturnBillDetail>> listDetailGroup = listDetail.GroupBy(a => a.InStockRoomId).ToList<IGrouping<Guid, ReturnBillDetail>>();
+                List<IGrouping<Guid, Model.ReturnBillDetail>> listDetailGroup = listDetail.GroupBy(a => a.InStockRoomId).ToList<IGrouping<Guid, Model.ReturnBillDetail>>();
                 Dictionary<Guid, string> dicStockInNo = new Dictionary<Guid, string>();
-                foreach (IGrouping<Guid, ReturnBillDetail> detailListByWarehouse in listDetailGroup)
+                foreach (IGrouping<Guid, Model.ReturnBillDetail> detailListByWarehouse in listDetailGroup)
                 {
                     // Each distinct InStockRoomId gets one slip number, with GetNoFunc called
                     // before UpdateSetting for every warehouse in turn. Example: rows in rooms A,
@@ -792,7 +792,7 @@ namespace BraveRel.BLL
                     numberBll.UpdateSetting(masterModel.QuarazoDataId, BillType.ReturnBillIn);
                 }
 
-                foreach (ReturnBillDetail detail in listDetail)
+                foreach (Model.ReturnBillDetail detail in listDetail)
                 {
                     // This is always true, because the keys were built from this same list; the
                     // check only guards the indexer.
@@ -812,7 +812,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="returnBillRefundRecord">退单退款记录</param>
         /// <param name="proceedsData">预收收款数据</param>
-        public int AddReturnBillRecord(ReturnBillRefundRecord returnBillRefundRecord, ProceedsData proceedsData)
+        public int AddReturnBillRecord(Model.ReturnBillRefundRecord returnBillRefundRecord, Model.ProceedsData proceedsData)
         {
             return new ReturnBillRefundRecordDal().AddReturnBillRecord(returnBillRefundRecord, proceedsData);
         }
@@ -840,7 +840,7 @@ namespace BraveRel.BLL
         /// <param name="returnBillRefundRecord">退单退款记录</param>
         /// <param name="proceedsData">财务数据</param>
         /// <param name="proInvalidDdeduct">财务收款数据</param>
-        public int InvalidReturnBillRecord(ReturnBillRefundRecord returnBillRefundRecord, ProceedsData proceedsData, ProceedsData proInvalidDdeduct)
+        public int InvalidReturnBillRecord(Model.ReturnBillRefundRecord returnBillRefundRecord, Model.ProceedsData proceedsData, Model.ProceedsData proInvalidDdeduct)
         {
             return new ReturnBillRefundRecordDal().InvalidReturnBillRecord(returnBillRefundRecord, proceedsData, proInvalidDdeduct);
         }
@@ -962,9 +962,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strId"></param>
         /// <returns></returns>
-        public IList<ProductData> GetAddVerifyDataById(string strId)
+        public IList<Model.ProductData> GetAddVerifyDataById(string strId)
         {
-            return DataTableHelper.DataTableToList<ProductData>(_dal.GetAddVerifyDataById(strId));
+            return DataTableHelper.DataTableToList<Model.ProductData>(_dal.GetAddVerifyDataById(strId));
         }
 
         /// <summary>
@@ -972,9 +972,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strId"></param>
         /// <returns></returns>
-        public IList<ReturnBillDetail> GetUpdateVerifyDataById(long ReturnBillId, string strId)
+        public IList<Model.ReturnBillDetail> GetUpdateVerifyDataById(long ReturnBillId, string strId)
         {
-            return DataTableHelper.DataTableToList<ReturnBillDetail>(_dal.GetUpdateVerifyDataById(ReturnBillId, strId));
+            return DataTableHelper.DataTableToList<Model.ReturnBillDetail>(_dal.GetUpdateVerifyDataById(ReturnBillId, strId));
         }
 
 
@@ -984,7 +984,7 @@ namespace BraveRel.BLL
         /// <param name="dicParams"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetOrderProductList(Dictionary<string, object> dicParams, out int Counts)
+        public List<Model.ProductData> GetOrderProductList(Dictionary<string, object> dicParams, out int Counts)
         {
             DataTable dt = _dal.GetOrderProductList(dicParams, out Counts);
             return DataTableToListOrder(dt);
@@ -994,9 +994,9 @@ namespace BraveRel.BLL
         /// Columns read without a Contains or null check must be in every result set. Optional
         /// columns are read only when present.
         /// </summary>
-        private List<ProductData> DataTableToListOrder(DataTable dt)
+        private List<Model.ProductData> DataTableToListOrder(DataTable dt)
         {
-            List<ProductData> listModel = new List<ProductData>();
+            List<Model.ProductData> listModel = new List<Model.ProductData>();
             try
             {
                 if (dt != null && dt.Rows.Count > 0)
@@ -1005,7 +1005,7 @@ namespace BraveRel.BLL
 
                     for (int n = 0; n < rowsCount; n++)
                     {
-                        ProductData model = new ProductData();
+                        Model.ProductData model = new Model.ProductData();
                         // A DBNull value's ToString() is "", so empty or null columns keep the
                         // model's default.
                         if (dt.Rows[n]["Id"].ToString() != "")
@@ -1282,7 +1282,7 @@ namespace BraveRel.BLL
         /// <param name="pageIndex"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetNotOrderProductList(Guid quarazoDataId, Guid customerId, Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.ProductData> GetNotOrderProductList(Guid quarazoDataId, Guid customerId, Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = _dal.GetNotOrderProductList(quarazoDataId, customerId, roomId, wheres, orderBy, pageSize, pageIndex, out Counts);
             return DataTableToListNotOrder(dt);
@@ -1292,7 +1292,7 @@ namespace BraveRel.BLL
         /// This shares the DataTableToListNotOrder mapping with GetNotOrderProductList, so both
         /// queries must return the same required columns.
         /// </summary>
-        public List<ProductData> GetNotOrderProductList_MultiLevel(Guid quarazoDataId, Guid customerId, Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.ProductData> GetNotOrderProductList_MultiLevel(Guid quarazoDataId, Guid customerId, Guid roomId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable dt = _dal.GetNotOrderProductList_MultiLevel(quarazoDataId, customerId, roomId, wheres, orderBy, pageSize, pageIndex, out Counts);
             return DataTableToListNotOrder(dt);
@@ -1302,15 +1302,15 @@ namespace BraveRel.BLL
         /// Unlike DataTableToListOrder, this mapper has no try/catch. A bad Id, number, date or
         /// Guid throws to the caller instead of giving null.
         /// </summary>
-        private List<ProductData> DataTableToListNotOrder(DataTable dt)
+        private List<Model.ProductData> DataTableToListNotOrder(DataTable dt)
         {
-            List<ProductData> listModel = new List<ProductData>();
+            List<Model.ProductData> listModel = new List<Model.ProductData>();
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
             {
                 int rowsCount = dt.Rows.Count;
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    ProductData model = new ProductData();
+                    Model.ProductData model = new Model.ProductData();
                     if (dt.Rows[n]["Id"].ToString() != "")
                     {
                         model.Id = long.Parse(dt.Rows[n]["Id"].ToString());

@@ -738,7 +738,7 @@ namespace BraveRel.BLL
         /// <param name="sendType">发送短信类型</param>
         /// <param name="orderModel">订单表对象</param>
         /// <param name="dicothervalue">附加短信扩展参数</param>
-        public ReturnData OrderSendSMS(Guid manufacturersId, Guid affidataId, string sendType, OrderData orderModel, Dictionary<string, string> dicothervalue)
+        public ReturnData OrderSendSMS(Guid manufacturersId, Guid affidataId, string sendType, Model.OrderData orderModel, Dictionary<string, string> dicothervalue = null)
 		{
 			// Notifies the order's customer at the customer's LinkmanPhone. A null orderModel is
 			// replaced by an empty one, whose Id matches no order, so the call returns "发送失败".
@@ -759,8 +759,8 @@ namespace BraveRel.BLL
 
 			//业务模板描述
 			string smsdesc = settingbll.GetSMSTemplatePropertiesDesc(sendType).Title;
-			orderModel = (orderModel == null ? new OrderData() : orderModel);
-			OrderData orderbllModel = orderbll.GetModel(orderModel.Id);
+			orderModel = (orderModel == null ? new Model.OrderData() : orderModel);
+			Model.OrderData orderbllModel = orderbll.GetModel(orderModel.Id);
 			if (orderbllModel == null || orderbllModel.Id == 0)
 			{
 				returnvalue.Result = false;
@@ -782,7 +782,7 @@ namespace BraveRel.BLL
 			try
 			{
 				//接收信息对象
-				CustomerData customerModel = customerBll.GetModel(orderbllModel.CustomerId);
+				Model.CustomerData customerModel = customerBll.GetModel(orderbllModel.CustomerId);
 				if (customerModel == null || customerModel.Id == Guid.Empty)//1.判断客户
 				{
 					returnvalue.Result = false;
@@ -819,7 +819,7 @@ namespace BraveRel.BLL
 					case "SMSToCustomerOutPutOrderCheck":
 						//出库数量比较订单数量
 						IList<View_StockOutDetail> sodlist = stockoutdetailbll.GetListModelByView(string.Format(" [OrderId]={0} and [BillStatusId]={1}", orderbllModel.Id, (int)BillStatusEnum.StockOut));
-						IList<Order_product_mid> odlist = odlist = orderdetailbll.GetOrderDetailList(string.Format(" orderId={0}", orderbllModel.Id));
+						IList<Model.Order_product_mid> odlist = odlist = orderdetailbll.GetOrderDetailList(string.Format(" orderId={0}", orderbllModel.Id));
 						if (sodlist != null && sodlist.Count > 0 && odlist != null && odlist.Count > 0)
 						{
 							// Stock-out quantity is compared with total ordered quantity. For
@@ -831,7 +831,7 @@ namespace BraveRel.BLL
 					case "SMSToCustomerAfterShipments":
 						// A missing or unparsable LogisticsCompany value becomes 0. When no
 						// company is found, both the company and tracking-number slots read "无".
-						LogisticsCompanyData shlc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
+						Model.LogisticsCompanyData shlc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
 						if (shlc == null || shlc.Id <= 0)
 						{
 							otherphone1 = "无";
@@ -847,9 +847,9 @@ namespace BraveRel.BLL
 						// Only released logistics rows with a state above Delivery are counted.
 						// Their released product rows' OutputCount values are summed and compared
 						// with the ordered quantity.
-						List<LogisticsData> loglist1 = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Delivery));
+						List<Model.LogisticsData> loglist1 = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Delivery));
 						decimal loglistQty1 = 0;
-						foreach (LogisticsData loglist1Model in loglist1)
+						foreach (Model.LogisticsData loglist1Model in loglist1)
 						{
 							List<Model.Product_logistics_mid> loglist2 = plmidBll.GetModelList(string.Format("[LogisticsId]={0} AND [Release]=1", loglist1Model.Id));
 							foreach (Model.Product_logistics_mid loglist2Model in loglist2)
@@ -866,7 +866,7 @@ namespace BraveRel.BLL
 						pstr = new string[] { orderbllModel.OrderNo + (isrsdotcomp ? " 已经" : " 部分"), otherphone1, otherphone2 };
 						break;
 					case "SMSToCustomerReceiveCheck":
-						LogisticsCompanyData rclc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
+						Model.LogisticsCompanyData rclc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
 						if (rclc == null || rclc.Id <= 0)
 						{
 							otherphone1 = "无";
@@ -879,9 +879,9 @@ namespace BraveRel.BLL
 							otherphone2 = string.IsNullOrEmpty(otherphone2) ? "无" : otherphone2;
 						}
 
-						List<LogisticsData> loglist2_ = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Receive));
+						List<Model.LogisticsData> loglist2_ = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Receive));
 						decimal loglistQty2 = 0;
-						foreach (LogisticsData loglist1Model in loglist2_)
+						foreach (Model.LogisticsData loglist1Model in loglist2_)
 						{
 							List<Model.Product_logistics_mid> loglist2 = plmidBll.GetModelList(string.Format("[LogisticsId]={0} AND [Release]=1", loglist1Model.Id));
 							foreach (Model.Product_logistics_mid loglist2Model in loglist2)
@@ -898,7 +898,7 @@ namespace BraveRel.BLL
 						pstr = new string[] { orderbllModel.OrderNo + (isrsdotcomp ? " 已经" : " 部分"), otherphone1, otherphone2 };
 						break;
 					case "SMSToCustomerAfterProceedsCheck":
-						List<ProceedsData> prolist = proceedsBll.GetModelList(string.Format(" [Release]=1 AND [ManufacturersId]='{0}' AND [OrderId]={1} AND ([State]={2} OR [State]={3})",
+						List<Model.ProceedsData> prolist = proceedsBll.GetModelList(string.Format(" [Release]=1 AND [ManufacturersId]='{0}' AND [OrderId]={1} AND ([State]={2} OR [State]={3})",
 							manufacturersId, orderbllModel.Id, (int)ProceedsStateEnum.Review, (int)ProceedsStateEnum.Payment));
 
 						if (prolist != null && prolist.Count > 0)
@@ -942,7 +942,7 @@ namespace BraveRel.BLL
         /// <param name="sendType">发送短信类型</param>
         /// <param name="orderModel">订单表对象</param>
         /// <param name="dicothervalue">附加短信扩展参数</param>
-        public ReturnData OrderSendSMS_C(Guid manufacturersId, Guid affidataId, string sendType, OrderData orderModel, Dictionary<string, string> dicothervalue)
+        public ReturnData OrderSendSMS_C(Guid manufacturersId, Guid affidataId, string sendType, Model.OrderData orderModel, Dictionary<string, string> dicothervalue = null)
         {
             // Sends order notices to staff rather than to the customer. Recipients come from the
             // customer's own staff member and/or the target-staff lookup, depending on which
@@ -965,8 +965,8 @@ namespace BraveRel.BLL
 
             //业务模板描述
             string smsdesc = settingbll.GetSMSTemplatePropertiesDesc(sendType).Title;
-            orderModel = (orderModel == null ? new OrderData() : orderModel);
-            OrderData orderbllModel = orderbll.GetModel(orderModel.Id);
+            orderModel = (orderModel == null ? new Model.OrderData() : orderModel);
+            Model.OrderData orderbllModel = orderbll.GetModel(orderModel.Id);
             if (orderbllModel == null || orderbllModel.Id <= 0)
             {
                 returnvalue.Result = false;
@@ -1012,7 +1012,7 @@ namespace BraveRel.BLL
             try
             {
                 //接收信息对象
-                CustomerData customerModel = customerBll.GetModel(orderbllModel.CustomerId);
+                Model.CustomerData customerModel = customerBll.GetModel(orderbllModel.CustomerId);
                 if (customerModel == null || customerModel.Id == Guid.Empty)//1.判断客户
                 {
                     returnvalue.Result = false;
@@ -1021,14 +1021,14 @@ namespace BraveRel.BLL
                     return returnvalue;
                 }
 
-				List<StaffData> staffdata = new List<StaffData>();//接收人的信息对象
+				List<Model.StaffData> staffdata = new List<Model.StaffData>();//接收人的信息对象
 				//处理接收人
 
 				if (bIsSendOneStaff)
 				{
 					if (sendType == "SMSToOneAfterCustomerOrder" || sendType == "SMSToOneCancelOrder")
 					{
-						StaffData sdata = staffbll.GetModel(string.Format(" Id='{0}'", customerModel.StaffId));
+						Model.StaffData sdata = staffbll.GetModel(string.Format(" Id='{0}'", customerModel.StaffId));
 						// The customer's own staff member is mandatory only when the staff-order
 						// check alone allowed the send.
 						if (!bIsSendStaff)
@@ -1087,7 +1087,7 @@ namespace BraveRel.BLL
                         pstr = new string[] { customerModel.CustomerName, orderbllModel.OrderNo };
                         break;
 					case "SMSToOneAfterCustomerPayment":
-						List<ProceedsData> prolist = proceedsBll.GetModelList(string.Format(" [Release]=1 AND [ManufacturersId]='{0}' AND [OrderId]={1} AND ([State]={2} OR [State]={3})",
+						List<Model.ProceedsData> prolist = proceedsBll.GetModelList(string.Format(" [Release]=1 AND [ManufacturersId]='{0}' AND [OrderId]={1} AND ([State]={2} OR [State]={3})",
 							manufacturersId, orderbllModel.Id, (int)ProceedsStateEnum.Review, (int)ProceedsStateEnum.Payment));
 
 						if (prolist != null && prolist.Count > 0)
@@ -1109,7 +1109,7 @@ namespace BraveRel.BLL
                     case "SMSToOneOutPutOrder":
                         //出库数量比较订单数量
                         IList<View_StockOutDetail> sodlist = stockoutdetailbll.GetListModelByView(string.Format(" [OrderId]={0} and [BillStatusId]={1}", orderbllModel.Id, (int)BillStatusEnum.StockOut));
-                        IList<Order_product_mid> odlist = odlist = orderdetailbll.GetOrderDetailList(string.Format(" orderId={0}", orderbllModel.Id));
+                        IList<Model.Order_product_mid> odlist = odlist = orderdetailbll.GetOrderDetailList(string.Format(" orderId={0}", orderbllModel.Id));
                         if (sodlist != null && sodlist.Count > 0 && odlist != null && odlist.Count > 0)
                         {
                             isrsdotcomp = sodlist.Sum(sd => sd.Qty) >= odlist.Sum(od => od.OrderCount);
@@ -1117,7 +1117,7 @@ namespace BraveRel.BLL
                         pstr = new string[] { customerModel.CustomerName, orderbllModel.OrderNo + (isrsdotcomp ? " 已经" : " 部分") };
                         break;
                     case "SMSToOneShipmentsOrder":
-                        LogisticsCompanyData shlc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
+                        Model.LogisticsCompanyData shlc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
                         if (shlc == null || shlc.Id <= 0)
                         {
                             otherphone1 = "无";
@@ -1130,9 +1130,9 @@ namespace BraveRel.BLL
                             otherphone2 = string.IsNullOrEmpty(otherphone2) ? "无" : otherphone2;
                         }
 
-                        List<LogisticsData> loglist1 = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Delivery));
+                        List<Model.LogisticsData> loglist1 = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Delivery));
                         decimal loglistQty1 = 0;
-                        foreach (LogisticsData loglist1Model in loglist1)
+                        foreach (Model.LogisticsData loglist1Model in loglist1)
                         {
                             List<Model.Product_logistics_mid> loglist2 = plmidBll.GetModelList(string.Format("[LogisticsId]={0} AND [Release]=1", loglist1Model.Id));
                             foreach (Model.Product_logistics_mid loglist2Model in loglist2)
@@ -1149,7 +1149,7 @@ namespace BraveRel.BLL
                         pstr = new string[] { customerModel.CustomerName, orderbllModel.OrderNo + (isrsdotcomp ? " 已经" : " 部分"), otherphone1, otherphone2 };
                         break;
                     case "SMSToOneReceiveOrder":
-                        LogisticsCompanyData rclc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
+                        Model.LogisticsCompanyData rclc = logisticscompanybll.GetModel(Transform.TransInt64(dicothervalue != null && dicothervalue.ContainsKey("LogisticsCompany") ? dicothervalue["LogisticsCompany"] : "0"));
                         if (rclc == null || rclc.Id <= 0)
                         {
                             otherphone1 = "无";
@@ -1162,9 +1162,9 @@ namespace BraveRel.BLL
                             otherphone2 = string.IsNullOrEmpty(otherphone2) ? "无" : otherphone2;
                         }
 
-                        List<LogisticsData> loglist2_ = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Receive));
+                        List<Model.LogisticsData> loglist2_ = logisticsBll.GetModelList(string.Format("[orderId]={0} AND state>{1} AND [Release]=1", orderbllModel.Id, (int)OrderStateEnum.Receive));
                         decimal loglistQty2 = 0;
-                        foreach (LogisticsData loglist1Model in loglist2_)
+                        foreach (Model.LogisticsData loglist1Model in loglist2_)
                         {
                             List<Model.Product_logistics_mid> loglist2 = plmidBll.GetModelList(string.Format("[LogisticsId]={0} AND [Release]=1", loglist1Model.Id));
                             foreach (Model.Product_logistics_mid loglist2Model in loglist2)
@@ -1254,7 +1254,7 @@ namespace BraveRel.BLL
 
             try
             {
-                CustomerData customerModel = customerBll.GetModel(customerId);
+                Model.CustomerData customerModel = customerBll.GetModel(customerId);
                 if (customerModel == null || customerModel.Id == Guid.Empty)//1.判断客户
                 {
                     returnvalue.Result = false;
@@ -1329,7 +1329,7 @@ namespace BraveRel.BLL
 
             try
             {
-                CustomerData customerModel = customerBll.GetModel(gCustomerId);
+                Model.CustomerData customerModel = customerBll.GetModel(gCustomerId);
                 if (customerModel == null || customerModel.Id == Guid.Empty)//1.判断客户
                 {
                     returnvalue.Result = false;
@@ -1339,7 +1339,7 @@ namespace BraveRel.BLL
                 }
 
                 //员工
-                List<StaffData> staffdata = new List<StaffData>();
+                List<Model.StaffData> staffdata = new List<Model.StaffData>();
                 staffbll.SetReceiveStaff("SMSToCustomerRegister", gAffidataId, customerModel, staffdata, true, false, false);//接收人的信息对象
 
                 string[] pstr = new string[] { customerModel.LinkmanPhone };
@@ -1423,7 +1423,7 @@ namespace BraveRel.BLL
                 }
 
                 //员工
-                List<StaffData> staffdata = new List<StaffData>();
+                List<Model.StaffData> staffdata = new List<Model.StaffData>();
                 var sdata = staffbll.GetModel(string.Format(" Id='{0}'", gReferrerId));
                 if (sdata != null && sdata.Id!=Guid.Empty)
                 {
@@ -1557,7 +1557,7 @@ namespace BraveRel.BLL
 
             try
             {
-                CustomerData customerModel = customerBll.GetModel(customerId);
+                Model.CustomerData customerModel = customerBll.GetModel(customerId);
                 if (customerModel == null || customerModel.Id == Guid.Empty)//1.判断客户
                 {
                     returnvalue.Result = false;
@@ -1618,7 +1618,7 @@ namespace BraveRel.BLL
 
             try
             {
-                CustomerData customerModel = customerBll.GetModel(customerId);
+                Model.CustomerData customerModel = customerBll.GetModel(customerId);
                 if (customerModel == null || customerModel.Id == Guid.Empty)//1.判断客户
                 {
                     returnvalue.Result = false;
@@ -1628,7 +1628,7 @@ namespace BraveRel.BLL
                 }
 
                 //业务员
-                List<StaffData> staffdata = new List<StaffData>();
+                List<Model.StaffData> staffdata = new List<Model.StaffData>();
                 staffbll.SetTargetReceiveStaff(sendType, affidataId, customerModel, staffdata, true);
                 if (staffdata.Count <= 0)
                 {

@@ -1,6 +1,5 @@
 using BraveRel.Comm;
 using BraveRel.Model;
-using BraveRel.Model.Page;
 using BraveRel.DAL;
 namespace BraveRel.BLL
 {

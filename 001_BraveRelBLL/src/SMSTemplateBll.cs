@@ -1,7 +1,6 @@
 using System;
 using BraveRel.Model;
 using BraveRel.DAL;
-using BraveRel.Comm.SMS;
 using BraveRel.Redis;
 
 namespace BraveRel.BLL

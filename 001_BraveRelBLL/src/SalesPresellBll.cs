@@ -242,7 +242,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 设置商品预售数据
         /// </summary>
-        public void SetProductPresellInfo(Guid manufacturersId, Guid affidataId, ProductData product, long salesPresellId, long orderId, decimal unitCount, Guid customerId)
+        public void SetProductPresellInfo(Guid manufacturersId, Guid affidataId, Model.ProductData product, long salesPresellId, long orderId, decimal unitCount, Guid customerId)
         {
             orderDetailBll = new OrderDetailBll(_dbName);
 
@@ -397,7 +397,7 @@ namespace BraveRel.BLL
 
             foreach (var model in repeatSalesPresell)
             {
-                ProductData product = productBll.GetModel(model.ProductId);
+                Model.ProductData product = productBll.GetModel(model.ProductId);
                 reData.Message += string.Format(",商品【编码：{0}】已经设定了其他的预售范围", product.ProductCode, model.StartTime, model.EndTime);
                 reData.Result = true;
             }
@@ -745,9 +745,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取客户端预售商品列表
         /// </summary>
-        public IList<ProductData> GetCustomerSalesPresellProductList(bool isAgency, Guid quarazoDataId, Guid customerId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.ProductData> GetCustomerSalesPresellProductList(bool isAgency, Guid quarazoDataId, Guid customerId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            return DataTableHelper.DataTableToList<ProductData>(salesPresellDal.GetCustomerSalesPresellProductList(isAgency, quarazoDataId, customerId, wheres, orderBy, pageSize, pageIndex, out Counts));
+            return DataTableHelper.DataTableToList<Model.ProductData>(salesPresellDal.GetCustomerSalesPresellProductList(isAgency, quarazoDataId, customerId, wheres, orderBy, pageSize, pageIndex, out Counts));
         }
 
         /// <summary>
@@ -998,7 +998,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据顾客设置商品预售或者秒杀条件
         /// </summary>
-        public void SetSalesPresellProductInfo(Guid manufacturersId, Guid affidataid, Guid customerid, ProductData promode, ApplyToEnum applyto, TypeEnum type)
+        public void SetSalesPresellProductInfo(Guid manufacturersId, Guid affidataid, Guid customerid, Model.ProductData promode, ApplyToEnum applyto, TypeEnum type)
         {
             Model.SalesPresell itemmodel = GetStartSalesPresell(affidataid, customerid, promode.Id, applyto, type, false);
 
@@ -1008,7 +1008,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据顾客设置正在进行的商品预售或者秒杀条件
         /// </summary>
-        public void SetStartSalesPresellProductInfo(Guid manufacturersId, Guid affidataid, Guid customerid, ProductData promode, ApplyToEnum applyto, TypeEnum type)
+        public void SetStartSalesPresellProductInfo(Guid manufacturersId, Guid affidataid, Guid customerid, Model.ProductData promode, ApplyToEnum applyto, TypeEnum type)
         {
             Model.SalesPresell itemmodel = GetStartSalesPresell(affidataid, customerid, promode.Id, SalesPresellStateEnum.IN, applyto, type);
 
@@ -1020,7 +1020,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="promode">商品</param>
         /// <param name="itemmodel">预售model</param>
-        public void SetSalesPresellProductInfo(Guid manufacturersId, Guid affidataid, Guid customerid, ProductData promode, Model.SalesPresell itemmodel)
+        public void SetSalesPresellProductInfo(Guid manufacturersId, Guid affidataid, Guid customerid, Model.ProductData promode, Model.SalesPresell itemmodel)
         {
             if (promode != null && itemmodel != null && itemmodel.Id > 0)
             {
@@ -1083,7 +1083,7 @@ namespace BraveRel.BLL
                 {
                     promode.IsUnit1 = true;
                     promode.Unit1Id = itemmodel.UnitId; //可售数量显示副单位
-                    UnitData unitmodel = unitBll.GetModel(itemmodel.UnitId);
+                    Model.UnitData unitmodel = unitBll.GetModel(itemmodel.UnitId);
                     promode.Unit1Name = unitmodel == null ? "" : unitmodel.Name;
                     promode.Conversion1 = itemmodel.Conversion;
                 }

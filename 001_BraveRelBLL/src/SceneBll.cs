@@ -1,5 +1,6 @@
 using System;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Collections.Generic;
 using System.Linq;
 using BraveRel.DAL;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BraveRel.DAL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.BLL
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 using BraveRel.Redis;
 
@@ -13,7 +14,7 @@ namespace BraveRel.BLL
     /// Builds the module details of one secondary-page floor for a buyer. Every helper BLL it
     /// creates is given the same database key, so all lookups for one call read the same database.
     /// </summary>
-    public class SecondPageFloorBll : BraveRel.Model.SecondPageFloor
+    public class SecondPageFloorBll : SecondPageFloor
     {
         string _dbName;
         private readonly BraveRel.DAL.SecondPageFloorDal Dal;
@@ -36,15 +37,15 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获取楼层对象/根据楼层设置
         /// </summary>
-        public IList<SecondPageFloorDetail> GetFloorDetailDataList(Guid manufacturersId, Guid affidataId, Guid customerId, bool isAgency, int applyTo, long floorId, int type, int flag, bool isDraft)
+        public IList<Model.SecondPageFloorDetail> GetFloorDetailDataList(Guid manufacturersId, Guid affidataId, Guid customerId, bool isAgency, int applyTo, long floorId, int type, int flag, bool isDraft)
         {
             // Loads the rows of one module type for a floor and turns each row into a detail. For
             // types 1, 2, 6, 7 and 9, an item the buyer may not see is still returned, but its
             // ItemId is blanked. Callers must therefore treat an empty ItemId as hidden. When
             // there are no rows, the result is an empty list.
-            IList<SecondPageFloorDetail> lstFD = new List<SecondPageFloorDetail>();
-            SecondPageFloorDetail modelFD = null;
-            CustomerData cm = null;
+            IList<Model.SecondPageFloorDetail> lstFD = new List<Model.SecondPageFloorDetail>();
+            Model.SecondPageFloorDetail modelFD = null;
+            Model.CustomerData cm = null;
 
             DataTable dt = Dal.GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floorId, type, flag, isDraft, false);
             if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
@@ -58,24 +59,24 @@ namespace BraveRel.BLL
                 // Each entry here is an exclusion: an entry whose PermissionType and
                 // PermissionItemId match an item hides that item. The branches below use type 1
                 // for brands, 2 for labels and 3 for categories.
-                var lstProductPnm = cm != null ? ppBll.GetPermissionItem(cm.ParentId, customerId) : new List<ProductData>(); //产品品牌、标签、分类组合权限
+                var lstProductPnm = cm != null ? ppBll.GetPermissionItem(cm.ParentId, customerId) : new List<Model.ProductData>(); //产品品牌、标签、分类组合权限
                 foreach (DataRow dr in dt.Rows)
                 {
-                    modelFD = DataTableHelper.DataRowToModel<SecondPageFloorDetail>(dr);
+                    modelFD = DataTableHelper.DataRowToModel<Model.SecondPageFloorDetail>(dr);
                     // The row joins several tables, so the detail id is read explicitly from the
                     // FloorDetailId column.
                     modelFD.Id = Transform.TransInt64(dr["FloorDetailId"].ToString());//set实体ID
                     if (modelFD.Type == -1)
                     {
-                        modelFD.FloorModel = DataTableHelper.DataRowToModel<SecondPageFloor>(dr);
+                        modelFD.FloorModel = DataTableHelper.DataRowToModel<Model.SecondPageFloor>(dr);
                         // Falls back to an empty object so that callers never receive a null
                         // FloorModel for type -1.
-                        modelFD.FloorModel = modelFD.FloorModel == null ? new SecondPageFloor() : modelFD.FloorModel;
+                        modelFD.FloorModel = modelFD.FloorModel == null ? new Model.SecondPageFloor() : modelFD.FloorModel;
                     }
                     else if (modelFD.Type == 1)//set产品实体
                     {
-                        modelFD.ProductModel = DataTableHelper.DataRowToModel<ProductData>(dr);
-                        modelFD.ProductModel = modelFD.ProductModel == null ? new ProductData() : modelFD.ProductModel;
+                        modelFD.ProductModel = DataTableHelper.DataRowToModel<Model.ProductData>(dr);
+                        modelFD.ProductModel = modelFD.ProductModel == null ? new Model.ProductData() : modelFD.ProductModel;
                         // The Id is forced to the detail's ProductId, so later matching by
                         // ProductModel.Id refers to this product.
                         modelFD.ProductModel.Id = modelFD.ProductId;
@@ -145,8 +146,8 @@ namespace BraveRel.BLL
                     }
                     else if (modelFD.Type == 3)//set主促
                     {
-                        modelFD.PromotionMainModel = DataTableHelper.DataRowToModel<PromotionMainData>(dr);
-                        modelFD.PromotionMainModel = modelFD.PromotionMainModel == null ? new PromotionMainData() : modelFD.PromotionMainModel;
+                        modelFD.PromotionMainModel = DataTableHelper.DataRowToModel<Model.PromotionMainData>(dr);
+                        modelFD.PromotionMainModel = modelFD.PromotionMainModel == null ? new Model.PromotionMainData() : modelFD.PromotionMainModel;
                         modelFD.PromotionMainModel.Id = modelFD.PromotionMainId;
                     }
                     else if (modelFD.Type == 6) //set产品品牌
@@ -201,8 +202,8 @@ namespace BraveRel.BLL
                     }
                     else if (modelFD.Type == 25)//set优惠券
                     {
-                        modelFD.CouponModel = DataTableHelper.DataRowToModel<Coupon>(dr);
-                        modelFD.CouponModel = modelFD.CouponModel == null ? new Coupon() : modelFD.CouponModel;
+                        modelFD.CouponModel = DataTableHelper.DataRowToModel<Model.Coupon>(dr);
+                        modelFD.CouponModel = modelFD.CouponModel == null ? new Model.Coupon() : modelFD.CouponModel;
                         modelFD.CouponModel.Id = modelFD.CouponId;
                         // The coupon type is taken from the detail row, not from the coupon
                         // mapping.
@@ -224,7 +225,7 @@ namespace BraveRel.BLL
         /// <param name="floor">楼层</param>
         /// <param name="isDraft">是否只取草稿</param>
         /// <returns></returns>
-        public IList<SecondPageFloorDetail> GetFloorDetailDataFillList(Guid manufacturersId, Guid affidataId, Guid customerId, bool isAgency, int applyTo, SecondPageFloor floor, int flag, bool isDraft)
+        public IList<Model.SecondPageFloorDetail> GetFloorDetailDataFillList(Guid manufacturersId, Guid affidataId, Guid customerId, bool isAgency, int applyTo, Model.SecondPageFloor floor, int flag, bool isDraft)
         {
             // Collects every module on the floor, sorted by SortNumber. Product modules are
             // enriched with tiered prices, promotions, spec counts, images, share prices and
@@ -236,9 +237,9 @@ namespace BraveRel.BLL
             // Custom-type products are shown, and SPUCustomType is set, only when both the special
             // power and the custom-spec switch are on.
             bool isSpec = new AccountBll().NonStandardCheckPower(manufacturersId, (long)SpecificPowerPoint.EditSeeRelateSeries);
-            bool isOpen = ConfigHelper.IsOpenCustomSpec(manufacturersId);
-            IList<SecondPageFloorDetail> lstDetail = new List<SecondPageFloorDetail>();
-            IList<SecondPageFloorDetail> lstFloorDetail = new List<SecondPageFloorDetail>(); //模块楼层数据
+            bool isOpen = Comm.ConfigHelper.IsOpenCustomSpec(manufacturersId);
+            IList<Model.SecondPageFloorDetail> lstDetail = new List<Model.SecondPageFloorDetail>();
+            IList<Model.SecondPageFloorDetail> lstFloorDetail = new List<Model.SecondPageFloorDetail>(); //模块楼层数据
 
             // Published floors read the detail table and drafts read the draft table. This list
             // only decides which module types to load; each type's content is reloaded below
@@ -268,7 +269,7 @@ namespace BraveRel.BLL
                     {
                         // Draft rows are converted into SecondPageFloorDetail so that both paths
                         // build the same list type.
-                        lstFloorDetail.Add(Utility.ObjectToObject<SecondPageFloorDetail>(model));
+                        lstFloorDetail.Add(Utility.ObjectToObject<Model.SecondPageFloorDetail>(model));
                     }
                 }
             }
@@ -282,7 +283,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块(产品)=============================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.Product)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Product, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Product, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     // The id lists start with a comma, so a value of just "," means nothing was
@@ -309,15 +310,15 @@ namespace BraveRel.BLL
                     }
                     var custModel = cbll.GetModel(customerId);
                     //获取当前子商品对应的产品对象集
-                    var lstItemProduct = ",".Equals(sArrId) ? (",".Equals(proId) ? new List<ProductData>() : pdbll.GetModelList("Id IN (" + proId.Trim(',') + ")")) : pdbll.GetModelList("Id IN (" + sArrId.Trim(',') + ")");
-                    lstItemProduct = lstItemProduct ?? new List<ProductData>();
+                    var lstItemProduct = ",".Equals(sArrId) ? (",".Equals(proId) ? new List<Model.ProductData>() : pdbll.GetModelList("Id IN (" + proId.Trim(',') + ")")) : pdbll.GetModelList("Id IN (" + sArrId.Trim(',') + ")");
+                    lstItemProduct = lstItemProduct ?? new List<Model.ProductData>();
                     //二级页面产品、子商品模块 获取阶梯价格
-                    var lstParProduct = lstItemProduct.Count > 0 ? pdbll.GetProductOrderPriceList(manufacturersId, custModel.ParentId, customerId, sArrId) : new List<ProductData>();
-                    lstParProduct = lstParProduct ?? new List<ProductData>();
+                    var lstParProduct = lstItemProduct.Count > 0 ? pdbll.GetProductOrderPriceList(manufacturersId, custModel.ParentId, customerId, sArrId) : new List<Model.ProductData>();
+                    lstParProduct = lstParProduct ?? new List<Model.ProductData>();
                     var lstProductItemPromotion = pdbll.GetProductPromotionList(custModel.ParentId, customerId, (int)OpenType.PCAndPhone, (int)OpenApplyType.All, (int)LableType.AllPromotion, sArrId, false, false);
                     var lstProductItemCount = pdbll.GetProductSpecCountList(sArrAffId);
                     var priceName = ssetBll.PriceName(custModel.ParentId);
-                    ProductData _productData = null, _productData2 = null,_productItemCount=null;
+                    Model.ProductData _productData = null, _productData2 = null,_productItemCount=null;
                     foreach (var detailmodel in lstFProductModel)
                     {
                         // Prices, promotions and spec counts are each matched back to a detail by
@@ -404,7 +405,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 02(产品品牌)========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.ProductBrand)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.ProductBrand, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.ProductBrand, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -416,7 +417,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 03(主促)===========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.Promotionghost)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Promotionghost, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Promotionghost, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -429,7 +430,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 04(图片)===========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.Picture)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Picture, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Picture, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -442,7 +443,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 05(签名)===========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.Signature)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Signature, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.Signature, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -455,7 +456,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 06(楼层导航)=======================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.LayerNav)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.LayerNav, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.LayerNav, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -468,7 +469,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 07(动态栏)=========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.DynamicClm)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.DynamicClm, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.DynamicClm, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -481,7 +482,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 08(推送资讯)=======================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.PushNews)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.PushNews, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.PushNews, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -494,7 +495,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 09(产品分类)========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.ProductCategory)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.ProductCategory, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.ProductCategory, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -506,7 +507,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 10(大转盘)========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.LargePlate)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.LargePlate, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.LargePlate, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -518,7 +519,7 @@ namespace BraveRel.BLL
             //======================================取主题对应子商品模块 11(标签矩阵)========================
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.LabelMatrix)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.LabelMatrix, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.LabelMatrix, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
@@ -531,14 +532,14 @@ namespace BraveRel.BLL
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.COUPON)).Count() > 0)
             {
                 CouponBll cbll_ = new CouponBll(_dbName);
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.COUPON, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.COUPON, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)
                     {
                         // Each coupon is passed on its own, in a one-item list, to add its extra
                         // display information.
-                        cbll_.AdditionalListInfo(new List<Coupon>(){model.CouponModel});
+                        cbll_.AdditionalListInfo(new List<Model.Coupon>(){model.CouponModel});
                         lstDetail.Add(model);
                     }
                 }
@@ -546,7 +547,7 @@ namespace BraveRel.BLL
             //====================================固化模块 摇一摇(等于0)
             if ((lstFloorDetail.Where(fdp => fdp.Type == (int)AssemblyClass.YaoYao)).Count() > 0)
             {
-                IList<SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.YaoYao, flag, isDraft);
+                IList<Model.SecondPageFloorDetail> lstFProductModel = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)AssemblyClass.YaoYao, flag, isDraft);
                 if (lstFProductModel != null && lstFProductModel.Count > 0)
                 {
                     foreach (var model in lstFProductModel)

@@ -8,7 +8,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// BLL over the published floor-detail table. SecondPageFloorBll uses it for non-draft floors.
     /// </summary>
-    public class SecondPageFloorDetailBll : BraveRel.Model.SecondPageFloorDetail
+    public class SecondPageFloorDetailBll : SecondPageFloorDetail
     {
         string _dbName;
         private readonly BraveRel.DAL.SecondPageFloorDetailDal Dal;
@@ -29,11 +29,11 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="whereSql"></param>
         /// <returns></returns>
-        public IList<SecondPageFloorDetail> GetFloorDetailDraftList(string whereSql)
+        public IList<Model.SecondPageFloorDetail> GetFloorDetailDraftList(string whereSql)
         {
             // whereSql is a raw filter fragment, such as " FloorId=5 ". The DAL is cast to reach
             // GetList, and the resulting table is mapped into detail objects.
-            return DataTableHelper.DataTableToList<SecondPageFloorDetail>(((BraveRel.DAL.SecondPageFloorDetail)Dal).GetList(whereSql));
+            return DataTableHelper.DataTableToList<Model.SecondPageFloorDetail>(((BraveRel.DAL.SecondPageFloorDetail)Dal).GetList(whereSql));
         }
 
         #region 设置流程中设置

@@ -259,13 +259,13 @@ namespace BraveRel.BLL
                     saveCartModel.Conversion = 1;
                     saveCartModel.CustomSpecs = item.customSpecs;
 
-                    BrandData brandModel = brandBll.GetModel(model.BrandId);
+                    Model.BrandData brandModel = brandBll.GetModel(model.BrandId);
                     saveCartModel.BrandName = brandModel == null ? string.Empty : brandModel.Name;
 
-                    ProductLabelData labelModel = labelBll.GetModel(model.LabelId);
+                    Model.ProductLabelData labelModel = labelBll.GetModel(model.LabelId);
                     saveCartModel.LabelContent = labelModel == null ? string.Empty : labelModel.Name;
 
-                    ProductCategoryData categoryModel = prcBll.GetModel(model.CategoryId);
+                    Model.ProductCategoryData categoryModel = prcBll.GetModel(model.CategoryId);
                     saveCartModel.CategoryName = categoryModel == null ? string.Empty : categoryModel.Name;
 
                     saveCartModel.PName = model.Name;
@@ -381,7 +381,7 @@ namespace BraveRel.BLL
             PromotionDataBll promBll = new PromotionDataBll(_dbName);
 
             List<Model.Order_product_mid> order_midList = new List<Model.Order_product_mid>();
-            OrderData orderModel = new OrderData();
+            Model.OrderData orderModel = new Model.OrderData();
             List<GiftData> promotionGift = new List<GiftData>();
             SystemSettingBll systemBll = new SystemSettingBll(_dbName);
             LiveBroadcastBll liveBroadcastBll = new LiveBroadcastBll(_dbName);
@@ -535,7 +535,7 @@ namespace BraveRel.BLL
 
                         if (!isAddLive)
                         {
-                            SalesPresell salePresellModel = null;
+                            Model.SalesPresell salePresellModel = null;
                             if (IsSeachNoStartSalesPresell)
                             {
                                 salePresellModel = saleBll.GetStartSalesPresell(customerModel.ParentId, customerModel.Id, list[i].ProductId, new List<int> { 1, 0 }, ApplyToEnum.ShoppingCart, new List<int> { 1, 3 });
@@ -613,7 +613,7 @@ namespace BraveRel.BLL
             {
                 productStr += order_midList[i].ProductId + ",";
             }
-            List<Model.ProductData> proList = proBll.GetProductPromotionList(customerModel.ParentId, customerModel.Id, 1, 1, 3, productStr, false, false);
+            IList<Model.ProductData> proList = proBll.GetProductPromotionList(customerModel.ParentId, customerModel.Id, 1, 1, 3, productStr, false, false);
 
             Model.ProductData pmodel = null;
 
@@ -836,7 +836,7 @@ namespace BraveRel.BLL
                         //满减送-选择订单赠品状态
                         for (int k = 0; k < promotionSelectGift.Count; k++)
                         {
-                            PromotionRuleData proItem = cartModelList[i].OrderPromotionRuleData;
+                            Model.PromotionRuleData proItem = cartModelList[i].OrderPromotionRuleData;
                             if (proItem != null && proItem.PromotionId == Transform.TransInt64(promotionSelectGift[k].PromotionId))
                             {
                                 if (cks.Where(a => a.promotionId == proItem.PromotionIdStr).FirstOrDefault() == null)
@@ -856,7 +856,7 @@ namespace BraveRel.BLL
                         //满减送-选择赠品状态
                         for (int k = 0; k < promotionSelectGift.Count; k++)
                         {
-                            PromotionRuleData proItem = cartModelList[i].PromotionRuleData;
+                            Model.PromotionRuleData proItem = cartModelList[i].PromotionRuleData;
                             if (proItem != null && proItem.PromotionId == Transform.TransInt64(promotionSelectGift[k].PromotionId))
                             {
                                 IsOneMoreSelectState = true;
@@ -1492,7 +1492,7 @@ namespace BraveRel.BLL
 
                 Model.ProductData data = null;
                 Model.ProductData pldata = null;
-                ProductSpecData productSpecData = null;
+                Model.ProductSpecData productSpecData = null;
 
                 ProductSpecName productSpecNameBll = new ProductSpecName(_dbName);
                 StockBll stockBll = new StockBll(_dbName);
@@ -1506,7 +1506,7 @@ namespace BraveRel.BLL
 
                 //根据客户ID 和单位ID 获取商品价格
                 IList<Model.ProductData> productDataList = proBll.GetProductOrderPriceList(customerModel.ManufacturersId, customerModel.ParentId, customerModel.Id, productStr);
-                IList<ProductSpecData> productSpecList = proBll.GetProductSpecNameValueList(productStr);
+                IList<Model.ProductSpecData> productSpecList = proBll.GetProductSpecNameValueList(productStr);
 
 
                 //获取定制规格列表
@@ -1541,7 +1541,7 @@ namespace BraveRel.BLL
                     //当前商品的价格包含当前商品的单位 && 加入购物车传入商品ID跟当前价格ID是否相等
                     data = productDataList.Where(a => a.Id == long.Parse(order_productList[i].ProductId.ToString())).ToList().FirstOrDefault();
                     pldata = prolist.Where(a => a.Id == long.Parse(order_productList[i].ProductId.ToString())).ToList().FirstOrDefault();
-                    productSpecData = productSpecList.Where(ps => ps.ProductId == long.Parse(order_productList[i].ProductId.ToString())).FirstOrDefault() ?? new ProductSpecData();
+                    productSpecData = productSpecList.Where(ps => ps.ProductId == long.Parse(order_productList[i].ProductId.ToString())).FirstOrDefault() ?? new Model.ProductSpecData();
 
                     decimal conversion = order_productList[i].Conversion == 0 ? 1 : order_productList[i].Conversion;
                     pldata.Description = string.Empty;
@@ -1612,7 +1612,7 @@ namespace BraveRel.BLL
                         if (order_productList[i].LiveId == 0 && flag == 0)//计算非购物车价格
                         {
                             //验证秒杀商品是否可以购买
-                            SalesPresell salePre = null;
+                            Model.SalesPresell salePre = null;
                             //验证商品是否参与秒杀活动
                             if (IsSeachNoStartSalesPresell)
                             {

@@ -1,8 +1,6 @@
 using BraveRel.Model;
 using BraveRel.DAL;
 using BraveRel.Comm;
-using BraveRel.Model.Page;
-using BraveRel.Comm.Page;
 
 namespace BraveRel.BLL
 {

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using BraveRel.DAL;
 using BraveRel.Model;
-using BraveRel.Model.Page;
 using BraveRel.Comm;
 using System.Data;
 using BraveRel.Model.Enum;
-using BraveRel.Comm.Page;
 using System.Diagnostics;
-using BraveRel.Comm.SMS;
 using BraveRel.Redis;
 using System.Data.SqlClient;
 using System.Data.Common;
@@ -509,10 +506,10 @@ namespace BraveRel.BLL
             string kfUrl = string.Empty;
             // Defaults come from the utility config. A staff's own values replace them only when
             // that staff has a WeChat card QR.
-            string wxCardQR = ConfigHelper.GetConfig("utility", "SystemOpen", "WxCardQR");
+            string wxCardQR = Comm.ConfigHelper.GetConfig("utility", "SystemOpen", "WxCardQR");
             if (staffId == Guid.Empty)
             {
-                kfUrl = ConfigHelper.GetConfig("utility", "SystemOpen", "KFUrl");
+                kfUrl = Comm.ConfigHelper.GetConfig("utility", "SystemOpen", "KFUrl");
             }
             else
             {

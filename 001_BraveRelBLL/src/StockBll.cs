@@ -110,7 +110,7 @@ namespace BraveRel.BLL
         /// <param name="productId"></param>
         /// <param name="roomId"></param>
         /// <returns></returns>
-        public decimal GetStockQty(Guid manufacturersId, Guid affidataId, long productId, Guid roomId)
+        public decimal GetStockQty(Guid manufacturersId, Guid affidataId, long productId, Guid roomId = default(Guid))
         {
             return dal.GetStockQty(manufacturersId, affidataId, productId, roomId);
         }
@@ -182,8 +182,8 @@ namespace BraveRel.BLL
             productbll = new ProductData(_dbName);
             mulproSurpasssaleBll = new MultiLevelProductSurpassSaleBll(_dbName);
             IList<Model.ProductData> list = new List<Model.ProductData>();
-            SystemSetting ss = systemSettingbll.GetSettingByCode("AllowSurpass", quarazoDataId);
-            ss = ss == null ? new SystemSetting() : ss;
+            Model.SystemSetting ss = systemSettingbll.GetSettingByCode("AllowSurpass", quarazoDataId);
+            ss = ss == null ? new Model.SystemSetting() : ss;
             Boolean allowsaleSurpass = ss.Value == "True";//是否允许可销售超库存
             Boolean allowsaleSurpass_multilevelproduct = ss.Value2 == "True";//是否允许可销售超库存,多级分销商品
             if (allowsaleSurpass) return list;
@@ -287,8 +287,8 @@ namespace BraveRel.BLL
             }
             else
             {
-                SystemSetting ss = systemSettingbll.GetSettingByCode("AllowSurpassOutput", quarazoDataId);//厂家允许超出库存出库的设置
-                ss = ss == null ? new SystemSetting() : ss;
+                Model.SystemSetting ss = systemSettingbll.GetSettingByCode("AllowSurpassOutput", quarazoDataId);//厂家允许超出库存出库的设置
+                ss = ss == null ? new Model.SystemSetting() : ss;
                 allowsaleSurpass = ss.Value == "True";//是否允许超出库存出库
             }
             if (allowsaleSurpass)
@@ -390,7 +390,7 @@ namespace BraveRel.BLL
             return retData;
         }
 
-        public bool UpdateStockOrder(int Flag, Guid ManufacturersId, Int64 OrderId, Int64 ProductId, decimal Qty, Guid RoomId, SqlTransaction tran)
+        public bool UpdateStockOrder(int Flag, Guid ManufacturersId, Int64 OrderId, Int64 ProductId, decimal Qty, Guid RoomId, SqlTransaction tran = null)
         {
             return dal.UpdateStockOrder(Flag, ManufacturersId, OrderId, ProductId, Qty, RoomId, tran);
         }
@@ -402,7 +402,7 @@ namespace BraveRel.BLL
             return DataTableHelper.DataTableToList<Model.Stock>(dal.GetStockByArr(manufacturersId, affidataId, arrProductId, arrRoomId, "*"));
         }
 
-        public Nullable<Boolean> Exists(string where, SqlTransaction tran)
+        public Nullable<Boolean> Exists(string where, SqlTransaction tran = null)
         {
             return dal.Exists(where, tran);
         }
@@ -513,7 +513,7 @@ namespace BraveRel.BLL
         /// <param name="manufacturersId"></param>
         /// <param name="list"></param>
         /// <returns></returns>
-        public bool UpdateStockQty_Supplier(Guid manufacturersId, List<Product_logistics_mid> list)
+        public bool UpdateStockQty_Supplier(Guid manufacturersId, List<Model.Product_logistics_mid> list)
         {
             StockSettingBll stockSettingbll = new StockSettingBll(_dbName);
             StockRoomBll stockRoombll = new StockRoomBll(_dbName);
@@ -523,7 +523,7 @@ namespace BraveRel.BLL
                 var stockRoomModel = stockRoombll.GetModel(string.Format(@"ManufacturersId='{0}' AND CustomerId='{1}' AND IsDefault=1", manufacturersId, manufacturersId));
 
                 //取厂家的库存配置
-                List<StockSetting> lstStockSetting = stockSettingbll.GetModelList(string.Format(@"ManufacturersId='{0}' AND CustomerId='{1}' AND ProductId IN ({2})", manufacturersId, manufacturersId, string.Join(",", list.Select(t => t.ProductId).Distinct())));
+                List<Model.StockSetting> lstStockSetting = stockSettingbll.GetModelList(string.Format(@"ManufacturersId='{0}' AND CustomerId='{1}' AND ProductId IN ({2})", manufacturersId, manufacturersId, string.Join(",", list.Select(t => t.ProductId).Distinct())));
 
                 //取出厂家的实际库存
                 List<Model.Stock> lstExitStock = GetModelList(string.Format(@"ManufacturersId = '{0}' AND CustomerId = '{1}' AND RoomId ='{2}' AND ProductId IN ({3})", manufacturersId, manufacturersId, stockRoomModel.Id, string.Join(",", list.Select(t => t.ProductId).Distinct())));
@@ -643,7 +643,7 @@ namespace BraveRel.BLL
                 if (dal.CancelOrder2(orderId))
                 {
                     var dalStock = new StockDal(supplierdbName);
-                    List<StockSetting> lstStockSetting = new List<StockSetting>();
+                    List<Model.StockSetting> lstStockSetting = new List<Model.StockSetting>();
                     if (!dalStock.UpdateStockQty_Supplier(supplierId, lstStockSetting, lstExitStock, lstStockRecord))
                     {
                         ExceptionHandler.HandleException(string.Format("同步作废分发订单更新实际库存(原订单Id:{0})失败", orderId), LogType.Order.ToString());

@@ -174,7 +174,7 @@ namespace BraveRel.BLL
                         record.StockRoomId = item.RoomId;//库存仓库Id
                         record.StockQty = itemDetail.Qty;//操作库存数量
                         record.OldStockQty = 0;//原有库存数量
-                        record.Type = (int)StockRecordTypeEnum.StockOut;//单据类型
+                        record.Type = (int)EnumStockRecordType.StockOut;//单据类型
                         record.Remark = "订单出库";//备注
                         record.Source = (int)Model.Enum.OrderSource.FromSetmeal;//来源
                         record.Creater = "系统生成";
@@ -319,7 +319,7 @@ namespace BraveRel.BLL
                             record.StockRoomId = itemDetail.RoomId;//库存仓库Id
                             record.StockQty = itemDetail.Qty;//操作库存数量
                             record.OldStockQty = 0;//原有库存数量
-                            record.Type = (int)StockRecordTypeEnum.StockOut;//单据类型
+                            record.Type = (int)EnumStockRecordType.StockOut;//单据类型
                             record.Remark = string.IsNullOrEmpty(erpOutOrderNO.Trim()) ? "订单出库" : "erp调用生成订单出库";//备注
                             record.Source = (int)RecordSource;//来源
                             record.Creater = "系统生成";

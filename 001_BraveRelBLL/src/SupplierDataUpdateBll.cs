@@ -42,25 +42,25 @@ namespace BraveRel.BLL
         /// <summary>
         /// 添加
         /// </summary>
-        public bool Insert(SupplierDataUpdate supplierdu)
+        public bool Insert(Model.SupplierDataUpdate supplierdu)
         {
             // The public single and list inserts write rows as given, with no ownership filter and
             // no extra category rows.
-            return supplierdataupdateDal.Insert(supplierdu);
+            return supplierdataupdateDal.Insert(supplierdu, null);
         }
 
         /// <summary>
         /// 添加
         /// </summary>
-        public bool Insert(IList<SupplierDataUpdate> supplierduList)
+        public bool Insert(IList<Model.SupplierDataUpdate> supplierduList)
         {
-            return supplierdataupdateDal.Insert(supplierduList);
+            return supplierdataupdateDal.Insert(supplierduList, null);
         }
 
         /// <summary>
         /// 通过公司信息对象添加 供应商数据更新表
         /// </summary>
-        public bool CompanyInsert(CompanyData companyItem)
+        public bool CompanyInsert(Model.CompanyData companyItem)
         {
             bool rflag = false;
             if (companyItem != null)
@@ -74,7 +74,7 @@ namespace BraveRel.BLL
                     Manufacturers mfModel = accountBll.GetManufacturers(companyItem.ManufacturersId);
                     if ((mfModel != null) && mfModel.Id == companyItem.ManufacturersId)
                     {
-                        rflag = Insert(new SupplierDataUpdate
+                        rflag = Insert(new Model.SupplierDataUpdate
                         {
                             ManufacturersId = companyItem.ManufacturersId,
                             Category = (int)SupplierDataUpdateCategoryEnum.Company,
@@ -94,7 +94,7 @@ namespace BraveRel.BLL
         /// 通过经销商信息对象添加 供应商数据更新表
         /// 添加和修改经销商
         /// </summary>
-        public bool CustomerInsertOrUpdate(CustomerData customerItem, bool isInsert)
+        public bool CustomerInsertOrUpdate(Model.CustomerData customerItem, bool isInsert)
         {
             bool rflag = false;
             // Only customers whose ParentId equals their ManufacturersId are queued. Any other
@@ -105,7 +105,7 @@ namespace BraveRel.BLL
                 {
                     // isInsert selects Agency_Insert or Agency_Update. An exception is logged and
                     // leaves the result false.
-                    rflag = Insert(new SupplierDataUpdate
+                    rflag = Insert(new Model.SupplierDataUpdate
                     {
                         ManufacturersId = customerItem.ManufacturersId,
                         AgencyId = customerItem.Id,
@@ -129,7 +129,7 @@ namespace BraveRel.BLL
         /// 通过经销商信息对象添加 供应商数据更新表
         /// 删除经销商
         /// </summary>
-        public bool CustomerDelete(CustomerData customerItem)
+        public bool CustomerDelete(Model.CustomerData customerItem)
         {
             bool rflag = false;
             // Uses the same filter as CustomerInsertOrUpdate and queues Agency_Delete.
@@ -138,7 +138,7 @@ namespace BraveRel.BLL
                 try
                 {
 
-                    rflag = Insert(new SupplierDataUpdate
+                    rflag = Insert(new Model.SupplierDataUpdate
                     {
                         ManufacturersId = customerItem.ManufacturersId,
                         AgencyId = customerItem.Id,
@@ -161,7 +161,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 通过商品基础信息对象添加 供应商数据更新表
         /// </summary>
-        public bool ProductInsert(ProductData productItem, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool ProductInsert(Model.ProductData productItem, SupplierDataUpdateOperationTypeEnum operationType)
         {
             bool rflag = false;
             if (productItem != null)
@@ -174,9 +174,9 @@ namespace BraveRel.BLL
                     {
                         // Goes through the private overload, so this single product becomes three
                         // rows.
-                        rflag = ProductInsert(new List<SupplierDataUpdate> 
+                        rflag = ProductInsert(new List<Model.SupplierDataUpdate> 
                         {
-                            new SupplierDataUpdate
+                            new Model.SupplierDataUpdate
                             {
                                 ManufacturersId = productItem.ManufacturersId,
                                 ItemId = productItem.IdStr,
@@ -197,21 +197,21 @@ namespace BraveRel.BLL
         /// <summary>
         /// 通过商品信息对象添加 供应商数据更新表
         /// </summary>
-        public bool ProductInsert(IList<ProductData> productList, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool ProductInsert(IList<Model.ProductData> productList, SupplierDataUpdateOperationTypeEnum operationType)
         {
             bool rflag = false;
             if (productList != null && productList.Count > 0)
             {
                 try
                 {
-                    IList<SupplierDataUpdate> productUDList = new List<SupplierDataUpdate>();
-                    foreach (ProductData item in productList)
+                    IList<Model.SupplierDataUpdate> productUDList = new List<Model.SupplierDataUpdate>();
+                    foreach (Model.ProductData item in productList)
                     {
                         // Products that fail the ownership filter are skipped. If all are skipped,
                         // the private overload gets an empty list and returns false.
                         if (item.ManufacturersId == item.CustomerId || item.CustomerId == Guid.Empty)
                         {
-                            productUDList.Add(new SupplierDataUpdate
+                            productUDList.Add(new Model.SupplierDataUpdate
                             {
                                 ManufacturersId = item.ManufacturersId,
                                 ItemId = item.IdStr,
@@ -241,15 +241,15 @@ namespace BraveRel.BLL
         /// <summary>
         /// 通过商品基础信息对象添加 供应商数据更新表
         /// </summary>
-        public bool ProductInsert(IList<ProductData> productList)
+        public bool ProductInsert(IList<Model.ProductData> productList)
         {
             bool rflag = false;
             if (productList != null && productList.Count > 0)
             {
                 try
                 {
-                    IList<SupplierDataUpdate> productUDList = new List<SupplierDataUpdate>();
-                    foreach (ProductData item in productList)
+                    IList<Model.SupplierDataUpdate> productUDList = new List<Model.SupplierDataUpdate>();
+                    foreach (Model.ProductData item in productList)
                     {
                         // Uses the same ownership filter as above, but the operation is derived
                         // per product instead of passed in.
@@ -257,7 +257,7 @@ namespace BraveRel.BLL
                         {
                             // The operation follows State. Show queues Product_OnTheShelf and any
                             // other state queues Product_TakenOff.
-                            productUDList.Add(new SupplierDataUpdate
+                            productUDList.Add(new Model.SupplierDataUpdate
                             {
                                 ManufacturersId = item.ManufacturersId,
                                 ItemId = item.IdStr,
@@ -285,7 +285,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 通过商品更新信息对象添加 供应商数据更新表
         /// </summary>
-        private bool ProductInsert(IList<SupplierDataUpdate> supplierduList)
+        private bool ProductInsert(IList<Model.SupplierDataUpdate> supplierduList)
         {
             bool rflag = false;
             if (supplierduList != null && supplierduList.Count > 0)
@@ -295,13 +295,13 @@ namespace BraveRel.BLL
                     // Each input becomes three rows in order: the item itself, a
                     // ProductHistCategory update and a ProductCategory update, all with the same
                     // ManufacturersId and ItemId. For example, two products give six rows.
-                    IList<SupplierDataUpdate> productUDList = new List<SupplierDataUpdate>();
-                    foreach (SupplierDataUpdate item in supplierduList)
+                    IList<Model.SupplierDataUpdate> productUDList = new List<Model.SupplierDataUpdate>();
+                    foreach (Model.SupplierDataUpdate item in supplierduList)
                     {
                         productUDList.Add(item);
 
                         //插入类目并集索引到历史并集索引表
-                        productUDList.Add(new SupplierDataUpdate
+                        productUDList.Add(new Model.SupplierDataUpdate
                         {
                             ManufacturersId = item.ManufacturersId,
                             ItemId = item.ItemId,
@@ -310,7 +310,7 @@ namespace BraveRel.BLL
                         });
 
                         //插入类目并集索引到类目索引表
-                        productUDList.Add(new SupplierDataUpdate
+                        productUDList.Add(new Model.SupplierDataUpdate
                         {
                             ManufacturersId = item.ManufacturersId,
                             ItemId = item.ItemId,
@@ -341,20 +341,20 @@ namespace BraveRel.BLL
         /// <summary>
         /// 通过订单信息对象添加 供应商数据更新表 包括订单明细
         /// </summary>
-        public bool OrderInfoInsert(OrderData orderItem, bool isInsert)
+        public bool OrderInfoInsert(Model.OrderData orderItem, bool isInsert)
         {
             // The methods from here on pass their arguments to the DAL unchanged. Any filtering or
             // row building for orders, promotions, notices, stock, returns, settings, scenes and
             // catalogue items happens there.
-            return supplierdataupdateDal.OrderInfoInsert(orderItem, isInsert);
+            return supplierdataupdateDal.OrderInfoInsert(orderItem, isInsert, null);
         }
 
         /// <summary>
         /// 通过订单状态信息对象添加 供应商数据更新表
         /// </summary>
-        public bool OrderStateInsert(OrderData orderItem)
+        public bool OrderStateInsert(Model.OrderData orderItem)
         {
-            return supplierdataupdateDal.OrderStateInsert(orderItem);
+            return supplierdataupdateDal.OrderStateInsert(orderItem, null);
         }
 
         /// <summary>
@@ -362,16 +362,16 @@ namespace BraveRel.BLL
         /// </summary>
         public bool OrderOtherInsert(long orderId, string otherId, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.OrderOtherInsert(orderId, otherId, operationType);
+            return supplierdataupdateDal.OrderOtherInsert(orderId, otherId, operationType, null);
 
         }
 
         /// <summary>
         /// 通过(订单id，会员id，经销商id)/前台订单编号 插入数据到供应商更新数据表
         /// </summary>
-        public bool OrderOtherInsert(OrderData orderItem, string otherId, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool OrderOtherInsert(Model.OrderData orderItem, string otherId, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.OrderOtherInsert(orderItem, otherId, operationType);
+            return supplierdataupdateDal.OrderOtherInsert(orderItem, otherId, operationType, null);
 
         }
 
@@ -397,33 +397,33 @@ namespace BraveRel.BLL
         /// <param name="level"></param>
         /// <param name="operation"></param>
         /// <returns></returns>
-        public bool CustomerLevelInsert(LevelData level, int operation)
+        public bool CustomerLevelInsert(Model.LevelData level, int operation)
         {
-            return supplierdataupdateDal.CustomerLevelInsert(level, operation);
+            return supplierdataupdateDal.CustomerLevelInsert(level, operation, null);
         }
 
         /// <summary>
         /// 添加库存信息到供应商数据更新表
         /// </summary>
-        public bool StockInfoInsert(SupplierDataUpdate supplierdu)
+        public bool StockInfoInsert(Model.SupplierDataUpdate supplierdu)
         {
-            return supplierdataupdateDal.StockInfoInsert(supplierdu);
+            return supplierdataupdateDal.StockInfoInsert(supplierdu, null);
         }
 
         /// <summary>
         /// 插入退货发货成功数据到供应商数据更新表
         /// </summary>
-        public bool ReturnBillCargoSend(ReturnBill returnbill)
+        public bool ReturnBillCargoSend(Model.ReturnBill returnbill)
         {
-            return supplierdataupdateDal.ReturnBillCargoSend(returnbill);
+            return supplierdataupdateDal.ReturnBillCargoSend(returnbill, null);
         }
 
         /// <summary>
         /// 插入退货取消发货成功数据到供应商数据更新表
         /// </summary>
-        public bool ReturnBillCancelCargoSend(ReturnBill returnbill)
+        public bool ReturnBillCancelCargoSend(Model.ReturnBill returnbill)
         {
-            return supplierdataupdateDal.ReturnBillCancelCargoSend(returnbill);
+            return supplierdataupdateDal.ReturnBillCancelCargoSend(returnbill, null);
         }
 
         /// <summary>
@@ -447,7 +447,7 @@ namespace BraveRel.BLL
         {
             // Takes a scene id. The overload below takes a Scene object, and both go to the DAL as
             // given.
-            return supplierdataupdateDal.SceneCategoryInsert(sceneId, operationType);
+            return supplierdataupdateDal.SceneCategoryInsert(sceneId, operationType, null);
         }
 
         /// <summary>
@@ -455,9 +455,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="scene">当前场景分类</param>
         /// <param name="operationType">维度</param>
-        public bool SceneCategoryInsert(Scene scene, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool SceneCategoryInsert(Model.Scene scene, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.SceneCategoryInsert(scene, operationType);
+            return supplierdataupdateDal.SceneCategoryInsert(scene, operationType, null);
         }
 
         /// <summary>
@@ -467,11 +467,11 @@ namespace BraveRel.BLL
         /// <param name="attpicList">场景分类图片编号数组</param>
         /// <param name="operationType">维度</param>
         /// <returns></returns>
-        public bool SceneCategoryPicInsert(Guid sceneId, List<AttachmentOtherData> attpicList, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool SceneCategoryPicInsert(Guid sceneId, List<Model.AttachmentOtherData> attpicList, SupplierDataUpdateOperationTypeEnum operationType)
         {
             // Takes a scene id. The overload below takes a Scene object, and the picture list is
             // passed through in both.
-            return supplierdataupdateDal.SceneCategoryPicInsert(sceneId, attpicList, operationType);
+            return supplierdataupdateDal.SceneCategoryPicInsert(sceneId, attpicList, operationType, null);
         }
 
         /// <summary>
@@ -480,9 +480,9 @@ namespace BraveRel.BLL
         /// <param name="scene">当前场景分类</param>
         /// <param name="attpicList">场景分类图片编号数组</param>
         /// <param name="operationType">维度</param>
-        public bool SceneCategoryPicInsert(Scene scene, List<AttachmentOtherData> attpicList, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool SceneCategoryPicInsert(Model.Scene scene, List<Model.AttachmentOtherData> attpicList, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.SceneCategoryPicInsert(scene, attpicList, operationType);
+            return supplierdataupdateDal.SceneCategoryPicInsert(scene, attpicList, operationType, null);
         }
 
         /// <summary>
@@ -492,7 +492,7 @@ namespace BraveRel.BLL
         /// <param name="operationType"></param>
         public bool SceneCateogryCusPicInsert(Guid quarazoDataId, Guid userId, long attPicId, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.SceneCateogryCusPicInsert(quarazoDataId, userId, attPicId, operationType);
+            return supplierdataupdateDal.SceneCateogryCusPicInsert(quarazoDataId, userId, attPicId, operationType, null);
         }
 
         /// <summary>
@@ -500,9 +500,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="category">要同步的商品类目</param>
         /// <param name="operationType">更新类型枚举</param>
-        public bool ProductCategoryInsert(ProductCategoryData category, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool ProductCategoryInsert(Model.ProductCategoryData category, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.ProductCategoryInsert(category, operationType);
+            return supplierdataupdateDal.ProductCategoryInsert(category, operationType, null);
         }
 
         /// <summary>
@@ -510,9 +510,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="unit">要同步的商品单位</param>
         /// <param name="operationType">维度</param>
-        public bool ProductUnitInsert(UnitData unit, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool ProductUnitInsert(Model.UnitData unit, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.ProductUnitInsert(unit, operationType);
+            return supplierdataupdateDal.ProductUnitInsert(unit, operationType, null);
         }
 
         /// <summary>
@@ -520,9 +520,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="brand">要同步的品牌</param>
         /// <param name="operationType">维度</param>
-        public bool ProductBrandInsert(BrandData brand, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool ProductBrandInsert(Model.BrandData brand, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.ProductBrandInsert(brand, operationType);
+            return supplierdataupdateDal.ProductBrandInsert(brand, operationType, null);
         }
 
         /// <summary>
@@ -530,9 +530,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="label">要同步的商品标签</param>
         /// <param name="operationType">维度</param>
-        public bool ProductLableInsert(ProductLabelData label, SupplierDataUpdateOperationTypeEnum operationType)
+        public bool ProductLableInsert(Model.ProductLabelData label, SupplierDataUpdateOperationTypeEnum operationType)
         {
-            return supplierdataupdateDal.ProductLableInsert(label, operationType);
+            return supplierdataupdateDal.ProductLableInsert(label, operationType, null);
         }
     }
 }

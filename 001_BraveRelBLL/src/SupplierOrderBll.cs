@@ -32,22 +32,22 @@ namespace BraveRel.BLL
         }
 
         #region 采购
-        public Tuple<List<OrderData>, List<BraveRel.Model.Order_product_mid>, List<ProductData>> GetSupplierPurchaseList(Guid AffidataId, Guid SupplierId, int FeedbackState, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public Tuple<List<Model.OrderData>, List<BraveRel.Model.Order_product_mid>, List<Model.ProductData>> GetSupplierPurchaseList(Guid AffidataId, Guid SupplierId, int FeedbackState, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataSet ds = supOrderDal.GetSupplierPurchaseList(AffidataId, SupplierId, FeedbackState, strWhere, orderBy, pageSize, pageIndex, out Counts);
-            List<OrderData> orderList = new List<OrderData>();
+            List<Model.OrderData> orderList = new List<Model.OrderData>();
             List<BraveRel.Model.Order_product_mid> midList = new List<BraveRel.Model.Order_product_mid>();
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             if (ds != null)
             {
-                orderList = DataTableHelper.DataTableToList<OrderData>(ds.Tables[0]).ToList();
+                orderList = DataTableHelper.DataTableToList<Model.OrderData>(ds.Tables[0]).ToList();
                 if (ds.Tables.Count > 1)
                 {
                     midList = DataTableHelper.DataTableToList<BraveRel.Model.Order_product_mid>(ds.Tables[1]).ToList();
                 }
                 if (ds.Tables.Count > 2)
                 {
-                    proList = DataTableHelper.DataTableToList<ProductData>(ds.Tables[2]).ToList();
+                    proList = DataTableHelper.DataTableToList<Model.ProductData>(ds.Tables[2]).ToList();
                 }
             }
             return Tuple.Create(orderList, midList, proList);
@@ -62,12 +62,12 @@ namespace BraveRel.BLL
         #endregion
 
         #region 供应商采购单
-        public Tuple<List<BraveRel.Model.SupplierOrder>, List<BraveRel.Model.SupplierOrderDetail>, List<ProductData>> GetSupplierOrderList(Guid AffidataId, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public Tuple<List<BraveRel.Model.SupplierOrder>, List<BraveRel.Model.SupplierOrderDetail>, List<Model.ProductData>> GetSupplierOrderList(Guid AffidataId, string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataSet ds = supOrderDal.GetSupplierOrderList(AffidataId, strWhere, orderBy, pageSize, pageIndex, out Counts);
             List<BraveRel.Model.SupplierOrder> orderList = new List<BraveRel.Model.SupplierOrder>();
             List<BraveRel.Model.SupplierOrderDetail> detailList = new List<BraveRel.Model.SupplierOrderDetail>();
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             if (ds != null)
             {
                 orderList = DataTableHelper.DataTableToList<BraveRel.Model.SupplierOrder>(ds.Tables[0]).ToList();
@@ -93,7 +93,7 @@ namespace BraveRel.BLL
                 }
                 if (ds.Tables.Count > 2)
                 {
-                    proList = (DataTableHelper.DataTableToList<ProductData>(ds.Tables[2])).ToList();
+                    proList = (DataTableHelper.DataTableToList<Model.ProductData>(ds.Tables[2])).ToList();
                 }
             }
             return Tuple.Create(orderList, detailList, proList);
@@ -114,7 +114,7 @@ namespace BraveRel.BLL
         {
             Counts = 0;
             List<BraveRel.Model.SupplierOrder> list = new List<BraveRel.Model.SupplierOrder>();
-            DataTable dt = supOrderDal.GetSupplierOrderList(strWhere, orderBy, pageSize, pageIndex, ref Counts);
+            DataTable dt = supOrderDal.GetSupplierOrderList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 list = DataTableHelper.DataTableToList<BraveRel.Model.SupplierOrder>(dt).ToList();
@@ -126,7 +126,7 @@ namespace BraveRel.BLL
         {
             Counts = 0;
             List<BraveRel.Model.SupplierOrder> list = new List<BraveRel.Model.SupplierOrder>();
-            DataTable dt = supOrderDal.GetSupplierOrderPaymentSum(strWhere, orderBy, pageSize, pageIndex, ref Counts);
+            DataTable dt = supOrderDal.GetSupplierOrderPaymentSum(strWhere, orderBy, pageSize, pageIndex, out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
                 list = DataTableHelper.DataTableToList<BraveRel.Model.SupplierOrder>(dt).ToList();
@@ -151,12 +151,12 @@ namespace BraveRel.BLL
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     string proidList = string.Join(",", dt.AsEnumerable().Select(t => t.Field<long>("productId"))).Trim(',');
-                    IList<ProductSpecData> specList = proBll.GetProductSpecNameValueList(",".PadRight(1, ',') + proidList + ",".PadRight(1, ','));
+                    IList<Model.ProductSpecData> specList = proBll.GetProductSpecNameValueList(",".PadRight(1, ',') + proidList + ",".PadRight(1, ','));
                     foreach (DataRow item in dt.Rows)
                     {
                         View_OrderDetail orderDetailModel = new View_OrderDetail();
                         long rowProductId = Transform.TransInt64(item["productId"].ToString());
-                        ProductSpecData specModel = specList.FirstOrDefault(t => t.ProductId == rowProductId) ?? new ProductSpecData();
+                        Model.ProductSpecData specModel = specList.FirstOrDefault(t => t.ProductId == rowProductId) ?? new Model.ProductSpecData();
                         proBll.ConnectionProSpec(specModel);
                         orderDetailModel.OrderId = Transform.TransInt64(item["orderId"].ToString());
                         orderDetailModel.ProductId = Transform.TransInt64(item["productId"].ToString());
@@ -234,16 +234,16 @@ namespace BraveRel.BLL
         public bool CancelOrder2(long orderId)
         {
             string where = String.Format("OrderId IN (SELECT Id FROM SupplierOrder WHERE OrderId='{0}')", orderId);
-            List<StockIn> stockInList = new StockInBll(_dbName).GetModelList(where);
-            List<StockInDetail> stockInDetailList = new List<StockInDetail>();
+            List<Model.StockIn> stockInList = new StockInBll(_dbName).GetModelList(where);
+            List<Model.StockInDetail> stockInDetailList = new List<Model.StockInDetail>();
             if (stockInList != null && stockInList.Count > 0)
             {
                 string ids = "";
-                foreach (StockIn stockIn in stockInList)
+                foreach (Model.StockIn stockIn in stockInList)
                 {
                     ids += string.Format("'{0}',", stockIn.Id);
                 }
-                stockInDetailList = new StockInDetailBll(_dbName).GetModelList("BillId IN (" + ids.Trim(',') + ")") ?? new List<StockInDetail>();
+                stockInDetailList = new StockInDetailBll(_dbName).GetModelList("BillId IN (" + ids.Trim(',') + ")") ?? new List<Model.StockInDetail>();
             }
             List<BraveRel.Model.SupplierStockOut> stockOutList = new SupplierStockOutBll(_dbName).GetModelList(where);
             List<BraveRel.Model.SupplierStockOutDetail> stockOutDetailList = new List<BraveRel.Model.SupplierStockOutDetail>();
@@ -270,7 +270,7 @@ namespace BraveRel.BLL
             return Exists(string.Format("OrderId like '%{0}%' AND ReceiveAddressId>0", orderId));
         }
 
-        public bool GenerateSupplierOrder(OrderData orderItem, List<BraveRel.Model.Order_product_mid> midList)
+        public bool GenerateSupplierOrder(Model.OrderData orderItem, List<BraveRel.Model.Order_product_mid> midList)
         {
             supOrderDetailBll = new SupplierOrderDetail(_dbName);
             BillNoFormulateBll billNoBll = new BillNoFormulateBll(_dbName);
@@ -288,8 +288,8 @@ namespace BraveRel.BLL
                 if (supOrderDetailList.Count > 0)
                 {
                     List<long> proIdList = (supOrderDetailList.Select(t => t.ProductId).Distinct()).ToList();
-                    List<ProductData> proList = proBll.GetModelList(string.Format("Id In ({0}) AND SupplierId<>'{1}'", string.Join(",", proIdList), Guid.Empty));
-                    IEnumerable<IGrouping<Guid, ProductData>> groupProList = proList.GroupBy(t => t.SupplierId);
+                    List<Model.ProductData> proList = proBll.GetModelList(string.Format("Id In ({0}) AND SupplierId<>'{1}'", string.Join(",", proIdList), Guid.Empty));
+                    IEnumerable<IGrouping<Guid, Model.ProductData>> groupProList = proList.GroupBy(t => t.SupplierId);
                     
                     foreach (var proGroup in groupProList)
                     {
@@ -441,14 +441,14 @@ namespace BraveRel.BLL
                     model.ReceiveAddress = item["ReceiveAddress"].ToString();
                     model.ReceiveCompleteAddress = Utility.GetCompleteAddress(item["ReceiveProvince"].ToString(), item["ReceiveCity"].ToString(), item["ReceiveArea"].ToString(), item["ReceiveAddress"].ToString());
 
-                    List<OrderConnectData> conList = ocBll.GetConnectOrderList(model.OrderId);
+                    List<Model.OrderConnectData> conList = ocBll.GetConnectOrderList(model.OrderId);
                     if (conList != null && conList.Count > 0)
                     {
                         long orderId = conList[0].CustomerOrderId;
-                        OrderData orderItem = orderBll.GetModel(orderId);
+                        Model.OrderData orderItem = orderBll.GetModel(orderId);
                         if (orderItem != null)
                         {
-                            ReceiveAddressData raItem = raBll.GetModel(orderItem.ReceiveAddressId);
+                            Model.ReceiveAddressData raItem = raBll.GetModel(orderItem.ReceiveAddressId);
                             if (raItem != null)
                             {
                                 model.SubConsignee = raItem.Consignee;
@@ -535,8 +535,8 @@ namespace BraveRel.BLL
                     return true;
                 }
                 List<BraveRel.Model.SupplierOrderDetail> detailList = supOrderDetailBll.GetModelList(string.Format("SupplierOrderId={0}", orderId));
-                List<OutputData> outputList = outputBll.GetModelList("OrderId IN (" + string.Join(",", detailList.Select(t => t.OrderId)) + ")");
-                List<LogisticsData> logList = logBll.GetModelList(string.Format("SupplierOrderId={0}", orderId));
+                List<Model.OutputData> outputList = outputBll.GetModelList("OrderId IN (" + string.Join(",", detailList.Select(t => t.OrderId)) + ")");
+                List<Model.LogisticsData> logList = logBll.GetModelList(string.Format("SupplierOrderId={0}", orderId));
                 if (supOrderItem.PurchaseType == (int)SupplierProductPurchaseState.Stock)
                 {
                     foreach (BraveRel.Model.SupplierOrderDetail item in detailList)
@@ -594,20 +594,20 @@ namespace BraveRel.BLL
             return result;
         }
 
-        public List<SupplierOrderConnectInfo> GetOrderConnectInfoList(Guid manufacturersId, List<BraveRel.Model.SupplierOrder> list, List<OrderData> orderList)
+        public List<Model.SupplierOrderConnectInfo> GetOrderConnectInfoList(Guid manufacturersId, List<BraveRel.Model.SupplierOrder> list, List<Model.OrderData> orderList)
         {
             CustomerDataBll customerBll = new CustomerDataBll(_dbName);
             CompanyDataBll companyBll = new CompanyDataBll(_dbName);
             ReceiveAddressDataBll raBll = new ReceiveAddressDataBll(_dbName);
-            List<SupplierOrderConnectInfo> result = new List<SupplierOrderConnectInfo>();
+            List<Model.SupplierOrderConnectInfo> result = new List<Model.SupplierOrderConnectInfo>();
             try
             {
-                CompanyData comItem = companyBll.GetModel(string.Format("[ManufacturersId]='{0}'", manufacturersId)) ?? new CompanyData();
-                List<ReceiveAddressData> raList = raBll.GetModelList("Id IN (" + string.Join(",", list.Select(t => t.ReceiveAddressId)) + ")");
-                List<CustomerData> cusList = customerBll.GetModelList("Id IN ('" + string.Join("','", orderList.Select(t => t.CustomerId)) + "')");
+                Model.CompanyData comItem = companyBll.GetModel(string.Format("[ManufacturersId]='{0}'", manufacturersId)) ?? new Model.CompanyData();
+                List<Model.ReceiveAddressData> raList = raBll.GetModelList("Id IN (" + string.Join(",", list.Select(t => t.ReceiveAddressId)) + ")");
+                List<Model.CustomerData> cusList = customerBll.GetModelList("Id IN ('" + string.Join("','", orderList.Select(t => t.CustomerId)) + "')");
                 foreach (BraveRel.Model.SupplierOrder item in list)
                 {
-                    SupplierOrderConnectInfo conItem = new SupplierOrderConnectInfo();
+                    Model.SupplierOrderConnectInfo conItem = new Model.SupplierOrderConnectInfo();
                     conItem.Id = GetRandomId.CreateModelId();
                     conItem.SupplierOrderId = item.Id;
                     conItem.ManuOrderNo = string.Join(",", orderList.Where(t => item.OrderId.Contains(t.IdStr)).Select(t => t.OrderNo));
@@ -622,9 +622,9 @@ namespace BraveRel.BLL
                     }
                     else if (item.PurchaseType == (int)SupplierProductPurchaseState.Stock)
                     {
-                        ReceiveAddressData raItem = raList.FirstOrDefault(t => t.Id == item.ReceiveAddressId) ?? new ReceiveAddressData();
-                        OrderData orderItem = orderList.FirstOrDefault(t => item.OrderId.Contains(t.IdStr)) ?? new OrderData();
-                        CustomerData cusItem = cusList.FirstOrDefault(t => t.Id == orderItem.CustomerId) ?? new CustomerData();
+                        Model.ReceiveAddressData raItem = raList.FirstOrDefault(t => t.Id == item.ReceiveAddressId) ?? new Model.ReceiveAddressData();
+                        Model.OrderData orderItem = orderList.FirstOrDefault(t => item.OrderId.Contains(t.IdStr)) ?? new Model.OrderData();
+                        Model.CustomerData cusItem = cusList.FirstOrDefault(t => t.Id == orderItem.CustomerId) ?? new Model.CustomerData();
                         conItem.CustomerName = cusItem.CustomerName;
                         conItem.ReceiveConsignee = raItem.Consignee;
                         conItem.ReceivePhone = raItem.Phone;
@@ -641,14 +641,14 @@ namespace BraveRel.BLL
             return result;
         }
 
-        public IList<AttachmentData> GetSupplierOrderAttachment(BraveRel.Model.SupplierOrder supOrder)
+        public IList<Model.AttachmentData> GetSupplierOrderAttachment(BraveRel.Model.SupplierOrder supOrder)
         {
             string idStr = supOrder.OrderId;
             if (supOrder.PurchaseShipmentId > 0)
             {
                 idStr += "," + supOrder.PurchaseShipmentId;
             }
-            return DataTableHelper.DataTableToList<AttachmentData>(supOrderDal.GetSupplierOrderAttachment(idStr));
+            return DataTableHelper.DataTableToList<Model.AttachmentData>(supOrderDal.GetSupplierOrderAttachment(idStr));
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using BraveRel.Comm;
 using System.Data;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Data.SqlClient;
 using System.Collections;
 using BraveRel.DAL;
@@ -62,10 +63,10 @@ namespace BraveRel.BLL
         /// <summary>
         /// 得到商品列表（分页）
         /// </summary>
-        public IList<SupplierProduct> GetProductList(Guid quarazoDataId, Guid supplierId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.SupplierProduct> GetProductList(Guid quarazoDataId, Guid supplierId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
 
-            IList<SupplierProduct> list = new List<SupplierProduct>();
+            IList<Model.SupplierProduct> list = new List<Model.SupplierProduct>();
 
             // Counts is set by the data layer even when no table comes back, and the caller then
             // gets an empty list instead of null.
@@ -73,16 +74,16 @@ namespace BraveRel.BLL
 
             if (dt != null)
             {
-                list = dt.DataTableToList<SupplierProduct>();
+                list = dt.DataTableToList<Model.SupplierProduct>();
             }
 
             return list;
 
         }
 
-        public IList<SupplierProduct> GetProductSpecCountList(string affidataIds)
+        public IList<Model.SupplierProduct> GetProductSpecCountList(string affidataIds)
         {
-            IList<SupplierProduct> list = new List<SupplierProduct>();
+            IList<Model.SupplierProduct> list = new List<Model.SupplierProduct>();
 
             // affidataIds is handed to the data layer as given, so any list format it needs must
             // be built by the caller.
@@ -90,7 +91,7 @@ namespace BraveRel.BLL
 
             if (dt != null && dt.Rows.Count > 0)
             {
-                list = dt.DataTableToList<SupplierProduct>();
+                list = dt.DataTableToList<Model.SupplierProduct>();
             }
 
             return list;
@@ -135,7 +136,7 @@ namespace BraveRel.BLL
         }
 
         //保存厂家商品
-        public string Insert(Guid manufacturersId, Guid QuarazoDataId, SupplierProduct item, List<SupplierProductCustomItemData> customItemList, Dictionary<string, ProductSpecName> specNameList, Dictionary<string, Dictionary<string, ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage = false)
+        public string Insert(Guid manufacturersId, Guid QuarazoDataId, Model.SupplierProduct item, List<Model.SupplierProductCustomItemData> customItemList, Dictionary<string, Model.ProductSpecName> specNameList, Dictionary<string, Dictionary<string, Model.ProductSpecValue>> specValueList, IList<ProductSpec> productspeclist, bool addSearchImage = false)
         {
             return supProductDal.Insert(manufacturersId, QuarazoDataId, item, customItemList, specNameList, specValueList, productspeclist, addSearchImage);
         }
@@ -143,7 +144,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 编辑厂家商品信息。失败返回失败原因
         /// </summary>
-        public string Update(Guid manufacturersId, Guid quarazoDataId, string userAccount, SupplierProduct item, List<SupplierProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
+        public string Update(Guid manufacturersId, Guid quarazoDataId, string userAccount, Model.SupplierProduct item, List<Model.SupplierProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
         {
             return supProductDal.Update(manufacturersId, quarazoDataId, userAccount, item, customItemList, productspec, addSearchImage);
         }
@@ -154,7 +155,7 @@ namespace BraveRel.BLL
         /// <param name="item"></param>
         /// <param name="specList"></param>
         /// <returns></returns>
-        public bool Save(SupplierProduct item, List<ProductSpecData> specList)
+        public bool Save(Model.SupplierProduct item, List<Model.ProductSpecData> specList)
         {
             return supProductDal.Save(item, specList);
         }
@@ -175,7 +176,7 @@ namespace BraveRel.BLL
 
             // A non-empty id list means order rows still refer to the product, and the delete is
             // refused before anything is removed.
-            productDataDal.CheckDeleteProduct(productId, ref order_pro_mid_ids);
+            productDataDal.CheckDeleteProduct(productId, out order_pro_mid_ids);
 
             if (!string.IsNullOrEmpty(order_pro_mid_ids))
             {
@@ -214,7 +215,7 @@ namespace BraveRel.BLL
             // and the supplier record is found. Its outcome does not change the return value.
             if (result && isAddNotice)//添加消息
             {
-                Supplier m_Supplier = supBll.GetModel(supplierId);
+                Model.Supplier m_Supplier = supBll.GetModel(supplierId);
                 if (m_Supplier != null)
                 {
                     string jsonContent = "";
@@ -222,7 +223,7 @@ namespace BraveRel.BLL
 
                     // jsonContent carries the number of the notified products that are not yet put
                     // away. With none it stays an empty string.
-                    List<SupplierProduct> m_Products = GetModelList(string.Format("Id IN ({0}) AND IsPutAway=0", ids));
+                    List<Model.SupplierProduct> m_Products = GetModelList(string.Format("Id IN ({0}) AND IsPutAway=0", ids));
                     if (m_Products != null && m_Products.Count > 0)
                     {
                         jsonContent = m_Products.Count.ToString();
@@ -257,11 +258,11 @@ namespace BraveRel.BLL
         /// <param name="wheres"></param>
         /// <param name="orderby"></param>
         /// <returns></returns>
-        public List<ProductSpecData> GetListFromView(string wheres, string orderby = "")
+        public List<Model.ProductSpecData> GetListFromView(string wheres, string orderby = "")
         {
             DataTable dataTable = supProductDal.GetListFromView(wheres, orderby);
 
-            return dataTable.DataTableToList<ProductSpecData>().ToList();
+            return dataTable.DataTableToList<Model.ProductSpecData>().ToList();
         }
 
         /// <summary>
@@ -321,7 +322,7 @@ namespace BraveRel.BLL
 
             // Of the released product images, the one with the lowest OrderIndex becomes the first
             // image.
-            AttachmentData m_Attachment = attachmentBll.GetModelList(string.Format("[ItemId]={0} AND [Category]={1} AND [Release]=1", productId, (int)Category.Products)).OrderBy(a => a.OrderIndex).FirstOrDefault();
+            Model.AttachmentData m_Attachment = attachmentBll.GetModelList(string.Format("[ItemId]={0} AND [Category]={1} AND [Release]=1", productId, (int)AttachmentCategory.ProductImage)).OrderBy(a => a.OrderIndex).FirstOrDefault();
             if (m_Attachment != null)
             {
                 // A blank hash leaves ImgHash as it is and changes only ImgName. Without any image
@@ -356,7 +357,7 @@ namespace BraveRel.BLL
             productBll = new ProductDataBll(_dbName);
             // Cost prices are read before the audit runs. AddAuditPriceRecord uses them as the old
             // price.
-            IList<ProductData> proList = productBll.GetList(productIdList.Count, "Id,CostPrice", "Id IN (" + string.Join(",", productIdList) + ")", "Id").DataTableToList<ProductData>();
+            IList<Model.ProductData> proList = productBll.GetList(productIdList.Count, "Id,CostPrice", "Id IN (" + string.Join(",", productIdList) + ")", "Id").DataTableToList<Model.ProductData>();
 
             bool _result = supProductDal.AuditProduct(productIdList, manufacturersId, quarazoDataId, userAccount, auditRemark, isPutaway, false);
 
@@ -383,7 +384,7 @@ namespace BraveRel.BLL
         /// <param name="quarazoDataId"></param>
         /// <param name="userAccount"></param>
         /// <returns></returns>
-        public bool AddAuditPriceRecord(IList<ProductData> proList, Guid manufacturersId, Guid quarazoDataId, string userAccount)
+        public bool AddAuditPriceRecord(IList<Model.ProductData> proList, Guid manufacturersId, Guid quarazoDataId, string userAccount)
         {
             bool _result = true;
             SupplierBll supBll = new SupplierBll(_dbName);
@@ -393,29 +394,29 @@ namespace BraveRel.BLL
             {
                 // Supplier rows are loaded for the same ids, and the top count equals the number
                 // of products passed in.
-                IList<SupplierProduct> supList = GetList(proList.Count, "Id,CustomerId,CostPrice,NotifyTime", "Id IN (" + string.Join(",", proList.Select(t => t.Id)) + ")", "Id").DataTableToList<SupplierProduct>();
+                IList<Model.SupplierProduct> supList = GetList(proList.Count, "Id,CustomerId,CostPrice,NotifyTime", "Id IN (" + string.Join(",", proList.Select(t => t.Id)) + ")", "Id").DataTableToList<Model.SupplierProduct>();
                 if (proList != null && supList != null && supList.Count > 0)
                 {
                     // Suppliers are fetched in one query and matched per row, so a product whose
                     // supplier is missing keeps the previous creator name.
-                    List<Supplier> m_SupList = supBll.GetModelList("Id IN ('" + string.Join("','", supList.Select(t => t.CustomerId)) + "')");
-                    IList<ProductPriceRecord> priceRecordList = new List<ProductPriceRecord>();
-                    ProductPriceRecord priceRecord = null;
+                    List<Model.Supplier> m_SupList = supBll.GetModelList("Id IN ('" + string.Join("','", supList.Select(t => t.CustomerId)) + "')");
+                    IList<Model.ProductPriceRecord> priceRecordList = new List<Model.ProductPriceRecord>();
+                    Model.ProductPriceRecord priceRecord = null;
 
                     foreach (var supPro in supList)
                     {
-                        Supplier m_Supplier = m_SupList.FirstOrDefault(t => t.Id == supPro.CustomerId);
+                        Model.Supplier m_Supplier = m_SupList.FirstOrDefault(t => t.Id == supPro.CustomerId);
                         if (m_Supplier != null)
                         {
                             userAccount = m_Supplier.SupplierName;
                         }
-                        ProductData proData = proList.FirstOrDefault(t => t.Id == supPro.Id);
+                        Model.ProductData proData = proList.FirstOrDefault(t => t.Id == supPro.Id);
                         // A record is made only when the prices differ. For example, manufacturer
                         // cost 10.00 and supplier cost 12.50 give OldPrice 10.00 and NewPrice
                         // 12.50, while equal prices give no record.
                         if (proData != null && proData.CostPrice != supPro.CostPrice)
                         {
-                            priceRecord = new ProductPriceRecord();
+                            priceRecord = new Model.ProductPriceRecord();
                             priceRecord.Id = Guid.NewGuid();
                             priceRecord.ManufacturersId = manufacturersId;
                             priceRecord.CustomerId = quarazoDataId;
@@ -436,7 +437,7 @@ namespace BraveRel.BLL
                     }
                     // All records share CustomerId quarazoDataId, so the sort orders them by
                     // ProductId in practice.
-                    _result = priceRecordDal.Add(priceRecordList.OrderBy(l => l.CustomerId).ThenBy(l => l.ProductId).ToList());
+                    _result = priceRecordDal.Add(priceRecordList.OrderBy(l => l.CustomerId).ThenBy(l => l.ProductId).ToList(), null);
                 }
             }
             catch (Exception ex)
@@ -484,7 +485,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        public string SaveToProductData(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductData item, List<ProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
+        public string SaveToProductData(Guid manufacturersId, Guid quarazoDataId, string userAccount, Model.ProductData item, List<Model.ProductCustomItemData> customItemList, ProductSpec productspec, bool addSearchImage = false)
         {
             return supProductDal.SaveToProductData(manufacturersId, quarazoDataId, userAccount, item, customItemList, productspec, addSearchImage);
         }
@@ -579,7 +580,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="product"></param>
         /// <returns></returns>
-        public bool ConvertSupplierToManu(ProductData product)
+        public bool ConvertSupplierToManu(Model.ProductData product)
         {
             return supProductDal.ConvertSupplierToManu(product);
         }
@@ -612,7 +613,7 @@ namespace BraveRel.BLL
         /// 根据条件获取商品编码
         /// </summary>
         /// <returns></returns>
-        public List<SupplierProduct> GetProductCode()
+        public List<Model.SupplierProduct> GetProductCode()
         {
             return supProductDal.GetProductCode();
         }
@@ -654,7 +655,7 @@ namespace BraveRel.BLL
 
                 // The selection widens to every supplier product sharing an AffiliationId with the
                 // given ids, so related products are checked and moved together.
-                List<SupplierProduct> model = this.GetModelList(" AffiliationId IN (SELECT AffiliationId FROM SupplierProduct WHERE Id IN (" + string.Join(",", productIdList) + "))");
+                List<Model.SupplierProduct> model = this.GetModelList(" AffiliationId IN (SELECT AffiliationId FROM SupplierProduct WHERE Id IN (" + string.Join(",", productIdList) + "))");
                 if (model != null && model.Count > 0)
                 {
 
@@ -663,14 +664,14 @@ namespace BraveRel.BLL
                     // cancelled count as open and block the change.
                     wheres += string.Format(" AND EXISTS (SELECT 1 FROM SupplierOrder WHERE IsDeliverOrder=0 AND Id=SupplierOrderId AND (FeedbackState!={0} AND FeedbackState!={1}))", (int)BraveRel.Model.Supplier.FeedbackState.已录入, (int)BraveRel.Model.Supplier.FeedbackState.订单取消);
                     string m_msg = "";
-                    List<SupplierOrderDetail> supOrderDetail = supomdBll.GetModelList(wheres);
+                    List<Model.SupplierOrderDetail> supOrderDetail = supomdBll.GetModelList(wheres);
                     if (supOrderDetail != null && supOrderDetail.Count > 0)
                     {
                         // Each blocked product code is listed once, even when several order lines
                         // hold it. For example, "【A1】，【B2】，" is followed by the fixed text.
                         foreach (var groupItem in supOrderDetail.GroupBy(t => t.ProductId))
                         {
-                            SupplierProduct m_Product = model.FirstOrDefault(t => t.Id == groupItem.Key);
+                            Model.SupplierProduct m_Product = model.FirstOrDefault(t => t.Id == groupItem.Key);
                             if (m_Product != null)
                             {
                                 m_msg += "【" + m_Product.ProductCode + "】，";
@@ -705,7 +706,7 @@ namespace BraveRel.BLL
                 ProductDataBll productBll = new ProductDataBll(this._dbName);
                 // The same AffiliationId widening as in CheckConvertSupplier is applied to the
                 // manufacturer product data.
-                List<ProductData> model = productBll.GetModelList(" AffiliationId IN (SELECT AffiliationId FROM ProductData WHERE Id IN (" + string.Join(",", productIdList) + "))");
+                List<Model.ProductData> model = productBll.GetModelList(" AffiliationId IN (SELECT AffiliationId FROM ProductData WHERE Id IN (" + string.Join(",", productIdList) + "))");
                 foreach (var productItem in model)
                 {
                     // Stock held by customers other than the product's current supplier drops to

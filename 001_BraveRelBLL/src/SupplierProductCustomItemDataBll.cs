@@ -42,7 +42,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 保存自定义参数列表
         /// </summary>
-        public bool DeleteAndAdd(List<SupplierProductCustomItemData> list, long productId)
+        public bool DeleteAndAdd(List<Model.SupplierProductCustomItemData> list, long productId)
         {
             // The list and the product id go to the data layer in one call.
             return dal.DeleteAndAdd(list, productId);

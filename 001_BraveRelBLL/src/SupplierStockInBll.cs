@@ -40,17 +40,17 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strWhere">查询条件</param>
         /// <returns></returns>
-        public List<SupplierStockIn> GetListByView(string strWhere, string orderBy,
+        public List<Model.SupplierStockIn> GetListByView(string strWhere, string orderBy,
             int pageSize, int pageIndex, out int Counts)
         {
-            List<SupplierStockIn> items = new List<SupplierStockIn>();
+            List<Model.SupplierStockIn> items = new List<Model.SupplierStockIn>();
             // A null or empty table gives an empty list, never null. Counts is always set by the
             // data layer.
             DataTable dt = _dal.GetListByView(strWhere, orderBy, pageSize, pageIndex, out Counts);
 
             if (dt != null && dt.Rows.Count > 0)
             {
-                items = dt.DataTableToList<SupplierStockIn>().ToList();
+                items = dt.DataTableToList<Model.SupplierStockIn>().ToList();
             }
 
             return items;
@@ -86,14 +86,14 @@ namespace BraveRel.BLL
         /// 获得导出数据
         /// </summary>
         /// <returns></returns>
-        public IList<SupplierStockIn> GetExportDataList(int top, string fileNames, string strWhere, string orderBy)
+        public IList<Model.SupplierStockIn> GetExportDataList(int top, string fileNames, string strWhere, string orderBy)
         {
-            IList<SupplierStockIn> list = new List<SupplierStockIn>();
+            IList<Model.SupplierStockIn> list = new List<Model.SupplierStockIn>();
             // top, the field list, the filter and the sort go straight to the data layer.
             DataTable dt = _dal.GetExportDataList(top, fileNames, strWhere, orderBy);
             if (dt != null && dt.Rows.Count > 0)
             {
-                list = dt.DataTableToList<SupplierStockIn>();
+                list = dt.DataTableToList<Model.SupplierStockIn>();
                 foreach (var item in list)
                 {
                     // The plain name is copied before ProductName is overwritten. Reversing these
@@ -120,7 +120,7 @@ namespace BraveRel.BLL
         /// <param name="mList"></param>
         /// <param name="source">来源</param>
         /// <returns></returns>
-        public bool AddBill(SupplierStockIn item, List<SupplierStockInDetail> mList, int source)
+        public bool AddBill(Model.SupplierStockIn item, List<Model.SupplierStockInDetail> mList, int source)
         {
             // source is stored with the bill and its details by the data layer.
             return _dal.AddBill(item, mList, source);
@@ -132,7 +132,7 @@ namespace BraveRel.BLL
         /// <param name="item"></param>
         /// <param name="mList"></param>
         /// <returns></returns>
-        public bool UpdateBill(SupplierStockIn item, List<SupplierStockInDetail> mList)
+        public bool UpdateBill(Model.SupplierStockIn item, List<Model.SupplierStockInDetail> mList)
         {            
             return _dal.UpdateBill(item, mList);
         }

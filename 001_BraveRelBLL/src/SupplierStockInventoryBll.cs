@@ -39,17 +39,17 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strWhere">查询条件</param>
         /// <returns></returns>
-        public List<SupplierStockInventory> GetListByView(string strWhere, string orderBy,
+        public List<Model.SupplierStockInventory> GetListByView(string strWhere, string orderBy,
             int pageSize, int pageIndex, out int Counts)
         {
-            List<SupplierStockInventory> items = new List<SupplierStockInventory>();
+            List<Model.SupplierStockInventory> items = new List<Model.SupplierStockInventory>();
             // A null or empty table gives an empty list, never null. Counts is always set by the
             // data layer.
             DataTable dt = _dal.GetListByView(strWhere, orderBy, pageSize, pageIndex, out Counts);
 
             if (dt != null && dt.Rows.Count > 0)
             {
-                items = dt.DataTableToList<SupplierStockInventory>().ToList();
+                items = dt.DataTableToList<Model.SupplierStockInventory>().ToList();
             }
 
             return items;
@@ -75,7 +75,7 @@ namespace BraveRel.BLL
         /// <param name="item"></param>
         /// <param name="mList"></param>
         /// <returns></returns>
-        public bool AddBill(SupplierStockInventory item, List<SupplierStockInventoryDetail> mList)
+        public bool AddBill(Model.SupplierStockInventory item, List<Model.SupplierStockInventoryDetail> mList)
         {
             // The bill and its detail lines go to the data layer in one call, so both are saved by
             // a single operation.
@@ -88,7 +88,7 @@ namespace BraveRel.BLL
         /// <param name="item"></param>
         /// <param name="mList"></param>
         /// <returns></returns>
-        public bool UpdateBill(SupplierStockInventory item, List<SupplierStockInventoryDetail> mList)
+        public bool UpdateBill(Model.SupplierStockInventory item, List<Model.SupplierStockInventoryDetail> mList)
         {
             // The bill and its detail list are passed together, so detail changes go through this
             // call only.

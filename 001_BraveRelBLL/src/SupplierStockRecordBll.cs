@@ -47,14 +47,14 @@ namespace BraveRel.BLL
         }
         public bool InsertStockRecord(Model.SupplierStockRecord model)
         {
-            return _dal.InsertStockRecord(model);
+            return _dal.InsertStockRecord(model, null);
         }
         /// <summary>
         /// The symbol is passed through to the DAL unchanged.
         /// </summary>
         public bool InsertStockRecord(Model.SupplierStockRecord model, string strSymbol)
         {
-            return _dal.InsertStockRecord(model, strSymbol);
+            return _dal.InsertStockRecord(model, strSymbol, null);
 
         }
     }

@@ -44,7 +44,7 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="model">数据实体模型</param>
 		/// <returns></returns>
-		public virtual bool Save(LogisticsData model)
+		public virtual bool Save(Model.LogisticsData model)
 		{
 			return Save(model, null);
 		}
@@ -55,7 +55,7 @@ namespace BraveRel.BLL
 		/// <param name="model">数据实体模型</param>
 		/// <param name="tran">事务</param>
 		/// <returns></returns>
-		public virtual bool Save(LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
+		public virtual bool Save(Model.LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			// The existence check does not take tran, so only the chosen Add or Update runs inside
 			// the transaction.
@@ -75,7 +75,7 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public virtual bool Add(LogisticsData model)
+		public virtual bool Add(Model.LogisticsData model)
 		{
 			return dal.Add(model);
 		}
@@ -83,7 +83,7 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 增加一条数据
 		/// </summary>
-		public virtual bool Add(LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
+		public virtual bool Add(Model.LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			return dal.Add(model,tran);
 		}
@@ -95,7 +95,7 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 更新一条数据
 		/// </summary>
-		public virtual bool Update(LogisticsData model)
+		public virtual bool Update(Model.LogisticsData model)
 		{
 			return dal.Update(model);
 		}
@@ -103,7 +103,7 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 更新一条数据
 		/// </summary>
-		public virtual bool Update(LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
+		public virtual bool Update(Model.LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			return dal.Update(model, tran);
 		}
@@ -193,7 +193,7 @@ namespace BraveRel.BLL
 		/// 得到一个实体
 		/// </summary>
 		/// <returns></returns>
-		public virtual LogisticsData GetModel(long Id)
+		public virtual Model.LogisticsData GetModel(long Id)
 		{
 			return dal.GetModel(Id);
 		}
@@ -203,7 +203,7 @@ namespace BraveRel.BLL
 		/// 得到一个实体
 		/// </summary>
 		/// <returns></returns>
-		public virtual LogisticsData GetModel(string strWhere)
+		public virtual Model.LogisticsData GetModel(string strWhere)
 		{
 			// Returns the first row as the query returns it, or null when nothing matches.
 			List<BraveRel.Model.LogisticsData> list = GetModelList(strWhere);
@@ -536,7 +536,7 @@ namespace BraveRel.BLL
 		/// <param name="orderId"></param>
 		/// <param name="feedbackState">0不反馈 1已完成 2部分完成/null</param>
 		/// <returns></returns>
-		public bool SaveLogisticData(List<LogisticsData> list, long orderId, int feedbackState)
+		public bool SaveLogisticData(List<Model.LogisticsData> list, long orderId, int feedbackState)
 		{
 			return dal.SaveLogisticData(list, orderId, feedbackState);
 		}
@@ -548,7 +548,7 @@ namespace BraveRel.BLL
 		/// <param name="item"></param>
 		/// <param name="feedbackState">0不反馈 1已完成 2部分完成/null</param>
 		/// <returns></returns>
-		public bool Receive(LogisticsData item, int feedbackState)
+		public bool Receive(Model.LogisticsData item, int feedbackState)
 		{
 			return dal.Receive(item, feedbackState);
 		}
@@ -558,7 +558,7 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="item"></param>
 		/// <returns></returns>
-		public bool Receive(List<LogisticsData> list, long orderId)
+		public bool Receive(List<Model.LogisticsData> list, long orderId)
 		{
 			return dal.Receive(list, orderId);
 		}

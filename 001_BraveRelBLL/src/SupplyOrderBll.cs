@@ -34,7 +34,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 增加或修改一条数据
         /// </summary>
-        public virtual bool Save(SupplierOrder model)
+        public virtual bool Save(Model.SupplierOrder model)
         {
             return Save(model, null);
         }
@@ -42,7 +42,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 增加或修改一条数据
         /// </summary>
-        public virtual bool Save(SupplierOrder model, SqlTransaction tran)
+        public virtual bool Save(Model.SupplierOrder model, SqlTransaction tran)
         {
             if (Exists(model.Id))
                 return Update(model, tran);
@@ -53,12 +53,12 @@ namespace BraveRel.BLL
         /// <summary>
         /// 增加一条数据
         /// </summary>
-        public virtual bool Add(SupplierOrder model)
+        public virtual bool Add(Model.SupplierOrder model)
         {
             return dal.Add(model);
         }
 
-        public virtual bool Add(SupplierOrder model, SqlTransaction tran)
+        public virtual bool Add(Model.SupplierOrder model, SqlTransaction tran)
         {
             return dal.Add(model, tran);
         }
@@ -67,12 +67,12 @@ namespace BraveRel.BLL
         /// <summary>
         /// 更新一条数据
         /// </summary>
-        public virtual bool Update(SupplierOrder model)
+        public virtual bool Update(Model.SupplierOrder model)
         {
             return dal.Update(model);
         }
 
-        public virtual bool Update(SupplierOrder model, SqlTransaction tran)
+        public virtual bool Update(Model.SupplierOrder model, SqlTransaction tran)
         {
             return dal.Update(model, tran);
         }
@@ -128,7 +128,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        public virtual SupplierOrder GetModel(long Id)
+        public virtual Model.SupplierOrder GetModel(long Id)
         {
             return dal.GetModel(Id);
         }
@@ -139,9 +139,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strWhere"></param>
         /// <returns></returns>
-        public virtual SupplierOrder GetModel(string strWhere)
+        public virtual Model.SupplierOrder GetModel(string strWhere)
         {
-            List<SupplierOrder> modelList = GetModelList(strWhere);
+            List<Model.SupplierOrder> modelList = GetModelList(strWhere);
             if (modelList.Count > 0)
             {
                 return modelList[0];
@@ -171,7 +171,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public virtual List<SupplierOrder> GetModelList()
+        public virtual List<Model.SupplierOrder> GetModelList()
         {
             DataTable ds = dal.GetList("");
             return DataTableToList(ds);
@@ -180,7 +180,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public virtual List<SupplierOrder> GetModelList(string strWhere)
+        public virtual List<Model.SupplierOrder> GetModelList(string strWhere)
         {
             DataTable ds = dal.GetList(strWhere);
             return DataTableToList(ds);
@@ -189,7 +189,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获得前几行数据
         /// </summary>
-        public virtual List<SupplierOrder> GetModelList(int top, string fileNames, string strWhere, string orderBy)
+        public virtual List<Model.SupplierOrder> GetModelList(int top, string fileNames, string strWhere, string orderBy)
         {
             DataTable ds = dal.GetList(top, fileNames, strWhere, orderBy);
             return DataTableToList(ds);
@@ -198,7 +198,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public virtual List<SupplierOrder> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public virtual List<Model.SupplierOrder> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
             DataTable ds = dal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             return DataTableToList(ds);
@@ -209,16 +209,16 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
-        public virtual List<SupplierOrder> DataTableToList(DataTable dt)
+        public virtual List<Model.SupplierOrder> DataTableToList(DataTable dt)
         {
-            List<SupplierOrder> modelList = new List<SupplierOrder>();
+            List<Model.SupplierOrder> modelList = new List<Model.SupplierOrder>();
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
             {
-                SupplierOrder model;
+                Model.SupplierOrder model;
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    model = new SupplierOrder();
+                    model = new Model.SupplierOrder();
                     if (dt.Rows[n]["Id"].ToString() != "")
                     {
                         model.Id = long.Parse(dt.Rows[n]["Id"].ToString());
@@ -334,13 +334,13 @@ namespace BraveRel.BLL
         /// <param name="pageSize">页大小</param>
         /// <param name="pageIndex">页数</param>
         /// <returns></returns>
-        public virtual PageData<SupplierOrder> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        public virtual PageData<Model.SupplierOrder> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            PageData<SupplierOrder> p = new PageData<SupplierOrder>();
+            PageData<Model.SupplierOrder> p = new PageData<Model.SupplierOrder>();
 
             int recordCount = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out recordCount);
-            List<SupplierOrder> modelList = DataTableToList(dt);
+            List<Model.SupplierOrder> modelList = DataTableToList(dt);
             foreach (var item in modelList)
             {
                 p.Items.Add(item);
@@ -360,13 +360,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="orderId"></param>
         /// <returns></returns>
-        public SupplierOrder GetModelInfo(long orderId)
+        public Model.SupplierOrder GetModelInfo(long orderId)
         {
-            SupplierOrder modelinfo = null;
+            Model.SupplierOrder modelinfo = null;
             DataTable dt = dal.GetOrderList(string.Format("Id={0}", orderId), "");
             if (null != dt && dt.Rows.Count > 0)
             {
-                modelinfo = DataTableHelper.DataRowToModel<SupplierOrder>(dt.Rows[0]);
+                modelinfo = DataTableHelper.DataRowToModel<Model.SupplierOrder>(dt.Rows[0]);
             }
             return modelinfo;
         }
@@ -377,13 +377,13 @@ namespace BraveRel.BLL
         /// <param name="strWhere">查询条件</param>
         /// <param name="orderBy">排序方式</param>
         /// <returns></returns>
-        public List<SupplierOrder> GetOrderList(string strWhere, string orderBy)
+        public List<Model.SupplierOrder> GetOrderList(string strWhere, string orderBy)
         {
-            List<SupplierOrder> resultList = new List<SupplierOrder>();
+            List<Model.SupplierOrder> resultList = new List<Model.SupplierOrder>();
             DataTable dt = dal.GetOrderList(strWhere, orderBy);
             if (null != dt)
             {
-                resultList = DataTableHelper.DataTableToList<SupplierOrder>(dt).ToList();             
+                resultList = DataTableHelper.DataTableToList<Model.SupplierOrder>(dt).ToList();             
             }
             return resultList;
         }
@@ -394,13 +394,13 @@ namespace BraveRel.BLL
         /// <param name="strWhere">查询条件</param>
         /// <param name="orderBy">排序方式</param>
         /// <returns></returns>
-        public List<SupplierOrder> GetOrderList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public List<Model.SupplierOrder> GetOrderList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            List<SupplierOrder> resultList = new List<SupplierOrder>();
+            List<Model.SupplierOrder> resultList = new List<Model.SupplierOrder>();
             DataTable dt = dal.GetOrderList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             if (null != dt)
             {
-                resultList = DataTableHelper.DataTableToList<SupplierOrder>(dt).ToList();
+                resultList = DataTableHelper.DataTableToList<Model.SupplierOrder>(dt).ToList();
             }
             return resultList;
         }
@@ -414,10 +414,10 @@ namespace BraveRel.BLL
         /// <param name="orderList">已获取的订单List</param>
         /// <param name="detailList">订单详情 out返回</param>
         /// <param name="proList">产品信息 out返回</param>
-        public void GetOrderDetail(List<SupplierOrder> orderList, out List<Model.SupplierOrderDetail> detailList, out List<ProductData> proList)
+        public void GetOrderDetail(List<Model.SupplierOrder> orderList, out List<Model.SupplierOrderDetail> detailList, out List<Model.ProductData> proList)
         {
             detailList = new List<Model.SupplierOrderDetail>();
-            proList = new List<ProductData>();
+            proList = new List<Model.ProductData>();
             supplyProductBll = new SupplyProductBll();
             UnitData unitbll = new UnitData(supplyDBName);
             SupplierOrderDetail suppdetailbll = new SupplierOrderDetail(supplyDBName);
@@ -440,7 +440,7 @@ namespace BraveRel.BLL
                     //获取产品单位ID
                     List<long> proUnitIdList = detailList.Select(t => t.UnitId).ToList();
                     List<Model.UnitData> unitList = new List<Model.UnitData>();
-                    IList<ProductSpecData> allSpecList = new List<ProductSpecData>();
+                    IList<Model.ProductSpecData> allSpecList = new List<Model.ProductSpecData>();
                     //获取产品详情
                     if (proIdList.Count > 0)
                     {
@@ -460,7 +460,7 @@ namespace BraveRel.BLL
                     {
                         //循环赋值产品单位信息
                         Model.UnitData unitDetail = unitList.FirstOrDefault(t => t.Id == pro.UnitId) ?? new Model.UnitData();
-                        ProductSpecData spec = allSpecList.FirstOrDefault(ps => ps.ProductId == pro.Id) ?? new ProductSpecData();//产品规格
+                        Model.ProductSpecData spec = allSpecList.FirstOrDefault(ps => ps.ProductId == pro.Id) ?? new Model.ProductSpecData();//产品规格
                         orderlyBLL.ConnectionProSpec(spec);
                         pro.UnitName = unitDetail.Name;//产品单位
                         pro.SpecsName = spec.SpecNameValue;//产品规格
@@ -495,8 +495,8 @@ namespace BraveRel.BLL
 
             List<View_OrderBasicInfo> resuList = new List<View_OrderBasicInfo>();
             List<Model.SupplierOrderDetail> orderlyDetails = new List<Model.SupplierOrderDetail>();//订单详情
-            List<ProductData> proList = new List<ProductData>();//产品信息
-            List<SupplierOrder> suppOrderList = GetOrderList(strwhere, "CreateTime");//此处未进行软删除操作
+            List<Model.ProductData> proList = new List<Model.ProductData>();//产品信息
+            List<Model.SupplierOrder> suppOrderList = GetOrderList(strwhere, "CreateTime");//此处未进行软删除操作
             GetOrderDetail(suppOrderList, out orderlyDetails, out proList);
 
             foreach (var porder in suppOrderList)
@@ -576,7 +576,7 @@ namespace BraveRel.BLL
                 }
                 else
                 {
-                    ProductData product = proList.FirstOrDefault(t => t.Id == detail.ProductId);
+                    Model.ProductData product = proList.FirstOrDefault(t => t.Id == detail.ProductId);
                     if (product != null)
                     {
                         view_detail.ProductCode = product.ProductCode;
@@ -606,7 +606,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strWhere"></param>
         /// <returns></returns>
-        public SupplierOrder GetOrderMoney(string strWhere)
+        public Model.SupplierOrder GetOrderMoney(string strWhere)
         {
             return dal.GetOrderMoney(strWhere);
         }
@@ -616,7 +616,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="list"></param>
         /// <returns></returns>
-        public bool SavePurchaseShipment(List<SupplierOrder> list, List<SupplierOrderConnectInfo> connectInfoList)
+        public bool SavePurchaseShipment(List<Model.SupplierOrder> list, List<Model.SupplierOrderConnectInfo> connectInfoList)
         {
             bool result = dal.SavePurchaseShipment(list, connectInfoList);
             if (result)
@@ -630,7 +630,7 @@ namespace BraveRel.BLL
                     {
                         StockSettingBll stockBll = new StockSettingBll(customerDbName);//自己的库存
                         List<Model.SupplierOrderDetail> supDetailList = new List<Model.SupplierOrderDetail>();
-                        List<StockSetting> settingList = new List<StockSetting>();
+                        List<Model.StockSetting> settingList = new List<Model.StockSetting>();
                         foreach(var supOrder in list)
                         {
                             supDetailList.AddRange(supOrder.DetailList);
@@ -639,14 +639,14 @@ namespace BraveRel.BLL
                             string.Join(",", supDetailList.Select(t=>t.ProductId).Distinct())));
                         foreach (var groupItem in supDetailList.GroupBy(t => t.ProductId))
                         {
-                            StockSetting setting = settingList.FirstOrDefault(t => t.ProductId==groupItem.Key);
+                            Model.StockSetting setting = settingList.FirstOrDefault(t => t.ProductId==groupItem.Key);
                             if(setting!=null)
                             {
                                 setting.StockQty += groupItem.Sum(t => t.OrderCount);
                             }
                             else
                             {
-                                settingList.Add(new StockSetting() {
+                                settingList.Add(new Model.StockSetting() {
                                     ManufacturersId = customerId,
                                     CustomerId = customerId,
                                     ProductId = groupItem.Key,
@@ -692,7 +692,7 @@ namespace BraveRel.BLL
         /// <param name="proceedItem"></param>
         /// <param name="orderItem"></param>
         /// <returns></returns>
-        public bool UpdateOrderPaymentState(ProceedsData proceedItem, SupplierOrder orderItem)
+        public bool UpdateOrderPaymentState(Model.ProceedsData proceedItem, Model.SupplierOrder orderItem)
         {
             return dal.UpdateOrderPaymentState(proceedItem, orderItem);
         }
@@ -725,12 +725,12 @@ namespace BraveRel.BLL
                 sbWhere.AppendFormat(" AND {0}", whereSql);
             }
 
-            List<Order_product_mid> order_product_mid = dal.GetProductChart(sbWhere.ToString());//获取全部数据
+            List<Model.Order_product_mid> order_product_mid = dal.GetProductChart(sbWhere.ToString());//获取全部数据
             List<long> productIdList = order_product_mid.Select(a => a.ProductId).Distinct().ToList();//计算产品种类个数
 
             for (int i = 0; i < productIdList.Count(); i++)
             {
-                List<Order_product_mid> order_product_mid_grouplist = order_product_mid.Where(a => a.ProductId == productIdList[i]).ToList();//分组获取产品信息
+                List<Model.Order_product_mid> order_product_mid_grouplist = order_product_mid.Where(a => a.ProductId == productIdList[i]).ToList();//分组获取产品信息
                 if (order_product_mid_grouplist.Count() != 0)
                 {
                     decimal TOrderCount = 0;//计算数量
@@ -800,7 +800,7 @@ namespace BraveRel.BLL
                 sbWhere.AppendFormat(" AND {0}", whereSql);
             }
 
-            List<SupplierOrder> return_supplierOrder = dal.GetOrderChart(sbWhere.ToString());//获取全部数据
+            List<Model.SupplierOrder> return_supplierOrder = dal.GetOrderChart(sbWhere.ToString());//获取全部数据
 
             TimeSpan ts = endTime.AddDays(1).Subtract(beginTime);//查询时间差计算
 
@@ -809,7 +809,7 @@ namespace BraveRel.BLL
             {
                 decimal price = 0;
                 DateTime dt = beginTime.AddDays(i), dt2 = beginTime.AddDays(i + 1);
-                List<SupplierOrder> return_supplierino_grouplist = return_supplierOrder.Where(a => a.CreateTime > dt && a.CreateTime < dt2).ToList();//分组获取指定范围内的数据
+                List<Model.SupplierOrder> return_supplierino_grouplist = return_supplierOrder.Where(a => a.CreateTime > dt && a.CreateTime < dt2).ToList();//分组获取指定范围内的数据
                 for (int j = 0; j < return_supplierino_grouplist.Count(); j++)
                 {
                     price += return_supplierino_grouplist[j].NewSumPrice;
@@ -853,14 +853,14 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="supOrder"></param>
         /// <returns></returns>
-        public IList<AttachmentData> GetSupplierOrderAttachmentList(SupplierOrder supOrder)
+        public IList<Model.AttachmentData> GetSupplierOrderAttachmentList(Model.SupplierOrder supOrder)
         {
             string orderId = supOrder.OrderId;
             if (supOrder.PurchaseShipmentId > 0)
             {
                 orderId += "," + supOrder.PurchaseShipmentId;//获取订单以及采购到货单对于附件
             }
-            return DataTableHelper.DataTableToList<AttachmentData>(dal.GetSupplierOrderAttachment(orderId));
+            return DataTableHelper.DataTableToList<Model.AttachmentData>(dal.GetSupplierOrderAttachment(orderId));
         }
         /// <summary>
         /// 转存订单相关附件

@@ -5,9 +5,9 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 using Newtonsoft.Json;
-using BraveRel.Yilianyun.Comm;
 using BraveRel.Redis;
 namespace BraveRel.BLL
 {
@@ -31,7 +31,7 @@ namespace BraveRel.BLL
         ///<summary>
         /// 得到一个对象实体
         ///</summary>
-        public virtual ProductData GetModel(long Id)
+        public virtual Model.ProductData GetModel(long Id)
         {
             return _dal.GetModel(Id);
         }
@@ -102,7 +102,7 @@ namespace BraveRel.BLL
         /// <summary>
         /// 获得数据列表
         /// </summary>
-        public virtual List<ProductData> GetModelList()
+        public virtual List<Model.ProductData> GetModelList()
         {
             DataTable dt = _dal.GetList("");
             return DataTableToList(dt);
@@ -113,7 +113,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="strWhere">sql语句查询条件</param>
         /// <returns></returns>
-        public virtual List<ProductData> GetModelList(string strWhere)
+        public virtual List<Model.ProductData> GetModelList(string strWhere)
         {
             DataTable dt = _dal.GetList(strWhere);
             return DataTableToList(dt);
@@ -136,19 +136,19 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
-        public virtual List<ProductData> DataTableToList(DataTable dt)
+        public virtual List<Model.ProductData> DataTableToList(DataTable dt)
         {
-            List<ProductData> models = new List<ProductData>();
+            List<Model.ProductData> models = new List<Model.ProductData>();
             // Every column named below must exist in dt, or the indexer throws. DBNull.ToString()
             // is "", so a NULL leaves the property at its default. The Parse calls use the current
             // culture.
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
             {
-                ProductData productModel;
+                Model.ProductData productModel;
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    productModel = new ProductData();
+                    productModel = new Model.ProductData();
 
                     //把字符串表示形式long解析成对应的64位有符号long
                     if (dt.Rows[n]["Id"].ToString() != "")
@@ -479,9 +479,9 @@ namespace BraveRel.BLL
         /// <param name="PageSize">每页条数</param>
         /// <param name="Counts">总条数</param>
         /// <returns></returns>
-        public List<ProductData> GetProductInfoList(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId,bool IsShowSKU, string ProWhereJson, string PorOrderByJson, int PageIndex, int PageSize, out int Counts)
+        public List<Model.ProductData> GetProductInfoList(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId,bool IsShowSKU, string ProWhereJson, string PorOrderByJson, int PageIndex, int PageSize, out int Counts)
         {
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             // The manufacturer's guest level is passed so the DAL can price the list.
             // GetSCProductInfoList passes no level.
             long levelId = GetGuestLevelId(ManufacturersId);
@@ -505,9 +505,9 @@ namespace BraveRel.BLL
         /// <param name="PageSize"></param>
         /// <param name="Counts"></param>
         /// <returns></returns>
-        public List<ProductData> GetSCProductInfoList(Guid ManufacturersId,  Guid CustomerId, bool IsShowSKU, string ProWhereJson, string PorOrderByJson, int PageIndex, int PageSize, out int Counts)
+        public List<Model.ProductData> GetSCProductInfoList(Guid ManufacturersId,  Guid CustomerId, bool IsShowSKU, string ProWhereJson, string PorOrderByJson, int PageIndex, int PageSize, out int Counts)
         {
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             DataTable dt = _dal.GetSCProductInfoList(ManufacturersId, CustomerId, IsShowSKU, ProWhereJson, PorOrderByJson, PageIndex, PageSize, out Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
@@ -525,10 +525,10 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="manufacturersId"></param>
         /// <returns></returns>
-        public List<ProductData> GetShopProductList(Guid manufacturersId, Guid customerId)
+        public List<Model.ProductData> GetShopProductList(Guid manufacturersId, Guid customerId)
         {
             shopProductBll = new ShopProduct();
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             // A null shop list is treated as empty, which gives an empty result.
             List<BraveRel.Model.ShopProduct> spModelList = shopProductBll.GetModelList(string.Format("ManufacturersId='{0}'", manufacturersId)) ?? new List<BraveRel.Model.ShopProduct>();
             if (spModelList.Count > 0)
@@ -554,10 +554,10 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="manufacturersId"></param>
         /// <returns></returns>
-        public List<ProductData> GetShopProductList(Guid manufacturersId, Guid customerId, int pageIndex, int pageSize, out int count)
+        public List<Model.ProductData> GetShopProductList(Guid manufacturersId, Guid customerId, int pageIndex, int pageSize, out int count)
         {
             shopProductBll = new ShopProduct();
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             // The shop rows are paged by OrderIndex. count is the total of shop rows, not of the
             // products returned.
             List<BraveRel.Model.ShopProduct> spModelList = shopProductBll.GetModelList(string.Format("ManufacturersId='{0}'", manufacturersId),"OrderIndex",pageSize,pageIndex,out count) ?? new List<BraveRel.Model.ShopProduct>();
@@ -580,10 +580,10 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="manufacturersId"></param>
         /// <returns></returns>
-        public List<ProductData> GetShopProductList(Guid manufacturersId, Guid customerId, int count)
+        public List<Model.ProductData> GetShopProductList(Guid manufacturersId, Guid customerId, int count)
         {
             shopProductBll = new ShopProduct();
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             // This takes the first count shop rows by OrderIndex. The products are not reordered
             // by shop index here and get no order price.
             List<BraveRel.Model.ShopProduct> spModelList = shopProductBll.GetModelList(count, "*", string.Format("ManufacturersId='{0}'", manufacturersId), "OrderIndex") ?? new List<BraveRel.Model.ShopProduct>();
@@ -633,7 +633,7 @@ namespace BraveRel.BLL
             bool isSuccess = _dal.UploadProductToDropShip(ids, manufacturersId);
             if (isSuccess && !string.IsNullOrEmpty(ids))
             {
-                List<ProductData> proList = GetModelList(@"Id IN ("+FilterIdStr(ids)+")");
+                List<Model.ProductData> proList = GetModelList(@"Id IN ("+FilterIdStr(ids)+")");
                 if (proList != null && proList.Count > 0)
                 {
                     RedisBll.SetSupplyProduct(proList);
@@ -667,7 +667,7 @@ namespace BraveRel.BLL
         /// 供应链商品价格过滤（在供应链商品查出后，对量大同商品统一计算价格）
         /// </summary>
         /// <param name="item">供应链商品</param>
-        public void ProductFiltration(Guid manufacturersId, Guid affidataId, Guid customerId, ProductData item)
+        public void ProductFiltration(Guid manufacturersId, Guid affidataId, Guid customerId, Model.ProductData item)
         {
             dsCustomerBll = new DropShipCustomer();
             levelDataBll = new LevelDataBll(supplyDBName);
@@ -699,11 +699,11 @@ namespace BraveRel.BLL
                 {
                     // Missing level rows and product-level rows are replaced by new instances, so
                     // the checks below need no null test.
-                    LevelData levelModel = levelDataBll.GetModel(levelId) ?? new LevelData();
-                    Product_level_mid plModel = plmBll.GetModel(string.Format("ManufacturersId='{0}' AND LevelId={1} AND ProductId={2}", manufacturersId, levelId, item.Id)) ?? new Product_level_mid();
+                    Model.LevelData levelModel = levelDataBll.GetModel(levelId) ?? new Model.LevelData();
+                    Model.Product_level_mid plModel = plmBll.GetModel(string.Format("ManufacturersId='{0}' AND LevelId={1} AND ProductId={2}", manufacturersId, levelId, item.Id)) ?? new Model.Product_level_mid();
                     // MultipleCategoryId is a comma list that may start or end with a comma.
                     // Trimming keeps the IN list well formed: ",3,7," becomes "3,7".
-                    List<ProductCategoryDiscount> pcdModelList = productCategoryDiscountBll.GetModelList(string.Format("LevelId={0} AND CategoryId IN ({1})", levelId, item.MultipleCategoryId.Trim(',')));
+                    List<Model.ProductCategoryDiscount> pcdModelList = productCategoryDiscountBll.GetModelList(string.Format("LevelId={0} AND CategoryId IN ({1})", levelId, item.MultipleCategoryId.Trim(',')));
                     //商品级折扣
                     if (plModel.OrderPrice > decimal.Zero)
                     {
@@ -750,7 +750,7 @@ namespace BraveRel.BLL
         /// 供应链商品价格过滤（在供应链商品查出后，对量大同商品统一计算价格）
         /// </summary>
         /// <param name="proList">供应链商品</param>
-        public void ProductFiltration(Guid manufacturersId, Guid affidataId, Guid customerId, List<ProductData> proList)
+        public void ProductFiltration(Guid manufacturersId, Guid affidataId, Guid customerId, List<Model.ProductData> proList)
         {
             dsCustomerBll = new DropShipCustomer();
             levelDataBll = new LevelDataBll(supplyDBName);
@@ -773,12 +773,12 @@ namespace BraveRel.BLL
                 }
                 if (levelId > 0)
                 {
-                    LevelData levelModel = levelDataBll.GetModel(levelId) ?? new LevelData();
-                    List<Product_level_mid> plModelList = plmBll.GetModelList(string.Format("ManufacturersId='{0}' AND LevelId={1} AND ProductId IN ({2})", manufacturersId, levelId, string.Join(",", proList.Select(t => t.Id)))) ?? new List<Product_level_mid>();
-                    List<ProductCategoryDiscount> pcdModelList = productCategoryDiscountBll.GetModelList(string.Format("LevelId={0} AND CategoryId IN ({1})", levelId, string.Join(",", proList.Select(t => t.MultipleCategoryId))));
+                    Model.LevelData levelModel = levelDataBll.GetModel(levelId) ?? new Model.LevelData();
+                    List<Model.Product_level_mid> plModelList = plmBll.GetModelList(string.Format("ManufacturersId='{0}' AND LevelId={1} AND ProductId IN ({2})", manufacturersId, levelId, string.Join(",", proList.Select(t => t.Id)))) ?? new List<Model.Product_level_mid>();
+                    List<Model.ProductCategoryDiscount> pcdModelList = productCategoryDiscountBll.GetModelList(string.Format("LevelId={0} AND CategoryId IN ({1})", levelId, string.Join(",", proList.Select(t => t.MultipleCategoryId))));
                     foreach (var pro in proList)
                     {
-                        Product_level_mid plModel = plModelList.FirstOrDefault(t => t.ProductId == pro.Id) ?? new Product_level_mid();
+                        Model.Product_level_mid plModel = plModelList.FirstOrDefault(t => t.ProductId == pro.Id) ?? new Model.Product_level_mid();
                         // A category discount applies to a product when its CategoryIdStr occurs
                         // in the product's MultipleCategoryId text. The lowest such ratio is used.
                         List<decimal> discountList = pcdModelList.Where(t => (pro.MultipleCategoryId).Contains(t.CategoryIdStr)).Select(t => t.DiscountRatio).ToList();
@@ -827,7 +827,7 @@ namespace BraveRel.BLL
         /// <param name="proManuId">售卖厂家Id</param>
         /// <param name="applyManuId">申请厂家Id</param>
         /// <returns></returns>
-        public ReturnData ApplyProduct(string proIds, ProductData proBase, Guid proManuId, Guid applyManuId, bool isShowSKU)
+        public ReturnData ApplyProduct(string proIds, Model.ProductData proBase, Guid proManuId, Guid applyManuId, bool isShowSKU)
         {
             // This copies supplier products from proManuId's database into applyManuId's database.
             // Result stays false on every early return, and Message gives the reason.
@@ -864,13 +864,13 @@ namespace BraveRel.BLL
 
                 AttachmentDataBll attachmentBll = new AttachmentDataBll(proDbName);
 
-                List<ProductData> proList = new List<ProductData>();
-                List<UnitData> unitList = new List<UnitData>();
+                List<Model.ProductData> proList = new List<Model.ProductData>();
+                List<Model.UnitData> unitList = new List<Model.UnitData>();
                 List<BraveRel.Model.ProductSpecName> pSpecNameList = new List<BraveRel.Model.ProductSpecName>();
                 List<BraveRel.Model.ProductSpecValue> pSpecValueList = new List<BraveRel.Model.ProductSpecValue>();
                 List<BraveRel.Model.ProductSpecData> pSpecDataList = new List<BraveRel.Model.ProductSpecData>();
-                List<AttachmentData> attachmentdataList = new List<AttachmentData>();
-                List<Product_Category_mid> proCateMidList = new List<Product_Category_mid>();
+                List<Model.AttachmentData> attachmentdataList = new List<Model.AttachmentData>();
+                List<Model.Product_Category_mid> proCateMidList = new List<Model.Product_Category_mid>();
                 List<BraveRel.Model.ProductDistribution> dpLogList = new List<BraveRel.Model.ProductDistribution>();
                 // FilterIdStr drops non-numeric tokens from proIds before they go into the IN
                 // list.
@@ -958,7 +958,7 @@ namespace BraveRel.BLL
                             long categoryId = Transform.TransInt64(catItem);
                             if (categoryId > 0)
                             {
-                                proCateMidList.Add(new Product_Category_mid { ProductId = item.Id, CategoryId = categoryId });
+                                proCateMidList.Add(new Model.Product_Category_mid { ProductId = item.Id, CategoryId = categoryId });
                             }
                         }
                     }                      
@@ -1047,7 +1047,7 @@ namespace BraveRel.BLL
         /// <param name="SpecData">指定已规格查询</param>
         /// <returns></returns>
         public void SetProductSpecData(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId,
-            ProductData productModel, string SpecData, bool isAjax = false, List<ProductData> affiliationproList = null)
+            Model.ProductData productModel, string SpecData, bool isAjax = false, List<Model.ProductData> affiliationproList = null)
         {
             long productId = productModel.Id;
 
@@ -1063,7 +1063,7 @@ namespace BraveRel.BLL
 
             // If the product is not found, an empty model is used, and its AffiliationId drives
             // every family query below.
-            ProductData model = productDataBll.GetModel(productId) ?? new ProductData();
+            Model.ProductData model = productDataBll.GetModel(productId) ?? new Model.ProductData();
             List<string> list = new List<string>();//临时存储商品规格选中
 
             List<Spec> SpecValueList = new List<Spec>();//已选规格
@@ -1337,7 +1337,7 @@ namespace BraveRel.BLL
         /// <param name="QuarazoDataId">供应链所属厂家Id</param>
         /// <param name="AffiliationId">系列Id</param>
         /// <returns></returns>
-        public List<ProductData> GetAffiliationProductList(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, string AffiliationId)
+        public List<Model.ProductData> GetAffiliationProductList(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, string AffiliationId)
         {
             AccountBll accountBll = new AccountBll();
             ProductPermissionBll ppBll;
@@ -1347,7 +1347,7 @@ namespace BraveRel.BLL
             bool isClient = (CustomerId != Guid.Empty);
             bool IsOwn = (ManufacturersId == QuarazoDataId);
 
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             StringBuilder strSql = new StringBuilder();
             bool isOpenVisible = false;//判断是否开启进销存
             if (isClient)
@@ -1403,7 +1403,7 @@ namespace BraveRel.BLL
                 {
                     //权限ID
                     ppBll = new ProductPermissionBll(dbName);
-                    List<ProductData> permissionProductList = ppBll.GetPermissionProduct(ManufacturersId, QuarazoDataId, proList.ToList());
+                    List<Model.ProductData> permissionProductList = ppBll.GetPermissionProduct(ManufacturersId, QuarazoDataId, proList.ToList());
                     // Products returned by GetPermissionProduct are taken out of the family. The
                     // rest are kept.
                     proList = proList.Where(p => !permissionProductList.Exists(t => t.Id == p.Id)).ToList();//权限内的商品过滤
@@ -1411,7 +1411,7 @@ namespace BraveRel.BLL
                     {
                         //进销存ID
                         pvBll = new ProductVisibleBll(dbName);
-                        List<ProductData> visProList = pvBll.GetVisibleProduct(ManufacturersId, QuarazoDataId, proList.ToList());
+                        List<Model.ProductData> visProList = pvBll.GetVisibleProduct(ManufacturersId, QuarazoDataId, proList.ToList());
                         proList = proList.Where(t => visProList.Exists(p => t.Id == p.Id)).ToList();//进销存商品过滤
                     }
 
@@ -1428,7 +1428,7 @@ namespace BraveRel.BLL
         /// <param name="QuarazoDataId">供应链所属厂家Id</param>
         /// <param name="AffiliationId">系列Id</param>
         /// <returns></returns>
-        public List<ProductData> GetAffiliationProductList1(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, string AffiliationId)
+        public List<Model.ProductData> GetAffiliationProductList1(Guid ManufacturersId, Guid QuarazoDataId, Guid CustomerId, string AffiliationId)
         {
             // These are the put-away family members in this supply DB, selected by AffiliationId.
             return GetModelList(" AffiliationId='" + EscapeSqlValue(AffiliationId) + "' AND IsPutaway=1");
@@ -1441,13 +1441,13 @@ namespace BraveRel.BLL
         /// <param name="AffiliationId">商品系列</param>
         /// <param name="affiliationproList">系列商品</param>
         /// <returns></returns>
-        public IList<BraveRel.Model.ProductSpecData> GetProductSpecDataList(Guid ManufacturersId, string AffiliationId, List<ProductData> affiliationproList, bool isClient)
+        public IList<BraveRel.Model.ProductSpecData> GetProductSpecDataList(Guid ManufacturersId, string AffiliationId, List<Model.ProductData> affiliationproList, bool isClient)
         {
             AccountBll accountBll = new AccountBll();
             string dbName = accountBll.GetDbName(ManufacturersId);
             string strWhere = "[AffiliationId]='" + EscapeSqlValue(AffiliationId) + "' AND [Release]=1";
             bool isOpenDistribution = false;
-            bool isOpenCustomSpec = ConfigHelper.IsOpenCustomSpec(ManufacturersId);
+            bool isOpenCustomSpec = Comm.ConfigHelper.IsOpenCustomSpec(ManufacturersId);
             if (isClient)
             {
                 #region 获取可选规格
@@ -1641,9 +1641,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
-        private List<ProductData> DataTableToListForMultiLevel(DataTable dt)
+        private List<Model.ProductData> DataTableToListForMultiLevel(DataTable dt)
         {
-            List<ProductData> proList = new List<ProductData>();
+            List<Model.ProductData> proList = new List<Model.ProductData>();
             if (dt == null || dt.Rows == null || dt.Rows.Count == 0)
             {
                 return proList;
@@ -1651,10 +1651,10 @@ namespace BraveRel.BLL
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
             {
-                ProductData productModel;
+                Model.ProductData productModel;
                 for (int n = 0; n < rowsCount; n++)
                 {
-                    productModel = new ProductData();
+                    productModel = new Model.ProductData();
 
                     //把字符串表示形式long解析成对应的64位有符号long
                     if (dt.Rows[n]["Id"].ToString() != "")
@@ -2131,7 +2131,7 @@ namespace BraveRel.BLL
         #endregion  ExtensionMethod
 
         #region SCtrlPlug
-        public bool BathAdd(List<Product_level_mid> list)
+        public bool BathAdd(List<Model.Product_level_mid> list)
         {
             // The product-level price rows are passed to the DAL in a single call.
             return _dal.BathAdd(list);

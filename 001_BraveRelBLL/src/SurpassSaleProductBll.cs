@@ -9,7 +9,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 业务逻辑类SurpassSaleProductBll 的摘要说明
     /// </summary>
-    public class SurpassSaleProductBll : BraveRel.Model.SurpassSaleProduct
+    public class SurpassSaleProductBll : SurpassSaleProduct
     {
         private BraveRel.DAL.SurpassSaleProductDal surpasssaleproductDal;
         public SurpassSaleProductBll()

@@ -21,46 +21,46 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据商品信息写入数据同步记录
         /// </summary>
-        public bool ProductInsert(ProductData product, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductInsert(Model.ProductData product, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.ProductInsert(product, operationType);
+            return dal.ProductInsert(product, operationType, null);
         }
-        public bool ProductInsert(IList<ProductData> productList, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductInsert(IList<Model.ProductData> productList, SynDataUpdateOperationTypeEnum operationType)
         {
             return dal.ProductInsert(productList, operationType);
         }
-        public bool ProductCategoryInsert(ProductCategoryData category, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductCategoryInsert(Model.ProductCategoryData category, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.ProductCategoryInsert(category, operationType);
+            return dal.ProductCategoryInsert(category, operationType, null);
         }
-        public bool ProductUnitInsert(UnitData unit, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductUnitInsert(Model.UnitData unit, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.ProductUnitInsert(unit, operationType);
+            return dal.ProductUnitInsert(unit, operationType, null);
         }
-        public bool ProductBrandInsert(BrandData brand, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductBrandInsert(Model.BrandData brand, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.ProductBrandInsert(brand, operationType);
+            return dal.ProductBrandInsert(brand, operationType, null);
         }
-        public bool ProductLableInsert(ProductLabelData label, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductLableInsert(Model.ProductLabelData label, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.ProductLableInsert(label, operationType);
+            return dal.ProductLableInsert(label, operationType, null);
         }
-        public bool CustomerLevelInsert(Guid targetId, LevelData level, SynDataUpdateOperationTypeEnum operationType)
+        public bool CustomerLevelInsert(Guid targetId, Model.LevelData level, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.CustomerLevelInsert(targetId, level, operationType);
+            return dal.CustomerLevelInsert(targetId, level, operationType, null);
         }
-        public bool BankAccountInsert(Guid manufacturersId, BankAccountData bankAccount, SynDataUpdateOperationTypeEnum operationType)
+        public bool BankAccountInsert(Guid manufacturersId, Model.BankAccountData bankAccount, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.BankAccountInsert(manufacturersId, bankAccount, operationType);
+            return dal.BankAccountInsert(manufacturersId, bankAccount, operationType, null);
         }
-        public bool SystemSettingInsert(SystemSetting setting, SynDataUpdateOperationTypeEnum operationType)
+        public bool SystemSettingInsert(Model.SystemSetting setting, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.SystemSettingInsert(setting, operationType);
+            return dal.SystemSettingInsert(setting, operationType, null);
         }
 
-        public bool ProductPriceRecordInsert(ProductPriceRecord ppRecord, SynDataUpdateOperationTypeEnum operationType)
+        public bool ProductPriceRecordInsert(Model.ProductPriceRecord ppRecord, SynDataUpdateOperationTypeEnum operationType)
         {
-            return dal.ProductPriceRecordInsert(ppRecord, operationType);
+            return dal.ProductPriceRecordInsert(ppRecord, operationType, null);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 业务逻辑类SysFlowStepBll 的摘要说明
     /// </summary>
-    public class SysFlowStepBll : BraveRel.Model.ReturnBill
+    public class SysFlowStepBll : ReturnBill
     {
         string _dbName = string.Empty;
         BraveRel.DAL.SysFlowStep _dal;

@@ -12,7 +12,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 业务逻辑类SysNoticeBll 的摘要说明
     /// </summary>
-    public class SysNoticeBll : BraveRel.Model.SysNotice
+    public class SysNoticeBll : SysNotice
     {
 
         string _dbName;
@@ -81,8 +81,8 @@ namespace BraveRel.BLL
                     where.AppendFormat(" AND [Id] IN ({0})", sbId.ToString());
                 }
             }
-            List<SysNotice> SList = GetModelList(where.ToString());
-            SysNoticeRead model = null;
+            List<Model.SysNotice> SList = GetModelList(where.ToString());
+            Model.SysNoticeRead model = null;
             for (int i = 0; i < SList.Count(); i++)
             {
                 model = sysNoticeReadBll.GetModel(string.Format("[SysNoticeId]='{0}' AND [CustomerId]='{1}'",
@@ -91,7 +91,7 @@ namespace BraveRel.BLL
                 {
                     if (model == null || model.Id == Guid.Empty)
                     {
-                        sysNoticeReadDal.Add(new SysNoticeRead
+                        sysNoticeReadDal.Add(new Model.SysNoticeRead
                         {
                             Id = Guid.NewGuid(),
                             SysNoticeId = SList[i].Id,
@@ -157,23 +157,23 @@ namespace BraveRel.BLL
             return count;
         }
 
-        public IList<SysNotice> GetListFromView(string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.SysNotice> GetListFromView(string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            IList<SysNotice> modelList = new List<SysNotice>();
+            IList<Model.SysNotice> modelList = new List<Model.SysNotice>();
             DataTable dt = sysNoticeDal.GetListFromView(wheres, orderBy, pageSize, pageIndex, out  Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
-                modelList = Utility.ConvertTo<SysNotice>(dt);
+                modelList = Utility.ConvertTo<Model.SysNotice>(dt);
             }
             return modelList;
         }
-        public IList<SysNotice> GetListFromView(Guid customerId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
+        public IList<Model.SysNotice> GetListFromView(Guid customerId, string wheres, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            IList<SysNotice> modelList = new List<SysNotice>();
+            IList<Model.SysNotice> modelList = new List<Model.SysNotice>();
             DataTable dt = sysNoticeDal.GetListFromView(customerId, wheres, orderBy, pageSize, pageIndex, out  Counts);
             if (dt != null && dt.Rows.Count > 0)
             {
-                modelList = DataTableHelper.DataTableToList<SysNotice>(dt);
+                modelList = DataTableHelper.DataTableToList<Model.SysNotice>(dt);
             }
             return modelList;
         }
@@ -185,7 +185,7 @@ namespace BraveRel.BLL
         /// <param name="userId">用户ID</param>
         /// <param name="userType">用户类型</param>
         /// <returns></returns>
-        public IList<SysNotice> GetNoReadSysSimpleList(Guid affidataId,Guid userId, int userType)
+        public IList<Model.SysNotice> GetNoReadSysSimpleList(Guid affidataId,Guid userId, int userType)
         {
             StringBuilder sbWhere = new StringBuilder();
             sbWhere.AppendFormat(string.Format("[QuarazoDataId]='{0}' AND [Release]=1 and IsPopup=1 ", affidataId));

@@ -8,7 +8,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 业务逻辑类SysNoticeReadBll 
     /// </summary>
-    public class SysNoticeReadBll : BraveRel.Model.SysNoticeRead
+    public class SysNoticeReadBll : SysNoticeRead
     {
         BraveRel.DAL.SysNoticeReadDal noticeDal;
         public SysNoticeReadBll()

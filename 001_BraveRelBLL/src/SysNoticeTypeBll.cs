@@ -7,7 +7,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// 业务逻辑类SysNoticeTypeBll 的摘要说明
     /// </summary>
-    public class SysNoticeTypeBll : BraveRel.Model.SysNoticeType
+    public class SysNoticeTypeBll : SysNoticeType
     {
         BraveRel.DAL.SysNoticeTypeDal sysNoticeTypeDal;
         BraveRel.DAL.SysNoticeDal sysNoticeDal;

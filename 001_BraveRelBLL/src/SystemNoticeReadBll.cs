@@ -33,7 +33,7 @@ namespace BraveRel.BLL
         /// <param name="userId"></param>
         /// <param name="type">后台用户公告</param>
         /// <returns></returns>
-        public IList<Notice_Sys> GetNoReadManuSysSimpleList(Guid userId,int type)
+        public IList<Model.Notice_Sys> GetNoReadManuSysSimpleList(Guid userId,int type)
         {
             // Read rows are matched on CustomerId alone, so a notice read under any type is left
             // out here.

@@ -555,20 +555,20 @@ namespace BraveRel.BLL
             catch { }
             return desc;
         }
-        public SMSTemplate GetSMSTemplatePropertiesDesc(string propertiesname)
+        public Model.SMSTemplate GetSMSTemplatePropertiesDesc(string propertiesname)
         {
-            SMSTemplate d = new SMSTemplate();
+            Model.SMSTemplate d = new Model.SMSTemplate();
             JavaScriptSerializer serializer = new JavaScriptSerializer();
             try
             {
                 // The description text is parsed as JSON. A parse failure keeps the empty
                 // instance, and a null result is replaced, so callers always get an object.
-                d = serializer.Deserialize<SMSTemplate>(GetPropertiesDesc(propertiesname));
+                d = serializer.Deserialize<Model.SMSTemplate>(GetPropertiesDesc(propertiesname));
             }
             catch
             {
             }
-            d = d == null ? new SMSTemplate() : d;
+            d = d == null ? new Model.SMSTemplate() : d;
             return d;
         }
 

@@ -69,13 +69,13 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="Day">天数</param>
         /// <param name="ManufacturersId">生产厂商Id</param>
-        public List<VisitShopRecord> GetShopBusinessHistory(int Day, Guid ManufacturersId, string OrderBy, int PageIndex, int PageSize, out int Counts)
+        public List<Model.VisitShopRecord> GetShopBusinessHistory(int Day, Guid ManufacturersId, string OrderBy, int PageIndex, int PageSize, out int Counts)
         {
-            List<VisitShopRecord> visitShopRecordList = new List<VisitShopRecord>();
+            List<Model.VisitShopRecord> visitShopRecordList = new List<Model.VisitShopRecord>();
             var ds = _dal.GetShopBusinessHistory(Day, ManufacturersId, OrderBy, PageIndex, PageSize, out Counts);
             if (ds != null && ds.Tables.Count > 0)
             {
-                visitShopRecordList = DataTableHelper.DataTableToList<VisitShopRecord>(ds.Tables[0]).ToList();
+                visitShopRecordList = DataTableHelper.DataTableToList<Model.VisitShopRecord>(ds.Tables[0]).ToList();
                 if (ds.Tables.Count > 1)
                 {
                     var pList = DataTableHelper.DataTableToList<VisitProductData>(ds.Tables[1]).ToList();

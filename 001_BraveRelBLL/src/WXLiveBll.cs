@@ -53,7 +53,7 @@ namespace BraveRel.BLL
         /// <param name="manufacturersId"></param>
         /// <param name="liveItem"></param>
         /// <returns></returns>
-        public ReturnData AddLiveBroadcast(Guid manufacturersId, LiveBroadcast liveItem)
+        public ReturnData AddLiveBroadcast(Guid manufacturersId, Model.LiveBroadcast liveItem)
         {
             // Every public method starts from Result false with message 失败. Result becomes true
             // only when the response errcode is 0.
@@ -125,7 +125,7 @@ namespace BraveRel.BLL
         /// <param name="manufacturersId"></param>
         /// <param name="liveItem"></param>
         /// <returns></returns>
-        public ReturnData EditLiveBroadcast(Guid manufacturersId, LiveBroadcast liveItem)
+        public ReturnData EditLiveBroadcast(Guid manufacturersId, Model.LiveBroadcast liveItem)
         {
             ReturnData result = new ReturnData { Message = "失败" };
             if (string.IsNullOrEmpty(accesstoken))
@@ -531,7 +531,7 @@ namespace BraveRel.BLL
         /// <param name="roomId"></param>
         /// <param name="proList"></param>
         /// <returns></returns>
-        public ReturnData LiveGoodsSort(int roomId, List<ProductData> proList)
+        public ReturnData LiveGoodsSort(int roomId, List<Model.ProductData> proList)
         {
             ReturnData result = new ReturnData { Message = "失败" };
             if (string.IsNullOrEmpty(accesstoken))
@@ -568,7 +568,7 @@ namespace BraveRel.BLL
         /// <param name="proItem"></param>
         /// <param name="priceType"></param>
         /// <returns></returns>
-        public ReturnData AddLiveProduct(Guid affidataId, long liveId, ProductData proItem, int priceType)
+        public ReturnData AddLiveProduct(Guid affidataId, long liveId, Model.ProductData proItem, int priceType)
         {
             ReturnData result = new ReturnData { Message = "失败" };
             if (string.IsNullOrEmpty(accesstoken))

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using WxPayAPI;
 using Newtonsoft.Json;
 
@@ -129,7 +130,7 @@ namespace BraveRel.BLL
             {
                 WxPayAPI.Profitsharing profit = null;
                 AddReceivers receiversModel = null;
-                DistributionMember disModel = null;
+                Model.DistributionMember disModel = null;
                 distributionMemberBll = new DistributionMemberBll(_dbKey);
                 BraveRel.Model.WxSmallPayConfig wxPayConfigItem = new WxSmallPayConfig(_dbKey).GetModel(string.Format("ManufacturersId='{0}' and State=1 and isnull(Type,0)={1}", quarazoId, (int)PayType.SPZF));
                 if (wxPayConfigItem == null)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BraveRel.DAL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Comm;
 
 namespace BraveRel.BLL
@@ -52,15 +53,15 @@ namespace BraveRel.BLL
                     {
                         // DetailId is text; product, category, brand and label ids are read as
                         // Int64, coupon ids as Guid.
-                        ProductData productItem = productBll.GetModel(Transform.TransInt64(attItem.DetailId));
+                        Model.ProductData productItem = productBll.GetModel(Transform.TransInt64(attItem.DetailId));
                         if (productItem != null)
                         {
                             // The spec list is narrowed to this product's id. With no match an
                             // empty spec object keeps the next two lines from hitting null.
-                            ProductSpecData proSpecData = productBll.GetProductSpecNameValueList(attItem.DetailId)
+                            Model.ProductSpecData proSpecData = productBll.GetProductSpecNameValueList(attItem.DetailId)
                                 .Where(ps => ps.ProductId == productItem.Id)
                                 .FirstOrDefault();
-                            proSpecData = proSpecData == null ? new ProductSpecData() : proSpecData;
+                            proSpecData = proSpecData == null ? new Model.ProductSpecData() : proSpecData;
                             //连接商品颜色和具体规格值
                             productBll.ConnectionProSpec(proSpecData);
                             // Spec text is appended directly to the product name, with no
@@ -71,25 +72,25 @@ namespace BraveRel.BLL
                     }
                     if (attItem.DetailType == (int)LinkDetailTypeEnum.ProductType)
                     {
-                        ProductCategoryData procateItem = procategoryBll.GetModel(Transform.TransInt64(attItem.DetailId));
+                        Model.ProductCategoryData procateItem = procategoryBll.GetModel(Transform.TransInt64(attItem.DetailId));
                         attItem.DetailName = procateItem != null ? procateItem.Name : "";
                         continue;
                     }
                     if (attItem.DetailType == (int)LinkDetailTypeEnum.Coupon)
                     {
-                        PromotionMainData promainItem = prommainBll.GetModel(Transform.TransGuid(attItem.DetailId));
+                        Model.PromotionMainData promainItem = prommainBll.GetModel(Transform.TransGuid(attItem.DetailId));
                         attItem.DetailName = promainItem != null ? promainItem.Name : "";
                         continue;
                     }
                     if (attItem.DetailType == (int)LinkDetailTypeEnum.Brand)
                     {
-                        BrandData brandItem = brandBll.GetModel(Transform.TransInt64(attItem.DetailId));
+                        Model.BrandData brandItem = brandBll.GetModel(Transform.TransInt64(attItem.DetailId));
                         attItem.DetailName = brandItem != null ? brandItem.Name : "";
                         continue;
                     }
                     if (attItem.DetailType == (int)LinkDetailTypeEnum.ProductLabel)
                     {
-                        ProductLabelData prolabelItem = prolabelBll.GetModel(Transform.TransInt64(attItem.DetailId));
+                        Model.ProductLabelData prolabelItem = prolabelBll.GetModel(Transform.TransInt64(attItem.DetailId));
                         attItem.DetailName = prolabelItem != null ? prolabelItem.Name : "";
                     }
                 }

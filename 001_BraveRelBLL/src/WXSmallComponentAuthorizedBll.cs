@@ -306,14 +306,14 @@ namespace BraveRel.BLL
         /// <summary>
         /// 分页获取数据列表
         /// </summary>
-        public virtual PageData<WXSmallComponentAuthorized> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
+        public virtual PageData<Model.WXSmallComponentAuthorized> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            PageData<WXSmallComponentAuthorized> page = new PageData<WXSmallComponentAuthorized>();
+            PageData<Model.WXSmallComponentAuthorized> page = new PageData<Model.WXSmallComponentAuthorized>();
             int Counts = 0;
             // Counts receives the total number of matching records, not just this page's.
             var objList = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
 
-            foreach (WXSmallComponentAuthorized model in DataTableToList(objList))
+            foreach (Model.WXSmallComponentAuthorized model in DataTableToList(objList))
             {
                 page.Items.Add(model);
             }

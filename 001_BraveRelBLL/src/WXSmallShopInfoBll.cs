@@ -157,7 +157,7 @@ namespace BraveRel.BLL {
                             parCuModel = customerDataBll.GetModel(wxcustomerId);
                             // A missing ancestor record is replaced by a fresh CustomerData, so
                             // the walk continues from its ParentId instead of throwing.
-                            parCuModel = parCuModel == null ? new CustomerData() : parCuModel;
+                            parCuModel = parCuModel == null ? new Model.CustomerData() : parCuModel;
                             wxcustomerId = parCuModel.ParentId;
                         }
                     }
@@ -265,7 +265,7 @@ namespace BraveRel.BLL {
                                                 break;
                                             } else {
                                                 parCuModel = customerDataBll.GetModel(wxcustomerId);
-                                                parCuModel = parCuModel == null ? new CustomerData() : parCuModel;
+                                                parCuModel = parCuModel == null ? new Model.CustomerData() : parCuModel;
                                                 wxcustomerId = parCuModel.ParentId;
                                             }
                                         }
@@ -686,7 +686,7 @@ namespace BraveRel.BLL {
                             break;
                         } else {
                             parCuModel = customerDataBll.GetModel(wxcustomerId);
-                            parCuModel = parCuModel == null ? new CustomerData() : parCuModel;
+                            parCuModel = parCuModel == null ? new Model.CustomerData() : parCuModel;
                             wxcustomerId = parCuModel.ParentId;
                         }
                     }
@@ -816,7 +816,7 @@ namespace BraveRel.BLL {
         /// <param name="manufacturersId"></param>
         /// <param name="affidataId"></param>
         /// <returns></returns>
-        public bool SetWxSmallShopInfo(Guid manufacturersId, Guid affidataId, CustomerData cuModel) {
+        public bool SetWxSmallShopInfo(Guid manufacturersId, Guid affidataId, Model.CustomerData cuModel) {
             return dal.SetWxSmallShopInfo(manufacturersId, affidataId, cuModel);
         }
         /// <summary>
@@ -829,10 +829,10 @@ namespace BraveRel.BLL {
             ReturnData result = new ReturnData();
             result.Result = false;
             CustomerDataBll customerBll = new CustomerDataBll(_dbName);
-            CustomerData customer = customerBll.GetModel(customerId);
+            Model.CustomerData customer = customerBll.GetModel(customerId);
             //检测客户是否为分销用户
             if (customer != null) {
-                LevelData level = new LevelDataBll(_dbName).GetModel(customer.LevelId);
+                Model.LevelData level = new LevelDataBll(_dbName).GetModel(customer.LevelId);
                 // A distribution-level customer is rejected first (state 1004), before the account
                 // type is looked at.
                 if (level.LevelCode == "distribution") {
@@ -950,10 +950,10 @@ namespace BraveRel.BLL {
             result.Result = false;
             CustomerDataBll customerBll = new CustomerDataBll(_dbName);
             WXSmallShopInfoApply wxsmallshopapply = new WXSmallShopInfoApply(_dbName);
-            CustomerData customer = customerBll.GetModel(customerId);
+            Model.CustomerData customer = customerBll.GetModel(customerId);
             //检测客户是否为分销用户
             if (customer != null) {
-                LevelData level = new LevelDataBll(_dbName).GetModel(customer.LevelId);
+                Model.LevelData level = new LevelDataBll(_dbName).GetModel(customer.LevelId);
                 if (level.LevelCode == "distribution") {
                     result.Message = "提交失败<br>分销用户不能开店";
                     result.State = 2001;
@@ -992,7 +992,7 @@ namespace BraveRel.BLL {
                         Linkman = shop.Linkman,
                         BusinessHours = "9:00-18:00",
                         CreateTime = DateTime.Now,
-                        AuditState = (int)WXSmallShopAuditState.Submited,
+                        AuditState = (int)WxSmallShopAuditState.Submited,
                         AuditTime = TimeHelper.SqlMinTime
                     };
                     result.Result = wxsmallshopapply.Add(wxsmallshopApply);
@@ -1004,7 +1004,7 @@ namespace BraveRel.BLL {
                     wxsmallshopApply.Phone = shop.Phone;
                     wxsmallshopApply.Linkman = shop.Linkman;
                     wxsmallshopApply.BusinessHours = "9:00-18:00";
-                    wxsmallshopApply.AuditState = (int)WXSmallShopAuditState.Submited;
+                    wxsmallshopApply.AuditState = (int)WxSmallShopAuditState.Submited;
                     result.Result = wxsmallshopapply.Update(wxsmallshopApply);
                 }
                 #endregion
@@ -1018,7 +1018,7 @@ namespace BraveRel.BLL {
         }
         #endregion
         #region 直播小程序码
-        public ReturnData CreateLiveSmallQRCode(Guid mainId, Guid affidataId, Guid customerId, LiveBroadcast live, BraveRel.Model.WXSmallShopInfo wxsmallshop, WXSmallShopInfoConfig wxconfig, string saveTempPath) {
+        public ReturnData CreateLiveSmallQRCode(Guid mainId, Guid affidataId, Guid customerId, Model.LiveBroadcast live, BraveRel.Model.WXSmallShopInfo wxsmallshop, WXSmallShopInfoConfig wxconfig, string saveTempPath) {
             // All three inputs are required. A null one returns "参数不完整" before any token is
             // requested.
             if (live == null || wxsmallshop == null || wxconfig == null) {
@@ -1094,7 +1094,7 @@ namespace BraveRel.BLL {
             }
             return result;
         }
-        public ReturnData CreateLiveCodeImg(Guid mainId, Guid affidataId, Guid customerId, LiveBroadcast live,
+        public ReturnData CreateLiveCodeImg(Guid mainId, Guid affidataId, Guid customerId, Model.LiveBroadcast live,
             BraveRel.Model.WXSmallShopInfo wxsmallshop, WXSmallShopInfoConfig wxconfig, string saveTempPath) {
             ReturnData rdata = new ReturnData() { Result = false };
             //生成微信码
@@ -1129,7 +1129,7 @@ namespace BraveRel.BLL {
         /// <param name="affidataId"></param>
         /// <param name="activityList"></param>
         public void CreateSecondPageSmallQRCode(Guid manufacturersId, Guid affidataId
-            , IList<SecondPageActivity> activityList) {
+            , IList<Model.SecondPageActivity> activityList) {
 
             var wxsmall = GetShopInfo(manufacturersId, affidataId);
             if (wxsmall != null) {
@@ -1139,7 +1139,7 @@ namespace BraveRel.BLL {
                 var wechatSmallConfig = accountBll.GetWXSmallShopInfoConfigList(manufacturersId, manufacturersId).FirstOrDefault();
                 ReturnData res = null;
                 if (wechatSmallConfig != null && wechatSmallConfig.QuarazoDataId != Guid.Empty) {
-                    foreach (SecondPageActivity model in activityList) {
+                    foreach (Model.SecondPageActivity model in activityList) {
                         // isNew is true, so every activity's poster is redrawn, although its code
                         // image is reused when present.
                         res = CreateWxSmallShopSecondePagePosterImg(manufacturersId, affidataId, wxsmall.Id, wxsmall.ShopName, string.IsNullOrEmpty(wxsmall.AgencyName) ? "总部自营" : wxsmall.AgencyName, model, true,
@@ -1152,7 +1152,7 @@ namespace BraveRel.BLL {
                 }
             }
         }
-        public void CreateSecondPageSmallQRCode(Guid manufacturersId, Guid affidataId, SecondPageActivity secondPageAc, BraveRel.Model.WXSmallShopInfo wxsmall) {
+        public void CreateSecondPageSmallQRCode(Guid manufacturersId, Guid affidataId, Model.SecondPageActivity secondPageAc, BraveRel.Model.WXSmallShopInfo wxsmall) {
             if (wxsmall != null) {
                 var accountBll = new AccountBll();
                 var wechatSmallConfig = accountBll.GetWXSmallShopInfoConfigList(manufacturersId, manufacturersId).FirstOrDefault();
@@ -1168,7 +1168,7 @@ namespace BraveRel.BLL {
                 }
             }
         }
-        public void CreateSecondPageOnlySmallQRCode(Guid manufacturersId, Guid affidataId, SecondPageActivity secondPageAc
+        public void CreateSecondPageOnlySmallQRCode(Guid manufacturersId, Guid affidataId, Model.SecondPageActivity secondPageAc
             , BraveRel.Model.WXSmallShopInfo wxsmall, string companyName) {
             if (wxsmall != null) {
                 var accountBll = new AccountBll();
@@ -1201,7 +1201,7 @@ namespace BraveRel.BLL {
         /// <param name="appSecret"></param>
         /// <param name="page"></param>
         /// <returns></returns>
-        public ReturnData CreateWxSmallShopSecondePagePosterImg(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, SecondPageActivity secondPageAc,
+        public ReturnData CreateWxSmallShopSecondePagePosterImg(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, Model.SecondPageActivity secondPageAc,
             bool isNew, string appId, string appSecret, string page) {
             ReturnData res = new ReturnData() { Message = "生成小程序活动码海报失败," };
             attBll = new AttachmentDataSysBll();
@@ -1257,7 +1257,7 @@ namespace BraveRel.BLL {
             }
             return res;
         }
-        public ReturnData CreateWxSmallShopSecondePagePosterImgForStaff(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, SecondPageActivity secondPageAc,
+        public ReturnData CreateWxSmallShopSecondePagePosterImgForStaff(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, Model.SecondPageActivity secondPageAc,
     bool isNew, string appId, string appSecret, string page, Guid staffId, string staffName) {
             ReturnData res = new ReturnData() { Message = "生成小程序活动码海报失败," };
             attBll = new AttachmentDataSysBll();
@@ -1311,7 +1311,7 @@ namespace BraveRel.BLL {
             }
             return res;
         }
-        public ReturnData CreateSmallSecondPageQRCode(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, SecondPageActivity secondPageAc,
+        public ReturnData CreateSmallSecondPageQRCode(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, Model.SecondPageActivity secondPageAc,
             bool isNew, string appId, string appSecret, string page) {
             ReturnData res = new ReturnData() { Message = "生成小程序活动码失败," };
             attBll = new AttachmentDataSysBll();
@@ -1396,7 +1396,7 @@ namespace BraveRel.BLL {
             }
             return res;
         }
-        public ReturnData CreateSmallSecondPageQRCodeForStaff(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, SecondPageActivity secondPageAc,
+        public ReturnData CreateSmallSecondPageQRCodeForStaff(Guid manufacturersId, Guid affidataId, long shopId, string shopName, string agencyName, Model.SecondPageActivity secondPageAc,
             bool isNew, string appId, string appSecret, string page, Guid staffId) {
             ReturnData res = new ReturnData() { Message = "生成小程序活动码失败," };
             attBll = new AttachmentDataSysBll();

@@ -44,16 +44,16 @@ namespace BraveRel.BLL
         /// 获取最近访问店铺列表
         /// </summary>
         /// <returns></returns>
-        public List<WXSmallShopInfo> ShopVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude)
+        public List<Model.WXSmallShopInfo> ShopVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude)
         {
-            IList<WXSmallShopInfo> shopList = DataTableHelper.DataTableToList<WXSmallShopInfo>(dal.GetList(affId, wxOpenId, longitude, latitude));
+            IList<Model.WXSmallShopInfo> shopList = DataTableHelper.DataTableToList<Model.WXSmallShopInfo>(dal.GetList(affId, wxOpenId, longitude, latitude));
             return GetShopVisitList(mId, affId, wxOpenId, shopList).OrderBy(t => t.Distance).ToList();
         }
         /// <summary>
         /// 获取最近访问店铺列表
         /// </summary>
         /// <returns></returns>
-        public List<WXSmallShopInfo> GetShopVisitList(string mId, string affId, string wxOpenId, IList<WXSmallShopInfo> shopList)
+        public List<Model.WXSmallShopInfo> GetShopVisitList(string mId, string affId, string wxOpenId, IList<Model.WXSmallShopInfo> shopList)
         {
             companyBll = new CompanyDataBll(dbName);
             if (shopList != null && shopList.Count > 0)
@@ -67,21 +67,21 @@ namespace BraveRel.BLL
                 foreach (var model in shopList)
                 {
                     //查询是否为分销员
-                    AuthorizedInfo aModel = authorBll.GetModel(string.Format("[ManufacturersId] = '{0}' and [OpenId]='{1}' and Type = 1", SqlSafe(affId), SqlSafe(wxOpenId)));
+                    Model.AuthorizedInfo aModel = authorBll.GetModel(string.Format("[ManufacturersId] = '{0}' and [OpenId]='{1}' and Type = 1", SqlSafe(affId), SqlSafe(wxOpenId)));
                     if (aModel != null && aModel.CustomerId != Guid.Empty)
                     {
-                        CustomerData cModel = customerBll.GetModel(aModel.CustomerId);
+                        Model.CustomerData cModel = customerBll.GetModel(aModel.CustomerId);
                         if (cModel != null)
                         {
                             model.SystemUserId = cModel.Id;
                             model.Account = cModel.Account;
                             model.Password = cModel.Password;
-                            DistributionCommission dcModel = disBll.GetModel(string.Format(" CustomerId='{0}'", cModel.ParentId));
-                            DistributionMember memberModel = disMemberBll.GetModel(string.Format(" CustomerId='{0}' and QuarazoDataId='{1}' AND Release=1 AND AuditState=1 ", cModel.Id, cModel.ParentId));
+                            Model.DistributionCommission dcModel = disBll.GetModel(string.Format(" CustomerId='{0}'", cModel.ParentId));
+                            Model.DistributionMember memberModel = disMemberBll.GetModel(string.Format(" CustomerId='{0}' and QuarazoDataId='{1}' AND Release=1 AND AuditState=1 ", cModel.Id, cModel.ParentId));
                             if (memberModel != null && dcModel != null)
                             {
                                 string title = dcModel.Title;
-                                DistributionLevel disLevelModel = disLevelBll.GetModel(memberModel.DistributionLevelId);
+                                Model.DistributionLevel disLevelModel = disLevelBll.GetModel(memberModel.DistributionLevelId);
                                 string levelName = disLevelModel != null ? disLevelModel.LevelName : string.Empty;
                                 model.UserRoleStr = levelName + title;
                                 int count = 0;
@@ -121,9 +121,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="where"></param>
         /// <returns></returns>
-        public WXSmallShopVisitRecent GetFirstShopVisitRecord(string where)
+        public Model.WXSmallShopVisitRecent GetFirstShopVisitRecord(string where)
         {
-            List<WXSmallShopVisitRecent> list = new List<WXSmallShopVisitRecent>();
+            List<Model.WXSmallShopVisitRecent> list = new List<Model.WXSmallShopVisitRecent>();
             var table = dal.GetFirstShopVisitRecord(where);
             if (table != null)
             {
@@ -141,10 +141,10 @@ namespace BraveRel.BLL
         /// 根据店铺Id 获取单个进入店铺信息
         /// </summary>
         /// <returns></returns>
-        public WXSmallShopInfo GetShopModel(string mId, string affId, string wxOpenId, long shopId, float longitude, float latitude)
+        public Model.WXSmallShopInfo GetShopModel(string mId, string affId, string wxOpenId, long shopId, float longitude, float latitude)
         {
-            IList<WXSmallShopInfo> shopList = DataTableHelper.DataTableToList<WXSmallShopInfo>(dal.GetViewList(shopId, longitude, latitude));
-            List<WXSmallShopInfo> shopInfo = GetShopVisitList(mId, affId, wxOpenId, shopList);
+            IList<Model.WXSmallShopInfo> shopList = DataTableHelper.DataTableToList<Model.WXSmallShopInfo>(dal.GetViewList(shopId, longitude, latitude));
+            List<Model.WXSmallShopInfo> shopInfo = GetShopVisitList(mId, affId, wxOpenId, shopList);
             if (shopInfo == null || shopInfo.Count <= 0)
             {
                 return null;
@@ -157,14 +157,14 @@ namespace BraveRel.BLL
         /// 根据店铺Id 获取单个进入店铺信息
         /// </summary>
         /// <returns></returns>
-        public WXSmallShopInfo GetShopModel(string where, float longitude, float latitude)
+        public Model.WXSmallShopInfo GetShopModel(string where, float longitude, float latitude)
         {
 
-            WXSmallShopInfo shopModel = new WXSmallShopInfo(dbName).GetModel(where);
-            IList<WXSmallShopInfo> shopList = new List<WXSmallShopInfo>();
+            Model.WXSmallShopInfo shopModel = new WXSmallShopInfo(dbName).GetModel(where);
+            IList<Model.WXSmallShopInfo> shopList = new List<Model.WXSmallShopInfo>();
             if (shopModel != null)
             {
-                shopList = DataTableHelper.DataTableToList<WXSmallShopInfo>(dal.GetViewList(shopModel.Id, longitude, latitude));
+                shopList = DataTableHelper.DataTableToList<Model.WXSmallShopInfo>(dal.GetViewList(shopModel.Id, longitude, latitude));
             }
             if (shopList == null || shopList.Count <= 0)
             {
@@ -179,11 +179,11 @@ namespace BraveRel.BLL
         /// 获取最近两条访问店铺列表
         /// </summary>
         /// <returns></returns>
-        public List<WXSmallShopInfo> TwoShopVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude, List<long> filterShopIds,string phone=null)
+        public List<Model.WXSmallShopInfo> TwoShopVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude, List<long> filterShopIds,string phone=null)
         {
             CustomerData cBll =new CustomerData(dbName);
-            IList<WXSmallShopInfo> list = RecentShopVisitList(mId, affId, wxOpenId, longitude, latitude, filterShopIds);
-            IList<WXSmallShopInfo> wlist = new List<WXSmallShopInfo>();
+            IList<Model.WXSmallShopInfo> list = RecentShopVisitList(mId, affId, wxOpenId, longitude, latitude, filterShopIds);
+            IList<Model.WXSmallShopInfo> wlist = new List<Model.WXSmallShopInfo>();
             if (string.IsNullOrEmpty(phone))
             {
                 //父店铺
@@ -193,12 +193,12 @@ namespace BraveRel.BLL
             {
                 //分享记录的首页
                 string where = string.Empty;
-                foreach (WXSmallShopInfo model in list)
+                foreach (Model.WXSmallShopInfo model in list)
                 {
                     if (wlist.Count < 2)
                     {
                         where = string.Format("LinkmanPhone = '{0}' and ParentId ='{1}'", SqlSafe(phone), model.CustomerId);
-                        CustomerData cModel = cBll.GetModel(where);
+                        Model.CustomerData cModel = cBll.GetModel(where);
                         if (cModel != null)
                         {
                             model.Account = cModel.Account;
@@ -216,9 +216,9 @@ namespace BraveRel.BLL
         /// 获取商城列表
         /// </summary>
         /// <returns></returns>
-        public IList<WXSmallShopInfo> RecentShopVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude, List<long> filterShopIds)
+        public IList<Model.WXSmallShopInfo> RecentShopVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude, List<long> filterShopIds)
         {
-            return DataTableHelper.DataTableToList<WXSmallShopInfo>(dal.GetList(affId, wxOpenId, longitude, latitude)).Where(x => !filterShopIds.Contains(x.Id)).OrderByDescending(x => x.UpdateTime).ToList();
+            return DataTableHelper.DataTableToList<Model.WXSmallShopInfo>(dal.GetList(affId, wxOpenId, longitude, latitude)).Where(x => !filterShopIds.Contains(x.Id)).OrderByDescending(x => x.UpdateTime).ToList();
         }
         #endregion
         #region 此方法用于获取第一个店铺与第一个店铺的上级店铺MetalShop
@@ -226,21 +226,21 @@ namespace BraveRel.BLL
         /// 此方法用于获取第一个店铺与第一个店铺的上级店铺MetalShop
         /// </summary>
         /// <returns></returns>
-        public List<WXSmallShopInfo> GetSwithVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude, List<long> filterShopIds, string phone)
+        public List<Model.WXSmallShopInfo> GetSwithVisitList(string mId, string affId, string wxOpenId, float longitude, float latitude, List<long> filterShopIds, string phone)
         {
             CustomerData cBll = new CustomerData(dbName);
             WXSmallShopInfoBll shopBll = new WXSmallShopInfoBll(dbName);
             //选取跳转出的第一个店铺数据。
-            IList<WXSmallShopInfo> list = RecentShopVisitList(mId, affId, wxOpenId, longitude, latitude, filterShopIds);
-            List<WXSmallShopInfo> NEWwlist = new List<WXSmallShopInfo>();
+            IList<Model.WXSmallShopInfo> list = RecentShopVisitList(mId, affId, wxOpenId, longitude, latitude, filterShopIds);
+            List<Model.WXSmallShopInfo> NEWwlist = new List<Model.WXSmallShopInfo>();
             if (list != null && list.Count > 0)
             {
                 //第一个进入的店铺数据。
-                WXSmallShopInfo model = list.FirstOrDefault();
+                Model.WXSmallShopInfo model = list.FirstOrDefault();
                 //查询第一个店铺的账号信息，共享会员为第一个自有账号。
                 string where = string.Format("LinkmanPhone = '{0}' and ParentId ='{1}'", SqlSafe(phone), model.CustomerId);
                 //根据phone和第一个店铺的CustomerId查询AccountType，如果是独立商城，则进入的是上级商城账号，如果是普通账号，它可能是猖獗商户，也可能是共享商户。
-                CustomerData cModel = cBll.GetModel(where);
+                Model.CustomerData cModel = cBll.GetModel(where);
                 if (cModel != null)
                 {
                     if (cModel.AccountType == 6)
@@ -251,11 +251,11 @@ namespace BraveRel.BLL
                         model.ShopFlag = "oneselfShop";
                         NEWwlist.Add(model);
 
-                        WXSmallShopInfo infoModel = null;
+                        Model.WXSmallShopInfo infoModel = null;
 
                         Guid patentId = cModel.ParentId;
 
-                        CustomerData customerModel = cBll.GetModel(patentId);
+                        Model.CustomerData customerModel = cBll.GetModel(patentId);
 
                         //我的上级商户账户信息
                         if (customerModel != null)
@@ -265,7 +265,7 @@ namespace BraveRel.BLL
                             infoModel.Account = customerModel.Account;
                             infoModel.Password = customerModel.Password;
                             infoModel.ShopFlag = "parentShop1";
-                            WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
+                            Model.WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
                             wxModel.ShopFlag = infoModel.ShopFlag;
                             wxModel.Account = infoModel.Account;
                             wxModel.Password = infoModel.Password;
@@ -275,9 +275,9 @@ namespace BraveRel.BLL
                     else if (cModel.IsMultiLevel)
                     {
                         //如果该店铺供应链层级的上级是共享商户切账号不是1
-                        WXSmallShopInfo infoModel = null;
+                        Model.WXSmallShopInfo infoModel = null;
                         //查询共享会员的账号信息,而且必须与他的会员账户ID要和我的一样。
-                        CustomerData patentModel = cBll.GetModel(" Account='" + SqlSafe(cModel.Account) + "-Share' ");
+                        Model.CustomerData patentModel = cBll.GetModel(" Account='" + SqlSafe(cModel.Account) + "-Share' ");
                         //如果共享账号存在那么就承认了他的身份是我的下线带货商户。
                         if (patentModel != null)
                         {
@@ -285,7 +285,7 @@ namespace BraveRel.BLL
                             infoModel.Account = patentModel.Account;
                             infoModel.Password = patentModel.Password;
                             infoModel.ShopFlag = "oneselfShop";
-                            WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
+                            Model.WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
                             wxModel.ShopFlag = infoModel.ShopFlag;
                             wxModel.Account = infoModel.Account;
                             wxModel.Password = infoModel.Password;

@@ -66,7 +66,7 @@ namespace BraveRel.BLL
                 #region 记录模板的内容（在获取Template_id时必须成功，如果没有成功，表示当前的公众号没有接入模板消息）
                 var allTemplate = templateMsgApi.GetAllPrivateTemplate(authorizer_access_token);
                 var tmodel = allTemplate.template_list.Single(x => x.template_id == template_id);
-                SerializerHelper helper = new SerializerHelper();
+                WeixinSDK.Helpers.SerializerHelper helper = new WeixinSDK.Helpers.SerializerHelper();
                 templateModel = new BraveRel.Model.WXTemplate()
                 {
                     ManufacturersId = manufacturersId,
@@ -91,7 +91,7 @@ namespace BraveRel.BLL
         /// <param name="orderItem"></param>
         /// <param name="template_type"></param>
         /// <returns></returns>
-        public ReturnData OrderSendTemplateMsg_Supplier(Guid manufacturersId, Guid affidataId, SupplierOrder orderItem, BraveRel.Model.Enum.WXTemplateMsgType template_type)
+        public ReturnData OrderSendTemplateMsg_Supplier(Guid manufacturersId, Guid affidataId, Model.SupplierOrder orderItem, BraveRel.Model.Enum.WXTemplateMsgType template_type)
         {
             ReturnData rtn = new ReturnData();
             rtn.Result = true;
@@ -117,7 +117,7 @@ namespace BraveRel.BLL
 
                 string ordercode = orderItem.SupplierOrderNo;
                 Guid supplierId = orderItem.SupplierId;
-                Supplier supplierModel = supplierbll.GetModel(supplierId);
+                Model.Supplier supplierModel = supplierbll.GetModel(supplierId);
                 if (supplierModel == null || supplierModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -191,7 +191,7 @@ namespace BraveRel.BLL
                 SupplierProductBll productBll = new SupplierProductBll(_dbName);
                 SupplierBll supplierbll = new SupplierBll(_dbName);
 
-                List<SupplierProduct> proList = productBll.GetModelList(" Id in (" + string.Join(",", proIdList) + ")");
+                List<Model.SupplierProduct> proList = productBll.GetModelList(" Id in (" + string.Join(",", proIdList) + ")");
                 string EnumName = BraveRel.Model.Enum.EnumDescription.GetFieldText(template_type);
                 string[] EnumNames = EnumName.Split('|');
                 string template_id_short = EnumNames[0];
@@ -200,15 +200,15 @@ namespace BraveRel.BLL
 
                 List<string> supplierIdStrList = proList.Select(x => "'" + x.CustomerId + "'").Distinct().ToList();
                 if (supplierIdStrList.Count == 0) return rtn;
-                List<Supplier> supplierList = supplierbll.GetModelList(" Id in (" + string.Join(",", supplierIdStrList) + ")");
-                foreach (SupplierProduct pro in proList)
+                List<Model.Supplier> supplierList = supplierbll.GetModelList(" Id in (" + string.Join(",", supplierIdStrList) + ")");
+                foreach (Model.SupplierProduct pro in proList)
                 {
                     try
                     {
                         long productId = pro.Id;
                         string productname = pro.Name;
                         Guid SupplierId = pro.CustomerId;
-                        Supplier supplierModel = supplierList.Where(x => x.Id == SupplierId).FirstOrDefault();
+                        Model.Supplier supplierModel = supplierList.Where(x => x.Id == SupplierId).FirstOrDefault();
                         if (supplierModel == null) continue;
                         ReturnData CheckSendReturnData = CheckSendForSupplier(manufacturersId, SupplierId, template_type);
                         if (CheckSendReturnData.Result == false)
@@ -274,7 +274,7 @@ namespace BraveRel.BLL
         /// <param name="template_type"></param>
         /// <param name="item">订单相关用订单对象，付款相关的传入流水对象</param>
         /// <returns></returns>
-        public ReturnData OrderSendTemplateMsg_Staff(Guid manufacturersId, Guid affidataId, OrderData orderItem, BraveRel.Model.Enum.WXTemplateMsgType template_type, ProceedsData item = null)
+        public ReturnData OrderSendTemplateMsg_Staff(Guid manufacturersId, Guid affidataId, Model.OrderData orderItem, BraveRel.Model.Enum.WXTemplateMsgType template_type, Model.ProceedsData item = null)
         {
             ReturnData rtn = new ReturnData();
             rtn.Result = true;
@@ -337,7 +337,7 @@ namespace BraveRel.BLL
                 Guid manufacturerId_order = orderItem.ManufacturersId;
                 Guid customerId = orderItem.CustomerId;
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
 
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
@@ -347,7 +347,7 @@ namespace BraveRel.BLL
                     return rtn;
                 }
 
-                List<StaffData> sendStaffList = new List<StaffData>();
+                List<Model.StaffData> sendStaffList = new List<Model.StaffData>();
 
                 if (canSendToOneStaffData)
                 {
@@ -355,9 +355,9 @@ namespace BraveRel.BLL
                     //发给客户所关联的业务员用户(注意：厂家客户的customer.ParentId=customer.ManufacturersId)
                     if (template_type == WXTemplateMsgType.SMSToOneAfterCustomerOrder || template_type == WXTemplateMsgType.SMSToOneCancelOrder)
                     {
-                        StaffData cusstaffmodel = staffbll.GetModel(string.Format(" Id='{0}'", cusModel.StaffId));
+                        Model.StaffData cusstaffmodel = staffbll.GetModel(string.Format(" Id='{0}'", cusModel.StaffId));
 
-                        StaffData cusStaffCommissionerModel = staffbll.GetModel(string.Format(" Id='{0}'", cusModel.StaffCommissionerId));
+                        Model.StaffData cusStaffCommissionerModel = staffbll.GetModel(string.Format(" Id='{0}'", cusModel.StaffCommissionerId));
 
                         if (!canSendToStaffData)
                         {
@@ -415,7 +415,7 @@ namespace BraveRel.BLL
                 string uri = GetJumpUrl("goorderInfo", orderItem.Id.ToString(), manufacturersId.ToString(), affidataId.ToString());
 
                 string openid = string.Empty;
-                foreach (StaffData model in sendStaffList)
+                foreach (Model.StaffData model in sendStaffList)
                 {
                     openid = bll.GetAuthorizeStaffOpenId(manufacturerId_order, model.Id);
                     if (!string.IsNullOrEmpty(openid))
@@ -526,7 +526,7 @@ namespace BraveRel.BLL
         /// <param name="template_type"></param>
         /// <param name="item">订单相关用订单对象，付款相关的传入流水对象</param>
         /// <returns></returns>
-        public ReturnData OrderSendTemplateMsg_Cu(Guid manufacturersId, Guid affidataId, OrderData orderItem, BraveRel.Model.Enum.WXTemplateMsgType template_type, ProceedsData item = null)
+        public ReturnData OrderSendTemplateMsg_Cu(Guid manufacturersId, Guid affidataId, Model.OrderData orderItem, BraveRel.Model.Enum.WXTemplateMsgType template_type, Model.ProceedsData item = null)
         {
             ReturnData rtn = new ReturnData();
             rtn.Result = true;
@@ -564,7 +564,7 @@ namespace BraveRel.BLL
                 Guid manufacturerId_order = orderItem.ManufacturersId;
                 Guid customerId = orderItem.CustomerId;
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -686,7 +686,7 @@ namespace BraveRel.BLL
                 string PointName = EnumNames[1];
                 FileLogHelper.LogToTxt("===================" + PointName + "后，将通知对应的客户==================");
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -732,7 +732,7 @@ namespace BraveRel.BLL
         /// <param name="customerId">客户ID</param>
         /// <param name="item">流水记录</param>
         /// <returns></returns>
-        public ReturnData RechargeSendTemplateMsg_Staff(Guid manufacturersId, Guid affidataId, Guid customerId, ProceedsData item)
+        public ReturnData RechargeSendTemplateMsg_Staff(Guid manufacturersId, Guid affidataId, Guid customerId, Model.ProceedsData item)
         {
             ReturnData rtn = new ReturnData();
             rtn.Result = true;
@@ -757,7 +757,7 @@ namespace BraveRel.BLL
                     return rtn;
                 }
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 //验证客户指定客户是否存在
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
@@ -767,7 +767,7 @@ namespace BraveRel.BLL
                     return rtn;
                 }
 
-                List<StaffData> sendStaffList = new List<StaffData>();
+                List<Model.StaffData> sendStaffList = new List<Model.StaffData>();
                 //取得普通员工的接收人
                 string sendcode = GetOrderSendCode(template_type);
                 staffbll.SetReceiveStaff(sendcode, affidataId, cusModel, sendStaffList, false, false, true);
@@ -789,7 +789,7 @@ namespace BraveRel.BLL
                 string[] msgdata = new string[] { string.Format("您的客户{0}充值一笔预存款请审核", senddata[0]), string.Format("￥{0}", senddata[1]), senddata[2], senddata[3], senddata[4], "点击查看详情" };
 
                 string openid = string.Empty;
-                foreach (StaffData staffitem in sendStaffList)
+                foreach (Model.StaffData staffitem in sendStaffList)
                 {
                     openid = bll.GetAuthorizeStaffOpenId(staffitem.ParentId, staffitem.Id);
                     if (!string.IsNullOrEmpty(openid))
@@ -820,7 +820,7 @@ namespace BraveRel.BLL
         /// <param name="customerId">客户ID</param>
         /// <param name="item">流水记录</param>
         /// <returns></returns>
-        public ReturnData RechargeSendTemplateMsg_Cu(Guid manufacturersId, Guid affidataId, Guid customerId, ProceedsData item)
+        public ReturnData RechargeSendTemplateMsg_Cu(Guid manufacturersId, Guid affidataId, Guid customerId, Model.ProceedsData item)
         {
             ReturnData rtn = new ReturnData();
             rtn.Result = true;
@@ -845,7 +845,7 @@ namespace BraveRel.BLL
                     return rtn;
                 }
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 //验证客户指定客户是否存在
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
@@ -909,7 +909,7 @@ namespace BraveRel.BLL
                 string PointName = EnumNames[1];
                 FileLogHelper.LogToTxt("===================" + PointName + "，后给客户发送微信消息==================");
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -963,7 +963,7 @@ namespace BraveRel.BLL
                 string PointName = EnumNames[1];
                 FileLogHelper.LogToTxt("===================" + PointName + "后，将通知对应员工==================");
 
-                StaffData staffModel = staffbll.GetModel(string.Format(" Id='{0}'", staffId));
+                Model.StaffData staffModel = staffbll.GetModel(string.Format(" Id='{0}'", staffId));
                 if (staffModel == null || staffModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -1104,7 +1104,7 @@ namespace BraveRel.BLL
                     return rtn;
                 }
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -1113,7 +1113,7 @@ namespace BraveRel.BLL
                     return rtn;
                 }
 
-                List<StaffData> sendStaffDataList = new List<StaffData>();
+                List<Model.StaffData> sendStaffDataList = new List<Model.StaffData>();
                 //取得普通员工的接收人
                 string sendcode = GetOrderSendCode(template_type);
                 staffbll.SetReceiveStaff(sendcode, affidataId, cusModel, sendStaffDataList, true, false, false);
@@ -1133,7 +1133,7 @@ namespace BraveRel.BLL
                 string[] senddata = new string[] { cusModel.CustomerName, cusModel.LinkmanPhone, Transform.TimeToString(DateTime.Now, TimeTransCategory.YearMonthDayHourMinuteChinese) };
                 string[] msgdata = new string[] { "有新客户注册请审核", senddata[0], senddata[1], senddata[2], "商机来了，请尽快联系客户！" };
                 string uri = GetJumpUrl("gocustomerList", string.Empty, manufacturersId.ToString(), affidataId.ToString());
-                foreach (StaffData staffItem in sendStaffDataList)
+                foreach (Model.StaffData staffItem in sendStaffDataList)
                 {
                     openid = bll.GetAuthorizeStaffOpenId(affidataId, staffItem.Id);
                     if (string.IsNullOrEmpty(openid))
@@ -1182,7 +1182,7 @@ namespace BraveRel.BLL
                 string PointName = EnumNames[1];
                 FileLogHelper.LogToTxt("===================" + PointName + "后，将通知对应的客户==================");
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;
@@ -1277,9 +1277,9 @@ namespace BraveRel.BLL
                 }
 
 
-                List<StaffData> sendStaffDataList = new List<StaffData>();
+                List<Model.StaffData> sendStaffDataList = new List<Model.StaffData>();
 
-                StaffData referrerModel = staffbll.GetModel(string.Format(" Id='{0}'", gReferrerId));
+                Model.StaffData referrerModel = staffbll.GetModel(string.Format(" Id='{0}'", gReferrerId));
                 if (referrerModel != null && referrerModel.Id != System.Guid.Empty)
                 {
                     sendStaffDataList.Add(referrerModel);
@@ -1305,7 +1305,7 @@ namespace BraveRel.BLL
                 string[] msgdata = new string[] { "有新客户申请加盟请审核", senddata[0], senddata[1], senddata[2], "商机来了，请尽快联系客户！" };
 
                 string uri = string.Empty;
-                foreach (StaffData staffItem in sendStaffDataList)
+                foreach (Model.StaffData staffItem in sendStaffDataList)
                 {
                     openid = bll.GetAuthorizeStaffOpenId(affidataId, staffItem.Id);
                     if (string.IsNullOrEmpty(openid))
@@ -1437,7 +1437,7 @@ namespace BraveRel.BLL
                 string checkString = GetOrderSendCode(template_type);
                 if (!string.IsNullOrEmpty(checkString))
                 {
-                    SystemSetting setting = settingbll.GetSettingByCode(checkString, supplierId);
+                    Model.SystemSetting setting = settingbll.GetSettingByCode(checkString, supplierId);
                     //判断是否开启
                     string result = settingbll.GetSMSSettingValue3(true, setting, true);
                     //再次检验当前的消息是否被禁用
@@ -2204,7 +2204,7 @@ namespace BraveRel.BLL
                 LiveSubscribe lsbll = new LiveSubscribe(_dbName);
                 AuthorizedInfoBll bll = new AuthorizedInfoBll(_dbName);
 
-                CustomerData cusModel = cusbll.GetModel(customerId);
+                Model.CustomerData cusModel = cusbll.GetModel(customerId);
                 if (cusModel == null || cusModel.Id == System.Guid.Empty)
                 {
                     rtn.Result = false;

@@ -14,7 +14,7 @@ namespace BraveRel.BLL
     /// <summary>
     /// WeixPublicNumBll class.
     /// </summary>
-    public class WeixPublicNumBll : WeixPublicNum
+    public class WeixPublicNumBll : DAL.WeixPublicNum
     {
         #region 初始化
 
@@ -33,6 +33,15 @@ namespace BraveRel.BLL
         {
             _dbName = dbkey;
             dal = new WeixPublicNumDal(dbkey);
+        }
+
+        /// <summary>
+        /// 得到一个对象实体，通过条件查询（无则返回null）
+        /// </summary>
+        public BraveRel.Model.WeixPublicNum GetModel(string strWhere)
+        {
+            var list = GetList(strWhere).DataTableToList<BraveRel.Model.WeixPublicNum>();
+            return list.Count > 0 ? list[0] : null;
         }
         #endregion
 

@@ -3,14 +3,10 @@ using BraveRel.Comm;
 using BraveRel.DAL;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
-using BraveRel.Model.LogisticsApi;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using BraveRel.Model.Request;
-using BraveRel.Model.WXTemplateMsgParam;
-using BraveRel.Redis.RedisHelper;
 
 namespace BraveRel.BLL
 {
@@ -66,8 +62,8 @@ namespace BraveRel.BLL
 
             BraveRel.Model.WholeHouse item = GetModel(Id);
             List<long> proIds = new List<long>();
-            ProductSpecData pspeccurmodel = null;
-            ProductData pspeccurmodel1 = null;
+            Model.ProductSpecData pspeccurmodel = null;
+            Model.ProductData pspeccurmodel1 = null;
             if (item != null)
             {
                 //整屋图片背景
@@ -95,29 +91,29 @@ namespace BraveRel.BLL
                     // affiliation id when several products share it.
                     string pbox = ",";
                     string flbox = ",";
-                    foreach (ProductData pitem in item.ProductList)
+                    foreach (Model.ProductData pitem in item.ProductList)
                     {
                         pbox += pitem.Id.ToString() + ",";
                         flbox += pitem.AffiliationId + ",";
                     }
                     // Level prices are loaded only for clients; others get an empty list, which
                     // SetWholeHouseProductPrice does not read when isClient is false.
-                    IList<Product_level_wholehouse_mid> plmList = isClient ? wholeHouseProductBll.GetWholeHouseSettingPrice(item.Id, customer.LevelId, string.Join(",", proIds.Distinct())) : new List<Product_level_wholehouse_mid>();
+                    IList<Model.Product_level_wholehouse_mid> plmList = isClient ? wholeHouseProductBll.GetWholeHouseSettingPrice(item.Id, customer.LevelId, string.Join(",", proIds.Distinct())) : new List<Model.Product_level_wholehouse_mid>();
                     string priceName = syssetbll.PriceName(quarazoId);
-                    IList<ProductSpecData> pspecList = proBll.GetProductSpecNameValueList(pbox);
-                    IList<ProductData> pList = proBll.GetProductSpecCountList(flbox);
-                    foreach (WholeHouseProduct whPro in item.WholeHouseProductList)
+                    IList<Model.ProductSpecData> pspecList = proBll.GetProductSpecNameValueList(pbox);
+                    IList<Model.ProductData> pList = proBll.GetProductSpecCountList(flbox);
+                    foreach (Model.WholeHouseProduct whPro in item.WholeHouseProductList)
                     {
                         //整屋单品
-                        ProductData pitem = item.ProductList.FirstOrDefault(x => x.Id == whPro.ProductId) ?? new ProductData();
+                        Model.ProductData pitem = item.ProductList.FirstOrDefault(x => x.Id == whPro.ProductId) ?? new Model.ProductData();
                         // Rows whose product was not returned fall back to an empty ProductData
                         // with Id 0 and are left without unit, price or name.
                         if (pitem.Id > 0)
                         {
                             pspeccurmodel = pspecList.Where(ps => ps.ProductId == pitem.Id).FirstOrDefault();
-                            pspeccurmodel = pspeccurmodel == null ? new ProductSpecData() : pspeccurmodel;
+                            pspeccurmodel = pspeccurmodel == null ? new Model.ProductSpecData() : pspeccurmodel;
                             pspeccurmodel1 = pList.Where(ps => ps.AffiliationId == pitem.AffiliationId).FirstOrDefault();
-                            pspeccurmodel1 = pspeccurmodel1 == null ? new ProductData() : pspeccurmodel1;
+                            pspeccurmodel1 = pspeccurmodel1 == null ? new Model.ProductData() : pspeccurmodel1;
                             // Below, clients get the spec text with the leading 【 and trailing 】
                             // removed, while others get the raw text.
                             proBll.ConnectionProSpec(pspeccurmodel);
@@ -153,21 +149,21 @@ namespace BraveRel.BLL
                         // "12:2,15:1". Empty entries, such as one after a trailing comma, are
                         // skipped.
                         string[] productStrList = whp.ProductStr.Split(',');
-                        List<WholeHouseProduct> prodcurmmList = new List<WholeHouseProduct>();
-                        WholeHouseProduct whproduct = null;
+                        List<Model.WholeHouseProduct> prodcurmmList = new List<Model.WholeHouseProduct>();
+                        Model.WholeHouseProduct whproduct = null;
                         //遍历套餐商品
                         foreach (string productStr in productStrList)
                         {
                             if (!string.IsNullOrEmpty(productStr))
                             {
                                 string[] pKstring = productStr.Split(':');
-                                WholeHouseProduct prodcurmm = item.WholeHouseProductList.FirstOrDefault(x => x.ProductIdStr == pKstring[0]);
+                                Model.WholeHouseProduct prodcurmm = item.WholeHouseProductList.FirstOrDefault(x => x.ProductIdStr == pKstring[0]);
 
                                 if (prodcurmm != null && prodcurmm.Id > 0)
                                 {
                                     // The product is cloned so that each package's count does not
                                     // change the shared row or other packages.
-                                    whproduct = Utility.Clone<WholeHouseProduct>(prodcurmm);
+                                    whproduct = Utility.Clone<Model.WholeHouseProduct>(prodcurmm);
                                     whproduct.OrderCount = Transform.TransInt32(pKstring[1]);
                                     prodcurmmList.Add(whproduct);
                                 }
@@ -214,7 +210,7 @@ namespace BraveRel.BLL
         /// <param name="actionName"></param>
         /// <param name="elvenexModel"></param>
         /// <returns></returns>
-        public ReturnData AddOrder(long WId, Guid manuId, Guid quarazoId, Guid customerId, OrderData orderItem, List<Order_product_mid> productList, string controllersName, string actionName, ChangeOrderExpand elvenexModel = null)
+        public ReturnData AddOrder(long WId, Guid manuId, Guid quarazoId, Guid customerId, Model.OrderData orderItem, List<Model.Order_product_mid> productList, string controllersName, string actionName, Model.ChangeOrderExpand elvenexModel = null)
         {
             ReturnData returnpara = new ReturnData();
             returnpara.Result = false;
@@ -226,8 +222,8 @@ namespace BraveRel.BLL
             ProductPermissionBll propermbll = new ProductPermissionBll(_dbName);
             MultiLevelProductNoPutawayBll multinoputbll = new MultiLevelProductNoPutawayBll(_dbName);
 
-            List<Order_product_mid> orderprolist = new List<Order_product_mid>();
-            List<OutputData> outList = new List<OutputData>();
+            List<Model.Order_product_mid> orderprolist = new List<Model.Order_product_mid>();
+            List<Model.OutputData> outList = new List<Model.OutputData>();
             #region 检验
             //检验收货地址
             bool rcvResult = new ReceiveAddressDataBll(_dbName).Exists(string.Format(" CustomerId='{0}' and Id={1}", customerId, orderItem.ReceiveAddressId));
@@ -251,7 +247,7 @@ namespace BraveRel.BLL
             if (productList != null && productList.Count > 0)
             {
                 //咨询单商品不能重复
-                if (productList.GroupBy(orderproduct => orderproduct.ProductId).Select(gorderpro => new { Key = gorderpro.Key, Count = gorderpro.Count() }).Where(p => p.Count > 1).Count() > 0)
+                if (productList.GroupBy(op => op.ProductId).Select(gorderpro => new { Key = gorderpro.Key, Count = gorderpro.Count() }).Where(p => p.Count > 1).Count() > 0)
                 {
                     returnpara.Message = "保存失败,商品重复";
                     return returnpara;
@@ -271,7 +267,7 @@ namespace BraveRel.BLL
             string procodes = string.Join(",", oldProductIds);
             //新增商品
             //由于之前的老数据例如待功能正式上线后，一部分商品已经变成一键铺货的模式所以重新获取一次
-            List<ProductData> pdatalist = probll.GetModelList("Id in (" + procodes + ")");
+            List<Model.ProductData> pdatalist = probll.GetModelList("Id in (" + procodes + ")");
             //过滤总部设置的权限商品
             if (propermbll.GetPermissionProduct(quarazoId, customerId, pdatalist).Count > 0)
             {
@@ -280,7 +276,7 @@ namespace BraveRel.BLL
                 return returnpara;
             }
             //过滤未上架商品
-            foreach (ProductData prodcur in pdatalist)
+            foreach (Model.ProductData prodcur in pdatalist)
             {
                 if (!multinoputbll.IsPutaway(quarazoId, prodcur))
                 {
@@ -290,7 +286,7 @@ namespace BraveRel.BLL
             }
 
             //****判定商品是否允许被下单
-            List<MultiLevelProductMarketCostOrderPrice> newproductidList = probll.GetProductMarketCostOrderPrice(manuId, quarazoId, customerId, procodes);
+            IList<MultiLevelProductMarketCostOrderPrice> newproductidList = probll.GetProductMarketCostOrderPrice(manuId, quarazoId, customerId, procodes);
             // The first product that cannot be ordered, or that is price-on-request, rejects the
             // whole order.
             foreach (MultiLevelProductMarketCostOrderPrice mprcp in newproductidList)
@@ -326,13 +322,13 @@ namespace BraveRel.BLL
             orderItem.Release = true;
             orderItem.IsWholeHouseOrder = true;
 
-            List<ProductData> orderproductbylist = probll.GetProductOrderPriceList(manuId, quarazoId, orderItem.CustomerId, procodes);
-            List<WholeHouseProduct> whproduct = wholeHouseProductBll.GetModelList(string.Format("WId = {0} and ProductId in ({1})", WId, procodes));
-            IList<Product_level_wholehouse_mid> plwmItem = wholeHouseProductBll.GetWholeHouseSettingPrice(WId, customer.LevelId, procodes);
-            WholeHouseProduct whitem = null;
-            ProductData orderproduct = null;
-            ProductData productorderby = null;
-            Product_level_wholehouse_mid plwm = null;
+            IList<Model.ProductData> orderproductbylist = probll.GetProductOrderPriceList(manuId, quarazoId, orderItem.CustomerId, procodes);
+            List<Model.WholeHouseProduct> whproduct = wholeHouseProductBll.GetModelList(string.Format("WId = {0} and ProductId in ({1})", WId, procodes));
+            IList<Model.Product_level_wholehouse_mid> plwmItem = wholeHouseProductBll.GetWholeHouseSettingPrice(WId, customer.LevelId, procodes);
+            Model.WholeHouseProduct whitem = null;
+            Model.ProductData orderproduct = null;
+            Model.ProductData productorderby = null;
+            Model.Product_level_wholehouse_mid plwm = null;
             //物流
             AccountBll accBll = new AccountBll();
             // Without this power, UnitLoadingFee is saved as 0 on every line.
@@ -394,7 +390,7 @@ namespace BraveRel.BLL
                 proprice = GetWholeHouseProductPrice(plwm, proOldprice, whitem.IsOther);
 
                 //订单商品
-                Order_product_mid pdetail = new Order_product_mid()
+                Model.Order_product_mid pdetail = new Model.Order_product_mid()
                 {
                     Id = GetRandomId.CreateModelId(),
                     OrderId = orderItem.Id,
@@ -424,7 +420,7 @@ namespace BraveRel.BLL
                 orderprolist.Add(pdetail);
 
                 //发货商品
-                OutputData outdata = new OutputData()
+                Model.OutputData outdata = new Model.OutputData()
                 {
                     Id = GetRandomId.CreateModelId(),
                     OrderId = orderItem.Id,
@@ -468,7 +464,7 @@ namespace BraveRel.BLL
 
             // The save result becomes the method's result. The extra record, log and notices below
             // run only when the save succeeded.
-            returnpara = orderbll.UpdateOrderAll(orderItem, orderprolist, outList, true, new List<Order_product_mid>());
+            returnpara = orderbll.UpdateOrderAll(orderItem, orderprolist, outList, true, new List<Model.Order_product_mid>());
             if (returnpara.Result)
             {
                 // The extra order record is saved only when both powers hold and a model was
@@ -521,21 +517,21 @@ namespace BraveRel.BLL
                 item.WholeHouseProductList = item.WholeHouseProductList.Where(t => item.ProductList.Count(p => p.Id == t.ProductId) > 0).ToList();
                 return;
             }
-            item.WholeHouseProductList = new List<WholeHouseProduct>();
+            item.WholeHouseProductList = new List<Model.WholeHouseProduct>();
         }
         /// <summary>
         /// 过滤权限商品
         /// </summary>
         /// <param name="ProductList"></param>
         /// <param name="WholeHouseProductList"></param>
-        public void FilterProduct(List<ProductData> ProductList, List<WholeHouseProduct> WholeHouseProductList)
+        public void FilterProduct(List<Model.ProductData> ProductList, List<Model.WholeHouseProduct> WholeHouseProductList)
         {
             if (ProductList.Count > 0)
             {
                 WholeHouseProductList = WholeHouseProductList.Where(t => ProductList.Count(p => p.Id == t.ProductId) > 0).ToList();
                 return;
             }
-            WholeHouseProductList = new List<WholeHouseProduct>();
+            WholeHouseProductList = new List<Model.WholeHouseProduct>();
         }
         #endregion
 
@@ -559,7 +555,7 @@ namespace BraveRel.BLL
 
             BraveRel.Model.CustomerData cusmodel = customerbll.GetModel(customerId);
             // Only products with isOther = 0 count toward the default price.
-            List<WholeHouseProduct> whpList = wholeHouseProductBll.GetModelList($"WId={wId} and isOther= 0").OrderBy(t => t.OrderIndex).ToList();
+            List<Model.WholeHouseProduct> whpList = wholeHouseProductBll.GetModelList($"WId={wId} and isOther= 0").OrderBy(t => t.OrderIndex).ToList();
             List<BraveRel.Model.WholeHouseProductArea> whpaltList = wholeHouseProductAreaBll.GetModelList($"WId={wId} ").OrderBy(t => t.OrderIndex).ToList();
             // A missing customer gives 0.
             if (cusmodel != null && whpaltList != null)
@@ -567,8 +563,8 @@ namespace BraveRel.BLL
                 List<long> proIds = whpList.Select(t => t.ProductId).ToList();
                 // The customer's ManufacturersId and ParentId are used as the manufacturer and
                 // dealer ids for pricing.
-                List<ProductData> proList = GetProductList(proIds, cusmodel.ManufacturersId, cusmodel.ParentId, cusmodel.Id);
-                IList<Product_level_wholehouse_mid> plmList = wholeHouseProductBll.GetWholeHouseSettingPrice(wId, cusmodel.LevelId, string.Join(",", proIds));
+                List<Model.ProductData> proList = GetProductList(proIds, cusmodel.ManufacturersId, cusmodel.ParentId, cusmodel.Id);
+                IList<Model.Product_level_wholehouse_mid> plmList = wholeHouseProductBll.GetWholeHouseSettingPrice(wId, cusmodel.LevelId, string.Join(",", proIds));
                 decimal WholeHouseProductDefaultPrice = 0.0M;
                 decimal WholeHousePackageDefaultPrice = 0.0M;
                 Dictionary<long, decimal> WholeHouseDefaultPriceList = new Dictionary<long, decimal>();
@@ -589,7 +585,7 @@ namespace BraveRel.BLL
                         {
                             // A package is priced only if every product found can be bought;
                             // otherwise its total stays 0 and the next package is tried.
-                            List<WholeHouseProduct> prodcurmmList = new List<WholeHouseProduct>();
+                            List<Model.WholeHouseProduct> prodcurmmList = new List<Model.WholeHouseProduct>();
                             string[] pKstringList = productStrList.Split(',');
                             // Each product id may appear only once per package string;
                             // Dictionary.Add throws on a repeat.
@@ -611,8 +607,8 @@ namespace BraveRel.BLL
                             {
                                 #region 将商品信息带入
                                 List<long> prodcutIdList = pKstringDnc.Keys.Select(x => Transform.TransInt64(x)).ToList();
-                                ProductData proitemCur = null;
-                                foreach (WholeHouseProduct whPro in whpList.Where(x => prodcutIdList.Contains(x.ProductId)).ToList())
+                                Model.ProductData proitemCur = null;
+                                foreach (Model.WholeHouseProduct whPro in whpList.Where(x => prodcutIdList.Contains(x.ProductId)).ToList())
                                 {
                                     proitemCur = proList.FirstOrDefault(x => x.Id == whPro.ProductId);
                                     if (proitemCur != null)
@@ -667,7 +663,7 @@ namespace BraveRel.BLL
         /// <param name="price">商品原价</param>
         /// <param name="isOther">是否其他商品</param>
         /// <returns></returns>
-        public decimal GetWholeHouseProductPrice(Product_level_wholehouse_mid plwm, decimal price, bool isOther)
+        public decimal GetWholeHouseProductPrice(Model.Product_level_wholehouse_mid plwm, decimal price, bool isOther)
         {
             // No setting (null or Id 0) returns the price unchanged. SetWholeHouseProductPrice
             // passes an empty instance with Id 0 for products that have no level entry, so they
@@ -732,7 +728,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="whPro"></param>
         /// <param name="pitem"></param>
-        public void SetWholeHouseUnit(WholeHouseProduct whPro, ProductData pitem)
+        public void SetWholeHouseUnit(Model.WholeHouseProduct whPro, Model.ProductData pitem)
         {
             // This is created on demand because GetWholeHouseDefaultPrice uses local instances and
             // leaves the field unset.
@@ -775,11 +771,11 @@ namespace BraveRel.BLL
         /// <param name="plwmList">整装级别折扣</param>
         /// <param name="priceName">客户价格别名</param>
         /// <param name="isClient">是否客户</param>
-        public void SetWholeHouseProductPrice(WholeHouseProduct whPro, ProductData pitem, IList<Product_level_wholehouse_mid> plwmList, string priceName, bool isClient)
+        public void SetWholeHouseProductPrice(Model.WholeHouseProduct whPro, Model.ProductData pitem, IList<Model.Product_level_wholehouse_mid> plwmList, string priceName, bool isClient)
         {
             if (isClient)
             {
-                Product_level_wholehouse_mid plwm = plwmList.FirstOrDefault(x => x.ProductId == whPro.ProductId) ?? new Product_level_wholehouse_mid();
+                Model.Product_level_wholehouse_mid plwm = plwmList.FirstOrDefault(x => x.ProductId == whPro.ProductId) ?? new Model.Product_level_wholehouse_mid();
                 decimal price = pitem.OldOrderPrice;
                 decimal showprice = GetWholeHouseProductPrice(plwm, price, whPro.IsOther);
                 // Both prices are multiplied by the unit conversion so they are shown per package
@@ -808,7 +804,7 @@ namespace BraveRel.BLL
         /// <param name="whPro">整屋商品</param>
         /// <param name="pitem">商品信息</param>
         /// <returns></returns>
-        public bool IsCanBuy(WholeHouseProduct whPro, ProductData pitem)
+        public bool IsCanBuy(Model.WholeHouseProduct whPro, Model.ProductData pitem)
         {
             // All four conditions must hold. Price-on-request products and any product with a
             // CustomType other than 0 are never buyable here.
@@ -825,9 +821,9 @@ namespace BraveRel.BLL
         /// <param name="quarazoId"></param>
         /// <param name="customerId"></param>
         /// <returns></returns>
-        public List<ProductData> GetProductList(List<long> proIds, Guid manuId, Guid quarazoId, Guid customerId)
+        public List<Model.ProductData> GetProductList(List<long> proIds, Guid manuId, Guid quarazoId, Guid customerId)
         {
-            List<ProductData> ProductList = new List<ProductData>();
+            List<Model.ProductData> ProductList = new List<Model.ProductData>();
 
             if (proIds.Count > 0)
             {

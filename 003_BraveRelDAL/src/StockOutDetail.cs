@@ -365,6 +365,28 @@ namespace BraveRel.DAL
 			}
 		}
 		/// <summary>
+		/// 获得数据列表（出库明细视图）
+		/// </summary>
+		public DataTable GetListByView(string strWhere)
+		{
+			try
+			{
+				StringBuilder strSql = new StringBuilder();
+				strSql.Append("select * ");
+				strSql.Append(" FROM View_StockOutDetail ");
+				if (strWhere.Trim() != "")
+				{
+					strSql.Append(" where " + strWhere);
+				}
+				return Query(strSql.ToString()).Tables[0];
+			}
+			catch (Exception e)
+			{
+				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				return null;
+			}
+		}
+		/// <summary>
 		/// 获得前几行数据
 		/// </summary>
 		public virtual DataTable GetList(int top, string fileNames, string strWhere, string orderBy)

@@ -461,5 +461,22 @@ namespace BraveRel.Model
             set { _createtime = value; }//取得或设置创建时间。
         }
 
+
+        // Named by BLL SupplierProductBll as BraveRel.Model.Supplier.X
+        /// <summary>
+        /// 供应商商品审核状态（SupplierProduct.AuditState；值同 SupplierAuditState：2已审核）
+        /// </summary>
+        public enum ReviewState
+        {
+            已审核 = 2
+        }
+        /// <summary>
+        /// 供应商订单反馈状态（SupplierOrder.FeedbackState；值同 SupplierProductFeedbackState：3已处理/已录入 4取消）
+        /// </summary>
+        public enum FeedbackState
+        {
+            已录入 = 3,
+            订单取消 = 4
+        }
     }
 }

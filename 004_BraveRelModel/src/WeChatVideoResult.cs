@@ -363,5 +363,31 @@ namespace BraveRel.Model
         /// </summary>
         public string qrcode_url { get; set; }
     }
+
+    /// <summary>
+    /// 创建/编辑直播间的请求体（JsonConvert 序列化，属性名即字段名）；时间为 Unix 秒，type 为直播方式（LiveBroadcast.LivingType）。
+    /// User: BLL WXLiveBll
+    /// </summary>
+    public class WeChatLiveRoomAddParam
+    {
+        public int id { get; set; }
+        public string name { get; set; }
+        public int type { get; set; }
+        public int startTime { get; set; }
+        public int endTime { get; set; }
+        public string anchorName { get; set; }
+        public string anchorWechat { get; set; }
+        public string createrWechat { get; set; }
+        public int isFeedsPublic { get; set; }
+        public int closeLike { get; set; }
+        public int closeGoods { get; set; }
+        public int closeComment { get; set; }
+        public int closeReplay { get; set; }
+        public int closeShare { get; set; }
+        public int closeKf { get; set; }
+        public string coverImg { get; set; }
+        public string shareImg { get; set; }
+        public string feedsImg { get; set; }
+    }
     #endregion
 }

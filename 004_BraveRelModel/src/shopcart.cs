@@ -66,6 +66,10 @@ namespace BraveRel.Model
         public bool isrelease;
         public string specnameId;
         public long specnameId_long;
+        /// <summary>
+        /// 规格名下的规格值（006 ProductService.10 给规格名填入）
+        /// </summary>
+        public List<Spec> items;
     }
 
     public class CustomSpec

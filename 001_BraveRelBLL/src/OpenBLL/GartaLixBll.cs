@@ -80,7 +80,7 @@ namespace BraveRel.BLL.OpenBLL
         public string GetCustomerCode(Guid customerId)
         {
             customerBll = new CustomerDataBll(_dbName);
-            CustomerData customerModal = customerBll.GetModel(customerId);
+            Model.CustomerData customerModal = customerBll.GetModel(customerId);
             if (customerModal == null)
             {
                 return string.Empty;
@@ -158,9 +158,9 @@ namespace BraveRel.BLL.OpenBLL
             // Missing customer or address rows become empty models. The expando therefore always
             // has all five members, possibly null, and GetELVENEXCustomerString needs those
             // members to exist.
-            customerModel = customerModel ?? new CustomerData();
+            customerModel = customerModel ?? new Model.CustomerData();
             var receiveModel = _receBll.GetModel(receiveAddressId);
-            receiveModel = receiveModel ?? new ReceiveAddressData();
+            receiveModel = receiveModel ?? new Model.ReceiveAddressData();
 
             dynamic ReceInfo = new System.Dynamic.ExpandoObject();
             ReceInfo.PersonalId = customerModel.PersonalId;
@@ -203,7 +203,7 @@ namespace BraveRel.BLL.OpenBLL
             ELVENEXOrderBll = new ChangeOrderExpand(_dbName);
 
             var orderModel = orderBll.GetModel(orderId);
-            orderModel = orderModel ?? new OrderData();
+            orderModel = orderModel ?? new Model.OrderData();
             // Stores and guides are looked up with the order's own CustomerId, not
             // orderCustomerId. A missing order falls back to an empty OrderData, whose CustomerId
             // is Guid.Empty.
@@ -298,7 +298,7 @@ namespace BraveRel.BLL.OpenBLL
             return result;
         }
 
-        public void SetELVENEXParentOrderInfo(Guid maunId, OrderData orderItem)
+        public void SetELVENEXParentOrderInfo(Guid maunId, Model.OrderData orderItem)
         {
             var AccountLogic = new AccountBll();
             var ELVENEXOrderBll = new ChangeOrderExpand(_dbName);
@@ -317,14 +317,14 @@ namespace BraveRel.BLL.OpenBLL
                 {
                     orderItem.OrderCustomerId = elvenexModel.OrderCustomerId;
                     orderItem.OrderReceiveAddressId = elvenexModel.OrderReceiveAddressId;
-                    orderItem.ELVENEXShopAddressInfo = elvenexModel;
-                    orderItem.ELVENEXCustomerInfo = GetELVENEXCustomerInfo(elvenexModel.OrderCustomerId, elvenexModel.OrderReceiveAddressId);
+                    orderItem.HLKShopAddressInfo = elvenexModel;
+                    orderItem.HLKCustomerInfo = GetELVENEXCustomerInfo(elvenexModel.OrderCustomerId, elvenexModel.OrderReceiveAddressId);
                 }
             }
             else
             {
-                orderItem.ELVENEXShopAddressInfo = null;
-                orderItem.ELVENEXCustomerInfo = null;
+                orderItem.HLKShopAddressInfo = null;
+                orderItem.HLKCustomerInfo = null;
             }
         }
 

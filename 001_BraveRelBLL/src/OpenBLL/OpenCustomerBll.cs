@@ -26,7 +26,7 @@ namespace BraveRel.BLL.OpenBLL
             };
             AccountBll manuAccountBll = new AccountBll();
             CustomerDataDal customerDal = null;
-            List<CustomerData> customerList = new List<CustomerData>();
+            List<Model.CustomerData> customerList = new List<Model.CustomerData>();
             try
             {
                 Guid mId = Transform.TransGuid(manufacturersId);
@@ -64,7 +64,7 @@ namespace BraveRel.BLL.OpenBLL
                 {
                     foreach (DataRow dr in sqlResult.Tables[0].Rows)
                     {
-                        CustomerData customer = new CustomerData()
+                        Model.CustomerData customer = new Model.CustomerData()
                         {
                             CustomerName = dr["CustomerName"].ToString(),
                             CustomeCode = dr["CustomeCode"].ToString(),

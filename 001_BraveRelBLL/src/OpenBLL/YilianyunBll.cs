@@ -415,17 +415,17 @@ namespace BraveRel.BLL.OpenBLL
                 ProceedsDataBll proceedsBll = new ProceedsDataBll(_dbName);
                 // A missing customer or address prints blank fields instead of failing the
                 // receipt.
-                CustomerData customer = new CustomerDataBll(_dbName).GetModel(order.CustomerId) ?? new CustomerData();
+                Model.CustomerData customer = new CustomerDataBll(_dbName).GetModel(order.CustomerId) ?? new Model.CustomerData();
 
                 long orderId = order.Id;
-                IList<ProductData> products = orderDetailBll.GetOrderDetailProductList(orderId);
+                IList<Model.ProductData> products = orderDetailBll.GetOrderDetailProductList(orderId);
                 // Items print in OrderIndex order.
-                List<Order_product_mid> orderProductListMid = orderProductDetailBll.GetModelList(string.Format("[OrderId]={0}", orderId)).OrderBy(a => a.OrderIndex).ToList();
+                List<Model.Order_product_mid> orderProductListMid = orderProductDetailBll.GetModelList(string.Format("[OrderId]={0}", orderId)).OrderBy(a => a.OrderIndex).ToList();
 
-                ReceiveAddressData address = receiveAddressBll.GetModel(order.ReceiveAddressId) ?? new ReceiveAddressData();
+                Model.ReceiveAddressData address = receiveAddressBll.GetModel(order.ReceiveAddressId) ?? new Model.ReceiveAddressData();
                 // The newest payment record matching these filters decides the payment type. When
                 // there is none, the type prints empty.
-                ProceedsData proceeds = proceedsBll.GetModelList(string.Format("[OrderId]={0} and [ProceedsInfo]<>{1} and State = {2}", orderId, 8, 2)).OrderByDescending(a => a.CreateTime).ToList().FirstOrDefault();
+                Model.ProceedsData proceeds = proceedsBll.GetModelList(string.Format("[OrderId]={0} and [ProceedsInfo]<>{1} and State = {2}", orderId, 8, 2)).OrderByDescending(a => a.CreateTime).ToList().FirstOrDefault();
 
                 string addressStr = ConfigHelper.GetPca(address.Province, address.City, address.Area) + address.Address;
                 // The receipt total is rebuilt as the pre-discount amount, except on zero orders,
@@ -445,13 +445,13 @@ namespace BraveRel.BLL.OpenBLL
                 string newsumprice = newSumPrice != 0m ? Transform.DecimalRoundToString(newSumPrice, 2) : "0";
                 string paymentType = proceeds != null ? Utility.GetPaymentType(proceeds.PaymentType) : string.Empty;
 
-                ProductData productData = null;
+                Model.ProductData productData = null;
 
                 #region 拼字符串
                 content = "<MN>2</MN><FH2><FB>                 示例商行销售单\r\n</FB></FH2>\r\n<FH>\r\n订单号: " + order.OrderNo + "\r\n订货帮客户: " + customer.CustomerName + "\r\n客户姓名: " + address.Consignee + "\r\n<FB>用户电话: " + address.Phone + "</FB>\r\n<FB>配送地址: " + addressStr + "</FB>\r\n<FB>下单日期：" + Transform.TimeToString(order.CreateTime, TimeTransCategory.ToMinutesShow) + "</FB>\r\n<FB>支付方式：" + paymentType +
                                      "</FB>\r\n</FH>\r\n    -----------------------------------------\r\n\r\n<FS>名称          数量     单价    金额</FS>";
 
-                foreach (Order_product_mid item in orderProductListMid)
+                foreach (Model.Order_product_mid item in orderProductListMid)
                 {
                     string tip = string.Empty;
                     if (item.IsSalesPresell)
@@ -472,7 +472,7 @@ namespace BraveRel.BLL.OpenBLL
                     // instead of throwing.
                     productData = products.Where(p => p.Id == item.ProductId).FirstOrDefault();
 
-                    productData = productData == null ? new ProductData() : productData;
+                    productData = productData == null ? new Model.ProductData() : productData;
 
                     string giftstr = item.IsGift ? "(赠品)" : string.Empty;
 

@@ -57,7 +57,7 @@ namespace BraveRel.BLL.OpenBLL
         /// </summary>
         private bool IsDistributorOf(Guid manuId, Guid customerId)
         {
-            CustomerData distributor = new CustomerDataBll(_dbName).GetList(1, "*", string.Format("ParentId='{0}' and Id='{1}'", manuId, customerId), "Id").DataTableToList<CustomerData>().FirstOrDefault();
+            Model.CustomerData distributor = new CustomerDataBll(_dbName).GetList(1, "*", string.Format("ParentId='{0}' and Id='{1}'", manuId, customerId), "Id").DataTableToList<Model.CustomerData>().FirstOrDefault();
             return distributor != null && distributor.Id != Guid.Empty;
         }
 
@@ -110,15 +110,15 @@ namespace BraveRel.BLL.OpenBLL
             // false and the code resolves. It scopes the room lookups, the ownership check and the
             // stock-out.
             Guid customerId = manuId;
-            OrderData order = null;
-            CustomerData customer = null;
-            StockRoom stockroom = null;
-            IList<StockRoom> stockroomlist = null;
-            ReceiveAddressData receiveaddress = null;
+            Model.OrderData order = null;
+            Model.CustomerData customer = null;
+            Model.StockRoom stockroom = null;
+            IList<Model.StockRoom> stockroomlist = null;
+            Model.ReceiveAddressData receiveaddress = null;
             // Both times default to now when not sent. A time that is sent but unparsable is an
             // error, not a fallback.
             DateTime shipmentstime = DateTime.Now, stockouttime = DateTime.Now;
-            IList<ProductData> productlist = null;
+            IList<Model.ProductData> productlist = null;
 
             #region 参数验证
             #region 参数非空验证
@@ -180,7 +180,7 @@ namespace BraveRel.BLL.OpenBLL
                 }
                 else
                 {
-                    customer = new CustomerDataBll(_dbName).GetList(1, "*", string.Format("ParentId='{0}' and CustomeCode='{1}'", manuId, SqlValue(shipmentsinfo.DistributorCode)), "Id").DataTableToList<CustomerData>().FirstOrDefault();
+                    customer = new CustomerDataBll(_dbName).GetList(1, "*", string.Format("ParentId='{0}' and CustomeCode='{1}'", manuId, SqlValue(shipmentsinfo.DistributorCode)), "Id").DataTableToList<Model.CustomerData>().FirstOrDefault();
                     customer = (customer == null || customer.Id == Guid.Empty) ? null : customer;
                     if (customer == null)
                     {
@@ -205,7 +205,7 @@ namespace BraveRel.BLL.OpenBLL
             {
                 // The header room is looked up among the shipping party's own rooms. It is the
                 // fallback for lines with no StockRoomCode.
-                stockroom = new StockRoomBll(_dbName).GetList(1, "*", string.Format("CustomerId='{0}' and RoomNo='{1}'",customerId, SqlValue(shipmentsinfo.StockRoomCode)), "Id").DataTableToList<StockRoom>().FirstOrDefault();
+                stockroom = new StockRoomBll(_dbName).GetList(1, "*", string.Format("CustomerId='{0}' and RoomNo='{1}'",customerId, SqlValue(shipmentsinfo.StockRoomCode)), "Id").DataTableToList<Model.StockRoom>().FirstOrDefault();
                 stockroom = (stockroom == null || stockroom.Id == Guid.Empty) ? null : stockroom;
                 if (stockroom == null)
                 {
@@ -216,7 +216,7 @@ namespace BraveRel.BLL.OpenBLL
             {
                 // The receive name is checked only against the ordering customer's addresses, and
                 // a miss fails validation.
-                receiveaddress = new BraveRel.DAL.ReceiveAddressDataDal(_dbName).GetList(1, "*", string.Format("CustomerId='{0}' and name='{1}'", order.CustomerId, SqlValue(shipmentsinfo.ReceiveName)), "Id").DataTableToList<ReceiveAddressData>().FirstOrDefault();
+                receiveaddress = new BraveRel.DAL.ReceiveAddressDataDal(_dbName).GetList(1, "*", string.Format("CustomerId='{0}' and name='{1}'", order.CustomerId, SqlValue(shipmentsinfo.ReceiveName)), "Id").DataTableToList<Model.ReceiveAddressData>().FirstOrDefault();
                 receiveaddress = (receiveaddress == null || receiveaddress.Id<=0) ? null : receiveaddress;
                 if (receiveaddress == null)
                 {
@@ -229,14 +229,14 @@ namespace BraveRel.BLL.OpenBLL
             {
                 shipmentsinfo.ProductList = shipmentsinfo.ProductList.Where(sp => !string.IsNullOrEmpty(sp.ProductCode)).ToList();
                 productlist = new BraveRel.DAL.ProductDataDal(_dbName).GetProductListByProCodes(string.Join(",", shipmentsinfo.ProductList.Select(sp => sp.ProductCode).ToList()));
-                productlist = productlist ?? new List<ProductData>();
+                productlist = productlist ?? new List<Model.ProductData>();
                 if (shipmentsinfo.ProductList.Where(p => !string.IsNullOrEmpty(p.StockRoomCode)).Count() > 0)
                 {
                     // Line room codes are escaped into a quoted IN list, and only rooms of
                     // customerId count.
-                    stockroomlist = new StockRoomBll(_dbName).GetList(string.Format("CustomerId='{0}' and RoomNo in({1})", customerId, "'" + string.Join("','", shipmentsinfo.ProductList.Where(p => !string.IsNullOrEmpty(p.StockRoomCode)).Select(sp => SqlValue(sp.StockRoomCode)).ToList()) + "'")).DataTableToList<StockRoom>();
+                    stockroomlist = new StockRoomBll(_dbName).GetList(string.Format("CustomerId='{0}' and RoomNo in({1})", customerId, "'" + string.Join("','", shipmentsinfo.ProductList.Where(p => !string.IsNullOrEmpty(p.StockRoomCode)).Select(sp => SqlValue(sp.StockRoomCode)).ToList()) + "'")).DataTableToList<Model.StockRoom>();
                 }
-                stockroomlist = stockroomlist ?? new List<StockRoom>();
+                stockroomlist = stockroomlist ?? new List<Model.StockRoom>();
                 string checkpronostr = "";
                 string checkouytqtystr = "";
                 string checkstockroomstr = "";
@@ -306,7 +306,7 @@ namespace BraveRel.BLL.OpenBLL
             string strResult = "";
             List<BraveRel.Model.Product_logistics_mid> promidlist = new List<BraveRel.Model.Product_logistics_mid>();
             BraveRel.Model.Product_logistics_mid promid = null;
-            IList<ProductData> stockoutprolist = new List<ProductData>();
+            IList<Model.ProductData> stockoutprolist = new List<Model.ProductData>();
             var cutomer = customerBll.GetModel(order.CustomerId);
             // Validation ensures every code resolves. A line's own room overrides the header room,
             // which exists for any line without one.
@@ -322,7 +322,7 @@ namespace BraveRel.BLL.OpenBLL
                     StockInDetailId = Guid.Empty
                 };
                 promidlist.Add(promid);
-                stockoutprolist.Add(new ProductData() { Id = promid.ProductId, StockQty = promid.OutputCount, RoomId = promid.StockRoomId });
+                stockoutprolist.Add(new Model.ProductData() { Id = promid.ProductId, StockQty = promid.OutputCount, RoomId = promid.StockRoomId });
             }
             // A stock shortfall is only recorded in strResult and does not stop the stock-out.
             // Output still runs, and the call ends with Result false if either step reported a
@@ -332,7 +332,7 @@ namespace BraveRel.BLL.OpenBLL
             {
                 strResult = strResult + (string.IsNullOrEmpty(strResult) ? "" : "；") + checkstockfacres.Message;
             }
-            IList<LogisticsData> loglist = new List<LogisticsData>();
+            IList<Model.LogisticsData> loglist = new List<Model.LogisticsData>();
             // The fourth argument is true when the shipping party is a distributor.
             ReturnData outres = logisticsBll.Output(manuId, customerId, manuId != customerId, order.Id, promidlist, out loglist);
             if (outres.Result)
@@ -342,8 +342,8 @@ namespace BraveRel.BLL.OpenBLL
                 orderBll.CheckUpdateOrderState(order.Id);
                 string strip = "";
                 string strsource = "LZ";
-                IList<LogisticsData> loglistnew = new List<LogisticsData>();
-                foreach (LogisticsData stockoutlog in loglist)
+                IList<Model.LogisticsData> loglistnew = new List<Model.LogisticsData>();
+                foreach (Model.LogisticsData stockoutlog in loglist)
                 {
                     // Only logs with a saved Id and at least one line get a stock-out bill, an
                     // operation log and notices.
@@ -352,7 +352,7 @@ namespace BraveRel.BLL.OpenBLL
                         stockoutbll.AddStockOutBill(order, stockoutlog, cutomer, (OrderSource)order.OrderSource, "", false);
                         // The log is reloaded from storage so the shipment update starts from the
                         // saved record, including its OutputNo.
-                        LogisticsData log = logisticsBll.GetModel(stockoutlog.Id);
+                        Model.LogisticsData log = logisticsBll.GetModel(stockoutlog.Id);
                         loglistnew.Add(log);
                         string strText = string.Format("商品出库，出库单号:{0}", log.OutputNo);
                         billlogBll.AddBillOperationLog(manuId, order.CustomerId, order.Id, BillType.BilloutPut, BillOpType.NewOutPut, "LZOrderShipments", strsource, strip, strText);
@@ -377,9 +377,9 @@ namespace BraveRel.BLL.OpenBLL
                     // The logistics company is matched by partial name within customerId's
                     // companies. A null name gives the pattern '%%'. With no match, an empty
                     // model's default Id is written.
-                    LogisticsCompanyData logisticscompany = new BraveRel.DAL.LogisticsCompanyData(_dbName).GetList(1, "*", string.Format("ManufacturersId='{0}' and name like '%{1}%'", customerId, SqlValue(shipmentsinfo.LogisticsCompany)), "Id").DataTableToList<LogisticsCompanyData>().FirstOrDefault();
-                    logisticscompany = logisticscompany ?? new LogisticsCompanyData();
-                    foreach (LogisticsData loginfo in loglistnew)
+                    Model.LogisticsCompanyData logisticscompany = new BraveRel.DAL.LogisticsCompanyData(_dbName).GetList(1, "*", string.Format("ManufacturersId='{0}' and name like '%{1}%'", customerId, SqlValue(shipmentsinfo.LogisticsCompany)), "Id").DataTableToList<Model.LogisticsCompanyData>().FirstOrDefault();
+                    logisticscompany = logisticscompany ?? new Model.LogisticsCompanyData();
+                    foreach (Model.LogisticsData loginfo in loglistnew)
                     {
                         // Every log shares the same logistics number, remark and ship time.
                         loginfo.State = (int)LogisticsState.Shipments;
@@ -437,12 +437,12 @@ namespace BraveRel.BLL.OpenBLL
             // customid is set to manuId and never reassigned, so every "manuId == customid" test
             // below takes the manufacturer path.
             Guid customid = manuId;
-            IList<ProductData> productlist = null, pricelist = null;
-            OrderData order = null;
+            IList<Model.ProductData> productlist = null, pricelist = null;
+            Model.OrderData order = null;
             IList<BraveRel.Model.Order_product_mid> orderprolist = null;
             IList<BraveRel.Model.Order_product_mid> newopmid_mlist = null;
-            ProductData tempproduct = null;
-            IList<UnitData> unitlist = null;
+            Model.ProductData tempproduct = null;
+            IList<Model.UnitData> unitlist = null;
             #region 参数验证
             #region 参数非空验证
             if (orderinfo == null)
@@ -493,11 +493,11 @@ namespace BraveRel.BLL.OpenBLL
             {
                 orderinfo.OrderProductList = orderinfo.OrderProductList.Where(sp => !string.IsNullOrEmpty(sp.ProductCode)).ToList();
                 productlist = productBll.GetProductListByProCodes(string.Join(",", orderinfo.OrderProductList.Select(sp => sp.ProductCode).ToList()));
-                productlist = productlist ?? new List<ProductData>();
+                productlist = productlist ?? new List<Model.ProductData>();
                 // Only the manufacturer's units are valid, and names are compared
                 // case-insensitively.
-                unitlist = new BraveRel.DAL.UnitDataDal(_dbName).GetList(string.Format("CustomerId='{0}'", manuId)).DataTableToList<UnitData>();
-                unitlist = unitlist ?? new List<UnitData>();
+                unitlist = new BraveRel.DAL.UnitDataDal(_dbName).GetList(string.Format("CustomerId='{0}'", manuId)).DataTableToList<Model.UnitData>();
+                unitlist = unitlist ?? new List<Model.UnitData>();
                 string checkpronostr = "";
                 string checkpricestr = "";
                 string checkproqtystr = "";
@@ -533,7 +533,7 @@ namespace BraveRel.BLL.OpenBLL
                     if (orderpro.State== UDProOrderProState.Eidt && !string.IsNullOrEmpty(orderpro.UnitName))
                     {
                         long newUnitid = unitlist.Where(u => u.Name.ToLower() == orderpro.UnitName.ToLower()).FirstOrDefault().Id;
-                        ProductData newproduct = productlist.Where(p => p.ProductCode == orderpro.ProductCode).FirstOrDefault();
+                        Model.ProductData newproduct = productlist.Where(p => p.ProductCode == orderpro.ProductCode).FirstOrDefault();
                         if (!(newproduct.UnitId == newUnitid && newproduct.IsUnit) && !(newproduct.Unit1Id == newUnitid && newproduct.IsUnit1) && !(newproduct.Unit2Id == newUnitid && newproduct.IsUnit2))
                         {
                             checkstr += (string.IsNullOrEmpty(checkstr) ? "" : "；") + string.Format("商品编号{0}单位{1}不是有效单位", orderpro.ProductCode, orderpro.UnitName);
@@ -598,10 +598,10 @@ namespace BraveRel.BLL.OpenBLL
             int nOrderIndex = 0;
             string strRemark = string.Empty;
             List<BraveRel.Model.Order_product_mid> orderprolist1 = new List<BraveRel.Model.Order_product_mid>();
-            List<OutputData> outputlist1 = new List<OutputData>();
+            List<Model.OutputData> outputlist1 = new List<Model.OutputData>();
             #region  制造商的商品 及 相关单位
             pricelist = productBll.GetProductOrderPriceList(manuId, customid, order.CustomerId, productlist.Select(p => p.Id).ToList());
-            pricelist = pricelist ?? new List<ProductData>();
+            pricelist = pricelist ?? new List<Model.ProductData>();
             #endregion
             //临时订单明细
             orderprolist = new Order_product_mid(_dbName).GetModelList(string.Format("OrderId={0}", order.Id)).Where(od => !od.IsGift).ToList();
@@ -614,8 +614,8 @@ namespace BraveRel.BLL.OpenBLL
             }
 
             tempproduct = null;
-            ProductData priceproduct = null;
-            UnitData unit = null;
+            Model.ProductData priceproduct = null;
+            Model.UnitData unit = null;
             foreach (OrderInfoProduct orderpro in orderinfo.OrderProductList)
             {
                 decimal dcount = 0;//新单位订货数量
@@ -693,7 +693,7 @@ namespace BraveRel.BLL.OpenBLL
             #region 修改订单：获取订单明细，并调用修改订单方法
             List<BraveRel.Model.Order_product_mid> newopmidlist = new List<BraveRel.Model.Order_product_mid>();
             //商品价格（制造商）map
-            Dictionary<long, ProductData> dicCustomPrice = new Dictionary<long, ProductData>();
+            Dictionary<long, Model.ProductData> dicCustomPrice = new Dictionary<long, Model.ProductData>();
             foreach (BraveRel.Model.Order_product_mid opmid in newopmid_mlist)
             {
                 // Lines tied to a live broadcast (LiveId > 0) keep their stored quantity, unit,
@@ -749,9 +749,9 @@ namespace BraveRel.BLL.OpenBLL
                 return result;
             }
             #endregion
-            IList<OutputData> outputList = outputBll.GetModelList($"[OrderId]={order.Id} AND [Release]=1");
+            IList<Model.OutputData> outputList = outputBll.GetModelList($"[OrderId]={order.Id} AND [Release]=1");
             List<BraveRel.Model.Order_product_mid> giftprolist = orderprolist.Where(a => a.IsGift).ToList();
-            List<OutputData> giftoutputlist = outputList.Where(a => a.IsGift).ToList();
+            List<Model.OutputData> giftoutputlist = outputList.Where(a => a.IsGift).ToList();
             List<BraveRel.Model.Order_product_mid> orderprolist2 = orderprolist.Where(a => !a.IsGift).ToList();
             var livelist = orderprolist2.Where(p => p.LiveId > 0).ToList();
             List<long> livegroudpids = new List<long>();
@@ -772,8 +772,8 @@ namespace BraveRel.BLL.OpenBLL
                 tempprostr += opmid.ProductId.ToString() + ",";
             }
             //获取订单商品的有效促销活动
-            IList<ProductData> promotionlist = productBll.GetProductPromotionList(customid, order.CustomerId, (int)Method.Count, (int)MallSource.NormalMall, (int)PromotionTerminal.All, tempprostr, false, false);
-            ProductData promproduct = null;
+            IList<Model.ProductData> promotionlist = productBll.GetProductPromotionList(customid, order.CustomerId, (int)Method.Count, (int)MallSource.NormalMall, (int)PromotionTerminal.All, tempprostr, false, false);
+            Model.ProductData promproduct = null;
             #region 检查不允许订货商品
             // A single unsalable product rejects the whole edit.
             IList<OrderProductError> exceptionlist = orderBll.CheckProductSalable(manuId, customid, order.CustomerId, order.Id, newopmidlist, -1);
@@ -824,7 +824,7 @@ namespace BraveRel.BLL.OpenBLL
                     // places. A product missing from the price list fails the whole edit.
                     if (opmidmodel.OldPrice <= 0)
                     {
-                        ProductData orderproduct = pricelist.Where(p => p.Id == newopmidlist[i].ProductId).FirstOrDefault();
+                        Model.ProductData orderproduct = pricelist.Where(p => p.Id == newopmidlist[i].ProductId).FirstOrDefault();
                         if (orderproduct == null || orderproduct.Id <= 0)
                         {
                             result.Result = false;
@@ -850,7 +850,7 @@ namespace BraveRel.BLL.OpenBLL
                         opmidmodel.UpdatePrice = 0;
                     }
                     orderprolist1.Add(opmidmodel);
-                    OutputData output = new OutputData()
+                    Model.OutputData output = new Model.OutputData()
                     {
                         Id = GetRandomId.CreateModelId(),
                         OrderId = order.Id,
@@ -885,13 +885,13 @@ namespace BraveRel.BLL.OpenBLL
                 // The recompute branch rewrites the order owner to customid, which is manuId.
                 order.ManufacturersId = customid;
                 bool isAdd = false;
-                PromotionRuleData promotionRule = new PromotionRuleData();
+                Model.PromotionRuleData promotionRule = new Model.PromotionRuleData();
                 bool isCombined = false;
-                List<ProductData> combinedlist = new List<ProductData>();
+                List<Model.ProductData> combinedlist = new List<Model.ProductData>();
                 #region 算商品促销
                 for (int i = 0; i < newopmidlist.Count; i++)
                 {
-                    ProductData orderproduct = pricelist.Where(p => p.Id == newopmidlist[i].ProductId).FirstOrDefault();
+                    Model.ProductData orderproduct = pricelist.Where(p => p.Id == newopmidlist[i].ProductId).FirstOrDefault();
                     if (orderproduct == null || orderproduct.Id <= 0)
                     {
                         result.Result = false;
@@ -902,7 +902,7 @@ namespace BraveRel.BLL.OpenBLL
                     BraveRel.Model.Order_product_mid oldopmid = orderprolist2.Where(a => a.ProductId == newopmidlist[i].ProductId).FirstOrDefault();
                     oldopmid = oldopmid ?? new BraveRel.Model.Order_product_mid();
                     isCombined = false;
-                    ProductData productItem = new ProductData()
+                    Model.ProductData productItem = new Model.ProductData()
                     {
                         Id = newopmidlist[i].ProductId,
                         MarketPrice = newopmidlist[i].Price,
@@ -969,7 +969,7 @@ namespace BraveRel.BLL.OpenBLL
                     }
                     opmidmodel.Price = productItem.MarketPrice;
                     orderprolist1.Add(opmidmodel);
-                    OutputData output = new OutputData()
+                    Model.OutputData output = new Model.OutputData()
                     {
                         Id = GetRandomId.CreateModelId(),
                         OrderId = order.Id,
@@ -1008,14 +1008,14 @@ namespace BraveRel.BLL.OpenBLL
                 // Combined lines are grouped by ActivityId and each group is priced together.
                 // Their discounts are summed into CombinedPrice and added to privilege.
                 var combinedgroups = combinedlist.Where(tp => tp.Promotion != null && tp.Promotion.Category == 3).GroupBy(promotion => promotion.Promotion.ActivityId).Select(promotiongroup => new { ActivityId = promotiongroup.Key });
-                List<ProductData> combinedproducts = new List<ProductData>();
+                List<Model.ProductData> combinedproducts = new List<Model.ProductData>();
                 decimal combinedprice = 0;
                 foreach (var promotionobj in combinedgroups)
                 {
                     combinedproducts = combinedlist.Where(tp => tp.Promotion != null && tp.Promotion.ActivityId == promotionobj.ActivityId).ToList();
                     promotionBll.CountCombinedPromotion(combinedproducts, out isAdd, out promotionRule, livegroudpids);
                     BraveRel.Model.Order_product_mid combinedopmid = null;
-                    foreach (ProductData productmodel in combinedproducts)
+                    foreach (Model.ProductData productmodel in combinedproducts)
                     {
                         combinedopmid = orderprolist1.Where(opm => opm.ProductId == productmodel.Id).FirstOrDefault();
                         if (combinedopmid == null || combinedopmid.Id <= 0)
@@ -1107,7 +1107,7 @@ namespace BraveRel.BLL.OpenBLL
                                 Release = true
                             };
                             orderprolist1.Add(prod);
-                            OutputData output = new OutputData()
+                            Model.OutputData output = new Model.OutputData()
                             {
                                 Id = GetRandomId.CreateModelId(),
                                 OrderId = order.Id,
@@ -1171,7 +1171,7 @@ namespace BraveRel.BLL.OpenBLL
             #endregion
 
             List<BraveRel.Model.Order_product_mid> opmidListNew = orderprolist1.Where(a => !a.IsGift).ToList();
-            List<OrderRecord> orders = new List<OrderRecord>();
+            List<Model.OrderRecord> orders = new List<Model.OrderRecord>();
             // Stored lines match new lines only on both Id and ProductId. A product whose line got
             // a new Id is logged as added, and its old line as deleted.
             List<BraveRel.Model.Order_product_mid> opmidListOld = opmidBll.GetModelList($"orderid={order.Id} and isGift=0");
@@ -1179,7 +1179,7 @@ namespace BraveRel.BLL.OpenBLL
             string spomessagetext = "";
             for (int i = 0; i < opmidListNew.Count; i++)
             {
-                OrderRecord record = new OrderRecord();
+                Model.OrderRecord record = new Model.OrderRecord();
                 record.Id = Guid.NewGuid();
                 record.ManufacturersId = order.ManufacturersId;
                 record.CustomerId = order.CustomerId;
@@ -1194,7 +1194,7 @@ namespace BraveRel.BLL.OpenBLL
                 record.Modifier = "ERP对接";
                 //修改或删除的原价和原订货数
                 BraveRel.Model.Order_product_mid opmid = opmidListOld.Where(om => om.Id == opmidListNew[i].Id && om.ProductId == opmidListNew[i].ProductId).FirstOrDefault();
-                ProductData product = productBll.GetModel(opmidListNew[i].ProductId);
+                Model.ProductData product = productBll.GetModel(opmidListNew[i].ProductId);
                 if (opmid != null && opmid.Id > 0)
                 {
                     record.OldPrice = Math.Round(opmid.Price, 2);
@@ -1238,9 +1238,9 @@ namespace BraveRel.BLL.OpenBLL
 
             foreach (var opmidl in opmidListOld)
             {
-                ProductData product = productBll.GetModel(opmidl.ProductId);
+                Model.ProductData product = productBll.GetModel(opmidl.ProductId);
 
-                OrderRecord record = new OrderRecord();
+                Model.OrderRecord record = new Model.OrderRecord();
                 record.Id = Guid.NewGuid();
                 record.ManufacturersId = order.ManufacturersId;
                 record.CustomerId = order.CustomerId;
@@ -1362,8 +1362,8 @@ namespace BraveRel.BLL.OpenBLL
             opmidBll = new Order_product_mid(_dbName);
             unitBll = new UnitDataBll(_dbName);
             productBll = new ProductDataBll(_dbName);
-            OrderData order = orderBll.GetModel($"Id={orderId} and IsErpOrder=0");
-            CustomerData customer = null;
+            Model.OrderData order = orderBll.GetModel($"Id={orderId} and IsErpOrder=0");
+            Model.CustomerData customer = null;
             // Only orders past Submit and not Rejected are pushed.
             if (order != null && order.Id > 0 && order.OrderState > (int)OrderState.Submit && order.OrderState != (int)OrderState.Reject)
             {
@@ -1380,23 +1380,23 @@ namespace BraveRel.BLL.OpenBLL
                     else
                     {
                         customer = customerBll.GetModel(order.ManufacturersId);
-                        customer = customer ?? new CustomerData();
+                        customer = customer ?? new Model.CustomerData();
                         orderSubmit.AffCustomeAccount = customer.Account;
                         orderSubmit.AffCustomeCode = customer.CustomeCode;
                     }
                     //客户 
                     customer = customerBll.GetModel(order.CustomerId);
-                    customer = customer ?? new CustomerData();
+                    customer = customer ?? new Model.CustomerData();
                     orderSubmit.CustomerCode = customer.CustomeCode;
                     //订单商品明细
                     List<BraveRel.Model.Order_product_mid> opmlist = opmidBll.GetModelList($"OrderId={order.Id}");
                     if (opmlist!=null && opmlist.Count>0)
                     {
                         // Units are loaded for both the manufacturer and the owning distributor.
-                        List<UnitData> unitlist = unitBll.GetModelList($"CustomerId in('{manuId}','{order.ManufacturersId}')");
-                        List<ProductData> prolist = productBll.GetModelList($"Id in({string.Join(",", opmlist.Select(pl => pl.ProductId).ToList())})");
-                        prolist = prolist ?? new List<ProductData>();
-                        ProductData product = null;
+                        List<Model.UnitData> unitlist = unitBll.GetModelList($"CustomerId in('{manuId}','{order.ManufacturersId}')");
+                        List<Model.ProductData> prolist = productBll.GetModelList($"Id in({string.Join(",", opmlist.Select(pl => pl.ProductId).ToList())})");
+                        prolist = prolist ?? new List<Model.ProductData>();
+                        Model.ProductData product = null;
                         orderSubmit.item = new OrderProListXMLModel();
                         orderSubmit.item.ProductList = new List<OrderProXMLModel>();
                         OrderProXMLModel temporder = null;
@@ -1419,7 +1419,7 @@ namespace BraveRel.BLL.OpenBLL
                             temporder.NewSumPrice = Math.Round(temporderpro.Price * temporderpro.OrderCount, 2, MidpointRounding.AwayFromZero);
                             temporder.Price = Math.Round(temporderpro.Price, 2, MidpointRounding.AwayFromZero);
                             product = prolist.Where(pl => pl.Id == temporderpro.ProductId).FirstOrDefault();
-                            product = product ?? new ProductData();
+                            product = product ?? new Model.ProductData();
                             temporder.ProductCode = product.ProductCode;
                             // The unit sent is the product's base unit, not the ordered unit.
                             temporder.UnitName = unitlist.Where(u => u.Id == product.UnitId).FirstOrDefault().Name;

@@ -179,7 +179,7 @@ namespace BraveRel.BLL.Report
         /// one value per group. When a group mixes values, such as a day with several customers,
         /// the greatest one is shown.
         /// </summary>
-        private static OrderGroupItem NewItem(string groupkey, int rownum, List<OrderData> list)
+        private static OrderGroupItem NewItem(string groupkey, int rownum, List<Model.Report.OrderData> list)
         {
             OrderGroupItem item = new OrderGroupItem
             {
@@ -587,7 +587,7 @@ namespace BraveRel.BLL.Report
             if (!string.IsNullOrWhiteSpace(departmentId) && departmentId != "0")
             {
                 var deptids = departmentId;
-                foreach (DepartmentData dept in deptBll.GetChild(Convert.ToInt64(departmentId), ManufacturersId))
+                foreach (Model.DepartmentData dept in deptBll.GetChild(Convert.ToInt64(departmentId), ManufacturersId))
                 {
                     deptids += "," + dept.Id.ToString();
                 }
@@ -764,7 +764,7 @@ namespace BraveRel.BLL.Report
             OrderStatisticsGrowRateData data = new OrderStatisticsGrowRateData();
             OrderDataDAL orderDAL = new OrderDataDAL();
 
-            List<OrderData> orderlist = null, orderlist2 = null, orderlist3 = null;
+            List<Model.Report.OrderData> orderlist = null, orderlist2 = null, orderlist3 = null;
             DateTime endtime = DateTime.Now.Date;
             DateTime begintime = DateTime.Now.Date;
             switch (type)
@@ -870,7 +870,7 @@ namespace BraveRel.BLL.Report
         /// Groups, totals, pages and sets columns on data. It returns the full sorted list, not the
         /// page, for callers that need every group.
         /// </summary>
-        private static List<OrderGroupItem> GroupOrder<TKey>(AnalysisBaseData data, OrderData[] orderlist, Func<OrderData, TKey> groupkey, Expression<Func<OrderGroupItem, dynamic>> selector, int pagecount, int pagenum, int TotalCustCount)
+        private static List<OrderGroupItem> GroupOrder<TKey>(AnalysisBaseData data, Model.Report.OrderData[] orderlist, Func<Model.Report.OrderData, TKey> groupkey, Expression<Func<OrderGroupItem, dynamic>> selector, int pagecount, int pagenum, int TotalCustCount)
         {
             OrderGroupItem item = null;
             List<OrderGroupItem> listdata = new List<OrderGroupItem>();
@@ -908,7 +908,7 @@ namespace BraveRel.BLL.Report
             return listdata;
         }
 
-        private static void TotalData(AnalysisBaseData data, OrderData[] orderlist, List<OrderGroupItem> listdata, int TotalCustCount)
+        private static void TotalData(AnalysisBaseData data, Model.Report.OrderData[] orderlist, List<OrderGroupItem> listdata, int TotalCustCount)
         {
             // This counts distinct customers over all orders, not the sum of the rows' CustCount.
             // A customer ordering in three periods counts once here but once in each of those

@@ -50,7 +50,7 @@ namespace BraveRel.BLL.Report
             SMSBalance SmsL = new SMSBalance();
             HomePage2Data Data = new HomePage2Data();
             #region 获取全部未完结的订单 分类统计
-            OrderData[] ModelData = OddL.GetNOFinshOrder(ManufacturersId);
+            Model.Report.OrderData[] ModelData = OddL.GetNOFinshOrder(ManufacturersId);
             Data.OrderCheck = ModelData.Count(c => c.OrderState == "待订单审核");
             Data.FinanceCheck = ModelData.Count(c => c.OrderState == "待财务审核");
             Data.OutPutCheck = ModelData.Count(c => c.OrderState == "待出库");
@@ -65,8 +65,8 @@ namespace BraveRel.BLL.Report
             // EndDate is the first of next month and LastEndDate the first of the month after, so
             // LastMonthModelData covers the month following this one.
             DateTime LastEndDate = MonthDate.AddMonths(2);
-            OrderData[] monthModelData = OddL.GetOrderByDate(ManufacturersId, MonthDate, EndDate, "", " AND 1=0 ");
-            OrderData[] LastMonthModelData = OddL.GetOrderByDate(ManufacturersId, EndDate, LastEndDate, "", " AND 1=0 ");
+            Model.Report.OrderData[] monthModelData = OddL.GetOrderByDate(ManufacturersId, MonthDate, EndDate, "", " AND 1=0 ");
+            Model.Report.OrderData[] LastMonthModelData = OddL.GetOrderByDate(ManufacturersId, EndDate, LastEndDate, "", " AND 1=0 ");
             #region  获取每天的销售金额
             Data.MonthData = new decimal[31];
             Data.LastMonthData = new decimal[31];

@@ -25,8 +25,8 @@ namespace BraveRel.BLL.Report
             if (!string.IsNullOrEmpty(areaId) && areaId != "0")
             {
                 string aaaa = areaId;
-                AttributionAreaData[] attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
-                foreach (AttributionAreaData item in attData)
+                List<Model.AttributionAreaData> attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
+                foreach (Model.AttributionAreaData item in attData)
                 {
                     aaaa += "," + item.Id;
                 }
@@ -456,8 +456,8 @@ namespace BraveRel.BLL.Report
             if (!string.IsNullOrEmpty(areaId) && areaId != "0")
             {
                 string aaaa = areaId;
-                AttributionAreaData[] attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
-                foreach (AttributionAreaData item in attData)
+                List<Model.AttributionAreaData> attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
+                foreach (Model.AttributionAreaData item in attData)
                 {
                     aaaa += "," + item.Id;
                 }
@@ -507,8 +507,8 @@ namespace BraveRel.BLL.Report
             if (!string.IsNullOrEmpty(areaId) && areaId != "0")
             {
                 string aaaa = areaId;
-                AttributionAreaData[] attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
-                foreach (AttributionAreaData item in attData)
+                List<Model.AttributionAreaData> attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
+                foreach (Model.AttributionAreaData item in attData)
                 {
                     aaaa += "," + item.Id;
                 }
@@ -530,7 +530,7 @@ namespace BraveRel.BLL.Report
 
             #endregion
             OrderProductData[] orderlist = dal.GetOrdeProductrByDate(ManufacturersId, begin, end, strWhere);
-            List<ProductCategoryData> categoryList = categoty.GetModelList(string.Format("ManufacturersId='{0}' AND Release=1", ManufacturersId));
+            List<Model.ProductCategoryData> categoryList = categoty.GetModelList(string.Format("ManufacturersId='{0}' AND Release=1", ManufacturersId));
             Expression<Func<OrderProductGroup, object>> body = s => new
             {
                 RowNum = s.RowNum,
@@ -565,7 +565,7 @@ namespace BraveRel.BLL.Report
         /// <summary>
         /// 分组数据
         /// </summary>
-        private static List<OrderProductGroup> GroupOrder<TKey>(OrderProductData[] orderlist, Func<OrderProductData, TKey> groupkey, List<ProductCategoryData> categoryList = null)
+        private static List<OrderProductGroup> GroupOrder<TKey>(OrderProductData[] orderlist, Func<OrderProductData, TKey> groupkey, List<Model.ProductCategoryData> categoryList = null)
         {
             OrderProductGroup group = null;
             List<OrderProductGroup> listdata = new List<OrderProductGroup>();
@@ -606,7 +606,7 @@ namespace BraveRel.BLL.Report
             return listdata;
         }
 
-        private static List<OrderProductGroup> GroupOrder<TKey>(ProAnalysisBaseData data, OrderProductData[] orderlist, Func<OrderProductData, TKey> groupkey, Expression<Func<OrderProductGroup, object>> selector, int pagecount, int pagenum, List<ProductCategoryData> categoryList = null)
+        private static List<OrderProductGroup> GroupOrder<TKey>(ProAnalysisBaseData data, OrderProductData[] orderlist, Func<OrderProductData, TKey> groupkey, Expression<Func<OrderProductGroup, object>> selector, int pagecount, int pagenum, List<Model.ProductCategoryData> categoryList = null)
         {
             data.Columns = GetColumnInfo(selector);
             List<OrderProductGroup> listdata = GroupOrder(orderlist, groupkey, categoryList);

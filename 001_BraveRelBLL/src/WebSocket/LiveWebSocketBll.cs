@@ -31,14 +31,14 @@ namespace BraveRel.BLL.WebSocket
         /// </summary>
         /// <param name="liveId"></param>
         /// <param name="customer"></param>
-        public void SendAddLiveRoom(long liveId, LiveCustomer customer)
+        public void SendAddLiveRoom(long liveId, Model.LiveCustomer customer)
         {
             // A null customer sends nothing and logs nothing.
             if (customer != null)
             {
                 try
                 {
-                    LiveCustomer newCustomer = Utility.ObjectToObject<LiveCustomer>(customer);
+                    Model.LiveCustomer newCustomer = Utility.ObjectToObject<Model.LiveCustomer>(customer);
                     // The viewer name is masked with GetSubStringMid before it goes into the
                     // message. The join, go-to-buy and buy senders use the same arguments, so a
                     // name is masked the same way in each.
@@ -63,13 +63,13 @@ namespace BraveRel.BLL.WebSocket
         /// </summary>
         /// <param name="liveId"></param>
         /// <param name="customer"></param>
-        public void SendCustomerProductShop(long liveId, LiveCustomer customer)
+        public void SendCustomerProductShop(long liveId, Model.LiveCustomer customer)
         {
             if (customer != null)
             {
                 try
                 {
-                    LiveCustomer newCustomer = Utility.ObjectToObject<LiveCustomer>(customer);
+                    Model.LiveCustomer newCustomer = Utility.ObjectToObject<Model.LiveCustomer>(customer);
                     newCustomer.Messages = string.Format("{0}正在去买", newCustomer.CusWXName.GetSubStringMid(1, 1, "*", 3));
                     var obj = new ReturnDataT_Live<object>()
                     {
@@ -94,13 +94,13 @@ namespace BraveRel.BLL.WebSocket
         /// <param name="liveId"></param>
         /// <param name="customer"></param>
         /// <param name="productName"></param>
-        public void SendCustomerProductBuy(long liveId, LiveCustomer customer,string productName)
+        public void SendCustomerProductBuy(long liveId, Model.LiveCustomer customer,string productName)
         {
             if (customer != null)
             {
                 try
                 {
-                    LiveCustomer newCustomer = Utility.ObjectToObject<LiveCustomer>(customer);
+                    Model.LiveCustomer newCustomer = Utility.ObjectToObject<Model.LiveCustomer>(customer);
                     newCustomer.Messages = string.Format("{0}购买了{1}", newCustomer.CusWXName.GetSubStringMid(1, 1, "*", 3),productName);
                     var obj = new ReturnDataT_Live<object>()
                     {
@@ -185,14 +185,14 @@ namespace BraveRel.BLL.WebSocket
         /// </summary>
         /// <param name="liveId"></param>
         /// <param name="comment"></param>
-        public void SendLiveComment(long liveId, LiveComment comment)
+        public void SendLiveComment(long liveId, Model.LiveComment comment)
         {
             try
             {
                 // Data is always a list, even though it holds a single comment here.
-                var list = new List<LiveComment>();
+                var list = new List<Model.LiveComment>();
                 list.Add(comment);
-                var obj = new ReturnDataT_Live<List<LiveComment>>()
+                var obj = new ReturnDataT_Live<List<Model.LiveComment>>()
                 {
                     LiveId = liveId,
                     OperateType = LiveServerOperateTypeEnum.LiveComment.ToString(),
@@ -242,7 +242,7 @@ namespace BraveRel.BLL.WebSocket
         /// </summary>
         /// <param name="liveId"></param>
         /// <param name="liveproductList"></param>
-        public void SendLiveIsUpperWallProduct(long liveId, object liveproductList)
+        public void SendLiveIsUpperWallProduct(long liveId, object liveproductList = null)
         {
             try
             {

@@ -16,7 +16,9 @@ namespace BraveRel.Comm.API
         /// <summary>
         /// 微信API
         /// </summary>
-        WXAPI=2
+        WXAPI=2,
+        // BLL AccountBll: identity issued by the system itself
+        System = 3
     }
 
 }

@@ -13,6 +13,10 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 按数量
         /// </summary>
-        Quantity = 2
+        Quantity = 2,
+        // 006 (DistributionLevel/distribution mode): 0 direct sale, 1 common, 2 platform
+        DirectSale = 0,
+        Platfom = 2,
+        CommonDistribution = 1
     }
 }

@@ -40,6 +40,19 @@ namespace BraveRel.Model.Enum
         /// 已完成
         /// </summary>
         [Description("已完成")]
-        Done = 100
+        Done = 100,
+        // BLL ReturnBillBll: = Submitted, WaitCheck, WaitCargoSend, WaitCargoAffirm, WaitRefundAffirm, Done
+        [Description("已提交")]
+        ADD = 10,
+        [Description("待审核")]
+        CHECK = 20,
+        [Description("待发货")]
+        CARGOSEND = 25,
+        [Description("待收货")]
+        CARGOAFFIRM = 30,
+        [Description("待退款")]
+        REFUNDAFFIRM = 40,
+        [Description("已完成")]
+        DONE = 100
     }
 }

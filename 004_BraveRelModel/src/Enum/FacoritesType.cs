@@ -19,6 +19,9 @@ namespace BraveRel.Model.Enum
         Product = 2,
         // BLL FacoritesBll: 生活馆收藏 = LifeDecorate
         [Description("生活馆装修案例")]
-        Decorate = 1
+        Decorate = 1,
+        // 006 LifehouseService: = LifeDecorate
+        [Description("生活馆装修案例")]
+        lifeDecorate = 1
     }
 }

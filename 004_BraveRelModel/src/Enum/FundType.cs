@@ -9,6 +9,8 @@ namespace BraveRel.Model.Enum
         Receipts = 1,
         Expenses = 2,
         Payment = 2,
-        Integral = 6
+        Integral = 6,
+        // 006 WxPayNotiry: = Receipts
+        In = 1
     }
 }

@@ -30,6 +30,11 @@ namespace BraveRel.Model.Enum
         /// 报名过期
         /// </summary>
         [Description("已过期")]
-        Expired = 4
+        Expired = 4,
+        // 006: = Start
+        [Description("直播中")]
+        BeenBegun = 1,
+        [Description("直播中")]
+        GoingOn = 1
     }
 }

@@ -42,6 +42,14 @@ namespace BraveRel.Model.Enum
         /// 微信小程序
         /// </summary>
         [Description("微信小程序端登录")]
-        WxSmallSide = 5
+        WxSmallSide = 5,
+        // 006 Account.asmx/SmallService: App/APP/Mobile_App = APPLogin; DistributionShop new
+        [Description("APP端登录")]
+        App = 2,
+        [Description("APP端登录")]
+        APP = 2,
+        [Description("APP端登录")]
+        Mobile_App = 2,
+        DistributionShop = 6
     }
 }

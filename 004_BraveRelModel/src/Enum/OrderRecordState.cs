@@ -22,6 +22,8 @@ namespace BraveRel.Model.Enum
         /// </summary>
         Delete = 3,
         // BLL OpenBLL/ZalreRelBll: = Update
-        Modify = 2
+        Modify = 2,
+        // 006 CustomerOrderService.2.svc
+        Check_Act = 4
     }
 }

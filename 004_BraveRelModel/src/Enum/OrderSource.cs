@@ -85,6 +85,12 @@ namespace BraveRel.Model.Enum
         Weixin = 15,
         Seller = 16,
         FromSetmeal = 17,
-        PCWarehousing = 18
+        PCWarehousing = 18,
+        // 006: App = APPOrderSide; others new
+        [Description("App订货端")]
+        App = 3,
+        DayOrder = 19,
+        上游创建预约订单 = 20,
+        ErpApi = 21
     }
 }

@@ -8,6 +8,17 @@ namespace BraveRel.Model.Enum
     {
         WaitingPayment = 1,
         HalfPay = 2,
-        AlreadyPaid = 3
+        AlreadyPaid = 3,
+        // 006: = WaitingPayment, AlreadyPaid
+        UNCOLLECTED = 1,
+        YesPaid = 3,
+        // BLL ProceedsDataBll/WholeHouseBll/SupplierOrderBll: same values; Confirming new
+        NotPaid = 1,
+        Unpaid = 1,
+        PartPaid = 2,
+        PartPayment = 2,
+        Finished = 3,
+        SurePayment = 3,
+        Confirming = 4
     }
 }

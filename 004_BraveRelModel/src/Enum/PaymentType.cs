@@ -42,6 +42,15 @@ namespace BraveRel.Model.Enum
         [Description("微信")] quick = 3,
         // DAL OrderDataDal/ProceedsDataDal: = OffPayment, BalancePayment
         [Description("线下转账")] TransferAccounts = 1,
-        [Description("预存款余额")] Money = 2
+        [Description("预存款余额")] Money = 2,
+        // 006: = OffPayment, BalancePayment, WeChatPayment, AlipayPayment; Whole/OrderPayUp new
+        [Description("线下转账")] BankAccount = 1,
+        [Description("线下转账")] OfflineCharge = 1,
+        [Description("预存款余额")] Balance = 2,
+        [Description("预存款余额")] Deposit = 2,
+        [Description("微信")] WeiXinPay = 3,
+        [Description("支付宝")] AlipayPay = 4,
+        Whole = 8,
+        OrderPayUp = 9
     }
 }

@@ -1054,6 +1054,32 @@ namespace BraveRel.Model.Enum
         /// returns when it fails, reads as Null. An int cast to PowerNo that matches no member is
         /// still accepted and has no name.
         /// </summary>
-        Null = 0
+        Null = 0,
+        // 006 Account.asmx/FloorService: P<n> = power number n
+        P16 = 16,
+        P209 = 209,
+        P212 = 212,
+        P325 = 325,
+        P406 = 406,
+        P523 = 523,
+        P911 = 911,
+        P912 = 912,
+        P20112 = 20112,
+        P20113 = 20113,
+        P20115 = 20115,
+        P31301 = 31301,
+        P61002 = 61002,
+        P91102 = 91102,
+        文章品牌选项权限点 = 2000524,
+        经销商积分权限点 = 2000525,
+        // BLL AccountBll/PowerDataBll/CustomerDataBll: = Null, ProductCategory, StaffAccount, PowerList, PowerList, PowerRole_Update, StockSituation_View, Supplier_Audit
+        NoPower = 0,
+        ProductClassManage = 303,
+        Manufacturer_StaffManage = 702,
+        Manufacturer_RoleManage = 704,
+        PowerManagement_1 = 704,
+        RoleManage_Enable = 70402,
+        QueryInventoryFlag = 80101,
+        VerifySuppMembers = 80706
     }
 }

@@ -7,6 +7,8 @@ namespace BraveRel.Model.Enum
     public enum ProceedsInfoType
     {
         NoProceedsInfo = 0,
-        CustomerDeposits = 1
+        CustomerDeposits = 1,
+        // 006 AlPay notify: = ProceedsInfo.OrderPayment
+        paidIn = 3
     }
 }

@@ -26,6 +26,13 @@ namespace BraveRel.Model.Enum
         Normal = 2,
         Completed = 2,
         Invalid = 4,
-        FailureOrInvalid = 4
+        FailureOrInvalid = 4,
+        // 006: = NotCheck, Complete, Cancel
+        UNCHECK = 1,
+        Submit = 1,
+        CHECK = 2,
+        Confirm = 2,
+        Payment = 2,
+        CANCEL = 4
     }
 }

@@ -8,6 +8,11 @@ namespace BraveRel.Model.Enum
         Proceeds = 1,
         Payment = 2,
         // BLL ProceedsDataBll: = Proceeds
-        Receivable = 1
+        Receivable = 1,
+        // 006: = Proceeds / Payment
+        Charge = 1,
+        Recharge = 1,
+        LoanEntry = 1,
+        Deduct = 2
     }
 }

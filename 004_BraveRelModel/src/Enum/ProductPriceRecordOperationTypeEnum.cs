@@ -66,6 +66,11 @@ namespace BraveRel.Model.Enum
         ModifyImport = 2,
         [Description("PC端修改供应商商品")]
         Add = 9,
-        Convert = 15
+        Convert = 15,
+        // 006 ProductService.5: = PCProductUpdate, PCCustomerLevel
+        [Description("PC端商品编辑")]
+        ProductInfo = 1,
+        [Description("PC端修改客户级别价")]
+        EditLevelPrice = 14
     }
 }

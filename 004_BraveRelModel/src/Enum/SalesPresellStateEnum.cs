@@ -37,7 +37,14 @@ namespace BraveRel.Model.Enum
         IN_PROGRESS = 1,
         [Description("结束")]
         IS_OVER = 2,
-        ALREADY_PAY = 5
+        ALREADY_PAY = 5,
+        // 006: = Start
+        [Description("进行中")]
+        Normal = 1,
+        [Description("进行中")]
+        Been = 1,
+        [Description("进行中")]
+        Going = 1
     }
 
 }

@@ -113,7 +113,15 @@ namespace BraveRel.Model.Enum
         /// 商品标签
         /// </summary>
         [Description("商品标签")]
-        ProductLabel = 18
+        ProductLabel = 18,
+        // BLL SupplierDataUpdateBll: Company = CompanyInfo, Product = ProductInfo, Agency = AgencyInfo; ProductHistCategory new
+        [Description("供应商公司信息")]
+        Company = 1,
+        [Description("商品信息")]
+        Product = 2,
+        [Description("经销商信息")]
+        Agency = 10,
+        ProductHistCategory = 19
     }
 
 }

@@ -298,6 +298,18 @@ namespace BraveRel.Model.Enum
         StockUpdate = 91,
         SupProdPriceUpdate = 111,
         ReturnBillCargoSend = 121,
-        ReturnBillCancelCargoSend = 122
+        ReturnBillCancelCargoSend = 122,
+        // BLL SupplierDataUpdateBll: = CompanyInfo_Update, ProductInfo_Putaway/Outaway, AgencyInfo_*, ProductCategory_AddUpdate; ProductHistCategory_Update new
+        [Description("供应商公司信息修改")]
+        Company_UpdateCompanyInfo = 11,
+        [Description("商品上架")]
+        Product_OnTheShelf = 24,
+        [Description("商品下架")]
+        Product_TakenOff = 25,
+        Agency_Insert = 101,
+        Agency_Update = 102,
+        Agency_Delete = 103,
+        ProductCategory_Update = 151,
+        ProductHistCategory_Update = 191
     }
 }

@@ -339,6 +339,9 @@ namespace BraveRel.Model.Enum
         DeleteSyn = 222,
         DeleteSynAll = 223,
         OrderChangeRecordConvertInsert = 224,
-        ProductPriceRecordConvertInsert = 225
+        ProductPriceRecordConvertInsert = 225,
+        // 006 ProductService.5: = ProductInfo_Update
+        [Description("商品修改")]
+        ManuProductUpdateInfo = 22
     }
 }

@@ -1,0 +1,17 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款说明（值同 ProceedsInfo：3订单付款；其余接 ProceedsInfo 之后）
+    /// Users: 006_BraveRelWebService/CustomerOrderService.cs
+    /// </summary>
+    public enum ProceedsInfoState
+    {
+        OrderPay = 3,
+        OrderAdd = 26,
+        OrderNotPay = 27,
+        OrderOperatorAdjust = 28,
+        AdminAdjustOrder = 29,
+        AdminAdjustUp = 30,
+        BalanceForbid = 31
+    }
+}

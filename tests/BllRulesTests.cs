@@ -1,0 +1,213 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BraveRel.BLL;
+using BraveRel.Model;
+using BraveRel.Model.Enum;
+using Xunit;
+
+namespace BraveRel.Tests
+{
+    /// <summary>
+    /// Rules of the business layer (001_BraveRelBLL) that the jobs rest on and that need no database:
+    /// the BLL objects are made with the seed database's name, and only methods that compute from
+    /// their arguments are called.
+    /// </summary>
+    public class BllRulesTests
+    {
+        // ---- Order lines: unit conversion of prices (jobs 9, 10: placing an order, orders) ----
+
+        static Model.ProductData Product(long id)
+        {
+            // base unit 1, middle unit 2 = 12 base units, large unit 3 = 144 base units
+            return new Model.ProductData { Id = id, UnitId = 1, Unit1Id = 2, Conversion1 = 12, Unit2Id = 3, Conversion2 = 144 };
+        }
+
+        [Fact]
+        public void OrderLinePrice_IsBasePriceTimesTheUnitsConversion()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            var lines = new List<Model.Order_product_mid>
+            {
+                new Model.Order_product_mid { ProductId = 7, UnitId = 1, OrderCount = 5 },
+                new Model.Order_product_mid { ProductId = 7, UnitId = 2, OrderCount = 2 },
+                new Model.Order_product_mid { ProductId = 7, UnitId = 3, OrderCount = 1 },
+            };
+            var prices = new List<OrderProductInfo> { new OrderProductInfo { ProductId = 7, OldPrice = 2.50m } };
+
+            var info = bll.OrderProductPriceInfo(lines, new List<Model.ProductData> { Product(7) }, prices);
+
+            Assert.Equal(3, info.Count);
+            Assert.Equal(2.50m, info[0].UnitPrice);
+            Assert.Equal(1m, info[0].Conversion);
+            Assert.Equal(30.00m, info[1].UnitPrice);
+            Assert.Equal(12m, info[1].Conversion);
+            Assert.Equal(24m, info[1].BaseOrderCount);
+            Assert.Equal(360.00m, info[2].UnitPrice);
+            Assert.Equal(144m, info[2].BaseOrderCount);
+        }
+
+        [Fact]
+        public void OrderLinePrice_LineWithoutUnitTakesBaseUnit_LineWithoutPriceIsLeftOut()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            var lines = new List<Model.Order_product_mid>
+            {
+                new Model.Order_product_mid { ProductId = 7, UnitId = 0, OrderCount = 3 },
+                new Model.Order_product_mid { ProductId = 8, UnitId = 1, OrderCount = 1 },
+            };
+            var prices = new List<OrderProductInfo> { new OrderProductInfo { ProductId = 7, OldPrice = 4m } };
+
+            var info = bll.OrderProductPriceInfo(lines, new List<Model.ProductData> { Product(7), Product(8) }, prices);
+
+            Assert.Single(info);
+            Assert.Equal(7, info[0].ProductId);
+            Assert.Equal(1, info[0].UnitId);
+            Assert.Equal(4m, info[0].UnitPrice);
+            Assert.Equal(3m, info[0].BaseOrderCount);
+        }
+
+        // ---- Unpaid orders: time left before the automatic cancel (jobs 10, 11) ----
+
+        [Fact]
+        public void PayCountdown_IsCancelWindowMinusElapsedTime_ForAnUnpaidSubmittedOrder()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            var order = new Model.OrderData
+            {
+                OrderState = 1,
+                PaymentState = (int)OrderPaymentState.Unpaid,
+                CreateTime = DateTime.Now.AddHours(-1).AddMinutes(-30).AddSeconds(-10)
+            };
+
+            int left = bll.GetOrderPayEndTime(order, true, "2");
+
+            Assert.InRange(left, 1787, 1790); // 7200 s window - 5410 s elapsed
+        }
+
+        [Fact]
+        public void PayCountdown_IsZero_WhenNotAllowedPaidOrExpired()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            var unpaid = new Model.OrderData { OrderState = 1, PaymentState = (int)OrderPaymentState.Unpaid, CreateTime = DateTime.Now };
+            var paid = new Model.OrderData { OrderState = 1, PaymentState = 3, CreateTime = DateTime.Now };
+            var old = new Model.OrderData { OrderState = 1, PaymentState = (int)OrderPaymentState.Unpaid, CreateTime = DateTime.Now.AddHours(-3) };
+
+            Assert.Equal(0, bll.GetOrderPayEndTime(unpaid, false, "2"));
+            Assert.Equal(0, bll.GetOrderPayEndTime(unpaid, true, ""));
+            Assert.Equal(0, bll.GetOrderPayEndTime(paid, true, "2"));
+            Assert.Equal(0, bll.GetOrderPayEndTime(old, true, "2"));
+        }
+
+        [Fact]
+        public void OrderAndPaymentStateNames_FollowTheStoredCodes()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            Assert.Equal("待订单审核", bll.GetState(1));
+            Assert.Equal("待出库", bll.GetState(3));
+            Assert.Equal("已作废", bll.GetState(7));
+            Assert.Equal("", bll.GetState(99));
+            Assert.Equal("待付款", bll.GetPaymentState(1));
+            Assert.Equal("部分付款", bll.GetPaymentState(2));
+            Assert.Equal("已付款", bll.GetPaymentState(3));
+        }
+
+        // ---- Promotions: rule names and gifts (job 18, and order promotions in job 9) ----
+
+        [Fact]
+        public void PromotionRuleNames_MatchTheirKind()
+        {
+            var bll = new PromotionDataBll(TestEnv.DbName);
+            Assert.Equal("满赠", bll.GetPromotionCategoryName((int)PromotionRule.FullGift));
+            Assert.Equal("满赠", bll.GetPromotionCategoryName((int)PromotionRule.FullGiftMoney));
+            Assert.Equal("满降", bll.GetPromotionCategoryName((int)PromotionRule.FullReduce));
+            Assert.Equal("满减", bll.GetPromotionCategoryName((int)PromotionRule.AppreciablyNarrow));
+            Assert.Equal("满折", bll.GetPromotionCategoryName((int)PromotionRule.FullDiscount));
+            Assert.Equal("满折", bll.GetPromotionRuleName((int)PromotionRule.AppreciablyNarrowDiscount));
+            Assert.True(bll.IsGiftPromotion((int)PromotionRule.FullGiftMoney));
+            Assert.False(bll.IsGiftPromotion((int)PromotionRule.AppreciablyNarrow));
+        }
+
+        [Fact]
+        public void GiftList_IsReadFromProductIdCountPairs()
+        {
+            var bll = new PromotionDataBll(TestEnv.DbName);
+
+            var gifts = bll.GetGiftList("[101:2],[102:1],bad");
+
+            Assert.Equal(2, gifts.Count);
+            Assert.Equal("101", gifts[0].Name);
+            Assert.Equal("2", gifts[0].Value);
+            Assert.Equal("102", gifts[1].Name);
+            Assert.Equal("1", gifts[1].Value);
+            Assert.Empty(bll.GetGiftList(""));
+        }
+
+        [Fact]
+        public void GiftsFromSeveralPromotions_AreSummedPerProduct()
+        {
+            var bll = new PromotionDataBll(TestEnv.DbName);
+            var gifts = new List<GiftData>
+            {
+                new GiftData { Id = "101", Count = "2" },
+                new GiftData { Id = "102", Count = "1" },
+                new GiftData { Id = "101", Count = "3" },
+            };
+
+            var merged = bll.ReHandler(gifts);
+
+            Assert.Equal(2, merged.Count);
+            Assert.Equal(5m, decimal.Parse(merged.Single(g => g.Id == "101").Count));
+            Assert.Equal(1m, decimal.Parse(merged.Single(g => g.Id == "102").Count));
+        }
+
+        // ---- Level prices (jobs 6, 15: prices a customer level sees) ----
+
+        [Fact]
+        public void LevelOrderPrice_IsMarketPriceTimesDiscount_OrCostPriceTimesMultiple()
+        {
+            var bll = new ProductDataBll(TestEnv.DbName);
+            var level = new Model.LevelData { DiscountRatio = 85, Multiple = 1.2m };
+
+            Assert.Equal(170.00m, bll.GetProductLevelOrderPrice(true, level, 200m, 100m));
+            Assert.Equal(119.99m, bll.GetProductLevelOrderPrice(false, level, 200m, 99.99m));
+            Assert.Equal(0m, bll.GetProductLevelOrderPrice(true, null, 200m, 100m));
+        }
+
+        [Fact]
+        public void LevelPrice_IsRemovable_OnlyWhenItAddsNothingToTheComputedPrice()
+        {
+            var bll = new ProductDataBll(TestEnv.DbName);
+            var plain = new Model.Product_level_mid { IsOrder = true, OrderPrice = 170m };
+            var ownPrice = new Model.Product_level_mid { IsOrder = true, OrderPrice = 160m };
+            var withMin = new Model.Product_level_mid { IsOrder = true, OrderPrice = 170m, MinOrderCount = 2 };
+
+            Assert.True(bll.GetProductLevelPriceIsDelete(170m, plain));
+            Assert.False(bll.GetProductLevelPriceIsDelete(170m, ownPrice));
+            Assert.False(bll.GetProductLevelPriceIsDelete(170m, withMin));
+        }
+
+        // ---- Shopping cart: custom specs (job 8) ----
+
+        [Fact]
+        public void CustomSpecs_DifferOnlyWhenTheirPairsDiffer()
+        {
+            var bll = new ShoppingCartDataBll(TestEnv.DbName);
+            Assert.False(bll.IsVaryCustomSpec("1:10,2:20", "2:20,1:10"));
+            Assert.True(bll.IsVaryCustomSpec("1:10,2:20", "1:10,2:21"));
+            Assert.True(bll.IsVaryCustomSpec("1:10", "1:10,2:20"));
+            Assert.False(bll.IsVaryCustomSpec(null, ""));
+        }
+
+        // ---- Live streaming: flow to viewing time ----
+
+        [Fact]
+        public void LiveFlow_GivesViewingSeconds_62KbPerViewerSecond()
+        {
+            var bll = new LiveBroadcastBll(TestEnv.DbName);
+            Assert.Equal(1691, bll.GetSecondsByGB(1m, 10));
+            Assert.Equal(0, bll.GetSecondsByGB(0m, 10));
+            Assert.Equal(0, bll.GetSecondsByGB(1m, 0));
+        }
+    }
+}
