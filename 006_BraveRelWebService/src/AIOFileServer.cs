@@ -420,11 +420,11 @@ namespace BraveRel.WebService
             string dbName = new AccountBll().GetDbName(mid.TransGuid());
             if (string.IsNullOrEmpty(dbName))
             {
-                return JsonConvert.SerializeObject(new List<AIOFloor>());
+                return JsonConvert.SerializeObject(new List<Model.AIOFloor>());
             }
 
             AIOFloorBll stat = new AIOFloorBll(dbName);
-            List<AIOPageBackGround> statList = stat.GetAIOPageBG(mid.TransGuid()).OrderBy(t => t.Type).ToList();
+            List<Model.AIOPageBackGround> statList = stat.GetAIOPageBG(mid.TransGuid()).OrderBy(t => t.Type).ToList();
 
             return JsonConvert.SerializeObject(statList);
         }
@@ -436,11 +436,11 @@ namespace BraveRel.WebService
             string dbName = new AccountBll().GetDbName(mid.TransGuid());
             if (string.IsNullOrEmpty(dbName))
             {
-                return JsonConvert.SerializeObject(new List<AIOFloor>());
+                return JsonConvert.SerializeObject(new List<Model.AIOFloor>());
             }
             AIOFloorBll stat = new AIOFloorBll(dbName);
 
-            List<AIOFloor> statList = stat.GetAIOFloorList(mid.TransGuid());
+            List<Model.AIOFloor> statList = stat.GetAIOFloorList(mid.TransGuid()).ToList();
             return JsonConvert.SerializeObject(statList);
         }
         #endregion
@@ -457,7 +457,7 @@ namespace BraveRel.WebService
             string dbName = new AccountBll().GetDbName(mid.TransGuid());
             if (string.IsNullOrEmpty(dbName))
             {
-                return JsonConvert.SerializeObject(new List<AIOFloorDetail>());
+                return JsonConvert.SerializeObject(new List<Model.AIOFloorDetail>());
             }
             AIOFloorBll stat = new AIOFloorBll(dbName);
             var statList = stat.GetAIOFloorDetailList(aiofloorId.TransInt64());

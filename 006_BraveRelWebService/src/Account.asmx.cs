@@ -763,7 +763,7 @@ namespace BraveRel.WebService
             string returnMes = string.Empty;
             try
             {
-                new DistributionMemberBll(new AccountBll().GetDbName(Guid.Parse(mid))).DeleteDistributionRecover(Id, ref returnMes, Transform.TransGuid(customerId));
+                new DistributionMemberBll(new AccountBll().GetDbName(Guid.Parse(mid))).DeleteDistributionRecover(Id, out returnMes, Transform.TransGuid(customerId));
                 ExceptionHandler.HandleException(returnMes);
             }
             catch (Exception e)

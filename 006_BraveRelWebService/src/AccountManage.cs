@@ -1,10 +1,7 @@
-using Common.ExceptionHandler;
 using BraveRel.Comm;
 using BraveRel.Model;
 using BraveRel.BLL;
 using BraveRel.Model.Enum;
-using BraveRel.Model.AdjunctType;
-using BraveRel.Model.BusinessCommon;
 using System.Web;
 using System.Web.Caching;
 using LitJson;
@@ -15,8 +12,6 @@ using System.Web.SessionState;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
 using BraveRel.WeixinSDK.Api;
-using BraveRel.WeixinSDK.Common;
-using BraveRel.Model.UserBusiness;
 using System.ServiceModel;
 
 namespace BraveRel.WebService

@@ -23,22 +23,22 @@ namespace BraveRel.WebService
                 Guid attId = Transform.TransGuid(affidataId);
                 int inttype = Transform.TransInt32(type);
                 MaterialPosterBll materialPosterBll = new MaterialPosterBll(accountBll.GetDbName(mguid));
-                List<MaterialPoster> list = materialPosterBll.GetModelList(
+                List<Model.MaterialPoster> list = materialPosterBll.GetModelList(
                     string.Format(" Release = 1 and UseState = 1 and Type = '{0}' and AffidataId = '{1}'",
                     inttype, attId));
                 if (list == null)
                 {
-                    list = new List<MaterialPoster>();
+                    list = new List<Model.MaterialPoster>();
                 }
                 else
                 {
-                    foreach (MaterialPoster info in list)
+                    foreach (Model.MaterialPoster info in list)
                     {
                         info.ImgUrl = string.Format("/Upload/{0}/{1}/{2}/{3}/{4}", mguid, attId,
                             AttachmentCategory.MaterialPoster, info.IdStr, info.ImgName);
                     }
                 }
-                List<MaterialPoster> systemlist = materialPosterBll.GetSystemMaterialPosterList(inttype);
+                List<Model.MaterialPoster> systemlist = materialPosterBll.GetSystemMaterialPosterList(inttype);
                 if (systemlist != null && systemlist.Count > 0) list.AddRange(systemlist);
                 list = list.OrderBy(x => x.OrderIndex).ToList();
                 return JsonConvert.SerializeObject(list);
@@ -79,7 +79,7 @@ namespace BraveRel.WebService
                 //staff,customer
                 if (usertype == (int)Categorys.StaffType.Staff)
                 {
-                    StaffData staff = staffDataBll.GetModel(userid);
+                    Model.StaffData staff = staffDataBll.GetModel(userid);
                     if (staff != null)
                     {
                         uppderId = staff.ParentId;
@@ -90,7 +90,7 @@ namespace BraveRel.WebService
                 else if (usertype == (int)Categorys.StaffType.Customer ||
                     usertype == (int)Categorys.StaffType.YGCustomer)
                 {
-                    CustomerData customer = customerDataBll.GetModel(userid);
+                    Model.CustomerData customer = customerDataBll.GetModel(userid);
                     if (customer != null)
                     {
                         if (customer.IsMultiLevel)
@@ -119,7 +119,7 @@ namespace BraveRel.WebService
                     ret.ReturnObj = dic;
                 }
 
-                WXSmallShopInfo wxSmallShopInfo = wXSmallShopInfoBll.GetShopInfo(mguid, uppderId);
+                Model.WXSmallShopInfo wxSmallShopInfo = wXSmallShopInfoBll.GetShopInfo(mguid, uppderId);
                 if (wxSmallShopInfo == null)
                 {
                     ret.Result = false;
@@ -199,7 +199,7 @@ namespace BraveRel.WebService
 
                 Guid mguid = Transform.TransGuid(mid);
                 Guid attId = Transform.TransGuid(affidataId);
-                VisitorRecordBll VisitorRecordBll = new VisitorRecordBll(accountBll.GetDbName(mguid));
+                var VisitorRecordBll = new BLL.VisitorRecordBll(accountBll.GetDbName(mguid));
                 int totalCount = 0;
                 var data = VisitorRecordBll.GetVisitorRecordSevenDays(attId, content, pageSize, pageIndex, out totalCount);
                 result.Result = true;
@@ -230,7 +230,7 @@ namespace BraveRel.WebService
 
                 Guid mguid = Transform.TransGuid(mid);
                 Guid attId = Transform.TransGuid(affidataId);
-                VisitorRecordBll VisitorRecordBll = new VisitorRecordBll(accountBll.GetDbName(mguid));
+                var VisitorRecordBll = new BLL.VisitorRecordBll(accountBll.GetDbName(mguid));
                 int totalCount = 0;
                 var data = VisitorRecordBll.GetVisitorHistoryRecord(attId, content, pageSize, pageIndex, out totalCount);
                 result.Result = true;

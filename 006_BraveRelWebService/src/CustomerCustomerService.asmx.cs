@@ -28,9 +28,9 @@ namespace BraveRel.WebService
                 string dbkey = new AccountBll().GetDB(Guid.Parse(manufacturersId));
                 BraveRel.Model.OrderData singleOrder = new BraveRel.Model.OrderData();
                 BraveRel.Model.CustomerData loginCustomer = new BraveRel.BLL.CustomerData(dbkey).GetModel(Guid.Parse(customerId));
-                List<Order_product_mid> order_product_midList = new List<Order_product_mid>();
+                List<Model.Order_product_mid> order_product_midList = new List<Model.Order_product_mid>();
                 List<BraveRel.Model.ProductData> productDataList = new List<BraveRel.Model.ProductData>();
-                List<UnitData> unitDataList = new List<UnitData>();
+                List<Model.UnitData> unitDataList = new List<Model.UnitData>();
                 List<GiftData> isGiftList = new List<GiftData>();
                 SystemSettingBll systemSettingBll = new SystemSettingBll(dbkey);
                 bool isOpenLoadingFee = new AccountBll().IsLoadingFeePower(loginCustomer.ManufacturersId, loginCustomer.ParentId);
@@ -50,7 +50,7 @@ namespace BraveRel.WebService
                 {
                     if (!string.IsNullOrEmpty(orderListJson))
                     {
-                        order_product_midList = JsonConvert.DeserializeObject<List<Order_product_mid>>(orderListJson);
+                        order_product_midList = JsonConvert.DeserializeObject<List<Model.Order_product_mid>>(orderListJson);
                     }
                     if (!string.IsNullOrEmpty(productListJson))
                     {
@@ -58,7 +58,7 @@ namespace BraveRel.WebService
                     }
                     if (!string.IsNullOrEmpty(unitListJson))
                     {
-                        unitDataList = JsonConvert.DeserializeObject<List<UnitData>>(unitListJson);
+                        unitDataList = JsonConvert.DeserializeObject<List<Model.UnitData>>(unitListJson);
                     }
                 }
                 catch (Exception)
@@ -69,7 +69,7 @@ namespace BraveRel.WebService
 
                 }
                 BraveRel.Model.ProductData productData = new BraveRel.Model.ProductData();
-                UnitData unitData = new UnitData();
+                Model.UnitData unitData = new Model.UnitData();
                 for (var i = 0; i < order_product_midList.Count; i++)
                 {
                     productData = ((BraveRel.BLL.ProductData)new ProductDataBll(dbkey)).GetModel(order_product_midList[i].ProductId);
@@ -79,15 +79,15 @@ namespace BraveRel.WebService
                     var conversion = order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion;
                     if (productData.IsUnit == true && productData.UnitId == unitData.Id)
                     {
-                        productData.Unit = unitData.Name;
+                        productData.UnitName = unitData.Name;
                     }
                     else if (productData.IsUnit1 == true && productData.Unit1Id == unitData.Id && productData.Unit1Id > 0)
                     {
-                        productData.Unit1 = unitData.Name;
+                        productData.Unit1Name = unitData.Name;
                     }
                     else if (productData.IsUnit2 == true && productData.Unit2Id == unitData.Id && productData.Unit2Id > 0)
                     {
-                        productData.Unit2 = unitData.Name;
+                        productData.Unit2Name = unitData.Name;
                     }
                     if (unitData != null)
                     {
@@ -127,7 +127,7 @@ namespace BraveRel.WebService
                 hasMinMaxError = !string.IsNullOrWhiteSpace(errMsg);
                 if (!hasMinMaxError && order_product_midList != null && order_product_midList.Count > 0)
                 {
-                    List<UnitData> unitList = new List<UnitData>();
+                    List<Model.UnitData> unitList = new List<Model.UnitData>();
                     for (var i = 0; i < order_product_midList.Count; i++)
                     {
                         productData = productDataList.Where(s => s.Id == order_product_midList[i].ProductId).FirstOrDefault();
@@ -171,7 +171,7 @@ namespace BraveRel.WebService
                             }
                         }
                         }
-                    singleOrder = new PromotionDataBll(dbkey).OrderCalculate(loginData, order_product_midList, ref isGiftList, false, true, false, (int)SourceEnum.Normal);
+                    singleOrder = new PromotionDataBll(dbkey).OrderCalculate(loginData, order_product_midList, out isGiftList, false, true, false, (int)SourceEnum.Normal);
                         singleOrder.PrivilegePrice = singleOrder.PrivilegePrice;
                         //订单金额增加附加费用
                         singleOrder.LoadingFeePrice = order_product_midList.Sum(x => x.UnitLoadingFee * x.UnitCount);
@@ -365,7 +365,7 @@ namespace BraveRel.WebService
                     string orderUrl;
                     orderUrl = HttpContext.Current.Request.RawUrl.ToString();//记录地址;
                     new BillOperationLogBll(dbkey).AddBillOperationLog(order.ManufacturersId, order.CustomerId, order.Id, BillType.Order, BillOpType.CusConfirmReceipt, "CustomerOrderService", new BraveRel.WebService.SystemService().GetAccount(dbkey, Guid.Parse(sysUserId), userType), orderUrl, Operation);
-                    var SMSBll = new SMSBll(dbkey);
+                    var SMSBll = new BLL.SMSBll(dbkey);
                     var BillNoticeBll = new BraveRel.BLL.BillNoticeBll(dbkey);
                     var WXTemplateBll = new BraveRel.BLL.WXTemplateBll(dbkey);
                     var extra = new Dictionary<string, string>();

@@ -211,7 +211,7 @@ namespace BraveRel.WebService
                             string isUpdateStock = string.Empty;
                             decimal actualPayMonry = 0.0m;
 
-                            rd.Result = new OrderDataBll(dbkey).UpdateOrderCheck(customer.ManufacturersId, dt_OrderData, order_mid_detailList, outputlist, null, ref actualPayMonry, Guid.Parse(sysUserId), systemRetryLoginAccount, false, 4);
+                            rd.Result = new OrderDataBll(dbkey).UpdateOrderCheck(customer.ManufacturersId, dt_OrderData, order_mid_detailList, outputlist, null, out actualPayMonry, Guid.Parse(sysUserId), systemRetryLoginAccount, false, 4);
                             message_return += isUpdateStock;
                         }
                         else

@@ -10,6 +10,7 @@ using BraveRel.Model.Enum;
 
 using System.Data;
 using Newtonsoft.Json;
+using LogisticsData = BraveRel.Model.LogisticsData;
 
 
 namespace BraveRel.WebService
@@ -208,7 +209,7 @@ namespace BraveRel.WebService
                 try
                 {
                     result = new LogisticsDataBll(dbkey).Output(long.Parse(orderId), productIdList, outputCounts, IsGifts,
-                    isCustomerChildrenOrder, customerModel.ManufacturersId, customerModel.ParentId, stockRoomId, ref outBillNoticeId, total, stockRoomIds, isOpenCall
+                    isCustomerChildrenOrder, customerModel.ManufacturersId, customerModel.ParentId, stockRoomId, out outBillNoticeId, total, stockRoomIds, isOpenCall
                         , null, LogisticsNo, LogisticsCompanyName);
 
                     //出库完成,检查订单状态，判断是否订单出库是否完成
@@ -455,7 +456,7 @@ namespace BraveRel.WebService
                 }
 
                 decimal total = new decimal();
-                List<Product_logistics_mid> plmList = new List<Product_logistics_mid>();
+                List<Model.Product_logistics_mid> plmList = new List<Model.Product_logistics_mid>();
                 for (var i = 0; i < productIdList.Length; i++)
                 {
                     if (proList != null && proList.Count > 0)
@@ -480,7 +481,7 @@ namespace BraveRel.WebService
                                 productVolume_s += 0 + ",";
                             }
 
-                            plmList.Add(new Product_logistics_mid()
+                            plmList.Add(new Model.Product_logistics_mid()
                             {
                                 ProductId = Transform.TransInt64(productIdList[i]),
                                 StockRoomId = Transform.TransGuid(stockRoomIds[i]),
@@ -518,7 +519,7 @@ namespace BraveRel.WebService
 
                 IList<LogisticsData> logistListResult = new List<LogisticsData>();
                 checkResult = new LogisticsDataBll(dbkey).Output(customerModel.ManufacturersId, customerModel.ParentId, isCustomerChildrenOrder, orderModel.Id,
-                                                                         plmList, ref logistListResult, isOpenCall, logisticsNo, logisticsCompanyName, remark);
+                                                                         plmList, out logistListResult, isOpenCall, logisticsNo, logisticsCompanyName, remark);
 
                 if (!checkResult.Result)
                 {
@@ -699,7 +700,7 @@ namespace BraveRel.WebService
                         repList.Add(string.Format("第{0}条删除" + customerModel.CustomerName + "失败", i + 1));
                         continue;
                     }
-                    resultModel = customerBll.DeleteAll(customerId);
+                    resultModel = customerBll.DeleteAll(customerId, string.Empty);
                     if (resultModel.Result)
                     {
                         ExceptionHandler.HandleException(dbKey + "_删除客户成功_" + DateTime.Now, customerModel.Id.ToString(), acData.Id, acData.Account);

@@ -210,7 +210,7 @@ namespace BraveRel.WebService
                 {
                     strWhere.Append($" and orderState ={state} ");
                 }
-                orderlist = new OrderDataBll(dbKey).GetListByViewForPayment(strWhere.ToString(), " CreateTime desc", pagesize, pageIndex, ref ReCount);
+                orderlist = new OrderDataBll(dbKey).GetListByViewForPayment(strWhere.ToString(), " CreateTime desc", pagesize, pageIndex, out ReCount);
 
                 var olBLL = new OrderDataBll(dbKey);
 
@@ -375,7 +375,7 @@ namespace BraveRel.WebService
                 {
                     strWhere.Append($" and orderState ={state} ");
                 }
-                orderlist = new OrderDataBll(dbKey).GetModelListByView(cusModel.ManufacturersId, cusModel.ParentId, Guid.Empty, strWhere.ToString(), " CreateTime desc", pagesize, pageIndex, ref ReCount, "");
+                orderlist = new OrderDataBll(dbKey).GetModelListByView(cusModel.ManufacturersId, cusModel.ParentId, Guid.Empty, strWhere.ToString(), " CreateTime desc", pagesize, pageIndex, out ReCount, "");
 
                 List<Model.ProceedsData> ProceedsDataList = null;
                 List<Model.ProceedsData> ProceedsDataList2 = null;

@@ -17,8 +17,8 @@ using System.Xml;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.WebService.RequestModel;
-using BraveRel.WebService.ResultModel;
 using CustomerData = BraveRel.Model.CustomerData;
 using DepartmentData = BraveRel.Model.DepartmentData;
 using LevelData = BraveRel.Model.LevelData;
@@ -185,7 +185,7 @@ namespace BraveRel.WebService
                         sb.Append(string.Format(" and Id in(select Id from CustomerData where {0}) ", afffFilter));
                     }
                     int recount = 0;
-                    List<CustomerData> customerList = new CustomerDataBll(dbkey).GetModelList(sb.ToString(), @" createTime desc", 100, 1, ref recount);
+                    List<CustomerData> customerList = new CustomerDataBll(dbkey).GetModelList(sb.ToString(), @" createTime desc", 100, 1, out recount);
                     if (customerList != null && customerList.Count > 0)
                     {
                         BLL.LevelData levelBll = new BLL.LevelData(dbkey);
@@ -318,7 +318,7 @@ namespace BraveRel.WebService
                     }
                 }
                 int recount = 0;
-                List<CustomerData> customerList = customerBll.GetModelList(sb.ToString(), @" createTime desc", pagesize, pageindex, ref recount);
+                List<CustomerData> customerList = customerBll.GetModelList(sb.ToString(), @" createTime desc", pagesize, pageindex, out recount);
                 BLL.LevelData levelBll = new BLL.LevelData(dbkey);
                 LevelData levelModel = null;
                 CustomerAssignmentRecordBll assignCusRecordBll = new CustomerAssignmentRecordBll(dbkey);
@@ -383,7 +383,7 @@ namespace BraveRel.WebService
                 {
                     sb.AppendFormat(" AND ParentId='{0}' ", EscapeSql(Convert.ToString(p.QuarazoDataId)));
                 }
-                var customerList = customerBll.GetModelList(sb.ToString(), orderBy, p.PageSize, p.PageIndex, ref recount);
+                var customerList = customerBll.GetModelList(sb.ToString(), orderBy, p.PageSize, p.PageIndex, out recount);
                 if (customerList != null && customerList.Count > 0)
                 {
                     var leveData = levelBll.GetModelList(string.Format("Id IN ({0})", string.Join(",", customerList.Select(t => t.LevelId).Distinct())));

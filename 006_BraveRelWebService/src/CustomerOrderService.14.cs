@@ -5,12 +5,11 @@ using System.Text;
 using BraveRel.BLL;
 using Newtonsoft.Json;
 using BraveRel.Model;
-using BraveRel.Model.ReportForm;
 using BraveRel.BLL.Report;
 using System.Data;
 using BraveRel.Comm;
 using BraveRel.Model.Enum;
-using static BraveRel.WebService.ReportWebService;
+using Coupon = BraveRel.Model.Coupon;
 
 namespace BraveRel.WebService
 {
@@ -475,20 +474,20 @@ namespace BraveRel.WebService
             {
                 string dbName = new AccountBll().GetDbName(Guid.Parse(mid));
                 SalesPresellBll spBll = new SalesPresellBll(dbName);
-                List<Order_product_mid> order_pro = null;
-                OrderData order = null;
+                List<Model.Order_product_mid> order_pro = null;
+                Model.OrderData order = null;
                 if (!string.IsNullOrEmpty(orderJson))
                 {
-                    order = JsonConvert.DeserializeObject<OrderData>(orderJson);
+                    order = JsonConvert.DeserializeObject<Model.OrderData>(orderJson);
                 }
 
                 if (!string.IsNullOrEmpty(order_productJson))
                 {
-                    order_pro = JsonConvert.DeserializeObject<List<Order_product_mid>>(order_productJson);
+                    order_pro = JsonConvert.DeserializeObject<List<Model.Order_product_mid>>(order_productJson);
                 }
                 if (!isMancOrder)
                 {
-                    foreach (Order_product_mid item in order_pro)
+                    foreach (Model.Order_product_mid item in order_pro)
                     {
                         var sp = IsSeachNoStartSalesPresell ? spBll.GetStartSalesPresell(Guid.Parse(quarazoDataId), order.CustomerId, item.ProductId, new List<int>() { (int)Model.Enum.SalesPresellTypeEnum.Wholesale }, Model.Enum.ApplyToEnum.All, new List<int> { (int)Model.Enum.SalesPresellStateEnum.Normal, (int)Model.Enum.SalesPresellStateEnum.NoStart }, false) : spBll.GetStartSalesPresell(Guid.Parse(quarazoDataId), order.CustomerId, item.ProductId, new List<int>() { (int)Model.Enum.SalesPresellTypeEnum.Wholesale }, Model.Enum.ApplyToEnum.All, new List<int> { (int)Model.Enum.SalesPresellStateEnum.Normal }, false);
                         if (sp != null)

@@ -5,6 +5,8 @@ using System.Linq;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
+using UnitData = BraveRel.Model.UnitData;
 
 namespace BraveRel.WebService
 {
@@ -27,7 +29,7 @@ namespace BraveRel.WebService
                 string accountDBName = axx.GetDbName(Comm.Transform.TransGuid(mid));
                 CustomerDataBll customer = new CustomerDataBll(accountDBName);
                 DistributionMemberBll memBll = new DistributionMemberBll(accountDBName);
-                ShoppingCartShareRecord ssbll = new ShoppingCartShareRecord(accountDBName);
+                BLL.ShoppingCartShareRecord ssbll = new BLL.ShoppingCartShareRecord(accountDBName);
                 ShoppingCartDataBll shoppingCartBll = new ShoppingCartDataBll(accountDBName);
 
                 if (string.IsNullOrEmpty(accountId)
@@ -37,7 +39,7 @@ namespace BraveRel.WebService
                     data.Message = "页面参数传递错误";
                     return JsonConvert.SerializeObject(data);
                 }
-                CustomerData model = customer.GetModel(Transform.TransGuid(accountId));
+                Model.CustomerData model = customer.GetModel(Transform.TransGuid(accountId));
                 if (null == model)
                 {
                     data.Result = false;
@@ -62,7 +64,7 @@ namespace BraveRel.WebService
                     customSpecs = x.CustomSpecs
                 }).ToList());
 
-                ShoppingCartShareRecord ssmodel = new ShoppingCartShareRecord()
+                Model.ShoppingCartShareRecord ssmodel = new Model.ShoppingCartShareRecord()
                 {
                     Id = Comm.GetRandomId.CreateModelId(),
                     ManufacturersId = Comm.Transform.TransGuid(affidataId),
@@ -106,7 +108,7 @@ namespace BraveRel.WebService
                 AccountBll axx = new AccountBll();
                 string accountDBName = axx.GetDbName(Comm.Transform.TransGuid(mid));
                 DistributionMemberBll memBll = new DistributionMemberBll(accountDBName);
-                ShoppingCartShareRecord ssbll = new ShoppingCartShareRecord(accountDBName);
+                BLL.ShoppingCartShareRecord ssbll = new BLL.ShoppingCartShareRecord(accountDBName);
                 ShoppingCartDataBll shoppingCartBll = new ShoppingCartDataBll(accountDBName);
                 ProductDataBll proBll = new ProductDataBll(accountDBName);
                 CustomerDataBll customerBll = new CustomerDataBll(accountDBName);
@@ -122,24 +124,24 @@ namespace BraveRel.WebService
                     return JsonConvert.SerializeObject(data);
                 }
 
-                ShoppingCartShareRecord shareRecord = ssbll.GetModel(Transform.TransInt64(shareRecordId));
+                Model.ShoppingCartShareRecord shareRecord = ssbll.GetModel(Transform.TransInt64(shareRecordId));
                 if (null == shareRecord || string.IsNullOrEmpty(shareRecord.ProductJsonStr))
                 {
                     data.Result = false;
                     data.Message = "未获取到数据";
                     return JsonConvert.SerializeObject(data);
                 }
-                CustomerData currentCustomer = customerBll.GetModel(Transform.TransGuid(customerId));
+                Model.CustomerData currentCustomer = customerBll.GetModel(Transform.TransGuid(customerId));
                 if (null == currentCustomer)
                 {
                     data.Result = false;
                     data.Message = "未查询到浏览客户的客户信息";
                     return JsonConvert.SerializeObject(data);
                 }
-                CustomerData fromcustomer = customerBll.GetModel(shareRecord.AccountId);
+                Model.CustomerData fromcustomer = customerBll.GetModel(shareRecord.AccountId);
                 if (fromcustomer != null)
                 {
-                    DistributionMember dismodel = memBll.GetModel(string.Format("Release = 1 and [CustomerId] = '{0}' and AuditState = {1}", fromcustomer.Id, (int)AuditState.Agree));
+                    Model.DistributionMember dismodel = memBll.GetModel(string.Format("Release = 1 and [CustomerId] = '{0}' and AuditState = {1}", fromcustomer.Id, (int)AuditState.Agree));
                     if (dismodel != null)
                     {
                         data = memBll.GetSmallDisCustomer(Transform.TransGuid(mid), currentCustomer.ParentId, dismodel.Id, currentCustomer.Id);
@@ -182,7 +184,7 @@ namespace BraveRel.WebService
                 orderby.Add(new ProcParamJSON() { FieldName = "CreateTime", Value1 = "desc", Value2 = "1" });
 
                 //odProproList里面的价格是访问经销商自己的价格,后续方便订单会用到，此处不能改
-                IList<ProductData> odProproList = null;
+                IList<Model.ProductData> odProproList = null;
                 int totalCount = 0;
                 if (currentCustomer.ManufacturersId != currentCustomer.ParentId)
                 {
@@ -196,12 +198,12 @@ namespace BraveRel.WebService
                 }
                 //计算含促销规则的
                 //客户id为pid的才起作用
-                IList<ProductData> promotionPro = proBll.GetProductPromotionList(currentCustomer.ParentId, currentCustomer.Id, 1, 1, 3, procodelist, false);
-                IList<ProductSpecData> lsProSpec = proBll.GetProductSpecNameValueList(procodelist);
-                ProductData oldpromodel = null;
-                ProductData promodel = null;
-                ProductSpecData specmodel = null;
-                List<ShoppingCartData> prolistdata = new List<ShoppingCartData>();
+                IList<Model.ProductData> promotionPro = proBll.GetProductPromotionList(currentCustomer.ParentId, currentCustomer.Id, 1, 1, 3, procodelist, false);
+                IList<Model.ProductSpecData> lsProSpec = proBll.GetProductSpecNameValueList(procodelist);
+                Model.ProductData oldpromodel = null;
+                Model.ProductData promodel = null;
+                Model.ProductSpecData specmodel = null;
+                List<Model.ShoppingCartData> prolistdata = new List<Model.ShoppingCartData>();
                 foreach (shopcart prodata in prolist)
                 {
                     long buyProductId = Transform.TransInt64(prodata.pid);
@@ -210,7 +212,7 @@ namespace BraveRel.WebService
                     oldpromodel = odProproList.Where(p => p.Id == buyProductId).FirstOrDefault();
                     if (null != oldpromodel)
                     {
-                        ShoppingCartData scmodel = new ShoppingCartData();
+                        Model.ShoppingCartData scmodel = new Model.ShoppingCartData();
                         scmodel.Id = GetRandomId.CreateModelId();
                         scmodel.ProductId = buyProductId;
                         scmodel.CustomerId = currentCustomer.Id;
@@ -219,11 +221,11 @@ namespace BraveRel.WebService
                         scmodel.Count = buyUnitCount;
                         scmodel.Conversion = 1;
                         scmodel.CustomSpecs = prodata.customSpecs;
-                        BrandData brandMdoel = brandBll.GetModel(oldpromodel.BrandId);
+                        Model.BrandData brandMdoel = brandBll.GetModel(oldpromodel.BrandId);
                         scmodel.BrandName = brandMdoel == null ? string.Empty : brandMdoel.Name;
-                        ProductLabelData labelmodel = labelBll.GetModel(oldpromodel.LabelId);
+                        Model.ProductLabelData labelmodel = labelBll.GetModel(oldpromodel.LabelId);
                         scmodel.LabelContent = labelmodel == null ? string.Empty : labelmodel.Name;
-                        ProductCategoryData categoryModel = categoryBll.GetModel(oldpromodel.CategoryId);
+                        Model.ProductCategoryData categoryModel = categoryBll.GetModel(oldpromodel.CategoryId);
                         scmodel.CategoryName = categoryModel == null ? string.Empty : categoryModel.Name;
                         scmodel.PName = oldpromodel.Name;
                         scmodel.SaveImgName = oldpromodel.ImgName;
@@ -323,7 +325,7 @@ namespace BraveRel.WebService
                             scmodel.RuleName = Utility.GetPromotionRule(promodel.PromotionList[0].PromotionRule);
                         }
                         specmodel = lsProSpec.Where(ps => ps.ProductId == buyProductId).FirstOrDefault();
-                        specmodel = specmodel == null ? new ProductSpecData() : specmodel;
+                        specmodel = specmodel == null ? new Model.ProductSpecData() : specmodel;
                         proBll.ConnectionProSpec(specmodel, scmodel.CustomSpecs);
                         scmodel.SpeName = specmodel.SpecNameValue.Replace("【", "").Replace("】", "");
 
@@ -356,15 +358,15 @@ namespace BraveRel.WebService
                 LevelDataBll levelBll = new LevelDataBll(dbName);
                 CustomerDataBll customerBll = new CustomerDataBll(dbName);
                 DistributionMemberBll memBll = new DistributionMemberBll(dbName);
-                DistributionCommission cbll = new DistributionCommission(dbName);
+                BLL.DistributionCommission cbll = new BLL.DistributionCommission(dbName);
                 //当前用户信息
-                CustomerData customer = customerBll.GetModel(Guid.Parse(customerId));
-                LevelData ldata = levelBll.GetModel(string.Format("ManufacturersId='{0}' AND LevelCode='distribution' AND Release=1 ", customer.ParentId));
+                Model.CustomerData customer = customerBll.GetModel(Guid.Parse(customerId));
+                Model.LevelData ldata = levelBll.GetModel(string.Format("ManufacturersId='{0}' AND LevelCode='distribution' AND Release=1 ", customer.ParentId));
                 if (ldata != null && ldata.Id == customer.LevelId)
                 {
                     //查询分销会员是否存在
-                    DistributionMember memData = memBll.GetModel(string.Format("QuarazoDataId='{0}' and CustomerId='{1}' AND AuditState=1 AND Release=1 ", customer.ParentId, customer.Id));
-                    DistributionCommission commod = cbll.GetModel(string.Format(" CustomerId='{0}' and Release=1", customer.ParentId));
+                    Model.DistributionMember memData = memBll.GetModel(string.Format("QuarazoDataId='{0}' and CustomerId='{1}' AND AuditState=1 AND Release=1 ", customer.ParentId, customer.Id));
+                    Model.DistributionCommission commod = cbll.GetModel(string.Format(" CustomerId='{0}' and Release=1", customer.ParentId));
                     if (commod == null)
                     {
                         data.Result = false;
@@ -417,16 +419,16 @@ namespace BraveRel.WebService
                 LevelDataBll levelBll = new LevelDataBll(dbName);
                 CustomerDataBll customerBll = new CustomerDataBll(dbName);
                 DistributionMemberBll memBll = new DistributionMemberBll(dbName);
-                DistributionCommission cbll = new DistributionCommission(dbName);
+                BLL.DistributionCommission cbll = new BLL.DistributionCommission(dbName);
 
                 //当前用户信息
-                CustomerData customer = customerBll.GetModel(Guid.Parse(customerId));
-                LevelData ldata = levelBll.GetModel(string.Format("ManufacturersId='{0}' AND LevelCode='distribution' AND Release=1 ", customer.ParentId));
+                Model.CustomerData customer = customerBll.GetModel(Guid.Parse(customerId));
+                Model.LevelData ldata = levelBll.GetModel(string.Format("ManufacturersId='{0}' AND LevelCode='distribution' AND Release=1 ", customer.ParentId));
                 if (ldata != null && ldata.Id == customer.LevelId)
                 {
                     //查询分销会员是否存在
-                    DistributionMember memData = memBll.GetModel(string.Format("QuarazoDataId='{0}' and CustomerId='{1}' AND AuditState=1 AND Release=1 ", customer.ParentId, customer.Id));
-                    DistributionCommission commod = cbll.GetModel(string.Format(" CustomerId='{0}' and Release=1", customer.ParentId));
+                    Model.DistributionMember memData = memBll.GetModel(string.Format("QuarazoDataId='{0}' and CustomerId='{1}' AND AuditState=1 AND Release=1 ", customer.ParentId, customer.Id));
+                    Model.DistributionCommission commod = cbll.GetModel(string.Format(" CustomerId='{0}' and Release=1", customer.ParentId));
                     if (oldUserType == (int)EmUserType.员工端)
                     {
                         return ((ICustomerOrder)new CustomerOrderService()).CheckCustomerDisState(mid, customerId);

@@ -75,7 +75,7 @@ namespace BraveRel.WebService
                 //促销活动
                 if (array.Length == 1)
                 {
-                    SalesPresell salesP = null;
+                    Model.SalesPresell salesP = null;
                     if (IsSeachNoStartSalesPresell == true) //搜所没开始的限时促销
                     {
                         salesP = new SalesPresellBll(dbNameByMasterId).GetStartSalesPresell(Transform.TransGuid(quarazoDataId), Transform.TransGuid(customerId), Transform.TransInt64(array[0]), new List<int>() { 0, 1 }, ApplyToEnum.ALl, new List<int>() { 3, 1 }, false);

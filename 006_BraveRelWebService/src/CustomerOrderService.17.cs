@@ -10,12 +10,9 @@ using BraveRel.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using BraveRel.Model.Enum;
-using AopSdk;
 using System.Web;
 using System.Web.Script.Serialization;
 using BraveRel.WeixinSDK;
-using BraveRel.WeixinSDK.Model;
-using BraveRel.WeixinSDK.Media;
 
 namespace BraveRel.WebService
 {

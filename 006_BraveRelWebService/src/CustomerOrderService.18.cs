@@ -7,10 +7,8 @@ using BraveRel.Comm;
 using BraveRel.BLL;
 using BraveRel.Model;
 using System.Web.Script.Serialization;
-using AopSdk;
 using System.Security.Cryptography;
 using System.IO.Compression;
-using BraveRel.WebService.WxApi;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -22,6 +20,10 @@ using DistributionLibrary = BraveRel.Model.DistributionLibrary;
 using CompanyData = BraveRel.Model.CompanyData;
 using StaffData = BraveRel.Model.StaffData;
 using DistributionShareData = BraveRel.Model.DistributionShareData;
+using DistributionCommissionGrant = BraveRel.Model.DistributionCommissionGrant;
+using OrderData = BraveRel.Model.OrderData;
+using Order_product_mid = BraveRel.Model.Order_product_mid;
+using ProductData = BraveRel.Model.ProductData;
 
 #endregion 命名空间
 

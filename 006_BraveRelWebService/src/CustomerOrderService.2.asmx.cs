@@ -8,10 +8,8 @@ using BraveRel.BLL;
 using Newtonsoft.Json;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
-using BraveRel.Comm.CommManage;
 using LitJson;
 using System.Data.SqlClient;
-using BraveRel.Model.Common;
 using System.Data;
 
 
@@ -32,7 +30,7 @@ namespace BraveRel.WebService
     /// <summary>
     /// CustomerOrderService 的摘要说明
     /// </summary>
-    public class CustomerOrderService : ICustomerOrder
+    public partial class CustomerOrderService : ICustomerOrder
     {
         string ICustomerOrder.CancelFunc(string dbkey, string proceedsId, string sysUserId, int userType, bool isDeposit, string remark)
         {
@@ -235,9 +233,9 @@ namespace BraveRel.WebService
 
             BillNoFormulateBll billNoFormulateBll = new BillNoFormulateBll(dbkey);//生成订单
             Model.CustomerData customerData = new Model.CustomerData();
-            model.order_productmidList = new List<Order_product_mid>();
+            model.ProductDetailList = new List<Model.Order_product_mid>();
 
-            List<UnitData> unitList = new List<UnitData>();
+            List<Model.UnitData> unitList = new List<Model.UnitData>();
 
             string account2 = new SystemService().GetAccount(dbkey, Guid.Parse(sysUserId), userType);
             Model.OrderData oldOrder = (Model.OrderData)new OrderDataBll(dbkey).GetModel(long.Parse(oldOrderId));
@@ -268,15 +266,15 @@ namespace BraveRel.WebService
 
                     if (!string.IsNullOrEmpty(orderDetailJson))
                     {
-                        model.order_productmidList = JsonConvert.DeserializeObject<List<Order_product_mid>>(orderDetailJson);
+                        model.ProductDetailList = JsonConvert.DeserializeObject<List<Model.Order_product_mid>>(orderDetailJson);
                     }
-                    if (model.order_productmidList == null || model.order_productmidList.Count == 0)
+                    if (model.ProductDetailList == null || model.ProductDetailList.Count == 0)
                     {
                         rd.Message = "无商品信息";
                         return JsonConvert.SerializeObject(rd);
                     }
                     if (!string.IsNullOrEmpty(unitListJson))
-                        unitList = JsonConvert.DeserializeObject<List<UnitData>>(unitListJson);
+                        unitList = JsonConvert.DeserializeObject<List<Model.UnitData>>(unitListJson);
 
                     List<GiftData> giftList = new List<GiftData>();
                     try
@@ -292,7 +290,7 @@ namespace BraveRel.WebService
                     }
 
                     bool isHaveActivityPower = customerData.ManufacturersId == customerData.ParentId && new AccountBll().NonStandardCheckPower(customerData.ManufacturersId, (long)AttributePowerType.CREATE_ACTIVITY) ? true : false;
-                    IList<Order_product_mid> mOrderDetailList = isHaveActivityPower ? new OrderProductDetailBll(dbkey).GetModelListBySQL(string.Format("select *  FROM Order_product_mid where OrderId = {0}", long.Parse(oldOrderId))) : new List<Order_product_mid>();
+                    IList<Model.Order_product_mid> mOrderDetailList = isHaveActivityPower ? new OrderProductDetailBll(dbkey).GetModelListBySQL(string.Format("select *  FROM Order_product_mid where OrderId = {0}", long.Parse(oldOrderId))) : new List<Model.Order_product_mid>();
                     bool AccountLoadingFee = new AccountBll().IsLoadingFeePower(customerData.ManufacturersId, customerData.ParentId);
                     Model.StaffData staffData = new BLL.StaffData(dbkey).GetModel(customerData.StaffId);
 
@@ -333,27 +331,27 @@ namespace BraveRel.WebService
 
 
                     //tb_order_product返回对象
-                    List<OutputData> outputDataList = new List<OutputData>();
+                    List<Model.OutputData> outputDataList = new List<Model.OutputData>();
 
-                    Product_customer_mid product_Customer_Mid = null;
+                    Model.Product_customer_mid product_Customer_Mid = null;
                     ProductDataBll productDataBll = new ProductDataBll(dbkey);
-                    List<Order_product_mid> order_product_DataList = new List<Order_product_mid>();
+                    List<Model.Order_product_mid> order_product_DataList = new List<Model.Order_product_mid>();
 
 
-                    UnitData unitData = new UnitData();
+                    Model.UnitData unitData = new Model.UnitData();
 
                     //返回的商品Model
                     Model.ProductData productData = new Model.ProductData();
 
                     int num = 0;
                     bool isOrderCountOk = true;
-                    for (int i = 0; i < model.order_productmidList.Count; i++)
+                    for (int i = 0; i < model.ProductDetailList.Count; i++)
                     {
-                        decimal UnitCount = model.order_productmidList[i].UnitCount;
-                        unitData = unitList.Where(p => p.ProductId == model.order_productmidList[i].ProductId && p.Id == model.order_productmidList[i].UnitId).FirstOrDefault();
-                        decimal Conversion = model.order_productmidList[i].Conversion == 0 ? 1 : model.order_productmidList[i].Conversion;
+                        decimal UnitCount = model.ProductDetailList[i].UnitCount;
+                        unitData = unitList.Where(p => p.ProductId == model.ProductDetailList[i].ProductId.ToString() && p.Id == model.ProductDetailList[i].UnitId).FirstOrDefault();
+                        decimal Conversion = model.ProductDetailList[i].Conversion == 0 ? 1 : model.ProductDetailList[i].Conversion;
 
-                        productData = new ProductDataBll(dbkey).GetModel(model.order_productmidList[i].ProductId);
+                        productData = new ProductDataBll(dbkey).GetModel(model.ProductDetailList[i].ProductId);
 
                         if (unitData != null)
                         {
@@ -389,17 +387,17 @@ namespace BraveRel.WebService
 
                         if (AccountLoadingFee)
                         {
-                            if (model.order_productmidList[i].UnitId == productData.UnitId)
+                            if (model.ProductDetailList[i].UnitId == productData.UnitId)
                             {
-                                model.order_productmidList[i].UnitLoadingFee = productData.LoadingFee;
+                                model.ProductDetailList[i].UnitLoadingFee = productData.LoadingFee;
                             }
-                            if (model.order_productmidList[i].UnitId == productData.Unit1Id)
+                            if (model.ProductDetailList[i].UnitId == productData.Unit1Id)
                             {
-                                model.order_productmidList[i].UnitLoadingFee = productData.LoadingFee1;
+                                model.ProductDetailList[i].UnitLoadingFee = productData.LoadingFee1;
                             }
-                            if (model.order_productmidList[i].UnitId == productData.Unit2Id)
+                            if (model.ProductDetailList[i].UnitId == productData.Unit2Id)
                             {
-                                model.order_productmidList[i].UnitLoadingFee = productData.LoadingFee2;
+                                model.ProductDetailList[i].UnitLoadingFee = productData.LoadingFee2;
                             }
                         }
                     }
@@ -412,23 +410,23 @@ namespace BraveRel.WebService
 
                     #region 促销与立减活动
 
-                    var productMarketCostPrice = productDataBll.GetProductMarketCostOrderPrice(customerData.ManufacturersId, customerData.ParentId, customerData.Id, model.order_productmidList.Select(p => p.ProductId).ToList());
+                    var productMarketCostPrice = productDataBll.GetProductMarketCostOrderPrice(customerData.ManufacturersId, customerData.ParentId, customerData.Id, model.ProductDetailList.Select(p => p.ProductId).ToList());
 
                     #endregion
 
                     #region Order_product_mid包装
-                    for (int i = 0; i < model.order_productmidList.Count; i++)
+                    for (int i = 0; i < model.ProductDetailList.Count; i++)
                     {
                         num++;
-                        Order_product_mid tbOrderDetailModel = new Order_product_mid();
-                        string UnitName = model.order_productmidList[i].UnitName;
-                        unitData = unitList.Where(p => p.ProductId == model.order_productmidList[i].ProductId && p.Id == model.order_productmidList[i].UnitId).FirstOrDefault();
-                        long UnitId = model.order_productmidList[i].UnitId;
-                        decimal UnitCount = model.order_productmidList[i].UnitCount;
-                        decimal Conversion = model.order_productmidList[i].Conversion == 0 ? 1 : model.order_productmidList[i].Conversion;
+                        Model.Order_product_mid tbOrderDetailModel = new Model.Order_product_mid();
+                        string UnitName = model.ProductDetailList[i].UnitName;
+                        unitData = unitList.Where(p => p.ProductId == model.ProductDetailList[i].ProductId.ToString() && p.Id == model.ProductDetailList[i].UnitId).FirstOrDefault();
+                        long UnitId = model.ProductDetailList[i].UnitId;
+                        decimal UnitCount = model.ProductDetailList[i].UnitCount;
+                        decimal Conversion = model.ProductDetailList[i].Conversion == 0 ? 1 : model.ProductDetailList[i].Conversion;
                         decimal price = 0;
 
-                        product_Customer_Mid = productDataBll.GetProduct_SpecificCustomer(customerData.Id.ToString(), model.order_productmidList[i].ProductId.ToString(), customerData.ParentId.ToString());
+                        product_Customer_Mid = productDataBll.GetProduct_SpecificCustomer(customerData.Id.ToString(), model.ProductDetailList[i].ProductId.ToString(), customerData.ParentId.ToString());
 
 
                         if (product_Customer_Mid != null)
@@ -437,26 +435,26 @@ namespace BraveRel.WebService
                         }
                         else
                         {
-                            var marketActivityInfo = productMarketCostPrice.FirstOrDefault(p => p.ProductId == model.order_productmidList[i].ProductId);
+                            var marketActivityInfo = productMarketCostPrice.FirstOrDefault(p => p.ProductId == model.ProductDetailList[i].ProductId);
                                 if (marketActivityInfo != null)
                                 {
                                     price = marketActivityInfo.OrderPrice;
                                 }
                                 else
                                 {
-                                    price = productDataBll.GetModel(model.order_productmidList[i].ProductId).MarketPrice;
+                                    price = productDataBll.GetModel(model.ProductDetailList[i].ProductId).MarketPrice;
                                 }
                         }
 
-                        tbOrderDetailModel = new Order_product_mid()
+                        tbOrderDetailModel = new Model.Order_product_mid()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = neworderData.Id,
-                            ProductId = long.Parse(model.order_productmidList[i].ProductId.ToString()),
+                            ProductId = long.Parse(model.ProductDetailList[i].ProductId.ToString()),
                             Price = Transform.Round(price, 2),
                             OrderCount = UnitCount * Conversion,
-                            Remark = model.order_productmidList[i].Remark,
-                            CustomSpecs = model.order_productmidList[i].CustomSpecs,
+                            Remark = model.ProductDetailList[i].Remark,
+                            CustomSpecs = model.ProductDetailList[i].CustomSpecs,
 
                             OrderIndex = num,
                             UnitCount = UnitCount,//套数
@@ -465,12 +463,12 @@ namespace BraveRel.WebService
                             SalesPresellId = 0,
                             IsUpdatePrice = false,
                             Release = true,
-                            UnitLoadingFee = model.order_productmidList[i].UnitLoadingFee,
+                            UnitLoadingFee = model.ProductDetailList[i].UnitLoadingFee,
                         };
 
                         if (isHaveActivityPower)
                         {
-                            var mOrderInfo = mOrderDetailList.Where(p => p.ProductId == model.order_productmidList[i].ProductId).FirstOrDefault();
+                            var mOrderInfo = mOrderDetailList.Where(p => p.ProductId == model.ProductDetailList[i].ProductId).FirstOrDefault();
                             if (mOrderInfo != null)
                             {
                                 tbOrderDetailModel.WId = mOrderInfo.WId;
@@ -492,7 +490,7 @@ namespace BraveRel.WebService
                     for (int i = 0; i < order_product_DataList.Count; i++)
                     {
                         index++;
-                        OutputData outputModel = new OutputData()
+                        Model.OutputData outputModel = new Model.OutputData()
                         {
                             Id = GetRandomId.CreateModelId(),
                             OrderId = neworderData.Id,
@@ -510,7 +508,7 @@ namespace BraveRel.WebService
 
                     #region 不用考虑进COM的订单交易，直接生成BILL，原来的方法只是COM暂存，并没有onmyway
                     Model.OrderData newOrder = null;
-                    if (model.order_productmidList != null && model.order_productmidList.Count > 0 && outputDataList != null && outputDataList.Count > 0 && neworderData != null)
+                    if (model.ProductDetailList != null && model.ProductDetailList.Count > 0 && outputDataList != null && outputDataList.Count > 0 && neworderData != null)
                     {
                         newOrder = new OrderDataBll(dbkey).OrderDataConfimSubmit(neworderData, order_product_DataList, outputDataList, loginData, giftList, 0, false, couPonid);
                     }

@@ -384,7 +384,7 @@ namespace BraveRel.WebService
                 string dbName = new AccountBll().GetDbName(mid.TransGuid());
                 CustomerDataBll cust = new CustomerDataBll(dbName);
                 //查询提交加盟信息的手机号码是否使用过
-                JoinInfo joinInfo = new JoinInfoBll(dbName).GetModel($" Mobile='{Transform.TransInt64(mobile)}'and Mobile is not null");
+                JoinInfo joinInfo = new BLL.JoinInfo(dbName).GetModel($" Mobile='{Transform.TransInt64(mobile)}'and Mobile is not null");
                 if (joinInfo != null)
                 {
                     ret.Result = false;
@@ -446,11 +446,11 @@ namespace BraveRel.WebService
                 ji.Referrer = referrerCh;
                 ji.Phone = phone;
                 ji.CreateTime = DateTime.Now;
-                bool result = new JoinInfoBll(dbName).Save(ji);
+                bool result = new BLL.JoinInfo(dbName).Save(ji);
                 ret.Result = result;
                 if (result)
                 {
-                    List<AttachmentDataTemp> atts = new AttachmentDataTempBll(dbName).GetModelList($" ItemId='{ji.Id}'");
+                    List<AttachmentDataTemp> atts = new BLL.AttachmentDataTemp(dbName).GetModelList($" ItemId='{ji.Id}'");
                     for (int a = 0; a < atts.Count; a++)
                     {
                         BraveRel.Model.AttachmentOtherData model = new BraveRel.Model.AttachmentOtherData();
@@ -463,7 +463,7 @@ namespace BraveRel.WebService
                         model.Category = Convert.ToInt32(atts[a].Category);
                         if (new AttachmentOtherDataBll(dbName).Add(model))
                         {
-                            new AttachmentDataTempBll(dbName).DeleteByWhere($"[ItemId]='{atts[a].ItemId}'");
+                            new BLL.AttachmentDataTemp(dbName).DeleteByWhere($"[ItemId]='{atts[a].ItemId}'");
                         }
                     }
                     SMSBll smsBll = new SMSBll(dbName);

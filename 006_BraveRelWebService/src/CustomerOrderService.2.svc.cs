@@ -12,13 +12,11 @@ using System.Net;
 using Newtonsoft.Json;
 
 using BraveRel.Model;
-using BraveRel.Model.DataTable;
 using BraveRel.Model.Enum;
 using BraveRel.Comm;
 
 using BraveRel.BLL;
 using BraveRel.BLL.OpenBLL;
-using BraveRel.Model.ERP;
 
 namespace BraveRel.WebService
 {
@@ -91,10 +89,10 @@ namespace BraveRel.WebService
                     if (OrderRecordFlag)
                     {
                         decimal unloadingCharge = 0;
-                        orderDataBll.OrderUpdateCalc(order.Id, Guid.Parse(sysUserId), orderOpAccount, 0, 31, ref unloadingCharge, isDeposit);
+                        orderDataBll.OrderUpdateCalc(order.Id, Guid.Parse(sysUserId), orderOpAccount, out unloadingCharge, isDeposit);
                         if (unloadingCharge > 0)
                         {
-                            returnData.Message = string.Format("审核成功，总价依据门店定价模式修正为{0},预存款扣除{1}", order.Total - unloadingCharge, unloadingCharge);
+                            returnData.Message = string.Format("审核成功，总价依据门店定价模式修正为{0},预存款扣除{1}", order.NewSumPrice - unloadingCharge, unloadingCharge);
                         }
                         OrderRecordOriginal(dbeky, order, orderOpAccount);
                     }
@@ -370,7 +368,7 @@ namespace BraveRel.WebService
                 string OpAccount_Str = accountInfo != null ? accountInfo.Account : "";
                 decimal operateReturnDecimalVal = 0;
                 var isReturnCoupon = false;
-                returnData.Result = new OrderDataBll(dbkey).CancelOrder(Transform.TransInt64(orderId), Guid.Parse(manufacturersId), isDeposit, ref operateReturnDecimalVal, OpAccountid, OpAccount_Str, ref isReturnCoupon, 1);
+                returnData.Result = new OrderDataBll(dbkey).CancelOrder(Transform.TransInt64(orderId), Guid.Parse(manufacturersId), isDeposit, out operateReturnDecimalVal, OpAccountid, OpAccount_Str, out isReturnCoupon, 1);
 
                 returnData.ReturnObj = operateReturnDecimalVal;
 

@@ -75,7 +75,7 @@ namespace BraveRel.WebService
                 {
                     where = string.Format(" ManufacturersId='{0}' and CustomerId='{1}' and Received='{2}'  and Result<>'' and ActionCode='{3}'", EscapeSqlValue(mid), EscapeSqlValue(mid), EscapeSqlValue(phone), "SMSToRegister");
                 }
-                List<SMSLog> m_SMSLogs = m_SMSLogBll.GetModelList(1, "*", where, " SendTime DESC");
+                List<Model.SMSLog> m_SMSLogs = m_SMSLogBll.GetModelList(1, "*", where, " SendTime DESC");
                 //判断验证码是否到期失效
                 if (m_SMSLogs == null || m_SMSLogs.Count <= 0 || !phoneCode.Equals(m_SMSLogs[0].Result))
                 {
@@ -160,7 +160,7 @@ namespace BraveRel.WebService
 
                     companyName = companyName + GetRandomId.GenerateUniqueNumLetter(4);
                 }
-                CustomerData m_Data = new CustomerData
+                Model.CustomerData m_Data = new Model.CustomerData
                 {
                     Id = Guid.NewGuid(),
                     ManufacturersId = Transform.TransGuid(mid),
@@ -328,7 +328,7 @@ namespace BraveRel.WebService
                 {
                     where = string.Format(" ManufacturersId='{0}' and CustomerId='{1}' and Received='{2}'  and Result<>'' and ActionCode='{3}'", EscapeSqlValue(mid), EscapeSqlValue(mid), EscapeSqlValue(phone), "SMSToLogin");
                 }
-                List<SMSLog> m_SMSLogs = m_SMSLogBll.GetModelList(1, "*", where, " SendTime DESC");
+                List<Model.SMSLog> m_SMSLogs = m_SMSLogBll.GetModelList(1, "*", where, " SendTime DESC");
                 //判断验证码是否到期失效
                 if (m_SMSLogs == null || m_SMSLogs.Count <= 0 || !phoneCode.Equals(m_SMSLogs[0].Result))
                 {
@@ -353,7 +353,7 @@ namespace BraveRel.WebService
                 }
 
                 string str_where = string.Format(" ManufacturersId = '{0}' and parentid='{1}' and (CustomerName = '{2}' or LinkmanPhone= '{2}')", EscapeSqlValue(mid), EscapeSqlValue(affidataId), EscapeSqlValue(phone));
-                CustomerData cusModel = m_CustomerDataBll.GetModel(str_where);
+                Model.CustomerData cusModel = m_CustomerDataBll.GetModel(str_where);
                 if (cusModel != null)
                 {
                     reData["Message"] = "已有账号";
@@ -388,7 +388,7 @@ namespace BraveRel.WebService
                     }
                 }
 
-                cusModel = new CustomerData
+                cusModel = new Model.CustomerData
                 {
                     Id = Guid.NewGuid(),
                     ManufacturersId = Transform.TransGuid(mid),
@@ -459,13 +459,13 @@ namespace BraveRel.WebService
                 whereBuilder.AppendFormat("and [Release]=1 AND [ManufacturersId]='{0}' AND [CustomerId]='{1}'", Transform.TransGuid(affidataId), Transform.TransGuid(customerId));
 
                 int totalRecord = 0;
-                List<ProceedsData> lstData = proceedsDataBll.GetModelListByView(whereBuilder.ToString(), _orderBy, pageSize, pageIndex, out totalRecord);
+                List<Model.ProceedsData> lstData = proceedsDataBll.GetModelListByView(whereBuilder.ToString(), _orderBy, pageSize, pageIndex, out totalRecord);
                 foreach (var item in lstData)
                 {
-                    BankAccountData bankAccountModel = m_BankAccountBll.GetModel(item.BankAccountId);
+                    Model.BankAccountData bankAccountModel = m_BankAccountBll.GetModel(item.BankAccountId);
                     if (bankAccountModel != null)
                     {
-                        item.BankAccountData = new List<BankAccountData>() { bankAccountModel };
+                        item.BankAccountData = new List<Model.BankAccountData>() { bankAccountModel };
                     }
                     switch (item.PaymentType)
                     {
@@ -615,8 +615,8 @@ namespace BraveRel.WebService
                     return JsonConvert.SerializeObject(reData);
                 }
                 OrderTemplateBll orderTemplateBll = new OrderTemplateBll(dbName);
-                var orderTemplateList = new List<OrderTemplate>();
-                orderTemplateList.Add(new OrderTemplate() { Id = 0, TemplateName = "系统模板" });//增加一个初始化的
+                var orderTemplateList = new List<Model.OrderTemplate>();
+                orderTemplateList.Add(new Model.OrderTemplate() { Id = 0, TemplateName = "系统模板" });//增加一个初始化的
 
                 string where = string.Format("[ManufacturersId]='{0}' AND [AffiliationId]='{1}' AND [Category]='{2}'", mGuid, affGuid, (int)ExportMoudulProduct.Order);
                 var _lstOrderTemp = orderTemplateBll.GetModelList(where).OrderBy(a => a.Category).ThenBy(a => a.SortNumber).ToList();

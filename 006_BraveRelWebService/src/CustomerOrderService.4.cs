@@ -1,5 +1,3 @@
-using Aop.Api.Request;
-using Aop.Api.Response;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

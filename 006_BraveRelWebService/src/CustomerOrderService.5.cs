@@ -5,18 +5,13 @@ using System.Data.SqlTypes;
 using System.Linq;
 using System.Web;
 using System.Web.Services;
-using BraveRel.Comm.Paging;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
 using BraveRel.BLL;
 using BraveRel.Comm;
-using BraveRel.BLL.IBLL;
 using System.Text;
-using BraveRel.Model.SearchModel;
 
 using Newtonsoft.Json;
-using BraveRel.Model.ResultModel;
-using BraveRel.Model.ViewModel;
 using System.Timers;
 using Newtonsoft.Json.Converters;
 
@@ -384,11 +379,11 @@ namespace BraveRel.WebService
                             }
 
                         }
-                        orderlist[i].TotalNumber = (order_mid_list.Where(x => x.OrderId == orderlist[i].Id)).Sum(x => x.Number);
+                        orderlist[i].TotalNumber = (order_mid_list.Where(x => x.OrderId == orderlist[i].Id)).Sum(x => x.OrderCount);
                         orderlist[i].TotalPieces = (order_mid_list.Where(x => x.OrderId == orderlist[i].Id)).Count();
 
                         //1.创建订单后多长时间取消订单 优先级依次为 商品 预售商品 全局设置
-                        isMoreProducts = (order_mid_list.Where(x => x.OrderId == orderlist[i].Id)).Where(x => x.IsPresell == true && x.SalesPresellId > 0).Count() > 0;
+                        isMoreProducts = (order_mid_list.Where(x => x.OrderId == orderlist[i].Id)).Where(x => x.IsSalesPresell == true && x.SalesPresellId > 0).Count() > 0;
 
                         if (isMoreProducts)
                         {

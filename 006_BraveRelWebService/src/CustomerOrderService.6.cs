@@ -10,7 +10,6 @@ using BraveRel.BLL.OpenBLL;
 using BraveRel.Comm;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
-using BraveRel.Model.Other;
 using OrderData = BraveRel.Model.OrderData;
 using CustomerData = BraveRel.Model.CustomerData;
 using LogisticsData = BraveRel.Model.LogisticsData;
@@ -514,7 +513,7 @@ namespace BraveRel.WebService
                         result.ReturnObj = false;
                         List<Order_product_mid> order_midListSource = new BLL.Order_product_mid(dbeky).GetModelList(string.Format(" OrderId='{0}'", orderItem.Id));
                         //订单业务逻辑修改
-                        ReturnData Orderresult = new OrderDataBll(dbeky).UpdateOrderAll(orderItem, order_midListSource, new List<OutputData>(), false, null);
+                        ReturnData Orderresult = new OrderDataBll(dbeky).UpdateOrderAll(orderItem, order_midListSource, new List<Model.OutputData>(), false, null);
                         result.Result = Orderresult.Result;
 
                         if (!string.IsNullOrEmpty(remarkList))

@@ -516,7 +516,7 @@ namespace BraveRel.WebService
             {
                 decimal purchasingPrice = 0;
                 message += "  APP操作订单核准";
-                result.Result = orderBLL.UpdateOrderCheck(custModel.ManufacturersId, orderitem, orderDetailList, outputList, recordList, ref purchasingPrice, Guid.Parse(sysUserId), actuser, false);
+                result.Result = orderBLL.UpdateOrderCheck(custModel.ManufacturersId, orderitem, orderDetailList, outputList, recordList, out purchasingPrice, Guid.Parse(sysUserId), actuser, false, 4);
             }
             else
             {

@@ -9,48 +9,6 @@ using BraveRel.Comm;
 using System.Web.Script.Serialization;
 using System.Data;
 using System.Web.Configuration;
-using BraveRel.Model.WXAppModel;
-using BraveRel.Model.ReqData.Collection;
-using BraveRel.Model.ReqData.RegionShop;
-using BraveRel.Model.ReqData.RepairServer;
-using BraveRel.Model.RespData.RepairServer;
-using BraveRel.Model.RespData.RegionShop;
-using BraveRel.Model.RespData.Collection;
-using BraveRel.Model.ReqData.Goods;
-using BraveRel.Model.ReqData.Order;
-using BraveRel.Model.ReqData.RoomPackReservations;
-using BraveRel.Model.ReqData.ProductData;
-using BraveRel.Model.ReqData.ShoppingCat;
-using BraveRel.Model.RepData.ProductData;
-using BraveRel.Model.RespData.CustomerData;
-using BraveRel.Model.RespData.Goods;
-using BraveRel.Model.RepData.ShoppingCat;
-using BraveRel.Model.ReqData.Wallet;
-using BraveRel.Model.RespData.Wallet;
-using BraveRel.Model.RespData.ReceiveAddressData;
-using BraveRel.Model.RespData.Order;
-using BraveRel.BLL.WXBLL;
-using BraveRel.AppCache;
-using BraveRel.Model.ReqData.LogistRequest;
-using BraveRel.Model.RespData.LogistResponse;
-using BraveRel.Model.ReqData.Rebate;
-using BraveRel.Common;
-using BraveRel.Model.ReqData.GiftCard;
-using BraveRel.Model.RespData.GiftCard;
-using BraveRel.Model.RespData.AgentData;
-using BraveRel.Model.RepData.ShareRedEnvelope;
-using BraveRel.Model.DataModel;
-using BraveRel.Model.ReqData.Contactless;
-using BraveRel.Model.RespData.Contactless;
-using BraveRel.Model.RepData.ConsumerCode;
-using BraveRel.BLL.Common;
-using Pingpp;
-using BraveRel.Model.ReqData.CollageHeadData;
-using BraveRel.Model.ReqData.ShopService;
-using BraveRel.Model.RespData.ShopData;
-using BraveRel.Model.RespData.CollageHeadData;
-using BraveRel.Model.RespData.ShopService;
-using BraveRel.Model.UEnum;
 namespace BraveRel.WebService
 {
     public partial class CustomerOrderService : ICustomerOrder
@@ -489,7 +447,7 @@ namespace BraveRel.WebService
 
                     #endregion
 
-                    var spec1 = speclist.Where(a => a.RelationTwo == orderDetailist[i].ProductId).FirstOrDefault();
+                    var spec1 = speclist.Where(a => a.ProductId == orderDetailist[i].ProductId).FirstOrDefault();
                     if (spec1 != null)
                     {
                         //解析货品详细

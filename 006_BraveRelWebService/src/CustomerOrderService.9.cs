@@ -337,7 +337,7 @@ namespace BraveRel.WebService
 
                                                     if (productLive.LiveCount > 0)
                                                     {
-                                                        var productLiveAllCount = productDataBll.GetLiveProductOrderCount(productLive, customerData.ParentId);
+                                                        var productLiveAllCount = productDataBll.GetLiveProductOrderCount(productLive, customerData.ParentId, Guid.Empty);
                                                         var maxProductLiveAllCount = productLive.LiveCount * productLive.Conversion;
 
                                                         if (productLiveAllCount >= maxProductLiveAllCount)
@@ -373,7 +373,7 @@ namespace BraveRel.WebService
                                     {
                                         om.SalesPresellId = _salesPresell.Id;
                                         ReturnInfo = new SalesPresellBll(dbkey).CheckSalesPresellQty(customerData.ManufacturersId, customerData.ParentId,
-                                            customerData.Id, new List<Order_product_mid>() { om });//检查订货订
+                                            customerData.Id, new List<Model.Order_product_mid>() { om });//检查订货订
                                         if (!ReturnInfo.Result)
                                         {
                                             ReturnInfo.Message = "提交失败1" + ReturnInfo.Message;
@@ -469,7 +469,7 @@ namespace BraveRel.WebService
 
                     if (isSalesPre)
                     {
-                        List<Order_product_mid> salesPresells = new List<Model.Order_product_mid>();
+                        List<Model.Order_product_mid> salesPresells = new List<Model.Order_product_mid>();
                         bool isNoBuyCount = false;
                         for (int i = 0; i < orderPoductList.Count; i++)
                         {
@@ -483,7 +483,7 @@ namespace BraveRel.WebService
                                     continue;
                                 }
 
-                                salesPresells.Add(new Order_product_mid()
+                                salesPresells.Add(new Model.Order_product_mid()
                                 {
                                     SalesPresellId = productMid.SalesPresellId,
                                     ProductId = productMid.ProductId,
@@ -683,7 +683,7 @@ namespace BraveRel.WebService
                                             bllWx.DistributionSendTemplateMsg_Cu(member.ManufacturersId, member.QuarazoDataId, member.CustomerId, Model.Enum.WXTemplateMsgType.CreateOrderSuccess_c_dinfo, materialList);
                                         }
                                         //1-2 二级分销
-                                        if (disLevel == (int)Model.Enum.DistributionLevel.secondary && member != null
+                                        if (disLevel == (int)Model.Enum.DistriLevel.level2 && member != null
                                             && member.InviterId != Guid.Empty)
                                         {
                                             var modelInvit = new AccountBll().GetAccountInfo(member.InviterId);
@@ -694,7 +694,7 @@ namespace BraveRel.WebService
                                                 if (member != null && member.UseState == 1)
                                                 {
                                                     //获取通知参数  申请人员下单
-                                                    materialList = getWxPara((int)Model.Enum.DistributionLevel.primary, _product, disCommGrant, order, _om);
+                                                    materialList = getWxPara((int)Model.Enum.DistriLevel.level1, _product, disCommGrant, order, _om);
                                                     bllWx.DistributionSendTemplateMsg_Cu(modelInvit.ManufacturersId, modelInvit.ParentId, modelInvit.Id, Model.Enum.WXTemplateMsgType.CreateOrderSuccess_c_dinfo, materialList);
                                                 }
                                             }

@@ -7,8 +7,7 @@ using BraveRel.BLL;
 using Newtonsoft.Json;
 using BraveRel.Comm;
 using BraveRel.Model;
-using BraveRel.WeixinSDK.Entity;
-using BraveRel.WeixinSDK.service;
+using BraveRel.Model.Enum;
 using System.Data;
 
 namespace BraveRel.WebService
@@ -674,11 +673,6 @@ namespace BraveRel.WebService
         string ICustomerOrder.SaveCustomeraddressNew(string dbkey, string addressid, string cid, string cname, string telephone, string congisne, string goodsaddress, string address, bool isDefault)
         {
             return JsonConvert.SerializeObject(SaveCustomeraddress(dbkey, addressid, cid, cname, telephone, congisne, goodsaddress, "", address, isDefault));
-        }
-
-        private static string EscapeSql(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
     }
 }

@@ -33,11 +33,11 @@ namespace BraveRel.WebService
             CustomerData mampa = new CustomerDataBll(dbkey).GetModel(Guid.Parse(quarazoDataId));
             SystemSettingBll systemSetting = new SystemSettingBll(dbkey);
             var pDbkey = true;
-            if (mampa is not null) {
+            if (mampa != null) {
                 pDbkey = new AccountBll().ManufacturerCheckPower(mampa.ManufacturersId, 324L, null);
             }
             // 是多级分销
-            if (mampa is not null && mampa.IsMultiLevel) {
+            if (mampa != null && mampa.IsMultiLevel) {
                 if (AIWoodConfig.AIWoodSetting_IsAIWoodSetting && AIWoodConfig.AIWoodSetting_AIWoodMId == Guid.Parse(mid)) {
                     iswoodDic.Add("IsUpdateMarkPrice", false);
                     iswoodDic.Add("IsAddProductData", false);
@@ -113,7 +113,7 @@ namespace BraveRel.WebService
                         case 4:
                             bool isAllow = false;
                             CustomerData customer = new BLL.CustomerData(dbkey).GetModel(Guid.Parse(systemUserId));
-                            if (customer is not null) {
+                            if (customer != null) {
                                 if (customer.Account.IndexOf("guest") == 0) {
                                     isAllow = false;
                                 }
@@ -154,7 +154,7 @@ namespace BraveRel.WebService
             StringBuilder sb = new StringBuilder();
             StringBuilder custIdSb = new StringBuilder();
             CustomerData manufacturersData = new CustomerDataBll(dbkey).GetModel(Guid.Parse(manufacturersId));
-            if (manufacturersData is not null) {
+            if (manufacturersData != null) {
                 sb.Append(manufacturersData.CustomerName);
                 custIdSb.AppendFormat(@"'{0}'", manufacturersData.Id);
                 var c = new CustomerDataBll(dbkey).GetAgencyChild(manufacturersData.Id, Guid.Parse(manufacturersId));
@@ -247,14 +247,14 @@ namespace BraveRel.WebService
             }
             filter += $@" and ProceedsInfo <>{(int)ProceedsInfoState.BalanceForbid} ";
             CustomerData pmodel = null;
-            list = new ProceedsDataBll(dbkey).GetModelListByView(filter, "CreateTime desc", Pagesize, pageIndex, ref count);
+            list = new ProceedsDataBll(dbkey).GetModelListByView(filter, "CreateTime desc", Pagesize, pageIndex, out count);
             BLL.CustomerData customerData = new BLL.CustomerData(dbkey);
             if (String.IsNullOrEmpty(manufacturersId)) {
                 pmodel = customerData.GetModel(Transform.TransGuid(customerId));
                 manufacturersId = (pmodel is null) ? Guid.Empty.ToString() : pmodel.ParentId.ToString();
             }
             var isAllowOrderPriceOverSave = new SystemService().GetAllowOrderPriceOverSave(dbkey, Guid.Parse(manufacturersId)) == "True" ? true : false;
-            if ((list is not null) && (list.Count > 0)) {
+            if ((list != null) && (list.Count > 0)) {
                 for (var i = 0; i < list.Count; i++) {
                     list[i].ProceedsInfoStr = Utility.GetProceedsInfo(list[i].ProceedsInfo);
                     list[i].ProceeState = Utility.GetProceeState(list[i].State);
@@ -263,7 +263,7 @@ namespace BraveRel.WebService
                     list[i].Release = isAllowOrderPriceOverSave;
                 }
             }
-            if (list is not null && (list.Count > 0)) {
+            if (list != null && (list.Count > 0)) {
                 return Newtonsoft.Json.JsonConvert.SerializeObject(list, Newtonsoft.Json.Formatting.Indented, GetFormatDate());
             }
             return String.Empty;
@@ -278,7 +278,7 @@ namespace BraveRel.WebService
         string ICustomerOrder.GetProcessDetail(string dbkey, string proceedsDataId)
         {
             List<ProceedsData> proceedList = GetProceedsData(dbkey, string.Empty, proceedsDataId);
-            if (proceedList is not null && (proceedList.Count > 0)) {
+            if (proceedList != null && (proceedList.Count > 0)) {
                 return Newtonsoft.Json.JsonConvert.SerializeObject(proceedList);
             }
             return String.Empty;
@@ -326,7 +326,7 @@ namespace BraveRel.WebService
                 ret.Result = true;
                 if (!string.IsNullOrWhiteSpace(dbkey) && (!string.IsNullOrWhiteSpace(orderId))) {
                     OrderData order = new OrderDataBll(dbkey).GetModel(Int64.Parse(orderId));
-                    if (order is not null) {
+                    if (order != null) {
                         //已支付金额    支付、支付调单     
                         var hasPayTotalPaidMoney = GetOrderPaidMoney(dbkey, order.Id, true, false);
                         //已结算金额 不含支付到单户、支付到单户调单
@@ -391,11 +391,11 @@ namespace BraveRel.WebService
                         OrderData.NewSumPrice = orderList[i].NewSumPrice;
                         OrderData.Remark = orderList[i].Remark;
                         OrderData.ProceedsData = GetProceedsData(dbkey, orderList[i].Id.ToString(), String.Empty);
-                        OrderData.FileCount = account.getAttachModelList(dbkey, orderList[i].IdStr, ((int)FileCategory.UploadFile).ToString(), orderList[i].ManufacturersId.ToString()).Count;
+                        OrderData.FileCount = account.getAttachModelList(dbkey, orderList[i].IdStr, ((int)FileCategory.UploadFile).ToString(), orderList[i].ManufacturersId.ToString(), false).Count;
                         OrderData.IsAllowOrderPriceOverSave = isAllowOrderPriceOverSave;
                     }
                 }
-                if (OrderData is not null) {
+                if (OrderData != null) {
                     return Newtonsoft.Json.JsonConvert.SerializeObject(OrderData);
                 }
             }
@@ -418,7 +418,7 @@ namespace BraveRel.WebService
             string bankaccountIds = string.Empty;
             BLL.BankAccountData bankdata = new BLL.BankAccountData(dbkey);
 
-            if ((proceedList is not null) && (proceedList.Count > 0)) {
+            if ((proceedList != null) && (proceedList.Count > 0)) {
                 for (var i = 0; i < proceedList.Count; i++) {
                     if (proceedList[i].BankAccountId > 0) {
                         bankaccountIds = bankaccountIds + proceedList[i].BankAccountId.ToString() + ",";
@@ -448,13 +448,13 @@ namespace BraveRel.WebService
                     data.CancelRemark = udata.CancelRemark;
                     //水单开票信息
                     data.BankAccountData = bankaccountList != null && bankaccountList.Count > 0 ? bankaccountList.Where(a => a.Id == udata.BankAccountId).ToList() : null;
-                    data.FileCount = countAccount.getAttachModelList(dbkey, udata.IdStr, ((int)FileCategory.Proceeds).ToString(), udata.ManufacturersId.ToString()).Count;
+                    data.FileCount = countAccount.getAttachModelList(dbkey, udata.IdStr, ((int)FileCategory.Proceeds).ToString(), udata.ManufacturersId.ToString(), false).Count;
                     psdata.Add(data);
                 }
             }
 
 
-            if ((psdata is not null) && (psdata.Count > 0)) {
+            if ((psdata != null) && (psdata.Count > 0)) {
                 return psdata;
             }
 
@@ -513,10 +513,10 @@ namespace BraveRel.WebService
                     CreaterId = customerData.Id,
                     CreaterName = customerData.CustomerName,
                     Remark = remak,
-                    Balance = customerData is not null ? customerData.Deposit : 0M,
+                    Balance = customerData != null ? customerData.Deposit : 0M,
                     Release = true
                 };
-                if ((model is not null) && new ProceedsDataBll(dbkey).OrderAddProceed(customerData.ManufacturersId, model).Result) {
+                if ((model != null) && new ProceedsDataBll(dbkey).OrderAddProceed(customerData.ManufacturersId, model).Result) {
                     remarkStr = model.PaymentNo;
                     new BillNoFormulateBll(dbkey).UpdateSetting(Guid.Parse(manufacturersId), BillType.PRecharge);
                     //attach
@@ -577,13 +577,13 @@ namespace BraveRel.WebService
                 customerDt = new BLL.CustomerData(dbkey).GetModel(Guid.Parse(customerId));
             }
             List<BankAccountData> bankaccountList = new List<BankAccountData>();
-            if (customerDt is not null) {
+            if (customerDt != null) {
                 bankaccountList = new BankAccountDataBll(dbkey).GetModelList($@" release=1 and isBan=0 and manufacturersId='{customerDt.ParentId.ToString()}'").OrderByDescending(t => t.CreateTime).ToList();//按照创建时间降序
             }
             else {
                 bankaccountList = new BankAccountDataBll(dbkey).GetModelList($@" release=1 and manufacturersId='{ manufacturersId?.Replace("'", "''")}'").OrderByDescending(t => t.CreateTime).ToList();//按照创建时间降序
             }
-            if ((bankaccountList is not null) && (bankaccountList.Count > 0)) {
+            if ((bankaccountList != null) && (bankaccountList.Count > 0)) {
                 return Newtonsoft.Json.JsonConvert.SerializeObject(bankaccountList);
             }
             return string.Empty;
@@ -599,7 +599,7 @@ namespace BraveRel.WebService
         {
             try {
                 CustomerData customer = new BLL.CustomerData(dbkey).GetModel(Guid.Parse(customerId));
-                if (customer is not null) {
+                if (customer != null) {
                     decimal deposit = customer.Deposit;
                     return deposit.ToString();
                 }
@@ -620,12 +620,12 @@ namespace BraveRel.WebService
         {
             List<ReceiveAddressData> list = new List<ReceiveAddressData>();
             list = new BLL.ReceiveAddressData(dbkey).GetModelList($@" release=1 and customerId='{Guid.Parse(customerId)}'").OrderBy(a => a.CreateTime).ToList();
-            if (list is not null) {
+            if (list != null) {
                 for (var i = 0; i < list.Count; i++) {
                     list[i].Pca = GetXmlRegion.GetRegionName("province",list[i].Province.ToString()) + GetXmlRegion.GetRegionName("city", list[i].City.ToString()) + GetXmlRegion.GetRegionName("area", list[i].Area.ToString());
                 }
             }
-            if ((list is not null) && (list.Count > 0)) {
+            if ((list != null) && (list.Count > 0)) {
                 return Newtonsoft.Json.JsonConvert.SerializeObject(list);
             }
             return string.Empty;
@@ -638,7 +638,7 @@ namespace BraveRel.WebService
         /// <returns></returns>
         public ReceiveAddressData GetReceiveAddress(ReceiveAddressData address)
         {
-            if (address is not null) {
+            if (address != null) {
                 address.Pca = GetXmlRegion.GetRegionName("province", address.Province.ToString()) + GetXmlRegion.GetRegionName("city", address.City.ToString()) + GetXmlRegion.GetRegionName("area", address.Area.ToString());
                 address.CityName = GetXmlRegion.GetRegionName("city", address.City.ToString());
                 address.AreaName = GetXmlRegion.GetRegionName("area", address.Area.ToString());
@@ -656,7 +656,7 @@ namespace BraveRel.WebService
         string ICustomerOrder.Getaddress(string dbkey, string addressId)
         {
             List<ReceiveAddressData> list = GetReceiveAddressData(dbkey, addressId);
-            if ((list is not null) && (list.Count > 0)) {
+            if ((list != null) && (list.Count > 0)) {
                 return Newtonsoft.Json.JsonConvert.SerializeObject(list);
             }
             return string.Empty;
@@ -672,7 +672,7 @@ namespace BraveRel.WebService
         public List<ReceiveAddressData> GetReceiveAddressData(string dbkey, string addressId)
         {
             List<ReceiveAddressData> list = new BLL.ReceiveAddressData(dbkey).GetModelList($@" release=1 and Id={Transform.TransInt64(addressId)}");
-            if (list is not null) {
+            if (list != null) {
                 for (var i = 0; i < list.Count; i++) {
                     list[i].Pca = GetXmlRegion.GetRegionName("province", list[i].Province.ToString()) + GetXmlRegion.GetRegionName("city", list[i].City.ToString()) + GetXmlRegion.GetRegionName("area", list[i].Area.ToString());                    
                 }
@@ -697,7 +697,7 @@ namespace BraveRel.WebService
                 if (!string.IsNullOrEmpty(orderId) && !string.IsNullOrEmpty(addressId)) {
                     OrderData orderDt = new OrderData();
                     orderDt = new OrderDataBll(dbkey).GetModel(long.Parse(orderId));
-                    if (orderDt is not null) {
+                    if (orderDt != null) {
                         orderDt.ReceiveAddressId = long.Parse(addressId);
                         if (orderDt.CompleteTime < TimeHelper.SqlMinTime)
                             orderDt.CompleteTime = TimeHelper.SqlMinTime;

@@ -13,6 +13,8 @@ using UnitData = BraveRel.Model.UnitData;
 using ProductData = BraveRel.Model.ProductData;
 using OrderData = BraveRel.Model.OrderData;
 using CustomerData = BraveRel.Model.CustomerData;
+using Order_product_mid = BraveRel.Model.Order_product_mid;
+using ProductSpecData = BraveRel.Model.ProductSpecData;
 
 namespace BraveRel.WebService
 {
@@ -54,7 +56,7 @@ namespace BraveRel.WebService
 
                 try
                 {
-                    new OrderDataBll(dbkey).CreateParentOrder(parentOrder, orderId, salesCustomerData.ManufacturersId, salesCustomerData.ParentId, salesCustomerData.Id, ref orderDetailList, ref productList, ref productspecList, ref productunitList, ref existNotBuyProduct, ref receiveAddress, ref receiveAddressId);
+                    new OrderDataBll(dbkey).CreateParentOrder(parentOrder, orderId, salesCustomerData.ManufacturersId, salesCustomerData.ParentId, salesCustomerData.Id, out orderDetailList, out productList, out productspecList, out productunitList, out existNotBuyProduct, out receiveAddress, out receiveAddressId);
 
                 }
                 catch
@@ -156,7 +158,7 @@ namespace BraveRel.WebService
                     {
                         if (productList[i].PromotionList.Count > 1)
                         {
-                            productList[i].PromotionList = productList[i].PromotionList.OrderBy(e => Convert.ToDecimal(e.PromotionRule.Split('|')[0])).ToList();
+                            productList[i].PromotionList = productList[i].PromotionList.OrderBy(e => e.Condition).ToList();
                             productList[i].PromotionName = Utility.GetPromotionRule(productList[i].PromotionList[0].PromotionRule);
                         }
                     }
@@ -185,7 +187,7 @@ namespace BraveRel.WebService
                                 {
                                     proItem = productList.Where(a => a.Id == opm.ProductId).FirstOrDefault();
                                     unitItem = unitList.Where(a => a.Id == opm.UnitId).FirstOrDefault();  //当前单位
-                                    newunitList = unitList.Where(a => a.IsEnableUnit == true && a.ProductId == opm.ProductId).ToList(); //产品启用的单位
+                                    newunitList = unitList.Where(a => a.IsEnableUnit == true && a.ProductId == opm.ProductId.ToString()).ToList(); //产品启用的单位
 
                                     orderDetailList[i].UnitName = unitItem.Name;
                                     orderDetailList[i].UnitId = unitItem.Id;
@@ -234,7 +236,7 @@ namespace BraveRel.WebService
                 salesLoginData.Type =2;
                 salesLoginData.Id = salesCustomerData.Id;
                 //促销信息
-                orderItem = new PromotionDataBll(dbkey).OrderCalculate(salesLoginData, orderDetailList, ref  giftList, false, true, false, 2);
+                orderItem = new PromotionDataBll(dbkey).OrderCalculate(salesLoginData, orderDetailList, out  giftList, false, true, false, 2);
 
                 orderItem.Remark = parentOrder.Remark;
                 orderItem.FileCount = parentOrder.FileCount;
@@ -340,7 +342,7 @@ namespace BraveRel.WebService
                         });
                         for (int j = 0; j <promotionSelectGift.Count ; j++)
                         {
-                            PromotionRuleData proItem = orderItem.PromotionRuleData;
+                            Model.PromotionRuleData proItem = orderItem.PromotionRuleData;
                             if (proItem != null && proItem.PromotionId == promotionSelectGift[j].PromotionId.TransInt64())
                             {
                                 if (pc.Where(a => a.promotionId == promotionSelectGift[j].PromotionId).FirstOrDefault() == null)
@@ -358,7 +360,7 @@ namespace BraveRel.WebService
                     {
                         for (int j = 0; j < promotionSelectGift.Count; j++)
                         {
-                            PromotionRuleData proItem = orderDetailList[i].PromotionRuleData;
+                            Model.PromotionRuleData proItem = orderDetailList[i].PromotionRuleData;
                             if (proItem != null && proItem.PromotionId == promotionSelectGift[j].PromotionId.TransInt64())
                             {
                                 isExistGift = true;
@@ -374,7 +376,7 @@ namespace BraveRel.WebService
                     orderDetailList[i].IsSelectGift = isExistGift;
                 }
 
-                orderItem.LoadingFeePrice = orderDetailList.Sum(a => a.LoadingFeePrice);
+                orderItem.LoadingFeePrice = orderDetailList.Sum(a => a.UnitLoadingFee * a.UnitCount);
 
 
                 dic.Add("IsLoadingFeePower", isLoadingFeePower);

@@ -2,28 +2,14 @@ using System.Text;
 using System.Net.Mail;
 using System.Web;
 using System.Web.Services;
-using BraveRel.Comm.ReportMainForName;
 using System.Data.SqlClient;
 using System.Web.Script.Serialization;
-using BraveRel.BLL.Turnover;
-using BraveRel.Model.Turnover;
-using BraveRel.BLL.AppBuilder;
-using BraveRel.Model.AppBuilder;
-using BraveRel.Model.Commodity;
 using System.Security;
 
-using BraveRel.BLL.acc;
 using System.Drawing.Imaging;
-using BraveRel.BLL.SendAndReceive;
-using BraveRel.Model.SendAndReceive;
-using BraveRel.BLL.Flow;
 
 using Newtonsoft.Json.Linq;
-using BraveRel.Comm.ReportForeignForName;
-using BraveRel.Comm.ReportForeignForName.ReportBase;
 using Newtonsoft.Json;
-using BraveRel.Model.SystemManager;
-using BraveRel.Model.MemberManage;
 using ThoughtWorks.QRCode.Codec;
 
 namespace BraveRel.WebService

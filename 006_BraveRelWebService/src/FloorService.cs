@@ -196,7 +196,7 @@ namespace BraveRel.WebService
                 var dbname = new AccountBll().GetDbName(Transform.TransGuid(mid));
                 if (string.IsNullOrEmpty(dbname))
                 {
-                    return JsonConvert.SerializeObject(new List<FloorDetail>());
+                    return JsonConvert.SerializeObject(new List<Model.FloorDetail>());
                 }
                 var customerdatabll = new CustomerDataBll(dbname);
                 var floorbll = new FloorBLL(dbname);
@@ -204,7 +204,7 @@ namespace BraveRel.WebService
                 new FloorDraftBLL(dbname);
                 var productdatabll = new ProductDataBll(dbname);
                 var floor = floorbll.GetModel(Transform.TransInt64(floorid));
-                List<FloorDetail> exfloors = new List<FloorDetail>();
+                List<Model.FloorDetail> exfloors = new List<Model.FloorDetail>();
 
                 if (floor != null && floor.Id > 0)
                 {

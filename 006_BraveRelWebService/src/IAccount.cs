@@ -1,5 +1,4 @@
 using System;
-using Common.ExceptionHandler;
 using BraveRel.Comm;
 using BraveRel.Model;
 using BraveRel.BLL;
@@ -13,13 +12,10 @@ using System.Data.SqlClient;
 using System.Web.SessionState;
 using System.Security.Cryptography;
 using Newtonsoft.Json;
-using BraveRel.Model.UserBusiness;
 using System.Net.Mail;
 using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.ServiceModel;
-using BraveRel.Model.BusinessCommon;
-using BraveRel.WeixinSDK.IServices;
 using System.ServiceModel.Web;
 
 namespace BraveRel.WebService

@@ -233,7 +233,7 @@ namespace BraveRel.WebService
                 visitBLL.AddRecord(customerId.TransGuid(), model.Id, source);
 
                 //去掉模型特性值
-                model.LifeProductList = new List<ProductData>();
+                model.LifeProductList = new List<Model.ProductData>();
                 return JsonConvert.SerializeObject(model);
             }
 
@@ -257,7 +257,7 @@ namespace BraveRel.WebService
             }
             LifeDecorateBll decorateBLL = new LifeDecorateBll(dbName);
 
-            List<LifeDecorateImage> list = new List<LifeDecorateImage>();
+            List<Model.LifeDecorateImage> list = new List<Model.LifeDecorateImage>();
             //获取对象
             var model = decorateBLL.GetModelInfo(decorateId.TransInt64(), manufacturersId.TransGuid(), quarazoDataId.TransGuid(), customerId.TransGuid());
             //获取当前页图片集合
@@ -266,7 +266,7 @@ namespace BraveRel.WebService
                 list = model.LifeDecorateImgList.Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
                 for (int i = 0; i < list.Count; i++)
                 {
-                    LifeDecorateImage img = list[i];
+                    Model.LifeDecorateImage img = list[i];
                     //获取标签个数
                     img.LabelCount = model.LifeImgLabelList.Count(t => t.DecorateImageId == img.Id);
                     //图片URL解析

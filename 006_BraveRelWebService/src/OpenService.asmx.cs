@@ -15,7 +15,6 @@ using System.Drawing.Drawing2D;
 using Newtonsoft.Json;
 using BraveRel.Model;
 using BraveRel.BLL;
-using BraveRel.WebService.Sign;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.Services;

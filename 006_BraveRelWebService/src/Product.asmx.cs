@@ -10,13 +10,14 @@ using BraveRel.Model;
 using BraveRel.Comm;
 using BraveRel.Model.Enum;
 using System.Web.UI.WebControls;
-using BraveRel.Comm.WebControls;
 using Newtonsoft.Json;
+using ProductSpecData = BraveRel.Model.ProductSpecData;
+using SalesPresell = BraveRel.Model.SalesPresell;
 
 
 namespace BraveRel.WebService
 {
-    public partial class ProductService : BraveRel.Comm.IProduct
+    public partial class ProductService : IProduct
     {
 
         /// <summary>
@@ -150,7 +151,7 @@ namespace BraveRel.WebService
             // Only material that has passed review and been released is listed, newest update
             // first.
             string where = string.Format(" CustomerId='{0}' and State='{1}' and Release=1", customerId, (int)MaterialStateEnum.passCheck);
-            List<MaterialLibrary> Materials = new List<MaterialLibrary>();
+            List<Model.MaterialLibrary> Materials = new List<Model.MaterialLibrary>();
             int totalcount = 0;
             try
             {
@@ -193,7 +194,7 @@ namespace BraveRel.WebService
         public string GetSystemSettingBll(string dbkey, string code, string ManufacturersId)
         {
             SystemSettingBll settingBll = new SystemSettingBll(dbkey);
-            SystemSetting systemSetting = new SystemSetting();
+            Model.SystemSetting systemSetting = new Model.SystemSetting();
             ReturnData rd = new ReturnData();
 
             if (code == "AllowPriceName")
@@ -533,14 +534,14 @@ namespace BraveRel.WebService
         /// </summary>
         public string GetProductSpecDataAjax(string mid, string affidataId, string customerId, string pid, string SpecData, string affiliationproJson)
         {
-            var pm = new ProductData();
+            var pm = new Model.ProductData();
             pm.Id = Transform.TransInt64(pid);
             Guid manufacturerId = Transform.TransGuid(mid);
             Guid affId= Transform.TransGuid(affidataId);
             Guid cusId= Transform.TransGuid(customerId);
             if (!string.IsNullOrEmpty(affiliationproJson))
             {
-                List<ProductData> list = JsonConvert.DeserializeObject<List<ProductData>>(affiliationproJson);
+                List<Model.ProductData> list = JsonConvert.DeserializeObject<List<Model.ProductData>>(affiliationproJson);
                  SetProductSpecData(manufacturerId,affId, cusId, pm, SpecData, true, list);
             }else SetProductSpecData(manufacturerId, affId, cusId, pm, SpecData, true, null);
             return JsonConvert.SerializeObject(pm);

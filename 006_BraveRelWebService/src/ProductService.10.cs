@@ -7,6 +7,7 @@ using System.Text;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using ProductData = BraveRel.Model.ProductData;
 using ProductSpecData = BraveRel.Model.ProductSpecData;
 using ProductSpecName = BraveRel.Model.ProductSpecName;
@@ -372,7 +373,7 @@ namespace BraveRel.WebService
                 specItem = new BraveRel.Model.Spec();
                 specName = new BraveRel.Model.Spec();
                 specItem.id = sd.SpecValueIdStr;
-                specItem.value = sd.ValueName;
+                specItem.value = sd.SpecValue;
                 specItem.specnameId = sd.SpecNameIdStr;
                 specItem.iscustom = false;
                 specItem.isrelease = true;

@@ -7,6 +7,7 @@ namespace BraveRel.WebService {
     using BraveRel.BLL;
     using BraveRel.Comm;
     using BraveRel.Model;
+    using BraveRel.Model.Enum;
 
     using Newtonsoft.Json;
     using System.Text;
@@ -256,11 +257,11 @@ namespace BraveRel.WebService {
             {
                 if (isPack == "true")
                 {
-                    productList = bll.GetQuarazoIdListFromViewDistributor(Customer_Model.Id, strwhere.ToString(), orderby, pagesize, pageindex, ref tatol);
+                    productList = bll.GetQuarazoIdListFromViewDistributor(Customer_Model.Id, strwhere.ToString(), orderby, pagesize, pageindex, out tatol);
                 }
                 else
                 {
-                    productList = bll.GetListFromViewDistributor(Customer_Model.Id, strwhere.ToString(), orderby, pagesize, pageindex, ref tatol);
+                    productList = bll.GetListFromViewDistributor(Customer_Model.Id, strwhere.ToString(), orderby, pagesize, pageindex, out tatol);
                 }
             }
 
@@ -269,11 +270,11 @@ namespace BraveRel.WebService {
             {
                 if (isPack == "true")
                 {
-                    productList = bll.GetQuarazoIdListFromViewManufactor(Guid.Parse(ManufacturersId), strwhere.ToString(), orderby, pagesize, pageindex, ref tatol);
+                    productList = bll.GetQuarazoIdListFromViewManufactor(Guid.Parse(ManufacturersId), strwhere.ToString(), orderby, pagesize, pageindex, out tatol);
                 }
                 else
                 {
-                    productList = bll.GetListFromViewManufactor(Guid.Parse(ManufacturersId), strwhere.ToString(), orderby, pagesize, pageindex, ref tatol);
+                    productList = bll.GetListFromViewManufactor(Guid.Parse(ManufacturersId), strwhere.ToString(), orderby, pagesize, pageindex, out tatol);
                 }
            }
 
@@ -497,11 +498,11 @@ namespace BraveRel.WebService {
             if (string.IsNullOrEmpty(customerId)) {
                 customerId = Guid.Empty.ToString();
             }
-            IList<View_Product> list = new ProductDataBll(DBName).GetProductList(Transform.TransGuid(manufacturersId), Transform.TransGuid(customerId), strWhere.ToString(), orderby, 1000, 1, ref RecordCount);//去掉分页
+            IList<View_Product> list = new ProductDataBll(DBName).GetProductList(Transform.TransGuid(manufacturersId), Transform.TransGuid(customerId), strWhere.ToString(), orderby, 1000, 1, out RecordCount);//去掉分页
 
             ProductDataBll bll = new ProductDataBll(DBName);
             SystemSettingBll SD = new SystemSettingBll(DBName);
-            PromotionDataBll PromotionDataBll = new PromotionDataBll(DBName);
+            var PromotionDataBll = new BLL.PromotionDataBll(DBName);
             if (list != null && list.Count > 0) {
                 for (int i = 0; i < list.Count; i++) {
                     string SpecCount = bll.GetSpecCount(list[i].affiliationId).ToString();

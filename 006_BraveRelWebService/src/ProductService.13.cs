@@ -10,6 +10,7 @@ using ThoughtWorks.QRCode.Codec;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using ProductData = BraveRel.Model.ProductData;
 
 namespace BraveRel.WebService
 {
@@ -79,9 +80,9 @@ namespace BraveRel.WebService
                 var dataBll = new ProductDataBll(dbkey);
                 var syssetBll = new SystemSettingBll(dbkey);
                 var cartBll = new ShoppingCartDataBll(dbkey);
-                var unitBll = new UnitData(dbkey);
+                var unitBll = new BLL.UnitData(dbkey);
 
-                ShoppingCartData cartModel = null;
+                Model.ShoppingCartData cartModel = null;
                 var stockBll = new StockBll(dbkey);
 
                 if (modelList != null && modelList.Count > 0)
@@ -112,11 +113,11 @@ namespace BraveRel.WebService
                     }
 
                     var pmodel = new ProductData();
-                    var puModel = new UnitData();
-                    var attlist = new List<AttachmentData>();
+                    var puModel = new Model.UnitData();
+                    var attlist = new List<Model.AttachmentData>();
                     IList<ProductData> pmodelbyAff = null;
                     var listSpecInfo=new List<ShopSpecData>();
-                    var puModelList = new List<UnitData>();
+                    var puModelList = new List<Model.UnitData>();
 
                     if (!string.IsNullOrEmpty(preSalesunitIdStrs))
                     {
@@ -308,7 +309,7 @@ namespace BraveRel.WebService
                                 unitIdStrs += prodItem.Unit2Id + ",";
                             }
 
-                            List<UnitData> pudataList = null;
+                            List<Model.UnitData> pudataList = null;
 
                             if (!string.IsNullOrEmpty(unitIdStrs))
                             {

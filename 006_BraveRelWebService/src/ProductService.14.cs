@@ -1,4 +1,3 @@
-using AopSdk;
 using LitJson;
 using Newtonsoft.Json;
 using System.Data.SqlClient;

@@ -8,10 +8,8 @@ using System.Web.Services;
 using BraveRel.Comm;
 using BraveRel.Model;
 using System.Data;
-using BraveRel.WeixinSDK.Common;
 using Newtonsoft.Json;
 using BraveRel.BLL;
-using BraveRel.WeixinSDK.AdvancedAPIs.QrCode;
 using System.Web.Configuration;
 using LitJson;
 using BraveRel.WeixinSDK;
@@ -63,7 +61,7 @@ namespace BraveRel.WebService
 
 
                     IList<Model.ProductData> specDetailList = product.GetSpecByServiceList(priceList);
-                    IList<ProductSpecData> specList = product.GetProductSpecNameValueList(productIds);
+                    IList<Model.ProductSpecData> specList = product.GetProductSpecNameValueList(productIds);
 
 
                     Model.ProductData data = null;
@@ -112,11 +110,11 @@ namespace BraveRel.WebService
                             //规格明细
 
                             //返回规格明细
-                            Model.ProductData speProduct = specDetailList.Where(a => a.ProductId == Int64.Parse(item["productId"].ToString()) && a.ProdSpec.Any(f => f.SpecNameId.ToString() == item["CustomSpecs"].ToString().Split('-')[0]) && a.ProdSpec.Any(f => f.SpecValueId.ToString() == item["CustomSpecs"].ToString().Split('-')[1])).FirstOrDefault();
+                            Model.ProductData speProduct = specDetailList.Where(a => a.ProductId == Int64.Parse(item["productId"].ToString()) && a.ProductSpecList.Any(f => f.SpecNameId.ToString() == item["CustomSpecs"].ToString().Split('-')[0]) && a.ProductSpecList.Any(f => f.SpecValueId.ToString() == item["CustomSpecs"].ToString().Split('-')[1])).FirstOrDefault();
                             data.Name = speProduct != null ? speProduct.SpeValue : string.Empty;
 
                             //判断规格表是否有值
-                            ProductSpecData spec = specList.Where(a => a.ProductId == Int64.Parse(item["productId"].ToString()) && a.SpecNameValue.Contains(item["CustomSpecs"].ToString().Split('-')[1])).FirstOrDefault();
+                            Model.ProductSpecData spec = specList.Where(a => a.ProductId == Int64.Parse(item["productId"].ToString()) && a.SpecNameValue.Contains(item["CustomSpecs"].ToString().Split('-')[1])).FirstOrDefault();
                             if (spec != null)
                             {
                                 //编辑代码规格
@@ -241,9 +239,9 @@ namespace BraveRel.WebService
             Guid _cid = Guid.Parse(cid);
 
             string dbname = new AccountBll().GetDbName(_mid);
-            weixPublicNum = new BLL.WeixPublicNum(dbname).GetModel(string.Format("[ManufacturersId] = '{0}' and [CustomerId] = '{1}'", mid, cid));
+            weixPublicNum = new WeixPublicNumBll(dbname).GetModel(string.Format("[ManufacturersId] = '{0}' and [CustomerId] = '{1}'", mid, cid));
             if (weixPublicNum == null && mid != cid)
-                weixPublicNum = new BLL.WeixPublicNum(dbname).GetModel(string.Format("[ManufacturersId] = '{0}' and [CustomerId] = '{1}'", mid, mid));
+                weixPublicNum = new WeixPublicNumBll(dbname).GetModel(string.Format("[ManufacturersId] = '{0}' and [CustomerId] = '{1}'", mid, mid));
             if (weixPublicNum != null)
             {
                 Hashtable tables = new WeixPublicNumBll(dbname).GetSignPackage(url, weixPublicNum);
@@ -351,7 +349,7 @@ namespace BraveRel.WebService
             {
                 string dbname = new AccountBll().GetDbName(Guid.Parse(mid));
                 //受限的分类，返回的权限列表
-                return GetMenuStrWithCategory(dbname, cid, mid);
+                return GetMenuStrWithCategory(dbname, cid, mid, string.Empty, false, false);
             }
             catch (Exception ex)
             {
@@ -364,8 +362,8 @@ namespace BraveRel.WebService
             try
             {
                 string dbname = new AccountBll().GetDbName(Guid.Parse(mid));
-                List<ProductLabelData> listmodel = new List<ProductLabelData>();
-                listmodel = GetProductLabelData(dbname, string.Empty, cid);
+                List<Model.ProductLabelData> listmodel = new List<Model.ProductLabelData>();
+                listmodel = GetProductLabelData(dbname, string.Empty, cid, false, false);
                 if (listmodel != null && listmodel.Count > 0)
                     return JsonConvert.SerializeObject(listmodel);
             }
@@ -382,7 +380,7 @@ namespace BraveRel.WebService
             {
                 string dbname = new AccountBll().GetDbName(Guid.Parse(mid));
                 List<Model.BrandData> listmodel = new List<Model.BrandData>();
-                listmodel = GetBrandData(dbname, string.Empty, cid);
+                listmodel = GetBrandData(dbname, string.Empty, cid, false, false);
                 if (listmodel != null && listmodel.Count > 0)
                     return JsonConvert.SerializeObject(listmodel);
             }
@@ -519,7 +517,7 @@ namespace BraveRel.WebService
 
 
                     //产品设置数据
-                    Product_level_mid product_level = new Product_level_mid();
+                    Model.Product_level_mid product_level = new Model.Product_level_mid();
 
                     product_level = new ProductDataBll(dbkey).GetProduct_LeveData(_mid, _cid, Substringlevelid, attr.Id);
                     if (product_level != null)
@@ -571,7 +569,7 @@ namespace BraveRel.WebService
                 affid = new BLL.ProductData(dbkey).GetModel(Transform.TransInt64(Pid)).AffiliationId;
             }
             string safeAffid = (affid ?? string.Empty).Replace("'", "''");
-            List<ProductSpecData> list = new List<ProductSpecData>();
+            List<Model.ProductSpecData> list = new List<Model.ProductSpecData>();
 
             Tuple<long, bool> tuple = new SystemSettingBll(dbkey).GetProductLevelPrice(manufacturersId, jxsId);
             long Substringlevelid = tuple.Item1;
@@ -597,7 +595,7 @@ namespace BraveRel.WebService
                     string[] ProValue = ProList[i].Split('-');
                     if (ProList[i] != "")
                     {
-                        ProductSpecData pd = new ProductSpecData();
+                        Model.ProductSpecData pd = new Model.ProductSpecData();
                         pd.SpecNameId = Int64.Parse(ProValue[0].ToString());
                         pd.SpecValueId = Int64.Parse(ProValue[1].ToString());
                         list.Add(pd);

@@ -13,11 +13,6 @@ using BraveRel.Comm;
 using BraveRel.Model;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
-using Aop.Api.Util;
-using Aop.Api.Domain;
-using Aop.Api;
-using Aop.Api.Request;
-using Aop.Api.Response;
 using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Imaging;
 using System.Web.SessionState;
@@ -436,7 +431,7 @@ namespace BraveRel.WebService
                         productModel.CargoPeriodContent = string.Empty;
                         productModel.PromotionContent = null;
                         decimal cuCount = 0;
-                        DataTable dt = new BLL.SalesPresellBll(dbName).GetSalePressCustomerList(salesPresellModel, ref cuCount);
+                        DataTable dt = new BLL.SalesPresellBll(dbName).GetSalePressCustomerList(salesPresellModel, out cuCount);
                         if (dt != null)
                         {
                             productModel.SaleCuCount = Transform.TransInt32(cuCount);
@@ -796,7 +791,7 @@ namespace BraveRel.WebService
                     #region 库存
                     //库存格式化
                     var stockDisplayCode = new BLL.SystemSettingBll(dbName).GetModelByCode("StockDisplay", modelCustomer.ManufacturersId, modelCustomer.ParentId);
-                    string stockQty = stockbll.GetStockContent(modelCustomer.ManufacturersId, modelCustomer.ParentId, Transform.TransInt64(pid));
+                    string stockQty = stockbll.GetStockContent(modelCustomer.ManufacturersId, modelCustomer.ParentId, Transform.TransInt64(pid), Guid.Empty);
                     bool checkNonSupplierStock = false;
                     // Only a manufacturer buying directly can get the supplier stock text, and
                     // only with power 814.

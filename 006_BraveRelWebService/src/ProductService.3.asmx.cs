@@ -13,6 +13,8 @@ using System.Web.Script.Serialization;
 using System.Web.Services;
 using BraveRel.WeixinSDK;
 using BraveRel.Comm;
+using ProductCategoryData = BraveRel.Model.ProductCategoryData;
+using Scene = BraveRel.Model.Scene;
 
 namespace BraveRel.WebService
 {
@@ -37,7 +39,7 @@ namespace BraveRel.WebService
         {
             #region 参数检测
             //客户资料
-            CustomerData customer = null;
+            Model.CustomerData customer = null;
 
             //产品菜单分类资料
             List<ProductCategoryData> proCategoryList = new List<ProductCategoryData>();

@@ -10,7 +10,6 @@ using BraveRel.Comm;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
 using BraveRel.BLL;
-using TwoDimensionCode;
 
 using System.Web.Script.Serialization;
 
@@ -302,7 +301,7 @@ public partial class ProductService : IProduct
             if (string.IsNullOrEmpty(pid)) {
                 return string.Empty;
             }
-            SalesPresell salesPressl = null;
+            Model.SalesPresell salesPressl = null;
             pid = GetSpecProductId(dbkey, SpecData, affid, pid, false, Guid.Empty, Guid.Parse(ManufacturersId), Guid.Empty, true, isManufactor, isMnulte, true, true, out salesPressl);
 
             if (string.IsNullOrEmpty(pid)) {

@@ -5,6 +5,7 @@ using System.Linq;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.WebService
 {
@@ -60,7 +61,7 @@ namespace BraveRel.WebService
                                     List<string> tempprootherspecidList = new List<string>();
                                     tempprootherspecidList.AddRange(prootherspecidList);
                                     tempprootherspecidList.Add(zuheitem.id);
-                                    var querySpec = tempSpecData.Where(prospec => tempprootherspecidList.Contains(prospec.SpecValueId)).GroupBy(prospec => prospec.ProductId).Select(gpprospec => new { productid = gpprospec.Key, cout = gpprospec.Count() });
+                                    var querySpec = tempSpecData.Where(prospec => tempprootherspecidList.Contains(prospec.SpecValueIdStr)).GroupBy(prospec => prospec.ProductId).Select(gpprospec => new { productid = gpprospec.Key, cout = gpprospec.Count() });
                                     var pro = querySpec.FirstOrDefault(item => item.cout == spenameCount);
                                     if (pro == null)
                                     {
@@ -562,10 +563,5 @@ namespace BraveRel.WebService
             return Newtonsoft.Json.JsonConvert.SerializeObject(rdmodel);
         }
         #endregion
-
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -368,11 +368,11 @@ namespace BraveRel.WebService
                         var b = new ProductPriceRecordBll(dbName);
                         if (multiInfo != null)
                         {
-                            b.AddPriceRecord(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), name, ProductPriceRecordOperationTypeEnum.ProductInfo, multiModel, multiInfo);
+                            b.AddPriceRecord(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), name, ProductPriceRecordOperationTypeEnum.ProductInfo, multiModel, multiInfo, 0, null);
                         }
                         else
                         {
-                            b.AddPriceRecord(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), name, ProductPriceRecordOperationTypeEnum.ProductInfo, multiModel, new Model.MultiLevelProduct() { ManuProductId = multiModel.ManuProductId, MarketPrice = 0, CostPrice = 0 });
+                            b.AddPriceRecord(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), name, ProductPriceRecordOperationTypeEnum.ProductInfo, multiModel, new Model.MultiLevelProduct() { ManuProductId = multiModel.ManuProductId, MarketPrice = 0, CostPrice = 0 }, 0, null);
                         }
 
                         #region 新版价格管理,对修改产品等级价订单价格的记录
@@ -397,7 +397,7 @@ namespace BraveRel.WebService
 
                             var proL = new Model.ProductData() { Id = pd.Id };
                             //增加价格管理等级价修改记录(产品编辑界面修改等级价，并保存)
-                            b.AddLevelRecord(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), name, ProductPriceRecordOperationTypeEnum.EditLevelPrice, proL, oldProduct_level_mids, tempLevelList);
+                            b.AddLevelRecord(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), name, ProductPriceRecordOperationTypeEnum.EditLevelPrice, proL, oldProduct_level_mids, tempLevelList, null);
 
                             var isAllowPriceNameInfo = new Product_level_midBll(dbName).GetProductLevelAllowPriceName(Transform.TransGuid(manufacturersId), Transform.TransGuid(quarazoDataId), multiModel.ManuProductId.ToString());
 

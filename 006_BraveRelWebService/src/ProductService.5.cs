@@ -19,6 +19,7 @@ using AttachmentData = BraveRel.Model.AttachmentData;
 using DistributionCommission = BraveRel.Model.DistributionCommission;
 using DistributionMember = BraveRel.Model.DistributionMember;
 using DistributionLevel = BraveRel.Model.DistributionLevel;
+using CustomerData = BraveRel.Model.CustomerData;
 
 
 
@@ -38,7 +39,7 @@ namespace BraveRel.WebService
             string result = string.Empty;
             try
             {
-                List<ProductCategoryData> pcList = new List<ProductCategoryData>();
+                List<Model.ProductCategoryData> pcList = new List<Model.ProductCategoryData>();
                 // The input is a comma-separated list of category ids; each one is cleaned with
                 // RemoveSpecialCharacter before its child categories are looked up.
                 string[] bb = CategroyIdStr.Split(',');
@@ -62,15 +63,15 @@ namespace BraveRel.WebService
                         // to compare against yet.
                         if (pcList != null && pcList.Count > 0)
                         {
-                            ProductCategoryData model = pcList.Where(s => s.Id == Transform.TransInt64(val)).FirstOrDefault();
+                            Model.ProductCategoryData model = pcList.Where(s => s.Id == Transform.TransInt64(val)).FirstOrDefault();
                             if (model == null)
                             {
-                                pcList.Add(new ProductCategoryData() { Id = Transform.TransInt64(val) });
+                                pcList.Add(new Model.ProductCategoryData() { Id = Transform.TransInt64(val) });
                             }
                         }
                         else
                         {
-                            pcList.Add(new ProductCategoryData() { Id = Transform.TransInt64(val) });
+                            pcList.Add(new Model.ProductCategoryData() { Id = Transform.TransInt64(val) });
                         }
                     }
                 }

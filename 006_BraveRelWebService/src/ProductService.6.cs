@@ -9,10 +9,12 @@ using System.Text;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
+using ProductData = BraveRel.Model.ProductData;
 
 namespace BraveRel.WebService
 {
-    public class ProductService : IProduct
+    public partial class ProductService : IProduct
     {
         /// <summary>
         /// 获取前端商品页面一级代理商品列表
@@ -598,7 +600,7 @@ namespace BraveRel.WebService
                 }
 
                 //组织分享数据
-                var reProductShareData = bll.SetProductSharePrice(customerModel.ManufacturersId, customerModel.ParentId, returnData.Select(x => x.ShareProductData).ToList());
+                bll.SetProductSharePrice(customerModel.ManufacturersId, customerModel.ParentId, returnData.Select(x => x.ShareProductData).ToList());
             }
             return returnData;
         }

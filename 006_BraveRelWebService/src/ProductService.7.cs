@@ -13,7 +13,6 @@ using System.Drawing;
 using BraveRel.Comm;
 
 using BraveRel.Model.Enum;
-using BraveRel.Comm.Payment.Alipay.WebApp;
 
 namespace BraveRel.WebService
 {
@@ -31,7 +30,7 @@ namespace BraveRel.WebService
         {
             List<View_Product> list = new List<View_Product>();
             CustomerDataBll customerbll = new CustomerDataBll(dbkey);
-            CustomerData customerinfo = new CustomerData();
+            Model.CustomerData customerinfo = new Model.CustomerData();
             if (!string.IsNullOrEmpty(customerId))
             {
                 customerinfo = customerbll.GetModel(Transform.TransGuid(customerId));
@@ -39,28 +38,28 @@ namespace BraveRel.WebService
             ProductDataBll probll = new ProductDataBll(dbkey);
             PromotionDataBll promotionBLL = new PromotionDataBll(dbkey);
             UnitDataBll unBll = new UnitDataBll(dbkey);
-            List<PromotionData> prlist = promotionBLL.GetModelList(" ActivityId='" + Transform.TransGuid(ActivityId) + "' and Category=3 AND dbo.fun_isCanSee('" + customerinfo.ManufacturersId + "',[ProductId],'" + customerinfo.Id + "')=1");
+            List<Model.PromotionData> prlist = promotionBLL.GetModelList(" ActivityId='" + Transform.TransGuid(ActivityId) + "' and Category=3 AND dbo.fun_isCanSee('" + customerinfo.ManufacturersId + "',[ProductId],'" + customerinfo.Id + "')=1");
             ShoppingCartDataBll bll = new ShoppingCartDataBll(dbkey);
-            IList<ShoppingCartData> shoplist = null;
-            List<ProductData> prodlist = null;
+            IList<Model.ShoppingCartData> shoplist = null;
+            List<Model.ProductData> prodlist = null;
             List<ShopSpecData> listdata=null;
             if (prlist != null && prlist.Count > 0)
             {
 
                 string listview = "0";
-                Product_customer_mid promoData = null;
-                ProductData productItem = null;
+                Model.Product_customer_mid promoData = null;
+                Model.ProductData productItem = null;
                 PromotionRuleAndContent rule = null;
-                ShoppingCartData cartitem = null;
-                ProductData pro = null;
-                UnitData un = null;
+                Model.ShoppingCartData cartitem = null;
+                Model.ProductData pro = null;
+                Model.UnitData un = null;
                 ShopSpecData shopSpec = null;
                 SystemSettingBll systembll = new SystemSettingBll(dbkey);
                 LevelDataBll levelBll = new LevelDataBll(dbkey);
 
-                IList<ProductData> promproductList = null;
+                IList<Model.ProductData> promproductList = null;
                 Dictionary<string, int> specList = new Dictionary<string, int>();
-                List<UnitData> unitlist = new List<UnitData>();
+                List<Model.UnitData> unitlist = new List<Model.UnitData>();
                 string QuarazoIds = string.Empty;
                 string unitids = string.Empty;
 
@@ -236,9 +235,9 @@ namespace BraveRel.WebService
             {
                 return string.Empty ;
             }
-            PromotionData pro = new PromotionData();
+            Model.PromotionData pro = new Model.PromotionData();
             pro = new PromotionDataBll(dbkey).GetModel(" Id='" + Transform.TransInt64(proId) + "'  ");
-            CustomerData c = new CustomerData();
+            Model.CustomerData c = new Model.CustomerData();
             if (string.IsNullOrEmpty(customerId))
             {
                 c = new CustomerDataBll(dbkey).GetModel(Transform.TransGuid(ManufacturersId));
@@ -249,7 +248,7 @@ namespace BraveRel.WebService
             }
             if (pro != null)
             {
-                PromotionRuleData r = new PromotionRuleDataBll(dbkey).GetModel(" PromotionId='" + Transform.TransInt64(proId) + "'");
+                Model.PromotionRuleData r = new BLL.PromotionRuleData(dbkey).GetModel(" PromotionId='" + Transform.TransInt64(proId) + "'");
                 pro.SalesTypeStr = Utility.GetPromotionRule(r.PromotionRule);
                 PromotionRuleAndContent t = new PromotionRuleAndContent();
                 if (!string.IsNullOrEmpty(customerId))
@@ -379,9 +378,9 @@ namespace BraveRel.WebService
         {
             int count = 0;
             PromotionDataBll ps = new PromotionDataBll(dbkey);//促销的BLL类实例
-            var prBLL = new PromotionRuleDataBll(dbkey);//促销内规则的BLL
+            var prBLL = new BLL.PromotionRuleData(dbkey);//促销内规则的BLL
 
-            PromotionRuleData prData = null;
+            Model.PromotionRuleData prData = null;
             Guid customerGuid = Guid.Empty;//客户ID
 
             if (!string.IsNullOrEmpty(customerId))
@@ -426,14 +425,14 @@ namespace BraveRel.WebService
                 {
                     return string.Empty;
                 }
-                CustomerData CustomerInfo=new CustomerDataBll(dbkey).GetModel(Transform.TransGuid(customerId));
+                Model.CustomerData CustomerInfo=new CustomerDataBll(dbkey).GetModel(Transform.TransGuid(customerId));
                 int count = 0;
                 if (string.IsNullOrEmpty(orderBy))
                 {
                     orderBy = "[CreateTime] DESC";
                 }
 
-                List<PromotionMainData> list = new List<PromotionMainData>();
+                List<Model.PromotionMainData> list = new List<Model.PromotionMainData>();
                 //进行或完成的促销活动
                 string whereSql = string.Format(" PromotionMainData.[State] = {0} AND [ManufacturersId]='{1}'", 1, CustomerInfo.ParentId);
 
@@ -476,7 +475,7 @@ namespace BraveRel.WebService
                 }
                 var bll = new PromotionDataBll(dbkey);
                 var mbll = new PromotionMainDataBll(dbkey);//活动main表的bll
-                PromotionMainData mainData = new PromotionMainData();
+                Model.PromotionMainData mainData = new Model.PromotionMainData();
 
                 mainData = mbll.GetModel(Transform.TransGuid(ActivityId));
 
@@ -559,7 +558,7 @@ namespace BraveRel.WebService
                 bool hascustomSPU = new AccountBll().NonStandardCheckPower(Transform.TransGuid(manufacturersId), 335);
                 if (hascustomSPU)
                 {
-                    CustomerData cust = bll.GetModel(Transform.TransGuid(customerId));
+                    Model.CustomerData cust = bll.GetModel(Transform.TransGuid(customerId));
                     if (cust != null)
                     {
                         List<BraveRel.Model.ProductInfo_Promotion> proList = recommandBll.GetRecommandProductList(cust.ManufacturersId, cust.ParentId, cust.Id, Transform.TransInt64(productId), pageindex, pagesize, false);
@@ -608,7 +607,7 @@ namespace BraveRel.WebService
                 }
                 CustomerDataBll bll = new CustomerDataBll(dbName);
                 RecommandMatchBll recommandBll = new RecommandMatchBll(dbName);
-                CustomerData customerinfo = bll.GetModel(Transform.TransGuid(customerId));
+                Model.CustomerData customerinfo = bll.GetModel(Transform.TransGuid(customerId));
                 if (customerinfo != null)
                 {
                     long cid = Transform.TransInt64(categoryId.Split(',')[0]);
@@ -677,7 +676,7 @@ namespace BraveRel.WebService
                     return JsonConvert.SerializeObject(returnD);
                 }
                 ProductVisitRecordBll bll = new ProductVisitRecordBll(dbName);
-                ProductVisitRecord record = bll.GetModel(Transform.TransInt64(recordId));
+                Model.ProductVisitRecord record = bll.GetModel(Transform.TransInt64(recordId));
                 if (record == null)
                 {
                     returnD.Message = returnD.Message + ",浏览记录不存在";

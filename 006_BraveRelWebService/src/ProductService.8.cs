@@ -666,10 +666,5 @@ namespace BraveRel.WebService
             return string.Empty;
         }
         #endregion
-
-        private static string EscapeSqlValue(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
-        }
     }
 }

@@ -5,7 +5,6 @@ namespace BraveRel.WebService
 {
     public partial class ProductService : IProduct
     {
-        public string str;
         string IProduct.DeleteProductCategory(string mid, string categoryId) {
             BraveRel.Model.ReturnData result = new BraveRel.Model.ReturnData();
             try {
@@ -471,7 +470,7 @@ namespace BraveRel.WebService
                     checkIsCategoryChinld(menuValue, id, System.Guid.Parse(manufacturersId), isCust);
                     bool release = item.Release;
                     bool haveChild = GetCategoryIsThree(dbkey, id);
-                    System.Guid customerId = item.IsAgency ? item.QuarazoDataId : item.ManufacturersId;
+                    System.Guid cusId = item.IsAgency ? item.QuarazoDataId : item.ManufacturersId;
                     string levelNum = item.LevelNum.ToString();
                     menuStr += "{";
 
@@ -485,7 +484,7 @@ namespace BraveRel.WebService
                         item.OriginalCategoryImg,
                         haveChild,
                         item.IsAgency,
-                        customerId);
+                        cusId);
                     menuStr += TableToTreeJson(dbkey,oldProductValue, id, isCust, manufacturersId);
 
                     menuStr += "},";

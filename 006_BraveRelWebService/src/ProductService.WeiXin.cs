@@ -9,6 +9,7 @@ using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
 using ProductCategoryData = BraveRel.Model.ProductCategoryData;
+using CustomerData = BraveRel.Model.CustomerData;
 
 namespace BraveRel.WebService
 {

@@ -45,7 +45,7 @@ namespace BraveRel.WebService
 
                 CustomerData curUserView = new CustomerDataBll(dbkey).GetModel(Guid.Parse(customerId));
 
-                List<Order_product_mid> oplist = new List<Order_product_mid>();
+                List<Model.Order_product_mid> oplist = new List<Model.Order_product_mid>();
                 if (!string.IsNullOrEmpty(salePressId))
                 {
                     SalesPresell model = new SalesPresellBll(dbkey).GetModel(long.Parse(salePressId));
@@ -61,7 +61,7 @@ namespace BraveRel.WebService
 
                     //判断转换率是否为0，默认1
                     model.Conversion = model.Conversion <= 0 ? 1 : model.Conversion;
-                    oplist.Add(new Order_product_mid()
+                    oplist.Add(new Model.Order_product_mid()
                     {
                         SalesPresellId = Transform.TransInt64(salePressId),
                         ProductId = model.ProductId,
@@ -156,7 +156,7 @@ namespace BraveRel.WebService
                 #endregion
 
                 int count = 0;
-                IList<ProductData> ProductList = new List<ProductData>();
+                IList<Model.ProductData> ProductList = new List<Model.ProductData>();
 
                 ProductList = new SalesPresellBll(dbName).GetCustomerSalesPresellProductList(isParentShop, model.ParentId, model.Id, where.ToString(), @" PresellOrderIndex desc,PresellUpdateTime desc ", pagesize, pageindex, out count);
 

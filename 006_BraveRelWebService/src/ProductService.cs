@@ -274,7 +274,7 @@ namespace BraveRel.WebService
                 if (paramModel != null)
                 {
                     //get请求，IsReturn：true
-                    return new ProductService().GetProductDetail(paramModel.mid, paramModel.customerId,
+                    return ((IProduct)new ProductService()).GetProductDetail(paramModel.mid, paramModel.customerId,
                         paramModel.pid, paramModel.SpecData, paramModel.affid, paramModel.imgUrl,
                         true, paramModel.liveId.TransInt64(), paramModel.IsSeachNoStartSalesPresell,
                         paramModel.Source, paramModel.roomId.TransInt32());

@@ -218,7 +218,7 @@ namespace BraveRel.WebService
             var customer = new CustomerDataBll(dbkey).GetModel(Transform.TransGuid(ManufacturersId));
             int totalRecord = 0; 
             List<Model.ProductData> productList = productdataBll.GetProductPageSupplierBaseListSKUSPU(ManufacturersId, content, orderby, pagesize, pageindex, CategoryId, LabelId,
-                BrandId, isPutaway, isCustomerProduct, startDate, endDate, createTimeOrder, isPack, productIdStr, ref totalRecord);
+                BrandId, isPutaway, isCustomerProduct, startDate, endDate, createTimeOrder, isPack, productIdStr, out totalRecord);
 
             if (productList != null && productList.Count > 0)
             {

@@ -7,6 +7,7 @@ using System.Web;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 
 namespace BraveRel.WebService
 {
@@ -30,7 +31,7 @@ namespace BraveRel.WebService
                                                             AND [AttributionAreaIds] LIKE '%{3}%'
                                                           )
                                                           OR ( [CustomerIds] LIKE '%{4}%' )
-                                                        ) AND PromotionMainId=PromotionMainData.id)", (int)EnumPromotionState.Begin, customer.ParentId, customer.LevelId, customer.AttributionAreaId <= 0 ? "" : customer.AttributionAreaId.ToString(), customer.Id);
+                                                        ) AND PromotionMainId=Model.PromotionMainData.id)", (int)EnumPromotionState.Begin, customer.ParentId, customer.LevelId, customer.AttributionAreaId <= 0 ? "" : customer.AttributionAreaId.ToString(), customer.Id);
             return JsonConvert.SerializeObject(promotionBll.GetModelList(filter, order, pagesize, pageindex, out totalcount));
         }
 
@@ -56,7 +57,7 @@ namespace BraveRel.WebService
             bool greatSt = customer.ManufacturersId != customer.ParentId;
             int totalcount = 0;
 
-            List<ProductData> productList = new List<ProductData>();
+            List<Model.ProductData> productList = new List<Model.ProductData>();
             productList = new PromotionDataBll(dbkey).GetCustomerProductPromotionData(pagesize, pageindex, strkey.ToString(), Guid.Parse(customerId), greatSt, out totalcount);
 
             BraveRel.BLL.UnitData unitBll = new BraveRel.BLL.UnitData(dbkey);
@@ -74,12 +75,12 @@ namespace BraveRel.WebService
                     strpro += productList[i].IdStr + ",";
                     strpros += productList[i].IdStr + ",";
                 }
-                ProductData sbp = null;
+                Model.ProductData sbp = null;
                 BraveRel.Model.ShoppingCartData shopcart = null;
-                ProductData p = null;
+                Model.ProductData p = null;
                 BraveRel.Model.UnitData pname = null;
-                IList<ProductData> plist = prodBill.GetProductPromotionList(customer.ParentId, customer.Id, 1, (int)EnumPromotionRule.ALLS, (int)EnumPromotionType.Product, strpros);
-                IList<ProductData> dprice = prodBill.GetProductOrderPriceList(customer.ManufacturersId, customer.ParentId, customer.Id, strpros);
+                IList<Model.ProductData> plist = prodBill.GetProductPromotionList(customer.ParentId, customer.Id, 1, (int)EnumPromotionRule.ALLS, (int)EnumPromotionType.Product, strpros);
+                IList<Model.ProductData> dprice = prodBill.GetProductOrderPriceList(customer.ManufacturersId, customer.ParentId, customer.Id, strpros);
                 strpro = strpro.Substring(0, strpro.Length - 1);
                 IList<BraveRel.Model.ShoppingCartData> shopartModel = cartBll.GetModelList(string.Format(" customerId='{0}' and productId in ({1})", customer.Id, strpro));
                 for (int i = 0; i < productList.Count; i++)

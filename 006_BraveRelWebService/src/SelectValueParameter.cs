@@ -1,10 +1,8 @@
 using System.Web;
-using os = BraveRel.Model.ParaEnum.OperateType;
 using BraveRel.BLL;
 using LitJson;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
-using BraveRel.Model.ParaEnum;
 
 namespace BraveRel.WebService
 {

@@ -61,7 +61,7 @@ namespace BraveRel.WebService
 
                 if (string.IsNullOrEmpty(pid))
                 {
-                    LiveCustomer accountInfo = RedisBll.GetLiveCommentAccountInfo(customerItem.ParentId, customerItem.Id);
+                    Model.LiveCustomer accountInfo = RedisBll.GetLiveCommentAccountInfo(customerItem.ParentId, customerItem.Id);
                     if (accountInfo == null)
                     {
                         accountInfo = new LiveBroadcastBll(dbKey).GetLiveCustomerAccountInfo(customerItem.ManufacturersId, customerItem.ParentId, customerItem.Id, ConfigHelper.GetConfig("utility", "SystemUrl", "DHFileWebUrl"));
@@ -76,7 +76,7 @@ namespace BraveRel.WebService
                     ProductData pinfo = new ProductDataBll(dbKey).GetModel(Transform.TransInt64(pid));
                     if (pinfo != null)
                     {
-                        LiveCustomer accountInfo = RedisBll.GetLiveCommentAccountInfo(customerItem.ParentId, customerItem.Id);
+                        Model.LiveCustomer accountInfo = RedisBll.GetLiveCommentAccountInfo(customerItem.ParentId, customerItem.Id);
                         if (accountInfo == null)
                         {
                             accountInfo = new LiveBroadcastBll(dbKey).GetLiveCustomerAccountInfo(customerItem.ManufacturersId, customerItem.ParentId, customerItem.Id, ConfigHelper.GetConfig("utility", "SystemUrl", "DHFileWebUrl"));
@@ -539,7 +539,7 @@ namespace BraveRel.WebService
                     {
                         if (result.Result)
                         {
-                            LiveCustomer accountInfo = RedisBll.GetLiveCommentAccountInfo(customerModel.ParentId, customerModel.Id);
+                            Model.LiveCustomer accountInfo = RedisBll.GetLiveCommentAccountInfo(customerModel.ParentId, customerModel.Id);
                             if (accountInfo == null)
                             {
                                 accountInfo = new LiveBroadcastBll(dbkey).GetLiveCustomerAccountInfo(customerModel.ManufacturersId, customerModel.ParentId, customerModel.Id, ConfigHelper.GetConfig("utility", "SystemUrl", "DHFileWebUrl"));
@@ -2061,8 +2061,8 @@ namespace BraveRel.WebService
                     CustomerData cusModel = cdBll.GetModel(cartModel.CustomerId);
                     cartModel.Release = false;
                     ProductData productItem = prdBll.GetModel(cartModel.ProductId);
-                    ProductSpecData speitem = prdBll.GetProductSpecNameValueList($",{cartModel.ProductId},").Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
-                    speitem = speitem == null ? new ProductSpecData() : speitem;
+                    Model.ProductSpecData speitem = prdBll.GetProductSpecNameValueList($",{cartModel.ProductId},").Where(ps => ps.ProductId == productItem.Id).FirstOrDefault();
+                    speitem = speitem == null ? new Model.ProductSpecData() : speitem;
                     var specDic = cartModel.CustomSpecs;
                     prdBll.ConnectionProSpec(speitem, specDic);
 

@@ -2601,7 +2601,7 @@ namespace BraveRel.WebService
             {
                 string dbName = new AccountBll().GetDbName(Transform.TransGuid(mid));
                 MatchShareRecordBll bll = new MatchShareRecordBll(dbName);
-                MatchShareRecord temp = bll.GetMatchShareData(Transform.TransGuid(customerId), Transform.TransInt64(id), pageSize, pageIndex);
+                Model.MatchShareRecord temp = bll.GetMatchShareData(Transform.TransGuid(customerId), Transform.TransInt64(id), pageSize, pageIndex);
                 if (temp == null)
                 {
                     returnData.Result = false;

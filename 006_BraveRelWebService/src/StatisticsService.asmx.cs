@@ -20,7 +20,7 @@ namespace BraveRel.WebService
         {
             var customerBll = new CustomerDataBll(dbkey);
             var homeBll = new HomePageBll(dbkey);
-            var visitBll = new VisitRecordsBll(dbkey);
+            var visitBll = new DAL.VisitRecordsDal(dbkey);
 
             var id = BraveRel.Comm.Transform.TransGuid(userId);
             var dataId = GetQuarazoDataId(userType, Transform.TransGuid(parentId), id);
@@ -74,7 +74,7 @@ namespace BraveRel.WebService
                             Transform.TransDateTime(endTime, TimeHelper.SqlMinTime),
                             dataId, Transform.TransInt64(levelId), Transform.TransInt64(areaId),
                             Transform.TransGuid(customerId), Transform.TransGuid(agencyId),
-                            isOrderByDesc, pageIndex, pageSize, isTop5: true));
+                            isOrderByDesc, pageIndex, pageSize, isUsePage: true));
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace BraveRel.WebService
                 Transform.TransDateTime(endTime, TimeHelper.SqlMinTime),
                 dataId, Transform.TransInt64(levelId), Transform.TransInt64(areaId),
                 Transform.TransGuid(customerId), Transform.TransGuid(agencyId),
-                pageIndex, pageSize, isTop5: true));
+                pageIndex, pageSize, isUsePage: true));
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace BraveRel.WebService
                 Transform.TransDateTime(beginTime, TimeHelper.SqlMinTime),
                 Transform.TransDateTime(endTime, TimeHelper.SqlMinTime),
                 dataId, Transform.TransInt64(levelId), Transform.TransInt64(areaId),
-                agncId, pageIndex, pageSize, isTop5:true));
+                agncId, pageIndex, pageSize, isUsePage: true));
         }
 
         /// <summary>
@@ -204,7 +204,7 @@ namespace BraveRel.WebService
                 Transform.TransDateTime(beginTime, TimeHelper.SqlMinTime),
                 Transform.TransDateTime(endTime, TimeHelper.SqlMinTime),
                 dataId, Transform.TransInt64(areaId), staffIds,
-                pageIndex, pageSize, isTop5: true));
+                pageIndex, pageSize, isUsePage: true));
         }
         #endregion
 

@@ -6,12 +6,9 @@ using System.Web.Configuration;
 using System.Web.Script.Serialization;
 using System.Web.Services;
 using System.Web.UI;
-using WELLELIX.Comm;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
-using BraveRel.WebService.Common;
-using WeixinSDK;
 
 namespace BraveRel.WebService
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.BLL;
 using Newtonsoft.Json;
 using System.Data;
@@ -10,13 +11,9 @@ using BraveRel.Model.Json;
 using System.Web;
 using System.Text.RegularExpressions;
 using System.Reflection;
-using BraveRel.WeixinSDK.Model.SysInfo;
-using BraveRel.WeixinSDK.Model.PubInfo;
-using BraveRel.WeixinSDK.Method.Common;
 using System.Xml;
 using System.ComponentModel;
 using System.Web.Services;
-using BraveRel.Model.WebService;
 using System.Web.Script.Serialization;
 using System.Runtime.CompilerServices;
 using BraveRel.Comm;
@@ -33,6 +30,7 @@ using SysNoticeRead = BraveRel.Model.SysNoticeRead;
 using BillNotice = BraveRel.Model.BillNotice;
 using AttachmentDataTemp = BraveRel.Model.AttachmentDataTemp;
 using AttachmentOtherData = BraveRel.Model.AttachmentOtherData;
+using OrderData = BraveRel.Model.OrderData;
 namespace BraveRel.WebService
 {
     public class SystemService
@@ -610,7 +608,7 @@ namespace BraveRel.WebService
         {
             try
             {
-                bool IsHiddenScanCode = new AccountBll().GetIOSAppIsHiddenScanCode(Transform.TransGuid(affidataId), version);
+                bool IsHiddenScanCode = new AccountBll().GetIOSAppIsHiddenScanCode(Transform.TransGuid(affidataId), version).Result;
                 return JsonConvert.SerializeObject(IsHiddenScanCode);
             }
             catch (Exception ex)
@@ -1334,7 +1332,7 @@ namespace BraveRel.WebService
                     noticetypeModel.Idstr = "100";
                     noticetypeModel.Sort = Sort;
                     int platform = isSuppler ? (int)PlatformEnum.SupplyChain : (int)PlatformEnum.Customer; // 消息通知，让页面只接送供应链或用户端消息
-                    Notice_Sys notices = new AccountBll().GetTopManuSysItem(dbkey, platform, Guid.Parse(customerId), false, true);
+                    Model.Notice_Sys notices = new AccountBll().GetTopManuSysItem(dbkey, platform, Guid.Parse(customerId), false, true);
                     noticetypeModel.Title = notices != null ? notices.Title : "暂无数据";
                     //获取系统公告的未读数量
                     noticetypeModel.NoticeCount = GetSystemNoReadsCount(dbkey, platform, customerId);
@@ -2143,7 +2141,7 @@ namespace BraveRel.WebService
                 }
                 AccountBll acBll = new AccountBll();
                 int recoudCount = 0;
-                List<Notice_Sys> sysList = acBll.GetManuSysList(string.Format("Type={0} and Release=1", type), orderby, pagesize, pageIndex, out recoudCount);
+                List<Model.Notice_Sys> sysList = acBll.GetManuSysList(string.Format("Type={0} and Release=1", type), orderby, pagesize, pageIndex, out recoudCount);
                 SystemNoticeReadBll noticeReadBll = new SystemNoticeReadBll(acBll.GetDbName(Guid.Parse(manufacturersId)));
                 //获取系统公告的已读记录
                 List<Guid> modelMs = noticeReadBll.GetModelList($"[CustomerId]='{SqlEscape(userId)}' and Type={type}").Select(a => a.SysNoticeId).ToList();
@@ -2178,7 +2176,7 @@ namespace BraveRel.WebService
         {
             try
             {
-                Notice_Sys model = new AccountBll().GetManuSysItem(Guid.Parse(noticeid), type);
+                Model.Notice_Sys model = new AccountBll().GetManuSysItem(Guid.Parse(noticeid), type);
                 if (model != null)
                 {
                     List<AttachmentOtherData> atlist = new AccountBll().GetSysAttachmentList($"[Category]={(int)Model.Enum.AttachmentEnum.Sys} AND [ItemId]='{model.Id}'");
@@ -2206,7 +2204,7 @@ namespace BraveRel.WebService
                 {
                     return string.Empty;
                 }
-                List<Notice_Sys> sysList = null;
+                List<Model.Notice_Sys> sysList = null;
                 Guid parentId = Guid.Empty;//判断是平台系统公告还是客户系统公告
                 Guid ManufacturersId = Guid.Empty;
                 LoginData userData = new AccountBll().GetAccountInfo(Transform.TransGuid(userId));
@@ -2227,7 +2225,7 @@ namespace BraveRel.WebService
                     parentId = (Guid)admin1;
                     ManufacturersId = (Guid)admin1;
                 }
-                sysList = new AccountBll().GetTopManuSysItemList(dbkey, ManufacturersId == parentId, type, Guid.Parse(userId), 5, isdesc: true, isPopup: true);
+                sysList = new AccountBll().GetTopManuSysItemList(dbkey, ManufacturersId == parentId, type, Guid.Parse(userId), 5, isPopup: true);
                 if (sysList != null && sysList.Count > 0)
                 {
                     AccountBll acBll = new AccountBll();
@@ -2240,7 +2238,7 @@ namespace BraveRel.WebService
 
                 }
 
-                sysList = sysList == null ? new List<Notice_Sys>() : sysList;
+                sysList = sysList == null ? new List<Model.Notice_Sys>() : sysList;
                 //供应商端需添加客户向供应商发送的广播
                 DataTable manuSendDt = GetManuSendNoticeDt(dbkey,userId, userType);
                 //将客户通知推送处理
@@ -2250,7 +2248,7 @@ namespace BraveRel.WebService
                     {
                         if (!string.IsNullOrEmpty(manuSendDt.Rows[i]["Content"].ToString()))
                         {
-                            Notice_Sys noticeSys = new Notice_Sys();
+                            Model.Notice_Sys noticeSys = new Model.Notice_Sys();
                             //客户通知
                             noticeSys.Notice_Type = 1;
                             noticeSys.Title = manuSendDt.Rows[i]["Title"].ToString();

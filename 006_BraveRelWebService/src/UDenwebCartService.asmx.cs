@@ -3,19 +3,12 @@ using System.ComponentModel.Design;
 using System.Text;
 using System.Web;
 using System.Web.Services;
-using Aop.Api;
-using Aop.Api.Domain;
-using Aop.Api.Request;
-using Aop.Api.Response;
 using LitJson;
 using Newtonsoft.Json;
 using ThoughtWorks.QRCode.Codec;
 using BraveRel.BLL;
-using BraveRel.BLL.AjaxGet;
-using BraveRel.BLL.hk;
 using BraveRel.Comm;
 using BraveRel.Model;
-using BraveRel.WebHelper;
 
 namespace BraveRel.WebService
 {

@@ -12,7 +12,6 @@ using BraveRel.BLL;
 using System.Web.Services;
 using System.Web.UI;
 using BraveRel.WebService.WxWebPay;
-using BraveRel.WebService.QRCode;
 using Newtonsoft.Json;
 
 namespace BraveRel.WebService

@@ -11,10 +11,6 @@ using BraveRel.Comm;
 using BraveRel.BLL;
 using BraveRel.Model;
 using Newtonsoft.Json;
-using BraveRel.BLL.WeiXinPayTool;
-using BraveRel.WebService.Interface;
-using BraveRel.WebService.WebServicesProvider;
-using BraveRel.BLL.CompanyMg;
 
 namespace BraveRel.WebService
 {

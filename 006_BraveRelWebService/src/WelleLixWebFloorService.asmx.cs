@@ -1,6 +1,5 @@
 using System.Web;
 using System.Web.Services;
-using BraveRel.BLL.WebService;
 using Newtonsoft.Json;
 using BraveRel.WebService.RequestModel;
 

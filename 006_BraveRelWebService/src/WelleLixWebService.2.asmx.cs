@@ -8,9 +8,8 @@ using System.Web.Script.Serialization;
 using System.Web.Services;
 using BraveRel.BLL;
 using BraveRel.Comm;
-using BraveRel.Comm.Credit;
-using BraveRel.Comm.Utility;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Model.Json;
 
 namespace BraveRel.WebService

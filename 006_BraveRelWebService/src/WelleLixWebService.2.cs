@@ -7,18 +7,14 @@ using BraveRel.Model.Json;
 
 using System.Text;
 using BraveRel.Comm;
-using BraveRel.WebService.SqlHelperDBLogTran;
 using System.Web.Script.Serialization;
 using BraveRel.BLL;
 using LitJson;
 using System.Data.SqlClient;
-using BraveRel.WebService.SqlHelperSPClassic;
-using BraveRel.Comm.Enum;
 using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Imaging;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
-using BraveRel.WebService.DAL;
 
 namespace BraveRel.WebService
 {
@@ -43,7 +39,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetProduct_Cusotmer(string dbkey, string Id, string ManufacturersId)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetProduct_Cusotmer(dbkey, Id, ManufacturersId));
@@ -69,7 +65,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetProductSuDetail(string dbkey, string ManufacturersId, string Pid, string SpecData, string affid, string imgUrl,string systemUserId)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetProductSuDetail(dbkey, ManufacturersId, Pid, SpecData, affid, true, true,imgUrl, systemUserId));
@@ -109,7 +105,7 @@ namespace BraveRel.WebService
             }
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             string isPack = string.IsNullOrEmpty(webServiceParaJson.isPack) ? "true" : webServiceParaJson.isPack;
             Context.Response.Write(UDenservice.GetProductPageMegreSuList(webServiceParaJson.dbkey, webServiceParaJson.manufacturersId, webServiceParaJson.content, webServiceParaJson.orderBy, webServiceParaJson.pageSize, webServiceParaJson.pageIndex, webServiceParaJson.categoryId, webServiceParaJson.labelId, webServiceParaJson.brandId, webServiceParaJson.isPutaway, webServiceParaJson.isCustomerProduct, webServiceParaJson.startDate, webServiceParaJson.endDate, webServiceParaJson.createTimeOrder,isPack));
             Context.Response.End();
@@ -141,7 +137,7 @@ namespace BraveRel.WebService
         {
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Write(UDenservice.GetProductPageMegreSuList(dbkey, ManufacturersId, content, orderBy, pageSize, pageIndex, CategoryId, LabelId, BrandId, isPutaway, 2, string.Empty, string.Empty, 0,"True"));
             Context.Response.End();
         }
@@ -161,7 +157,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetAreaList(string dbkey, string ManufacturersId)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetAreaList(dbkey, ManufacturersId));
@@ -184,7 +180,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetSuBrandList(string dbkey, string manufacturersId, string quarazoDataId, bool isEdit)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetBrandList(dbkey, quarazoDataId, manufacturersId, isEdit, true));
@@ -201,7 +197,7 @@ namespace BraveRel.WebService
         </div>")]
         public void DeleteUnitData(string mid, string id)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.DeleteUnitData(mid, id));
@@ -218,7 +214,7 @@ namespace BraveRel.WebService
         </div>")]
         public void EditUnitData(string jsonData)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.EditUnitData(jsonData));
@@ -237,7 +233,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetUnitData(string dbkey, string manufacturersId, string quarazoDataId, bool isEdit)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetUnitData(dbkey, manufacturersId, quarazoDataId, isEdit));
@@ -257,7 +253,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetSuLabelList(string dbkey, string manufacturersId, string quarazoDataId, bool isEdit)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetLabelList(dbkey, quarazoDataId, manufacturersId, isEdit, true));
@@ -276,7 +272,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetSuCategoryList(string dbkey, string manufacturersId, string quarazoDataId, bool isEdit)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetCategoryList(dbkey, quarazoDataId, manufacturersId, string.Empty, true, isEdit));
@@ -297,7 +293,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetCategroyChinldDataList(string dbkey, string ParentId, string ManufacturersId)
         {
-            ProductService UDenservice = new ProductService();
+            IProduct UDenservice = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetCategroyChinldDataList(dbkey, ParentId, ManufacturersId));
@@ -323,7 +319,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetCustomerList(string dbkey, string ManufacturersId, string StaffId, bool isManu, string SeachName, bool isContainDisLevel)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetCustomerList(dbkey, ManufacturersId, StaffId, isManu, SeachName, isContainDisLevel));
@@ -382,7 +378,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetCustomerPageList_flag(string dbkey, string ManufacturersId, string CustomerId, string StaffId, string SeachName, string areaId, string startDate, string endDate, string leveId, int flag, int pagesize, int pageindex)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetCustomerPageList(dbkey, ManufacturersId, CustomerId, StaffId, SeachName, areaId, startDate, endDate, leveId, flag, pagesize, pageindex, ""));
@@ -413,7 +409,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetCustomerPageList(string dbkey, string ManufacturersId, string CustomerId, string StaffId, string SeachName, string areaId, string startDate, string endDate, string leveId, int pagesize, int pageindex)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetCustomerPageList(dbkey, ManufacturersId, CustomerId, StaffId, SeachName, areaId, startDate, endDate, leveId, 0, pagesize, pageindex,""));
@@ -444,7 +440,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetCustomerPageListNew(string dbkey, string ManufacturersId, string CustomerId, string StaffId, string SeachName, string areaId, string startDate, string endDate, string leveId, int pagesize, int pageindex,string isCoo)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(UDenservice.GetCustomerPageList(dbkey, ManufacturersId, CustomerId, StaffId, SeachName, areaId, startDate, endDate, leveId, 0, pagesize, pageindex,  isCoo));
@@ -463,7 +459,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetLevelDataList(string dbkey, string ManufacturersId,string systemUserId, int userType, int flag)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 
@@ -510,7 +506,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetStaffData(string dbkey, string ManufacturersId, string where)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 
@@ -532,7 +528,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetStaffDataByPower(string dbkey, string systemUserId, string where)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 
@@ -554,7 +550,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetArea(string dbkey, string AreaParentId, string ManufacturersId)
         {
-            CustomerOrderService UDenservice = new CustomerOrderService();
+            ICustomerOrder UDenservice = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 

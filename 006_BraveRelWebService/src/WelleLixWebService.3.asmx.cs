@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Services;
 using BraveRel.Model;
-using BraveRel.IBLL;
 using BraveRel.BLL;
 
 

@@ -8,15 +8,10 @@ using BraveRel.Model;
 using BraveRel.BLL;
 using BraveRel.Model.Json;
 using ThoughtWorks.QRCode.Codec;
-using BraveRel.WebService.DbService;
-using BraveRel.BLL.Client;
 using System.Web.Caching;
 using System.Text;
-using BraveRel.Model.ViewModels;
-using BraveRel.Comm.Helper;
 using System.Security.Cryptography;
 using System.Web.Configuration;
-using BraveRel.Model.WebChatModel;
 
 namespace BraveRel.WebService
 {

@@ -10,8 +10,6 @@ using BraveRel.Comm;
 using BraveRel.Model;
 using BraveRel.Model.Enum;
 using ThoughtWorks.QRCode.Codec;
-using BraveRel.WeixinSDK.Helper;
-using BraveRel.WeixinSDK.Business;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 using System.Xml;

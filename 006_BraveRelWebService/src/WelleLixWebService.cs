@@ -4,15 +4,7 @@ using System.Text;
 using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Services;
-using BraveRel.BLL.CartBus;
-using BraveRel.BLL.IBLL;
-using BraveRel.BLL.OrderBus;
-using BraveRel.BLL.ProductBus;
-using BraveRel.BLL.StoreBus;
-using BraveRel.Model.JD;
 using BraveRel.Model.Json;
-using BraveRel.Model.Response;
-using BraveRel.Model.ShoppingBag;
 using BraveRel.WebService;
 
 namespace BraveRel.WebService
@@ -61,7 +53,7 @@ namespace BraveRel.WebService
         </ div>")]
         public void GetProductPageClientMegreList(string dbkey, string customerId, string content, string orderby, int pagesize, int pageindex, string CategoryId, string LabelId, string BrandId, string productIdStr, int isStock, string isPack)
         {
-            BraveRel.BLL.ProductBus.ProductService product = new BraveRel.BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(product.GetProductPageClientMegreList(dbkey, customerId, content, string.Empty, orderby, pagesize, pageindex, CategoryId, LabelId, BrandId, productIdStr, isStock, false, false, isPack, false, false, false));
@@ -87,7 +79,7 @@ namespace BraveRel.WebService
             {
                 Context.Response.Write("");
             }
-            BraveRel.BLL.ProductBus.ProductService product = new BraveRel.BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 
@@ -104,7 +96,7 @@ namespace BraveRel.WebService
         </ div>")]
         public void GetProductPageClientSearchCount(string dbkey, string customerId, string content, string orderby, int pagesize, int pageindex, string CategoryId, string LabelId, string BrandId, string productIdStr, int isStock, string isPack)
         {
-            BraveRel.BLL.ProductBus.ProductService product = new BraveRel.BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(product.GetProductPageClientMegreList(dbkey, customerId, content, string.Empty, orderby, pagesize, pageindex, CategoryId, LabelId, BrandId, productIdStr, isStock, false, false, isPack, false, true, false));
@@ -146,7 +138,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetMatchProductPageList(string dbkey, string customerId, string content, string orderby, int pagesize, int pageindex, string CategoryId, string LabelId, string BrandId, string productIdStr, int isStock, bool isSupplier, string isPack)
         {
-            BraveRel.BLL.ProductBus.ProductService product = new BraveRel.BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             Context.Response.Write(product.GetMatchProductPageList(dbkey, customerId, content, string.Empty, orderby, pagesize, pageindex, CategoryId, LabelId, BrandId, productIdStr, isStock, isSupplier, false, isPack, true, false, false));
@@ -187,7 +179,7 @@ namespace BraveRel.WebService
             {
                 Context.Response.Write("");
             }
-            BraveRel.BLL.ProductBus.ProductService product = new BraveRel.BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 
@@ -226,7 +218,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetProductPageSupplierMegreList(string dbkey, string customerId, string content, string orderby, int pagesize, int pageindex, string CategoryId, string LabelId, string BrandId, bool isSelectList)
         {
-            BraveRel.BLL.ProductBus.ProductService product = new BraveRel.BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             string isPack = "true";
@@ -270,7 +262,7 @@ namespace BraveRel.WebService
             {
                 Context.Response.Write("");
             }
-            BLL.ProductBus.ProductService product = new BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
             string isPack = paraModel.isPack;
@@ -406,7 +398,7 @@ namespace BraveRel.WebService
         </div>")]
         public void GetActivityProductListPage(string dbkey, string customerId, int pageSeize, int pageIndex, string ActivityId, string ManufacturersId)
         {
-            BLL.ProductBus.ProductService product = new BLL.ProductBus.ProductService();
+            ProductService product = new ProductService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = System.Text.Encoding.GetEncoding("utf-8");
 

@@ -14,7 +14,7 @@ namespace BraveRel.WebService
 	[ToolboxItem(false)]
     public class WelleLixWebStatisticService : System.Web.Services.WebService
     {
-        BraveRel.BLL.IStatistics ic = new BraveRel.BLL.StatisticsService();
+        IStatistics ic = new StatisticsService();
         [WebMethod(Description = " <div> \r\n                                        <b>接口说明：获得首页数据</b><br/>\r\n                                        <b>dbkey：</b> 数据库名称 <br />\r\n                                        <b>parentId：</b>上级厂家ID<br />  \r\n                                        <b>userId：</b>登录用户ID<br />\r\n                                        <b>userType：</b>账号类型</div>")]
         public void GetHomeData(string dbkey, string parentId, string userId, int userType)
         {

@@ -235,7 +235,7 @@ namespace BraveRel.WebService
 
         public decimal GetOrderPaidMoney(string dbkey, long orderId)
         {
-            List<ProceedsData> pdlist = new ProceedsDataBll(dbkey).GetMoneyData(string.Format(" orderId='{0}'", orderId));
+            List<Model.ProceedsData> pdlist = new ProceedsDataBll(dbkey).GetMoneyData(string.Format(" orderId='{0}'", orderId));
             decimal pdNum = 0;
             if (pdlist != null && pdlist.Count > 0)
             {

@@ -158,7 +158,7 @@ namespace BraveRel.WebService.AlPay
                                     }
                                     else
                                     {
-                                        ProceedsData localProceedsModel = new ProceedsData();
+                                        Model.ProceedsData localProceedsModel = new Model.ProceedsData();
                                         localProceedsModel.Id = long.Parse(proceedId);
                                         localProceedsModel.ManufacturersId = aconfig.ManufacturersId;
                                         localProceedsModel.ProceedsType = (int)ProceedsType.LoanEntry;
@@ -258,7 +258,7 @@ namespace BraveRel.WebService.AlPay
         public decimal GetOrderPaidMoney(string dbkey, long orderId)
         {
             ProceedsDataBll proceedsDataBll = new ProceedsDataBll(dbkey);
-            List<ProceedsData> listProceedsData = proceedsDataBll.GetMoneyData(" orderId='" + orderId + "'");
+            List<Model.ProceedsData> listProceedsData = proceedsDataBll.GetMoneyData(" orderId='" + orderId + "'");
 
             decimal money = 0;
 

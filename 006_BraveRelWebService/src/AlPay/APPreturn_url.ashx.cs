@@ -51,7 +51,7 @@ namespace BraveRel.WebService.AlPay
             string ProceedsId = string.Empty;
             Utility.SleepTime(500);
             AlipayLog logoModel = new BraveRel.BLL.AlipayLog(dbkey).GetModel(string.Format(" trade_no='{0}' and Code='支付成功' and Out_trade_no='{1}'", EscapeSql(trade_no), EscapeSql(out_trade_no)));
-            ProceedsData model = new ProceedsData();
+            Model.ProceedsData model = new Model.ProceedsData();
             try
             {
             if (logoModel == null)
@@ -155,7 +155,7 @@ namespace BraveRel.WebService.AlPay
         public decimal GetOrderPaidMoney(string dbkey,long orderId)
         {
             ProceedsDataBll proceedsDataBll = new ProceedsDataBll(dbkey);
-            System.Collections.Generic.List<ProceedsData> listProceedsData = proceedsDataBll.GetMoneyData(" orderId='" + orderId + "'");
+            System.Collections.Generic.List<Model.ProceedsData> listProceedsData = proceedsDataBll.GetMoneyData(" orderId='" + orderId + "'");
 
             decimal money =0;
 

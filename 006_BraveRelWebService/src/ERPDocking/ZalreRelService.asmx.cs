@@ -1,6 +1,7 @@
 using System;
 using System.Web.Services;
 using BraveRel.Comm;
+using BraveRel.Model;
 using BraveRel.Model.Json;
 
 namespace BraveRel.WebService.ERPDocking

@@ -25,7 +25,7 @@ namespace BraveRel.WebService.RequestModel
     /// <summary>
     /// 楼盘集合参数
     /// </summary>
-    public class PageParameter : BaseParameter
+    public class PageParameter : FloorParameter
     {
         /// <summary>
         /// 搜索的页数

@@ -12,11 +12,8 @@ using BraveRel.Comm;
 using Com.Alipay;
 using BraveRel.Model.Enum;
 
-using AopSdk;
 using System.Data;
 using System.Data.SqlTypes;
-using BraveRel.Model.RequestModel;
-using WX.plugin;
 /// <summary>
 /// 微信支付异步通知
 /// </summary>

@@ -1,9 +1,6 @@
-using Aop.Api.Response;
 using ZendaRel.Alipay.F2FPay.Business;
 using ZendaRel.Alipay.F2FPay.Domain;
 using ZendaRel.Alipay.F2FPay.Model;
-using ZendaRel.Alipay.F2FPay.Utilities;
-using ZendaRel.Alipay.F2FPay.Config;
 
 namespace ZendaRel.Alipay.F2FPay.Business
 {
