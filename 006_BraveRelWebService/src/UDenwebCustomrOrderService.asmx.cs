@@ -1273,7 +1273,7 @@ namespace BraveRel.WebService
             ICustomerOrder bll = new CustomerOrderService();
             Context.Response.Charset = "utf-8";
             Context.Response.ContentEncoding = Encoding.GetEncoding("utf-8");
-            Context.Response.Write(bll.AddJoinInfo(Id, mid, customerId,  proposerId,  mobile,  companyName,  eamil,  linkman,  job,  address,  joinCause,  companyName,  remark,  referrer,phone));
+            Context.Response.Write(bll.AddJoinInfo(Id, mid, customerId,  proposerId,  mobile,  companyName,  eamil,  linkman,  job,  address,  joinCause,  companyWebsite,  remark,  referrer,phone));
             Context.Response.End();
         }
 

@@ -1,11 +1,13 @@
 // Stands in for the part's payment and WeChat sign-in service (PayService: WeChat/Alipay pay, WeChat OAuth, mini-program
 // calls). Its source is not in the project; written from its callers (WelleLixWebService*.cs, SystemService, SmallService,
 // ProductService.11). It talks to no WeChat/Alipay server: sign-in and pay calls answer "not available", every pay
-// query answers unpaid. GetNumber and the QR-code images do their real work.
+// query answers unpaid. GetNumber, the QR-code images and the local WeChat-binding check/removal do their real work.
 using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Data.SqlClient;
+using BraveRel.Comm;
 using BraveRel.Model;
 using Newtonsoft.Json;
 
@@ -97,8 +99,30 @@ namespace BraveRel.WebService
         public string GetauthorizePara(string dbkey, string code, string ManufacturersId) { return Fail(NoWeixin); }
         public string GetWeixRedirectUriParam(string dbkey, string shortUrlId) { return Fail(NoWeixin); }
         public string GetOauthCodeUrl(string mid, string cid, string redirect_uri) { return Fail(NoWeixin); }
-        public string UnBindWeixin(string dbkey, string quarazoDataId, string systemUserId, int userType = 0, int source = 0) { return Fail(NoWeixin); }
-        public string JudgBindWeixin(string dbkey, string quarazoDataId, string systemUserId, int userType = 0, int source = 0) { return Fail(NoWeixin); }
+        // ---- the account's WeChat binding (AuthorizedInfo rows: ManufacturersId + CustomerId/StaffId + Type) ----
+        private const string BindWhere = " where [ManufacturersId] = @ManufacturersId and ([CustomerId] = @UserId or [StaffId] = @UserId) and isnull([Type],0) = @Type";
+
+        private static SqlParameter[] BindParameters(string quarazoDataId, string systemUserId, int source)
+        {
+            return new SqlParameter[] {
+                new SqlParameter("@ManufacturersId", Transform.TransGuid(quarazoDataId)),
+                new SqlParameter("@UserId", Transform.TransGuid(systemUserId)),
+                new SqlParameter("@Type", source) };
+        }
+
+        /// <summary>是否已绑定微信（source：绑定类型，0 公众号 1 小程序）</summary>
+        public string JudgBindWeixin(string dbkey, string quarazoDataId, string systemUserId, int userType = 0, int source = 0)
+        {
+            bool bound = new DAL.AuthorizedInfo(dbkey).Exists("select count(1) from [AuthorizedInfo]" + BindWhere, BindParameters(quarazoDataId, systemUserId, source));
+            return JsonConvert.SerializeObject(new ReturnData { Result = bound, State = bound ? 1 : 0, Message = bound ? "已绑定微信" : "未绑定微信" });
+        }
+
+        /// <summary>解除微信绑定</summary>
+        public string UnBindWeixin(string dbkey, string quarazoDataId, string systemUserId, int userType = 0, int source = 0)
+        {
+            int rows = new DAL.AuthorizedInfo(dbkey).ExecuteSql("delete from [AuthorizedInfo]" + BindWhere, BindParameters(quarazoDataId, systemUserId, source));
+            return JsonConvert.SerializeObject(new ReturnData { Result = rows > 0, State = rows > 0 ? 1 : 0, Message = rows > 0 ? "解绑成功" : "未绑定微信" });
+        }
         public string WeixAuthorizeAfterLogin(string mid, string cid, string code, string systemUserId, int userType, int source) { return Fail(NoWeixin); }
         public string WeixAuthorizeBindAfterLogin(string mid, string cid, string userStr, string systemUserId, int userType, int source) { return Fail(NoWeixin); }
         public string GetWeixAuthorizeUserInfo(string mid, string cid, string code) { return Fail(NoWeixin); }
