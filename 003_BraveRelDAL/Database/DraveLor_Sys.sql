@@ -7,26 +7,10 @@
 
 CREATE TABLE [dbo].[AIOAuthorizationCode] (
     [Id] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    [ManufacturersId] uniqueidentifier NULL,
-    [SerialNumber] nvarchar(max) NULL,
-    [AuthorizationCode] nvarchar(max) NULL,
-    [IsChecked] bit NULL,
-    [Validity] datetime NULL,
-    [CreateTime] datetime NULL,
-    [LastUpdateTime] datetime NULL DEFAULT getdate(),
-    [Creater] nvarchar(max) NULL,
-    [Verifier] nvarchar(max) NULL,
-    [Verifytime] datetime NULL,
-    [Release] bit NULL,
-    [AIOUrl] nvarchar(max) NULL,
     [IsUpdate] bit NULL DEFAULT 0,
     [ApplyDesc] nvarchar(max) NULL,
-    [Remark] nvarchar(max) NULL,
-    [ApkPackageName] nvarchar(max) NULL,
-    [ApkFirstActivity] nvarchar(max) NULL,
     [OnLineState] bit NULL DEFAULT 0,
-    [TriggerDate] datetime NULL,
-    [TriggerTime] int NULL DEFAULT 0
+    [TriggerDate] datetime NULL
 )
 GO
 
@@ -42,7 +26,6 @@ CREATE TABLE [dbo].[AIOFile] (
     [Remark] varchar(500) NULL,
     [Release] bit NULL,
     [CreateTime] datetime NULL,
-    [CreateTimeStr] nvarchar(max) NULL,
     [SortNumber] int NULL,
     [Type] int NULL,
     [IsUpdate] bit NULL

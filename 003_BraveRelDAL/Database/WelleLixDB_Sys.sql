@@ -7,11 +7,6 @@
 
 CREATE TABLE [dbo].[AccountManager] (
     [ID] uniqueidentifier NOT NULL PRIMARY KEY,
-    [DataBaseName] nvarchar(max) NULL,
-    [QuarazoDataId] uniqueidentifier NULL,
-    [QuarazoDataAccountParentId] uniqueidentifier NULL,
-    [QuarazoDataId_Live] uniqueidentifier NULL,
-    [QuarazoDataAccountParentId_Live] uniqueidentifier NULL,
     [ManufacturersId] uniqueidentifier NULL,
     [Account] varchar(50) NULL,
     [Password] varchar(50) NULL,
@@ -47,7 +42,8 @@ CREATE TABLE [dbo].[AIOAppUpdateConfig] (
     [Remark] nvarchar(max) NULL,
     [IsForcedUpdate] bit NULL,
     [IsShowPay] bit NULL,
-    [HtmlUrl] nvarchar(max) NULL
+    [HtmlUrl] nvarchar(max) NULL,
+    [Type] int NULL
 )
 GO
 
@@ -86,7 +82,7 @@ CREATE TABLE [dbo].[AppUpdateConfig] (
     [DownIOSUrl] nvarchar(max) NULL,
     [VersionAniord] nvarchar(max) NULL,
     [VersionIOS] nvarchar(max) NULL,
-    [EnableState] bit NULL,
+    [EnableState] int NULL,
     [IsVerify] bit NULL,
     [Remark] nvarchar(max) NULL,
     [IsForcedUpdate] bit NULL,
@@ -106,9 +102,6 @@ GO
 
 CREATE TABLE [dbo].[AttachmentData] (
     [Id] bigint NOT NULL PRIMARY KEY,
-    [fileUrl] nvarchar(max) NULL,
-    [fileUrl2] nvarchar(max) NULL,
-    [OrderId] bigint NULL DEFAULT 0,
     [SaveName] nvarchar(200) NULL,
     [OldName] nvarchar(200) NULL,
     [Size] bigint NULL,
@@ -148,8 +141,7 @@ CREATE TABLE [dbo].[AttachmentOtherData] (
     [OrderIndex] int NULL,
     [ManufacturersId] uniqueidentifier NULL,
     [IsDefault] bit NULL,
-    [CreateTime] datetime NULL,
-    [isSystem] bit NULL DEFAULT 0
+    [CreateTime] datetime NULL
 )
 GO
 
@@ -178,6 +170,23 @@ CREATE TABLE [dbo].[CacheData] (
     [Id] bigint NOT NULL PRIMARY KEY,
     [CacheContent] nvarchar(max) NULL,
     [CreateTime] datetime NULL
+)
+GO
+
+CREATE TABLE [dbo].[DistributionBalance] (
+    [Id] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ManufacturersId] uniqueidentifier NULL,
+    [CustomerId] uniqueidentifier NULL,
+    [TotalAmount] decimal(18,2) NULL,
+    [SurplusAmount] decimal(18,2) NULL,
+    [Release] bit NULL,
+    [Creater] nvarchar(max) NULL,
+    [CreateTime] datetime NULL,
+    [Modifier] nvarchar(max) NULL,
+    [ModifyTime] datetime NULL,
+    [WatercourseAmount] decimal(18,2) NULL,
+    [NoArriveAmount] decimal(18,2) NULL,
+    [WaitArriveTime] datetime NULL
 )
 GO
 
@@ -225,12 +234,7 @@ CREATE TABLE [dbo].[DistributionRecharge] (
     [PaymentRemark] varchar(200) NULL,
     [Release] bit NULL,
     [Creater] varchar(50) NULL,
-    [CreateTime] datetime NULL,
-    [StateName] nvarchar(max) NULL,
-    [Account] nvarchar(max) NULL,
-    [ChannelName] nvarchar(max) NULL,
-    [PaymentTypeName] nvarchar(max) NULL,
-    [CompanyName] nvarchar(max) NULL
+    [CreateTime] datetime NULL
 )
 GO
 
@@ -270,7 +274,6 @@ CREATE TABLE [dbo].[EDRecharge] (
     [Id] uniqueidentifier NOT NULL PRIMARY KEY,
     [ManufacturersId] uniqueidentifier NULL,
     [CustomerId] uniqueidentifier NULL,
-    [InvoiceRecordId] uniqueidentifier NULL,
     [EDOrderNo] varchar(50) NULL,
     [RechargeMoney] decimal(18,2) NULL,
     [RechargeQty] int NULL,
@@ -287,26 +290,16 @@ CREATE TABLE [dbo].[FileContainerTotal] (
     [Account] nvarchar(50) NULL,
     [Name] nvarchar(50) NULL,
     [TotalSize] decimal(18,2) NULL,
-    [MTotalSize] nvarchar(max) NULL,
     [UseSize] decimal(18,2) NULL,
-    [MUseSize] nvarchar(max) NULL,
     [NoUseSize] decimal(18,2) NULL,
-    [MNoUseSize] nvarchar(max) NULL,
     [Order] decimal(18,2) NULL,
-    [MOrder] nvarchar(max) NULL,
     [Product] decimal(18,2) NULL,
-    [MProduct] nvarchar(max) NULL,
     [Bankroll] decimal(18,2) NULL,
-    [MBankroll] nvarchar(max) NULL,
     [Advertisement] decimal(18,2) NULL,
-    [MAdvertisement] nvarchar(max) NULL,
     [Database] decimal(18,2) NULL,
-    [MDatabase] nvarchar(max) NULL,
     [Other] decimal(18,2) NULL,
-    [MOther] nvarchar(max) NULL,
     [State] bit NULL,
-    [UpdateDate] datetime NULL,
-    [UpdateUser] nvarchar(max) NULL
+    [UpdateDate] datetime NULL
 )
 GO
 
@@ -346,7 +339,6 @@ CREATE TABLE [dbo].[ImageSearchRecharge] (
     [Id] uniqueidentifier NOT NULL PRIMARY KEY,
     [ManufacturersId] uniqueidentifier NULL,
     [CustomerId] uniqueidentifier NULL,
-    [InvoiceRecordId] uniqueidentifier NULL,
     [OrderNo] varchar(50) NULL,
     [RechargeMoney] decimal(18,2) NULL,
     [RechargeQty] int NULL,
@@ -557,12 +549,8 @@ CREATE TABLE [dbo].[Notice_Sys] (
     [Remark] nvarchar(100) NULL,
     [UpdateTime] datetime NULL,
     [Release] bit NULL,
-    [CreateTimeStr] nvarchar(max) NULL,
-    [IsRead] bit NULL DEFAULT 0,
-    [FileCount] int NULL DEFAULT 0,
-    [RecoudCount] int NULL DEFAULT 0,
-    [Notice_Type] int NULL DEFAULT 0,
-    [IsPopup] bit NULL DEFAULT 0
+    [IsPopup] bit NULL DEFAULT 0,
+    [IsOnlyManu] bit NULL DEFAULT 0
 )
 GO
 
@@ -739,7 +727,6 @@ CREATE TABLE [dbo].[SMSRecharge] (
     [Id] uniqueidentifier NOT NULL PRIMARY KEY,
     [ManufacturersId] uniqueidentifier NULL,
     [CustomerId] uniqueidentifier NULL,
-    [InvoiceRecordId] uniqueidentifier NULL,
     [SMSOrderNo] varchar(50) NULL,
     [RechargeMoney] decimal(18,2) NULL,
     [RechargeQty] int NULL,
@@ -891,10 +878,7 @@ CREATE TABLE [dbo].[WXComponentSmallPublish] (
     [AuditId] varchar(50) NULL,
     [Wording] nvarchar(10) NULL,
     [Ver] varchar(50) NULL,
-    [VerDesc] varchar(200) NULL,
-    [Access_token] nvarchar(max) NULL,
-    [Code_type] int NULL DEFAULT 0,
-    [SmallName2] nvarchar(max) NULL
+    [VerDesc] varchar(200) NULL
 )
 GO
 
@@ -969,19 +953,7 @@ CREATE TABLE [dbo].[WxSmallPayApplyPaidDetail] (
     [EffectiveTimeEnd] datetime NULL,
     [SettingTime] datetime NULL,
     [TransactionId] nvarchar(50) NULL,
-    [PayOrderNo] nvarchar(50) NULL,
-    [Index] int NULL DEFAULT 0,
-    [CreateTime] datetime NULL DEFAULT getdate(),
-    [AgencyName] nvarchar(max) NULL,
-    [AgencyLevelNum] int NULL DEFAULT 0,
-    [AgencyLevelNumName] nvarchar(max) NULL,
-    [AgencyAccount] nvarchar(max) NULL,
-    [State] int NULL DEFAULT 0,
-    [StateStr] nvarchar(max) NULL,
-    [HasPaid] bit NULL DEFAULT 0,
-    [HasPaidStr] nvarchar(max) NULL,
-    [SignedSateStr] nvarchar(max) NULL,
-    [SettlementStateStr] nvarchar(max) NULL
+    [PayOrderNo] nvarchar(50) NULL
 )
 GO
 
@@ -1165,41 +1137,32 @@ GO
 
 -- ===================== Views =====================
 
--- View_WxSmallPayApply_Manufacturers: mini-program payment applications with the manufacturer name
+-- View_WxSmallPayApply_Manufacturers: paid details of mini-program payment applications with the application and manufacturer fields
 CREATE VIEW [dbo].[View_WxSmallPayApply_Manufacturers]
 AS
-SELECT a.[Id],
-       a.[QuarazoDataId],
-       a.[BusinessLicenseImg],
-       a.[AccountName],
-       a.[BankName],
-       a.[BankAccount],
-       a.[LegalPersonIDCardImg1],
-       a.[LegalPersonIDCardImg2],
-       a.[MerchantName],
-       a.[AdministratorName],
-       a.[AdminPhone],
-       a.[AdminEmail],
-       a.[AdminIDCard],
-       a.[State],
-       a.[UpdateTime],
-       a.[CreateTime],
-       a.[HasPaid],
-       a.[PaymentAmount],
-       a.[PaymentTime],
-       a.[LinkmanPhone],
-       a.[LinkmanName],
-       a.[PaymentRemark],
-       a.[SignedSate],
-       a.[EffectiveTimeEnd],
-       a.[RefuseReason],
-       a.[ManufacturersId],
-       a.[AgencyName],
-       a.[AgencyLevelNum],
-       a.[AgencyAccount],
-       m.Name AS [ManufacturersName]
-FROM [dbo].[WxSmallPayApply] a
-    LEFT JOIN ManufacturersData m ON m.Id = a.ManufacturersId
+SELECT d.[Id],
+       d.[ManufacturersId],
+       d.[QuarazoDataId],
+       d.[ApplyId],
+       d.[PaymentTime],
+       d.[PaymentAmount],
+       d.[LinkmanPhone],
+       d.[LinkmanName],
+       d.[PaymentRemark],
+       d.[SettlementState],
+       d.[SettlementAmount],
+       d.[SignedSate],
+       d.[EffectiveTimeEnd],
+       d.[SettingTime],
+       d.[TransactionId],
+       d.[PayOrderNo],
+       m.Name AS [ManufacturersName],
+       a.MerchantName AS [MerchantName],
+       a.AccountName AS [AccountName],
+       a.State AS [ApplyState]
+FROM [dbo].[WxSmallPayApplyPaidDetail] d
+    LEFT JOIN WxSmallPayApply a ON a.Id = d.ApplyId
+    LEFT JOIN ManufacturersData m ON m.Id = d.ManufacturersId
 GO
 
 -- View_DistributionRecharge: distribution recharges
@@ -1219,12 +1182,7 @@ SELECT r.[Id],
        r.[PaymentRemark],
        r.[Release],
        r.[Creater],
-       r.[CreateTime],
-       r.[StateName],
-       r.[Account],
-       r.[ChannelName],
-       r.[PaymentTypeName],
-       r.[CompanyName]
+       r.[CreateTime]
 FROM [dbo].[DistributionRecharge] r
 GO
 

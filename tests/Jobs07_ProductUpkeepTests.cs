@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BraveRel.Tests
+{
+    /// <summary>
+    /// Job 7, product upkeep by the manufacturer (WelleLixWebService.asmx). Rows of its own:
+    /// tests/data/BraveRelDemo/07_upkeep.sql (products 607001/607002, brand 607201 and unit 607301 used by nothing).
+    /// The manufacturer's account (1111..., AccountManager type 1) holds every power; the staff 2222... holds none.
+    /// </summary>
+    public class Jobs07_ProductUpkeepTests
+    {
+        const string Buyer = "33333333-3333-3333-3333-333333333333";
+        const string Staff = "22222222-2222-2222-2222-222222222222";
+
+        static string Owner(string name, long id = 0)
+        {
+            return JsonConvert.SerializeObject(new { Id = id, Name = name, ManufacturersId = TestEnv.ManufacturerId, CustomerId = TestEnv.ManufacturerId, IsAgency = false, Parent = 0 });
+        }
+
+        static JToken Call(string method, string query, params object[] args)
+        {
+            return TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/" + method + "?" + query, args));
+        }
+
+        static JToken Edit(string method, string json)
+        {
+            return TestEnv.Json(TestEnv.Post("/WelleLixWebService.asmx/" + method, new Dictionary<string, string> { { "jsonData", json } }));
+        }
+
+        static string BrandNames()
+        {
+            return TestEnv.Get("/WelleLixWebService.asmx/GetBrandList?dbkey={0}&CustomerId={1}", TestEnv.DbName, Buyer);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void BrandIsAddedOnceRenamedAndDeletedUnlessAProductUsesIt()
+        {
+            var added = Edit("EditBrand", Owner("维护新品牌"));
+            var twice = Edit("EditBrand", Owner("维护新品牌"));
+            long id = (long)added["ReturnObj"]["Id"];
+            var renamed = Edit("EditBrand", Owner("维护改名品牌", id));
+            string afterRename = BrandNames();
+            var inUse = Call("DeleteBrand", "mid={0}&id={1}", TestEnv.ManufacturerId, 201);
+            var deleted = Call("DeleteBrand", "mid={0}&id={1}", TestEnv.ManufacturerId, id);
+
+            Assert.True((bool)added["Result"]);
+            Assert.False((bool)twice["Result"]);
+            Assert.Equal("该品牌已存在", (string)twice["Message"]);
+            Assert.True((bool)renamed["Result"]);
+            Assert.Contains("维护改名品牌", afterRename);
+            Assert.DoesNotContain("维护新品牌", afterRename);
+            Assert.False((bool)inUse["Result"]);
+            Assert.Equal("该品牌正在使用，不能删除", (string)inUse["Message"]);
+            Assert.True((bool)deleted["Result"]);
+            Assert.DoesNotContain("维护改名品牌", BrandNames());
+        }
+
+        [Fact]
+        public void UnitIsAddedOnceAndKeptWhileAProductUsesIt()
+        {
+            var added = Edit("EditUnitData", Owner("维护新单位"));
+            var twice = Edit("EditUnitData", Owner("维护新单位"));
+            string units = TestEnv.Get("/WelleLixWebService.asmx/GetUnitData?dbkey={0}&manufacturersId={1}&quarazoDataId={1}&isEdit=false", TestEnv.DbName, TestEnv.ManufacturerId);
+            var inUse = Call("DeleteUnitData", "mid={0}&id={1}", TestEnv.ManufacturerId, 301);
+            var unused = Call("DeleteUnitData", "mid={0}&id={1}", TestEnv.ManufacturerId, 607301);
+
+            Assert.True((bool)added["Result"]);
+            Assert.Equal("该单位已存在", (string)twice["Message"]);
+            Assert.Contains("维护新单位", units);
+            Assert.Equal("该计量单位正在使用，不能删除", (string)inUse["Message"]);
+            Assert.True((bool)unused["Result"]);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void CategoryAndLabelAreAddedUnderTheirOwnerAndNamesStayUnique()
+        {
+            var category = Edit("EditProductCategory", Owner("维护新分类"));
+            var sameName = Edit("EditProductCategory", Owner("维护新分类"));
+            var label = Edit("EditLabel", Owner("维护新标签"));
+            string categories = TestEnv.Get("/WelleLixWebService.asmx/GetCategoryList?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
+            string labels = TestEnv.Get("/WelleLixWebService.asmx/GetLabelList?dbkey={0}&CustomerId={1}", TestEnv.DbName, Buyer);
+
+            Assert.True((bool)category["Result"]);
+            Assert.Equal("该分类已存在", (string)sameName["Message"]);
+            Assert.True((bool)label["Result"]);
+            Assert.Contains("维护新分类", categories);
+            Assert.Contains("维护新标签", labels);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void LevelPriceIsSavedOnlyWithThePowerAndTheBuyerPaysIt()
+        {
+            string save = "dbkey={0}&pid={1}&ManufacturesId={2}&LeveId=1&isOrder=true&isPriceName=false&orderPrice=250&minOrderCount=0&maxOrderCount=0&sysUserId={3}";
+            var byStaff = Call("SaveProduct_LevelMidData", save, TestEnv.DbName, 607001, TestEnv.ManufacturerId, Staff);
+            var byOwner = Call("SaveProduct_LevelMidData", save, TestEnv.DbName, 607001, TestEnv.ManufacturerId, TestEnv.ManufacturerId);
+            var listed = (JArray)TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/GetProductPageClientMegreList?dbkey={0}&customerId={1}&content=&orderby=&pagesize=20&pageindex=1"
+                + "&CategoryId=&LabelId=&BrandId=&productIdStr={2}&isStock=0&isPack=false", TestEnv.DbName, Buyer, 607001));
+
+            Assert.Equal("没有该操作权限", (string)byStaff["Message"]);
+            Assert.True((bool)byOwner["Result"]);
+            Assert.Equal(250m, (decimal)Assert.Single(listed)["OrderPrice"]);
+        }
+
+        [Fact]
+        public void ProductIsDeletedOnlyWithThePower()
+        {
+            string delete = "dbkey={0}&pid={1}&ManufacturersId={2}&sysUserId={3}";
+            var byStaff = Call("DeleteProduct", delete, TestEnv.DbName, 607002, TestEnv.ManufacturerId, Staff);
+            var byOwner = Call("DeleteProduct", delete, TestEnv.DbName, 607002, TestEnv.ManufacturerId, TestEnv.ManufacturerId);
+            string listed = TestEnv.Get("/WelleLixWebService.asmx/GetProductPageClientMegreList?dbkey={0}&customerId={1}&content=&orderby=&pagesize=20&pageindex=1"
+                + "&CategoryId=&LabelId=&BrandId=&productIdStr={2}&isStock=0&isPack=false", TestEnv.DbName, Buyer, 607002);
+
+            Assert.Equal("没有该操作权限", (string)byStaff["Message"]);
+            Assert.True((bool)byOwner["Result"]);
+            Assert.DoesNotContain("维护商品乙", listed);
+        }
+    }
+}

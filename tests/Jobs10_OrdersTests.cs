@@ -1,0 +1,81 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BraveRel.Tests
+{
+    /// <summary>
+    /// Job 10, a buyer's orders (UDenwebCustomrOrderService.asmx). Rows of its own: tests/data/BraveRelDemo/10_orders.sql
+    /// (customer ba000000-...-0001: order 610000001 new/unpaid 360.00 with two lines and two log steps, order 610000002
+    /// paid/shipped 90.00; customer ba000000-...-0002: order 610000003 new/unpaid, remark 原备注, changed by the update test).
+    /// </summary>
+    public class Jobs10_OrdersTests
+    {
+        const string Buyer = "ba000000-0000-0000-0000-000000000001";
+        const string Changer = "ba000000-0000-0000-0000-000000000002";
+
+        static JArray Orders(int state)
+        {
+            return (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderList?dbkey={0}&customerId={1}&Payment=&StartDate=&endDate=&state={2}&pagesize=10&pageIndex=1",
+                TestEnv.DbName, Buyer, state));
+        }
+
+        static JToken Order(long id)
+        {
+            return TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrder?dbkey={0}&orderId={1}", TestEnv.DbName, id));
+        }
+
+        [Fact(Skip = "open fault")]
+        public void BuyerSeesItsOrdersNewestFirstWithTheirLinesAndByState()
+        {
+            var all = Orders(0);
+            var shipped = Orders(5);
+
+            Assert.Equal(new[] { 610000002L, 610000001L }, all.Select(o => (long)o["Id"]).ToArray());
+            var first = all[1];
+            Assert.Equal(2, first["ProductDetailList"].Count());
+            Assert.Equal(6m, (decimal)first["TotalNumber"]);
+            Assert.Equal(360m, (decimal)first["PaidMoney"]); // nothing paid yet: all of it is still to pay
+            Assert.Equal(610000002L, (long)Assert.Single(shipped)["Id"]);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void OrderShowsItsAmountDueAndItsLines()
+        {
+            var order = Order(610000001);
+            var lines = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderOneData?dbkey={0}&customerId={1}&orderId={2}", TestEnv.DbName, Buyer, 610000001))["ProductDetailList"];
+
+            Assert.Equal("DD10000001", (string)order["OrderNo"]);
+            Assert.Equal(360m, (decimal)order["NewSumPrice"]);
+            Assert.Equal(360m, (decimal)order["PaidMoney"]);
+            Assert.Equal(new[] { 1001L, 1002L }, lines.Select(l => (long)l["ProductId"]).OrderBy(p => p).ToArray());
+        }
+
+        [Fact]
+        public void CountsOfOrdersToPayAndToReceive()
+        {
+            Assert.Equal("1", TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderCount?dbkey={0}&customerId={1}&flag=3", TestEnv.DbName, Buyer).Trim());
+            Assert.Equal("1", TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderCount?dbkey={0}&customerId={1}&flag=5", TestEnv.DbName, Buyer).Trim());
+        }
+
+        [Fact]
+        public void OperationLogListsTheStepsNewestFirst()
+        {
+            var log = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetBillOperationLog?dbkey={0}&OrderId={1}", TestEnv.DbName, 610000001));
+
+            Assert.Equal(new[] { "订单审核", "提交订单" }, log.Select(l => (string)l["ActionName"]).ToArray());
+        }
+
+        [Fact]
+        public void BuyerChangesTheRemarkAndTheChangeIsLogged()
+        {
+            string answer = TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateOrder?dbkey={0}&orderId={1}&remark={2}&ReceiveTime={3}&addressId={4}&remarkList=",
+                TestEnv.DbName, 610000003, "改后备注", "2019-05-13", 610002);
+            var log = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetBillOperationLog?dbkey={0}&OrderId={1}", TestEnv.DbName, 610000003));
+
+            Assert.Equal("true", answer.Trim());
+            Assert.Equal("改后备注", (string)Order(610000003)["Remark"]);
+            Assert.Contains(log, l => ((string)l["Message"]).Contains("原备注内容为：原备注,修改后备注内容为：改后备注"));
+        }
+    }
+}

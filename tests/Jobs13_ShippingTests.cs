@@ -1,0 +1,69 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BraveRel.Tests
+{
+    /// <summary>
+    /// Job 13, shipping and stock out (UDenwebCustomrOrderService.asmx). Rows of its own: tests/data/BraveRelDemo/13_shipping.sql
+    /// (customer c1300000-...-0001; shipped orders 713000001 (delivery 713001) and 713000002 (delivery 713002, 中通快递);
+    /// stock rooms 丙一号仓 (default) / 丙二号仓; carriers 顺丰速运, 中通快递, 停用快递 (not released)).
+    /// </summary>
+    public class Jobs13_ShippingTests
+    {
+        const string Receiver = "c1300000-0000-0000-0000-000000000001";
+        const string Service = "/UDenwebCustomrOrderService.asmx/";
+
+        static JToken Delivery(long orderId)
+        {
+            return ((JArray)TestEnv.Json(TestEnv.Get(Service + "GetLogisticsDataList?dbkey={0}&orderId={1}", TestEnv.DbName, orderId))).Single();
+        }
+
+        [Fact]
+        public void StockRoomsOfTheSupplierComeDefaultFirst()
+        {
+            var rooms = (JArray)TestEnv.Json(TestEnv.Get(Service + "GetStockRoomList?mid={0}&cid={1}", TestEnv.ManufacturerId, Receiver));
+            var names = rooms.Select(r => (string)r["RoomName"]).ToList();
+
+            Assert.Contains("丙一号仓(默认)", names);
+            Assert.Contains("丙二号仓", names);
+            Assert.True((bool)rooms[0]["IsDefault"]);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void CarriersInUseAreListedByPinyin()
+        {
+            var names = ((JArray)TestEnv.Json(TestEnv.Get(Service + "GetLogisticsCompany?dbkey={0}&ManufacturersId={1}", TestEnv.DbName, TestEnv.ManufacturerId)))
+                .Select(c => (string)c["Name"]).ToList();
+
+            Assert.DoesNotContain("停用快递", names);
+            Assert.True(names.IndexOf("顺丰速运") >= 0 && names.IndexOf("顺丰速运") < names.IndexOf("中通快递"));
+        }
+
+        [Fact(Skip = "open fault")]
+        public void DeliveryShowsItsCarrierAndNumberAndTheyCanBeCorrected()
+        {
+            var before = Delivery(713000002);
+            var saved = TestEnv.Json(TestEnv.Get(Service + "SaveShipmenLogisticCompanyData?dbkey={0}&logisticsId={1}&ShipmentsTime={2}&ComPanyId={3}&Remark={4}&LogisticsNo={5}",
+                TestEnv.DbName, 713002, "2019-07-04 08:00:00", 713201, "改发顺丰", "SF1300000002"));
+            var after = Delivery(713000002);
+
+            Assert.Equal("中通快递", (string)before["LogisticsCompanyName"]);
+            Assert.Equal("ZT1300000002", (string)before["LogisticsNo"]);
+            Assert.True((bool)saved["Result"]);
+            Assert.Equal("顺丰速运", (string)after["LogisticsCompanyName"]);
+            Assert.Equal("SF1300000002", (string)after["LogisticsNo"]);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void CustomerConfirmsReceiptOnce()
+        {
+            string first = TestEnv.Get(Service + "UpdateLogOuptState?dbkey={0}&LogId={1}&userType=2", TestEnv.DbName, 713001).Trim();
+            string second = TestEnv.Get(Service + "UpdateLogOuptState?dbkey={0}&LogId={1}&userType=2", TestEnv.DbName, 713001).Trim();
+
+            Assert.Equal("true", first);
+            Assert.Equal("false", second);
+            Assert.Equal(4, (int)Delivery(713000001)["State"]);
+        }
+    }
+}

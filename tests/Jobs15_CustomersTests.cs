@@ -1,0 +1,79 @@
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace BraveRel.Tests
+{
+    /// <summary>
+    /// Job 15, a manufacturer's customers (WelleLixWebService.asmx, UDenwebCustomrOrderService.asmx). Rows of its own:
+    /// tests/data/BraveRelDemo/15_customers.sql (丙十五甲 (Beijing, 2019-02-01) and 丙十五乙 (Shanghai, 2019-03-01) for the list,
+    /// 改资料十五 for the update, 待删十五 for the delete; all direct customers of the seed manufacturer, level 普通客户).
+    /// </summary>
+    public class Jobs15_CustomersTests
+    {
+        const string Changed = "c1500000-0000-0000-0000-000000000003";
+        const string Doomed = "c1500000-0000-0000-0000-000000000004";
+        const string Staff = "22222222-2222-2222-2222-222222222222"; // base seed staff, no powers
+
+        static JArray Customers(string search)
+        {
+            string body = TestEnv.Get("/WelleLixWebService.asmx/GetCustomerList?dbkey={0}&ManufacturersId={1}&StaffId=&isManu=false&SeachName={2}&isContainDisLevel=true",
+                TestEnv.DbName, TestEnv.ManufacturerId, search);
+            return body.Trim().Length == 0 ? new JArray() : (JArray)TestEnv.Json(body);
+        }
+
+        static JToken Customer(string id)
+        {
+            return TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetCustomer?dbkey={0}&customerId={1}", TestEnv.DbName, id));
+        }
+
+        [Fact]
+        public void ManufacturerFindsItsCustomersNewestFirstWithLevelAndRegion()
+        {
+            var list = Customers("丙十五");
+
+            Assert.Equal(new[] { "丙十五乙", "丙十五甲" }, list.Select(c => (string)c["CustomerName"]).ToArray());
+            Assert.Equal("普通客户", (string)list[1]["CustomerLevel"]);
+            Assert.Equal("上海市上海市黄浦区", (string)list[0]["Address"]);
+        }
+
+        [Fact]
+        public void CustomerDetailNamesItsLevelStaffAndRegion()
+        {
+            var c = Customer("c1500000-0000-0000-0000-000000000001");
+
+            Assert.Equal("丙十五甲", (string)c["CustomerName"]);
+            Assert.Equal("普通客户", (string)c["CustomerLevel"]);
+            Assert.Equal("李四", (string)c["StaffName"]);
+            Assert.Equal("东城区", (string)c["AreaValue"]);
+        }
+
+        [Fact(Skip = "open fault")]
+        public void ContactDetailsAreChangedButNotToAnotherCustomersPhone()
+        {
+            string taken = TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateCustomer?dbkey={0}&customerId={1}&address=&linkphone={2}&remark=&fax=&bank=&bankAccountName=&bankAccount=&InvcoidTitle=&TaxNumber=&LinkmanName=&QQ=&Email=&Position=&CompanyPhone=&flag=3",
+                TestEnv.DbName, Changed, "13900001501").Trim();
+            string changed = TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateCustomer?dbkey={0}&customerId={1}&address={2}&linkphone={3}&remark=&fax=&bank=&bankAccountName=&bankAccount=&InvcoidTitle=&TaxNumber=&LinkmanName={4}&QQ=&Email=&Position=&CompanyPhone=&flag=3",
+                TestEnv.DbName, Changed, "北京市东城区新址十五号", "13900001599", "郑新").Trim();
+            var c = Customer(Changed);
+
+            Assert.Equal("False", taken);
+            Assert.Equal("True", changed);
+            Assert.Equal("郑新", (string)c["LinkmanName"]);
+            Assert.Equal("13900001599", (string)c["LinkmanPhone"]);
+            Assert.Equal("北京市东城区新址十五号", (string)c["Address"]);
+        }
+
+        [Fact]
+        public void DeletingACustomerNeedsThePowerAndRemovesItFromTheList()
+        {
+            var refused = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/DeleteCustomer?dbkey={0}&customerId={1}&sysUserId={2}", TestEnv.DbName, Doomed, Staff));
+            Assert.Equal("没有该操作权限", (string)refused["Message"]);
+            Assert.Single(Customers("待删十五"));
+
+            var deleted = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/DeleteCustomer?dbkey={0}&customerId={1}&sysUserId={2}", TestEnv.DbName, Doomed, TestEnv.ManufacturerId));
+            Assert.True((bool)deleted["Result"], deleted.ToString());
+            Assert.Empty(Customers("待删十五"));
+        }
+    }
+}

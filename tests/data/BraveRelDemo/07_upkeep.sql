@@ -1,0 +1,35 @@
+-- jobs-b, job 7 (product upkeep for suppliers): rows of its own in BraveRelDemo.
+--   ProductData 607001 维护商品甲 P607001 MarketPrice 300.00 (no level price yet: SaveProduct_LevelMidData gives it one)
+--   ProductData 607002 维护商品乙 P607002 MarketPrice 20.00 (in no order, no cart: DeleteProduct removes it)
+--   BrandData 607201 维护旧品牌 and UnitData 607301 维护旧单位, used by no product (DeleteBrand / DeleteUnitData remove them)
+-- Both products: category 101, brand 201, unit 301 of the base seed (so that brand and unit can't be deleted);
+-- ProductVisible 607401/607402 make them visible to the catalogue buyer b6000000-...-0001 (06_catalogue.sql) where
+-- product visibility (power 332) is on.
+
+INSERT INTO [ProductData] ([Id], [ManufacturersId], [CustomerId], [ProductCode], [Barcode], [MarketPrice], [CostPrice], [IsPutaway], [Name],
+    [ModelNum], [CategoryId], [UnitId], [BrandId], [OrderIndex], [Description], [CreateTime], [Release], [IsUnit], [IsUnit1],
+    [IsUnit2], [Weight], [IsSurpassSale], [IsAutoSoldout], [MultipleCategoryId], [AuditState], [CustomType], [IsPointProduct])
+VALUES (607001, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', 'P607001', '6900000607001', 300, 200, 1, N'维护商品甲', 'WH-1', 101, 301, 201, 71,
+        N'维护商品甲的描述', '2019-03-01', 1, 1, 0, 0, 1, 0, 0, '101', 0, 0, 0),
+       (607002, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', 'P607002', '6900000607002', 20, 10, 1, N'维护商品乙', 'WH-2', 101, 301, 201, 72,
+        N'维护商品乙的描述', '2019-03-01', 1, 1, 0, 0, 1, 0, 0, '101', 0, 0, 0)
+GO
+
+INSERT INTO [Product_Category_mid] ([ProductId], [CategoryId])
+VALUES (607001, 101), (607002, 101)
+GO
+
+INSERT INTO [BrandData] ([Id], [ManufacturersId], [CustomerId], [Name], [OrderIndex], [Release], [IsAgency])
+VALUES (607201, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'维护旧品牌', 71, 1, 0)
+GO
+
+SET IDENTITY_INSERT [UnitData] ON
+INSERT INTO [UnitData] ([Id], [ManufacturersId], [CustomerId], [Name], [OrderIndex], [Release], [IsAgency])
+VALUES (607301, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'维护旧单位', 71, 1, 0)
+SET IDENTITY_INSERT [UnitData] OFF
+GO
+
+INSERT INTO [ProductVisible] ([Id], [ManufacturersId], [CustomerId], [LevelId], [AreaId], [Type], [ItemId], [VisibleType], [Release])
+VALUES (607401, '11111111-1111-1111-1111-111111111111', 'b6000000-0000-0000-0000-000000000001', 0, 0, 0, 607001, 2, 1),
+       (607402, '11111111-1111-1111-1111-111111111111', 'b6000000-0000-0000-0000-000000000001', 0, 0, 0, 607002, 2, 1)
+GO

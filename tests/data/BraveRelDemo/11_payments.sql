@@ -1,0 +1,51 @@
+-- jobs-c, job 11 (offline payments and deposits): rows of its own in BraveRelDemo.
+--   CustomerData c1100000-...-0001 付款客户 (direct customer of the seed manufacturer, level 1), Deposit 500.00
+--     OrderData 711000001 DD11000001 new, unpaid 100.00 (paid from the deposit by the test: deposit 500 -> 400, order paid)
+--     OrderData 711000002 DD11000002 paid 90.00 (PaymentState 3): a check for a payment is refused (订单已付款)
+--     OrderData 711000003 DD11000003 new, unpaid 800.00: more than the deposit, a deposit payment is refused
+--     OrderData 711000004 DD11000004 new, unpaid 200.00: checks of the amount to pay (never paid)
+--   CustomerData c1100000-...-0002 充值客户, Deposit 0, bank info 原开户名/原银行/6222000011110000 (SaveBankInfo changes it,
+--     addProceedsData adds a recharge slip for it)
+--   BankAccountData 711001 工商银行 (in use), 711002 建设银行 (banned) of the seed manufacturer.
+
+INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
+    [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
+    [LevelId], [Deposit], [StaffId], [IsMultiLevel], [LevelNum], [ParentId], [AccountType], [Source],
+    [BankAccountName], [BankName], [BankAccount])
+VALUES ('c1100000-0000-0000-0000-000000000001', '11111111-1111-1111-1111-111111111111', N'付款客户', 'C1101', 11, 1101, 110101,
+        N'北京市东城区十一号', '2019-01-01', '2030-12-31', N'赵付款', '13900001101', 'pay1101', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 500, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0,
+        N'', N'', N''),
+       ('c1100000-0000-0000-0000-000000000002', '11111111-1111-1111-1111-111111111111', N'充值客户', 'C1102', 11, 1101, 110101,
+        N'北京市东城区十二号', '2019-01-01', '2030-12-31', N'钱充值', '13900001102', 'pay1102', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0,
+        N'原开户名', N'原银行', N'6222000011110000')
+GO
+
+INSERT INTO [OrderData] ([Id], [ManufacturersId], [CustomerId], [OrderNo], [OldSumPrice], [PrivilegePrice], [NewSumPrice],
+    [PaymentState], [OrderState], [CreateTime], [Creater], [Remark], [ReceiveTime], [ReceiveAddressId], [Release], [SalesName],
+    [SalesId], [OrderSource], [IsSpecial], [SpecialPrice], [IsSalesPresell])
+VALUES (711000001, '11111111-1111-1111-1111-111111111111', 'c1100000-0000-0000-0000-000000000001', 'DD11000001', 100, 0, 100,
+        1, 1, '2019-06-01 10:00:00', N'付款客户', N'', '2019-06-10', 0, 1, N'李四', '22222222-2222-2222-2222-222222222222', 1, 0, 0, 0),
+       (711000002, '11111111-1111-1111-1111-111111111111', 'c1100000-0000-0000-0000-000000000001', 'DD11000002', 90, 0, 90,
+        3, 5, '2019-06-02 10:00:00', N'付款客户', N'', '2019-06-10', 0, 1, N'李四', '22222222-2222-2222-2222-222222222222', 1, 0, 0, 0),
+       (711000003, '11111111-1111-1111-1111-111111111111', 'c1100000-0000-0000-0000-000000000001', 'DD11000003', 800, 0, 800,
+        1, 1, '2019-06-03 10:00:00', N'付款客户', N'', '2019-06-10', 0, 1, N'李四', '22222222-2222-2222-2222-222222222222', 1, 0, 0, 0),
+       (711000004, '11111111-1111-1111-1111-111111111111', 'c1100000-0000-0000-0000-000000000001', 'DD11000004', 200, 0, 200,
+        1, 1, '2019-06-04 10:00:00', N'付款客户', N'', '2019-06-10', 0, 1, N'李四', '22222222-2222-2222-2222-222222222222', 1, 0, 0, 0)
+GO
+
+INSERT INTO [Order_product_mid] ([Id], [OrderId], [ProductId], [Price], [OldPrice], [OrderCount], [Remark], [IsGift], [Release],
+    [OrderIndex], [UnitId], [UnitCount], [Conversion], [SalesPresellId], [ActivityTpye])
+VALUES (711000101, 711000001, 1002, 50, 50, 2, N'', 0, 1, 1, 301, 2, 1, 0, 0),
+       (711000201, 711000002, 1001, 90, 90, 1, N'', 0, 1, 1, 301, 1, 1, 0, 0),
+       (711000301, 711000003, 1001, 100, 100, 8, N'', 0, 1, 1, 301, 8, 1, 0, 0),
+       (711000401, 711000004, 1001, 100, 100, 2, N'', 0, 1, 1, 301, 2, 1, 0, 0)
+GO
+
+SET IDENTITY_INSERT [BankAccountData] ON
+INSERT INTO [BankAccountData] ([Id], [ManufacturersId], [Name], [BankName], [BankAccount], [OrderIndex], [IsDefault], [IsBan], [Release], [CreateTime])
+VALUES (711001, '11111111-1111-1111-1111-111111111111', N'演示厂家有限公司', N'工商银行', '6222000000001101', 1, 1, 0, 1, '2019-01-02'),
+       (711002, '11111111-1111-1111-1111-111111111111', N'演示厂家有限公司', N'建设银行', '6227000000001102', 2, 0, 1, 1, '2019-01-03')
+SET IDENTITY_INSERT [BankAccountData] OFF
+GO

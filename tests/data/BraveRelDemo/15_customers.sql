@@ -1,0 +1,22 @@
+-- jobs-c, job 15 (customers for a manufacturer): rows of its own in BraveRelDemo (all direct customers of the seed
+-- manufacturer, level 1 普通客户, staff 李四).
+--   c1500000-...-0001 丙十五甲 (created 2019-02-01), c1500000-...-0002 丙十五乙 (created 2019-03-01): the list searched by 丙十五
+--   c1500000-...-0003 改资料十五: UpdateCustomer changes its linkman/address (its phone may not take another customer's)
+--   c1500000-...-0004 待删十五: DeleteCustomer removes it (first refused for a staff without the power)
+
+INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
+    [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
+    [LevelId], [Deposit], [StaffId], [IsMultiLevel], [LevelNum], [ParentId], [AccountType], [Source])
+VALUES ('c1500000-0000-0000-0000-000000000001', '11111111-1111-1111-1111-111111111111', N'丙十五甲', 'C1501', 11, 1101, 110101,
+        N'北京市东城区十五号', '2019-01-01', '2030-12-31', N'郑甲', '13900001501', 'cust1501', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-02-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0),
+       ('c1500000-0000-0000-0000-000000000002', '11111111-1111-1111-1111-111111111111', N'丙十五乙', 'C1502', 31, 3101, 310101,
+        N'上海市黄浦区十五号', '2019-01-01', '2030-12-31', N'郑乙', '13900001502', 'cust1502', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-03-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0),
+       ('c1500000-0000-0000-0000-000000000003', '11111111-1111-1111-1111-111111111111', N'改资料十五', 'C1503', 11, 1101, 110101,
+        N'北京市东城区十五号之三', '2019-01-01', '2030-12-31', N'郑丙', '13900001503', 'cust1503', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0),
+       ('c1500000-0000-0000-0000-000000000004', '11111111-1111-1111-1111-111111111111', N'待删十五', 'C1504', 11, 1101, 110101,
+        N'北京市东城区十五号之四', '2019-01-01', '2030-12-31', N'郑丁', '13900001504', 'cust1504', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0)
+GO
