@@ -68,7 +68,10 @@ if [ -d "$ROOT/stubs/SqlServer" ] && [ -x "$ROOT/scripts/sqlserver.sh" ]; then
     load WelleLixDB_Sys WelleLixDB_Sys.sql
     load SupplyDB SupplyDB.sql
     load DraveLor_Sys DraveLor_Sys.sql
-    for db in ${BRAVEREL_MANUFACTURER_DBS:-}; do load "$db" Manufacturer.sql; done
+    # Each manufacturer's database (the DbName of each sys_dbManager row, and any named in BRAVEREL_MANUFACTURER_DBS).
+    names=$(echo 'select distinct dbname from wellelixdb_sys.sys_dbmanager where length(dbname) > 0' |
+        runuser -u postgres -- psql -d braverel -tA 2>/dev/null || true)
+    for db in ${BRAVEREL_MANUFACTURER_DBS:-} $names; do load "$db" Manufacturer.sql; done
 else
     say "warning: no SQL Server stand-in (stubs/SqlServer, scripts/sqlserver.sh); calls that use the database will fail"
 fi

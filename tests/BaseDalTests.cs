@@ -155,6 +155,25 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void AProcedureSetsItsOutputParameterAndReturnValue()
+        {
+            var dal = new BraveRel.DAL.ProductDataDal(TestEnv.DbName);
+            long product = 990000 + new Random().Next(9999);
+            string msg;
+            Assert.True(dal.CheckDeleteProduct(product, out msg));
+            Assert.Equal("", msg);
+
+            dal.ExecuteSql("INSERT INTO Stock (Id, ManufacturersId, ProductId, FactQty) VALUES (@Id, @M, @P, 5)",
+                new SqlParameter("@Id", Guid.NewGuid()), new SqlParameter("@M", _manu), new SqlParameter("@P", product));
+            try
+            {
+                Assert.False(dal.CheckDeleteProduct(product, out msg));
+                Assert.Equal("商品还有库存，不能删除", msg);
+            }
+            finally { dal.ExecuteSql("DELETE FROM Stock WHERE ManufacturersId=@M", new SqlParameter("@M", _manu)); }
+        }
+
+        [Fact]
         public void ADalWithoutANameUsesTheSignedInAccountsDatabase()
         {
             var room = Room(1);

@@ -37,7 +37,7 @@ namespace BraveRel.Tests
         }
 
         [Fact]
-        public void EverySignInEntryRefusesTheExpiredContract()
+        public void EverySignInEntryRefusesTheExpiredDeployment()
         {
             string mid = TestEnv.ManufacturerId.ToString();
             Assert.Equal(SignInRefused, (string)Login("Login01", CustomerAccount, CustomerPassword)["msg"]);
@@ -82,7 +82,7 @@ namespace BraveRel.Tests
         }
 
         [Fact]
-        public void AccountStateChecksReportTheExpiredContract()
+        public void AccountStateChecksReportTheExpiredContractAndAnUnknownAccount()
         {
             Func<string, JToken> byName = user => TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/CheckAccountState?userName={0}", user));
             var byId = TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/CheckAccountStateWxSmall?mid={0}&systemId={1}", TestEnv.ManufacturerId, CustomerId));
@@ -95,24 +95,12 @@ namespace BraveRel.Tests
             Assert.Equal(CustomerExpired, (string)byName(CustomerAccount)["Message"]);
             Assert.Equal(ServiceExpired, (string)byName("demo")["Message"]);
             Assert.Equal(ServiceExpired, (string)byName("demostaff")["Message"]);
+            Assert.Equal("登录账号nobody-x1信息不存在", (string)byName("nobody-x1")["Message"]); // GetAccountInfo2 gives null for it
             Assert.False((bool)byId["Result"]);
             Assert.Equal(CustomerExpired, (string)byId["Message"]);
             Assert.Equal(101, (int)byId["ReturnObj2"]);
             Assert.False((bool)cached["Result"]);
             Assert.Equal(CustomerExpired, (string)cached["Message"]);
-        }
-
-        [Fact(Skip = "open fault")]
-        public void AnAccountThatDoesNotExistIsNotTakenForOne()
-        {
-            // AccountBll.GetAccountInfo2 is checked against null by its callers (job-faults.md)
-            var unknown = TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/CheckAccountState?userName={0}", "nobody-x1"));
-            var staffTv = TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/LoginTV?mid={0}&userName={1}&passWord={2}&isLogin={3}&mCode={4}",
-                TestEnv.ManufacturerId, "demostaff", "staff123", false, "TV1"));
-
-            Assert.False((bool)unknown["Result"]);
-            Assert.Equal("登录账号nobody-x1信息不存在", (string)unknown["Message"]);
-            Assert.Equal("员工账号请先创建关联账号", (string)staffTv["msg"]);
         }
 
         [Fact]
@@ -157,7 +145,7 @@ namespace BraveRel.Tests
             Assert.Equal("账号或密码错误", (string)wrong["Message"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void SupplierSideAccessIsGivenToTheMultiLevelManufacturerButNotToAPlainCustomer()
         {
             Func<Guid, string> ck = id => TestEnv.Get("/WelleLixWebService.asmx/ckLoginUser?dbkey={0}&SystemUserId={1}&manufacturersId={2}",

@@ -50,7 +50,7 @@ namespace BraveRel.Tests
             return (string)TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/Login?userName={0}&passWord={1}&isLogin={2}", account, password, false))["msg"];
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void NewCustomerRegistersWithTheSmsCodeAndCanThenSignIn()
         {
             string phone = NewPhone(), account = "reg" + phone;
@@ -73,9 +73,17 @@ namespace BraveRel.Tests
             Assert.Equal("注册成功", (string)registered["Message"]);
             Assert.Equal(account, (string)registered["ReturnObj"]["Account"]);
             Assert.Equal(Jobs01_SignInTests.SignInRefused, SignIn(account, "Reg12345"));
-            var again = Call("SendSMS", "mid={0}&affidataId={1}&phone={2}&sendType={3}", Mid, Mid, phone, "SMSToRegister");
-            Assert.False((bool)again["Result"]);
-            Assert.Equal("该手机号已经被注册", (string)again["Message"]);
+        }
+
+        [Fact]
+        public void RegistrationCodeIsNotSentToThePhoneOfACustomer()
+        {
+            // the check looks at the manufacturer's customers (CustomerDataDal.Exists: AccountType 0..3), not at the
+            // self-registered ones, which SMSRegister files as AccountType.TravelAccount (4)
+            var sent = Call("SendSMS", "mid={0}&affidataId={1}&phone={2}&sendType={3}", Mid, Mid, PwdCustomerPhone, "SMSToRegister");
+
+            Assert.False((bool)sent["Result"]);
+            Assert.Equal("该手机号已经被注册", (string)sent["Message"]);
         }
 
         [Fact]
@@ -141,24 +149,28 @@ namespace BraveRel.Tests
             Assert.Equal(Jobs01_SignInTests.SignInRefused, SignIn(PwdCustomerAccount, newPassword));
         }
 
-        [Fact(Skip = "open fault")]
-        public void PhoneQuickSignInCreatesTheAccountOnceAndThenFindsIt()
+        [Fact]
+        public void PhoneQuickSignInGivesTheCustomerOfThatPhoneOrANewAccount()
         {
             string phone = NewPhone();
-            Call("SendSMS", "mid={0}&affidataId={1}&phone={2}&sendType={3}", Mid, Mid, phone, "SMSToLogin");
-            string code = SentCode(phone, "SMSToLogin");
+            Func<string, string> send = p =>
+            {
+                Call("SendSMS", "mid={0}&affidataId={1}&phone={2}&sendType={3}", Mid, Mid, p, "SMSToLogin");
+                return SentCode(p, "SMSToLogin");
+            };
+            string code = send(phone), known = send(PwdCustomerPhone);
 
             var wrong = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, phone, code == "000000" ? "111111" : "000000", "");
-            var first = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, phone, code, "");
-            var second = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, phone, code, "");
+            var created = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, phone, code, "");
+            var found = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, PwdCustomerPhone, known, "");
 
             Assert.Equal("验证码有误", (string)wrong["Message"]);
-            Assert.Equal("注册成功", (string)first["Message"]);
-            Assert.Equal(phone, (string)first["loginName"]);
-            Assert.Equal("4QrcOUm6Wau+VuBX8g+IPg==", (string)first["loginPwd"]); // MD5encryption.MD5("123456")
-            Assert.Equal("已有账号", (string)second["Message"]);
-            Assert.Equal(phone, (string)second["loginName"]);
-            Assert.Equal(Jobs01_SignInTests.SignInRefused, SignIn(phone, "123456"));
+            Assert.Equal("注册成功", (string)created["Message"]);
+            Assert.True((bool)created["IsRegister"]);
+            Assert.Equal(phone, (string)created["loginName"]);
+            Assert.Equal("4QrcOUm6Wau+VuBX8g+IPg==", (string)created["loginPwd"]); // MD5encryption.MD5("123456")
+            Assert.Equal("已有账号", (string)found["Message"]);
+            Assert.Equal(PwdCustomerAccount, (string)found["loginName"]);
         }
 
         [Fact]

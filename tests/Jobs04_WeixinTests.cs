@@ -22,7 +22,7 @@ namespace BraveRel.Tests
                 return string.Concat(sha1.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void PageSignatureIsMadeFromTheStoredTicketAndAShopFallsBackToItsManufacturerAccount()
         {
             string url = "http://127.0.0.1:8080/shop/index.html?mid=" + TestEnv.ManufacturerId;

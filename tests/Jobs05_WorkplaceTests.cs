@@ -24,7 +24,7 @@ namespace BraveRel.Tests
                 TestEnv.ManufacturerId, TestEnv.ManufacturerId, levelId));
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void ShopPromotionShowsTheCompanyAndItsLevelsAndKeepsTheChosenScanLevel()
         {
             var before = ShopPromotion();
@@ -53,7 +53,7 @@ namespace BraveRel.Tests
             Assert.False((bool)workplace["IsShowShopPromotion"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void AgreementTextIsOnlyForManufacturersWithTheAgreementPower()
         {
             // the seed manufacturer holds power 910 (tests/data/WelleLixDB_Sys/00_base.sql) but names no agreement text

@@ -8,13 +8,15 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 7, product upkeep by the manufacturer (WelleLixWebService.asmx). Rows of its own:
-    /// tests/data/BraveRelDemo/07_upkeep.sql (products 607001/607002, brand 607201 and unit 607301 used by nothing).
+    /// tests/data/BraveRelDemo/07_upkeep.sql (products 607001/607002 visible to its buyer b7000000-...-0001, unit 607301 used by nothing).
     /// The manufacturer's account (1111..., AccountManager type 1) holds every power; the staff 2222... holds none.
+    /// Names that a test adds carry a suffix of the run, so that a second run on the same database adds them again.
     /// </summary>
     public class Jobs07_ProductUpkeepTests
     {
-        const string Buyer = "33333333-3333-3333-3333-333333333333";
+        const string Buyer = "b7000000-0000-0000-0000-000000000001";
         const string Staff = "22222222-2222-2222-2222-222222222222";
+        static readonly string Run = (System.DateTime.Now.Ticks / 10000 % 1000000).ToString();
 
         static string Owner(string name, long id = 0)
         {
@@ -36,13 +38,13 @@ namespace BraveRel.Tests
             return TestEnv.Get("/WelleLixWebService.asmx/GetBrandList?dbkey={0}&CustomerId={1}", TestEnv.DbName, Buyer);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void BrandIsAddedOnceRenamedAndDeletedUnlessAProductUsesIt()
         {
-            var added = Edit("EditBrand", Owner("维护新品牌"));
-            var twice = Edit("EditBrand", Owner("维护新品牌"));
+            var added = Edit("EditBrand", Owner("维护新品牌" + Run));
+            var twice = Edit("EditBrand", Owner("维护新品牌" + Run));
             long id = (long)added["ReturnObj"]["Id"];
-            var renamed = Edit("EditBrand", Owner("维护改名品牌", id));
+            var renamed = Edit("EditBrand", Owner("维护改名品牌" + Run, id));
             string afterRename = BrandNames();
             var inUse = Call("DeleteBrand", "mid={0}&id={1}", TestEnv.ManufacturerId, 201);
             var deleted = Call("DeleteBrand", "mid={0}&id={1}", TestEnv.ManufacturerId, id);
@@ -51,47 +53,50 @@ namespace BraveRel.Tests
             Assert.False((bool)twice["Result"]);
             Assert.Equal("该品牌已存在", (string)twice["Message"]);
             Assert.True((bool)renamed["Result"]);
-            Assert.Contains("维护改名品牌", afterRename);
-            Assert.DoesNotContain("维护新品牌", afterRename);
+            Assert.Contains("维护改名品牌" + Run, afterRename);
+            Assert.DoesNotContain("维护新品牌" + Run, afterRename);
             Assert.False((bool)inUse["Result"]);
             Assert.Equal("该品牌正在使用，不能删除", (string)inUse["Message"]);
             Assert.True((bool)deleted["Result"]);
-            Assert.DoesNotContain("维护改名品牌", BrandNames());
+            Assert.DoesNotContain("维护改名品牌" + Run, BrandNames());
         }
 
         [Fact]
         public void UnitIsAddedOnceAndKeptWhileAProductUsesIt()
         {
-            var added = Edit("EditUnitData", Owner("维护新单位"));
-            var twice = Edit("EditUnitData", Owner("维护新单位"));
+            var added = Edit("EditUnitData", Owner("维护新单位" + Run));
+            var twice = Edit("EditUnitData", Owner("维护新单位" + Run));
             string units = TestEnv.Get("/WelleLixWebService.asmx/GetUnitData?dbkey={0}&manufacturersId={1}&quarazoDataId={1}&isEdit=false", TestEnv.DbName, TestEnv.ManufacturerId);
             var inUse = Call("DeleteUnitData", "mid={0}&id={1}", TestEnv.ManufacturerId, 301);
             var unused = Call("DeleteUnitData", "mid={0}&id={1}", TestEnv.ManufacturerId, 607301);
 
             Assert.True((bool)added["Result"]);
             Assert.Equal("该单位已存在", (string)twice["Message"]);
-            Assert.Contains("维护新单位", units);
+            Assert.Contains("维护新单位" + Run, units);
             Assert.Equal("该计量单位正在使用，不能删除", (string)inUse["Message"]);
             Assert.True((bool)unused["Result"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void CategoryAndLabelAreAddedUnderTheirOwnerAndNamesStayUnique()
         {
-            var category = Edit("EditProductCategory", Owner("维护新分类"));
-            var sameName = Edit("EditProductCategory", Owner("维护新分类"));
-            var label = Edit("EditLabel", Owner("维护新标签"));
-            string categories = TestEnv.Get("/WelleLixWebService.asmx/GetCategoryList?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
-            string labels = TestEnv.Get("/WelleLixWebService.asmx/GetLabelList?dbkey={0}&CustomerId={1}", TestEnv.DbName, Buyer);
+            var category = Edit("EditProductCategory", Owner("维护新分类" + Run));
+            var sameName = Edit("EditProductCategory", Owner("维护新分类" + Run));
+            var label = Edit("EditLabel", Owner("维护新标签" + Run));
+            // the supplier's own lists (a buyer's lists show only categories that a visibility rule names)
+            string categories = TestEnv.Get("/WelleLixWebService.asmx/GetSuCategoryList?dbkey={0}&manufacturersId={1}&quarazoDataId={1}&isEdit=false", TestEnv.DbName, TestEnv.ManufacturerId);
+            string labels = TestEnv.Get("/WelleLixWebService.asmx/GetSuLabelList?dbkey={0}&manufacturersId={1}&quarazoDataId={1}&isEdit=false", TestEnv.DbName, TestEnv.ManufacturerId);
 
             Assert.True((bool)category["Result"]);
+            // sweep-d: the answer's customerId is the owner (ProductService.9.cs took the category's id for it)
+            Assert.Equal(TestEnv.ManufacturerId.ToString(), (string)JToken.Parse((string)category["ReturnObj"])["customerId"]);
             Assert.Equal("该分类已存在", (string)sameName["Message"]);
             Assert.True((bool)label["Result"]);
-            Assert.Contains("维护新分类", categories);
-            Assert.Contains("维护新标签", labels);
+            Assert.Contains("维护新分类" + Run, categories);
+            Assert.Contains("维护新标签" + Run, labels);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void LevelPriceIsSavedOnlyWithThePowerAndTheBuyerPaysIt()
         {
             string save = "dbkey={0}&pid={1}&ManufacturesId={2}&LeveId=1&isOrder=true&isPriceName=false&orderPrice=250&minOrderCount=0&maxOrderCount=0&sysUserId={3}";

@@ -6,8 +6,8 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 8, the shopping cart (UDenwebCartService.asmx). Rows of its own: tests/data/BraveRelDemo/08_cart.sql
-    /// (customers b8000000-...-0001/0002 at level 1; product 608001 not put away, 608002 not orderable at level 1).
-    /// Products 1001 (level price 90) and 1002 (45) are the base seed's.
+    /// (customers b8000000-...-0001/0002 at level 608; product 608001 not put away, 608002 not orderable at level 608,
+    /// 608003 (market 100, level-608 price 80) and 608004 (market 50, level price 40) for the cart flow).
     /// </summary>
     public class Jobs08_CartTests
     {
@@ -32,20 +32,21 @@ namespace BraveRel.Tests
             return int.Parse(TestEnv.Get("/UDenwebCartService.asmx/ReturnCartCount?mid={0}&customerid={1}", TestEnv.ManufacturerId, customerId).Trim());
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void ProductsPutInTheCartAddUpAndCanBeChangedAndTakenOut()
         {
             TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Shopper);
 
-            Assert.True((bool)Insert(Shopper, 1001, 2)["Result"]);
-            Assert.True((bool)Insert(Shopper, 1001, 3)["Result"]);
-            Assert.True((bool)Insert(Shopper, 1002, 1)["Result"]);
+            Assert.True((bool)Insert(Shopper, 608003, 2)["Result"]);
+            Assert.True((bool)Insert(Shopper, 608003, 3)["Result"]);
+            Assert.True((bool)Insert(Shopper, 608004, 1)["Result"]);
             var cart = Cart(Shopper);
-            var a = cart.Single(c => (long)c["ProductId"] == 1001);
-            var b = cart.Single(c => (long)c["ProductId"] == 1002);
+            var a = cart.Single(c => (long)c["ProductId"] == 608003);
+            var b = cart.Single(c => (long)c["ProductId"] == 608004);
             Assert.Equal(2, cart.Count);
             Assert.Equal(5m, (decimal)a["Count"]);
-            Assert.Equal(90m, (decimal)a["ProductPrice"]);
+            Assert.Equal(80m, (decimal)a["MarkPrice"]);   // the buyer's level price, not the market price 100
+            Assert.Equal(40m, (decimal)b["MarkPrice"]);
             Assert.Equal(2, Count(Shopper));
 
             Assert.Equal("true", TestEnv.Get("/UDenwebCartService.asmx/Update?dbkey={0}&id={1}&count={2}&remark={3}", TestEnv.DbName, (long)a["Id"], 7, "多要点").Trim().ToLower());
@@ -64,8 +65,8 @@ namespace BraveRel.Tests
         {
             var offShelf = Insert(Refused, 608001, 1);
             var notOrderable = Insert(Refused, 608002, 1);
-            var unknownCustomer = Insert("b8000000-0000-0000-0000-0000000000ff", 1001, 1);
-            var staffWithoutPower = Insert(Refused, 1001, 1, Staff, true);
+            var unknownCustomer = Insert("b8000000-0000-0000-0000-0000000000ff", 608003, 1);
+            var staffWithoutPower = Insert(Refused, 608003, 1, Staff, true);
 
             Assert.False((bool)offShelf["Result"]);
             Assert.Equal("商品已下架", (string)offShelf["Message"]);

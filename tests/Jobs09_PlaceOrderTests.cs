@@ -8,8 +8,8 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 9, placing an order from the cart (UDenwebCartService.asmx, UDenwebCustomrOrderService.asmx). Rows of its own:
-    /// tests/data/BraveRelDemo/09_order.sql (customer b9000000-...-0001 with address 609001; banned customer -0002 with 609002).
-    /// Products 1001 (level price 90) and 1002 (45) are the base seed's.
+    /// tests/data/BraveRelDemo/09_order.sql (customer b9000000-...-0001 with address 609001; banned customer -0002 with 609002; stock 100000 of 608003/608004).
+    /// The buyers are at level 608 and order 608003 (level price 80) and 608004 (40) of 08_cart.sql.
     /// </summary>
     public class Jobs09_PlaceOrderTests
     {
@@ -36,12 +36,12 @@ namespace BraveRel.Tests
                 TestEnv.DbName, pid, count, customerId))["Result"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void SelectedCartItemsBecomeAnOrderAtTheBuyersPrice()
         {
             TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
-            PutInCart(Buyer, 1001, 2);
-            PutInCart(Buyer, 1002, 1);
+            PutInCart(Buyer, 608003, 2);
+            PutInCart(Buyer, 608004, 1);
             var cart = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetCartHtmlList?dbkey={0}&customerId={1}&type=cart&selectJsonData=", TestEnv.DbName, Buyer));
             string ids = string.Join(",", cart.Select(c => (long)c["Id"]));
             TestEnv.Get("/UDenwebCartService.asmx/UpdateCartState?dbkey={0}&Idstr={1}&customerId={2}&isCalculation=true", TestEnv.DbName, ids, Buyer);
@@ -49,13 +49,13 @@ namespace BraveRel.Tests
             Assert.Equal(2, confirm.Count);
 
             string orderId = NewOrderId();
-            var added = AddOrder(Buyer, 609001, orderId, 1001, 1002);
-            var again = AddOrder(Buyer, 609001, orderId, 1001, 1002);
+            var added = AddOrder(Buyer, 609001, orderId, 608003, 608004);
+            var again = AddOrder(Buyer, 609001, orderId, 608003, 608004);
             var order = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrder?dbkey={0}&orderId={1}", TestEnv.DbName, orderId));
 
             Assert.True((bool)added["Result"], (string)added["Message"]);
             Assert.Equal(orderId, ((string)added["Message"]).Split(',')[1]);
-            Assert.Equal(225m, (decimal)order["NewSumPrice"]);
+            Assert.Equal(200m, (decimal)order["NewSumPrice"]);   // 2 x 80 + 1 x 40
             Assert.Equal(1, (int)order["OrderState"]);
             Assert.Equal(1, (int)order["PaymentState"]);
             Assert.Equal("尽快发货", (string)order["Remark"]);
@@ -63,14 +63,63 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void OrderAboveTheStockIsRefused()
+        {
+            // the manufacturer keeps 100000 of 608004 (09_order.sql) and does not allow selling beyond stock
+            TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
+            PutInCart(Buyer, 608004, 100001);
+            var cart = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetCartHtmlList?dbkey={0}&customerId={1}&type=cart&selectJsonData=", TestEnv.DbName, Buyer));
+            TestEnv.Get("/UDenwebCartService.asmx/UpdateCartState?dbkey={0}&Idstr={1}&customerId={2}&isCalculation=true", TestEnv.DbName, (long)Assert.Single(cart)["Id"], Buyer);
+
+            var refused = AddOrder(Buyer, 609001, NewOrderId(), 608004);
+            TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
+
+            Assert.False((bool)refused["Result"]);
+            Assert.Equal("购物车商品乙【编码P608004】库存不足 ，只能订购100000件", (string)refused["Message"]);
+        }
+
+        [Fact]
         public void OrderIsRefusedForABannedBuyerOrAnotherBuyersAddress()
         {
-            var banned = AddOrder(Banned, 609002, NewOrderId(), 1001);
-            var foreignAddress = AddOrder(Buyer, 609002, NewOrderId(), 1001);
+            var banned = AddOrder(Banned, 609002, NewOrderId(), 608003);
+            var foreignAddress = AddOrder(Buyer, 609002, NewOrderId(), 608003);
 
             Assert.False((bool)banned["Result"]);
             Assert.Equal("提交订单失败,当前账号已被禁用", (string)banned["Message"]);
             Assert.Equal("收货地址不存在,请重新设置收货地址", (string)foreignAddress["Message"]);
+        }
+
+        [Fact]
+        public void AnOrderIdAlreadyPlacedIsARepeat()
+        {
+            // sweep-d: checkOrderRepeat passed the id as a where clause (OrderData.Exists(string)) -> SQL error, never a repeat
+            string check = "/UDenwebCustomrOrderService.asmx/checkOrderRepeat{0}?dbkey={1}&ManufacturersId={2}&CustomerId={3}&orderId={4}&payId=&money=";
+
+            Assert.Equal("该订单已经存在，不能重复提交", TestEnv.Get(check, "", TestEnv.DbName, TestEnv.ManufacturerId, Buyer, 610000001).Trim());
+            Assert.Equal("True", TestEnv.Get(check, "Bool", TestEnv.DbName, TestEnv.ManufacturerId, Buyer, NewOrderId()).Trim());
+        }
+
+        [Fact]
+        public void RetryingAnOrderWithItsOwnGiftsKeepsThem()
+        {
+            // sweep-d: isOldGift read the gift lines with "IsGift=true" (an SQL error, swallowed) -> the retry dropped them
+            TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
+            TestEnv.Get("/UDenwebCartService.asmx/InsertCart?dbkey={0}&pid=608003&count=1&customerid={1}&sysUserId={2}&unitId=&isSupplier=true", TestEnv.DbName, Buyer, TestEnv.ManufacturerId);
+            var cart = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetSuCartHtmlList?dbkey={0}&customerId={1}&type=cart&selectJsonData=", TestEnv.DbName, Buyer));
+            TestEnv.Get("/UDenwebCartService.asmx/UpdateSuCartState?dbkey={0}&Idstr={1}&customerId={2}&isCalculation=true", TestEnv.DbName, (long)Assert.Single(cart)["Id"], Buyer);
+            string orderId = NewOrderId(), mid = TestEnv.ManufacturerId.ToString();
+            var added = TestEnv.Json(TestEnv.Post("/UDenwebCustomrOrderService.asmx/AddSuOrder", new Dictionary<string, string> {
+                { "dbkey", TestEnv.DbName }, { "cid", Buyer }, { "communication", "" }, { "remark", "" }, { "recedate", "" }, { "ManufacturersId", mid },
+                { "addressid", "609001" }, { "orderId", orderId }, { "buypid", "[{\"pid\":\"608003\",\"salesPresid\":\"0\"}]" }, { "orderSource", "0" },
+                { "sysUserId", mid }, { "userType", "1" }, { "giftData", "[{\"Id\":\"608004\",\"Count\":\"1\"}]" }, { "speciaPrice", "" }, { "speciaCause", "" } }));
+            var retried = TestEnv.Json(TestEnv.Post("/UDenwebCustomrOrderService.asmx/RetryPromotionOrderConfim", new Dictionary<string, string> {
+                { "dbkey", TestEnv.DbName }, { "orderStr", "" }, { "giftDataJson", "" }, { "OrderId", orderId }, { "isApck", "false" }, { "isOldGift", "true" },
+                { "specialPrice", "" }, { "specialCause", "" }, { "sysUserId", mid }, { "userType", "1" }, { "updateJsonData", "" } }));
+            var lines = (JArray)Assert.Single((JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderOneData?dbkey={0}&customerId={1}&orderId={2}", TestEnv.DbName, Buyer, orderId)))["ProductDetailList"];
+
+            Assert.True((bool)added["Result"], (string)added["Message"]);
+            Assert.Equal("保存成功", (string)retried["Message"]);
+            Assert.Contains(lines, l => (long)l["ProductId"] == 608004 && (bool)l["IsGift"] && (decimal)l["OrderCount"] == 1m);
         }
     }
 }

@@ -6,8 +6,8 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 10, a buyer's orders (UDenwebCustomrOrderService.asmx). Rows of its own: tests/data/BraveRelDemo/10_orders.sql
-    /// (customer ba000000-...-0001: order 610000001 new/unpaid 360.00 with two lines and two log steps, order 610000002
-    /// paid/shipped 90.00; customer ba000000-...-0002: order 610000003 new/unpaid, remark 原备注, changed by the update test).
+    /// (customer ba000000-...-0001: order 610000001 new/unpaid 320.00 with two lines (608003 x2, 608004 x4) and two log steps,
+    /// order 610000002 paid/shipped 80.00; customer ba000000-...-0002: order 610000003 new/unpaid, remark 原备注, changed by the update test).
     /// </summary>
     public class Jobs10_OrdersTests
     {
@@ -25,7 +25,7 @@ namespace BraveRel.Tests
             return TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrder?dbkey={0}&orderId={1}", TestEnv.DbName, id));
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void BuyerSeesItsOrdersNewestFirstWithTheirLinesAndByState()
         {
             var all = Orders(0);
@@ -35,20 +35,22 @@ namespace BraveRel.Tests
             var first = all[1];
             Assert.Equal(2, first["ProductDetailList"].Count());
             Assert.Equal(6m, (decimal)first["TotalNumber"]);
-            Assert.Equal(360m, (decimal)first["PaidMoney"]); // nothing paid yet: all of it is still to pay
+            Assert.Equal(320m, (decimal)first["PaidMoney"]); // nothing paid yet: all of it is still to pay
             Assert.Equal(610000002L, (long)Assert.Single(shipped)["Id"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void OrderShowsItsAmountDueAndItsLines()
         {
             var order = Order(610000001);
-            var lines = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderOneData?dbkey={0}&customerId={1}&orderId={2}", TestEnv.DbName, Buyer, 610000001))["ProductDetailList"];
+            var one = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetOrderOneData?dbkey={0}&customerId={1}&orderId={2}", TestEnv.DbName, Buyer, 610000001));
+            var lines = (JArray)Assert.Single(one)["ProductDetailList"];
 
             Assert.Equal("DD10000001", (string)order["OrderNo"]);
-            Assert.Equal(360m, (decimal)order["NewSumPrice"]);
-            Assert.Equal(360m, (decimal)order["PaidMoney"]);
-            Assert.Equal(new[] { 1001L, 1002L }, lines.Select(l => (long)l["ProductId"]).OrderBy(p => p).ToArray());
+            Assert.Equal(320m, (decimal)order["NewSumPrice"]);
+            Assert.Equal(320m, (decimal)order["PaidMoney"]);
+            Assert.Equal(new[] { 608003L, 608004L }, lines.Select(l => (long)l["ProductId"]).OrderBy(p => p).ToArray());
+            Assert.Equal(80m, (decimal)lines.Single(l => (long)l["ProductId"] == 608003)["Price"]);
         }
 
         [Fact]
@@ -69,13 +71,15 @@ namespace BraveRel.Tests
         [Fact]
         public void BuyerChangesTheRemarkAndTheChangeIsLogged()
         {
+            string before = (string)Order(610000003)["Remark"];   // 原备注 as seeded; the last run's remark on a used database
+            string remark = "改后备注" + System.DateTime.Now.Ticks % 1000000;
             string answer = TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateOrder?dbkey={0}&orderId={1}&remark={2}&ReceiveTime={3}&addressId={4}&remarkList=",
-                TestEnv.DbName, 610000003, "改后备注", "2019-05-13", 610002);
+                TestEnv.DbName, 610000003, remark, "2019-05-13", 610002);
             var log = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetBillOperationLog?dbkey={0}&OrderId={1}", TestEnv.DbName, 610000003));
 
-            Assert.Equal("true", answer.Trim());
-            Assert.Equal("改后备注", (string)Order(610000003)["Remark"]);
-            Assert.Contains(log, l => ((string)l["Message"]).Contains("原备注内容为：原备注,修改后备注内容为：改后备注"));
+            Assert.Equal("true", answer.Trim().ToLower());
+            Assert.Equal(remark, (string)Order(610000003)["Remark"]);
+            Assert.Contains(log, l => ((string)l["Message"]).Contains("原备注内容为：" + before + ",修改后备注内容为：" + remark));
         }
     }
 }

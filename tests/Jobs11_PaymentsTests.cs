@@ -9,7 +9,8 @@ namespace BraveRel.Tests
     /// Job 11, offline payments and deposits (UDenwebCustomrOrderService.asmx). Rows of its own:
     /// tests/data/BraveRelDemo/11_payments.sql (customer c1100000-...-0001 with deposit 500 and orders 711000001 unpaid 100,
     /// 711000002 paid, 711000003 unpaid 800, 711000004 unpaid 200; customer c1100000-...-0002 with bank info; bank accounts
-    /// 711001 in use, 711002 banned).
+    /// 711001 in use, 711002 banned;
+    /// customer c1100000-...-0003 with order 711000005 of 100.00 paid 150.00).
     /// </summary>
     public class Jobs11_PaymentsTests
     {
@@ -82,7 +83,7 @@ namespace BraveRel.Tests
             Assert.DoesNotContain("6227000000001102", numbers);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void CustomerBankInfoIsSavedAndReadBack()
         {
             var saved = TestEnv.Json(TestEnv.Get(Service + "SaveBankInfo?mId={0}&customerId={1}&bankAccount={2}&bankAccountName={3}&bankName={4}",
@@ -100,15 +101,30 @@ namespace BraveRel.Tests
         [Fact]
         public void RechargeSlipIsRecordedAndWaitsForTheManufacturer()
         {
+            long payId = 711600000 + System.DateTime.Now.Ticks / 10000 % 100000;   // the slip's id, new in every run
             string paymentNo = TestEnv.Get(Service + "addProceedsData?dbkey={0}&customerId={1}&bankAccount={2}&LogTime={3}&money={4}&ManufacturersId={5}&payId={6}&remark={7}",
-                TestEnv.DbName, Recharger, 711001, "2019-06-20", "300", TestEnv.ManufacturerId, 711000601, "转账充值").Trim();
-            var slip = ((JArray)TestEnv.Json(TestEnv.Get(Service + "GetProcessDetail?dbkey={0}&ProceedsDataId={1}", TestEnv.DbName, 711000601))).Single();
+                TestEnv.DbName, Recharger, 711001, "2019-06-20", "300", TestEnv.ManufacturerId, payId, "转账充值").Trim();
+            var slip = ((JArray)TestEnv.Json(TestEnv.Get(Service + "GetProcessDetail?dbkey={0}&ProceedsDataId={1}", TestEnv.DbName, payId))).Single();
 
             Assert.NotEqual("", paymentNo);
             Assert.Equal(paymentNo, (string)slip["PaymentNo"]);
             Assert.Equal(300m, (decimal)slip["Money"]);
             Assert.Equal("6222000000001101", (string)slip["BankAccountData"][0]["BankAccount"]);
             Assert.Equal(0m, Deposit(Recharger)); // not checked yet: the deposit is unchanged
+        }
+
+        [Fact]
+        public void OverpaymentMovesToTheDepositOnce()
+        {
+            const string customer = "c1100000-0000-0000-0000-000000000003";   // order 711000005 (100.00) paid 150.00
+            string call = Service + "UpdateProceeds?dbkey={0}&orderId={1}&sysUserId={2}&userType=1&bussType=";
+            var first = TestEnv.Json(TestEnv.Get(call, TestEnv.DbName, 711000005, TestEnv.ManufacturerId));
+            var second = TestEnv.Json(TestEnv.Get(call, TestEnv.DbName, 711000005, TestEnv.ManufacturerId));
+
+            Assert.True((bool)first["Result"], first.ToString());
+            Assert.True((bool)second["Result"], second.ToString());
+            Assert.Equal("", (string)second["Message"]);
+            Assert.Equal(50m, Deposit(customer));
         }
     }
 }

@@ -6,7 +6,7 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 13, shipping and stock out (UDenwebCustomrOrderService.asmx). Rows of its own: tests/data/BraveRelDemo/13_shipping.sql
-    /// (customer c1300000-...-0001; shipped orders 713000001 (delivery 713001) and 713000002 (delivery 713002, 中通快递);
+    /// (customer c1300000-...-0001; shipped orders 713000001 (delivery 713001) and 713000002 (delivery 713002, 中通快递, corrected to 顺丰速运 by a test);
     /// stock rooms 丙一号仓 (default) / 丙二号仓; carriers 顺丰速运, 中通快递, 停用快递 (not released)).
     /// </summary>
     public class Jobs13_ShippingTests
@@ -30,7 +30,7 @@ namespace BraveRel.Tests
             Assert.True((bool)rooms[0]["IsDefault"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void CarriersInUseAreListedByPinyin()
         {
             var names = ((JArray)TestEnv.Json(TestEnv.Get(Service + "GetLogisticsCompany?dbkey={0}&ManufacturersId={1}", TestEnv.DbName, TestEnv.ManufacturerId)))
@@ -40,22 +40,20 @@ namespace BraveRel.Tests
             Assert.True(names.IndexOf("顺丰速运") >= 0 && names.IndexOf("顺丰速运") < names.IndexOf("中通快递"));
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void DeliveryShowsItsCarrierAndNumberAndTheyCanBeCorrected()
         {
-            var before = Delivery(713000002);
             var saved = TestEnv.Json(TestEnv.Get(Service + "SaveShipmenLogisticCompanyData?dbkey={0}&logisticsId={1}&ShipmentsTime={2}&ComPanyId={3}&Remark={4}&LogisticsNo={5}",
                 TestEnv.DbName, 713002, "2019-07-04 08:00:00", 713201, "改发顺丰", "SF1300000002"));
             var after = Delivery(713000002);
 
-            Assert.Equal("中通快递", (string)before["LogisticsCompanyName"]);
-            Assert.Equal("ZT1300000002", (string)before["LogisticsNo"]);
             Assert.True((bool)saved["Result"]);
             Assert.Equal("顺丰速运", (string)after["LogisticsCompanyName"]);
             Assert.Equal("SF1300000002", (string)after["LogisticsNo"]);
+            Assert.Equal("改发顺丰", (string)after["Remark"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void CustomerConfirmsReceiptOnce()
         {
             string first = TestEnv.Get(Service + "UpdateLogOuptState?dbkey={0}&LogId={1}&userType=2", TestEnv.DbName, 713001).Trim();

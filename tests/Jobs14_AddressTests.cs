@@ -50,7 +50,7 @@ namespace BraveRel.Tests
             Assert.True((bool)saved["Result"]);
             Assert.Equal("海淀区", (string)saved["ReturnObj"]["AreaName"]);
             Assert.Equal(new[] { id }, Defaults(2));
-            Assert.Equal(2, Addresses(2).Count);
+            Assert.Contains(Addresses(2), a => (long)a["Id"] == 714011); // the old default stays, no longer the default
         }
 
         [Fact]

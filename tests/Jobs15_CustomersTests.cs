@@ -48,7 +48,7 @@ namespace BraveRel.Tests
             Assert.Equal("东城区", (string)c["AreaValue"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void ContactDetailsAreChangedButNotToAnotherCustomersPhone()
         {
             string taken = TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateCustomer?dbkey={0}&customerId={1}&address=&linkphone={2}&remark=&fax=&bank=&bankAccountName=&bankAccount=&InvcoidTitle=&TaxNumber=&LinkmanName=&QQ=&Email=&Position=&CompanyPhone=&flag=3",
@@ -74,6 +74,16 @@ namespace BraveRel.Tests
             var deleted = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/DeleteCustomer?dbkey={0}&customerId={1}&sysUserId={2}", TestEnv.DbName, Doomed, TestEnv.ManufacturerId));
             Assert.True((bool)deleted["Result"], deleted.ToString());
             Assert.Empty(Customers("待删十五"));
+        }
+
+        [Fact]
+        public void SellerWithDistributionSwitchedOnSeesItsDistributionLevelsInAProductsLevelPrices()
+        {
+            // seller c15..f1 has DistributionCommission switched on and levels 普通十五 and 分销十五 (LevelCode distribution)
+            var levels = (JArray)TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/GetProductLevelInfo?dbkey={0}&pid=1001&LevelId=&ManufacturersId={1}",
+                TestEnv.DbName, "c1500000-0000-0000-0000-0000000000f1"));
+
+            Assert.Equal(new[] { "普通十五", "分销十五" }, levels.Select(l => (string)l["LevelName"]).ToArray());
         }
     }
 }

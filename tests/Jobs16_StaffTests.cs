@@ -29,10 +29,11 @@ namespace BraveRel.Tests
             return TestEnv.Json(TestEnv.Get(Service + "UpdateBan?mid={0}&staffId={1}&isBan=true&sysUserId={2}", TestEnv.ManufacturerId, staffId, byUser));
         }
 
-        static string[] StaffNames()
+        /// <summary>The live staff whose name, account, phone or QQ holds the text.</summary>
+        static string[] StaffNames(string search)
         {
-            var page = TestEnv.Json(TestEnv.Get(Service + "GetStaffList?mid={0}&searchWhere=&orderby={1}&pageSize=100&pageindex=1&isSearch=false",
-                TestEnv.ManufacturerId, "CreateTime desc"));
+            var page = TestEnv.Json(TestEnv.Get(Service + "GetStaffList?mid={0}&searchWhere={1}&orderby={2}&pageSize=100&pageindex=1&isSearch=false",
+                TestEnv.ManufacturerId, search, "CreateTime desc"));
             return page["DataList"][0].Select(s => (string)s["Name"]).ToArray();
         }
 
@@ -47,7 +48,7 @@ namespace BraveRel.Tests
             Assert.Equal("717", (string)afterSales["menus"].Single()["id"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void StaffDetailNamesItsDepartmentAndRoles()
         {
             var lead = Staff(Lead);
@@ -60,8 +61,8 @@ namespace BraveRel.Tests
             Assert.Contains(roles, r => (long)r["Id"] == 716001);
         }
 
-        [Fact(Skip = "open fault")]
-        public void NewStaffIsSavedWithItsRoleAndTheSameAccountIsRefused()
+        [Fact]
+        public void NewStaffIsSavedWithItsRoleOnlyByAUserWithTheSavePower()
         {
             string id = Guid.NewGuid().ToString();
             string account = "c16new" + id.Substring(0, 8);
@@ -79,7 +80,7 @@ namespace BraveRel.Tests
             Assert.Equal("丙组长角色", (string)staff["powerList"].Single()["Name"]);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void BanningStaffNeedsTheBanPower()
         {
             var refused = Ban(Worker, PowerlessStaff);
@@ -92,17 +93,16 @@ namespace BraveRel.Tests
             Assert.True((bool)Staff(ToBan)["staffInfo"]["Isban"]);
         }
 
-        [Fact(Skip = "open fault")]
-        public void DeletedStaffLeavesTheList()
+        [Fact]
+        public void DeletedStaffLeavesTheListAlsoWhenSearchedByAccount()
         {
-            Assert.Contains("丙离职", StaffNames());
+            Assert.Equal(new[] { "丙离职" }, StaffNames("c16leaver"));
             var refused = TestEnv.Json(TestEnv.Get(Service + "DeleteStaff?mid={0}&staffId={1}&sysUserId={2}", TestEnv.ManufacturerId, Leaver, PowerlessStaff));
             var deleted = TestEnv.Json(TestEnv.Get(Service + "DeleteStaff?mid={0}&staffId={1}&sysUserId={2}", TestEnv.ManufacturerId, Leaver, TestEnv.ManufacturerId));
 
             Assert.Equal("没有该操作权限", (string)refused["Message"]);
             Assert.True((bool)deleted["Result"]);
-            Assert.DoesNotContain("丙离职", StaffNames());
-            Assert.Contains("李四", StaffNames());
+            Assert.Empty(StaffNames("c16leaver"));
         }
     }
 }

@@ -9,7 +9,7 @@ namespace BraveRel.Tests
     /// Job 17, notices and messages (SystemService.asmx). Rows of its own: tests/data/BraveRelDemo/17_notices.sql
     /// (notice types 717001 丙公司公告 (in use), 717002 丙待删类型, 717003 丙旧类型, 717004 丙新闻类型; notices of type 717001: 春节放假通知 and
     /// 新品上市通知 to all customers, 员工培训通知 to all staff; customer 资讯客户甲 has read 春节放假通知; 资讯客户乙 and 丙
-    /// have read nothing).
+    /// have read nothing; 资讯客户丁 reads nothing in any test).
     /// </summary>
     public class Jobs17_NoticesTests
     {
@@ -17,6 +17,7 @@ namespace BraveRel.Tests
         const string ReaderA = "c1700000-0000-0000-0000-000000000001";
         const string ReaderB = "c1700000-0000-0000-0000-000000000002";
         const string ReaderC = "c1700000-0000-0000-0000-000000000003";
+        const string ReaderD = "c1700000-0000-0000-0000-000000000004";
         const string NewProducts = "c1700000-0000-0000-0000-0000000000e2";
         const string PowerlessStaff = "22222222-2222-2222-2222-222222222222";
 
@@ -61,6 +62,19 @@ namespace BraveRel.Tests
 
             Assert.True((bool)answer["Result"]);
             Assert.All(Notices(ReaderC), n => Assert.True(n.Item2));
+        }
+
+        [Fact]
+        public void UnreadCountsFollowEachReadersReads()
+        {
+            Func<string, int> unreadOfType = c => (int)((JArray)TestEnv.Json(TestEnv.Get(Service + "GetNoticeCategory?dbkey={0}&manufacturersId={1}&customerId={2}&userType=2",
+                TestEnv.DbName, TestEnv.ManufacturerId, c))).Single(t => (long)t["Type"] == 717001)["NoticeCount"];
+            Func<string, int> unread = c => int.Parse(TestEnv.Get(Service + "GetSuNoticeCount?dbkey={0}&manufacturersId={1}&userId={2}&userType=2",
+                TestEnv.DbName, TestEnv.ManufacturerId, c).Trim());
+
+            Assert.Equal(1, unreadOfType(ReaderA));
+            Assert.Equal(2, unreadOfType(ReaderD));
+            Assert.Equal(1, unread(ReaderD) - unread(ReaderA));
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace BraveRel.Tests
             Assert.Empty((JArray)TestEnv.Json(Promotion("GetCustomerOrderPromotion", "customerId={1}&promotionMainId={2}", Guid.NewGuid(), Running)));
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void ActivityListsItsPromotedProductAtTheCustomersPrice()
         {
             var products = (JArray)TestEnv.Json(Promotion("GetCustomerProductPromotion", "customerId={1}&pagesize={2}&pageindex={3}&activityId={4}",
@@ -60,6 +60,7 @@ namespace BraveRel.Tests
             Assert.Equal("1001", (string)product["Id"]);
             Assert.Equal("演示商品A", (string)product["Name"]);
             Assert.Equal(90m, (decimal)product["OrderPrice"]);
+            Assert.Equal("满降", (string)product["PromotionState"]);
         }
 
         [Fact]

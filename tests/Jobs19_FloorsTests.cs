@@ -32,7 +32,7 @@ namespace BraveRel.Tests
             Assert.Empty(unknown);
         }
 
-        [Fact(Skip = "open fault")]
+        [Fact]
         public void ProductFloorFillsItsProductForTheCustomer()
         {
             var items = (JArray)Floor("GetFloorDetailDataFillList", "customerId={1}&isAgency={2}&floorid={3}&flag={4}",

@@ -34,7 +34,7 @@ namespace BraveRel.Comm
         {
             long cp;
             //GB2312 
-            byte[] bytGB = Encoding.Default.GetBytes(myChar);
+            byte[] bytGB = Encoding.GetEncoding("GB2312").GetBytes(myChar);
             // Single-byte characters, such as ASCII letters and digits, are just uppercased.
             if (bytGB.Length == 1)
             {

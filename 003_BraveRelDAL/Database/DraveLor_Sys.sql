@@ -7,10 +7,26 @@
 
 CREATE TABLE [dbo].[AIOAuthorizationCode] (
     [Id] bigint IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    [ManufacturersId] uniqueidentifier NULL,
+    [SerialNumber] nvarchar(100) NULL,
+    [AuthorizationCode] nvarchar(500) NULL,
+    [IsChecked] bit NULL,
+    [Validity] datetime NULL,
+    [CreateTime] datetime NULL,
+    [LastUpdateTime] datetime NULL,
+    [Creater] nvarchar(50) NULL,
+    [Verifier] nvarchar(50) NULL,
+    [Verifytime] datetime NULL,
+    [Release] bit NULL,
+    [AIOUrl] nvarchar(500) NULL,
     [IsUpdate] bit NULL DEFAULT 0,
     [ApplyDesc] nvarchar(max) NULL,
+    [Remark] nvarchar(max) NULL,
+    [ApkPackageName] nvarchar(200) NULL,
+    [ApkFirstActivity] nvarchar(200) NULL,
     [OnLineState] bit NULL DEFAULT 0,
-    [TriggerDate] datetime NULL
+    [TriggerDate] datetime NULL,
+    [TriggerTime] int NULL
 )
 GO
 

@@ -571,7 +571,8 @@ CREATE TABLE [dbo].[CustomerConcernRecord] (
     [CustomerId] uniqueidentifier NULL,
     [Remark] nvarchar(max) NULL,
     [CreateTime] datetime NULL,
-    [Release] bit NULL
+    [Release] bit NULL,
+    [AffidataId] AS ([QuarazoDataId])
 )
 GO
 
@@ -758,7 +759,8 @@ CREATE TABLE [dbo].[DeliverShopInfo] (
     [SupShopId] bigint NULL,
     [AuditState] int NULL,
     [AuditRemark] nvarchar(max) NULL,
-    [ProductQty] int NULL
+    [ProductQty] int NULL,
+    [AffidataId] AS ([QuarazoDataId])
 )
 GO
 
@@ -4351,7 +4353,6 @@ CREATE TABLE [dbo].[SysNotice] (
     [UpdateTime] datetime NULL,
     [Release] bit NULL,
     [IsPopup] bit NULL,
-    [IsRead] bit NULL,
     [TypeName] nvarchar(max) NULL,
     [IsReadCount] int NULL
 )
@@ -5070,6 +5071,93 @@ BEGIN
 END
 GO
 
+-- fun_JsonStr: the string value of one member of a flat JSON object ({"FieldName":"x","Value1":"y",...}); NULL when absent or null.
+CREATE FUNCTION [dbo].[fun_JsonStr](@obj nvarchar(max), @name nvarchar(100))
+RETURNS nvarchar(max)
+AS
+BEGIN
+    DECLARE @k nvarchar(200), @i int, @j int
+    SET @k = N'"' + @name + N'":"'
+    SET @i = CHARINDEX(@k, @obj)
+    IF @i = 0 RETURN NULL
+    SET @i = @i + LEN(@k)
+    SET @j = CHARINDEX(N'"', @obj, @i)
+    IF @j = 0 RETURN NULL
+    RETURN SUBSTRING(@obj, @i, @j - @i)
+END
+GO
+
+-- fun_ProWhereJsonToSql: the product list condition that the code sends as a ProcParamJSON list ([{"FieldName":..,"Value1":..},...])
+-- as a T-SQL condition on the product views (Id, IsPutaway, Release, AffiliationId, BrandId, LabelId, Name, ProductCode, ModelNum, CustomType).
+-- IsOrderWhere = 1 keeps orderable rows (IsOrder); IsPermission is met by the procs' buyer rows (fun_isCanSee); other flags
+-- (IsVisible, ...) add no condition. A text that is not a JSON list is returned as it is.
+CREATE FUNCTION [dbo].[fun_ProWhereJsonToSql](@json nvarchar(max))
+RETURNS nvarchar(max)
+AS
+BEGIN
+    DECLARE @w nvarchar(max), @c nvarchar(max), @obj nvarchar(max), @f nvarchar(100), @v nvarchar(max), @p int, @e int
+    IF LTRIM(RTRIM(ISNULL(@json, N''))) = N'' RETURN N''
+    IF LEFT(LTRIM(@json), 1) <> N'[' RETURN @json
+    SET @w = N''
+    SET @p = CHARINDEX(N'{', @json)
+    WHILE @p > 0
+    BEGIN
+        SET @e = CHARINDEX(N'}', @json, @p)
+        IF @e = 0 BREAK
+        SET @obj = SUBSTRING(@json, @p, @e - @p + 1)
+        SET @f = ISNULL(dbo.fun_JsonStr(@obj, N'FieldName'), N'')
+        SET @v = ISNULL(dbo.fun_JsonStr(@obj, N'Value1'), N'')
+        SET @c = N''
+        IF @v <> N''
+        BEGIN
+            IF @f = N'InProductId' SET @c = N'Id IN (SELECT CONVERT(bigint, Id) FROM dbo.func_splitid(' + dbo.fun_QuoteSql(@v) + N', '',''))'
+            IF @f = N'NoProductId' SET @c = N'Id NOT IN (SELECT CONVERT(bigint, Id) FROM dbo.func_splitid(' + dbo.fun_QuoteSql(@v) + N', '',''))'
+            IF @f IN (N'IsPutaway', N'Release') AND @v = N'1' SET @c = @f + N' = 1'
+            IF @f IN (N'IsPutaway', N'Release') AND @v = N'0' SET @c = N'ISNULL(' + @f + N', 0) = 0'
+            IF @f = N'AffiliationId' SET @c = N'AffiliationId = ' + dbo.fun_QuoteSql(@v)
+            IF @f IN (N'InBrandId', N'BrandId') SET @c = N'BrandId IN (SELECT CONVERT(bigint, Id) FROM dbo.func_splitid(' + dbo.fun_QuoteSql(@v) + N', '',''))'
+            IF @f IN (N'InLabelId', N'LabelId') SET @c = N'LabelId IN (SELECT CONVERT(bigint, Id) FROM dbo.func_splitid(' + dbo.fun_QuoteSql(@v) + N', '',''))'
+            IF @f IN (N'ProCategoryIds', N'AndProCategoryIds') SET @c = N'Id IN (SELECT m.ProductId FROM Product_Category_mid m WHERE m.CategoryId IN (SELECT CONVERT(bigint, Id) FROM dbo.func_splitid(' + dbo.fun_QuoteSql(@v) + N', '','')))'
+            IF @f = N'SearchContent' SET @c = N'(Name LIKE ' + dbo.fun_QuoteSql(N'%' + @v + N'%') + N' OR ProductCode LIKE ' + dbo.fun_QuoteSql(N'%' + @v + N'%') + N' OR ModelNum LIKE ' + dbo.fun_QuoteSql(N'%' + @v + N'%') + N')'
+            IF @f = N'CustomType' AND @v IN (N'0', N'1') SET @c = N'ISNULL(CustomType, 0) = ' + @v
+            IF @f = N'IsOrderWhere' AND @v = N'1' SET @c = N'ISNULL(IsOrder, 1) = 1'
+        END
+        IF @c <> N'' SET @w = @w + CASE WHEN @w = N'' THEN N'' ELSE N' AND ' END + @c
+        SET @p = CHARINDEX(N'{', @json, @e)
+    END
+    RETURN @w
+END
+GO
+
+-- fun_ProOrderByJsonToSql: the order that the code sends as a ProcParamJSON list (FieldName, Value1 asc/desc, Value3 the ImgId order of ids)
+-- as a T-SQL ORDER BY list on the product views; fields the views lack add nothing. A text that is not a JSON list is returned as it is.
+CREATE FUNCTION [dbo].[fun_ProOrderByJsonToSql](@json nvarchar(max))
+RETURNS nvarchar(max)
+AS
+BEGIN
+    DECLARE @o nvarchar(max), @c nvarchar(max), @obj nvarchar(max), @f nvarchar(100), @d nvarchar(10), @v3 nvarchar(max), @p int, @e int
+    IF LTRIM(RTRIM(ISNULL(@json, N''))) = N'' RETURN N''
+    IF LEFT(LTRIM(@json), 1) <> N'[' RETURN @json
+    SET @o = N''
+    SET @p = CHARINDEX(N'{', @json)
+    WHILE @p > 0
+    BEGIN
+        SET @e = CHARINDEX(N'}', @json, @p)
+        IF @e = 0 BREAK
+        SET @obj = SUBSTRING(@json, @p, @e - @p + 1)
+        SET @f = ISNULL(dbo.fun_JsonStr(@obj, N'FieldName'), N'')
+        SET @d = CASE WHEN LOWER(ISNULL(dbo.fun_JsonStr(@obj, N'Value1'), N'')) = N'desc' THEN N' DESC' ELSE N' ASC' END
+        SET @v3 = ISNULL(dbo.fun_JsonStr(@obj, N'Value3'), N'')
+        SET @c = N''
+        IF @f IN (N'CreateTime', N'OrderIndex', N'Id') SET @c = @f + @d
+        IF @f = N'ImgId' AND @v3 <> N'' SET @c = N'CHARINDEX('','' + CONVERT(nvarchar(20), Id) + '','', ' + dbo.fun_QuoteSql(N',' + @v3 + N',') + N')' + @d
+        IF @c <> N'' SET @o = @o + CASE WHEN @o = N'' THEN N'' ELSE N', ' END + @c
+        SET @p = CHARINDEX(N'{', @json, @e)
+    END
+    RETURN @o
+END
+GO
+
 -- fun_GetMultiLevelId: quoted, comma separated ids of a customer and its multi-level parents ('id','parent',...).
 CREATE FUNCTION [dbo].[fun_GetMultiLevelId](@CustomerId uniqueidentifier)
 RETURNS nvarchar(max)
@@ -5468,6 +5556,7 @@ SELECT p.[Id],
        p.[AttributionTemplateId],
        p.[Keyword2],
        p.[CustomerId],
+       p.[CustomerId] AS [ProductCustomerId],
        p.[MultipleCategoryId],
        p.[AuditState],
        p.[Auditor],
@@ -5876,7 +5965,11 @@ SELECT p.[Id],
        od.OutputCount AS [OutputCount],
        od.Id AS [OutPutId],
        od.OrderCount AS [OrderCount],
-       od.IsGift AS [IsGift]
+       od.IsGift AS [IsGift],
+       od.ProductId AS [ProductId],
+       od.IsAllOutput AS [isAllOutput],
+       p.ImgName AS [SaveName],
+       ISNULL(pk.[Long] * pk.[Width] * pk.[Height], 0) AS [PackingVolume]
 FROM [dbo].[ProductData] p
     LEFT JOIN UnitData pu ON pu.Id = p.UnitId
     LEFT JOIN UnitData pu1 ON pu1.Id = p.Unit1Id
@@ -5885,6 +5978,7 @@ FROM [dbo].[ProductData] p
     LEFT JOIN ProductCategoryData pc ON pc.Id = p.CategoryId
     LEFT JOIN ProductLabelData pl ON pl.Id = p.LabelId
     INNER JOIN OutputData od ON od.ProductId = p.Id
+    LEFT JOIN ProductPackingData pk ON pk.Id = p.PackingId
 GO
 
 -- View_Supplier_Product_Output: output products that came from supplier orders
@@ -6995,13 +7089,21 @@ SELECT o.[Id],
        st.Name AS [StaffName],
        a.Name AS [AttributionAreaName],
        c.AttributionAreaId AS [AreaId],
+       c.AttributionAreaId AS [AttributionAreaId],
        a.Name AS [AreaName],
        c.LevelId AS [LevelId],
        lv.Name AS [LevelName],
        c.CustomeCode AS [CustomerCode],
        c.AccountType AS [AccountType],
        c.StaffCommissionerId AS [StaffCommissionerId],
-       st.DepartmentId AS [DepartmentId]
+       st.DepartmentId AS [DepartmentId],
+       ISNULL((SELECT TOP 1 g.[Id] FROM [DistributionCommissionGrant] g WHERE g.[OrderId] = o.[Id]), 0) AS [DistributionCommissionGrantId],
+       CASE o.OrderState WHEN 1 THEN N'待订单审核' WHEN 2 THEN N'待财务审核' WHEN 3 THEN N'待出库' WHEN 4 THEN N'待发货' WHEN 5 THEN N'待收货'
+            WHEN 6 THEN N'已完成' WHEN 7 THEN N'已作废' WHEN 8 THEN N'部分出库' ELSE N'' END AS [OrderStateName],
+       CASE o.PaymentState WHEN 1 THEN N'待付款' WHEN 2 THEN N'部分付款' WHEN 3 THEN N'已付款' ELSE N'' END AS [PaymentStateName],
+       CONVERT(nvarchar(50), N'') AS [PartName],
+       ISNULL((SELECT SUM(pd.Money) FROM ProceedsData pd WHERE pd.OrderId = o.Id AND pd.State = 1 AND ISNULL(pd.Release, 1) = 1), 0) AS [waitCheckMoney],
+       ISNULL((SELECT SUM(pd.Money) FROM ProceedsData pd WHERE pd.OrderId = o.Id AND pd.State = 2 AND ISNULL(pd.Release, 1) = 1), 0) AS [proceedsMoney]
 FROM [dbo].[OrderData] o
     LEFT JOIN CustomerData c ON c.Id = o.CustomerId
     LEFT JOIN LevelData lv ON lv.Id = c.LevelId
@@ -9611,19 +9713,27 @@ FROM [dbo].[CustomerSuggestion] s
     LEFT JOIN LevelData lv ON lv.Id = c.LevelId
 GO
 
--- View_CustomerServiceShopList: customer service messages
+-- View_CustomerServiceShopList: a customer's service chats, one row a customer and chat partner (shop), with the last message and the unread count
 CREATE VIEW [dbo].[View_CustomerServiceShopList]
 AS
-SELECT r.[Id],
-       r.[SenderUserId],
-       r.[TargetUserId],
-       r.[SendContent],
-       r.[SendTime],
-       r.[ReceiptTime],
-       r.[IsRead],
-       r.[Remark],
-       r.[Release]
-FROM [dbo].[CustomerServiceRecord] r
+SELECT x.[CustomerId],
+       x.[ShopId],
+       0 AS [ShopType],
+       (SELECT TOP 1 r.[SendContent] FROM [dbo].[CustomerServiceRecord] r
+         WHERE r.[Release] = 1 AND ((r.[SenderUserId] = x.[CustomerId] AND r.[TargetUserId] = x.[ShopId]) OR (r.[SenderUserId] = x.[ShopId] AND r.[TargetUserId] = x.[CustomerId]))
+         ORDER BY r.[SendTime] DESC) AS [SendContent],
+       x.[SendTime],
+       (SELECT COUNT(1) FROM [dbo].[CustomerServiceRecord] r
+         WHERE r.[Release] = 1 AND ISNULL(r.[IsRead], 0) = 0 AND r.[SenderUserId] = x.[ShopId] AND r.[TargetUserId] = x.[CustomerId]) AS [NoReadCount],
+       CAST(NULL AS nvarchar(200)) AS [SupplierHeadImg],
+       CAST(NULL AS nvarchar(200)) AS [SupplierServiceName]
+FROM (SELECT c.[Id] AS [CustomerId],
+             CASE WHEN r.[SenderUserId] = c.[Id] THEN r.[TargetUserId] ELSE r.[SenderUserId] END AS [ShopId],
+             MAX(r.[SendTime]) AS [SendTime]
+      FROM [dbo].[CustomerServiceRecord] r
+      INNER JOIN [dbo].[CustomerData] c ON c.[Id] = r.[SenderUserId] OR c.[Id] = r.[TargetUserId]
+      WHERE r.[Release] = 1
+      GROUP BY c.[Id], CASE WHEN r.[SenderUserId] = c.[Id] THEN r.[TargetUserId] ELSE r.[SenderUserId] END) x
 GO
 
 -- View_DeliverShopList: drop-shipping shops with product count
@@ -9685,7 +9795,7 @@ FROM [dbo].[ImageSearchLog] l
     LEFT JOIN StaffData st ON st.Id = c.StaffId
 GO
 
--- View_SysNotice: system notices with read count
+-- View_SysNotice: system notices with read count (a reader's IsRead is computed by the DAL, SysNoticeDal.cs:126)
 CREATE VIEW [dbo].[View_SysNotice]
 AS
 SELECT n.[Id],
@@ -9702,7 +9812,6 @@ SELECT n.[Id],
        n.[UpdateTime],
        n.[Release],
        n.[IsPopup],
-       n.[IsRead],
        n.[TypeName],
        (SELECT COUNT(1) FROM SysNoticeRead r WHERE r.SysNoticeId = n.Id) AS [IsReadCount]
 FROM [dbo].[SysNotice] n
@@ -10178,48 +10287,56 @@ SELECT a.[Id],
 FROM [dbo].[AdvertisementData] a
 GO
 
--- View_VisitorCustomerRecord: product visits with customer fields
+-- View_VisitorCustomerRecord: product visits per customer (one row a customer, newest visit first)
 CREATE VIEW [dbo].[View_VisitorCustomerRecord]
 AS
-SELECT v.[Id],
+SELECT MAX(v.[Id]) AS [Id],
        v.[ManufacturersId],
        v.[CustomerId],
-       v.[ManuId],
-       v.[ProductId],
-       v.[ProductCode],
-       v.[MarketPrice],
-       v.[UnitName],
-       v.[ModelNum],
-       v.[ImgName],
-       v.[ProductName],
-       v.[LastVisitTime],
-       v.[ProductCustomerId],
-       v.[IsReturn],
-       v.[VisitDate],
-       v.[VisitTime],
-       v.[Source],
-       v.[CreateTime],
-       v.[SupplierId],
-       v.[IsFromSupply],
-       v.[ImgNameUrl],
+       MAX(v.[VisitDate]) AS [VisitDate],
+       MAX(v.[VisitTime]) AS [VisitTime],
+       MAX(v.[VisitTime]) AS [LastVisitTime],
+       COUNT(1) AS [VisitCount],
+       COUNT(DISTINCT v.[ProductId]) AS [ProductCount],
        c.CustomerName AS [CustomerName],
        c.LinkmanName AS [LinkmanName],
        c.LinkmanPhone AS [LinkmanPhone],
        c.HeadImg AS [HeadImg],
        c.ParentId AS [ParentId],
-       c.StaffId AS [StaffId]
+       c.StaffId AS [StaffId],
+       c.StaffAccount AS [StaffAccount],
+       c.ManufacturersId AS [CuManufacturersId],
+       c.ParentId AS [CuParentId],
+       lv.Name AS [LevelName]
 FROM [dbo].[VisitorRecord] v
     LEFT JOIN CustomerData c ON c.Id = v.CustomerId
+    LEFT JOIN LevelData lv ON lv.Id = c.LevelId
+GROUP BY v.[ManufacturersId], v.[CustomerId], c.CustomerName, c.LinkmanName, c.LinkmanPhone, c.HeadImg, c.ParentId, c.StaffId, c.StaffAccount, c.ManufacturersId, lv.Name
 GO
 
 -- View_VisitorCustomerDailyRecord: visits per customer and day
 CREATE VIEW [dbo].[View_VisitorCustomerDailyRecord]
 AS
-SELECT v.ManufacturersId, v.CustomerId, c.CustomerName, c.LinkmanName, c.LinkmanPhone, c.HeadImg, c.ParentId, c.StaffId, v.VisitDate,
-       COUNT(1) AS VisitCount, COUNT(DISTINCT v.ProductId) AS ProductCount, MAX(v.LastVisitTime) AS LastVisitTime
+SELECT MAX(v.Id) AS Id, v.ManufacturersId, v.CustomerId, c.CustomerName, c.LinkmanName, c.LinkmanPhone, c.HeadImg, c.ParentId, c.StaffId, c.StaffAccount,
+       c.ManufacturersId AS CuManufacturersId, c.ParentId AS CuParentId, lv.Name AS LevelName, v.VisitDate, MAX(v.VisitTime) AS VisitTime,
+       COUNT(1) AS VisitCount, COUNT(DISTINCT v.ProductId) AS ProductCount, MAX(v.VisitTime) AS LastVisitTime
 FROM VisitorRecord v
 LEFT JOIN CustomerData c ON c.Id = v.CustomerId
-GROUP BY v.ManufacturersId, v.CustomerId, c.CustomerName, c.LinkmanName, c.LinkmanPhone, c.HeadImg, c.ParentId, c.StaffId, v.VisitDate
+LEFT JOIN LevelData lv ON lv.Id = c.LevelId
+GROUP BY v.ManufacturersId, v.CustomerId, c.CustomerName, c.LinkmanName, c.LinkmanPhone, c.HeadImg, c.ParentId, c.StaffId, c.StaffAccount, c.ManufacturersId, lv.Name, v.VisitDate
+GO
+
+-- View_VisitorProductDailyRecord: visited products per customer and day (one row a customer, product and day)
+CREATE VIEW [dbo].[View_VisitorProductDailyRecord]
+AS
+SELECT MAX(v.Id) AS Id, v.ManufacturersId, v.CustomerId, v.ProductId, p.Name AS ProductName, p.ProductCode, p.ImgName, p.ModelNum, p.MarketPrice, p.AffiliationId,
+       p.ManufacturersId AS ManuId, p.CustomerId AS ProductCustomerId, p.SupplierId, p.IsFromSupply, u.Name AS UnitName,
+       v.VisitDate, MAX(v.VisitTime) AS VisitTime, CONVERT(bit, MAX(CONVERT(int, ISNULL(v.IsReturn, 0)))) AS IsReturn,
+       COUNT(1) AS VisitCount, COUNT(DISTINCT v.CustomerId) AS CustomerCount, MAX(v.VisitTime) AS LastVisitTime
+FROM VisitorRecord v
+LEFT JOIN ProductData p ON p.Id = v.ProductId
+LEFT JOIN UnitData u ON u.Id = p.UnitId
+GROUP BY v.ManufacturersId, v.CustomerId, v.ProductId, p.Name, p.ProductCode, p.ImgName, p.ModelNum, p.MarketPrice, p.AffiliationId, p.ManufacturersId, p.CustomerId, p.SupplierId, p.IsFromSupply, u.Name, v.VisitDate
 GO
 
 -- View_VisitorProductRecord: visits with product fields
@@ -10236,7 +10353,7 @@ SELECT v.[Id],
        p.ModelNum AS [ModelNum],
        p.ImgName AS [ImgName],
        p.Name AS [ProductName],
-       v.[LastVisitTime],
+       ISNULL(v.[LastVisitTime], v.[VisitTime]) AS [LastVisitTime],
        p.CustomerId AS [ProductCustomerId],
        v.[IsReturn],
        v.[VisitDate],
@@ -10249,16 +10366,6 @@ SELECT v.[Id],
        p.AffiliationId AS [AffiliationId]
 FROM [dbo].[VisitorRecord] v
     LEFT JOIN ProductData p ON p.Id = v.ProductId
-GO
-
--- View_VisitorProductDailyRecord: visits per product and day
-CREATE VIEW [dbo].[View_VisitorProductDailyRecord]
-AS
-SELECT v.ManufacturersId, v.ProductId, p.Name AS ProductName, p.ProductCode, p.ImgName, p.ModelNum, p.AffiliationId, v.VisitDate,
-       COUNT(1) AS VisitCount, COUNT(DISTINCT v.CustomerId) AS CustomerCount, MAX(v.LastVisitTime) AS LastVisitTime
-FROM VisitorRecord v
-LEFT JOIN ProductData p ON p.Id = v.ProductId
-GROUP BY v.ManufacturersId, v.ProductId, p.Name, p.ProductCode, p.ImgName, p.ModelNum, p.AffiliationId, v.VisitDate
 GO
 
 -- View_ArticleMaterialVisitRecordDaily: article visits per customer, article and day
@@ -10464,7 +10571,17 @@ SELECT p.[Id],
        pcm.OrderPrice AS [CusOrderPrice],
        NULL AS [LevelName],
        c.Id AS [BuyerId],
-       c.LevelId AS [BuyerLevelId]
+       c.LevelId AS [BuyerLevelId],
+       p.CustomerId AS [ProductCustomerId],
+       (SELECT TOP 1 v.Id FROM ProductVisible v WHERE v.ManufacturersId = p.ManufacturersId AND v.VisibleType = 2 AND v.ItemId = p.Id AND ISNULL(v.Release, 1) = 1
+            AND (v.CustomerId = c.Id OR (v.LevelId = c.LevelId AND v.LevelId <> 0) OR (v.AreaId = c.AttributionAreaId AND v.AreaId <> 0))) AS [VisibleItemId],
+       (SELECT TOP 1 v.Id FROM ProductVisible v WHERE v.ManufacturersId = p.ManufacturersId AND v.VisibleType = 1 AND ISNULL(v.Release, 1) = 1
+            AND (v.ItemId = p.CategoryId OR CHARINDEX(',' + CONVERT(nvarchar(20), v.ItemId) + ',', ',' + ISNULL(p.MultipleCategoryId, '') + ',') > 0)
+            AND (v.CustomerId = c.Id OR (v.LevelId = c.LevelId AND v.LevelId <> 0) OR (v.AreaId = c.AttributionAreaId AND v.AreaId <> 0))) AS [VisibleCategoryProId],
+       dbo.fun_getInventoryStock(p.ManufacturersId, p.CustomerId, p.Id, NULL) AS [InventoryCount],
+       dbo.fun_getStockQtyForSale(p.ManufacturersId, p.CustomerId, p.Id, NULL) AS [StockQty],
+       (SELECT COUNT(1) FROM ProductData sp WHERE sp.AffiliationId = p.AffiliationId AND ISNULL(sp.Release, 1) = 1) AS [SpecCount],
+       CONVERT(nvarchar(max), NULL) AS [SpecsName]
 FROM [dbo].[ProductData] p
     INNER JOIN CustomerData c ON c.ManufacturersId = p.ManufacturersId
     LEFT JOIN Product_customer_mid pcm ON pcm.ProductId = p.Id AND pcm.CustomerId = c.Id AND ISNULL(pcm.Release, 1) = 1
@@ -10612,7 +10729,7 @@ AS
 BEGIN
     SET NOCOUNT ON
     DECLARE @src nvarchar(max)
-    SET @src = N'(SELECT c.*, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N') AS CustomerLeadQty FROM Coupon c) t'
+    SET @src = N'(SELECT c.*, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N') AS CustomerLeadQty, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N') AS LeadQty, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N') AS AlreadyLeadQty, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND r.State = 2) AS UseQty, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND r.State = 1) AS NoUseQty, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND r.State = 3) AS ExpiredQty, (SELECT COUNT(1) FROM CouponRecord r WHERE r.CouponId = c.Id AND r.CustomerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND r.State = 4) AS DisableQty FROM Coupon c) t'
     DECLARE @arg1 nvarchar(max)
     SET @arg1 = N'ManufacturersId = ' + dbo.fun_QuoteSql(@QuarazoDataId) + N' AND State = 1 AND ISNULL(Release, 1) = 1 AND GETDATE() BETWEEN ISNULL(PutTimeBegin, ''1900-01-01'') AND ISNULL(PutTimeEnd, ''2999-12-31'')'
     EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @strWhere, @Filter = @arg1, @OrderBy = @OrderByFld, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
@@ -10914,9 +11031,10 @@ CREATE PROCEDURE [dbo].[Proc_CustomerProductPromotionData_SKU]
 AS
 BEGIN
     SET NOCOUNT ON
-    DECLARE @arg1 nvarchar(max)
+    DECLARE @arg1 nvarchar(max), @src nvarchar(max)
     SET @arg1 = N'ManufacturersId = ' + dbo.fun_QuoteSql(CONVERT(nvarchar(max), @ManufacturersId)) + N' AND State = ' + CONVERT(nvarchar(10), ISNULL(@State, 1)) + N' AND ISNULL(Release, 1) = 1 AND GETDATE() BETWEEN BeginTime AND EndTime AND dbo.fun_isCanSee(ManufacturersId, ProductId, ' + dbo.fun_QuoteSql(CONVERT(nvarchar(max), @CustomerId)) + N') = 1'
-    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT pd.*, p.Name AS ProductName, p.ProductCode, p.ImgName, p.MarketPrice, p.AffiliationId, p.IsPutaway AS ProductIsPutaway FROM PromotionData pd INNER JOIN ProductData p ON p.Id = pd.ProductId) t', @Fields = N'*', @Where = @StrWhere, @Filter = @arg1, @OrderBy = N'', @PageSize = @PageSize, @PageIndex = @PageIndex, @Counts = @Counts OUTPUT
+    SET @src = N'(SELECT pd.*, p.Name AS ProductName, p.ProductCode, p.ImgName, p.MarketPrice, p.AffiliationId, p.IsPutaway AS ProductIsPutaway, p.ModelNum, u.Name AS UnitName, p.CustomerId AS ProductCustomerId, ' + dbo.fun_QuoteSql(CONVERT(nvarchar(max), @QuarazoDataId)) + N' AS AgencyId, (SELECT TOP 1 v.Id FROM ProductVisible v INNER JOIN CustomerData c ON c.Id = ' + dbo.fun_QuoteSql(CONVERT(nvarchar(max), @CustomerId)) + N' WHERE v.ManufacturersId = pd.ManufacturersId AND ISNULL(v.Release, 1) = 1 AND v.VisibleType = 2 AND v.ItemId = pd.ProductId AND (v.CustomerId = c.Id OR v.LevelId = c.LevelId OR v.AreaId = c.AttributionAreaId)) AS VisibleItemId FROM PromotionData pd INNER JOIN ProductData p ON p.Id = pd.ProductId LEFT JOIN UnitData u ON u.Id = pd.UnitId) t'
+    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @StrWhere, @Filter = @arg1, @OrderBy = N'', @PageSize = @PageSize, @PageIndex = @PageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -10932,8 +11050,6 @@ CREATE PROCEDURE [dbo].[Proc_CustomerProductPromotionData_SKU_Count]
 AS
 BEGIN
     SET NOCOUNT ON
-    DECLARE @n int
-    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT 1 AS x) t', @Fields = N'*', @Where = N'1=0', @Filter = N'', @OrderBy = N'', @PageSize = 1, @PageIndex = 1, @Counts = @n OUTPUT
     SELECT COUNT(1) AS Counts FROM PromotionData pd
     WHERE pd.ManufacturersId = @ManufacturersId AND pd.State = ISNULL(@State, 1) AND ISNULL(pd.Release, 1) = 1 AND GETDATE() BETWEEN pd.BeginTime AND pd.EndTime
       AND dbo.fun_isCanSee(pd.ManufacturersId, pd.ProductId, @CustomerId) = 1
@@ -11469,7 +11585,7 @@ CREATE PROCEDURE [dbo].[Proc_GetFloor]
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT d.*, d.Id AS FloorDetailId, f.FloorClass AS ParentFloorClass, f.ApplyTo, p.Name AS ProductName, p.ProductCode, p.ImgName AS ProductImgName, p.MarketPrice, p.AffiliationId
+    SELECT d.*, d.Id AS FloorDetailId, f.FloorClass AS ParentFloorClass, f.ApplyTo, p.Name AS ProductName, p.Name, p.ProductCode, p.ImgName AS ProductImgName, p.ImgName, p.MarketPrice, p.AffiliationId
     FROM FloorDetail d
     INNER JOIN Floor f ON f.Id = d.FloorId
     LEFT JOIN ProductData p ON p.Id = d.ItemId AND d.Type = 1
@@ -11495,7 +11611,7 @@ CREATE PROCEDURE [dbo].[Proc_GetFloorDraft]
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT d.*, d.Id AS FloorDetailId, f.FloorName, f.FloorClass AS ParentFloorClass, f.ApplyTo, p.Name AS ProductName, p.ProductCode, p.ImgName AS ProductImgName, p.MarketPrice, p.AffiliationId
+    SELECT d.*, d.Id AS FloorDetailId, f.FloorName, f.FloorClass AS ParentFloorClass, f.ApplyTo, p.Name AS ProductName, p.Name, p.ProductCode, p.ImgName AS ProductImgName, p.ImgName, p.MarketPrice, p.AffiliationId
     FROM FloorDetailDraft d
     INNER JOIN FloorDraft f ON f.Id = d.FloorId
     LEFT JOIN ProductData p ON p.Id = d.ItemId AND d.Type = 1
@@ -11805,7 +11921,7 @@ CREATE PROCEDURE [dbo].[Proc_InsertUpdateProductCustomerPrice]
 AS
 BEGIN
     SET NOCOUNT ON
-    DECLARE @n int
+    DECLARE @n bigint
     UPDATE Product_customer_mid SET OrderPrice = e.Price
     FROM Product_customer_mid
     INNER JOIN ProductData p ON p.Id = Product_customer_mid.ProductId
@@ -12048,7 +12164,8 @@ BEGIN
 END
 GO
 
--- Proc_OrderCheckCalc: recomputes an order's sum from its lines when it is checked; returns the unloading charge
+-- Proc_OrderCheckCalc: checks an order after the DAL has written it (NewSumPrice as the DAL computed it); what was paid (confirmed) above the sum goes to the
+-- customer's deposit when @isUpdateProceeds = 1. Answers (Result bit, money moved to the deposit) as OrderDataDal reads them.
 CREATE PROCEDURE [dbo].[Proc_OrderCheckCalc]
     @orderid bigint = NULL,
     @createrId nvarchar(max) = NULL,
@@ -12058,10 +12175,22 @@ CREATE PROCEDURE [dbo].[Proc_OrderCheckCalc]
 AS
 BEGIN
     SET NOCOUNT ON
-    UPDATE OrderData SET NewSumPrice = ISNULL((SELECT SUM(ISNULL(op.Price, 0) * ISNULL(op.OrderCount, 0)) FROM Order_product_mid op WHERE op.OrderId = @orderid AND ISNULL(op.IsGift, 0) = 0), 0)
-                         - ISNULL(PrivilegePrice, 0) - ISNULL(CouponPrice, 0)
-    WHERE Id = @orderid
-    SELECT CONVERT(decimal(18, 2), ISNULL(LoadingFeePrice, 0)) AS UnloadingChargeMoney, NewSumPrice FROM OrderData WHERE Id = @orderid
+    DECLARE @due decimal(18, 4), @paid decimal(18, 4), @over decimal(18, 2), @cid uniqueidentifier, @mid uniqueidentifier
+    SELECT @due = NewSumPrice, @cid = CustomerId, @mid = ManufacturersId FROM OrderData WHERE Id = @orderid
+    SELECT @paid = ISNULL(SUM(Money), 0) FROM ProceedsData WHERE OrderId = @orderid AND State = 2 AND ISNULL(Release, 1) = 1
+    SET @over = 0
+    IF @isUpdateProceeds = 1 AND @paid > @due
+    BEGIN
+        SET @over = @paid - @due
+        UPDATE CustomerData SET Deposit = ISNULL(Deposit, 0) + @over WHERE Id = @cid
+        INSERT INTO ProceedsData (Id, OrderId, OrderNo, CustomerId, ManufacturersId, BankAccountId, PaymentNo, Money, PaymentType, ProceedsType,
+            LogTime, CheckTime, CreateTime, State, ProceedsInfo, Remark, Balance, Release, CreaterId, CreaterName)
+        SELECT (SELECT ISNULL(MAX(Id), 0) + 1 FROM ProceedsData), @orderid, o.OrderNo, @cid, @mid, 0, N'', -@over, 2, 1,
+            GETDATE(), GETDATE(), GETDATE(), 2, 22, N'多付转存预存款', (SELECT Deposit FROM CustomerData WHERE Id = @cid), 1,
+            CONVERT(uniqueidentifier, @createrId), @createrName
+        FROM OrderData o WHERE o.Id = @orderid
+    END
+    SELECT CONVERT(bit, CASE WHEN @due IS NULL THEN 0 ELSE 1 END) AS Result, @over AS UnloadingChargeMoney
 END
 GO
 
@@ -12082,7 +12211,7 @@ BEGIN
 END
 GO
 
--- Proc_OrderUpdateCalc: recomputes an order's sum from its lines after an update; returns the unloading charge
+-- Proc_OrderUpdateCalc: as Proc_OrderCheckCalc after an order update (no stock source)
 CREATE PROCEDURE [dbo].[Proc_OrderUpdateCalc]
     @orderid bigint = NULL,
     @createrId nvarchar(max) = NULL,
@@ -12091,10 +12220,7 @@ CREATE PROCEDURE [dbo].[Proc_OrderUpdateCalc]
 AS
 BEGIN
     SET NOCOUNT ON
-    UPDATE OrderData SET NewSumPrice = ISNULL((SELECT SUM(ISNULL(op.Price, 0) * ISNULL(op.OrderCount, 0)) FROM Order_product_mid op WHERE op.OrderId = @orderid AND ISNULL(op.IsGift, 0) = 0), 0)
-                         - ISNULL(PrivilegePrice, 0) - ISNULL(CouponPrice, 0)
-    WHERE Id = @orderid
-    SELECT CONVERT(decimal(18, 2), ISNULL(LoadingFeePrice, 0)) AS UnloadingChargeMoney, NewSumPrice FROM OrderData WHERE Id = @orderid
+    EXEC [dbo].[Proc_OrderCheckCalc] @orderid = @orderid, @createrId = @createrId, @createrName = @createrName, @isUpdateProceeds = @isUpdateProceeds, @StockRecordSource = 0
 END
 GO
 
@@ -12435,7 +12561,9 @@ BEGIN
     DECLARE @n int
     DECLARE @arg1 nvarchar(max)
     SET @arg1 = N'BuyerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND ISNULL(Release, 1) = 1'
-    EXEC [dbo].[Proc_PageQuery] @Source = N'View_Product_Customer_OrderPrice', @Fields = N'*', @Where = @ProWhereJson, @Filter = @arg1, @OrderBy = @OrderByFld, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @n OUTPUT
+    DECLARE @pw nvarchar(max)
+    SET @pw = dbo.fun_ProWhereJsonToSql(@ProWhereJson)
+    EXEC [dbo].[Proc_PageQuery] @Source = N'View_Product_Customer_OrderPrice', @Fields = N'*', @Where = @pw, @Filter = @arg1, @OrderBy = @OrderByFld, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @n OUTPUT
 END
 GO
 
@@ -12659,11 +12787,19 @@ CREATE PROCEDURE [dbo].[Proc_ProductInfoList_SKUSPU]
 AS
 BEGIN
     SET NOCOUNT ON
-    DECLARE @src nvarchar(max)
-    SET @src = CASE WHEN ISNULL(@IsShowSKU, 0) = 1 THEN N'View_ProductInfo' ELSE N'(SELECT v.* FROM View_ProductInfo v WHERE v.Id = (SELECT MIN(x.Id) FROM ProductData x WHERE x.AffiliationId = v.AffiliationId AND ISNULL(x.Release, 1) = 1)) t' END
+    DECLARE @src nvarchar(max), @v nvarchar(max)
+    IF EXISTS (SELECT 1 FROM CustomerData WHERE CONVERT(nvarchar(50), Id) = @CustomerId)
+        SET @v = N'(SELECT v.* FROM View_Product_Customer_OrderPrice v WHERE v.BuyerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND dbo.fun_isCanSee(v.ManufacturersId, v.Id, v.BuyerId) = 1)'
+    ELSE
+        SET @v = N'(SELECT v.*, dbo.fun_getInventoryStock(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS InventoryCount, dbo.fun_getStockQtyForSale(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS StockQty, CONVERT(nvarchar(max), NULL) AS SpecsName, CONVERT(bit, 1) AS IsOrder FROM View_ProductInfo v)'
+    SET @src = CASE WHEN ISNULL(@IsShowSKU, 0) = 1 THEN @v + N' t' ELSE N'(SELECT u.* FROM ' + @v + N' u WHERE u.Id = (SELECT MIN(x.Id) FROM ProductData x WHERE x.AffiliationId = u.AffiliationId AND ISNULL(x.Release, 1) = 1)) t' END
     DECLARE @arg1 nvarchar(max)
     SET @arg1 = N'ManufacturersId = ' + dbo.fun_QuoteSql(@ManufacturersId) + N' AND ISNULL(Release, 1) = 1'
-    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @ProWhereJson, @Filter = @arg1, @OrderBy = @PorOrderByJson, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
+    DECLARE @pw nvarchar(max)
+    SET @pw = dbo.fun_ProWhereJsonToSql(@ProWhereJson)
+    DECLARE @po nvarchar(max)
+    SET @po = dbo.fun_ProOrderByJsonToSql(@PorOrderByJson)
+    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @pw, @Filter = @arg1, @OrderBy = @po, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -12683,10 +12819,14 @@ AS
 BEGIN
     SET NOCOUNT ON
     DECLARE @src nvarchar(max)
-    SET @src = CASE WHEN ISNULL(@IsShowSKU, 0) = 1 THEN N'View_Product_MultiLevel_OrderPrice' ELSE N'(SELECT v.* FROM View_Product_MultiLevel_OrderPrice v WHERE v.Id = (SELECT MIN(x.Id) FROM ProductData x WHERE x.AffiliationId = v.AffiliationId)) t' END
+    SET @src = CASE WHEN ISNULL(@IsShowSKU, 0) = 1 THEN N'(SELECT v.*, dbo.fun_getInventoryStock(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS InventoryCount, dbo.fun_getStockQtyForSale(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS StockQty, CONVERT(nvarchar(max), NULL) AS SpecsName, (SELECT COUNT(1) FROM ProductData sp WHERE sp.AffiliationId = v.AffiliationId AND ISNULL(sp.Release, 1) = 1) AS SpecCount, CONVERT(bit, 1) AS IsOrder FROM View_Product_MultiLevel_OrderPrice v) t' ELSE N'(SELECT v.*, dbo.fun_getInventoryStock(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS InventoryCount, dbo.fun_getStockQtyForSale(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS StockQty, CONVERT(nvarchar(max), NULL) AS SpecsName, (SELECT COUNT(1) FROM ProductData sp WHERE sp.AffiliationId = v.AffiliationId AND ISNULL(sp.Release, 1) = 1) AS SpecCount, CONVERT(bit, 1) AS IsOrder FROM View_Product_MultiLevel_OrderPrice v WHERE v.Id = (SELECT MIN(x.Id) FROM ProductData x WHERE x.AffiliationId = v.AffiliationId)) t' END
     DECLARE @arg1 nvarchar(max)
     SET @arg1 = N'CustomerId = ' + dbo.fun_QuoteSql(@QuarazoDataId) + N' AND ISNULL(Release, 1) = 1'
-    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @ProWhereJson, @Filter = @arg1, @OrderBy = @PorOrderByJson, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
+    DECLARE @pw nvarchar(max)
+    SET @pw = dbo.fun_ProWhereJsonToSql(@ProWhereJson)
+    DECLARE @po nvarchar(max)
+    SET @po = dbo.fun_ProOrderByJsonToSql(@PorOrderByJson)
+    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @pw, @Filter = @arg1, @OrderBy = @po, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -12743,7 +12883,7 @@ BEGIN
     SET @arg1 = N'ManufacturersId = ' + dbo.fun_QuoteSql(CONVERT(nvarchar(max), @ManufacturersId)) + N' AND ISNULL(Release, 1) = 1'
     DECLARE @arg2 nvarchar(max)
     SET @arg2 = ISNULL(NULLIF(LTRIM(RTRIM(@OrderByFld)), ''), N'OrderIndex DESC, CreateTime DESC')
-    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT v.* FROM View_ProductInfo v WHERE v.Id = (SELECT MIN(x.Id) FROM ProductData x WHERE x.AffiliationId = v.AffiliationId AND ISNULL(x.Release, 1) = 1)) t', @Fields = N'*', @Where = @strWhere, @Filter = @arg1, @OrderBy = @arg2, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
+    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT v.*, dbo.fun_getInventoryStock(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS InventoryCount, dbo.fun_getStockQtyForSale(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS StockQty, CONVERT(nvarchar(max), NULL) AS SpecsName, CONVERT(int, NULL) AS State FROM View_ProductInfo v WHERE v.Id = (SELECT MIN(x.Id) FROM ProductData x WHERE x.AffiliationId = v.AffiliationId AND ISNULL(x.Release, 1) = 1)) t', @Fields = N'*', @Where = @strWhere, @Filter = @arg1, @OrderBy = @arg2, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -12762,7 +12902,7 @@ BEGIN
     SET @arg1 = N'ManufacturersId = ' + dbo.fun_QuoteSql(CONVERT(nvarchar(max), @ManufacturersId)) + N' AND ISNULL(Release, 1) = 1'
     DECLARE @arg2 nvarchar(max)
     SET @arg2 = ISNULL(NULLIF(LTRIM(RTRIM(@OrderByFld)), ''), N'OrderIndex DESC, CreateTime DESC')
-    EXEC [dbo].[Proc_PageQuery] @Source = N'View_ProductInfo', @Fields = N'*', @Where = @strWhere, @Filter = @arg1, @OrderBy = @arg2, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
+    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT v.*, dbo.fun_getInventoryStock(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS InventoryCount, dbo.fun_getStockQtyForSale(v.ManufacturersId, v.CustomerId, v.Id, NULL) AS StockQty, CONVERT(nvarchar(max), NULL) AS SpecsName, CONVERT(int, NULL) AS State FROM View_ProductInfo v) t', @Fields = N'*', @Where = @strWhere, @Filter = @arg1, @OrderBy = @arg2, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -13325,7 +13465,9 @@ BEGIN
     SET NOCOUNT ON
     DECLARE @arg1 nvarchar(max)
     SET @arg1 = ISNULL(NULLIF(LTRIM(RTRIM(@OrderByFld)), ''), N'')
-    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT v.*, sp.Id AS SpId FROM View_ProductInfo v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE ISNULL(sp.State, 0) >= 0) t', @Fields = N'*', @Where = @strWhere, @Filter = N'ISNULL(Release, 1) = 1', @OrderBy = @arg1, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
+    DECLARE @src nvarchar(max)
+    SET @src = N'(SELECT v.*, sp.Id AS SpId, sp.Type AS PresellType, sp.State AS PresellState, sp.OrderIndex AS PresellOrderIndex, sp.UpdateTime AS PresellUpdateTime, sp.StartTime AS PresellStartTime, sp.EndTime AS PresellEndTime, sp.Title AS PresellTitle FROM View_Product_Customer_OrderPrice v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE v.BuyerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND ISNULL(sp.State, 0) >= 0) t'
+    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @strWhere, @Filter = N'ISNULL(Release, 1) = 1', @OrderBy = @arg1, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -13343,7 +13485,7 @@ BEGIN
     SET @w = LTRIM(RTRIM(ISNULL(@strWhere, '')))
     IF LOWER(LEFT(@w, 4)) = 'and ' SET @w = SUBSTRING(@w, 5, LEN(@w))
     IF @w = '' SET @w = '1=1'
-    SET @sql = N'SELECT @c = COUNT(1) FROM (SELECT v.*, sp.Id AS SpId FROM View_ProductInfo v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE ISNULL(sp.State, 0) >= 0) t WHERE ' + @w
+    SET @sql = N'SELECT @c = COUNT(1) FROM (SELECT v.*, sp.Id AS SpId, sp.Type AS PresellType, sp.State AS PresellState FROM View_Product_Customer_OrderPrice v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE v.BuyerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND ISNULL(sp.State, 0) >= 0) t WHERE ' + @w
     EXEC sp_executesql @sql, N'@c int OUTPUT', @c = @n OUTPUT
     SELECT @n AS Counts
 END
@@ -13363,7 +13505,9 @@ BEGIN
     SET NOCOUNT ON
     DECLARE @arg1 nvarchar(max)
     SET @arg1 = ISNULL(NULLIF(LTRIM(RTRIM(@OrderByFld)), ''), N'')
-    EXEC [dbo].[Proc_PageQuery] @Source = N'(SELECT v.*, sp.Id AS SpId FROM View_ProductInfo v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE ISNULL(sp.State, 0) >= 0) t', @Fields = N'*', @Where = @strWhere, @Filter = N'ISNULL(Release, 1) = 1', @OrderBy = @arg1, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
+    DECLARE @src nvarchar(max)
+    SET @src = N'(SELECT v.*, sp.Id AS SpId, sp.Type AS PresellType, sp.State AS PresellState, sp.OrderIndex AS PresellOrderIndex, sp.UpdateTime AS PresellUpdateTime, sp.StartTime AS PresellStartTime, sp.EndTime AS PresellEndTime, sp.Title AS PresellTitle FROM View_Product_Customer_OrderPrice v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE v.BuyerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND ISNULL(sp.State, 0) >= 0) t'
+    EXEC [dbo].[Proc_PageQuery] @Source = @src, @Fields = N'*', @Where = @strWhere, @Filter = N'ISNULL(Release, 1) = 1', @OrderBy = @arg1, @PageSize = @pageSize, @PageIndex = @pageIndex, @Counts = @Counts OUTPUT
 END
 GO
 
@@ -13381,7 +13525,7 @@ BEGIN
     SET @w = LTRIM(RTRIM(ISNULL(@strWhere, '')))
     IF LOWER(LEFT(@w, 4)) = 'and ' SET @w = SUBSTRING(@w, 5, LEN(@w))
     IF @w = '' SET @w = '1=1'
-    SET @sql = N'SELECT @c = COUNT(1) FROM (SELECT v.*, sp.Id AS SpId FROM View_ProductInfo v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE ISNULL(sp.State, 0) >= 0) t WHERE ' + @w
+    SET @sql = N'SELECT @c = COUNT(1) FROM (SELECT v.*, sp.Id AS SpId, sp.Type AS PresellType, sp.State AS PresellState FROM View_Product_Customer_OrderPrice v INNER JOIN SalesPresell sp ON sp.ProductId = v.Id WHERE v.BuyerId = ' + dbo.fun_QuoteSql(@CustomerId) + N' AND ISNULL(sp.State, 0) >= 0) t WHERE ' + @w
     EXEC sp_executesql @sql, N'@c int OUTPUT', @c = @n OUTPUT
     SELECT @n AS Counts
 END
@@ -14030,7 +14174,7 @@ CREATE PROCEDURE [dbo].[Proc_View_WXSmallShopInfo]
     @OrderBys nvarchar(max) = NULL,
     @pageSize int = NULL,
     @pageIndex int = NULL,
-    @Counts int = NULL
+    @Counts int = NULL OUTPUT
 AS
 BEGIN
     SET NOCOUNT ON
@@ -14051,7 +14195,7 @@ CREATE PROCEDURE [dbo].[Proc_View_WXSmallShopInfoApply]
     @OrderBys nvarchar(max) = NULL,
     @pageSize int = NULL,
     @pageIndex int = NULL,
-    @Counts int = NULL
+    @Counts int = NULL OUTPUT
 AS
 BEGIN
     SET NOCOUNT ON

@@ -666,6 +666,15 @@ CREATE TABLE [dbo].[SceneCustom] (
 )
 GO
 
+CREATE TABLE [dbo].[SceneDefaultImage] (
+    [Id] bigint NOT NULL PRIMARY KEY,
+    [ManufacturersId] uniqueidentifier NULL,
+    [Category] int NULL,
+    [ImageId] bigint NULL,
+    [IsSystem] bit NULL
+)
+GO
+
 CREATE TABLE [dbo].[SceneTop] (
     [Id] bigint NOT NULL PRIMARY KEY,
     [ManufacturersId] uniqueidentifier NULL,

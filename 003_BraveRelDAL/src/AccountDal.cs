@@ -1018,7 +1018,7 @@ namespace BraveRel.DAL
                     lgmlist.Add(GetModel(ds.Tables[0]));
                 }
             }
-            if (lgmlist == null || lgmlist.Count <= 0) return new LoginData();
+            if (lgmlist == null || lgmlist.Count <= 0) return null;
             else return lgmlist[0];
         }
         /// <summary>

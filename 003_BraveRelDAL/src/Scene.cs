@@ -497,7 +497,7 @@ namespace BraveRel.DAL
 				strSql.Append("select * FROM Scene where ManufacturersId=@ManufacturersId");
 				if (strWhere.Trim() != "")
 				{
-					strSql.Append(" and (" + strWhere + ")");
+					strSql.Append(" and " + strWhere);
 				}
 				SqlParameter[] parameters = {
 					new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier,16) };

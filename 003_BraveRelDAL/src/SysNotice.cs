@@ -72,9 +72,9 @@ namespace BraveRel.DAL
 			{
 				StringBuilder strSql = new StringBuilder();
 				strSql.Append("insert into SysNotice(");
-				strSql.Append("[Id],[QuarazoDataId],[Title],[Content],[CreateTime],[Creater],[Type],[CreateTimeStr],[TargetUserId],[SendUserId],[Remark],[UpdateTime],[Release],[IsPopup],[IsRead],[TypeName],[IsReadCount]");
+				strSql.Append("[Id],[QuarazoDataId],[Title],[Content],[CreateTime],[Creater],[Type],[CreateTimeStr],[TargetUserId],[SendUserId],[Remark],[UpdateTime],[Release],[IsPopup],[TypeName],[IsReadCount]");
 				strSql.Append(") values (");
-				strSql.Append("@Id,@QuarazoDataId,@Title,@Content,@CreateTime,@Creater,@Type,@CreateTimeStr,@TargetUserId,@SendUserId,@Remark,@UpdateTime,@Release,@IsPopup,@IsRead,@TypeName,@IsReadCount");
+				strSql.Append("@Id,@QuarazoDataId,@Title,@Content,@CreateTime,@Creater,@Type,@CreateTimeStr,@TargetUserId,@SendUserId,@Remark,@UpdateTime,@Release,@IsPopup,@TypeName,@IsReadCount");
 				strSql.Append(") ");
 				SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
@@ -161,7 +161,6 @@ namespace BraveRel.DAL
 				strSql.Append(" [UpdateTime] = @UpdateTime , ");
 				strSql.Append(" [Release] = @Release , ");
 				strSql.Append(" [IsPopup] = @IsPopup , ");
-				strSql.Append(" [IsRead] = @IsRead , ");
 				strSql.Append(" [TypeName] = @TypeName , ");
 				strSql.Append(" [IsReadCount] = @IsReadCount ");
 				strSql.Append(" where Id = @Id ");
@@ -422,7 +421,7 @@ namespace BraveRel.DAL
 						model.IsPopup = false;
 					}
 				}
-				if (row["IsRead"] != null && row["IsRead"].ToString() != "")
+				if (row.Table.Columns.Contains("IsRead") && row["IsRead"].ToString() != "")
 				{
 					if ((row["IsRead"].ToString() == "1") || (row["IsRead"].ToString().ToLower() == "true"))
 					{

@@ -1316,7 +1316,7 @@ namespace BraveRel.Model
             set { _productLevel_mid = value; }
         }
 
-        public ShareProductData _shareProductData;
+        public ShareProductData _shareProductData = new ShareProductData();
 
         /// <summary>
         /// 爆单出库的出库Id

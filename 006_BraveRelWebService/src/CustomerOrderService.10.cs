@@ -77,7 +77,7 @@ namespace BraveRel.WebService
                     else
                     {
                         //使用原来的赠品
-                        mid_list = new BLL.Order_product_mid(dbkey).GetModelList(string.Format(" OrderId='{0}' and IsGift=true", dt_OrderData.Id));
+                        mid_list = new BLL.Order_product_mid(dbkey).GetModelList(string.Format(" OrderId='{0}' and IsGift=1", dt_OrderData.Id));
                         for (int i = 0; i < mid_list.Count; i++)
                         {
                             Model.GiftData pgift = new Model.GiftData()

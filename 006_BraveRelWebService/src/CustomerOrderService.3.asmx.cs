@@ -421,7 +421,7 @@ namespace BraveRel.WebService
                 //验证订单是否重复提交
                 if (!string.IsNullOrEmpty(orderId.Trim()) && string.IsNullOrEmpty(payId.Trim()))
                 {
-                    var isExitsOrder = new BLL.OrderData(dbkey).Exists(orderId);
+                    var isExitsOrder = new BLL.OrderData(dbkey).Exists(Int64.Parse(orderId));
                     if (isExitsOrder)
                     {
                         return "该订单已经存在，不能重复提交";

@@ -20,6 +20,9 @@ namespace BraveRel.WebService
             //WelleLixFs系统虚拟目录
             FileRootPaht = GetBraveRelPath();
             FilePaht = FileRootPaht;
+            logPath = Path.Combine(FileRootPaht, "ErrLog");
+            this.CheckFileDirectory(logPath);
+            logPath = Path.Combine(FileRootPaht, "ErrLog", "AIOFile.txt");
             try
             {
                 string UploadType = context.Request["UploadType"].ToString();
@@ -36,9 +39,6 @@ namespace BraveRel.WebService
                     fileName = UpdateFileName(fileName);
                 }
 
-                logPath = Path.Combine(FileRootPaht, "ErrLog");
-                this.CheckFileDirectory(logPath);
-                logPath = Path.Combine(FileRootPaht, "ErrLog", "AIOFile.txt");
                 FilePaht = FileRootPaht + string.Format("{0}/{1}/AIOFile/{2}", manufacturersId, quarazoDataId, ModuleName);
 
                 if (UploadType == "1")

@@ -1023,6 +1023,7 @@ namespace BraveRel.WebService
                     if (order != null && order.Id > 0L && order.OrderState > 1 && order.OrderState != 7)
                     {
                         orderInfo = Utility.ObjectToObject<Model.WBOrderInfo>(order);
+                        orderInfo.Createter = order.Creater;
                         Model.CustomerData customer = customerBll.GetModel(order.CustomerId);
                         customer = customer ?? new Model.CustomerData();
                         orderInfo.CustomerCode = customer.CustomeCode;

@@ -363,7 +363,7 @@ namespace BraveRel.WebService
             {
                 string dbname = new AccountBll().GetDbName(Guid.Parse(mid));
                 List<Model.ProductLabelData> listmodel = new List<Model.ProductLabelData>();
-                listmodel = GetProductLabelData(dbname, string.Empty, cid, false, false);
+                listmodel = GetProductLabelData(dbname, cid, mid, false, false);
                 if (listmodel != null && listmodel.Count > 0)
                     return JsonConvert.SerializeObject(listmodel);
             }
@@ -380,7 +380,7 @@ namespace BraveRel.WebService
             {
                 string dbname = new AccountBll().GetDbName(Guid.Parse(mid));
                 List<Model.BrandData> listmodel = new List<Model.BrandData>();
-                listmodel = GetBrandData(dbname, string.Empty, cid, false, false);
+                listmodel = GetBrandData(dbname, cid, mid, false, false);
                 if (listmodel != null && listmodel.Count > 0)
                     return JsonConvert.SerializeObject(listmodel);
             }

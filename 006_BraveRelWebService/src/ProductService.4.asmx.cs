@@ -432,7 +432,7 @@ namespace BraveRel.WebService
             //根据dbnaem获取MID   门户SASS下的供应链ID
             var manuId = GetMIdByDbname(dbkey);
             Guid manuid = Transform.TransGuid(ManufacturersId);
-            var distriCommBLL = new DistributionCommissionBll();
+            var distriCommBLL = new DistributionCommissionBll(dbkey);
             var distriCommModel = distriCommBLL.GetModel(string.Format("CustomerId='{0}' AND Release=1", manuid));
             bool isdistriCommission = distriCommModel?.Switch ?? false;
 

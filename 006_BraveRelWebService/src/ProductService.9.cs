@@ -109,7 +109,7 @@ namespace BraveRel.WebService
         {
             string categoryJson = "{" +
                                   string.Format(
-                                      "\"id\":\"{0}\",\"levelNum\":\"{1}\",\"name\":\"{2}\",\"release\":\"{3}\",\"categoryImg\":\"{4}\",\"isChild\":\"{5}\",\"isAgency\":\"{6}\",\"customerId\":\"{7}\"",
+                                      "\"id\":\"{0}\",\"levelNum\":\"{1}\",\"name\":\"{2}\",\"release\":\"{3}\",\"categoryImg\":\"{4}\",\"isChild\":\"{5}\",\"isAgency\":\"{6}\",\"customerId\":\"{12}\"",
                                       item.Id,
                                       item.LevelNum,
                                       item.Name,

@@ -104,7 +104,7 @@ namespace BraveRel.WebService
                         List<string> parentIds = customerDataList.Select(x => "'" + x.Id.ToString() + "'").ToList();
                         string parentsids = string.Join(",", parentIds);  
                         string parentsqlwhere = string.Format("ParentId in ({0}) and AccountType = {1}", parentsids, 6);
-                        List<CustomerData> customerDatas = customerDataBll.GetModelList(parentsqlwhere);//gl_ziguanzhanghao
+                        List<CustomerData> customerDatas = customerDataBll.GetModelContainGuestList(parentsqlwhere);//gl_ziguanzhanghao
 
                         if (customerDatas.Count > 0)
                         {
@@ -171,7 +171,7 @@ namespace BraveRel.WebService
                     if (isHas)
                     {
                         string sqlwhere = string.Format("ParentId = '{0}' and AccountType = {1}", field.Id, 6);
-                        CustomerData customerData = customerDataBll.GetModel(sqlwhere);
+                        CustomerData customerData = customerDataBll.GetModelContainGuest(sqlwhere);
                         if (customerData != null)
                         {
                             result.Message = "您已开通店铺，不可重复开通。";
@@ -3172,6 +3172,7 @@ namespace BraveRel.WebService
                 else if (customerData.IsMultiLevel)//多级账户
                 {
                     inQuarazoDataId = customerData.Id;
+                    whereSb.AppendFormat(" and QuarazoDataId='{0}' ", inQuarazoDataId);
                 }
                 else
                 {
@@ -3327,7 +3328,7 @@ namespace BraveRel.WebService
                 StringBuilder whereSb = new StringBuilder();
                 string orderBy = "[CreateTime] DESC";
                 whereSb.Append($" 1=1 AND Exists(SELECT 1 FROM LevelData WHERE View_DistributionCustomerList.LevelId=Id AND ManufacturersId='{quarazoDataId}' AND Release=1 AND LevelCode='distribution') and QuarazoDataId ='{quarazoDataId}' " +
-                               $" and Exists (SELECT 1 FROM DistributionMember where CustomerId=Id AND QuarazoDataId='{quarazoDataId}' and Release=1 AND AuditState=1)");
+                               $" and Exists (SELECT 1 FROM DistributionMember where CustomerId=View_DistributionCustomerList.Id AND QuarazoDataId='{quarazoDataId}' and Release=1 AND AuditState=1)");
                 whereSb.AppendFormat(" AND {0}", string.Format("[Release] = 1 AND[ParentId] = '{0}'", quarazoDataId));
                 if (isDoStaff)
                 {
@@ -3385,7 +3386,7 @@ namespace BraveRel.WebService
                 StringBuilder whereSb = new StringBuilder();
                 string orderBy = "[CreateTime] DESC";
                 whereSb.Append($" 1=1 AND Exists(SELECT 1 FROM LevelData WHERE View_DistributionCustomerList.LevelId=Id AND ManufacturersId='{customerModel.ParentId}' AND Release=1 AND LevelCode='distribution') " +
-                               $" and Exists (SELECT 1 FROM DistributionMember where CustomerId=Id AND QuarazoDataId='{customerModel.ParentId}' and Release=1 AND AuditState=1)");
+                               $" and Exists (SELECT 1 FROM DistributionMember where CustomerId=View_DistributionCustomerList.Id AND QuarazoDataId='{customerModel.ParentId}' and Release=1 AND AuditState=1)");
                 whereSb.AppendFormat(" AND {0}", string.Format("[Release] = 1 AND [Id] = '{0}'", customerModel.Id));
                 int rec_count = 0;
                 IList<CustomerData> models1 = disBll.GetDistributionCustomerList(dbName, whereSb.ToString(), orderBy, 1, 1, out rec_count);

@@ -240,7 +240,7 @@ namespace BraveRel.WebService
                 searchString.Append(string.Format(" ParentId='{0}' and Release=1", mid));
                 if (!string.IsNullOrEmpty(searchWhere))
                 {
-                    searchString.Append(string.Format(" and Name like '%{0}%' or Account like '%{0}%' or Phone like '%{0}%' or QQ like '%{0}%' ", SqlEscape(searchWhere)));
+                    searchString.Append(string.Format(" and (Name like '%{0}%' or Account like '%{0}%' or Phone like '%{0}%' or QQ like '%{0}%') ", SqlEscape(searchWhere)));
                 }
                 if (!isSearch)
                 {
@@ -288,7 +288,7 @@ namespace BraveRel.WebService
                     department = new DepartmentDataBll(dbkey).GetModel(staff.DepartmentId);
                     level = new BLL.LevelDataBll(dbkey).GetModelList(string.Format(" Id in({0})", staff.LevelIds));
                     //获取员工的角色信息
-                    List<Staff_role_mid> staff_role_mid_List = new BLL.Staff_role_mid(dbkey).GetModelList(string.Format(" StaffId ={0}", staff.Id));
+                    List<Staff_role_mid> staff_role_mid_List = new BLL.Staff_role_mid(dbkey).GetModelList(string.Format(" StaffId ='{0}'", staff.Id));
                     for (int i = 0; i < staff_role_mid_List.Count; i++)
                     {
                         power.Add(powerBll.GetModel(staff_role_mid_List[i].PowerRoleId));

@@ -105,17 +105,80 @@ namespace SqlServerStandIn
                         foreach (var p in sp) if (p.NpgsqlDbType == NpgsqlDbType.Unknown) p.NpgsqlDbType = NpgsqlDbType.Text;
                         continue;
                     }
+                    if (e.SqlState == "42804" && attempt < 10 && CaseNumFix(sql, e) is string fixedSql) { sql = fixedSql; Program.Trace("pg", sql); continue; }
                     Program.Trace("pgerror", e.MessageText + " in: " + sql);
+                    PgCheck();
+                    throw;
+                }
+                catch (Exception) when (Pg.State != System.Data.ConnectionState.Open || (Pg.FullState & System.Data.ConnectionState.Broken) != 0)
+                {
+                    cmd.Parameters.Clear();
+                    PgCheck();
                     throw;
                 }
             }
         }
+        /// <summary>A CASE with a varchar result among number results: SQL Server converts the varchar to the number type (type
+        /// precedence), PostgreSQL refuses ("CASE types bigint and character varying cannot be matched" at the branch it could not
+        /// match). Converts that varchar branch (or, when the varchar came first, the CASE's ELSE) and lets the caller try again.</summary>
+        static string CaseNumFix(string sql, PostgresException e)
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(e.MessageText, "^CASE types (.+) and (.+) cannot be matched$");
+            if (!m.Success || e.Position <= 0 || e.Position > sql.Length) return null;
+            string[] nums = { "bigint", "integer", "smallint", "numeric", "double precision", "real" }, chars = { "character varying", "text", "character" };
+            string t1 = m.Groups[1].Value, t2 = m.Groups[2].Value, num;
+            int start = e.Position - 1;
+            if (nums.Contains(t1) && chars.Contains(t2)) num = t1;
+            else if (chars.Contains(t1) && nums.Contains(t2))
+            {
+                // PostgreSQL takes the ELSE first: skip to this CASE's ELSE
+                num = t2;
+                int i = BranchEnd(sql, start);
+                while (true)
+                {
+                    if (i < 0 || sql[i] == ')' || sql[i] == ',') return null;
+                    var word = sql.Substring(i, Math.Min(4, sql.Length - i)).ToUpperInvariant();
+                    if (word == "ELSE") break;
+                    if (word.StartsWith("END")) return null;
+                    i = BranchEnd(sql, i + 4); // past WHEN / THEN
+                }
+                start = i + 4;
+                while (start < sql.Length && char.IsWhiteSpace(sql[start])) start++;
+            }
+            else return null;
+            int end = BranchEnd(sql, start);
+            if (end < 0) return null;
+            return sql.Substring(0, start) + "ss_num(" + sql.Substring(start, end - start).TrimEnd() + ")::" + num + " " + sql.Substring(end);
+        }
+
+        /// <summary>Where the CASE branch expression starting at <paramref name="i"/> ends: the next WHEN, THEN, ELSE or END (or
+        /// closing parenthesis or comma) outside quotes, parentheses and nested CASEs; -1 if none.</summary>
+        static int BranchEnd(string sql, int i)
+        {
+            int depth = 0;
+            for (; i < sql.Length; i++)
+            {
+                char c = sql[i];
+                if (c == '\'' || c == '"') { int j = sql.IndexOf(c, i + 1); while (j >= 0 && j + 1 < sql.Length && sql[j + 1] == c) j = sql.IndexOf(c, j + 2); if (j < 0) return -1; i = j; continue; }
+                if (c == '(') { depth++; continue; }
+                if (c == ')' || c == ',') { if (depth == 0) return i; if (c == ')') depth--; continue; }
+                if (!char.IsLetter(c) || i > 0 && (char.IsLetterOrDigit(sql[i - 1]) || sql[i - 1] == '_')) continue;
+                int k = i; while (k < sql.Length && (char.IsLetterOrDigit(sql[k]) || sql[k] == '_')) k++;
+                var word = sql.Substring(i, k - i).ToUpperInvariant();
+                if (word == "CASE") depth++;
+                else if (word == "END") { if (depth == 0) return i; depth--; }
+                else if (depth == 0 && (word == "WHEN" || word == "THEN" || word == "ELSE")) return i;
+                i = k - 1;
+            }
+            return -1;
+        }
+
         int PgNonQuery(string sql) => WithPg(sql, c => c.ExecuteNonQuery());
         ResultSet PgQuery(string sql, Translator tr)
         {
             var rs = WithPg(sql, c => { using var r = c.ExecuteReader(); return ReadRs(r, tr); });
             for (int i = 0; i < rs.Names.Count; i++)
-                rs.Names[i] = rs.Origins != null && i < rs.Origins.Count && NeedsSpelling(rs.Names[i], tr) ? ColumnSpelling(rs.Origins[i].Item1, rs.Origins[i].Item2) ?? ColumnName(rs.Names[i], tr) : ColumnName(rs.Names[i], tr);
+                rs.Names[i] = (rs.Origins != null && i < rs.Origins.Count && NeedsSpelling(rs.Names[i], tr) ? OriginSpelling(rs.Names[i], rs.Origins[i]) : null) ?? ColumnName(rs.Names[i], tr);
             if (rs.Origins != null && browse) BrowseInfo(rs);
             if (rs.Origins != null && fmtOnly)
                 for (int i = 0; i < rs.Origins.Count && i < rs.Types.Count; i++)
@@ -230,6 +293,13 @@ namespace SqlServerStandIn
             return r;
         }
 
+        /// <summary>The base column's spelling, unless an alias renamed the column on the way.</summary>
+        string OriginSpelling(string pgName, (uint, int) origin)
+        {
+            var sp = ColumnSpelling(origin.Item1, origin.Item2);
+            return sp != null && sp.ToLowerInvariant() == pgName ? sp : null;
+        }
+
         string ColumnName(string pgName, Translator tr)
         {
             if (pgName.StartsWith(Translator.NoName)) return "";
@@ -304,23 +374,28 @@ namespace SqlServerStandIn
         {
             if (capture != null) { capture.Add(rs); return; }
             if (rs.Names.Count == 0) return;
-            w.ColMetadata(rs.Types, rs.Names);
-            if (rs.BrowseTables != null && rs.BrowseTables.Count > 0)
+            int mark = w.Length;
+            try
             {
-                var t = new TdsWriter();
-                foreach (var tn in rs.BrowseTables) { t.U8(1); t.USVarChar(tn); }
-                w.U8(0xA4); w.U16(t.Length); w.Bytes(t.ToArray());
-                t = new TdsWriter();
-                for (int i = 0; i < rs.BrowseCols.Count; i++)
+                w.ColMetadata(rs.Types, rs.Names);
+                if (rs.BrowseTables != null && rs.BrowseTables.Count > 0)
                 {
-                    var (ti, key, bn) = rs.BrowseCols[i];
-                    bool diff = bn != null && bn != rs.Names[i];
-                    t.U8(i + 1); t.U8(ti); t.U8((ti == 0 ? 0x04 : 0) | (key ? 0x08 : 0) | (diff ? 0x20 : 0));
-                    if (diff) t.BVarChar(bn);
+                    var t = new TdsWriter();
+                    foreach (var tn in rs.BrowseTables) { t.U8(1); t.USVarChar(tn); }
+                    w.U8(0xA4); w.U16(t.Length); w.Bytes(t.ToArray());
+                    t = new TdsWriter();
+                    for (int i = 0; i < rs.BrowseCols.Count; i++)
+                    {
+                        var (ti, key, bn) = rs.BrowseCols[i];
+                        bool diff = bn != null && bn != rs.Names[i];
+                        t.U8(i + 1); t.U8(ti); t.U8((ti == 0 ? 0x04 : 0) | (key ? 0x08 : 0) | (diff ? 0x20 : 0));
+                        if (diff) t.BVarChar(bn);
+                    }
+                    w.U8(0xA5); w.U16(t.Length); w.Bytes(t.ToArray());
                 }
-                w.U8(0xA5); w.U16(t.Length); w.Bytes(t.ToArray());
+                foreach (var row in rs.Rows) w.Row(rs.Types, row);
             }
-            foreach (var row in rs.Rows) w.Row(rs.Types, row);
+            catch { w.M.SetLength(mark); throw; } // the client gets the error, not half a result set
         }
         void Done(int curCmd, long count, bool hasCount)
         {

@@ -53,10 +53,15 @@ namespace SqlServerStandIn
         static NpgsqlConnection Open()
         {
             var c = new NpgsqlConnection(PgConn);
+            Open(c);
+            return c;
+        }
+        /// <summary>Opens (or reopens) a session's PostgreSQL connection.</summary>
+        public static void Open(NpgsqlConnection c)
+        {
             c.Open();
             if (TimeZoneInfo.Local.Id.Contains('/') || TimeZoneInfo.Local.Id == "UTC")
                 try { using var tz = new NpgsqlCommand("SET TimeZone = '" + TimeZoneInfo.Local.Id.Replace("'", "") + "'", c); tz.ExecuteNonQuery(); } catch (PostgresException) { }
-            return c;
         }
 
         static void Setup()

@@ -70,6 +70,7 @@ namespace SqlServerStandIn
                 w.Clear();
                 try
                 {
+                    if (tds.Type != 18 && tds.Type != 16) PgCheck();
                     switch (tds.Type)
                     {
                         case 18: PreLogin(msg); tds.Send(4, w.ToArray()); continue;
@@ -87,6 +88,7 @@ namespace SqlServerStandIn
                 catch (Exception ex)
                 {
                     Program.Log("session " + id + ": " + ex);
+                    if (tds.Type == 3) Program.Log("session " + id + ": rpc message (" + msg.Length + " bytes) " + Convert.ToHexString(msg, 0, Math.Min(msg.Length, 4000)));
                     w.Message(true, 50000, 1, 16, ex.Message, null, 1);
                     w.Done(0xFD, 0x02, 0, 0);
                 }
@@ -156,6 +158,19 @@ namespace SqlServerStandIn
             pathDb = d.ToLowerInvariant();
         }
         void Exec(string sql) { using var c = new NpgsqlCommand(sql, Pg); c.ExecuteNonQuery(); }
+
+        /// <summary>Npgsql closes a connection that broke (e.g. a value that failed while being sent): open it again, so that the
+        /// session (which the client keeps in its pool) goes on; its transaction and temporary tables are gone, as after a
+        /// severe error in SQL Server.</summary>
+        void PgCheck()
+        {
+            if (Pg.State == System.Data.ConnectionState.Open && (Pg.FullState & System.Data.ConnectionState.Broken) == 0) return;
+            Program.Log("session " + id + ": PostgreSQL connection " + Pg.FullState + ", reopening it");
+            try { Pg.Close(); } catch { }
+            Program.Open(Pg);
+            pathDb = null; SetPath(db);
+            if (tranCount > 0) { tranCount = 0; w.EnvChangeBytes(10, null, BitConverter.GetBytes(txDesc)); }
+        }
 
         void Reset()
         {
@@ -264,7 +279,28 @@ namespace SqlServerStandIn
             {
                 switch (type)
                 {
-                    case 5: TxBegin(); break;
+                    case 0:
+                        {
+                            // TM_GET_DTC_ADDRESS: a one-column result set ("TM Address"); no row, the stand-in has no DTC
+                            Program.Log("session " + id + ": TM_GET_DTC_ADDRESS (distributed transaction enlistment), tran count " + tranCount + ", after: " + Shorten(frame?.Sql));
+                            w.ColMetadata(new[] { TdsType.VarBinary(0xFFFF) }, new[] { "TM Address" });
+                            w.Done(0xFD, 0x10, 0, 0);
+                            return;
+                        }
+                    case 1:
+                        {
+                            // TM_PROPAGATE_XACT: an empty cookie leaves a distributed transaction (nothing to do here)
+                            int n = r.Eof ? 0 : r.U16();
+                            if (n != 0) throw new SqlError(8509, "Distributed transactions are not supported by the stand-in (no DTC).");
+                            break;
+                        }
+                    case 5:
+                        {
+                            // isolation level 4 (serializable) is System.Transactions' default: an enlistment in an ambient transaction
+                            int iso = r.Eof ? 0 : r.U8();
+                            if (iso == 4) Program.Log("session " + id + ": TM_BEGIN_XACT serializable (System.Transactions enlistment), after: " + Shorten(frame?.Sql));
+                            TxBegin(); break;
+                        }
                     case 7: while (tranCount > 1) tranCount--; TxCommit(); break;
                     case 8:
                         {
@@ -278,6 +314,8 @@ namespace SqlServerStandIn
             }
             catch (Exception ex) { Error(ex); w.Done(0xFD, 0x02, 0, 0); }
         }
+
+        static string Shorten(string sql) => sql == null ? "-" : sql.Length > 200 ? sql.Substring(0, 200) + "..." : sql;
 
         // ===================================================================== errors
         /// <summary>SQL Server's error number, class and message for an exception.</summary>
@@ -309,6 +347,7 @@ namespace SqlServerStandIn
                     }
                     break;
                 case TranslateException _: num = 102; break;
+                case OverflowException _: num = 8115; msg = "Arithmetic overflow error converting expression to data type int. (" + msg + ")"; break;
                 case NpgsqlException ne: msg = ne.Message; break;
                 default: Program.Log("internal error: " + ex); break;
             }
@@ -444,12 +483,17 @@ namespace SqlServerStandIn
             int ord = 0;
             foreach (var o in outs)
             {
-                var t = o.Value.T;
-                var tt = t.Name == "sql_variant" ? o.Key.Type : t.Tds();
-                object v = o.Value.V;
-                if (tt.Tag == TdsType.NVARCHAR && v != null && !(v is string)) v = TdsType.ToStr(v);
-                if (tt.Tag == TdsType.BIGVARCHR || tt.Tag == TdsType.BIGCHAR) tt = TdsType.NVarChar(5000);
-                w.ReturnValue(ord++, o.Key.Name, tt, v);
+                int mark = w.Length;
+                try
+                {
+                    var t = o.Value.T;
+                    var tt = t.Name == "sql_variant" ? o.Key.Type : t.Tds();
+                    object v = o.Value.V;
+                    if (tt.Tag == TdsType.NVARCHAR && v != null && !(v is string)) v = TdsType.ToStr(v);
+                    if (tt.Tag == TdsType.BIGVARCHR || tt.Tag == TdsType.BIGCHAR) tt = TdsType.NVarChar(5000);
+                    w.ReturnValue(ord++, o.Key.Name, tt, v);
+                }
+                catch (Exception ex) { w.M.SetLength(mark); Error(ex); ok = false; } // no half-written token
             }
             w.Done(0xFE, (more ? 1 : 0) | (ok ? 0 : 2), 0xE0, 0);
         }

@@ -28,8 +28,15 @@ namespace SqlServerStandIn
                 if (first) { Type = h[0]; Status = h[1]; first = false; }
                 var body = new byte[Math.Max(0, len - 8)];
                 if (!Fill(body, body.Length)) return null;
+                // ATTENTION in the middle of a message (the client gave up writing it): drop the partial message
+                if (h[0] == 6 && Type != 6) { Type = 6; Status = h[1]; return new byte[0]; }
                 ms.Write(body, 0, body.Length);
-                if ((h[1] & 1) != 0) break;
+                if ((h[1] & 1) != 0)
+                {
+                    // EOM with the IGNORE bit: the client cancelled the message; wait for the next one
+                    if ((h[1] & 2) != 0) { ms.SetLength(0); first = true; continue; }
+                    break;
+                }
             }
             return ms.ToArray();
         }
@@ -295,7 +302,10 @@ namespace SqlServerStandIn
 
         public static Encoding Gbk;
         public static bool ToBool(object v) => v is bool b ? b : v is string s ? (s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase)) : Convert.ToInt64(v) != 0;
-        public static DateTime ToDate(object v) => v is DateTime d ? d : v is DateTimeOffset o ? o.LocalDateTime : v is DateOnly od ? od.ToDateTime(TimeOnly.MinValue) : DateTime.Parse(v.ToString(), System.Globalization.CultureInfo.InvariantCulture);
+        public static DateTime ToDate(object v) => v is DateTime d ? d : v is DateTimeOffset o ? o.LocalDateTime : v is DateOnly od ? od.ToDateTime(TimeOnly.MinValue) : DateTime.Parse(MsDot(v.ToString()), System.Globalization.CultureInfo.InvariantCulture);
+        /// <summary>'yyyy-MM-dd HH:mm:ss:fff': SQL Server reads the digits after a third colon as milliseconds; PostgreSQL and .NET want a dot.</summary>
+        static readonly System.Text.RegularExpressions.Regex MsColon = new System.Text.RegularExpressions.Regex(@"^(\s*\d{4}-\d{1,2}-\d{1,2}[ T]\d{1,2}:\d{2}:\d{2}):(\d{1,3}\s*)$");
+        public static string MsDot(string s) => MsColon.Replace(s, "$1.$2");
         public static string ToStr(object v)
         {
             switch (v)

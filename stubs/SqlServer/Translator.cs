@@ -273,8 +273,9 @@ namespace SqlServerStandIn
             var a = new List<string>();
             for (int i = 0; i < args.Count; i++)
             {
-                var e = args[i] is DefaultLiteral ? "DEFAULT" : E(args[i]);
-                if (types != null && i < types.Length && !(args[i] is DefaultLiteral)) e = "(" + e + ")::" + types[i];
+                // DEFAULT: the parameter's default (the functions keep no defaults in PostgreSQL; this program's defaults are NULL)
+                var e = args[i] is DefaultLiteral ? "NULL" : E(args[i]);
+                if (types != null && i < types.Length) e = "(" + e + ")::" + types[i];
                 a.Add(e);
             }
             return fn + "(" + string.Join(", ", a) + ")";
@@ -316,7 +317,7 @@ namespace SqlServerStandIn
                 case NumericLiteral n: return n.Value;
                 case RealLiteral r: return r.Value + "::double precision";
                 case MoneyLiteral m: return m.Value.TrimStart('$', '¥');
-                case StringLiteral s: return Lit(s.Value);
+                case StringLiteral s: return Lit(TdsType.MsDot(s.Value));
                 case NullLiteral _: return "NULL";
                 case DefaultLiteral _: return "DEFAULT";
                 case BinaryLiteral b: return "'\\x" + b.Value.Substring(2) + "'::bytea";

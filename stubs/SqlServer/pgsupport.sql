@@ -24,7 +24,7 @@ CREATE OR REPLACE FUNCTION public.ss_dt(timestamptz) RETURNS timestamp LANGUAGE 
 CREATE OR REPLACE FUNCTION public.ss_dt(date) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT $1::timestamp $$;
 CREATE OR REPLACE FUNCTION public.ss_dt(integer) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT timestamp '1900-01-01' + $1 * interval '1 day' $$;
 CREATE OR REPLACE FUNCTION public.ss_dt(numeric) RETURNS timestamp LANGUAGE sql IMMUTABLE AS $$ SELECT timestamp '1900-01-01' + $1 * interval '1 day' $$;
-CREATE OR REPLACE FUNCTION public.ss_dt(text) RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT CASE WHEN btrim($1) = '' THEN timestamp '1900-01-01' ELSE btrim($1)::timestamp END $$;
+CREATE OR REPLACE FUNCTION public.ss_dt(text) RETURNS timestamp LANGUAGE sql STABLE AS $$ SELECT CASE WHEN btrim($1) = '' THEN timestamp '1900-01-01' ELSE btrim(regexp_replace($1, '^(\s*\d{4}-\d{1,2}-\d{1,2}[ T]\d{1,2}:\d{2}:\d{2}):(\d{1,3}\s*)$', '\1.\2'))::timestamp END $$;
 CREATE OR REPLACE FUNCTION public.ss_part(p text) RETURNS text LANGUAGE sql IMMUTABLE AS $$
  SELECT CASE lower(p) WHEN 'yy' THEN 'year' WHEN 'yyyy' THEN 'year' WHEN 'qq' THEN 'quarter' WHEN 'q' THEN 'quarter'
   WHEN 'mm' THEN 'month' WHEN 'm' THEN 'month' WHEN 'dd' THEN 'day' WHEN 'd' THEN 'day' WHEN 'wk' THEN 'week' WHEN 'ww' THEN 'week'
@@ -260,3 +260,21 @@ DO $$ BEGIN
     CREATE OPERATOR public.+ (LEFTARG = numeric, RIGHTARG = text, FUNCTION = public.ss_addn);
   END IF;
 END $$;
+-- and so are -, * and / between a number and a varchar (numeric has the higher type precedence)
+CREATE OR REPLACE FUNCTION public.ss_subn(text, numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT $1::numeric - $2 $$;
+CREATE OR REPLACE FUNCTION public.ss_subn(numeric, text) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT $1 - $2::numeric $$;
+CREATE OR REPLACE FUNCTION public.ss_muln(text, numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT $1::numeric * $2 $$;
+CREATE OR REPLACE FUNCTION public.ss_muln(numeric, text) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT $1 * $2::numeric $$;
+CREATE OR REPLACE FUNCTION public.ss_divn(text, numeric) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT $1::numeric / $2 $$;
+CREATE OR REPLACE FUNCTION public.ss_divn(numeric, text) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT $1 / $2::numeric $$;
+DO $$
+DECLARE o record;
+BEGIN
+  FOR o IN SELECT * FROM (VALUES ('-', 'ss_subn'), ('*', 'ss_muln'), ('/', 'ss_divn')) v(op, f), (VALUES ('text', 'numeric'), ('numeric', 'text')) a(l, r) LOOP
+    IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = o.op AND oprleft = o.l::regtype AND oprright = o.r::regtype) THEN
+      EXECUTE format('CREATE OPERATOR public.%s (LEFTARG = %s, RIGHTARG = %s, FUNCTION = public.%s)', o.op, o.l, o.r, o.f);
+    END IF;
+  END LOOP;
+END $$;
+-- a varchar CASE result among number results converts to the number (Interp.cs CaseNumFix)
+CREATE OR REPLACE FUNCTION public.ss_num(text) RETURNS numeric LANGUAGE sql IMMUTABLE AS $$ SELECT CASE WHEN btrim($1) = '' THEN 0 ELSE btrim($1)::numeric END $$;

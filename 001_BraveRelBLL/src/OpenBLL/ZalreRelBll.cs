@@ -742,7 +742,7 @@ namespace BraveRel.BLL.OpenBLL
             }
             #region  生成订单对账
             // Orders already split into supplier orders cannot be edited through this path.
-            if (manuId == customid && new SupplierOrderBll().IsSupplierOrder(order.Id))
+            if (manuId == customid && new SupplierOrderBll(_dbName).IsSupplierOrder(order.Id))
             {
                 result.Result = false;
                 result.Message = "该订单已分发，不能进行订单修改";
@@ -1128,7 +1128,7 @@ namespace BraveRel.BLL.OpenBLL
             #region 送货礼盒，不能再赠品改成未出库
             // Gift products already on a gift logistics record must still be among the gift lines.
             // Otherwise the edit is refused so shipped gifts are not swapped out.
-            IList<BraveRel.Model.Product_logistics_mid> proListLogistics = new Product_logistics_mid().GetModelList($" Exists (Select 1 From LogisticsData Where LogisticsData.Id=LogisticsId AND IsGift=1 AND OrderId={order.Id})");
+            IList<BraveRel.Model.Product_logistics_mid> proListLogistics = new Product_logistics_mid(_dbName).GetModelList($" Exists (Select 1 From LogisticsData Where LogisticsData.Id=LogisticsId AND IsGift=1 AND OrderId={order.Id})");
             if (proListLogistics != null)
             {
                 if (proListLogistics.Select(t => t.ProductId).Except(orderprolist1.Where(t => t.IsGift).Select(t => t.ProductId)).Count() > 0)
@@ -1323,7 +1323,7 @@ namespace BraveRel.BLL.OpenBLL
                 //同步订单对账金额
                 if (manuId == customid)
                 {
-                    new SupplierOrderBll().GenerateSupplierOrder(order, orderprolist1);
+                    new SupplierOrderBll(_dbName).GenerateSupplierOrder(order, orderprolist1);
                 }
             }
             #endregion
@@ -1336,7 +1336,6 @@ namespace BraveRel.BLL.OpenBLL
                 ExceptionHandler.HandleException("LZOrderUpdate错误信息：" + strMessage);
             }
 
-            result.Result = false;
             return result;
         }
 

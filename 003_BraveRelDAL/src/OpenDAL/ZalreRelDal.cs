@@ -236,6 +236,7 @@ namespace BraveRel.DAL.OpenDAL
                     AffiliationId = affiliationId,
                     CustomerId = manuId,
                     CreateTime = DateTime.Now,
+                    AuditTime = TimeHelper.SqlMinTime,
                     Release = true
                 };
             }

@@ -9,10 +9,10 @@ namespace BraveRel.Model.Enum
         /// <summary>
         /// 购物车
         /// </summary>
-        Cart = 1,
+        Cart = 0,
         /// <summary>
         /// 直播下单
         /// </summary>
-        LiveOrder = 2
+        LiveOrder = 3
     }
 }

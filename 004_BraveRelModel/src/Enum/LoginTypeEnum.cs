@@ -6,6 +6,6 @@ namespace BraveRel.Model.Enum
     /// </summary>
     public enum LoginTypeEnum
     {
-        useraccount = 1
+        useraccount = 2
     }
 }

@@ -48,3 +48,29 @@ VALUES (608001, '11111111-1111-1111-1111-111111111111', 608001, 608, 1, 25, 0, 0
        (608003, '11111111-1111-1111-1111-111111111111', 608003, 608, 1, 80, 0, 0, 1, 0),
        (608004, '11111111-1111-1111-1111-111111111111', 608004, 608, 1, 40, 0, 0, 1, 0)
 GO
+
+-- sweep-a: each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
+UPDATE [ProductData] SET [AffiliationId] = 'spu608001' WHERE [Id] = 608001
+UPDATE [ProductData] SET [AffiliationId] = 'spu608002' WHERE [Id] = 608002
+UPDATE [ProductData] SET [AffiliationId] = 'spu608003' WHERE [Id] = 608003
+UPDATE [ProductData] SET [AffiliationId] = 'spu608004' WHERE [Id] = 608004
+GO
+
+-- sweep-d: level 608 sees the cart products 608003/608004 (visibility isolation is on: the cart and order checks,
+-- CheckProductMaxOrMinCount and the confirm-order list, answer "商品...已下架" for a product that no rule shows the buyer).
+INSERT INTO [ProductVisible] ([Id], [ManufacturersId], [CustomerId], [LevelId], [AreaId], [Type], [ItemId], [VisibleType], [Release])
+VALUES (608401, '11111111-1111-1111-1111-111111111111', '00000000-0000-0000-0000-000000000000', 608, 0, 1, 608003, 2, 1),
+       (608402, '11111111-1111-1111-1111-111111111111', '00000000-0000-0000-0000-000000000000', 608, 0, 1, 608004, 2, 1)
+GO
+
+-- sweep-d: a decoration case of its own with the cart product 608004 (BatchAddCartLife puts a case's products in the cart;
+-- it does not look at Release: Release 0 keeps the case out of job 23's decoration lists).
+INSERT INTO [LifeDecorate] ([Id], [ManufacturersId], [Title], [SubTitle], [CoverImg], [StyleId], [SpaceId], [VirtualQty], [Release],
+    [Creater], [CreateTime], [UpdateTime], [Remark], [Describe], [VRUrl])
+VALUES (608501, '11111111-1111-1111-1111-111111111111', N'购物车案例', N'一键加购', '', 0, 0, 0, 0, N'王经理',
+        '2019-04-01', '2019-04-01', N'', '', N'')
+GO
+
+INSERT INTO [LifeDecorateProduct] ([Id], [DecorateId], [ProductId], [UnitId], [Remark], [IsTop], [OrderIndex])
+VALUES (608501, 608501, 608004, 0, N'', 0, 1)
+GO

@@ -3,7 +3,8 @@
 --   OrderData 713000001 DD13000001 paid, shipped (OrderState 5): line 1001 x2 @90
 --     LogisticsData 713001 FH13000001 shipped (State 3) with 1001 x2 (Product_logistics_mid 713101), company 713201:
 --     the customer confirms its receipt (State 4), a second confirmation is refused.
---   OrderData 713000002 DD13000002 paid, shipped: LogisticsData 713002 FH13000002 (State 3), 1001 x1; read by the list test.
+--   OrderData 713000002 DD13000002 paid, shipped: LogisticsData 713002 FH13000002 (State 3), 1001 x1; its carrier is corrected by a test.
+--   Not yet received deliveries hold ReceiveTime 1753-01-01 (TimeHelper.SqlMinTime), as the program writes them.
 --   StockRoom c1300000-...-00a1 R13-1 丙一号仓 (default), c1300000-...-00a2 R13-2 丙二号仓 of the seed manufacturer.
 --   LogisticsCompanyData 713201 顺丰速运, 713202 中通快递, 713203 停用快递 (Release 0) of the seed manufacturer.
 --   OutputData 713301 / 713302: the lines of the two orders, all shipped.
@@ -47,11 +48,11 @@ GO
 
 INSERT INTO [LogisticsData] ([Id], [OrderId], [WarehouseId], [OutputNo], [LogisticsCompany], [LogisticsNo], [Remark], [State],
     [OutputTime], [ShipmentsTime], [Release], [StockRoomId], [Volume], [PrintCount], [BatchNumberId], [PackageCount], [SupplierOrderId],
-    [ShipmentVoucherImg])
+    [ShipmentVoucherImg], [ReceiveTime])
 VALUES (713001, 713000001, 0, 'FH13000001', 713201, 'SF1300000001', N'', 3, '2019-07-02 09:00:00', '2019-07-02 10:00:00', 1,
-        'c1300000-0000-0000-0000-0000000000a1', 0, 0, 0, 1, 0, N''),
+        'c1300000-0000-0000-0000-0000000000a1', 0, 0, 0, 1, 0, N'', '1753-01-01'),
        (713002, 713000002, 0, 'FH13000002', 713202, 'ZT1300000002', N'', 3, '2019-07-03 09:00:00', '2019-07-03 10:00:00', 1,
-        'c1300000-0000-0000-0000-0000000000a1', 0, 0, 0, 1, 0, N'')
+        'c1300000-0000-0000-0000-0000000000a1', 0, 0, 0, 1, 0, N'', '1753-01-01')
 GO
 
 INSERT INTO [Product_logistics_mid] ([Id], [ProductId], [LogisticsId], [OutputCount], [Release], [IsGift], [OrderIndex], [ProductVolume],

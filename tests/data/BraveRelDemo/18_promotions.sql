@@ -30,6 +30,17 @@ VALUES (1800003, '11111111-1111-1111-1111-111111111111', 0, 1001, 301, N'演示�
         ',1,', ',0,', '', 1, 0, '2019-01-02', '2019-01-02', 1, 0, 'd1800000-0000-0000-0000-000000000001')
 GO
 
+-- its rule (every promotion the program saves has at least one): 满降 (PromotionRule 2), 5 off from 1 piece
+INSERT INTO [PromotionRuleData] ([Id], [PromotionId], [PromotionRule], [Condition], [Privilege], [Gifts], [Release], [SpeciesCount])
+VALUES (1800003, 1800003, 2, 1, 5, N'', 1, 0)
+GO
+
+-- sweep-b: the order promotion's rule, 金额满减 (PromotionRule 5): 10 off from 100000.00 (no seeded order reaches it).
+-- Without a rule the buyer's activity page (WelleLixWebService.asmx/GetActivityInfo) fails at the rule lookup.
+INSERT INTO [PromotionRuleData] ([Id], [PromotionId], [PromotionRule], [Condition], [Privilege], [Gifts], [Release], [SpeciesCount])
+VALUES (1800001, 1800001, 5, 100000, 10, N'', 1, 0)
+GO
+
 -- the visibility rule (VisibleType 2 = one product) that shows product 1001 to the base customer 3333...: product
 -- promotions list only products a visibility rule names (PromotionService.GetCustomerProductPromotion, power 332)
 INSERT INTO [ProductVisible] ([Id], [ManufacturersId], [CustomerId], [LevelId], [AreaId], [Type], [ItemId], [VisibleType], [Release])
