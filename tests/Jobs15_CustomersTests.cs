@@ -62,6 +62,10 @@ namespace BraveRel.Tests
             Assert.Equal("郑新", (string)c["LinkmanName"]);
             Assert.Equal("13900001599", (string)c["LinkmanPhone"]);
             Assert.Equal("北京市东城区新址十五号", (string)c["Address"]);
+            // the new phone signs in to this customer's account only (no other customer's sign-in takes it)
+            var byPhone = TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/Loginck?userName={0}&passWord={1}&mid={2}&islogoBefore=false&isStaff=false&userId=",
+                "13900001599", "cust123", TestEnv.ManufacturerId));
+            Assert.Equal(new[] { "cust1503" }, byPhone["ReturnObj"].Select(a => (string)a["Account"]).ToArray());
         }
 
         [Fact]

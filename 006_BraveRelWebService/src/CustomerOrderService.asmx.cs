@@ -253,6 +253,8 @@ namespace BraveRel.WebService
                         {
                             whereStr = string.Format("Id='{0}' AND IsMultilevel=1", item.ParentId);
                         }
+                        if (whereStr != "")
+                        {
                         BraveRel.Model.CustomerData ShareData = bll.GetModel(whereStr);
                         BraveRel.Model.CustomerData ShareDataOld = bll.GetModel(whereStr);
                         if (flag == 1)
@@ -304,6 +306,7 @@ namespace BraveRel.WebService
                             }
                         }
                         bll.TGRCustomerUpdate(ShareData, ShareDataOld);  
+                        }
                         bll.TGRCustomerUpdate(old, item);
                     }
                     catch (Exception ex)
