@@ -91,7 +91,6 @@ namespace BraveRel.DAL
 					new SqlParameter("@UpdateTime", SqlDbType.DateTime),
 					new SqlParameter("@Release", SqlDbType.Bit,1),
 					new SqlParameter("@IsPopup", SqlDbType.Bit,1),
-					new SqlParameter("@IsRead", SqlDbType.Bit,1),
 					new SqlParameter("@TypeName", SqlDbType.NVarChar),
 					new SqlParameter("@IsReadCount", SqlDbType.Int,4)};
 				parameters[0].Value = model.Id;
@@ -122,9 +121,8 @@ namespace BraveRel.DAL
 				}
 				parameters[12].Value = model.Release;
 				parameters[13].Value = model.IsPopup;
-				parameters[14].Value = model.IsRead;
-				parameters[15].Value = model.TypeName;
-				parameters[16].Value = model.IsReadCount;
+				parameters[14].Value = model.TypeName;
+				parameters[15].Value = model.IsReadCount;
 				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
 			}
 			catch (Exception e)
@@ -177,7 +175,6 @@ namespace BraveRel.DAL
 					new SqlParameter("@UpdateTime", SqlDbType.DateTime),
 					new SqlParameter("@Release", SqlDbType.Bit,1),
 					new SqlParameter("@IsPopup", SqlDbType.Bit,1),
-					new SqlParameter("@IsRead", SqlDbType.Bit,1),
 					new SqlParameter("@TypeName", SqlDbType.NVarChar),
 					new SqlParameter("@IsReadCount", SqlDbType.Int,4),
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)};
@@ -200,10 +197,9 @@ namespace BraveRel.DAL
 				}
 				parameters[10].Value = model.Release;
 				parameters[11].Value = model.IsPopup;
-				parameters[12].Value = model.IsRead;
-				parameters[13].Value = model.TypeName;
-				parameters[14].Value = model.IsReadCount;
-				parameters[15].Value = model.Id;
+				parameters[12].Value = model.TypeName;
+				parameters[13].Value = model.IsReadCount;
+				parameters[14].Value = model.Id;
 				return ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0;
 			}
 			catch (Exception e)
