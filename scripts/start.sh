@@ -2,7 +2,8 @@
 # Starts BraveRel and prints its URL:
 #   builds the solution if a source is newer than the last build, starts redis-server (127.0.0.1:6379),
 #   the SQL Server stand-in (scripts/sqlserver.sh, 127.0.0.1:1433, PostgreSQL behind it) and loads the schema
-#   scripts into databases that don't have them yet, fastcgi-mono-server4 (127.0.0.1:9000) with the web root
+#   scripts into databases that don't have them yet, the live-stream WebSocket stand-in (stubs/LiveWebSocket,
+#   127.0.0.1:8181, log $RUN/livewebsocket.log), fastcgi-mono-server4 (127.0.0.1:9000) with the web root
 #   006_BraveRelWebService, and nginx (127.0.0.1:8080) with a private configuration.
 # Running it again while everything runs changes nothing. scripts/stop.sh stops what it started.
 #
@@ -12,6 +13,8 @@
 #   BRAVEREL_MANUFACTURER_DBS="A B"   also create these manufacturer databases from Manufacturer.sql
 #                                     (same as: scripts/sqlserver.sh load A 003_BraveRelDAL/Database/Manufacturer.sql)
 set -euo pipefail
+# The servers started here keep no descriptor of the caller (such as a lock that `flock` holds around this script).
+for fd in $(ls /proc/$$/fd); do if [ "$fd" -gt 2 ] && [ "$fd" -lt 255 ] && [ -e /proc/$$/fd/$fd ]; then eval "exec $fd>&-"; fi; done
 
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
 WEB=$ROOT/006_BraveRelWebService
@@ -74,6 +77,24 @@ if [ -d "$ROOT/stubs/SqlServer" ] && [ -x "$ROOT/scripts/sqlserver.sh" ]; then
     for db in ${BRAVEREL_MANUFACTURER_DBS:-} $names; do load "$db" Manufacturer.sql; done
 else
     say "warning: no SQL Server stand-in (stubs/SqlServer, scripts/sqlserver.sh); calls that use the database will fail"
+fi
+
+# ---- live-stream WebSocket stand-in (before the web program, which connects to it when it starts) ------------
+# ws://127.0.0.1:8181 as utility.config's LiveWebSocket group names it; the messages it receives go to $RUN/livewebsocket.log.
+LWS=$ROOT/stubs/LiveWebSocket
+LWS_DLL=$LWS/bin/Release/net10.0/LiveWebSocket.dll
+if alive "$RUN/livewebsocket.pid"; then
+    :
+elif listening 8181; then
+    say "error: something else listens on 127.0.0.1:8181"; exit 1
+else
+    if [ ! -e "$LWS_DLL" ] || [ -n "$(find "$LWS" -maxdepth 1 \( -name '*.cs' -o -name '*.csproj' \) -newer "$LWS_DLL" -print -quit)" ]; then
+        dotnet build "$LWS/LiveWebSocket.csproj" -c Release -nologo -v q -clp:ErrorsOnly >&2
+    fi
+    say "starting the live-stream WebSocket stand-in on 127.0.0.1:8181"
+    setsid dotnet "$LWS_DLL" 8181 </dev/null >>"$RUN/livewebsocket.log" 2>&1 &
+    echo $! >"$RUN/livewebsocket.pid"
+    for _ in $(seq 100); do listening 8181 && break; sleep 0.2; done
 fi
 
 # ---- fastcgi-mono-server4 -----------------------------------------------------------------------------

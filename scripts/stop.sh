@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Stops what scripts/start.sh started: nginx, fastcgi-mono-server4, the SQL Server stand-in and redis-server
+# Stops what scripts/start.sh started: nginx, fastcgi-mono-server4, the live-stream WebSocket stand-in, the SQL Server
+# stand-in and redis-server
 # (each by the pid file that start.sh left in its run folder; a redis-server that start.sh found running stays).
 set -uo pipefail
 
@@ -22,6 +23,7 @@ stop_pid() {
 
 stop_pid "$RUN/nginx/nginx.pid" nginx
 stop_pid "$RUN/fastcgi.pid" fastcgi-mono-server4
+stop_pid "$RUN/livewebsocket.pid" "live-stream WebSocket stand-in"
 if [ -x "$ROOT/scripts/sqlserver.sh" ]; then
     "$ROOT/scripts/sqlserver.sh" stop >&2 || true
 fi

@@ -20,4 +20,4 @@ if [ -x scripts/sqlserver.sh ] && [ -d stubs/SqlServer ]; then
     for f in "$dir"*.sql; do [ -e "$f" ] && scripts/sqlserver.sh load "$db" "$f"; done
   done
 fi
-dotnet test tests/BraveRel.Tests.csproj --no-build -nologo -v q
+dotnet test tests/BraveRel.Tests.csproj --no-build -nologo -v q "$@"

@@ -7,7 +7,8 @@ namespace BraveRel.Tests
     /// <summary>
     /// Job 2, the account REST contract: IAccount's WebInvoke operations on class Account, served as Account.svc
     /// (webHttpBinding, XML answers). Mono's UriTemplate matches no path segment holding two variables, so only the
-    /// operations with one variable per segment (GetNewVersion, CheckAccountState/userName={userName}) can be reached.
+    /// operations with one variable per segment (GetNewVersion, CheckAccountState/userName={userName},
+    /// CheckAccountUpdateState/accountJson={accountJson}) can be reached.
     /// </summary>
     public class Jobs02_AccountRestTests
     {
@@ -33,6 +34,17 @@ namespace BraveRel.Tests
             Assert.Equal("该账号已到期", (string)customer["Message"]);
             Assert.False((bool)manufacturer["Result"]);
             Assert.Equal("服务已到期，暂不支持登录操作", (string)manufacturer["Message"]);
+        }
+
+        [Fact]
+        public void AccountUpdateStateTakesTheAccountJsonInItsPath()
+        {
+            string json = new JObject { ["Id"] = Jobs01_SignInTests.CustomerId, ["Account"] = Jobs01_SignInTests.CustomerAccount }.ToString(Newtonsoft.Json.Formatting.None);
+            var answer = JToken.Parse(Text(TestEnv.Post("/Account.svc/CheckAccountUpdateState/accountJson=" + System.Uri.EscapeDataString(json),
+                new System.Collections.Generic.Dictionary<string, string>())));
+
+            Assert.False((bool)answer["Result"]);
+            Assert.Equal("该账号已到期", (string)answer["Message"]);
         }
     }
 }

@@ -107,5 +107,40 @@ namespace BraveRel.Tests
             Assert.Equal("发送成功", (string)sent["Message"]);
             Assert.Equal("传递参数有误", (string)noLive["Message"]);
         }
+
+        [Fact]
+        public void CartNoticesOfALiveReachTheLiveStreamServer()
+        {
+            // The live-stream WebSocket server's stand-in (stubs/LiveWebSocket) logs each message it receives, one a line.
+            string log = System.IO.Path.Combine(Environment.GetEnvironmentVariable("BRAVEREL_RUN") ?? "/tmp/braverel", "livewebsocket.log");
+            long start = System.IO.File.Exists(log) ? new System.IO.FileInfo(log).Length : 0;
+            string path = "/UDenwebCartService.asmx/SendCartWebSocket?mid={0}&affidataId={0}&customerId={1}&liveId=626011&pid={2}";
+
+            Assert.Equal("发送成功", (string)TestEnv.Json(TestEnv.Get(path, TestEnv.ManufacturerId, Customer, "1001"))["Message"]);
+            Assert.Equal("发送成功", (string)TestEnv.Json(TestEnv.Get(path, TestEnv.ManufacturerId, Customer, "1002"))["Message"]);
+
+            // The notices of a live go out one every 2 seconds.
+            var sent = new List<string>();
+            for (int i = 0; i < 40 && sent.Count < 2; i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                sent.Clear();
+                if (!System.IO.File.Exists(log)) continue;
+                using (var file = new System.IO.FileStream(log, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
+                using (var reader = new System.IO.StreamReader(file, System.Text.Encoding.UTF8))
+                {
+                    file.Seek(start, System.IO.SeekOrigin.Begin);
+                    foreach (string line in reader.ReadToEnd().Split('\n'))
+                    {
+                        if (!line.StartsWith("{")) continue;
+                        var message = JObject.Parse(line);
+                        if ((long)message["LiveId"] == 626011 && message["Data"].HasValues)
+                            sent.Add((string)message["OperateType"] + " " + (string)message["Data"]["Messages"]);
+                    }
+                }
+            }
+
+            Assert.Equal(new[] { "CusOrderPro 客***甲购买了演示商品A", "CusOrderPro 客***甲购买了演示商品B" }, sent);
+        }
     }
 }
