@@ -78,8 +78,7 @@ namespace BraveRel.Tests
         [Fact]
         public void RegistrationCodeIsNotSentToThePhoneOfACustomer()
         {
-            // the check looks at the manufacturer's customers (CustomerDataDal.Exists: AccountType 0..3), not at the
-            // self-registered ones, which SMSRegister files as AccountType.TravelAccount (4)
+            // the check looks at the manufacturer's customers (CustomerDataDal.Exists: AccountType 0..3)
             var sent = Call("SendSMS", "mid={0}&affidataId={1}&phone={2}&sendType={3}", Mid, Mid, PwdCustomerPhone, "SMSToRegister");
 
             Assert.False((bool)sent["Result"]);
@@ -171,6 +170,21 @@ namespace BraveRel.Tests
             Assert.Equal("4QrcOUm6Wau+VuBX8g+IPg==", (string)created["loginPwd"]); // MD5encryption.MD5("123456")
             Assert.Equal("已有账号", (string)found["Message"]);
             Assert.Equal(PwdCustomerAccount, (string)found["loginName"]);
+        }
+
+        [Fact]
+        public void PhoneQuickSignInASecondTimeFindsTheAccountTheFirstMade()
+        {
+            string phone = NewPhone();
+            Call("SendSMS", "mid={0}&affidataId={1}&phone={2}&sendType={3}", Mid, Mid, phone, "SMSToLogin");
+            string code = SentCode(phone, "SMSToLogin");
+
+            var created = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, phone, code, "");
+            var again = Call("GetPhoneAccount", "mid={0}&affidataId={1}&phone={2}&phoneCode={3}&staffId={4}", Mid, Mid, phone, code, "");
+
+            Assert.Equal("注册成功", (string)created["Message"]);
+            Assert.Equal("已有账号", (string)again["Message"]);
+            Assert.Equal((string)created["loginName"], (string)again["loginName"]);
         }
 
         [Fact]

@@ -7,12 +7,14 @@ namespace BraveRel.Tests
     /// <summary>
     /// Job 8, the shopping cart (UDenwebCartService.asmx). Rows of its own: tests/data/BraveRelDemo/08_cart.sql
     /// (customers b8000000-...-0001/0002 at level 608; product 608001 not put away, 608002 not orderable at level 608,
-    /// 608003 (market 100, level-608 price 80) and 608004 (market 50, level price 40) for the cart flow).
+    /// 608003 (market 100, level-608 price 80) and 608004 (market 50, level price 40) for the cart flow);
+    /// 08_cart_match.sql (customer b8000000-...-0003, product 608101 with its matches 608102 and 608103).
     /// </summary>
     public class Jobs08_CartTests
     {
         const string Shopper = "b8000000-0000-0000-0000-000000000001";
         const string Refused = "b8000000-0000-0000-0000-000000000002";
+        const string Matcher = "b8000000-0000-0000-0000-000000000003";
         const string Staff = "22222222-2222-2222-2222-222222222222";
 
         static JToken Insert(string customerId, long pid, decimal count, string sysUserId = null, bool isSupplier = false)
@@ -58,6 +60,21 @@ namespace BraveRel.Tests
             Assert.Equal(1, Count(Shopper));
             Assert.Equal("1", TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Shopper).Trim());
             Assert.Equal(0, Count(Shopper));
+        }
+
+        [Fact]
+        public void MatchedProductsGoInTheCartAsUnitCountTimesConversion()
+        {
+            // 08_cart_match.sql: 608101 recommends 608102 in its own unit 件 and 608103 in 箱 of 6 件.
+            var added = TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/BatchAddCartMatch?manufacturersId={0}&customerId={1}&itemId={2}&proList={3}",
+                TestEnv.ManufacturerId, Matcher, 608101, "[{\"ProductId\":608102,\"UnitId\":301,\"UnitCount\":3},{\"ProductId\":608103,\"UnitId\":608302,\"UnitCount\":2}]"));
+            var cart = Cart(Matcher);
+            decimal CountOf(long pid) => (decimal)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetCartItem?dbkey={0}&cartid={1}",
+                TestEnv.DbName, (long)cart.Single(c => (long)c["ProductId"] == pid)["Id"]))["Count"];
+
+            Assert.Equal("加入购物车成功", (string)added["Message"]);
+            Assert.Equal(3m, CountOf(608102));
+            Assert.Equal(12m, CountOf(608103));
         }
 
         [Fact]

@@ -7,7 +7,8 @@ namespace BraveRel.Tests
     /// <summary>
     /// Job 10, a buyer's orders (UDenwebCustomrOrderService.asmx). Rows of its own: tests/data/BraveRelDemo/10_orders.sql
     /// (customer ba000000-...-0001: order 610000001 new/unpaid 320.00 with two lines (608003 x2, 608004 x4) and two log steps,
-    /// order 610000002 paid/shipped 80.00; customer ba000000-...-0002: order 610000003 new/unpaid, remark 原备注, changed by the update test).
+    /// order 610000002 paid/shipped 80.00; customer ba000000-...-0002: order 610000003 new/unpaid, remark 原备注, changed by the update test)
+    /// and tests/data/BraveRelDemo/10_orders_approval.sql (customer ba000000-...-0003: order 610000004 new, line 608004 x2, approved from the app).
     /// </summary>
     public class Jobs10_OrdersTests
     {
@@ -80,6 +81,20 @@ namespace BraveRel.Tests
             Assert.Equal("true", answer.Trim().ToLower());
             Assert.Equal(remark, (string)Order(610000003)["Remark"]);
             Assert.Contains(log, l => ((string)l["Message"]).Contains("原备注内容为：" + before + ",修改后备注内容为：" + remark));
+        }
+
+        [Fact]
+        public void ManufacturerApprovesANewOrderFromTheAppAndItGoesOnToFinanceCheck()
+        {
+            string line = "[{\"Id\":610000401,\"ProductId\":608004,\"OrderCount\":2,\"UnitCount\":2,\"UnitId\":301,\"Conversion\":1,\"Price\":40,\"OldPrice\":40}]";
+            var answer = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateSuOrder?dbkey={0}&OrderPrice=80&newPrivilegePrice=0&orderId={1}&communication=&remark=&ReceiveTime="
+                + "&deletestrId=&updatejson={2}&addressId=&isAppover=true&isSave=false&sysUserId={3}&userType=1&specialPrice=&specialCause=&addProductJson=&isUpdateProcessData=false&remarkList=",
+                TestEnv.DbName, 610000004, line, TestEnv.ManufacturerId));
+            var log = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetBillOperationLog?dbkey={0}&OrderId={1}", TestEnv.DbName, 610000004));
+
+            Assert.Equal("保存成功", (string)answer["Message"]);
+            Assert.Equal(2, (int)Order(610000004)["OrderState"]);   // 待财务审核, as the app's OrderCheck gives a checked order
+            Assert.Contains(log, l => (string)l["Message"] == "App操作订单审核" && (string)l["OpTypeName"] == "Approve");
         }
     }
 }

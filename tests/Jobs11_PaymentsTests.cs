@@ -113,6 +113,39 @@ namespace BraveRel.Tests
             Assert.Equal(0m, Deposit(Recharger)); // not checked yet: the deposit is unchanged
         }
 
+        static JArray Recharges(string customerId)
+        {
+            return (JArray)TestEnv.Json(TestEnv.Get(Service + "GetRechargeDepositRecord?mid={0}&affidataId={0}&customerId={1}&pageSize=10&pageIndex=1",
+                TestEnv.ManufacturerId, customerId))["ReturnObj"];
+        }
+
+        [Fact]
+        public void ConfirmedRechargeRaisesTheDepositByItsAmount()
+        {
+            const string customer = "c1100000-0000-0000-0000-000000000004";   // deposit 100.00
+            var added = TestEnv.Json(TestEnv.Get(Service + "UpdateProceedsData?dbkey={0}&sysUserId={1}&customerId={2}&bankaccountId={3}&ProceedsInfo=1&LogTime=&money=37&ManufacturersId={1}&remak={4}&flag=add",
+                TestEnv.DbName, TestEnv.ManufacturerId, customer, 711001, "充值"));
+            Assert.True((bool)added["Result"], added.ToString());
+            Assert.Equal(100m, Deposit(customer)); // the balance changes at confirmation
+            var confirmed = TestEnv.Json(TestEnv.Get(Service + "Confirm?dbkey={0}&proceedsId={1}&sysUserId={2}&userType=1",
+                TestEnv.DbName, (string)Recharges(customer).Single()["Id"], TestEnv.ManufacturerId));
+
+            Assert.True((bool)confirmed["Result"], confirmed.ToString());
+            Assert.Equal(137m, Deposit(customer));
+        }
+
+        [Fact]
+        public void BuyersOwnRechargeSlipIsListedInItsRechargeHistory()
+        {
+            const string buyer = "c1100000-0000-0000-0000-000000000005";
+            long payId = 711700000 + System.DateTime.Now.Ticks / 10000 % 100000;
+            string paymentNo = TestEnv.Get(Service + "addProceedsData?dbkey={0}&customerId={1}&bankAccount={2}&LogTime={3}&money={4}&ManufacturersId={5}&payId={6}&remark={7}",
+                TestEnv.DbName, buyer, 711001, "2019-06-21", "45", TestEnv.ManufacturerId, payId, "转账充值").Trim();
+
+            Assert.NotEqual("", paymentNo);
+            Assert.Equal(new[] { paymentNo }, Recharges(buyer).Select(r => (string)r["PaymentNo"]).ToArray());
+        }
+
         [Fact]
         public void OverpaymentMovesToTheDepositOnce()
         {

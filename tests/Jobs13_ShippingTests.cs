@@ -54,6 +54,17 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void OrderStillWaitingForItsCheckIsNotStockedOut()
+        {
+            // order 713000003 is new (OrderState 1, 待订单审核)
+            var answer = TestEnv.Json(TestEnv.Get(Service + "OutStock?dbkey={0}&orderId={1}&outjson={2}&sysUserId={3}&userType=1&stockRoomId={4}",
+                TestEnv.DbName, 713000003, "[{\"ProductId\":1001,\"OutputCount\":1,\"IsGift\":false}]", TestEnv.ManufacturerId, "c1300000-0000-0000-0000-0000000000a1"));
+
+            Assert.False((bool)answer["Result"]);
+            Assert.Equal("订单未审核不能出库", (string)answer["Message"]);
+        }
+
+        [Fact]
         public void CustomerConfirmsReceiptOnce()
         {
             string first = TestEnv.Get(Service + "UpdateLogOuptState?dbkey={0}&LogId={1}&userType=2", TestEnv.DbName, 713001).Trim();

@@ -81,6 +81,20 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void EditedCustomerSignsInAsACustomerAndMayNotDeleteCustomers()
+        {
+            // UpdateCustomer files the sign-in row of c15..05 (none before); it must carry the customer type, not the manufacturer's
+            string edited = TestEnv.Get("/UDenwebCustomrOrderService.asmx/UpdateCustomer?dbkey={0}&customerId={1}&address={2}&linkphone={3}&remark=&fax=&bank=&bankAccountName=&bankAccount=&InvcoidTitle=&TaxNumber=&LinkmanName=&QQ=&Email=&Position=&CompanyPhone=&flag=3",
+                TestEnv.DbName, "c1500000-0000-0000-0000-000000000005", "北京市东城区新址十五号之五", "13900001505").Trim();
+            var refused = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/BathDelete?cids={0}&mid={1}&sysUserId={2}",
+                "c1500000-0000-0000-0000-000000000006", TestEnv.ManufacturerId, "c1500000-0000-0000-0000-000000000005"));
+
+            Assert.Equal("True", edited);
+            Assert.Equal("没有该操作权限", (string)refused["Message"]);
+            Assert.Single(Customers("留存十五"));
+        }
+
+        [Fact]
         public void SellerWithDistributionSwitchedOnSeesItsDistributionLevelsInAProductsLevelPrices()
         {
             // seller c15..f1 has DistributionCommission switched on and levels 普通十五 and 分销十五 (LevelCode distribution)

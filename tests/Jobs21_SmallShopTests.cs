@@ -7,11 +7,13 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 21, mini-program shops (UDenwebSmallService.asmx). Rows of their own: tests/data/BraveRelDemo/21_smallshop.sql
-    /// (customer c2100000-...-0001 with two shops, 621001 小程序北店 and 621002 小程序南店).
+    /// (customer c2100000-...-0001 with two shops, 621001 小程序北店 and 621002 小程序南店); 21_smallshop_staff.sql (a salesman's customers).
     /// </summary>
     public class Jobs21_SmallShopTests
     {
         const string ShopCustomer = "c2100000-0000-0000-0000-000000000001";
+        const string StaffEnterprise = "c2100000-0000-0000-0000-000000000010";
+        const string Salesman = "c2100000-0000-0000-0000-000000000020";
 
         static string Small(string method, string query, params object[] args)
         {
@@ -63,6 +65,18 @@ namespace BraveRel.Tests
             Assert.False((bool)wrong["Result"]);
             Assert.Equal("参数传递错误", (string)wrong["Message"]);
             Assert.Equal("参数传递错误", (string)empty["Message"]);
+        }
+
+        [Fact]
+        public void SalesmansCustomersAreSortedByBindingVisitOrAmountWithTheirOrderAmounts()
+        {
+            // 21_smallshop_staff.sql: 甲/乙/丙 bound 01/02/03-01, last shop visit 06-03/06-01/06-02, orders taken 300/50/500.
+            Func<int, string[]> list = field => ((JArray)TestEnv.Json(Small("GetStaffCustomerList", "mid={0}&cid={1}&staffId={2}&orderField={3}&orderType=1&pagesize=10&pageindex=1",
+                TestEnv.ManufacturerId, StaffEnterprise, Salesman, field))).Select(c => c["CustomerName"] + ":" + (double)c["CustomerStaffOrderAmount"]).ToArray();
+
+            Assert.Equal(new[] { "员工客户甲:300", "员工客户乙:50", "员工客户丙:500" }, list(1));
+            Assert.Equal(new[] { "员工客户乙:50", "员工客户丙:500", "员工客户甲:300" }, list(2));
+            Assert.Equal(new[] { "员工客户乙:50", "员工客户甲:300", "员工客户丙:500" }, list(3));
         }
 
         [Fact]

@@ -7,7 +7,8 @@ namespace BraveRel.Tests
 {
     /// <summary>
     /// Job 23, whole-house decoration (Default.asmx, class WelleLixLifehouseWebService). Rows of their own:
-    /// tests/data/BraveRelDemo/23_lifehouse.sql (styles, spaces, two decorations 简约客厅 and 北欧卧室, customer 装修客户).
+    /// tests/data/BraveRelDemo/23_lifehouse.sql (styles, spaces, two decorations 简约客厅 and 北欧卧室, customer 装修客户);
+    /// 23_lifehouse_favourites.sql (buyer 收藏客户 and the products 623101/623102 it sees).
     /// </summary>
     public class Jobs23_LifehouseTests
     {
@@ -64,6 +65,18 @@ namespace BraveRel.Tests
             Assert.False((bool)cancelledAgain["Result"]);
             Assert.Equal("没有收藏记录", (string)cancelledAgain["Message"]);
             Assert.Equal("0", (string)Decorations("623002", "")[0]["FacoritesIdStr"]);
+        }
+
+        [Fact]
+        public void FavouriteProductsAreListed()
+        {
+            // type 2 is a product (FacoritesType.Product; Default.asmx: 1装修案例，2商品), type 1 a decoration case.
+            const string Buyer = "c2300000-0000-0000-0000-000000000011";
+            Life("AddFacorites", "quarazoDataId={0}&customerId={1}&itemId={2}&type={3}", Buyer, 623101, 2);
+            Life("AddFacorites", "quarazoDataId={0}&customerId={1}&itemId={2}&type={3}", Buyer, 623102, 2);
+            var list = (JArray)TestEnv.Json(Life("GetFacoritesProductList", "customerId={1}&pageIndex=1&pageSize=10", Buyer));
+
+            Assert.Equal(new[] { "623101:收藏商品甲", "623102:收藏商品乙" }, list.Select(p => p["Id"] + ":" + p["Name"]).OrderBy(p => p).ToArray());
         }
 
         [Fact]

@@ -15,7 +15,7 @@ namespace BraveRel.Tests
     /// Rows of its own: tests/data/BraveRelDemo/29_erpdocking.sql (room R2901 of the manufacturer, distributor D2901 with
     /// room R2902 holding 1 of P1002, customer K2901 without customer prices and with orders DD29000001 (submitted) and
     /// DD29000002 (checked), room R2903 to ship from,
-    /// category 629101 ERP分类 for pushed products).
+    /// category 629101 ERP分类 for pushed products); tests/data/BraveRelDemo/29_erpdocking_update.sql (DD29000004 checked, P1002 x3).
     /// </summary>
     public class Jobs29_ErpDockingTests
     {
@@ -119,6 +119,21 @@ namespace BraveRel.Tests
             Assert.Equal(45m, Convert.ToDecimal(Assert.Single(line.Rows.Cast<System.Data.DataRow>())["Price"]));
             Assert.Equal(3m, Convert.ToDecimal(line.Rows[0]["OrderCount"]));
             Assert.Equal(135m, Convert.ToDecimal(new BaseDal(TestEnv.DbName).GetSingle("SELECT NewSumPrice FROM OrderData WHERE Id=629000003")));
+        }
+
+        [Fact]
+        public void AnOrderWhoseQuantityTheErpLoweredIsFullyShippedWithTheNewQuantity()
+        {
+            var changed = Call("OrderUpdate", Key,
+                "{\"OrderNo\":\"DD29000004\",\"OrderProductList\":[{\"ProductCode\":\"P1002\",\"UnitCount\":2,\"UnitName\":\"件\",\"Price\":50,\"State\":2}]}");
+            var shipped = Call("OrderShipments", Key,
+                "{\"OrderNo\":\"DD29000004\",\"IsManu\":true,\"StockRoomCode\":\"R2903\",\"LogisticsNo\":\"WL2904\",\"ProductList\":[{\"ProductCode\":\"P1002\",\"OutQty\":2}]}");
+            var db = new BaseDal(TestEnv.DbName);
+
+            Assert.True((bool)changed["Result"]);
+            Assert.True((bool)shipped["Result"]);
+            Assert.Equal(2m, Convert.ToDecimal(db.GetSingle("SELECT OrderCount FROM OutputData WHERE OrderId=629000004")));
+            Assert.Equal(5, Convert.ToInt32(db.GetSingle("SELECT OrderState FROM OrderData WHERE Id=629000004")));
         }
 
         [Fact]

@@ -150,6 +150,7 @@ namespace BraveRel.BLL
                             }
                             model.UnitId = rcmItem.UnitId;
                             model.UnitName = rcmItem.UnitName;
+                            model.Conversion = rcmItem.Conversion;
                             // The base-unit price is scaled to the recommended unit. For example,
                             // 2.50 with Conversion1 = 12 gives 30.00.
                             model.OldOrderPrice = rcmItem.Conversion * productItem.OldOrderPrice;

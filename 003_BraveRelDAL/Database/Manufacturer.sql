@@ -9241,7 +9241,8 @@ FROM [dbo].[CustomerData] c
     LEFT JOIN StaffData sc ON sc.Id = c.StaffCommissionerId
 GO
 
--- View_CustomerStaffList: customers of staff members
+-- View_CustomerStaffList: customers of staff members; VisitShopTime the last shop visit of the customer's account (WXSmallShopVisitRecent),
+-- CustomerStaffOrderAmount the sum of its orders taken by its staff member (SalesId) that are not cancelled (OrderState 7), as GetStaffCustomerSum sums them
 CREATE VIEW [dbo].[View_CustomerStaffList]
 AS
 SELECT c.[Id],
@@ -9312,7 +9313,9 @@ SELECT c.[Id],
        st.Name AS [StaffName],
        sc.Name AS [StaffCommissionerName],
        lv.Name AS [CustomerLevel],
-       lv.LevelCode AS [LevelCode]
+       lv.LevelCode AS [LevelCode],
+       (SELECT MAX(r.UpdateTime) FROM WXSmallShopVisitRecent r WHERE r.AccountId = c.Id) AS [VisitShopTime],
+       ISNULL((SELECT SUM(o.NewSumPrice) FROM OrderData o WHERE o.CustomerId = c.Id AND o.SalesId = c.StaffId AND o.Release = 1 AND o.OrderState <> 7), 0) AS [CustomerStaffOrderAmount]
 FROM [dbo].[CustomerData] c
     LEFT JOIN LevelData lv ON lv.Id = c.LevelId
     LEFT JOIN AttributionAreaData a ON a.Id = c.AttributionAreaId
@@ -12166,6 +12169,10 @@ GO
 
 -- Proc_OrderCheckCalc: checks an order after the DAL has written it (NewSumPrice as the DAL computed it); what was paid (confirmed) above the sum goes to the
 -- customer's deposit when @isUpdateProceeds = 1. Answers (Result bit, money moved to the deposit) as OrderDataDal reads them.
+-- Its OutputData rows follow the lines the DAL wrote (UpdateOrderCheck adds rows only for new products and gives back to stock what was out beyond
+-- a lowered count or of a dropped product); old gift rows stay, as the order's gift handling keeps them. A new order (1 待订单审核) is approved: on to
+-- 2 待财务审核 with the log row of the app's OrderCheck, or, for a customer whose orders need no audit (IsOrderNoAudit, as IsAutoOrderCheck reads
+-- it), on to 3 待出库 with AutoOrderCheck's finance row as well.
 CREATE PROCEDURE [dbo].[Proc_OrderCheckCalc]
     @orderid bigint = NULL,
     @createrId nvarchar(max) = NULL,
@@ -12175,8 +12182,26 @@ CREATE PROCEDURE [dbo].[Proc_OrderCheckCalc]
 AS
 BEGIN
     SET NOCOUNT ON
-    DECLARE @due decimal(18, 4), @paid decimal(18, 4), @over decimal(18, 2), @cid uniqueidentifier, @mid uniqueidentifier
-    SELECT @due = NewSumPrice, @cid = CustomerId, @mid = ManufacturersId FROM OrderData WHERE Id = @orderid
+    DECLARE @due decimal(18, 4), @paid decimal(18, 4), @over decimal(18, 2), @cid uniqueidentifier, @mid uniqueidentifier, @state int, @noAudit bit
+    SELECT @due = NewSumPrice, @cid = CustomerId, @mid = ManufacturersId, @state = OrderState FROM OrderData WHERE Id = @orderid
+    UPDATE OutputData SET OrderCount = (SELECT SUM(m.OrderCount) FROM Order_product_mid m WHERE m.OrderId = OutputData.OrderId AND m.ProductId = OutputData.ProductId AND m.IsGift = OutputData.IsGift)
+    WHERE OrderId = @orderid AND EXISTS (SELECT 1 FROM Order_product_mid m WHERE m.OrderId = OutputData.OrderId AND m.ProductId = OutputData.ProductId AND m.IsGift = OutputData.IsGift)
+    DELETE FROM OutputData WHERE OrderId = @orderid AND IsGift = 0
+        AND NOT EXISTS (SELECT 1 FROM Order_product_mid m WHERE m.OrderId = OutputData.OrderId AND m.ProductId = OutputData.ProductId AND m.IsGift = 0)
+    UPDATE OutputData SET OutputCount = OrderCount WHERE OrderId = @orderid AND OutputCount > OrderCount
+    UPDATE OutputData SET IsAllOutput = CASE WHEN ISNULL(OutputCount, 0) >= ISNULL(OrderCount, 0) THEN 1 ELSE 0 END WHERE OrderId = @orderid
+    IF @state = 1
+    BEGIN
+        SELECT @noAudit = ISNULL(IsOrderNoAudit, 0) FROM CustomerData WHERE Id = @cid
+        UPDATE OrderData SET OrderState = CASE WHEN @noAudit = 1 THEN 3 ELSE 2 END WHERE Id = @orderid
+        INSERT INTO BillOperationLog (Id, ManufacturersId, CustomerId, OrderId, Position, ActionName, ControllersName, BillType, OpType, OpTypeName, Message, CreateTime, Creater)
+        VALUES (NEWID(), @mid, @cid, @orderid, N'', N'Proc_OrderCheckCalc', N'CustomerOrderService', 9, 5, N'Approve', N'App操作订单审核', GETDATE(), @createrName)
+        IF @noAudit = 1
+        BEGIN
+            INSERT INTO BillOperationLog (Id, ManufacturersId, CustomerId, OrderId, Position, ActionName, ControllersName, BillType, OpType, OpTypeName, Message, CreateTime, Creater)
+            VALUES (NEWID(), @mid, @cid, @orderid, N'AutoOrderCheck', N'', N'', 1, 20, N'FinanceCheck', N'自动财务审核', GETDATE(), N'系统')
+        END
+    END
     SELECT @paid = ISNULL(SUM(Money), 0) FROM ProceedsData WHERE OrderId = @orderid AND State = 2 AND ISNULL(Release, 1) = 1
     SET @over = 0
     IF @isUpdateProceeds = 1 AND @paid > @due

@@ -11,7 +11,7 @@ namespace BraveRel.Model.Enum
         ManagerPrivate = 1,
         Supplier = 1,
         supplier = 1,
-        员工 = 3,
+        员工 = 3, // sign-in Type of staff (WelleLixWebService.2); StaffDataBll.CheckVisitPower's twin in CustomerDataBll has the manufacturer (1) at this case
         BusinessCustomer = 2,
         Customer = 2,
         customer = 2,
@@ -30,20 +30,20 @@ namespace BraveRel.Model.Enum
         ChildSupplier = 4,
         子客户 = 4,
         ManufacturerAccount = 1,
-        Multi = 1,
+        Multi = 2, // two meanings: sign-in Type of a customer's row (CustomerDataDal.TGRCustomerInser) and CustomerData.AccountType of a multi-level customer (= SecondMarket)
         SingleMarket = 1,
-        AgentAccount = 2,
+        AgentAccount = 4, // two meanings: sign-in type of a multi-level parent (= LowCustomer, UpdateFormalCustomer) and CustomerData.AccountType 游客 (WXSmallShopInfoBll 申请开店)
         Trader = 2,
         SecondMarket = 2,
         Register = 3,
-        TouristAccount = 4,
+        TouristAccount = 3, // 游客账号转正 (WXSmallShopInfoBll): the registered user that CustomerDataBll's twin names GeneralUser
         Tourist = 4,
-        TravelAccount = 4,
+        TravelAccount = 3, // phone-registered user (SMSRegister, GetPhoneAccount): the customer lookups see AccountType 0-3 only
         Guest = 4,
-        Affiliate = 5,
+        Affiliate = 6, // the "-Share" account (CustomerDataDal.AddShareAccount), = ShareAccount
         Applet = 5,
         ShowAccount = 5,
-        SalesmanAccount = 6,
+        SalesmanAccount = 2, // WXSmallShopInfoBll: may open a shop, as CustomerDataBll's twin lets BusinessCustomer
         SalesMan = 6,
         ShareAccount = 6,
         File = 6,

@@ -18,7 +18,7 @@ namespace BraveRel.Model.Enum
         DistributorAccount = 2,
         DayMember = 2,
         staff = 3,
-        Staff = 3,
+        Staff = 6, // CustomerOrderService.asmx: the "-share" account (= AccountType.ShareAccount)
         StaffAccount = 3,
         /// <summary>
         /// 普通客户
@@ -29,7 +29,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         Masses = 4,
         AccountType_Online = 4,
-        Wexin = 5,
+        Wexin = 3, // "手机注册用户" (CustomerOrderService.asmx), = AccountType.TravelAccount
         /// <summary>
         /// 推广员
         /// </summary>

@@ -70,8 +70,8 @@ namespace BraveRel.Model.Enum
         Ungenerated = 0,
         [Description("待订单审核")]
         WaitOrderCheck = 1,
-        [Description("待订单审核")]
-        Check = 1,
+        [Description("待财务审核")]
+        Check = 2, // OutStock "订单未审核" refuses < Check, SupplierOrderBll "只有已确认的" skips <= Check
         [Description("待订单审核")]
         Submit = 1,
         [Description("待订单审核")]

@@ -36,8 +36,8 @@ namespace BraveRel.Model.Enum
         /// 易宝
         /// </summary>
         [Description("易宝")] YopPayment=5,
-        // BLL ProceedsDataBll: cash = OffPayment, deposit = BalancePayment, quick = WeChatPayment (online, checked at once)
-        [Description("线下转账")] cash = 1,
+        // BLL ProceedsDataBll: cash = AlipayPayment, deposit = BalancePayment, quick = WeChatPayment (online, checked at once)
+        [Description("支付宝")] cash = 4, // the Alipay top-up (AddDepositProceeds; GetRechargeDepositRecord: 4 支付宝充值)
         [Description("预存款余额")] deposit = 2,
         [Description("微信")] quick = 3,
         // DAL OrderDataDal/ProceedsDataDal: = OffPayment, BalancePayment
@@ -50,7 +50,7 @@ namespace BraveRel.Model.Enum
         [Description("预存款余额")] Deposit = 2,
         [Description("微信")] WeiXinPay = 3,
         [Description("支付宝")] AlipayPay = 4,
-        Whole = 8,
+        [Description("预存款余额")] Whole = 2, // UpdateProceedsData: a deposit recharge/debit, which Confirm books on the deposit
         OrderPayUp = 9
     }
 }

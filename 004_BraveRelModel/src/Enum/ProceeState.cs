@@ -6,7 +6,7 @@ namespace BraveRel.Model.Enum
     /// </summary>
     public enum ProceeState
     {
-        NotProcessed = 0,
+        NotProcessed = 1, // a new slip waiting for its check (= ProceedsState.NotCheck, 待确认)
         Violate = 1,
         RefuseToProcess = 2
     }

@@ -23,8 +23,8 @@ namespace BraveRel.Model.Enum
         // BLL ProceedsDataBll, DistributionCommissionGrantBll: Order = OrderPayment, ProceedCommission = DeliverCommission
         Order = 3,
         InvalidOrderPayment = 16,
-        Mobile = 17,
-        NoOrder = 18,
+        Mobile = 3, // order payments (= OrderPayment)
+        NoOrder = 1, // a top-up without an order (AddDepositProceeds) = Charge
         OrderCheck = 19,
         ProceedCommission = 15,
         ReturnInvalid = 20,

@@ -7,7 +7,7 @@ namespace BraveRel.Model.Enum
     public enum ProceedsInfoState
     {
         OrderPay = 3,
-        OrderAdd = 26,
+        OrderAdd = 1, // a buyer's deposit recharge (GetRechargeDepositRecord: 1 充值)
         OrderNotPay = 27,
         OrderOperatorAdjust = 28,
         AdminAdjustOrder = 29,

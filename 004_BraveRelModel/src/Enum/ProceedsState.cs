@@ -19,7 +19,7 @@ namespace BraveRel.Model.Enum
         NoCheck = 1,
         OK = 2,
         已支付 = 2,
-        Deleted = 5,
+        Deleted = 4, // 作废 (CancelSupplierProceed) = Cancel
         // DAL OrderDataDal/ProceedsDataDal: = NotCheck, Complete, Cancel
         WaitCheck = 1,
         WaitingForAudit = 1,

@@ -9,10 +9,10 @@ namespace BraveRel.Model.Enum
         Payment = 2,
         // BLL ProceedsDataBll: = Proceeds
         Receivable = 1,
-        // 006: = Proceeds / Payment
-        Charge = 1,
-        Recharge = 1,
+        // 006: recharges = Payment (Confirm: 2 增加预存款), order payments and debits = Proceeds (1 减少预存款)
+        Charge = 2,
+        Recharge = 2,
         LoanEntry = 1,
-        Deduct = 2
+        Deduct = 1
     }
 }

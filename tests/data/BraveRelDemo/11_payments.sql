@@ -83,3 +83,20 @@ VALUES (711000505, 711000005, 'DD11000005', 'c1100000-0000-0000-0000-00000000000
         'SK11000505', 150, 1, 1, '2019-06-05', '2019-06-05', '2019-06-05', 2, 3, N'转账', 0, 1,
         'c1100000-0000-0000-0000-000000000003', N'多付客户')
 GO
+
+-- issue 12: customer c1100000-...-0004 充值确认客户 (deposit 100.00): a recharge of 37 by UpdateProceedsData, confirmed,
+-- raises it to 137.00; customer c1100000-...-0005 充值记录客户: its own recharge slip (addProceedsData) is listed by
+-- GetRechargeDepositRecord.
+INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
+    [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
+    [LevelId], [Deposit], [StaffId], [IsMultiLevel], [LevelNum], [ParentId], [AccountType], [Source],
+    [BankAccountName], [BankName], [BankAccount], [BindStaffTime])
+VALUES ('c1100000-0000-0000-0000-000000000004', '11111111-1111-1111-1111-111111111111', N'充值确认客户', 'C1104', 11, 1101, 110101,
+        N'北京市东城区十四号', '2019-01-01', '2030-12-31', N'李确认', '13900001104', 'pay1104', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 100, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0,
+        N'', N'', N'', '2019-01-01'),
+       ('c1100000-0000-0000-0000-000000000005', '11111111-1111-1111-1111-111111111111', N'充值记录客户', 'C1105', 11, 1101, 110101,
+        N'北京市东城区十五号', '2019-01-01', '2030-12-31', N'周记录', '13900001105', 'pay1105', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0,
+        N'', N'', N'', '2019-01-01')
+GO

@@ -65,3 +65,17 @@ INSERT INTO [OutputData] ([Id], [OrderId], [ProductId], [OrderCount], [OutputCou
 VALUES (713301, 713000001, 1001, 2, 2, 1, 1, 0, 1, N''),
        (713302, 713000002, 1001, 1, 1, 1, 1, 0, 1, N'')
 GO
+
+-- issue 12: OrderData 713000003 DD13000003 new, still waiting for its order check (OrderState 1), line 1001 x1 @90:
+-- OutStock refuses it (订单未审核不能出库).
+INSERT INTO [OrderData] ([Id], [ManufacturersId], [CustomerId], [OrderNo], [OldSumPrice], [PrivilegePrice], [NewSumPrice],
+    [PaymentState], [OrderState], [CreateTime], [Creater], [Remark], [ReceiveTime], [ReceiveAddressId], [Release], [SalesName],
+    [SalesId], [OrderSource], [IsSpecial], [SpecialPrice], [IsSalesPresell])
+VALUES (713000003, '11111111-1111-1111-1111-111111111111', 'c1300000-0000-0000-0000-000000000001', 'DD13000003', 90, 0, 90,
+        1, 1, '2019-07-05 10:00:00', N'收货客户', N'', '2019-07-10', 0, 1, N'李四', '22222222-2222-2222-2222-222222222222', 1, 0, 0, 0)
+GO
+
+INSERT INTO [Order_product_mid] ([Id], [OrderId], [ProductId], [Price], [OldPrice], [OrderCount], [Remark], [IsGift], [Release],
+    [OrderIndex], [UnitId], [UnitCount], [Conversion], [SalesPresellId], [ActivityTpye])
+VALUES (713000301, 713000003, 1001, 90, 90, 1, N'', 0, 1, 1, 301, 1, 1, 0, 0)
+GO

@@ -35,3 +35,16 @@ GO
 INSERT INTO [DistributionCommission] ([Id], [LevelOne], [LevelTwo], [ManufacturersId], [CustomerId], [Switch], [Title], [DistributionLevel], [Type], [Release])
 VALUES (715901, 5, 2, '11111111-1111-1111-1111-111111111111', 'c1500000-0000-0000-0000-0000000000f1', 1, 'c15', 2, 0, 1)
 GO
+
+-- issue 12: c1500000-...-0005 编辑十五 (edited by UpdateCustomer, which files its sign-in row: a customer's, without powers)
+-- and c1500000-...-0006 留存十五, which that customer may not delete (BathDelete).
+INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
+    [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
+    [LevelId], [Deposit], [StaffId], [IsMultiLevel], [LevelNum], [ParentId], [AccountType], [Source], [BindStaffTime], [BindDisMemberTime])
+VALUES ('c1500000-0000-0000-0000-000000000005', '11111111-1111-1111-1111-111111111111', N'编辑十五', 'C1505', 11, 1101, 110101,
+        N'北京市东城区十五号之五', '2019-01-01', '2030-12-31', N'郑戊', '13900001505', 'cust1505', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0, '2019-01-01', '1753-01-01'),
+       ('c1500000-0000-0000-0000-000000000006', '11111111-1111-1111-1111-111111111111', N'留存十五', 'C1506', 11, 1101, 110101,
+        N'北京市东城区十五号之六', '2019-01-01', '2030-12-31', N'郑己', '13900001506', 'cust1506', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0, '2019-01-01', '1753-01-01')
+GO
