@@ -159,7 +159,7 @@ namespace BraveRel.WebService
             return parameters.ToArray();
         }
 
-        /// <summary>把微信绑定到账号（userType 3 员工：StaffId，其余：CustomerId），先删去该账号与该微信（openid/unionid）在此类型下原有的绑定</summary>
+        /// <summary>把微信绑定到账号，先删去该账号与该微信（openid/unionid）在此类型下原有的绑定；客户的一行由 AuthorizedInfoBll 写，员工（userType 3）记 StaffId</summary>
         private static bool Bind(string dbName, string cid, string userStr, Guid userId, int userType, string phone, int type)
         {
             var user = WeixinUser(userStr);
@@ -167,12 +167,13 @@ namespace BraveRel.WebService
             var dal = new DAL.AuthorizedInfo(dbName);
             dal.ExecuteSql("delete from [AuthorizedInfo] where [ManufacturersId] = @ManufacturersId and isnull([Type],0) = @Type and ([CustomerId] = @UserId or [StaffId] = @UserId or [OpenId] = @OpenId or [UnionId] = @UnionId)",
                 WeixinParameters(cid, userId, type, user));
+            if (userType != 3)
+                return new AuthorizedInfoBll(dbName).SaveWeixinAuthorizedInfo(userStr, userId, Transform.TransGuid(cid), phone, type);
             return dal.Add(new Model.AuthorizedInfo
             {
                 Id = GetRandomId.CreateModelId(),
                 ManufacturersId = Transform.TransGuid(cid),
-                CustomerId = userType == 3 ? Guid.Empty : userId,
-                StaffId = userType == 3 ? userId : Guid.Empty,
+                StaffId = userId,
                 Type = type,
                 OpenId = UserValue(user, "openid"),
                 UnionId = UserValue(user, "unionid") ?? string.Empty,
