@@ -168,6 +168,7 @@ namespace BraveRel.Tests
             Assert.True((bool)created["IsRegister"]);
             Assert.Equal(phone, (string)created["loginName"]);
             Assert.Equal("4QrcOUm6Wau+VuBX8g+IPg==", (string)created["loginPwd"]); // MD5encryption.MD5("123456")
+            Assert.Equal(Jobs01_SignInTests.SignInRefused, SignIn(phone, "123456"));
             Assert.Equal("已有账号", (string)found["Message"]);
             Assert.Equal(PwdCustomerAccount, (string)found["loginName"]);
         }

@@ -415,6 +415,14 @@ namespace BraveRel.WebService
                 m_CustomerDataBll.SetCustomerInfo(cusModel);
                 if (m_CustomerDataBll.Add(cusModel))
                 {
+                    try
+                    {
+                        m_CustomerDataBll.TGRCustomerInser(cusModel);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionHandler.HandleException(ex);
+                    }
                     reData["Message"] = "注册成功";
                     reData["loginName"] = cusModel.Account;
                     reData["loginPwd"] = cusModel.Password;
