@@ -156,7 +156,7 @@ namespace BraveRel.BLL
             //厂家名称
             string ManuName = "订货帮";
             // A null list sends nothing.
-            if (phoneList == null)
+            if (phoneList == null || phoneList.Count == 0)
                 return;
             //发送客户手机短信内容
             string phoneNumbers = phoneList[0].ToString().Trim();
