@@ -272,6 +272,7 @@ namespace BraveRel.BLL
                 {
 
                     companyBll = new CompanyDataBll(loginData.DBName);
+                    companyData = null;
                     if (loginData.Type == 1)
                     {
                         companyData = companyBll.GetModel(string.Format(" ManufacturersId='{0}'", loginData.Id));
