@@ -65,7 +65,7 @@ namespace BraveRel.BLL
                     advertisement_data.OrderIndex = Transform.TransInt32(row["OrderIndex"].ToString());
                     // ItemId and Pid both come from the itemId column, one parsed as an integer
                     // and one kept as text. Adid and Id likewise both come from adid.
-                    advertisement_data.ItemId = Transform.TransInt32(row["itemId"].ToString());
+                    advertisement_data.ItemId = Transform.TransInt64(row["itemId"].ToString());
                     advertisement_data.Pid = row["itemId"].ToString();
                     advertisement_data.ImgName = row["ImgName"].ToString();
                     advertisement_data.Category = Transform.TransInt32(row["Category"].ToString());
@@ -73,7 +73,7 @@ namespace BraveRel.BLL
                     advertisement_data.ManufacturersId = row["ManufacturersId"].ToString();
                     advertisement_data.Adid = row["adid"].ToString();
                     advertisement_data.Item2Id = Transform.TransGuid(row["item2Id"].ToString());
-                    advertisement_data.Id = Transform.TransInt32(row["adid"].ToString());
+                    advertisement_data.Id = Transform.TransInt64(row["adid"].ToString());
                     list.Add(advertisement_data);
                 }
             }
@@ -115,9 +115,9 @@ namespace BraveRel.BLL
         public bool CoypToAgency(string agencyIds, string advertisementIds, Guid manuId, string phyRootPath)
         {
             // Lookups go through a new AdvertisementDataBll on the stored database name. dal is
-            // replaced with one built by the parameterless constructor before any write.
+            // replaced with one built on the same stored database name before any write.
             advertisementBll = new AdvertisementDataBll(_dbName);
-            dal = new AdvertisementDataDal();
+            dal = new AdvertisementDataDal(_dbName);
             if (string.IsNullOrWhiteSpace(agencyIds) || string.IsNullOrWhiteSpace(advertisementIds) || string.IsNullOrWhiteSpace(phyRootPath)) return false;
             List<string> advertisementIdList = new List<string>();
             // Only entries that parse as long are kept, and each is rewritten from the parsed
