@@ -66,12 +66,12 @@ namespace BraveRel.BLL
                         // SQL adds no quote characters.
                         string where = string.Format("AppId='{0}'  and ManufacturersId<>'{2}'  and isnull(Type,0)=1 ", SqlEscape(AppId), SqlEscape(Seller_id), ManufacturersId);
                         //若关闭重复校验，则SQL语句是不会成立的，进而可以继续后续的操作
-                        if (isOpenRepeat)
+                        if (!isOpenRepeat)
                         {
                             //原因：是否重复不能是重复操作
                             where += " and 1=2";
                         }
-                        // With isOpenRepeat true, the appended "and 1=2" makes the condition
+                        // With isOpenRepeat false, the appended "and 1=2" makes the condition
                         // unmatchable. Exists then returns false and the save goes ahead whatever
                         // other rows hold.
                         if (!new AlipayConfig().Exists(where))
@@ -98,7 +98,7 @@ namespace BraveRel.BLL
                         // AppId, from any enterprise, blocks the insert.
                         string where = string.Format("AppId='{0}'  and isnull(Type,0)=1 ", SqlEscape(AppId), SqlEscape(Seller_id));
                         //若关闭重复校验，则SQL语句是不会成立的，进而可以继续后续的操作
-                        if (isOpenRepeat)
+                        if (!isOpenRepeat)
                         {
                             //原因：是否重复不能是重复操作
                             where += " and 1=2";
@@ -160,12 +160,12 @@ namespace BraveRel.BLL
                         // Seller_id.
                         string where = string.Format("Seller_id='{0}' and ManufacturersId<>'{1}'  and isnull(Type,0)=0 ", SqlEscape(Seller_id), ManufacturersId);
                         //若关闭重复校验，则SQL语句是不会成立的，进而可以继续后续的操作
-                        if (isOpenRepeat)
+                        if (!isOpenRepeat)
                         {
                             //原因：是否重复不能是重复操作
                             where += " and 1=2";
                         }
-                        // As in the app method, isOpenRepeat true makes this condition unmatchable
+                        // As in the app method, isOpenRepeat false makes this condition unmatchable
                         // and skips the check.
                         if (!new AlipayConfig().Exists(where))
                         {
@@ -189,7 +189,7 @@ namespace BraveRel.BLL
                         // appear in any web row yet.
                         string where = string.Format("Seller_id='{0}'  and isnull(Type,0)=0  ", SqlEscape(Seller_id));
                         //若关闭重复校验，则SQL语句是不会成立的，进而可以继续后续的操作
-                        if (isOpenRepeat)
+                        if (!isOpenRepeat)
                         {
                             //原因：是否重复不能是重复操作
                             where += " and 1=2";
