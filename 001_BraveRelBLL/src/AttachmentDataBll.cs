@@ -314,6 +314,7 @@ namespace BraveRel.BLL
                         ExceptionHandler.HandleException(ex);
                     }
                 }
+                rd.Result = true;
                 //删除目录
                 Directory.Delete(tempPath);
             }
@@ -432,6 +433,7 @@ namespace BraveRel.BLL
                 {
                     Directory.Delete(path, true);
                 }
+                rd.Result = true;
             }
             catch (Exception ex)
             {
