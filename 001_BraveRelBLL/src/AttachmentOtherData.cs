@@ -59,6 +59,12 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.AttachmentOtherData model, SqlTransaction tran)
         {
             // Id alone decides between Add and Update, both run with the same tran.
+            // Inside a transaction the row is looked up by the update itself, so rows written
+            // earlier in that transaction are seen.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
