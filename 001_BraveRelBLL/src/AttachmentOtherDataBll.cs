@@ -145,8 +145,8 @@ namespace BraveRel.BLL
         /// </summary>
         public BraveRel.Model.AttachmentOtherData GetSceneDefaultImage(Guid QuarazoDataId, int category)
         {
-            dal = new AttachmentOtherDataDal("WelleLixDB_Sys");
-            DataTable dt = dal.Query($"select a.ImageId as [Id],b.SaveName,b.OldName,b.Size,b.Category,b.ItemId,b.IsDefault,b.CreateTime,b.OrderIndex,a.ManufacturersId,a.IsSystem from SceneDefaultImage a left join AttachmentOtherData b on a.ImageId = b.Id where a.ManufacturersId in ('{Guid.Empty}', '{QuarazoDataId}') and a.Category = {category} ", null).Tables[0];
+            var sysDal = new AttachmentOtherDataDal("WelleLixDB_Sys");
+            DataTable dt = sysDal.Query($"select a.ImageId as [Id],b.SaveName,b.OldName,b.Size,b.Category,b.ItemId,b.IsDefault,b.CreateTime,b.OrderIndex,a.ManufacturersId,a.IsSystem from SceneDefaultImage a left join AttachmentOtherData b on a.ImageId = b.Id where a.ManufacturersId in ('{Guid.Empty}', '{QuarazoDataId}') and a.Category = {category} ", null).Tables[0];
             if (dt == null)
             {
                 return null;
