@@ -202,7 +202,13 @@ namespace BraveRel.BLL
                 BraveRel.Model.AttributionAreaData curModel = GetModel(id);
                 return curModel == null ? new List<BraveRel.Model.AttributionAreaData>() : new List<BraveRel.Model.AttributionAreaData>() { curModel };
             }
-            return GetChild(id, sourceList);
+            List<BraveRel.Model.AttributionAreaData> result = GetChild(id, sourceList);
+            BraveRel.Model.AttributionAreaData selfModel = GetModel(id);
+            if (selfModel != null)
+            {
+                result.Insert(0, selfModel);
+            }
+            return result;
         }
 
         /// <summary>
