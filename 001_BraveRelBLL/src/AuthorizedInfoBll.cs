@@ -373,9 +373,8 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public bool SaveWeixinAuthorizedInfo(string dbkey, string userStr, Guid customerId, Guid affidataId, string phone, int type)
         {
-            // The match filter here has no Type condition. An existing row of any Type for this
-            // unionid or openid is updated, and its Type stays unchanged. Only new rows receive
-            // the given type.
+            // The match filter is limited to the given type. A row of another Type for this
+            // unionid or openid is left as it is, and a new row of the given type is inserted.
             bool result = false;
 
             try
@@ -389,17 +388,17 @@ namespace BraveRel.BLL
                 if (dic.ContainsKey("unionid"))
                 {
                     var unionid = (string)dic["unionid"];
-                    strWhere = string.Format("[ManufacturersId] = '{0}' and [UnionId] = '{1}'", affidataId, SqlEscape(unionid));
+                    strWhere = string.Format("[ManufacturersId] = '{0}' and [Type] = {1} and [UnionId] = '{2}'", affidataId, type, SqlEscape(unionid));
                 }
                 else
                 {
                     var openid = (string)dic["openid"];
-                    strWhere = string.Format("[ManufacturersId] = '{0}' and [OpenId] = '{1}'", affidataId, SqlEscape(openid));
+                    strWhere = string.Format("[ManufacturersId] = '{0}' and [Type] = {1} and [OpenId] = '{2}'", affidataId, type, SqlEscape(openid));
                 }
 
                 if (customerId != Guid.Empty)
                 {
-                    // The previous-binding check, unlike the match filter, is limited to the given
+                    // The previous-binding check, like the match filter, is limited to the given
                     // type.
                     var _where_Customer = string.Format("[ManufacturersId] = '{0}' and [Type] = '{1}' and [CustomerId] = '{2}'", affidataId, type, customerId);
                     var last_AuthorizedOfCustomer = bll.GetModel(_where_Customer);
