@@ -28,6 +28,26 @@ namespace BraveRel.BLL
             _dbName = dbkey;
             dal = new ChartDal(dbkey);
         }
+        private static string JsEscape(string s)
+        {
+            if (string.IsNullOrEmpty(s)) return string.Empty;
+            StringBuilder sb = new StringBuilder(s.Length);
+            foreach (char c in s)
+            {
+                switch (c)
+                {
+                    case '\\': sb.Append("\\\\"); break;
+                    case '\'': sb.Append("\\'"); break;
+                    case '"': sb.Append("\\\""); break;
+                    case '\r': sb.Append("\\r"); break;
+                    case '\n': sb.Append("\\n"); break;
+                    case '<': sb.Append("\\x3C"); break;
+                    case '>': sb.Append("\\x3E"); break;
+                    default: sb.Append(c); break;
+                }
+            }
+            return sb.ToString();
+        }
         /// <summary>
         /// 获取数据列表
         /// </summary>
@@ -537,11 +557,11 @@ namespace BraveRel.BLL
                             {
                                 if (string.IsNullOrEmpty(whereString_in))
                                 {
-                                    whereString_in = string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 ", categoryList[j].Id);
+                                    whereString_in = string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", categoryList[j].Id);
                                 }
                                 else
                                 {
-                                    whereString_in += string.Format(" or CHARINDEX('{0}',MultipleCategoryId)>0 ", categoryList[j].Id);
+                                    whereString_in += string.Format(" or CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", categoryList[j].Id);
                                 }
                             }
                         }
@@ -703,10 +723,10 @@ namespace BraveRel.BLL
                 }
                 else
                 {
-                    _categoryList = categoryBll.GetModelList(string.Format(" Parent>0 AND CHARINDEX(cast(Parent as varchar(50)),'{0}')>0 AND [Release]=1", categoryId.Replace("'", "''")));
+                    _categoryList = categoryBll.GetModelList(string.Format(" Parent>0 AND CHARINDEX(','+cast(Parent as varchar(50))+',',',{0},')>0 AND [Release]=1", categoryId.Replace("'", "''")));
                     if (_categoryList.Count == 0)
                     {
-                        _categoryList = categoryBll.GetModelList(string.Format(" Id>0 AND CHARINDEX(cast(Id as varchar(50)),'{0}')>0 AND [Release]=1", categoryId.Replace("'", "''")));
+                        _categoryList = categoryBll.GetModelList(string.Format(" Id>0 AND CHARINDEX(','+cast(Id as varchar(50))+',',',{0},')>0 AND [Release]=1", categoryId.Replace("'", "''")));
                     }
                 }
             }
@@ -1111,11 +1131,11 @@ namespace BraveRel.BLL
                             {
                                 if (string.IsNullOrEmpty(whereString_in))
                                 {
-                                    whereString_in = string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 ", categoryList[j].Id);
+                                    whereString_in = string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", categoryList[j].Id);
                                 }
                                 else
                                 {
-                                    whereString_in += string.Format(" or CHARINDEX('{0}',MultipleCategoryId)>0 ", categoryList[j].Id);
+                                    whereString_in += string.Format(" or CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", categoryList[j].Id);
                                 }
                             }
                         }
@@ -1211,11 +1231,11 @@ namespace BraveRel.BLL
                             {
                                 if (string.IsNullOrEmpty(whereString_in))
                                 {
-                                    whereString_in = string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 ", categoryList[j].Id);
+                                    whereString_in = string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", categoryList[j].Id);
                                 }
                                 else
                                 {
-                                    whereString_in += string.Format(" or CHARINDEX('{0}',MultipleCategoryId)>0 ", categoryList[j].Id);
+                                    whereString_in += string.Format(" or CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", categoryList[j].Id);
                                 }
                             }
                         }
@@ -1272,7 +1292,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(Convert.ToString(dr["CustomerName"]));
+                            builder.Append(JsEscape(Convert.ToString(dr["CustomerName"])));
                             builder.Append("'," + "y:" + Transform.TransInt32(dr["OrderVolume"].ToString()));
                             builder.Append(",description:'");
                             builder.Append(dt.Rows.IndexOf(dr) + 1);
@@ -1915,7 +1935,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(dr["PromotionName"].ToString());
+                            builder.Append(JsEscape(dr["PromotionName"].ToString()));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["ActivityOrderMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
                             builder.Append(Transform.TransInt32(dr["ActivityOrderVolume"].ToString()));
@@ -1962,7 +1982,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(dr["CustomerName"].ToString());
+                            builder.Append(JsEscape(dr["CustomerName"].ToString()));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["ActivityDiscountMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:''}");
                         }
@@ -2007,7 +2027,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(dr["ProductName"].ToString());
+                            builder.Append(JsEscape(dr["ProductName"].ToString()));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["ActivityDiscountMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
                             builder.Append(Transform.TransInt32(dr["ActivityOrderVolume"].ToString()));
@@ -2156,7 +2176,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(Convert.ToString(dr["CustomerName"]));
+                            builder.Append(JsEscape(Convert.ToString(dr["CustomerName"])));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["BenefitMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
                             builder.Append(dt.Rows.IndexOf(dr) + 1);
@@ -2259,10 +2279,10 @@ namespace BraveRel.BLL
                         {
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
-                            builder.Append("name:'" + Convert.ToString(dr["ProductCode"]));
+                            builder.Append("name:'" + JsEscape(Convert.ToString(dr["ProductCode"])));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["BenefitMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
-                            builder.Append(dr["ProductName"].ToString());
+                            builder.Append(JsEscape(dr["ProductName"].ToString()));
                             builder.Append(",");
                             builder.Append(Transform.TransDecimal(dr["ProductMoney"].ToString()).ToString("0.##"));
                             builder.Append(",");
@@ -2366,10 +2386,10 @@ namespace BraveRel.BLL
                         {
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
-                            builder.Append("name:'" + Convert.ToString(dr["PromotionName"]));
+                            builder.Append("name:'" + JsEscape(Convert.ToString(dr["PromotionName"])));
                             builder.Append("',x:'0',y:" + (Transform.TransDecimal(dr["OldSumPrice"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
-                            builder.Append(Convert.ToString(dr["PromotionName"]));//促销名称
+                            builder.Append(JsEscape(Convert.ToString(dr["PromotionName"])));//促销名称
                             builder.Append(",");
                             builder.Append(Convert.ToString(dr["PromotionNo"]));//促销编号
                             builder.Append(",");
