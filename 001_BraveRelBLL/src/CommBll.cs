@@ -353,16 +353,17 @@ namespace BraveRel.BLL
                             }
                             else //如果没有指定代理，只修改本厂商下非跨级设置
                             {
-                                // With no agent ids, the only extra filter is on the presell
-                                // query, which is limited to non-cross-level rows.
+                                // With no agent ids, both queries are limited to this manufacturer,
+                                // and the presell query to non-cross-level rows.
+                                countPromotionWhere.AppendFormat(" and ManufacturersId='{0}'", quarazoDataId);
                                 separateCountPreSellWhere.AppendFormat(" and ISNULL(IsAcross, 0) = 0", new object[0]);
                             }
                             countPromotionWhere.AppendFormat(" and ProductId ={0} ", check.ProductId);
                             // Despite its name, this builder holds the promotion time and state
                             // conditions (BeginTime, ActivityState) and is joined with the shared
                             // filter for the promotion query.
-                            countPreSellWhere.AppendFormat(" and (('{0}' between  BeginTime and EndTime) or ('{1}' between  BeginTime and EndTime) or ('{0}'<BeginTime and '{1}'>EndTime)) ", check.StartTime, check.EndTime);
-                            separateCountPreSellWhere.AppendFormat(" and (('{0}' between  StartTime and EndTime) or ('{1}' between  StartTime and EndTime) or ('{0}'<StartTime and '{1}'>EndTime)) ", check.StartTime, check.EndTime);
+                            countPreSellWhere.AppendFormat(" and (('{0}' between  BeginTime and EndTime) or ('{1}' between  BeginTime and EndTime) or ('{0}'<BeginTime and '{1}'>EndTime)) ", check.StartTime.ToString("yyyy-MM-dd HH:mm:ss"), check.EndTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                            separateCountPreSellWhere.AppendFormat(" and (('{0}' between  StartTime and EndTime) or ('{1}' between  StartTime and EndTime) or ('{0}'<StartTime and '{1}'>EndTime)) ", check.StartTime.ToString("yyyy-MM-dd HH:mm:ss"), check.EndTime.ToString("yyyy-MM-dd HH:mm:ss"));
                             countPreSellWhere.AppendFormat(" and (State={0} or State={1}) ", (int)ActivityState.Come, (int)ActivityState.Active);
                             separateCountPreSellWhere.AppendFormat(" and (State={0} or State={1} or State={2}) ", (int)SalesPresellState.AheadBuy, (int)SalesPresellState.Presell, (int)SalesPresellState.Running);
 
