@@ -70,7 +70,7 @@ namespace BraveRel.BLL
         }
         public bool Delete(BraveRel.Model.CompetingGoodsRecords model)
         {
-            competingGoodsRecordsDal = new DAL.CompetingGoodsRecordsDal();
+            competingGoodsRecordsDal = new DAL.CompetingGoodsRecordsDal(_dbName);
             specRecordsBll = new CompetingGoodsSpecRecords(_dbName);
             // Spec rows with RecordId equal to the record's Id are loaded so they can be removed
             // along with the record. A null result becomes an empty list, so the DAL always
