@@ -56,9 +56,9 @@ namespace BraveRel.BLL
         /// </summary>
         public bool CheckCustomSpecUse(long categoryId, string specIds)
         {
-            var categoryBll = new CompetingGoodsSpecBll();
+            var categoryBll = this;
             var specDataBll = new CompetingGoodsRecordsBll();
-            var specValueBll = new CompetingGoodsSpecRecords();
+            var specValueBll = new CompetingGoodsSpecRecords(_dbName);
             bool result = false;
             if (categoryId > 0)
             {
@@ -132,7 +132,7 @@ namespace BraveRel.BLL
 
         public List<CompetingGoodsSpecModel> GetPageList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            specCategoryDal = new BraveRel.DAL.CompetingGoodsSpecDal();
+            specCategoryDal = new BraveRel.DAL.CompetingGoodsSpecDal(_dbName);
             return DataTableHelper.DataTableToList<CompetingGoodsSpecModel>(specCategoryDal.GetPageList(strWhere, orderBy, pageSize, pageIndex, out Counts)).ToList();
         }
 
