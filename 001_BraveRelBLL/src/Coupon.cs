@@ -65,6 +65,10 @@ namespace BraveRel.BLL
 		{
 			// Update or insert is chosen only by whether model.Id already exists. An Id with no
 			// row is added as a new coupon.
+			if(tran!=null)
+			{
+				return Update(model,tran) || Add(model,tran);
+			}
 			if(Exists( model.Id))
 			{
 				return Update(model,tran);
