@@ -793,10 +793,10 @@ namespace BraveRel.BLL
                 if ("all".Equals(cids)
         || checkProCat
         || "all".Equals(bids)
-        || bids.Contains(productModel.BrandId <= 0 ? "BrandId" : productModel.BrandIdStr)
+        || bids.Split(',').Select(s => s.Trim()).Contains(productModel.BrandId <= 0 ? "BrandId" : productModel.BrandIdStr)
         || "all".Equals(lids)
-        || lids.Contains(productModel.LabelId <= 0 ? "LabelId" : productModel.LabelIdStr)
-        || pids.Contains((productModel.Id <= 0 ? "ProductId" : productModel.IdStr)))
+        || lids.Split(',').Select(s => s.Trim()).Contains(productModel.LabelId <= 0 ? "LabelId" : productModel.LabelIdStr)
+        || pids.Split(',').Select(s => s.Trim()).Contains((productModel.Id <= 0 ? "ProductId" : productModel.IdStr)))
                 {
                     isRetTrue = true;
                 }
@@ -1022,11 +1022,10 @@ namespace BraveRel.BLL
             {
                 checkResult = true;
                 // Each coupon starts with an empty line set. The window test accepts the current
-                // time from EffectiveTimeBegin until one day minus one second past the stored
-                // EffectiveTimeEnd.
+                // time from EffectiveTimeBegin until the stored EffectiveTimeEnd.
                 saveOpList = new List<Model.Order_product_mid>();
                 //检查优惠券领取优惠券的时间
-                if (DateTime.Now >= item.EffectiveTimeBegin && DateTime.Now < item.EffectiveTimeEnd.AddDays(1).AddSeconds(-1))
+                if (DateTime.Now >= item.EffectiveTimeBegin && DateTime.Now <= item.EffectiveTimeEnd)
                 {
                 }
                 else
@@ -1206,7 +1205,7 @@ namespace BraveRel.BLL
                     }
                     //6是否满足使用门槛
                     decimal op_SumPriceNonActivity = 0;
-                    if (item.Threshold > 0)
+                    if (item.Threshold > 0 || item.Discount > 0)
                     {
                         if (saveOpList != null && saveOpList.Count > 0)
                         {
@@ -1243,7 +1242,7 @@ namespace BraveRel.BLL
                                     }
                                 }
                             }
-                            if (op_SumPriceNonActivity < item.Threshold)
+                            if (item.Threshold > 0 && op_SumPriceNonActivity < item.Threshold)
                             {
                                 checkResult = false;
                                 item.NoUseReason = "没有满足使用门槛";
@@ -1263,9 +1262,9 @@ namespace BraveRel.BLL
                         else if (item.Discount > 0)
                         {//按折扣计算
 
-                            // The base is op_SumPriceNonActivity, which is filled only inside the
-                            // Threshold > 0 block above. Example: a base of 300 with Discount 9
-                            // gives 30.00.
+                            // The base is op_SumPriceNonActivity, which is filled in the block
+                            // above when there is a threshold or a discount. Example: a base of
+                            // 300 with Discount 9 gives 30.00.
                             item.OrderPrivilegePrice = (Math.Round(op_SumPriceNonActivity * (10M - item.Discount) / 10, 2, MidpointRounding.AwayFromZero));
                             item.OrderPrivilegePrice = ((10M - item.Discount) <= 0 ? 0 : item.OrderPrivilegePrice);
                         }
@@ -1363,21 +1362,21 @@ namespace BraveRel.BLL
                         decimal dtSumPrice = 0;
                         decimal dt2SumPrice = 0;
                         List<Model.Order_product_mid> saveOpmList = new List<Model.Order_product_mid>();
-                        foreach (Model.ProductData p in couponItem.ProductList)
+                        foreach (Model.ProductData p in couponItem.ProductList.GroupBy(x => x.Id).Select(g => g.First()))
                         {
                             foreach (Model.Order_product_mid opm in orderProList)
                             {
                                 if (p.Id == opm.ProductId && !opm.IsGift)
                                 {
-                                    // A product that appears in ProductList once per matching line
-                                    // adds each matching non-gift order line here.
+                                    // Each product id is taken once, so each matching non-gift
+                                    // order line is added here once.
                                     saveOpmList.Add(opm);
                                 }
                             }
                         }
                         // Net amount of all eligible lines, and the denominator of every share
-                        // below. It must be non-zero, because decimal division by zero throws
-                        // DivideByZeroException.
+                        // below. When it is zero every share is 0, because decimal division by
+                        // zero throws DivideByZeroException.
                         decimal sumPrice2 = saveOpmList.Sum<Model.Order_product_mid>(t => t.IsPromotionedChangePrice ?
                                             t.Price * t.OrderCount - t.PromotionOrderPrice :
                                             t.Price * t.OrderCount - t.CombinedPrice - t.PromotionOrderPrice);
@@ -1401,7 +1400,7 @@ namespace BraveRel.BLL
                             {
                                 dt2SumPrice = item.Price * item.OrderCount - item.CombinedPrice - item.PromotionOrderPrice;
                             }
-                            dtSumPrice = Math.Round(orderModel.CouponPrice * (dt2SumPrice / sumPrice2), 2, MidpointRounding.AwayFromZero);
+                            dtSumPrice = sumPrice2 == 0 ? 0 : Math.Round(orderModel.CouponPrice * (dt2SumPrice / sumPrice2), 2, MidpointRounding.AwayFromZero);
 
                             // The last line takes the remainder. It subtracts sumPrice, which
                             // holds the rounded shares of the earlier lines only, because sumPrice
@@ -1421,7 +1420,7 @@ namespace BraveRel.BLL
                         // CouponPrice 0, so shares from an earlier call do not linger.
                         foreach (Model.Order_product_mid orderproModel in orderProList)
                         {
-                            Model.Order_product_mid model = saveOpmList.Where(top => top.ProductId == orderproModel.ProductId).FirstOrDefault();
+                            Model.Order_product_mid model = saveOpmList.Where(top => ReferenceEquals(top, orderproModel)).FirstOrDefault();
                             if (model != null && model.ProductId > 0 && !model.IsGift)
                             {
                                 orderproModel.ActivityTpye = (int)Enum_OrderProductActivityTypeEnum.优惠券;
@@ -1527,7 +1526,7 @@ namespace BraveRel.BLL
                                         {
                                             dt2SumPrice = item.Price * item.OrderCount - item.CombinedPrice - item.PromotionOrderPrice;
                                         }
-                                        dtSumPrice = Math.Round(couponPrice * (dt2SumPrice / sumPrice2), 2, MidpointRounding.AwayFromZero);
+                                        dtSumPrice = sumPrice2 == 0 ? 0 : Math.Round(couponPrice * (dt2SumPrice / sumPrice2), 2, MidpointRounding.AwayFromZero);
 
                                         // The last eligible line absorbs the rounding remainder,
                                         // so the per-line amounts sum to couponPrice.
@@ -1687,7 +1686,7 @@ namespace BraveRel.BLL
                     }
                     // Same proportional split as in SetOrderCouponInfo2. The last line takes
                     // couponPrice minus the rounded shares before it.
-                    dtSumPrice = Math.Round(couponPrice * (dt2SumPrice / sumPrice2), 2, MidpointRounding.AwayFromZero);
+                    dtSumPrice = sumPrice2 == 0 ? 0 : Math.Round(couponPrice * (dt2SumPrice / sumPrice2), 2, MidpointRounding.AwayFromZero);
 
                     if (i == saveOpmList.Count - 1)
                     {
