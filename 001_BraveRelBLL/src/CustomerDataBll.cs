@@ -225,10 +225,10 @@ namespace BraveRel.BLL
                     newCuPar.Release = true;
                     newCuPar.IsBan = false;
                     newCuPar.IsMultiLevel = false;
-                    UpdateBan("上级分配", cuId, true);//禁用原客户
                     returnData.Result = AddCustomer(newCuPar);
                     if (returnData.Result)
                     {
+                        UpdateBan("上级分配", cuId, true);//禁用原客户
                         try
                         {
                             var authList = authorizedInfoBll.GetModelList(string.Format("[CustomerId] = '{0}'", cuId));
@@ -1430,7 +1430,14 @@ namespace BraveRel.BLL
             }
             else
             {
-                Directory.Delete(newPhyPath, true);
+                foreach (var advertisement in advertisementList)
+                {
+                    string advPath = Path.Combine(newPhyPath, advertisement.Id.ToString());
+                    if (Directory.Exists(advPath))
+                    {
+                        Directory.Delete(advPath, true);
+                    }
+                }
                 return false;
             }
         }
@@ -1580,10 +1587,13 @@ namespace BraveRel.BLL
                 string departmentIds = staff.DepartmentIds;
                 if (!string.IsNullOrEmpty(departmentIds) && departmentIds != "all")
                 {
-                    customerIdStr = new StringBuilder();
-                    string sqlstaffid = " StaffId in(  select Id from StaffData  where 1 = 1  and DepartmentId > 0  and charindex(ltrim(DepartmentId), '," + departmentIds.Replace("'", "''") + ",')> 0  )";
+                    string sqlstaffid = " StaffId in(  select Id from StaffData  where 1 = 1  and DepartmentId > 0  and charindex(',' + ltrim(DepartmentId) + ',', '," + departmentIds.Replace("'", "''") + ",')> 0  )";
 
                     var cList = GetModelList(sqlstaffid) ?? new List<Model.CustomerData>();
+                    if (customerIdStr.Length > 0 && cList.Count > 0)
+                    {
+                        customerIdStr.Append(",");
+                    }
                     for (int i = 0; i < cList.Count; i++)
                     {
                         customerIdStr.AppendFormat("'{0}'", cList[i].Id);
@@ -1736,7 +1746,7 @@ namespace BraveRel.BLL
 
             if (clist.Count == 0) { return ""; }
 
-            long defaultId2 = 0;
+            long defaultId2 = defaultId;
             string deleteids = "";
             var cusServiceList = GetCusLogisticsCom(customerId);
             if (!isAppend)
@@ -2364,7 +2374,7 @@ namespace BraveRel.BLL
                         {
                             Guid _multiLevelId = item.Id;// 开通多级客户ID
                             int _areaIndex = 0;
-                            AttributionAreaDataBll areabll = new AttributionAreaDataBll();
+                            AttributionAreaDataBll areabll = new AttributionAreaDataBll(_dbName);
 
                             // 取出已开通多级客户下已开通地区列表
                             List<Model.AttributionAreaData> _AreaList = areabll.GetModelList(string.Format("[Release]=1 AND [ManufacturersId]='{0}'", item.Id));
@@ -2665,7 +2675,7 @@ namespace BraveRel.BLL
                 Model.StaffData itemStaff = staffBll.GetModel(item.StaffId);
                 if (itemStaff != null && userDate.Type == (int)BraveRel.Model.Enum.AccountType.GeneralUser)
                 {
-                    if (departmentIds.Contains(itemStaff.DepartmentId.ToString()))
+                    if (("," + departmentIds + ",").Contains("," + itemStaff.DepartmentId.ToString() + ","))
                     {
                         return true;
                     }
@@ -2701,7 +2711,7 @@ namespace BraveRel.BLL
         public bool IsMultiLevelPowerCheck(bool isAgency, BraveRel.Model.LoginData userData)
         {
             AccountBll accountBll = new AccountBll();
-            CustomerDataBll cusBll = new CustomerDataBll();
+            CustomerDataBll cusBll = new CustomerDataBll(_dbName);
 
             bool result = false;
             List<Model.CustomerData> clist = new List<Model.CustomerData>();
