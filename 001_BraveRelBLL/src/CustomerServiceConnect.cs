@@ -59,8 +59,13 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.CustomerServiceConnect model, SqlTransaction tran)
         {
             // Insert or update is decided by the long Id alone. A model whose Id is not found goes
-            // to Add, including one still at the default 0 when no row has Id 0. The check goes
-            // through Exists(long), which takes no transaction.
+            // to Add, including one still at the default 0 when no row has Id 0. With a transaction,
+            // the update is tried inside it first and Add runs when no row was updated; without
+            // one, the check goes through Exists(long).
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 //该记录已经存在，则更新该记录
