@@ -57,9 +57,13 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.DistributionCommission model, SqlTransaction tran)
         {
             // This is an upsert keyed on Id: an Id that exists updates the row, and any other Id
-            // inserts one. The existence check is not given tran; only the Update or Add that
-            // follows receives it. Exists, Update and Add are virtual, so overrides in a derived
-            // class change what Save does.
+            // inserts one. With a transaction, Update is tried first under tran and Add follows
+            // when it changes no row; without one, Exists decides. Exists, Update and Add are
+            // virtual, so overrides in a derived class change what Save does.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
