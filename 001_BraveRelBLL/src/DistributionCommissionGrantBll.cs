@@ -678,6 +678,8 @@ namespace BraveRel.BLL
                     // The receiver list is rebuilt for every payment, so each split request
                     // carries only that payment's receivers.
                     ReceiversList = new List<WxPayAPI.receivers>();
+                    int logStart = LogList.Count;
+                    decimal sumStart = ProportionMoneySum;
                     // Each paid WeChat payment is split on its own. The pool is the payment less
                     // the 0.006 deduction, times the ratio, floored to the cent. For example,
                     // 99.99 at a 0.30 ratio gives 99.99 × 0.994 × 0.30 = 29.817…, which floors to
@@ -775,10 +777,15 @@ namespace BraveRel.BLL
                     if (ReceiversList.Count == 0)
                         continue;
                     ReturnData data = wxPayBll.WxSingleprofitsharing(manufacturersId, item.ManufacturersId, PaymentNo, proceedsList[j].Transaction_id, ReceiversList);
-                    sigleHasResult = data.Result;
                     message += data.Message;
-                    if (sigleHasResult)
+                    if (!data.Result)
                     {
+                        LogList.RemoveRange(logStart, LogList.Count - logStart);
+                        ProportionMoneySum = sumStart;
+                    }
+                    else
+                    {
+                        sigleHasResult = true;
                         // The split bill number sequence advances only after a successful split. A
                         // failed attempt leaves it as it was, so the next number issued is the
                         // same one.
@@ -788,7 +795,7 @@ namespace BraveRel.BLL
                 }
                 // A zero shared total means no receiver was paid on any payment. The caller is
                 // told to fall back to offline payout, and nothing is saved.
-                if (ProportionMoneySum == 0)
+                if (ProportionMoneySum == 0 && string.IsNullOrEmpty(message))
                 {
                     rData.Message = "线上佣金发放失败，请使用线下发放";
                     return rData;
