@@ -137,9 +137,10 @@ namespace BraveRel.BLL
                                     PrePaymentTime = model.PrePaymentTime,
                                     Amount = model.DistributorAmount
                                 };
-                                // Only the in-memory list grows here. Later items in the same call
+                                // The in-memory list grows and the day's capacity shrinks here. Later items in the same call
                                 // then count this amount against the same day and distributor.
                                 queueList.Add(queueModel);
+                                payList[i].AmmountCan -= model.DistributorAmount;
                                 break;
                             }
                         }
