@@ -145,7 +145,7 @@ namespace BraveRel.BLL
             Model.DistributionLibrary disLib = disLibBll.GetModel(string.Format(" QuarazoDataId='{0}' and DistributionType=0  and Release=1  ", affidataId));
 
             Dictionary<string, object> dict = new Dictionary<string, object>();
-            dict.Add("Title", dis.Title);
+            dict.Add("Title", dis != null ? dis.Title : string.Empty);
             dict.Add("isFace", isface);
 
             if (disLib == null)
@@ -315,7 +315,7 @@ namespace BraveRel.BLL
                             }
                         }
 
-                        if (disMember.AuditState == 1)
+                        if (disMember != null && disMember.AuditState == 1)
                         {
                             r.Result = true;
                         }
@@ -325,7 +325,7 @@ namespace BraveRel.BLL
                             r.State = 9002;
                             r.Message = "面对面审核失败";
                         }
-                        r.ReturnObj = disMember.Id;
+                        r.ReturnObj = disMember != null ? disMember.Id : 0;
                     }
                 }
             }
@@ -676,6 +676,7 @@ namespace BraveRel.BLL
             }
             catch (Exception ex)
             {
+                result = null;
                 ExceptionHandler.HandleException(ex);
             }
 
@@ -790,7 +791,12 @@ namespace BraveRel.BLL
 
 
             //查询默认级别
-            Model.LevelData disDefaultLevel = new LevelDataBll().GetModel(string.Format("ManufacturersId='{0}' AND (LevelCode='{1}') AND Release=1 ", modelParam.QuarazoDataId, "distribution"));
+            Model.LevelData disDefaultLevel = new LevelDataBll(_dbName).GetModel(string.Format("ManufacturersId='{0}' AND (LevelCode='{1}') AND Release=1 ", modelParam.QuarazoDataId, "distribution"));
+            if (disDefaultLevel == null)
+            {
+                strMsg = "分销客户级别不存在";
+                return false;
+            }
 
             cusModel.LevelId = disDefaultLevel.Id;
 
@@ -1016,7 +1022,7 @@ namespace BraveRel.BLL
             if (AuditState == 1)
             {
                 
-                Model.AuthorizedInfo authInfo = new Model.AuthorizedInfo();
+                Model.AuthorizedInfo authInfo = null;
                 customerData = new CustomerDataBll(_dbName).DistributionCheckCustomer(item.ManufacturersId, item.QuarazoDataId, item.PhoneNumber);
                 if (customerData == null)
                 {
