@@ -232,9 +232,9 @@ namespace BraveRel.BLL
                         }
 
                         //合计的金额与单个商品的佣金差异
-                        if (levelOneGrantList.Count > 0 && mid.ProductId == levelOneGrantList.LastOrDefault())
+                        if (IsLastGrantLine(levelOneGrantList, mid.ProductId))
                         {
-                            // The line whose ProductId is the last one in levelOneGrantList gets
+                            // The last line whose ProductId is the last one in levelOneGrantList gets
                             // the rounded order total minus the shares already given out. This
                             // makes the level-one shares add up exactly to disAmount. Example at
                             // 10 percent with three lines of 0.04: each share rounds to 0.00, but
@@ -246,7 +246,7 @@ namespace BraveRel.BLL
                             mid.DistributionPrice = mid.DistributionPrice + disSingleAmount;
                         }
 
-                        if (levelTwoGrantList.Count > 0 && mid.ProductId == levelTwoGrantList.LastOrDefault())
+                        if (IsLastGrantLine(levelTwoGrantList, mid.ProductId))
                         {
                             // Level-two remainder: the last id in levelTwoGrantList takes
                             // disLevelTwoAmount minus the level-two shares already given, so the
@@ -285,7 +285,7 @@ namespace BraveRel.BLL
                             // same loop order, so its last id is the last eligible line reached
                             // here. Lines with a product rule never add to nDisAmount, so they do
                             // not reduce the remainder.
-                            if (levelOneGrantList.Count > 0 && mid.ProductId == levelOneGrantList.LastOrDefault())
+                            if (IsLastGrantLine(levelOneGrantList, mid.ProductId))
                             {
                                 mid.DistributionPrice = disAmount - nDisAmount;
                             }
@@ -540,7 +540,7 @@ namespace BraveRel.BLL
                             }
 
                             //合计的金额与单个商品的佣金差异
-                            if (levelOneGrantList.Count > 0 && mid.ProductId == levelOneGrantList.LastOrDefault())
+                            if (IsLastGrantLine(levelOneGrantList, mid.ProductId))
                             {
                                 // The remainder rule is the same as in CalcDistributionOrderAdd.
                                 // Lines with an assigned row or a product rule have a share of
@@ -552,7 +552,7 @@ namespace BraveRel.BLL
                                 mid.DistributionPrice = mid.DistributionPrice + disSingleAmount;
                             }
 
-                            if (levelTwoGrantList.Count > 0 && mid.ProductId == levelTwoGrantList.LastOrDefault())
+                            if (IsLastGrantLine(levelTwoGrantList, mid.ProductId))
                             {
                                 mid.DistributionPrice = mid.DistributionPrice + disLevelTwoAmount - nDisLevelTwoAmount;
                             }
@@ -591,7 +591,7 @@ namespace BraveRel.BLL
                                     disSingleAmount = Transform.Round(orderAmount / levelOneAmount * Math.Floor(levelOneAmount / disCommission.OrderAmount) * (disLevelNum == 1 ? disCommission.LevelOne : disCommission.LevelTwo), 2);
                                 }
 
-                                if (levelOneGrantList.Count > 0 && mid.ProductId == levelOneGrantList.LastOrDefault())
+                                if (IsLastGrantLine(levelOneGrantList, mid.ProductId))
                                 {
                                     mid.DistributionPrice = disAmount - nDisAmount;
                                 }
@@ -622,6 +622,19 @@ namespace BraveRel.BLL
                 return false;
             }
             return true;
+        }
+
+        /// <summary>
+        /// 判断当前行是否为列表末尾商品的最后一行
+        /// </summary>
+        private static bool IsLastGrantLine(List<long> grantList, long productId)
+        {
+            if (grantList.Count == 0 || productId != grantList[grantList.Count - 1])
+            {
+                return false;
+            }
+            grantList.Remove(productId);
+            return !grantList.Contains(productId);
         }
 
         /// <summary>
