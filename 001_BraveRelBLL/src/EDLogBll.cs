@@ -88,7 +88,7 @@ namespace BraveRel.BLL
             // If no logistics row has this id, logisticsData stays null and is passed on as null.
             if (logisticsData != null)
             {
-                BraveRel.Model.LogisticsCompanyData logisticsCompany = logisticsCompanyDataBll.GetModel($"ManufacturersId='{aid}' AND Code='{safeCompanyCode}' AND Release=1  ");
+                BraveRel.Model.LogisticsCompanyData logisticsCompany = logisticsCompanyDataBll.GetModel($"ManufacturersId='{mid}' AND Code='{safeCompanyCode}' AND Release=1  ");
                 // With no released matching company row, the shipment's company is set to 0.
                 logisticsData.LogisticsCompany = logisticsCompany == null ? 0 : logisticsCompany.Id;
                 // This is the LogisticCode read from the tokens, or null when no token supplied
