@@ -353,13 +353,13 @@ namespace BraveRel.BLL
                             {
                                 pWhereList.Add(new ProcParamJSON() { FieldName = "IsOrderWhere", Value1 = "1" });
                             }
-                            if (custModel.ManufacturersId != custModel.ParentId)
+                            if (custModel != null && custModel.ManufacturersId != custModel.ParentId)
                             {
                                 // Page 1 with a size equal to the id count fetches all referenced
                                 // products in one call.
                                 packageProList = proBll.GetProductInfoMultiList_SKUSPU(custModel.ManufacturersId, custModel.ParentId, customerId, false, true, SQLHelper.ProcParamJsonToStr(pWhereList), SQLHelper.ProcParamJsonToStr(SQLHelper.ProcParamJsonOrderIndex(pOtherList)), 1, productIds.Count, out pTotal);
                             }
-                            else
+                            else if (custModel != null)
                             {
                                 packageProList = proBll.GetProductInfoList_SKUSPU(custModel.ManufacturersId, custModel.ParentId, customerId, false, true, SQLHelper.ProcParamJsonToStr(pWhereList), SQLHelper.ProcParamJsonToStr(SQLHelper.ProcParamJsonOrderIndex(pOtherList)), 1, productIds.Count, out pTotal);
                             }
@@ -379,7 +379,7 @@ namespace BraveRel.BLL
                             }
                         }
                     }
-                    if (productIds.Count > 0)
+                    if (productIds.Count > 0 && custModel != null)
                     {
                         promotionList = proBll.GetProductPromotionList(custModel.ParentId, customerId, (int)PromotionStatus.Open, 1,
                         (int)PromotionType.All, "," + String.Join(",", productIds.Distinct()) + ",", false, false).ToList();
@@ -440,7 +440,7 @@ namespace BraveRel.BLL
                             decPro.OrderPrice = pro.OrderPrice * decPro.Conversion;
                             decPro.ProductManufacturersId = pro.ManufacturersId;
                             decPro.ProductCustomerId = pro.ProductCustomerId;
-                            decPro.ProductImgUrl = proBll.SetProductImgUrl(custModel.ManufacturersId, pro,
+                            decPro.ProductImgUrl = proBll.SetProductImgUrl(custModel == null ? item.ManufacturersId : custModel.ManufacturersId, pro,
                                 default(ImgSize));
 
                             // 设置预售信息
