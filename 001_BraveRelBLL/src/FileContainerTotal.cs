@@ -64,7 +64,7 @@ namespace BraveRel.BLL
                         var model = total.FirstOrDefault();
                         if (model != null && model.Id != Guid.Empty)
                         {
-                            var noUsePer = (decimal)((model.NoUseSize / model.TotalSize) * 100);
+                            var noUsePer = model.TotalSize > 0 ? (decimal)((model.NoUseSize / model.TotalSize) * 100) : 0m;
                             if (noUsePer >= limitPercentage)
                             {
                                 returnObj.Result = true;
