@@ -411,7 +411,7 @@ namespace BraveRel.BLL
                 var materialproductList = GetFloorDetailDataList(manufacturersId, affidataId, customerId, isAgency, applyTo, floor.Id, (int)LinkType.MaterialProduct, flag, isDraft, PresellSeachFlag);
                 if (materialproductList != null && materialproductList.Count > 0)
                 {
-                    string strids = string.Join(",", materialproductList.Select(t => t.ItemId));
+                    string strids = string.Join(",", materialproductList.Where(t => !string.IsNullOrEmpty(t.ItemId)).Select(t => t.ItemId));
                     // An empty id string skips the query and flags every item as unlinked.
                     var productlist = string.IsNullOrEmpty(strids) ? new List<Model.FloorMaterial>() : floorMatBll.GetModelList("Id IN (" + strids + ")");
 
@@ -646,10 +646,8 @@ namespace BraveRel.BLL
                             int filtertype = Transform.TransInt32(item);
                             if (filtertype > 0)
                             {
-                                // Only the first detail of each listed type is retyped to Null;
-                                // later details of that type keep their type.
-                                var model = list.FirstOrDefault(t => t.Type == filtertype);
-                                if (model != null)
+                                // Every detail of each listed type is retyped to Null.
+                                foreach (var model in list.Where(t => t.Type == filtertype))
                                 {
                                     model.Type = (int)LinkType.Null;
                                 }
