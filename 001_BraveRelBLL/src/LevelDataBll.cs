@@ -156,7 +156,7 @@ namespace BraveRel.BLL
                     {
                         DateTime start = DateTime.Now;
                         ExceptionHandler.HandleException("BEGIN 生成级别记录");
-                        var ProductMarketCostOrderPriceList = new ProductDataBll(dbKey).GetProductMarketCostOrderPrice(taskPara.manufacturersId, taskPara.item.ManufacturersId,Guid.Empty, taskPara.proList.Select(t => t.ProductId).ToList());
+                        var ProductMarketCostOrderPriceList = new ProductDataBll(dbKey).GetProductMarketCostOrderPrice(taskPara.manufacturersId, taskPara.item.ManufacturersId,Guid.Empty, taskPara.proList.Select(t => t.Id).ToList());
                         foreach (var pro in taskPara.proList)
                         {
                             //产品成本价，市场价
