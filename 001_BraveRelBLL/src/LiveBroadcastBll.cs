@@ -931,7 +931,7 @@ namespace BraveRel.BLL
                         {
                             //获取商品SKU显示信息（商品id，属性名字：属性值）拼接
                             productSpecNameValueList = this.productBll.GetProductSpecNameValueList(productIds);//规格拼接
-                            this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
+                            productPromotionList = this.productBll.GetProductPromotionList(quarazoDataId, Guid.Empty, 1, 1, (int)PromotionScopeFilter.TheAppOnly, productIds, false, true);//活动标签
                         }
 
                         Model.ProductSpecData specData = null;
@@ -968,7 +968,7 @@ namespace BraveRel.BLL
                                 productItem.PromotionList = activeLabel.PromotionList;
                             }
 
-                            liveProduct = liveProducts.Where(cp => cp.ProductId == productItem.Id).FirstOrDefault();
+                            liveProduct = liveProducts.Where(cp => cp.ProductId == productItem.Id).FirstOrDefault() ?? new BraveRel.Model.LiveProduct();
                             productItem.OrderIndex = liveProduct.OrderIndex;//排序
                             productItem.IsTop = liveProduct.IsTop;//是否推荐
                             productItem.Remark = liveProduct.Remark;//直播商品备注
