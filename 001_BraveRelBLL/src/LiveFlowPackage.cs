@@ -188,9 +188,14 @@ namespace BraveRel.BLL {
         /// 获得数据列表
         /// </summary>
         public virtual List<BraveRel.Model.LiveFlowPackage> GetModelList(int top, string fileNames, string strWhere, string orderBy) {
-            // Any column left out of fileNames but read in DataTableToList makes the mapping throw
-            // ArgumentException.
+            // Any column left out of fileNames but read in DataTableToList is added empty, so the
+            // mapping keeps the model's defaults for it.
             DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
+            foreach (string col in new string[] { "Id", "ManufacturersId", "CustomerId", "PackageName", "PackageContent", "LiveFlowMoney", "LiveFlow", "SortNumber", "Creater", "CreatedDate", "Modifier", "ModifierDate", "Release" }) {
+                if (!dt.Columns.Contains(col)) {
+                    dt.Columns.Add(col, typeof(string));
+                }
+            }
             return DataTableToList(dt);
         }
 
