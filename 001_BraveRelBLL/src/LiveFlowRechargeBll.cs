@@ -11,9 +11,12 @@ namespace BraveRel.BLL
     {
         private LiveFlowRechargeDal liveflowrechargeDal = new LiveFlowRechargeDal();
         private LiveFlowBalance balanceBll = new LiveFlowBalance();
+        private static readonly object rechargeLock = new object();
 
         public bool RechargeAndUpdateBalance(BraveRel.Model.LiveFlowRecharge rechargeItem)
         {
+            lock (rechargeLock)
+            {
             BraveRel.Model.LiveFlowBalance balanceItem = balanceBll.GetModel(string.Format("[ManufacturersId]='{0}' AND [CustomerId]='{1}' AND [Release]=1", rechargeItem.ManufacturersId, rechargeItem.CustomerId));
             if(balanceItem==null)
             {
@@ -39,6 +42,7 @@ namespace BraveRel.BLL
             }
 
             return liveflowrechargeDal.RechargeAndUpdateBalance(rechargeItem, balanceItem);
+            }
         }
 
         /// <summary>
