@@ -57,8 +57,12 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveProduct model, SqlTransaction tran)
         {
-            // Upsert by Id: a row with this Id is updated, any other Id is inserted. Exists is not
-            // given tran, so only the write below is passed the caller's transaction.
+            // Upsert by Id: a row with this Id is updated, any other Id is inserted. Inside a
+            // transaction the update runs on tran first, and an insert follows when it matches no row.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
