@@ -74,7 +74,7 @@ namespace BraveRel.BLL
         public bool AndUpdateKd(Model.LogisticsCompanyData item)
         {
             bool flag = true;
-            baseDal = new BaseDal(null);
+            baseDal = new BaseDal(string.IsNullOrEmpty(this._dbName) ? null : this._dbName);
             using (SqlConnection conn = new SqlConnection(baseDal.ConnectionString))
             {
                 conn.Open();
