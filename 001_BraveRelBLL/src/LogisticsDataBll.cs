@@ -364,7 +364,8 @@ namespace BraveRel.BLL
                 #endregion
 
                 // Looks up the released output line of the same product, order and gift flag.
-                Model.OutputData outputItem = outputBll.GetModel(string.Format("[Release]=1 AND [ProductId]={0} AND [OrderId]={1} AND [IsGift]={2}", productId, orderId, isGift ? "1" : "0"));
+                Model.OutputData outputItem = outputList.FirstOrDefault(o => o.ProductId == productId && o.IsGift == isGift)
+                    ?? outputBll.GetModel(string.Format("[Release]=1 AND [ProductId]={0} AND [OrderId]={1} AND [IsGift]={2}", productId, orderId, isGift ? "1" : "0"));
                 if (outputItem == null)
                 {
                     returnData.Message += "，数据查询失败";
@@ -388,7 +389,10 @@ namespace BraveRel.BLL
                 // been added. If a product appears twice, the first row's StockInDetailId is used.
                 Model.Product_logistics_mid pItem = productLogisList.FirstOrDefault(t => t.ProductId == outputItem.ProductId);
                 outputItem.StockInDetailId = pItem.StockInDetailId;
-                outputList.Add(outputItem);
+                if (!outputList.Contains(outputItem))
+                {
+                    outputList.Add(outputItem);
+                }
 
                 #endregion
             }
@@ -428,7 +432,8 @@ namespace BraveRel.BLL
 
             for (int i = 0; i < productLogisList.Count; i++)
             {
-                Model.OutputData outputItem = outputBll.GetModel(string.Format("[Release]=1 AND [ProductId]={0} AND [OrderId]={1} AND [IsGift]={2}", productLogisList[i].ProductId, orderId, productLogisList[i].IsGift ? "1" : "0"));
+                Model.OutputData outputItem = outputList.FirstOrDefault(o => o.ProductId == productLogisList[i].ProductId && o.IsGift == productLogisList[i].IsGift)
+                    ?? outputBll.GetModel(string.Format("[Release]=1 AND [ProductId]={0} AND [OrderId]={1} AND [IsGift]={2}", productLogisList[i].ProductId, orderId, productLogisList[i].IsGift ? "1" : "0"));
                 if (outputItem == null)
                 {
                     returnData.Message += "，数据查询失败";
@@ -447,7 +452,10 @@ namespace BraveRel.BLL
                 {
                     outputItem.IsAllOutput = false;
                 }
-                outputList.Add(outputItem);
+                if (!outputList.Contains(outputItem))
+                {
+                    outputList.Add(outputItem);
+                }
             }
 
             // Agency orders are reversed through a separate DAL routine.
@@ -673,8 +681,8 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public List<View_LogisticsOrder> GetLogisticsListByOrderId(Guid manufacturersId, Guid quarazoDataId, long orderId, string logisticsIds, string strWhere)
         {
-            OrderDataBll orderBll = new OrderDataBll();
-            CustomerDataBll customerBll = new CustomerDataBll();
+            OrderDataBll orderBll = new OrderDataBll(_dbName);
+            CustomerDataBll customerBll = new CustomerDataBll(_dbName);
             List<View_LogisticsOrder> modelList = new List<View_LogisticsOrder>();
             DataTable dt = this.dal.GetLogisticsOrderView(manufacturersId, quarazoDataId, orderId, logisticsIds, strWhere);
             if (dt != null && dt.Rows.Count > 0)
@@ -1073,7 +1081,7 @@ namespace BraveRel.BLL
         public List<View_LogisticsOrder> GetLogisticsProductDetailList(Guid manufacturersId, Guid quarazoDataId, string logisticsIds, string where, string orderby)
         {
             OrderDataBll orderBll = new OrderDataBll();
-            productBll = new ProductDataBll();
+            productBll = new ProductDataBll(_dbName);
             List<View_LogisticsOrder> modelList = new List<View_LogisticsOrder>();
             DataTable dt = dal.GetShipmentProductList(manufacturersId, quarazoDataId, logisticsIds, where, orderby);
             if (dt != null && dt.Rows.Count > 0)
