@@ -61,10 +61,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MemberPointRule model, SqlTransaction tran)
         {
-            // Insert-or-update by Id. The Exists check runs without tran; only the Update or Add
-            // that follows receives it. The result is whatever that single call returns.
-            if (Exists(model.Id))
-                return Update(model, tran);
+            // Insert-or-update by Id. The Update runs first under tran; when it changes no row the
+            // Add runs under the same tran. The result is whatever the last call returns.
+            if (Update(model, tran))
+                return true;
             else
                 return Add(model, tran);
         }
