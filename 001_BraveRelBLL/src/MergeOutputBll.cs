@@ -222,7 +222,7 @@ namespace BraveRel.BLL
             }
             if (!CheckMergeOutputLogis(mergeoutputId, cancellogisticsIds))
             {
-                return checkResult;
+                return result;
             }
 
             ReturnData returnResult = mergeoutputDal.ReturnOutput(manufacturersId, quarazoDataId, userId, userAccount, userType, mergeoutputId,cancellogisticsIds, stockrecordSource);
@@ -262,7 +262,7 @@ namespace BraveRel.BLL
             }
             if (!CheckMergeOutputLogis(mergeoutputId, shipmentslogisticsIds))
             {
-                return checkResult;
+                return result;
             }
 
             Model.CustomerData customerModel = customerBll.GetModel(mergeItem.CustomerId);
@@ -343,7 +343,7 @@ namespace BraveRel.BLL
             }
             if (!CheckMergeOutputLogis(mergeoutputId, receivelogisticsIds))
             {
-                return checkResult;
+                return result;
             }
 
             ReturnData returnResult = mergeoutputDal.Receive(manufacturersId, quarazoDataId, userId, userAccount, isAgency, mergeoutputId, receivelogisticsIds, stockrecordSource);
@@ -550,7 +550,7 @@ namespace BraveRel.BLL
             Dictionary<Guid, IList<MergeOutputDetailProduct>> mergeOutPutDic = new Dictionary<Guid, IList<MergeOutputDetailProduct>>();
             List<int> logisStates = new List<int>() { 2, 3, 4 };
             string proids = ",";
-            ProductDataBll productBll = new ProductDataBll();
+            ProductDataBll productBll = new ProductDataBll(_dbName);
             foreach (MergeOutputDetailProduct promodel in mergeproducts)
             {
                 proids = proids + promodel.ProductIdStr.ToString() + ",";
@@ -735,7 +735,7 @@ namespace BraveRel.BLL
             if (outputDetailTable != null && outputDetailTable.Rows != null && outputDetailTable.Rows.Count > 0)
             {
                 string proids = ",";
-                ProductDataBll productBll = new ProductDataBll();
+                ProductDataBll productBll = new ProductDataBll(_dbName);
                 foreach (DataRow drow in outputDetailTable.Rows)
                 {
                     proids = proids + drow["ProductId"].ToString() + ",";
