@@ -54,10 +54,15 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MultiLevelPacking model, SqlTransaction tran)
         {
-            // The choice between add and update rests only on whether a row with model.Id exists.
-            // The check goes through Exists(long), which takes no transaction. Exists, Update and
-            // Add are all virtual, so overriding any of them changes this choice.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // Without a transaction, the choice between add and update rests only on whether a row
+            // with model.Id exists, checked through Exists(long). Within a transaction, the update
+            // runs first inside that transaction and the add follows only when no row was updated.
+            // Exists, Update and Add are all virtual, so overriding any of them changes this choice.
+            if (tran == null)
+            {
+                return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            }
+            return Update(model, tran) || Add(model, tran);
         }
 		/// <summary>
 		/// 增加一条数据
