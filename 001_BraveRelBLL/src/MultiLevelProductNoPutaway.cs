@@ -66,7 +66,12 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MultiLevelProductNoPutaway model, SqlTransaction tran)
         {
-            // The existence check is called without tran. Only the write that follows receives it.
+            // With a transaction the update is tried first inside it, and an insert follows when no row was updated.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
+            // Without a transaction the existence check chooses between update and insert.
             if (Exists(model.CustomerId,model.ManuProductId))
             {
                 return Update(model, tran);
