@@ -66,7 +66,12 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MultiLevelProductSurpassSale model, SqlTransaction tran)
         {
-            // The existence check is called without tran. Only the write that follows receives it.
+            // Inside a transaction the update is tried first on tran, and the row is added only when
+            // nothing was updated. Without a transaction the existence check chooses the write.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.CustomerId,model.ManuProductId))
             {
                 return Update(model, tran);
