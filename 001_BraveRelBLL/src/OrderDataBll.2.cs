@@ -415,9 +415,11 @@ namespace BraveRel.BLL
             }
             catch (Exception ex)
             {
-                // If reading or merging fails, the cancel still goes ahead with whatever was
-                // merged so far, which may be nothing.
+                // If reading or merging fails, the cancel does not go ahead.
                 ExceptionHandler.HandleException(ex);
+                unloadingChargeMoney = 0;
+                isReturnCoupon = false;
+                return false;
             }
             return orderDal.CancelOrder(orderId, quarazoDataId, isDeposit, out unloadingChargeMoney, operaterId, operaterName, model, allStockOutDetail, allStockInDetail, out isReturnCoupon, source);
 
