@@ -92,14 +92,15 @@ namespace BraveRel.BLL
                         });
                         foreach (var orderpromodel in cusprolist)
                         {
-                            // Header items are the same objects held in the customer lists, so
-                            // values set on them later, such as SpecNameValue, also show in those
-                            // lists. Each product enters the header once, from the first customer
-                            // in name order who ordered it.
+                            // Header items are the same objects held in the customer lists, except
+                            // a customer's first entry, which keeps the customer total and is
+                            // copied; SpecNameValue is set on both. Each product enters the header
+                            // once, from the first customer in name order who ordered it.
                             if (headdataList.Where(h => h.ProductId == orderpromodel.ProductId).Count() <= 0)
                             {
-                                orderpromodel.TotalOrderCount = baseList.Where(b => b.ProductId == orderpromodel.ProductId).Sum(b => b.OrderCount);
-                                headdataList.Add(orderpromodel);
+                                var headmodel = orderpromodel != cusprolist[0] ? orderpromodel : Utility.Clone(orderpromodel);
+                                headmodel.TotalOrderCount = baseList.Where(b => b.ProductId == orderpromodel.ProductId).Sum(b => b.OrderCount);
+                                headdataList.Add(headmodel);
                             }
                         }
                     }
@@ -123,6 +124,10 @@ namespace BraveRel.BLL
                     proSpecData = proSpecData == null ? new Model.ProductSpecData() : proSpecData;
                     productBll.ConnectionProSpec(proSpecData);
                     orderpromodel.SpecNameValue = proSpecData.SpecNameValue;
+                    foreach (var parent in returndata.Where(r => r.CustomerProduct.ProductId == orderpromodel.ProductId))
+                    {
+                        parent.CustomerProduct.SpecNameValue = proSpecData.SpecNameValue;
+                    }
                 }
             }
             else if (groupType == 3)
