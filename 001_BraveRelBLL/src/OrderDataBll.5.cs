@@ -242,7 +242,9 @@ namespace BraveRel.BLL
             });
 
             List<long> notBuyProductIdList = CheckProductList(productIds, customerId, affidataId, manufacturersId).Select(p => p.Id).ToList();
-            List<BraveRel.Model.ProductSpecName> specNameList = psnbll.GetModelList($"AffiliationId IN (SELECT AffiliationId FROM ProductData WHERE Id IN ({string.Join(",", productIdList)})) AND IsAllowCustom=1");
+            List<BraveRel.Model.ProductSpecName> specNameList = productIdList.Count > 0
+                ? psnbll.GetModelList($"AffiliationId IN (SELECT AffiliationId FROM ProductData WHERE Id IN ({string.Join(",", productIdList)})) AND IsAllowCustom=1")
+                : new List<BraveRel.Model.ProductSpecName>();
             for (int index = 0; index < orderProductMidList.Count; index++)
             {
                 BraveRel.Model.Order_product_mid orderProductMid = orderProductMidList[index];
