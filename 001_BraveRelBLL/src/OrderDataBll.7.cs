@@ -370,6 +370,8 @@ namespace BraveRel.BLL
                     {
                         if (orderDal.OrderCheckDeliver(manufacturersId, order, "自动审核"))
                         {
+                            returnItem.Result = true;
+                            returnItem.Message = "成功";
                             // Orders are generated only for delivery orders whose check succeeded.
                             // Failed checks are skipped without any message.
                             AutoGenerateOrder(order, true);
@@ -549,6 +551,10 @@ namespace BraveRel.BLL
                     {
                         //幂等性处理，拆分的订单已经保存，这更新以下连带订单编码
                         returnData = UpdateOrderAll(orderItem, orderItem.ProductDetailList, orderItem.OutputList, isCustomer, null);
+                        if (!returnData.Result)
+                        {
+                            return returnData;
+                        }
                         billOperationLogBll.AddBillOperationLog(orderItem.ManufacturersId, orderItem.CustomerId, orderItem.Id, BillType.Order, BillOpType.Add, "SplitOrder:" + orderItem.OrderNo, orderItem.Creater, "", logStr);
                         // The supplier is stamped on each line before the stock update below,
                         // which reads the combined lines. It is set only when the order is
@@ -557,6 +563,10 @@ namespace BraveRel.BLL
                         orderPros.AddRange(orderItem.ProductDetailList);
                     }
                     new ProductDataDal(_dbName).UpdateDeliverStockQty(orderPros);
+                }
+                else
+                {
+                    return returnData;
                 }
                 returnData.Result = true;
                 returnData.Message = "成功";
