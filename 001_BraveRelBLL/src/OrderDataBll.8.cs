@@ -134,7 +134,7 @@ namespace BraveRel.BLL
                     // Only one product of the order is looked up, so its supplier receives the
                     // whole purchase order. With no supplier, nothing is made or linked.
                     var productItem = productBll.GetModel(string.Format("exists(select * from order_product_mid where orderId={0} and productId=ProductData.Id)", item.Id)) ?? new Model.ProductData();
-                    if (productItem.SupplierId != Guid.Empty)
+                    if (productItem.SupplierId != Guid.Empty && (customerItem.ManufacturersId == customerItem.ParentId || generateOrders.Exists(t => t.ManufacturersId == customerItem.ManufacturersId)))
                     {
                         // In a chain, the purchase order copies the generated order sold by the
                         // manufacturer, not the customer's own order.
@@ -345,7 +345,7 @@ namespace BraveRel.BLL
                 var supdetail = detailSup.FirstOrDefault(t => t.ProductId == ord.ProductId);
                 if (supdetail == null)
                 {
-                    var proitem = productList.FirstOrDefault(t => t.Id == ord.ProductId);
+                    var proitem = productList.FirstOrDefault(t => t.Id == ord.ProductId) ?? new Model.ProductData();
                     // For a gift line, the unit count is its order count and the conversion is 1.
                     supdetail = new Model.SupplierOrderDetail()
                     {
