@@ -165,6 +165,7 @@ namespace BraveRel.BLL
                 var orderProductMidList = orderProductMidBll.GetModelList(string.Format(" OrderId={0}", orderItem.Id));
                 // Reset for every order, because the variable is declared outside the loop.
                 isOrderSpecial = false;
+                var orderAutoCancelTime = systemAutoCancelTime;
                 if (orderProductMidList != null && orderProductMidList.Count > 0)
                 {
                     // Presell orders take their countdown rule from the presell record. Discount
@@ -179,7 +180,7 @@ namespace BraveRel.BLL
                             isOrderSpecial = true;
                             // The window is kept as a string of hours so that it feeds
                             // GetOrderPayEndTime the same way as the system setting.
-                            systemAutoCancelTime = salesPresellItem.AutoCancelTime.ToString();
+                            orderAutoCancelTime = salesPresellItem.AutoCancelTime.ToString();
                         }
                         if (salesPresellItem != null && salesPresellItem.AutoCancelType == (int)DiscountType.Price)
                         {
@@ -197,8 +198,8 @@ namespace BraveRel.BLL
                 }
                 // Every order gets the window string, which may have been replaced by a presell
                 // window.
-                orderItem.AutoCancelTime = systemAutoCancelTime;
-                orderItem.OrderPayEndTime = GetOrderPayEndTime(orderItem, isOrderSpecial, systemAutoCancelTime);
+                orderItem.AutoCancelTime = orderAutoCancelTime;
+                orderItem.OrderPayEndTime = GetOrderPayEndTime(orderItem, isOrderSpecial, orderAutoCancelTime);
                 // Here PaidMoney holds the amount still owed, not the amount received. For
                 // example, NewSumPrice 500 with 120 already recorded gives 380. The payment list
                 // mapping below fills PaidMoney with the received amount instead.
