@@ -50,8 +50,12 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.OrderReceiveAddressData model, SqlTransaction tran)
         {
-            // Chooses Update when a row with model.Id exists, otherwise Add. The check runs
-            // without tran, and tran goes only to the write.
+            // Chooses Update when a row with model.Id exists, otherwise Add. With a transaction,
+            // the Update itself runs on tran and an Add follows only when it changed no row.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
