@@ -52,8 +52,12 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.OrderRecord model, SqlTransaction tran)
         {
-            // Update when model.Id already exists, otherwise Add. Only the write gets tran; the
-            // existence check does not.
+            // Update when model.Id already exists, otherwise Add. Within a transaction the update
+            // itself serves as the existence check, so every statement runs on tran.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
