@@ -241,9 +241,13 @@ namespace BraveRel.BLL
                     }
                     if (dt.Rows[i]["Mobile"].ToString() != "")
                     {
-                        // int.Parse throws OverflowException above 2147483647. A stored value such
-                        // as 3000000000 ends the whole conversion, not just this row.
-                        model.Mobile = int.Parse(dt.Rows[i]["Mobile"].ToString());
+                        // A stored value above 2147483647 does not fit, so Mobile keeps the model's
+                        // default for that row and the conversion goes on.
+                        int mobile;
+                        if (int.TryParse(dt.Rows[i]["Mobile"].ToString(), out mobile))
+                        {
+                            model.Mobile = mobile;
+                        }
                     }
                     // Text columns turn NULL into an empty string, so these properties are never
                     // null after conversion.
