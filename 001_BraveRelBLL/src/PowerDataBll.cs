@@ -304,9 +304,8 @@ namespace BraveRel.BLL
             else if (staffData != null)
             {
                 parentId = staffData.ParentId;
-                // Staff are checked through their roles only. The manufacturer-level check is not
-                // applied here.
-                powerOpera = this.CheckPower(systemUserId, (int)PowerNo.PowerManagement_1);
+                // Staff are checked through their roles and the manufacturer-level check.
+                powerOpera = this.CheckPower(systemUserId, (int)PowerNo.PowerManagement_1) && CheckPowerN(staffData.ManufacturersId, PowerNo.PowerManagement_1);
             }
             else
             {
