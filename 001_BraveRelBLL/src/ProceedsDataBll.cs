@@ -1171,6 +1171,7 @@ namespace BraveRel.BLL
                         info.OrderNo = item.OrderNo;
                         info.Money = item.NewSumPrice;
                         info.PaymentNo = noBll.GetNoFunc(proceedItem.ManufacturersId, BillType.RT);
+                        noBll.UpdateSetting(proceedItem.ManufacturersId, BillType.RT);
                         if (proceedItem.PaymentType == (int)PaymentType.deposit)
                         {
                             Balance -= info.Money;
