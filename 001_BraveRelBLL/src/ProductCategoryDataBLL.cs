@@ -533,8 +533,8 @@ namespace BraveRel.BLL
             // level-1 picks are ANDed together. Level-2 groups, each holding a pick and its
             // descendants ORed, are ORed with each other. Level-3 groups per parent, ORed inside,
             // are ANDed. Example with spacing simplified: picks 5 (level 1) and 30, 31 (level 3
-            // under one parent) give "and (CHARINDEX('5',MultipleCategoryId)>0) and
-            // ((CHARINDEX('30',MultipleCategoryId)>0 or CHARINDEX('31',MultipleCategoryId)>0))".
+            // under one parent) give "and (CHARINDEX(',5,',','+MultipleCategoryId+',')>0) and
+            // ((CHARINDEX(',30,',','+MultipleCategoryId+',')>0 or CHARINDEX(',31,',','+MultipleCategoryId+',')>0))".
             // The result is empty when nothing matches or the customer is null.
             CustomerDataBll customerBll = new CustomerDataBll(_dbName);
             List<BraveRel.Model.ProductCategoryData> subItemList = new List<BraveRel.Model.ProductCategoryData>();
@@ -618,11 +618,11 @@ namespace BraveRel.BLL
             {
                 if (!string.IsNullOrEmpty(sql1))
                 {
-                    sql1 += string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 and ", item.Id);
+                    sql1 += string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 and ", item.Id);
                 }
                 else
                 {
-                    sql1 = string.Format(" ( CHARINDEX('{0}',MultipleCategoryId)>0  and", item.Id);
+                    sql1 = string.Format(" ( CHARINDEX(',{0},',','+MultipleCategoryId+',')>0  and", item.Id);
                 }
             }
             if (!string.IsNullOrEmpty(sql1))
@@ -649,11 +649,11 @@ namespace BraveRel.BLL
                 {
                     if (!string.IsNullOrEmpty(sql))
                     {
-                        sql += string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 or ", item1.Id);
+                        sql += string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", item1.Id);
                     }
                     else
                     {
-                        sql = string.Format(" ( CHARINDEX('{0}',MultipleCategoryId)>0 or ", item1.Id);
+                        sql = string.Format(" ( CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", item1.Id);
                     }
                 }
                 if (!string.IsNullOrEmpty(sql))
@@ -689,11 +689,11 @@ namespace BraveRel.BLL
 
                     if (!string.IsNullOrEmpty(sql))
                     {
-                        sql += string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 or ", item1.Id);
+                        sql += string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", item1.Id);
                     }
                     else
                     {
-                        sql = string.Format(" ( CHARINDEX('{0}',MultipleCategoryId)>0 or ", item1.Id);
+                        sql = string.Format(" ( CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", item1.Id);
                     }
                 }
                 if (!string.IsNullOrEmpty(sql))
