@@ -799,7 +799,7 @@ namespace BraveRel.BLL
             int Counts = 0;
             // Counts starts at zero but is always overwritten by the out argument.
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
-            List<BraveRel.Model.ProductData> details = DataTableToList(dt);
+            List<BraveRel.Model.ProductData> details = DataTableToList(dt) ?? new List<BraveRel.Model.ProductData>();
             foreach (var item in details)
             {
                 model.Items.Add(item);
