@@ -385,7 +385,7 @@ namespace BraveRel.BLL
             }
             else
             {
-                sql = string.Format("select ProductId, StockQty from stock where ManufacturersId = '{0}' and CustomerId = '{1}' and  ProductId In({2}) and RoomId={3}", manufacturersId, affidataId, productIds, roomId);
+                sql = string.Format("select ProductId, StockQty from stock where ManufacturersId = '{0}' and CustomerId = '{1}' and  ProductId In({2}) and RoomId='{3}'", manufacturersId, affidataId, productIds, roomId);
             }
             List<Model.Stock> stocks = DataTableHelper.DataTableToList<Model.Stock>(productDal.Query(sql).Tables[0]);
             foreach (Model.Stock stock in stocks)
