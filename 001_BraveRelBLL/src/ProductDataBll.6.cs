@@ -184,7 +184,7 @@ namespace BraveRel.BLL
             if (result)
             {
                 //处理多级分销商品上架
-                new MultiLevelProductBll().Update(string.Format("[IsPutaway]={0}", action ? 1 : 0), string.Format("ManuProductId IN(SELECT Id FROM dbo.ProductData WHERE ISNULL(CustomerId,'00000000-0000-0000-0000-000000000000')<>'00000000-0000-0000-0000-000000000000' AND CustomerId<>'{0}')",gManufacturersId.ToString()));
+                new MultiLevelProductBll().Update(string.Format("[IsPutaway]={0}", action ? 1 : 0), string.Format("ManuProductId IN(SELECT Id FROM dbo.ProductData WHERE ManufacturersId='{0}' AND ISNULL(CustomerId,'00000000-0000-0000-0000-000000000000')<>'00000000-0000-0000-0000-000000000000' AND CustomerId<>'{0}')",gManufacturersId.ToString()));
             }
             #endregion
 
