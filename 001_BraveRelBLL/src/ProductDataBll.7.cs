@@ -167,7 +167,7 @@ namespace BraveRel.BLL
                 }
                 Model.DistributionCommission dis;
                 var dismember = dismemberBll.GetModel("Release = 1 AND AuditState = 1  and customerId='" + customerId + "' and QuarazoDataId = '" + quarazoDataId + "'");
-                var level = dislevelBll.GetModel(" Id='" + dismember.DistributionLevelId + "' ");
+                var level = dismember != null ? dislevelBll.GetModel(" Id='" + dismember.DistributionLevelId + "' ") : null;
                 var leveltwo = dislevelBll.GetModel(" QuarazoDataId = '" + quarazoDataId + "' and LevelNum = " + (int)DisLevelNumEnum.LevelTwo + " and  Release=1 ");
                 if (disList_1 != null && disList_1.Count > 0)
                 {
@@ -202,11 +202,11 @@ namespace BraveRel.BLL
                                 }
                                 else if (dis.Type == (int)DisCommissionTypeEnum.OnlyLevel)
                                 {
-                                    dis.Income = Transform.TransDecimal(price) * (level.Discount / 100);
+                                    dis.Income = Transform.TransDecimal(price) * (level != null ? level.Discount / 100 : 0);
                                     // When the affiliate has no released level-two level, the
                                     // second tier is 0.
                                     dis.Income2 = Transform.TransDecimal(price) * (leveltwo != null ? leveltwo.Discount / 100 : 0);
-                                    dis.Thrift = Transform.TransDecimal(price) * (level.Discount / 100);
+                                    dis.Thrift = Transform.TransDecimal(price) * (level != null ? level.Discount / 100 : 0);
                                     dis.Thrift2 = Transform.TransDecimal(price) * (leveltwo != null ? leveltwo.Discount / 100 : 0);
                                 }
                             }
