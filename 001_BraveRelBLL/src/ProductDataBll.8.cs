@@ -698,6 +698,11 @@ namespace BraveRel.BLL
                         ExceptionHandler.HandleException("【SPU：" + spec.AffiliationId + "】【" + specName + "】已存在定制规格");
                         continue;
                     }
+                    if (listValues.Count == 0)
+                    {
+                        ExceptionHandler.HandleException("【SPU：" + spec.AffiliationId + "】【" + specName + "】没有规格值");
+                        continue;
+                    }
                     #region 新增自定义规格
                     // The custom value is ordered after the existing ones. For example, if the
                     // highest OrderIndex is 3, it gets 4.
