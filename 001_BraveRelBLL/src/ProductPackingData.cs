@@ -52,11 +52,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductPackingData model, SqlTransaction tran)
         {
-            // Chooses Update for an existing Id, otherwise Add. The existence check is made
-            // without tran, while the write uses it.
-            if (Exists(model.Id))
+            // Tries Update for the Id within tran, and falls back to Add when no row was updated.
+            if (Update(model, tran))
             {
-                return Update(model, tran);
+                return true;
             }
             else
             {
