@@ -52,8 +52,12 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductPermission model, SqlTransaction tran)
         {
-            // Chooses Update for an existing Id, otherwise Add. The existence check is made
-            // without tran, while the write uses it.
+            // Chooses Update for an existing Id, otherwise Add. With tran, Update is tried inside
+            // it and Add follows when no row was updated; without tran, Exists decides.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
