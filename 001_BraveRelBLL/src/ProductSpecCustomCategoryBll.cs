@@ -103,7 +103,7 @@ namespace BraveRel.BLL
                          string names = "";
                          // Leading and trailing commas are trimmed; empty pieces in the middle are
                          // skipped by the length check below.
-                         string[] arrs = item.CustomSpecId.Trim(',').Split(',');
+                         string[] arrs = (item.CustomSpecId ?? "").Trim(',').Split(',');
                          for (int i = 0; i < arrs.Length ; i++)
                          {
                              string id = arrs[i];
@@ -153,9 +153,9 @@ namespace BraveRel.BLL
             if (spI.Count>0)
             {
                 // Returns true only when no value is referenced by an IsAllowCustom spec name
-                // whose whole CustomSpecId equals the value id, and no order line's CustomSpecs
+                // whose comma-separated CustomSpecId list holds the value id, and no order line's CustomSpecs
                 // text contains it; the order check runs only if the first passes.
-                flag = !specDataBll.Exists(string.Format("Exists (select 1 from productSpecName where IsAllowCustom=1 AND CustomSpecId=CONVERT(nvarchar(50), ProductSpecCustomData.Id)) AND Id IN ({0})", string.Join(",", spI)));
+                flag = !specDataBll.Exists(string.Format("Exists (select 1 from productSpecName where IsAllowCustom=1 AND ','+CustomSpecId+',' like '%,'+CONVERT(nvarchar(50), ProductSpecCustomData.Id)+',%') AND Id IN ({0})", string.Join(",", spI)));
                 if (flag)
                 {
                     flag = !specDataBll.Exists(string.Format(" ID IN ({0}) AND Exists (select 1 from Order_product_mid where CustomSpecs like '%'+ CONVERT(nvarchar(50), ProductSpecCustomData.Id)+'%')", string.Join(",", spI)));
