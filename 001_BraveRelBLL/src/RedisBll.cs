@@ -924,7 +924,8 @@ namespace BraveRel.BLL
         {
             var powerData = new List<string>();
 
-            powerData = RedisBase.GetHashData(RedisKeyHelper.Power_PowerData(manufacturersId), powerRoleIds.Split(','));
+            var cachedPowers = RedisBase.GetHashData(RedisKeyHelper.Power_PowerData(manufacturersId), powerRoleIds.Split(','));
+            powerData = cachedPowers == null ? null : cachedPowers.Where(t => { return !string.IsNullOrEmpty(t); }).SelectMany(t => { return t.Split(','); }).ToList();
             if (powerData == null || powerData.Count == 0)
             {
                 // Blank ids are dropped and the rest converted to numbers for the IN clause.
