@@ -71,7 +71,7 @@ namespace BraveRel.BLL.Report
             {
                 case "week":
                 case "周":
-                    while (end >= dtime)
+                    while (end >= dtime || DateHelper.ToWeek(dtime) == DateHelper.ToWeek(end))
                     {
                         key = DateHelper.ToWeek(dtime);
                         // ToList runs the filter now, while key and dtime still hold this bucket's
@@ -86,7 +86,7 @@ namespace BraveRel.BLL.Report
                 case "月":
                     // AddMonths clamps the day: a start on the 31st steps to the 28th or 29th of
                     // February and stays on that day, so the keys remain consecutive months.
-                    while (end >= dtime)
+                    while (end >= dtime || dtime.ToString("yyyy-MM") == end.ToString("yyyy-MM"))
                     {
                         key = dtime.ToString("yyyy-MM");
                         OrderGroupItem item = NewItem(key, listdata.Count + 1, orderlist.Where(w => w.CreateTime.ToString("yyyy-MM") == dtime.ToString("yyyy-MM")).ToList());
@@ -96,7 +96,7 @@ namespace BraveRel.BLL.Report
                     break;
                 case "quarter":
                 case "季":
-                    while (end >= dtime)
+                    while (end >= dtime || DateHelper.ToQuarter(dtime) == DateHelper.ToQuarter(end))
                     {
                         key = DateHelper.ToQuarter(dtime);
                         OrderGroupItem item = NewItem(key, listdata.Count + 1, orderlist.Where(w => DateHelper.ToQuarter(w.CreateTime) == key).ToList());
@@ -960,7 +960,8 @@ namespace BraveRel.BLL.Report
                 listdata.ForEach(t =>
                 {
                     // Shares are stored as two-decimal strings: 25 out of 200 gives "12.50".
-                    t.SaleMoneysPercent = string.Format("{0:0.00}", t.SaleMoneys * 100.0M / data.TotalSaleMoneys);
+                    if (data.TotalSaleMoneys != 0)
+                        t.SaleMoneysPercent = string.Format("{0:0.00}", t.SaleMoneys * 100.0M / data.TotalSaleMoneys);
                 });
                 listdata.ForEach(t =>
                 {
