@@ -189,7 +189,7 @@ namespace BraveRel.BLL.Report
                 {
                     pagenum = 1;
                 }
-                data.PageCount = (int)Math.Floor(stocklist.Length * 1M / pagesize);
+                data.PageCount = (int)Math.Ceiling(stocklist.Length * 1M / pagesize);
                 stocklist = stocklist.Take(pagenum * pagesize).Skip((pagenum - 1) * pagesize).ToArray();
             }
             data.ListData = stocklist.Select(s => new
@@ -224,7 +224,7 @@ namespace BraveRel.BLL.Report
                 new ColumnInfo(){field="ModelNum",title="型号"},
                 new ColumnInfo(){field="CategoryName",title="商品类别"},
                 new ColumnInfo(){field="UnitName",title="单位"},
-                new ColumnInfo(){field="Quantity",title="商品销量"},
+                new ColumnInfo(){field="OrderQty",title="商品销量"},
                 new ColumnInfo(){field="SaleMoneys",title="商品金额"},
                 new ColumnInfo(){field="CostPrice",title="单位成本价"},
                 new ColumnInfo(){field="UsableQty",title="可售库存"},
@@ -363,35 +363,35 @@ namespace BraveRel.BLL.Report
                 data.TotalStockMoneys = Math.Round(stocklist.Sum(s => s.StockMoneys), 2);
 
                 data.MaxStockQty = stocklist.Max(m => m.StockQty);
-                data.MaxStockQtyPercent = Math.Round(data.MaxStockQty * 100 / data.TotalStockQty, 2);
+                data.MaxStockQtyPercent = data.TotalStockQty == 0 ? 0M : Math.Round(data.MaxStockQty * 100 / data.TotalStockQty, 2);
                 data.MaxStockMoneys = stocklist.Max(s => s.StockMoneys);
-                data.MaxStockMoneysPercent = Math.Round(data.MaxStockMoneys * 100 / data.TotalStockMoneys, 2);
+                data.MaxStockMoneysPercent = data.TotalStockMoneys == 0 ? 0M : Math.Round(data.MaxStockMoneys * 100 / data.TotalStockMoneys, 2);
 
                 data.MinStockQty = stocklist.Min(m => m.StockQty);
-                data.MinStockQtyPercent = Math.Round(data.MinStockQty * 100 / data.TotalStockQty, 2);
+                data.MinStockQtyPercent = data.TotalStockQty == 0 ? 0M : Math.Round(data.MinStockQty * 100 / data.TotalStockQty, 2);
                 data.MinStockMoneys = stocklist.Min(s => s.StockMoneys);
-                data.MinStockMoneysPercent = Math.Round(data.MinStockMoneys * 100 / data.TotalStockMoneys, 2);
+                data.MinStockMoneysPercent = data.TotalStockMoneys == 0 ? 0M : Math.Round(data.MinStockMoneys * 100 / data.TotalStockMoneys, 2);
 
                 var top10 = stocklist.Take(10);
                 data.StockMoneysTop10 = top10.Sum(s => s.StockMoneys);
-                data.StockMoneysPercentTop10 = Math.Round(data.StockMoneysTop10 * 100 / data.TotalStockMoneys, 2);
+                data.StockMoneysPercentTop10 = data.TotalStockMoneys == 0 ? 0M : Math.Round(data.StockMoneysTop10 * 100 / data.TotalStockMoneys, 2);
 
                 data.StockQtyTop10 = top10.Sum(s => s.StockQty);
-                data.StockQtyPercentTop10 = Math.Round(data.StockQtyTop10 * 100 / data.TotalStockQty, 2);
+                data.StockQtyPercentTop10 = data.TotalStockQty == 0 ? 0M : Math.Round(data.StockQtyTop10 * 100 / data.TotalStockQty, 2);
 
                 var top20 = stocklist.Take(20);
                 data.StockMoneysTop20 = top20.Sum(s => s.StockMoneys);
-                data.StockMoneysPercentTop20 = Math.Round(data.StockMoneysTop20 * 100 / data.TotalStockMoneys, 2);
+                data.StockMoneysPercentTop20 = data.TotalStockMoneys == 0 ? 0M : Math.Round(data.StockMoneysTop20 * 100 / data.TotalStockMoneys, 2);
 
                 data.StockQtyTop20 = top20.Sum(s => s.StockQty);
-                data.StockQtyPercentTop20 = Math.Round(data.StockQtyTop20 * 100 / data.TotalStockQty, 2);
+                data.StockQtyPercentTop20 = data.TotalStockQty == 0 ? 0M : Math.Round(data.StockQtyTop20 * 100 / data.TotalStockQty, 2);
 
                 var top50 = stocklist.Take(50);
                 data.StockMoneysTop50 = top50.Sum(s => s.StockMoneys);
-                data.StockMoneysPercentTop50 = Math.Round(data.StockMoneysTop50 * 100 / data.TotalStockMoneys, 2);
+                data.StockMoneysPercentTop50 = data.TotalStockMoneys == 0 ? 0M : Math.Round(data.StockMoneysTop50 * 100 / data.TotalStockMoneys, 2);
 
                 data.StockQtyTop50 = top50.Sum(s => s.StockQty);
-                data.StockQtyPercentTop50 = Math.Round(data.StockQtyTop50 * 100 / data.TotalStockQty, 2);
+                data.StockQtyPercentTop50 = data.TotalStockQty == 0 ? 0M : Math.Round(data.StockQtyTop50 * 100 / data.TotalStockQty, 2);
             }
             if (pagesize > 0)
             {
@@ -399,7 +399,7 @@ namespace BraveRel.BLL.Report
                 {
                     pagenum = 1;
                 }
-                data.PageCount = (int)Math.Floor(stocklist.Length * 1M / pagesize);
+                data.PageCount = (int)Math.Ceiling(stocklist.Length * 1M / pagesize);
                 stocklist = stocklist.Take(pagenum * pagesize).Skip((pagenum - 1) * pagesize).ToArray();
             }
 
@@ -613,7 +613,7 @@ namespace BraveRel.BLL.Report
             TotalData(data, orderlist, listdata);
             if (pagecount > 0)
             {
-                data.PageCount = (int)Math.Floor(listdata.Count() * 1D / pagecount);
+                data.PageCount = (int)Math.Ceiling(listdata.Count() * 1D / pagecount);
                 if (pagenum <= 0)
                 {
                     listdata = listdata.Take(pagecount).ToList();
@@ -730,7 +730,7 @@ namespace BraveRel.BLL.Report
             {
                 case "week":
                 case "周":
-                    while (end >= dtime)
+                    while (end >= dtime || DateHelper.ToWeek(end) == DateHelper.ToWeek(dtime))
                     {
                         key = DateHelper.ToWeek(dtime);
                         OrderProductGroup group = NewItem(key, listdata.Count + 1, orderTotalList.Where(w => DateHelper.ToWeek(w.CreateTime) == key).ToList());
@@ -740,7 +740,7 @@ namespace BraveRel.BLL.Report
                     break;
                 case "month":
                 case "月":
-                    while (end >= dtime)
+                    while (end >= dtime || end.ToString("yyyy-MM") == dtime.ToString("yyyy-MM"))
                     {
                         key = dtime.ToString("yyyy-MM");
                         OrderProductGroup group = NewItem(key, listdata.Count + 1, orderTotalList.Where(w => w.CreateTime.ToString("yyyy-MM") == dtime.ToString("yyyy-MM")).ToList());
@@ -750,7 +750,7 @@ namespace BraveRel.BLL.Report
                     break;
                 case "quarter":
                 case "季":
-                    while (end >= dtime)
+                    while (end >= dtime || DateHelper.ToQuarter(end) == DateHelper.ToQuarter(dtime))
                     {
                         key = DateHelper.ToQuarter(dtime);
                         OrderProductGroup group = NewItem(key, listdata.Count + 1, orderTotalList.Where(w => DateHelper.ToQuarter(w.CreateTime) == key).ToList());
@@ -863,7 +863,7 @@ namespace BraveRel.BLL.Report
                     break;
                 case "quarter":
                 case "季":
-                    endtime = new DateTime(endtime.Year, endtime.AddMonths(1 - (endtime.Month % 3)).Month, 1);
+                    endtime = new DateTime(endtime.Year, (endtime.Month - 1) / 3 * 3 + 1, 1);
                     begintime = endtime.AddMonths(-15).Date;
                     var qudata = dal.GetOrdeProductrByDate(ManufacturersId, begintime, endtime.AddDays(-1), "");
                     dayList = qudata.Where(w => w.CreateTime.Date >= endtime.AddMonths(-3).Date).ToList();
