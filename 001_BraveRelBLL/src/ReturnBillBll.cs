@@ -764,6 +764,7 @@ namespace BraveRel.BLL
                         opModel.LogNote = new StockTransferBll().GeSaveDesctionByValue<EnumReturnBillCategoryDesc>((int)ReturnBillOperateLogCategory.DONE);
                         opModel.DataState = 1;
                         listReturnBillOperateLog.Add(opModel);
+                        AddOperationLog(opModel);
                     }
                 }
             }
