@@ -50,6 +50,10 @@ namespace BraveRel.BLL
 		/// </summary>
         public virtual bool Save(BraveRel.Model.ReturnBillOperateLog model, System.Data.SqlClient.SqlTransaction tran)
 		{
+			if (tran != null)
+			{
+				return Update(model, tran) || Add(model, tran);
+			}
 			if (Exists(model.Id))
 			{
 				return Update(model, tran);
