@@ -569,7 +569,7 @@ namespace BraveRel.BLL
                 reData.ReturnObj = 0;
                 ExceptionHandler.HandleException("预售商品数量异常");
             }
-            else if (saleCount == 0 || maxOrderCount == 0)
+            else if (saleCount == 0 || (itemmodel.MaxOrderCount > 0 && maxOrderCount == 0))
             {
                 reData.Result = false;
                 reData.Message = "商品限购数量为0，不能购买";
@@ -726,7 +726,7 @@ namespace BraveRel.BLL
             // A countdown is returned only for orders with exactly one non-gift line.
             if (orderproducts.Count(t => t.IsGift == false) == 1)
             {
-                return GetModel(orderproducts[0].SalesPresellId);
+                return GetModel(orderproducts.First(t => t.IsGift == false).SalesPresellId);
             }
             else
             {
