@@ -52,7 +52,12 @@ namespace BraveRel.BLL
 		{
 			// Insert versus update is decided on Id alone, not on ManufacturersId and SceneId. A
 			// model whose Id is not found therefore goes to Add, even if a row with the same pair
-			// exists. Exists is not given tran.
+			// exists. Inside a transaction the update is tried on tran first, and Add follows when
+			// it changes no row.
+			if (tran != null)
+			{
+				return Update(model, tran) || Add(model, tran);
+			}
 			if (Exists(model.Id))
 			{
 				return Update(model, tran);
