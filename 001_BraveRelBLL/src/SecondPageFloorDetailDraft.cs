@@ -64,9 +64,11 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SecondPageFloorDetailDraft model, SqlTransaction tran)
         {
-            // The existence check is made without tran; only the Update or Add chosen here
-            // receives it. The branch depends only on model.Id, so an Id with no matching row
-            // leads to an insert.
+            // Without tran the existence check chooses between Update and Add; with tran the
+            // update runs inside it first and an insert follows when it matched no row. The
+            // branch depends only on model.Id, so an Id with no matching row leads to an insert.
+            if (tran != null)
+                return Update(model, tran) || Add(model, tran);
             if (Exists(model.Id))
                 return Update(model, tran);
             else
