@@ -56,7 +56,7 @@ namespace BraveRel.BLL
                     }
                     else
                     {
-                        item.ProductCategoryName = string.Join(",", lpd.Where(t => item.ProductCategoryId.Contains(t.IdStr)).Select(t => t.Name));
+                        item.ProductCategoryName = string.Join(",", lpd.Where(t => item.ProductCategoryId.Split(',').Contains(t.IdStr)).Select(t => t.Name));
                     }
                 }
             }
@@ -73,7 +73,7 @@ namespace BraveRel.BLL
         {
             deliverShopInfoBll = new DeliverShopInfoBll(_dbname);
             ReturnData rd = new ReturnData();
-            bool bols = deliverShopInfoBll.Exists(string.Format("[ShopCategoryId] LIKE '%{0}%'", id));
+            bool bols = deliverShopInfoBll.Exists(string.Format("(',' + CAST([ShopCategoryId] AS NVARCHAR(MAX)) + ',') LIKE '%,{0},%'", id));
             if (bols)
             {
                 rd.Message = "该分类正在使用，不能删除";
