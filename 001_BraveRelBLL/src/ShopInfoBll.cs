@@ -126,7 +126,7 @@ namespace BraveRel.BLL
                 string dbName = new AccountBll().GetDbName(accountId);
                 if (!string.IsNullOrEmpty(dbName))
                 {
-                    b = new SystemSettingBll(dbName).GetModelByCode("AllowSupplyContract", accountId) != "Flase";
+                    b = !string.Equals(new SystemSettingBll(dbName).GetModelByCode("AllowSupplyContract", accountId), "False", StringComparison.OrdinalIgnoreCase);
                 }
                 if (!b)
                 {
