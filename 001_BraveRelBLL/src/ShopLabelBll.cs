@@ -41,7 +41,7 @@ namespace BraveRel.BLL
         {
             deliverShopInfoBll = new DeliverShopInfoBll(_dbname);
             ReturnData rd = new ReturnData();
-            bool bols = deliverShopInfoBll.Exists(string.Format("[ShopLabelId] LIKE '%{0}%'", id));
+            bool bols = deliverShopInfoBll.Exists(string.Format("(',' + [ShopLabelId] + ',') LIKE '%,{0},%'", id));
             if (bols)
             {
                 rd.Message = "该标签正在使用，不能删除";
