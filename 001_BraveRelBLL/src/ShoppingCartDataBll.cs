@@ -1544,6 +1544,12 @@ namespace BraveRel.BLL
                     productSpecData = productSpecList.Where(ps => ps.ProductId == long.Parse(order_productList[i].ProductId.ToString())).FirstOrDefault() ?? new Model.ProductSpecData();
 
                     decimal conversion = order_productList[i].Conversion == 0 ? 1 : order_productList[i].Conversion;
+                    if (pldata == null)
+                    {
+                        errList.Add(new Model.ProductData { Id = order_productList[i].ProductId, Description = $"商品不存在" });
+                        //商品不存在
+                        break;
+                    }
                     pldata.Description = string.Empty;
                     unitMode = unitBll.GetModel(pldata.UnitId);
                     string spec = productSpecData == null || string.IsNullOrEmpty(productSpecData.SpecValue) ? string.Empty : "【" + productSpecData.SpecValue + "】";
@@ -1680,7 +1686,7 @@ namespace BraveRel.BLL
                                     break;
                                 }
                                 //限制购买数量小于等于零的时候，该活动终止
-                                if (balance == 0)
+                                if (salePre.MaxOrderCount > 0 && balance <= 0)
                                 {
                                     pldata.Description = "商品" + proName + "可售数量为0，不能购买";
                                     errList.Add(pldata);
