@@ -62,7 +62,7 @@ namespace BraveRel.BLL
                 var request = HttpContext.Current;
                 string commUrl = request.Request.Url.ToString();
                 string rawUrl = request.Request.RawUrl;
-                string urlHttp = commUrl.Substring(0, commUrl.IndexOf(rawUrl));
+                string urlHttp = request.Request.Url.GetLeftPart(UriPartial.Authority);
                 result = string.Format("{0}/{1}-{2}", urlHttp, mid, dbid);
             }
             return result;
@@ -108,7 +108,7 @@ namespace BraveRel.BLL
                 var request = HttpContext.Current;
                 string commUrl = request.Request.Url.ToString();
                 string rawUrl = request.Request.RawUrl;
-                string urlHttp = commUrl.Substring(0, commUrl.IndexOf(rawUrl));
+                string urlHttp = request.Request.Url.GetLeftPart(UriPartial.Authority);
                 // The type and mid are put before the record number, joined by "|", giving
                 // "{host}/{type}|{mid}-{dbid}".
                 result = string.Format("{0}/{1}|{2}-{3}", urlHttp, type, mid, dbid);//传递mid[存数据库用]
