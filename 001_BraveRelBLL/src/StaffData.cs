@@ -60,11 +60,15 @@ namespace BraveRel.BLL
         }
         /// <summary>
         /// Upsert keyed on model.Id: Update when Exists finds the Id, otherwise Add. The result is
-        /// whatever that call returns. Only the write receives tran; the existence check runs
-        /// without it.
+        /// whatever that call returns. With a transaction, Update is tried inside it first and
+        /// Add runs when no row was updated, so the check sees rows written earlier in tran.
         /// </summary>
         public virtual bool Save(BraveRel.Model.StaffData model, SqlTransaction tran)
         {
+            if (tran != null)
+            {
+                return Update(model,tran) || Add(model,tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model,tran);
