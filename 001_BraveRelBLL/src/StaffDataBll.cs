@@ -138,10 +138,9 @@ namespace BraveRel.BLL
                 }
                 else
                 {
-                    customerIds = staffItem.CustomerIds;
+                    customerIds = staffItem.CustomerIds ?? string.Empty;
                 }
-                // CustomerIds and DepartmentIds are matched by substring and must not be null at
-                // this point.
+                // A null CustomerIds or DepartmentIds counts as empty.
                 if (item.StaffId == staff || customerIds.Contains(item.Id.ToString()))
                 {
                     return true;
@@ -152,14 +151,14 @@ namespace BraveRel.BLL
                 }
                 else
                 {
-                    departmentIds = staffItem.DepartmentIds;
+                    departmentIds = staffItem.DepartmentIds ?? string.Empty;
                 }
                 // The customer's owning staff is loaded so its department can be compared with
                 // DepartmentIds.
                 var staffModel = GetModel(item.StaffId);
                 if (staffModel != null)
                 {
-                    if (departmentIds.Contains(staffModel.DepartmentId.ToString()))
+                    if (departmentIds.Split(',').Contains(staffModel.DepartmentId.ToString()))
                     {
                         return true;
                     }
@@ -503,7 +502,7 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public Tuple<string, string> GetWxKFUrl(Guid staffId, string webUrl)
         {
-            string kfUrl = string.Empty;
+            string kfUrl = Comm.ConfigHelper.GetConfig("utility", "SystemOpen", "KFUrl");
             // Defaults come from the utility config. A staff's own values replace them only when
             // that staff has a WeChat card QR.
             string wxCardQR = Comm.ConfigHelper.GetConfig("utility", "SystemOpen", "WxCardQR");
