@@ -316,6 +316,7 @@ namespace BraveRel.BLL
                 {
                     unitname = unitbll.GetUnitName(promodel.UnitId);
                 }
+                promodel = promodel ?? new Model.ProductData();
                 switch (checkType)
                 {
                     case 1:
@@ -647,6 +648,10 @@ namespace BraveRel.BLL
                     if (!dalStock.UpdateStockQty_Supplier(supplierId, lstStockSetting, lstExitStock, lstStockRecord))
                     {
                         ExceptionHandler.HandleException(string.Format("同步作废分发订单更新实际库存(原订单Id:{0})失败", orderId), LogType.Order.ToString());
+                    }
+                    else
+                    {
+                        return true;
                     }
                 }
                 else
