@@ -37,7 +37,7 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public ReturnData DeleteRoom(Guid Id)
         {
-            BraveRel.DAL.Stock stockdal = new BraveRel.DAL.Stock();
+            BraveRel.DAL.Stock stockdal = new BraveRel.DAL.Stock(_dbName);
             ReturnData result = new ReturnData();
             // The checks run in this order. The first one that fails returns its message without
             // deleting anything, and Result is set only when Delete runs.
@@ -51,7 +51,7 @@ namespace BraveRel.BLL
                 result.Message = "存在商品存放该仓库，不能删除";
                 return result;
             }
-            if (((BraveRel.DAL.StockIn)new StockInDal()).Exists(string.Format("[roomId]='{0}'", Id)))
+            if (((BraveRel.DAL.StockIn)new StockInDal(_dbName)).Exists(string.Format("[roomId]='{0}'", Id)))
             {
                 result.Message = "存在入库单使用该仓库，不能删除";
                 return result;
