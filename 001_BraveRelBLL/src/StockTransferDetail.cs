@@ -56,10 +56,11 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.StockTransferDetail model, SqlTransaction tran)
         {
             // Update or insert is chosen only by whether a row with this Guid Id exists, so the
-            // model must carry its Id before Save is called.
-            if (Exists(model.Id))
+            // model must carry its Id before Save is called. The update runs first on the same
+            // transaction, and an insert follows when no row was changed.
+            if (Update(model, tran))
             {
-                return Update(model, tran);
+                return true;
             }
             else
             {
