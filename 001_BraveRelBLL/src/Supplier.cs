@@ -43,7 +43,15 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.Supplier model, SqlTransaction tran)
         {
             // Insert or update is chosen only by whether a row with model.Id already exists.
-            // Exists is called without tran.
+            // Inside a transaction the update is tried on tran first, so the check sees its rows.
+            if (tran != null)
+            {
+                if (Update(model, tran))
+                {
+                    return true;
+                }
+                return Add(model, tran);
+            }
             if (Exists(model.Id))
             {
                 return Update(model, tran);
