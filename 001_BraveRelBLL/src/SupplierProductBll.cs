@@ -689,6 +689,8 @@ namespace BraveRel.BLL
             }
             catch (Exception ex)
             {
+                rd.Result = false;
+                rd.Message = "失败";
                 ExceptionHandler.HandleException(ex);
             }
             return rd;
