@@ -485,7 +485,7 @@ namespace BraveRel.BLL
         {
             resultList = new List<View_OrderProductDetail>();
           
-            string strwhere = "Release=1";
+            string strwhere = string.Format("Release=1 AND SupplierId='{0}'", AffidataId);
 
             if (!string.IsNullOrEmpty(orderIds))
             {
