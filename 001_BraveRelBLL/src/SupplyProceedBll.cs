@@ -206,6 +206,12 @@ namespace BraveRel.BLL
         public virtual List<Model.ProceedsData> GetModelList(int top, string fileNames, string strWhere, string orderBy)
         {
             DataTable ds = dal.GetList(top, fileNames, strWhere, orderBy);
+            // Columns left out of the field list are added empty, so the model keeps its defaults for them.
+            foreach (string col in new[] { "Id", "ProceedsType", "LogTime", "CheckTime", "CreateTime", "State", "ProceedsInfo", "Remark", "Balance", "Release", "ManufacturersId", "CreaterId", "CreaterName", "CheckerId", "CheckerName", "OrderId", "OrderNo", "CustomerId", "BankAccountId", "PaymentNo", "Money", "PaymentType", "PointRule", "Transaction_id", "CancelRemark" })
+            {
+                if (!ds.Columns.Contains(col))
+                    ds.Columns.Add(col);
+            }
             return DataTableToList(ds);
         }
         /// <summary>
@@ -226,9 +232,8 @@ namespace BraveRel.BLL
             // The table must not be null, since its Rows are read at once; GetModelList(string) is
             // the only caller here that guards against a null table.
             List<Model.ProceedsData> modelList = new List<Model.ProceedsData>();
-            // Every column named below must exist in the table, or the row indexer throws. A table
-            // built from a narrower field list, such as one from GetList with fileNames, will fail
-            // here.
+            // Every column named below must exist in the table, or the row indexer throws.
+            // GetModelList with fileNames adds the columns its field list leaves out.
             int rowsCount = dt.Rows.Count;
             if (rowsCount > 0)
             {
