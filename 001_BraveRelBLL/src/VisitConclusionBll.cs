@@ -37,7 +37,7 @@ namespace BraveRel.BLL
             BraveRel.Model.VisitPlan plan = new BraveRel.Model.VisitPlan()
             {
                 Id = Comm.GetRandomId.CreateModelId(),
-                Creater = item.CustomerId,
+                Creater = item.Creater,
                 CreateTime = DateTime.Now,
                 CustomerId = item.CustomerId,
                 IntervalUnit = item.IntervalUnit,
