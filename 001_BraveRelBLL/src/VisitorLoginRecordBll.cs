@@ -87,6 +87,10 @@ namespace BraveRel.BLL
             // Only the newest record for this customer and source is changed; earlier logins keep
             // their role.
             var mod = GetLatestRecord(customerId, source);
+            if (mod == null)
+            {
+                return false;
+            }
             return dal.Update(string.Format("CustomerRole = {0}", role),string.Format("Id = '{0}'", mod.Id));
         }
     }
