@@ -269,6 +269,7 @@ namespace BraveRel.BLL
             // The header is the newest daily row for this manufacturer and customer, fetched with
             // page size 1.
             VisitorDaily daily = GetModelWithCustomer(where);
+            if (daily == null) return null;
             int dummy = 0;
             IList<Model.VisitorRecord> dailiRecordList = new List<Model.VisitorRecord>();
             string strWhere = string.Empty;
@@ -380,6 +381,7 @@ namespace BraveRel.BLL
             // Product ids are joined, e.g. ids 5 and 9 give "5,9". The same string feeds the
             // pre-sale query and GetSpecByService.
             string idStr = string.Empty;
+            if (list.Count == 0) return list;
             for (int i = 0; i < list.Count; i++)
             {
                 idStr +=  list[i].ProductId + ",";
