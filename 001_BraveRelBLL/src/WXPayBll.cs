@@ -41,7 +41,7 @@ namespace BraveRel.BLL
                 string sub_mch_id = string.Empty;
                 string key = string.Empty;
                 //获取厂商支付配置
-                wxPayConfigItem = new WxSmallPayConfig(string.Empty).GetModel(string.Format("ManufacturersId='{0}' and State=1 and isnull(Type,0)={1}", quarazoId, (int)PayType.SPZF));
+                wxPayConfigItem = new WxSmallPayConfig(_dbKey).GetModel(string.Format("ManufacturersId='{0}' and State=1 and isnull(Type,0)={1}", quarazoId, (int)PayType.SPZF));
                 if (wxPayConfigItem == null)
                 {
                     resultData.Message = "缺少微信支付配置";
