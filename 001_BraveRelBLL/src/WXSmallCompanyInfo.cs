@@ -55,9 +55,11 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WXSmallCompanyInfo model, SqlTransaction tran)
         {
-            // Upsert by Id. Existence is checked without tran, and only the following Add or
-            // Update is given the transaction, so the two are separate calls.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // Upsert by Id. Without tran, existence is checked first; with tran, Update runs
+            // inside it and Add follows when no row was updated.
+            if (tran == null)
+                return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            return Update(model, tran) || Add(model, tran);
         }
 
         /// <summary>
