@@ -398,7 +398,7 @@ namespace BraveRel.BLL
                     publishModel.Description = "通过PC授权小程序生成记录,请补全数据";
                     publishModel.UserName = model.Authorizer_userName;
                     publishModel.AppId = model.Authorizer_appid;
-                    bllPublish.Add(publishModel);
+                    isSuccessPublish = bllPublish.Add(publishModel);
                 }
                 else
                 {
@@ -483,6 +483,7 @@ namespace BraveRel.BLL
                 wxSmallAuthInfo.Legal_persona_wechat=model.Legal_persona_wechat;
                 wxSmallAuthInfo.ManufacturersId=model.ManufacturersId;
                 wxSmallAuthInfo.Msg=model.Msg;
+                wxSmallAuthInfo.Status=model.Status;
                 wxSmallAuthInfo.Name=model.Name;
                 wxSmallAuthInfo.UpdateTime=DateTime.Now;
                 isSuccessAuth = wxSmallAuthBll.Save(wxSmallAuthInfo);
@@ -505,7 +506,7 @@ namespace BraveRel.BLL
                     publishModel.Description = "通过PC授权小程序生成记录,请补全数据";
                     publishModel.UserName = model.Authorizer_userName;
                     publishModel.AppId = model.Authorizer_appid;
-                    bllPublish.Add(publishModel);
+                    isSuccessPublish = bllPublish.Add(publishModel);
                 }
                 else
                 {
