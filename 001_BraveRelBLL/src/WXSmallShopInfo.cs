@@ -58,9 +58,11 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WXSmallShopInfo model, SqlTransaction tran)
         {
-            // Upsert by Id. Exists runs without tran, and only the write that follows receives the
-            // transaction.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // Upsert by Id. Without tran, Exists decides; with tran, the update runs first in the
+            // transaction and the insert follows only when no row was updated.
+            if (tran == null)
+                return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            return Update(model, tran) || Add(model, tran);
         }
 
         /// <summary>
