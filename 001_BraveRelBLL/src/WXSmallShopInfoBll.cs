@@ -421,6 +421,7 @@ namespace BraveRel.BLL {
                 if (Regex.Match(savePath, @"\\$", RegexOptions.Compiled).Success) {
                     savePath = savePath.Substring(0, savePath.Length - 1);
                 }
+                savePath = savePath + "/";
             }
             // The category enum is written by name, e.g. ".../{affidataId}/WXSmallShopInfoImg/12/"
             // for shopId 12. GetPathRel must stay in step with this.
@@ -437,6 +438,7 @@ namespace BraveRel.BLL {
                 if (Regex.Match(savePath, @"\\$", RegexOptions.Compiled).Success) {
                     savePath = savePath.Substring(0, savePath.Length - 1);
                 }
+                savePath = savePath + "/";
             }
             savePath = savePath + manufacturersId.ToString() + "/" + affidataId.ToString() + "/" + category + "/" + shopId.ToString() + "/" + accountId.ToString() + "/";
             return savePath;
@@ -451,6 +453,7 @@ namespace BraveRel.BLL {
                 if (Regex.Match(savePath, @"\\$", RegexOptions.Compiled).Success) {
                     savePath = savePath.Substring(0, savePath.Length - 1);
                 }
+                savePath = savePath + "/";
             }
             // This variant is rooted at the site root, not at Upload, so callers include "Upload/"
             // themselves when needed.
@@ -584,6 +587,7 @@ namespace BraveRel.BLL {
                 savePath, relPath, imgName, data.ToJson(), out errormsg);
             } catch (Exception ex) {
                 ExceptionHandler.HandleException(ex);
+                errormsg = ex.Message;
                 return null;
             }
         }
@@ -920,6 +924,9 @@ namespace BraveRel.BLL {
                                 customerBll.Update(string.Format("LevelId={0}", lid), string.Format("Id='{0}'", customer.Id));
                             }
                         }
+                    } else {
+                        result.Message = "开店失败<br>店铺保存失败";
+                        return result;
                     }
 
                     #endregion
@@ -1407,12 +1414,13 @@ namespace BraveRel.BLL {
                 string savePath = "";
                 string relPath = "";
                 string imgName = string.Format("{0}QR.png", Utility.ProcessFileName(shopName), Utility.ProcessFileName(secondPageAc.Title));
-                // Staff codes share the non-staff folder, file name and attachment lookup. Only
-                // the Remark gains a staffId.
-                savePath = GetPath(manufacturersId, affidataId, secondPageAc.Id, AttachmentCategory.WXSmallShopSecondePageQR);
-                relPath = GetPathRel(manufacturersId, affidataId, secondPageAc.Id, AttachmentCategory.WXSmallShopSecondePageQR);
+                // Staff codes go in a per-staff folder with their own attachment record, and the
+                // Remark gains a staffId.
+                savePath = GetPath(manufacturersId, affidataId, secondPageAc.Id, AttachmentCategory.WXSmallShopSecondePageQR, staffId);
+                relPath = GetPathRel(manufacturersId, affidataId, secondPageAc.Id, AttachmentCategory.WXSmallShopSecondePageQR, staffId);
                 Guid itemId = affidataId;
-                AttachmentDataSys attachment = attBll.GetModel(string.Format("ItemId='{0}' AND Category={1} AND OldName='{2}'", itemId, category, secondPageAc.Id));
+                string staffOldName = string.Format("{0}_{1}", secondPageAc.Id, staffId);
+                AttachmentDataSys attachment = attBll.GetModel(string.Format("ItemId='{0}' AND Category={1} AND OldName='{2}'", itemId, category, staffOldName));
                 if (System.IO.File.Exists(Path.Combine(savePath, imgName))
                     && attachment != null && !isNew) {
                     res.Result = true;
@@ -1449,7 +1457,7 @@ namespace BraveRel.BLL {
                             attachment = new AttachmentDataSys() {
                                 Id = GetRandomId.CreateModelId(),
                                 SaveName = imgName,
-                                OldName = secondPageAc.IdStr,
+                                OldName = staffOldName,
                                 Size = 0,
                                 Category = category,
                                 ItemId = itemId,
