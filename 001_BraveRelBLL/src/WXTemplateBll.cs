@@ -1684,7 +1684,6 @@ namespace BraveRel.BLL
                          " 代发公众号ID：" + wxModel.AppId +
                          " 接受消息顾客的openID：" + openid +
                          " 模板消息ID：" + template_id_short +
-                         " 模板消息数据：" + string.Join(",", msgData) +
                          " 模板消息链接：" + url
                         );
                         rtn.Message = "微信模板消息发送成功";
@@ -1695,7 +1694,6 @@ namespace BraveRel.BLL
                          " 代发公众号ID：" + wxModel.AppId +
                          " 接受消息顾客的openID：" + openid +
                          " 模板消息ID：" + template_id_short +
-                         " 模板消息数据：" + string.Join(",", msgData) +
                          " 模板消息链接：" + url
                         );
                         rtn.Result = false;
@@ -1978,6 +1976,7 @@ namespace BraveRel.BLL
                 string WXSmallAppId = string.Empty;
                 string WXSmallAppSecret = string.Empty;
                 string AccessToken = string.Empty;
+                wxappIdAndAppSecret.TryGetValue("WXSmallAppSecret", out WXSmallAppSecret);
                 if (!wxappIdAndAppSecret.TryGetValue("WXSmallAppId", out WXSmallAppId) || string.IsNullOrEmpty(WXSmallAppId))
                 {
                     rtn.Result = false;
