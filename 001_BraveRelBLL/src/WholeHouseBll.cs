@@ -344,11 +344,16 @@ namespace BraveRel.BLL
                 orderproduct = orderproductbylist.Where(x => x.Id == currentProductId).FirstOrDefault();
                 productorderby = pdatalist.Where(x => x.Id == currentProductId).FirstOrDefault();
                 plwm = plwmItem.Where(x => x.ProductId == currentProductId).FirstOrDefault();
+                if (whitem == null || productorderby == null)
+                {
+                    returnpara.Message = "存在不在整屋方案中的商品";
+                    return returnpara;
+                }
                 // The unit comes from the whole-house product row, not from the request, so the
                 // customer orders in the unit the package defines.
                 decimal punitCount = productList[i].UnitCount;
                 //订货商品的单位ID
-                long punitId = whitem.UnitId;
+                long punitId = whitem.UnitId == 0 ? productorderby.UnitId : whitem.UnitId;
                 //订货商品单位转换率
                 decimal punitconversion = 1;
                 // 订单商品-物流费
@@ -572,6 +577,7 @@ namespace BraveRel.BLL
                 foreach (BraveRel.Model.WholeHouseProductArea whold in whpaltList)
                 {
                     WholeHousePackageDefaultPrice = 0.0M;
+                    WholeHouseProductDefaultPrice = 0.0M;
                     //遍历大货位的每个套餐
                     List<BraveRel.Model.WholeHousePackage> whpcurList = wholeHousePackageBll.GetModelList(0, "*", $" ProductAreaId = '{whold.Id}'", "OrderIndex");
                     // Packages are tried in OrderIndex order, and the loop stops at the first one
