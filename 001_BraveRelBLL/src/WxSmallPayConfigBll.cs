@@ -68,7 +68,7 @@ namespace BraveRel.BLL
                 {
                     // The lookup ignores State, so a disabled row is updated rather than
                     // duplicated; a NULL Type is treated as 0.
-                    BraveRel.Model.WxSmallPayConfig weConfig = new WxSmallPayConfig().GetModel(string.Format("ManufacturersId='{0}' and isnull(Type,0)={1} ", ManufacturersId, type));
+                    BraveRel.Model.WxSmallPayConfig weConfig = GetModel(string.Format("ManufacturersId='{0}' and isnull(Type,0)={1} ", ManufacturersId, type));
                     if (weConfig != null)
                     {
                         weConfig.State = IsweiEff;
@@ -85,7 +85,7 @@ namespace BraveRel.BLL
                         weConfig.MCHID = machid.Trim();
                         weConfig.Appkey = weikey.Trim();
                         weConfig.UpdateDate = DateTime.Now;
-                        jsonBase.Result = new WxSmallPayConfig().Update(weConfig);
+                        jsonBase.Result = Update(weConfig);
                     }
                     else
                     {
@@ -104,7 +104,7 @@ namespace BraveRel.BLL
                         wc.Sub_appsecret = sub_appsecret;
                         wc.Sub_appid = sub_appid;
                         wc.Type = type;
-                        jsonBase.Result = new WxSmallPayConfig().Add(wc);
+                        jsonBase.Result = Add(wc);
                     }
 
                     // These follow-up steps run whether or not the save succeeded, and each has
