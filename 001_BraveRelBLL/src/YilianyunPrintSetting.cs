@@ -37,11 +37,11 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.YilianyunPrintSetting model, SqlTransaction tran)
         {
             // Id alone decides insert versus update. An existing Id overwrites that row and any
-            // other Id adds a new one. The existence check runs without tran; only the write that
-            // follows uses it.
-            if (Exists(model.Id))
+            // other Id adds a new one. The update is tried first and the insert follows only when
+            // no row was updated; both run inside tran.
+            if (Update(model, tran))
             {
-                return Update(model, tran);
+                return true;
             }
             else
             {
