@@ -36,8 +36,12 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.YopEnterpriseRegister model, SqlTransaction tran)
         {
-            // YopId alone decides insert versus update. The existence check runs without tran;
-            // only the write that follows uses it.
+            // YopId alone decides insert versus update. Inside a transaction the update is tried
+            // first on tran, and the row is added on tran when no row was updated.
+            if (tran != null)
+            {
+                return Update(model, tran) || Add(model, tran);
+            }
             if (Exists(model.YopId))
             {
                 return Update(model, tran);
