@@ -35,15 +35,13 @@ namespace BraveRel.Comm
                             stream.Write(buffer, 0, imgByte);
                             imgByte = responseStream.Read(buffer, 0, 256);
                         }
+                        stream.Position = 0;
                         return stream;
                     }
                     catch (Exception e)
                     {
-                        throw e;
-                    }
-                    finally
-                    {
                         stream.Dispose();
+                        throw e;
                     }
 
                 }
