@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Text;
 using System.Web;
 using NPOI.SS.UserModel;
@@ -133,10 +134,12 @@ namespace BraveRel.Comm
                 byte data = r.ReadByte();
                 fileType += data.ToString();
 
-                // Closing the reader also closes the posted file's stream, so the upload can't be
-                // read again after this check.
-                r.Close();
-                fs.Close();
+                // The reader is left open, since closing it would also close the posted file's
+                // stream; the stream is moved back so the upload can still be saved or read.
+                if (fs.CanSeek)
+                {
+                    fs.Seek(-2, SeekOrigin.Current);
+                }
                 for (int i = 0; i < typeArray.Length; i++)//6677
                 {
                     if (fileType == typeArray[i])
@@ -313,7 +316,7 @@ namespace BraveRel.Comm
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
@@ -366,8 +369,9 @@ namespace BraveRel.Comm
             try
             {
                 ms = new MemoryStream();
-                // Saving with RawFormat keeps the encoding the image was loaded with.
-                Bitmap.Save(ms, Bitmap.RawFormat);
+                // Saving with RawFormat keeps the encoding the image was loaded with; an in-memory
+                // bitmap has no such encoding and is saved as PNG.
+                Bitmap.Save(ms, Bitmap.RawFormat.Equals(ImageFormat.MemoryBmp) ? ImageFormat.Png : Bitmap.RawFormat);
                 byte[] byteImage = new Byte[ms.Length];
                 byteImage = ms.ToArray();
                 return byteImage;
