@@ -119,10 +119,17 @@ namespace BraveRel.Comm
 
             Guid g = Guid.NewGuid();
             byte[] gb = g.ToByteArray();
+            while (gb.Length < 2 * num)
+            {
+                byte[] more = Guid.NewGuid().ToByteArray();
+                int old = gb.Length;
+                Array.Resize(ref gb, old + more.Length);
+                Array.Copy(more, 0, gb, old, more.Length);
+            }
             for (int i = 0; i < num; i++)
             {
-                // Byte i is paired with byte num + i of the 16-byte Guid. num must therefore be 8
-                // or less; larger values throw IndexOutOfRangeException. The sum of the two bytes
+                // Byte i is paired with byte num + i of the Guid bytes, which are extended with
+                // further Guids when num is larger than 8. The sum of the two bytes
                 // is 0 to 510, reduced modulo the alphabet size.
                 int w = (int)(gb[i] + gb[num + i]) % zd;
                 s[i] = c[w];
