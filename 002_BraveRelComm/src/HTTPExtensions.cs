@@ -49,14 +49,17 @@ namespace BraveRel.Comm
                 request.Method = method;
                 //设置数据格式
                 request.ContentType = contentType;
-                //获取发送数据的长度
-                request.ContentLength = bs.Length;
-                //获取输出流
-                System.IO.Stream reqStream = request.GetRequestStream();
-                //发送数据
-                reqStream.Write(bs, 0, bs.Length);
-                //关闭流
-                reqStream.Close();
+                if (!string.Equals(method, "GET", StringComparison.OrdinalIgnoreCase))
+                {
+                    //获取发送数据的长度
+                    request.ContentLength = bs.Length;
+                    //获取输出流
+                    System.IO.Stream reqStream = request.GetRequestStream();
+                    //发送数据
+                    reqStream.Write(bs, 0, bs.Length);
+                    //关闭流
+                    reqStream.Close();
+                }
                 //获取响应
                 var response = (request.GetResponse() as HttpWebResponse).GetResponseStream();
                 //获取响应的流
@@ -68,6 +71,8 @@ namespace BraveRel.Comm
             catch (WebException ex)
             {
                 //此异常是发生在执行请求时候的异常
+                if (ex.Response == null)
+                    return JsonConvert.SerializeObject(ex.Message);
                 return JsonConvert.SerializeObject(new StreamReader(((HttpWebResponse)ex.Response).GetResponseStream(), Encoding.UTF8).ReadToEnd());
             }
         }
@@ -96,14 +101,17 @@ namespace BraveRel.Comm
                 request.Method = method;
                 //设置数据格式
                 request.ContentType = contentType;
-                //获取发送数据的长度
-                request.ContentLength = bs.Length;
-                //获取输出流
-                System.IO.Stream reqStream = request.GetRequestStream();
-                //发送数据
-                reqStream.Write(bs, 0, bs.Length);
-                //关闭流
-                reqStream.Close();
+                if (!string.Equals(method, "GET", StringComparison.OrdinalIgnoreCase))
+                {
+                    //获取发送数据的长度
+                    request.ContentLength = bs.Length;
+                    //获取输出流
+                    System.IO.Stream reqStream = request.GetRequestStream();
+                    //发送数据
+                    reqStream.Write(bs, 0, bs.Length);
+                    //关闭流
+                    reqStream.Close();
+                }
                 //获取响应
                 var response = (request.GetResponse() as HttpWebResponse).GetResponseStream();
                 //获取响应的流
@@ -115,6 +123,8 @@ namespace BraveRel.Comm
             catch (WebException ex)
             {
                 //此异常是发生在执行请求时候的异常
+                if (ex.Response == null)
+                    return JsonConvert.SerializeObject(ex.Message);
                 return JsonConvert.SerializeObject(new StreamReader(((HttpWebResponse)ex.Response).GetResponseStream(), Encoding.UTF8).ReadToEnd());
             }
         }
