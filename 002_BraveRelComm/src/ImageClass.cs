@@ -39,7 +39,11 @@ namespace BraveRel.Comm
                     sourceImage = Image.FromFile(uploadObject as string);
                 }
 
-                Bitmap bmp = PercentImage(sourceImage, width, height);
+                Bitmap bmp;
+                using (sourceImage)
+                {
+                    bmp = PercentImage(sourceImage, width, height);
+                }
 
                 //路径是否存在，如果不存在，则新建一个
                 if (!Directory.Exists(filePath))
@@ -47,6 +51,7 @@ namespace BraveRel.Comm
                     Directory.CreateDirectory(filePath);
                 }
 
+                using (bmp)
                 using (FileStream fs = new FileStream(Path.Combine(filePath, newFileName), FileMode.Create))
                 {
                     switch (imgf)
