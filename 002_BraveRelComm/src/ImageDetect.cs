@@ -85,9 +85,16 @@ namespace BraveRel.Comm
             // ContentLength must be the encoded byte count, not the string length, and must be set
             // before the request stream is written.
             request.ContentLength = buffer.Length;
-            request.GetRequestStream().Write(buffer, 0, buffer.Length);
-            HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            string result = new StreamReader(response.GetResponseStream(), Encoding.Default).ReadToEnd();
+            using (Stream requestStream = request.GetRequestStream())
+            {
+                requestStream.Write(buffer, 0, buffer.Length);
+            }
+            string result;
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.Default))
+            {
+                result = reader.ReadToEnd();
+            }
             Console.WriteLine("图像主体检测:");
             Console.WriteLine(result);
             return result;
