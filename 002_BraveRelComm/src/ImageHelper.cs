@@ -280,7 +280,10 @@ namespace BraveRel.Comm
                 // Only existing .gif, .jpg or .png watermark files are used. The extension check
                 // is case-insensitive because of ToLower.
                 if (!File.Exists(waterImgPath) || (extension != ".gif" && extension != ".jpg" && extension != ".png"))
+                {
+                    srcImage.Dispose();
                     return false;
+                }
 
                 //声明变量
                 int srcWidth = srcImage.Width;
@@ -308,6 +311,7 @@ namespace BraveRel.Comm
                 //图象属性
                 ImageAttributes ia = new ImageAttributes();
 
+                srcImage.Dispose();
                 //设置颜色映射
                 ColorMap colorMap = new ColorMap();
                 // Opaque pure green in the watermark is remapped to fully transparent, so that
@@ -384,6 +388,7 @@ namespace BraveRel.Comm
                 srcImage.Dispose();
                 //释放资源
                 imgWater.Dispose();
+                bmpSrc.Dispose();
                 isAdded = true;
             }
             return isAdded;
@@ -503,6 +508,7 @@ namespace BraveRel.Comm
                 gWater.DrawImage(imgWater, new Rectangle(leftWin, topWin, waterWidth, waterHight), 0, 0, waterWidth, waterHight, GraphicsUnit.Pixel, ia);
 
                 //------------------图片水印操作完成----------------
+                srcImage.Dispose();
                 srcImage = bmpWater;
 
 
@@ -510,6 +516,8 @@ namespace BraveRel.Comm
                 g.Dispose();
                 //释放资源
                 gWater.Dispose();
+                imgWater.Dispose();
+                bmpSrc.Dispose();
             }
             return srcImage;
         }
@@ -552,6 +560,9 @@ namespace BraveRel.Comm
             try
             {
                 Image image = System.Drawing.Image.FromFile(imgPath);
+                ImageFormat rawFormat = image.RawFormat;
+                bool isIndexed = IsPixelFormatIndexed(image.PixelFormat);
+                image = ToDrawable(image);
                 Graphics g = GetGraphics(image);
 
                 //字体  
@@ -613,7 +624,7 @@ namespace BraveRel.Comm
 
                 // The result is returned as Base64 rather than saved. GIF sources come back
                 // JPEG-encoded.
-                imgStr = ImageToBase64_GIF(image);
+                imgStr = isIndexed ? CopyToBase64(image, rawFormat) : ImageToBase64_GIF(image);
                 g.Dispose();
                 image.Dispose();
             }
@@ -640,6 +651,9 @@ namespace BraveRel.Comm
             try
             {
                 Image image = System.Drawing.Image.FromFile(imgPath);
+                ImageFormat rawFormat = image.RawFormat;
+                bool isIndexed = IsPixelFormatIndexed(image.PixelFormat);
+                image = ToDrawable(image);
                 Graphics g = GetGraphics(image);
                 int lineCount = 1;
                 int maxLineHeight = 0;
@@ -738,7 +752,7 @@ namespace BraveRel.Comm
                 EncoderParameter eParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, qy);
                 ep.Param[0] = eParam;
 
-                imgStr = ImageToBase64_GIF(image);
+                imgStr = isIndexed ? CopyToBase64(image, rawFormat) : ImageToBase64_GIF(image);
                 g.Dispose();
                 image.Dispose();
             }
@@ -779,6 +793,9 @@ namespace BraveRel.Comm
                 {
                     image = Image.FromFile(imgObj as string);
                 }
+                ImageFormat rawFormat = image.RawFormat;
+                bool isIndexed = IsPixelFormatIndexed(image.PixelFormat);
+                image = ToDrawable(image);
                 Graphics g = GetGraphics(image);
 
                 // The angle of the image diagonal in degrees is asin(h/diagonal), which equals
@@ -881,6 +898,10 @@ namespace BraveRel.Comm
                     {
                         image.Save(savePath);
                     }
+                }
+                else if (isIndexed)
+                {
+                    img = CopyToBase64(image, rawFormat);
                 }
                 else
                 {
@@ -986,6 +1007,28 @@ namespace BraveRel.Comm
             }
 
             return false;
+        }
+
+        // An indexed image can't be drawn on: it is replaced by a 32bpp copy.
+        private static Image ToDrawable(Image image)
+        {
+            if (!IsPixelFormatIndexed(image.PixelFormat))
+            {
+                return image;
+            }
+            Image drawable = new Bitmap(image);
+            image.Dispose();
+            return drawable;
+        }
+
+        // The copy of an indexed image is encoded in the source's format; GIF sources as JPEG.
+        private static string CopyToBase64(Image image, ImageFormat rawFormat)
+        {
+            using (MemoryStream ms = new MemoryStream())
+            {
+                image.Save(ms, rawFormat.Equals(ImageFormat.Gif) ? ImageFormat.Jpeg : rawFormat);
+                return Convert.ToBase64String(ms.ToArray());
+            }
         }
 
         //调用函数
@@ -1331,8 +1374,6 @@ namespace BraveRel.Comm
                 {
                     g.Clear(Color.Transparent);
                     g.DrawImage(originalImage, new Rectangle(0, 0, cropWidth, cropHeight), X, Y, cropWidth, cropHeight, GraphicsUnit.Pixel);
-                    Bitmap bitmap = new Bitmap(bp, maxWidth, maxHeight);
-                    bitmap.Save("E:\\cutimg.jpg", ImageFormat.Jpeg);
                     return new Bitmap(bp, maxWidth, maxHeight);
                 }
             }
