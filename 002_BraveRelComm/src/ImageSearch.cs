@@ -205,6 +205,22 @@ namespace BraveRel.Comm
         }
 
         /// <summary>
+        /// Writes the form body and reads the reply; request stream and response are closed so the connection is released.
+        /// </summary>
+        private static string PostForm(HttpWebRequest request, byte[] buffer, Encoding replyEncoding)
+        {
+            using (Stream reqStream = request.GetRequestStream())
+            {
+                reqStream.Write(buffer, 0, buffer.Length);
+            }
+            using (WebResponse response = request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), replyEncoding))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        /// <summary>
         /// 商品入库
         /// </summary>
         /// <param name="imagebase64">base64编码</param>
@@ -270,10 +286,9 @@ namespace BraveRel.Comm
 
                 byte[] buffer = encoding.GetBytes(param);
                 request.ContentLength = buffer.Length;
-                request.GetRequestStream().Write(buffer, 0, buffer.Length);
 
                 // The reply is read as UTF-8 so Chinese text in it decodes correctly.
-                JObject resultObj = (JObject)JsonConvert.DeserializeObject(new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.UTF8).ReadToEnd()); //结果必须转换为utf-8编码才能显示汉字
+                JObject resultObj = (JObject)JsonConvert.DeserializeObject(PostForm(request, buffer, Encoding.UTF8)); //结果必须转换为utf-8编码才能显示汉字
                 if (resultObj["error_code"] != null)
                 {
                     // A duplicate image counts as success and returns the existing cont_sign, so
@@ -380,9 +395,8 @@ namespace BraveRel.Comm
 
                 byte[] buffer = encoding.GetBytes(param);
                 request.ContentLength = buffer.Length;
-                request.GetRequestStream().Write(buffer, 0, buffer.Length);
 
-                string result = new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.UTF8).ReadToEnd();  //结果必须转换为utf-8编码才能显示汉字
+                string result = PostForm(request, buffer, Encoding.UTF8);  //结果必须转换为utf-8编码才能显示汉字
                 // Parsed once as a JObject to check for error_code, and again below into the typed
                 // result.
                 JObject resultObj = (JObject)JsonConvert.DeserializeObject(result);
@@ -473,22 +487,20 @@ namespace BraveRel.Comm
                     return ret;
                 }
 
-                // These branches are exclusive: when productInfo is present the categories are
-                // never sent, and class_id2 is sent only when there is no brief and category1 is
-                // not positive.
+                // Brief and each positive category id are sent independently of one another.
                 if (productInfo != null)
                 {
                     param += "&brief=" + HttpUtility.UrlEncode(JsonConvert.SerializeObject(productInfo));
                 }
-                else if (category1 > 0)
+                if (category1 > 0)
                 {
                     param += "&class_id1=" + category1;
                 }
-                else if (category2 > 0)
+                if (category2 > 0)
                 {
                     param += "&class_id2=" + category2;
                 }
-                else
+                if (productInfo == null && category1 <= 0 && category2 <= 0)
                 {
                     // With nothing to change the call returns before any request is made.
                     ret.Message += ",没有更新信息";
@@ -497,11 +509,10 @@ namespace BraveRel.Comm
 
                 byte[] buffer = encoding.GetBytes(param);
                 request.ContentLength = buffer.Length;
-                request.GetRequestStream().Write(buffer, 0, buffer.Length);
 
                 // Unlike add and search, this reply is decoded with Encoding.Default rather than
                 // UTF-8.
-                JObject resultObj = (JObject)JsonConvert.DeserializeObject(new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.Default).ReadToEnd());
+                JObject resultObj = (JObject)JsonConvert.DeserializeObject(PostForm(request, buffer, Encoding.Default));
                 if (resultObj["error_code"] != null)
                 {
                     ret.Message = ProcessError(resultObj);
@@ -569,9 +580,8 @@ namespace BraveRel.Comm
 
                 byte[] buffer = encoding.GetBytes(param);
                 request.ContentLength = buffer.Length;
-                request.GetRequestStream().Write(buffer, 0, buffer.Length);
 
-                JObject resultObj = (JObject)JsonConvert.DeserializeObject(new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.Default).ReadToEnd());
+                JObject resultObj = (JObject)JsonConvert.DeserializeObject(PostForm(request, buffer, Encoding.Default));
                 if (resultObj["error_code"] != null)
                 {
                     ret.Message = ProcessError(resultObj);
@@ -671,9 +681,8 @@ namespace BraveRel.Comm
 
                 byte[] buffer = encoding.GetBytes(param);
                 request.ContentLength = buffer.Length;
-                request.GetRequestStream().Write(buffer, 0, buffer.Length);
 
-                JObject resultObj = (JObject)JsonConvert.DeserializeObject(new StreamReader(((HttpWebResponse)request.GetResponse()).GetResponseStream(), Encoding.Default).ReadToEnd());
+                JObject resultObj = (JObject)JsonConvert.DeserializeObject(PostForm(request, buffer, Encoding.Default));
                 // DeserializeObject returns null for an empty reply body, so that case is caught
                 // here rather than by the error_code check.
                 if (resultObj == null)
