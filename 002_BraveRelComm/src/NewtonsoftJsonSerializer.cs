@@ -24,12 +24,12 @@ namespace BraveRel.Comm
 
         public static JsonSerializerSettings GetDefaultSerializerSettings()
         {
-            // Null-valued properties are left out and output is unindented. Reference loops are
-            // not rejected and no $id/$ref markers are written, so each object is emitted in full
-            // wherever it appears.
+            // Null-valued properties are left out and output is unindented. Reference loops raise
+            // a JsonSerializationException and no $id/$ref markers are written, so each object is
+            // emitted in full wherever it appears.
             return new JsonSerializerSettings
             {
-                ReferenceLoopHandling = ReferenceLoopHandling.Serialize,
+                ReferenceLoopHandling = ReferenceLoopHandling.Error,
                 PreserveReferencesHandling = PreserveReferencesHandling.None,
                 NullValueHandling = NullValueHandling.Ignore,
                 Formatting = Formatting.None,
