@@ -240,8 +240,7 @@ namespace BraveRel.Comm
 
         private static Image CreateQRImage(QRCodeEncoder qrCodeEncoder, string Content, int size, int border, bool hasLogo, string logoFilePath)
         {
-            // Only this first encode passes UTF-8; the re-encodes below call Encode without an
-            // encoding argument.
+            // This encode and the re-encodes below all pass UTF-8.
             Image image = qrCodeEncoder.Encode(Content, Encoding.GetEncoding("UTF-8"));
 
             // Fits the code to a size by size square: grow the scale while narrower, shrink while
@@ -255,7 +254,7 @@ namespace BraveRel.Comm
                 while(image.Width < size)
                 {
                     qrCodeEncoder.QRCodeScale++;
-                    var itemImg = qrCodeEncoder.Encode(Content);
+                    var itemImg = qrCodeEncoder.Encode(Content, Encoding.GetEncoding("UTF-8"));
                     if(itemImg.Width < size)
                     {
                         image = new Bitmap(itemImg);
@@ -276,7 +275,7 @@ namespace BraveRel.Comm
                 while (image.Width > size && qrCodeEncoder.QRCodeScale > 1)
                 {
                     qrCodeEncoder.QRCodeScale--;
-                    var itemImg = qrCodeEncoder.Encode(Content);
+                    var itemImg = qrCodeEncoder.Encode(Content, Encoding.GetEncoding("UTF-8"));
                     image = new Bitmap(itemImg);
                     itemImg.Dispose();
 
@@ -297,7 +296,7 @@ namespace BraveRel.Comm
                         while (image.Width <= size &&(size - image.Width) < (border * 2) && qrCodeEncoder.QRCodeScale > 1)
                         {
                             qrCodeEncoder.QRCodeScale--;
-                            var itemImg = qrCodeEncoder.Encode(Content);
+                            var itemImg = qrCodeEncoder.Encode(Content, Encoding.GetEncoding("UTF-8"));
                             image = new Bitmap(itemImg);
                             itemImg.Dispose();
                         }
