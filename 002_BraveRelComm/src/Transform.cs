@@ -360,9 +360,8 @@ namespace BraveRel.Comm
             {
                 dv = d.ToString();
             }
-            // The result is always rounded to 2 places regardless of dic, so a dic above 2 only
-            // affects the intermediate string.
-            return Round(TransDecimal(dv), 2);
+            // The result is rounded to dic places.
+            return Round(TransDecimal(dv), dic);
         }
         /// <summary>
         /// Decimal to String
