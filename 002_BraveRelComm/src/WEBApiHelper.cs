@@ -79,9 +79,8 @@ namespace BraveRel.Comm
                 {
                     headht = new Hashtable();
                 }
-                // Hashtable.Add throws if the caller's header table already has an "Authorization"
-                // key. The catch below then turns that into a default(T) result.
-                headht.Add("Authorization", authorization);
+                // An "Authorization" entry already in the caller's header table is replaced.
+                headht["Authorization"] = authorization;
                 string geturl = "";
                 if (urlParamObj != null)
                 {
@@ -95,9 +94,9 @@ namespace BraveRel.Comm
                             geturl = "?";
                             foreach (var item in pOList)
                             {
-                                // Values go in as written, and a trailing '&' is left. For
+                                // Values are URL-escaped, and a trailing '&' is left. For
                                 // example, { a = 1, b = 2 } becomes "?a=1&b=2&".
-                                geturl += string.Format("{0}={1}&", item.Key, item.Value);
+                                geturl += string.Format("{0}={1}&", item.Key, Uri.EscapeDataString(Convert.ToString(item.Value)));
                             }
                         }
                     }
@@ -166,9 +165,9 @@ namespace BraveRel.Comm
                             geturl = "?";
                             foreach (var item in pOList)
                             {
-                                // Same query building as the authorized overload. Values are not
+                                // Same query building as the authorized overload. Values are
                                 // escaped, and a trailing '&' remains.
-                                geturl += string.Format("{0}={1}&", item.Key, item.Value);
+                                geturl += string.Format("{0}={1}&", item.Key, Uri.EscapeDataString(Convert.ToString(item.Value)));
                             }
                         }
                     }
