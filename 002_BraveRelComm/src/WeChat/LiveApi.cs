@@ -89,8 +89,8 @@ namespace BraveRel.Comm.WeChat
             if (flux != null)
             {
                 // With isKB true the total is multiplied by 1024, e.g. 2.5 becomes 2560; otherwise
-                // it is returned unchanged.
-                return (decimal)flux * (isKB ? 1024 : 1);
+                // it is divided by 1024.
+                return isKB ? (decimal)flux * 1024 : (decimal)flux / 1024;
             }
             return 0.00m;
         }
