@@ -136,11 +136,14 @@ namespace BraveRel.Comm
                         ThreadLiveCusOrderPro.Start();
                     }
                     // Nothing is queued when there is no socket client.
-                    if (!DicLiveCusOrderPro.ContainsKey(liveId))
+                    lock (DicLiveCusOrderPro)
                     {
-                        DicLiveCusOrderPro[liveId] = new List<LiveCusOrderPro>();
+                        if (!DicLiveCusOrderPro.ContainsKey(liveId))
+                        {
+                            DicLiveCusOrderPro[liveId] = new List<LiveCusOrderPro>();
+                        }
+                        DicLiveCusOrderPro[liveId].Add(cusorderpro);
                     }
-                    DicLiveCusOrderPro[liveId].Add(cusorderpro);
                 }
             }
         }
@@ -159,6 +162,8 @@ namespace BraveRel.Comm
                 {
                     try
                     {
+                        lock (DicLiveCusOrderPro)
+                        {
                         foreach (var item in DicLiveCusOrderPro)
                         {
                             returnMsg.LiveId = item.Key;
@@ -192,6 +197,7 @@ namespace BraveRel.Comm
                                 }
                             }
                         }
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -223,6 +229,8 @@ namespace BraveRel.Comm
                         ThreadLiveSendExpression = new System.Threading.Thread(new System.Threading.ThreadStart(ProcessLiveSendExpression));
                         ThreadLiveSendExpression.Start();
                     }
+                    lock (DicLiveSendExpression)
+                    {
                     if (!DicLiveSendExpression.ContainsKey(liveId))
                     {
                         DicLiveSendExpression[liveId] = new Dictionary<Int64, int>();
@@ -265,6 +273,7 @@ namespace BraveRel.Comm
                         DicLiveSendExpressionTime[liveId][expression.Id] = DateTime.Now;
                     }
                     DicLiveSendExpressionTime[liveId][expression.Id] = DateTime.Now;
+                    }
                 }
             }
         }
@@ -284,6 +293,8 @@ namespace BraveRel.Comm
                     try
                     {
                         DicLiveSendExpressionHater = new Dictionary<Int64, Dictionary<Int64, int>>();
+                        lock (DicLiveSendExpression)
+                        {
                         foreach (var item in DicLiveSendExpression)
                         {
                             foreach (var item2 in item.Value)
@@ -331,6 +342,7 @@ namespace BraveRel.Comm
                                 }
                             }
                         }
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -365,12 +377,15 @@ namespace BraveRel.Comm
                         ThreadLiveCustomerAPB.Start();
                     }
 
-                    if (!DicLiveCustomerAPB.ContainsKey(returnMsg.LiveId))
+                    lock (DicLiveCustomerAPB)
                     {
-                        DicLiveCustomerAPB[returnMsg.LiveId] = new List<ReturnDataT_Live<object>>();
-                    }
+                        if (!DicLiveCustomerAPB.ContainsKey(returnMsg.LiveId))
+                        {
+                            DicLiveCustomerAPB[returnMsg.LiveId] = new List<ReturnDataT_Live<object>>();
+                        }
 
-                    DicLiveCustomerAPB[returnMsg.LiveId].Add(returnMsg);
+                        DicLiveCustomerAPB[returnMsg.LiveId].Add(returnMsg);
+                    }
                 }
             }
         }
@@ -387,6 +402,8 @@ namespace BraveRel.Comm
                 {
                     try
                     {
+                        lock (DicLiveCustomerAPB)
+                        {
                         foreach (var item in DicLiveCustomerAPB)
                         {
                             if (item.Value != null && item.Value.Count > 0)
@@ -430,6 +447,7 @@ namespace BraveRel.Comm
                                     DicLiveCustomerAPBClear[item.Key] = true;
                                 }
                             }
+                        }
                         }
                     }
                     catch (Exception ex)
