@@ -12,18 +12,18 @@ namespace BraveRel.Comm
         /// <summary>
         /// 一级 现金币，（现金币 可兑换人民币）
         /// </summary>
-        一级 = 0,
+        一级 = 1,
         /// <summary>
         /// 二级 奖卡，（奖卡 可兑换彩播宝）
         /// </summary>
-        二级 = 0,
+        二级 = 2,
         /// <summary>
         /// 三级 彩播宝， 
         /// </summary>
-        三级 = 0,
+        三级 = 3,
         /// <summary>
         /// 四级 备用
         /// </summary>
-        四级 = 0,
+        四级 = 4,
     }
 }
