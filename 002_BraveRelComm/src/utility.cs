@@ -251,6 +251,10 @@ namespace BraveRel.Comm
             {
                 result = false;
             }
+            catch (UriFormatException ex)
+            {
+                result = false;
+            }
             return result;
         }
 
@@ -564,7 +568,7 @@ namespace BraveRel.Comm
             }
             bool isequals = false;
             string s = "", c = "";
-            long scount = 0, ccount = 0;
+            long scount = 0, ccount = compareList.Count(x => !string.IsNullOrWhiteSpace(x));
             foreach (string source in sourceList)
             {
                 if (!string.IsNullOrEmpty(source) && !string.IsNullOrWhiteSpace(source))
@@ -587,7 +591,7 @@ namespace BraveRel.Comm
                             }
                         }
                     }
-                    if (!isequals)
+                    if (!isequals || sourceList.Count(x => x != null && x.Trim() == s) != compareList.Count(x => x != null && x.Trim() == s))
                     {
                         return false;
                     }
@@ -1506,12 +1510,12 @@ namespace BraveRel.Comm
             {
                 if (arr[i] < 48 || arr[i] > 57)
                 {
-                    if (arr[i] != '.')
+                    if (arr[i] != '.' || str.IndexOf('.') != i)
                         return false;
                 }
 
             }
-            return true;
+            return str.Trim('.').Length > 0;
         }
 
         /// <summary>
