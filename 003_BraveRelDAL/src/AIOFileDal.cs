@@ -235,7 +235,7 @@ namespace BraveRel.DAL
 
                 if (ModuleCode == "12345")
                 {
-                    strWhere = string.Format(" AND ModuleCode in ('1','2','3','5') or (ModuleCode='4' and IsFirstImgPath=1) ", ModuleCode);
+                    strWhere = string.Format(" AND (ModuleCode in ('1','2','3','5') or (ModuleCode='4' and IsFirstImgPath=1)) ", ModuleCode);
                 }
                 else if(ModuleCode == "4")
                 {
