@@ -461,7 +461,7 @@ namespace BraveRel.DAL
             var currentAccount = GetAccountInfo(accountId);
 
             var relationAccount = GetAccountInfo(account);
-            if (currentAccount == null || relationAccount == null || currentAccount.Phone != relationAccount.Phone)
+            if (currentAccount == null || relationAccount == null || string.IsNullOrEmpty(currentAccount.Phone) || currentAccount.Phone != relationAccount.Phone)
             {
                 return null;
             }
@@ -906,9 +906,7 @@ namespace BraveRel.DAL
                 sql.Append(" MaxAccountCount = @MaxAccountCount,  ");
                 sql.Append(" MaxMultiAccountCount = @MaxMultiAccountCount  ");
                 sql.Append(" where ");
-                sql.Append(" ID = @ID and  ");
-                sql.Append(" Account = @Account and  ");
-                sql.Append(" Password = @Password  ");
+                sql.Append(" ID = @ID  ");
                 SqlParameter[] parameters = {
 					new SqlParameter("@ID", SqlDbType.UniqueIdentifier,16),
 					new SqlParameter("@MaxLevel", SqlDbType.Int,4),
@@ -932,7 +930,7 @@ namespace BraveRel.DAL
                 parameters[8].Value = model.IsMultiLevel;
                 parameters[9].Value = model.MaxAccountCount;
                 parameters[10].Value = model.MaxMultiAccountCount;
-                if (this.NewBaseDal.ExecuteSql(sql.ToString(), parameters) > 0)
+                if ((tran == null ? this.NewBaseDal.ExecuteSql(sql.ToString(), parameters) : this.NewBaseDal.ExecuteSqlTran(tran, sql.ToString(), parameters)) > 0)
                 {
                     return true;
                 }
