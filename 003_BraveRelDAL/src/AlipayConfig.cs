@@ -318,7 +318,7 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from AlipayConfig ");
-                strSql.Append(" where ID in (" + ids + ")  ");
+                strSql.Append(" where AlipayConfigId in (" + ids + ")  ");
                 if (ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]) > 0)
                 {
                     return true;
