@@ -311,7 +311,7 @@ SqlParameter[] parameters = {
 			{
 				StringBuilder strSql=new StringBuilder();
 				strSql.Append("delete from AlipayLog ");
-				strSql.Append(" where ID in ("+ids+")  ");
+				strSql.Append(" where AlipayLogId in ("+ids+")  ");
 						
 				if (ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0])> 0)
 				{
