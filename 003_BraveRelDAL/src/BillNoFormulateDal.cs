@@ -88,7 +88,8 @@ namespace BraveRel.DAL
                         billNo = "ZF-" + DateTime.Now.ToString("yyyyMMdd") + "-" + GetRandomId.GenerateUniqueNumber(6);
                         break;
                     case BillType.盘库单:
-                        billNo = "PK-" + DateTime.Now.ToString("yyyyMMdd-HHmmssfff");
+                        dateedit = dateedit.AddMilliseconds(1);
+                        billNo = "PK-" + dateedit.ToString("yyyyMMdd-HHmmssfff");
                         break;
                     case BillType.调拨单:
                         billNo = "DB-" + DateTime.Now.ToString("yyyyMMdd") + "-" + GetRandomId.GenerateUniqueNumber(6);
