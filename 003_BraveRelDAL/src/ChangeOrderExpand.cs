@@ -310,7 +310,7 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from ChangeOrderExpand ");
-                strSql.Append(" where ID in (" + ids + ")  ");
+                strSql.Append(" where OrderId in (" + ids + ")  ");
 
                 if (ExecuteSqlTran(tran, strSql.ToString()) > 0)
                 {
