@@ -107,8 +107,8 @@ namespace BraveRel.DAL
             {
                 strSql.Append(" AND OrderIndex>=@OrderIndex ORDER BY OrderIndex ASC ");
             }
-            strSql.Append(" UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
-            strSql.Append(" UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId ");
+            strSql.Append(" IF @ChangeId>0 BEGIN UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
+            strSql.Append(" UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId END ");
             return ExecuteSql(strSql.ToString()) > 0;
         }
 
@@ -332,6 +332,7 @@ namespace BraveRel.DAL
                     }
                     catch (Exception ex)
                     {
+                        result = false;
                         ExceptionHandler.HandleException(ex);
                         sqlTran.Rollback();
                     }
