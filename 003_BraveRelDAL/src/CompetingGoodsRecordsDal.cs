@@ -219,14 +219,14 @@ namespace BraveRel.DAL
                 SqlTransaction tran = sqlConnection.BeginTransaction();
                 try
                 {
-                    if (!base.Delete(model.Id))
+                    if (!base.Delete(model.Id, tran))
                     {
                         tran.Rollback();
                         return false;
                     }
                     foreach (Model.CompetingGoodsSpecRecords specRecord in specRecords)
                     {
-                        if (!cgsrDal.Delete(specRecord.Id))
+                        if (!cgsrDal.Delete(specRecord.Id, tran))
                         {
                             tran.Rollback();
                             return false;
