@@ -294,13 +294,13 @@ namespace BraveRel.DAL
                     try
                     {
                         isSucc = Update(string.Format(" State={0}", (Int32)CouponState.已作废, DateTime.Now)
-                                   , string.Format(" Id={0}", couponId));
+                                   , string.Format(" Id={0}", couponId), tran);
 
                         if (isSucc)
                         {
                             CouponRecordDal couponRecordDal = new CouponRecordDal(_dbName);
                             couponRecordDal.Update(string.Format(" State={0}", (Int32)CouponRecordState.已作废)
-                                    , string.Format(" CouponId={0} AND State={1}", couponId, (Int32)CouponRecordState.已领取));
+                                    , string.Format(" CouponId={0} AND State={1}", couponId, (Int32)CouponRecordState.已领取), tran);
                         }
                         tran.Commit();
                         isSucc = true;
