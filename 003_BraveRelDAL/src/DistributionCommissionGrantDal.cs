@@ -574,7 +574,10 @@ namespace BraveRel.DAL
                 {
                     //如果订单是只自购的，则抽佣自己
                     commissionGrant.OrderAmount += proceedsData.Money;
-                    CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount);
+                    if (!CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount))
+                    {
+                        return false;
+                    }
 
                     commissionGrant.SalesOneAmount = salesOneAmount;
                     commissionGrant.UpdateTime = DateTime.Now;
@@ -589,7 +592,10 @@ namespace BraveRel.DAL
                     {
                         commissionGrant.OrderAmount += proceedsData.Money;
                         salesOneAmount = commissionGrant.SalesOneAmount;
-                        CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount);
+                        if (!CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount))
+                        {
+                            return false;
+                        }
 
                         commissionGrant.SalesTwoAmount = salesTwoAmount;
                         commissionGrant.UpdateTime = DateTime.Now;
@@ -645,7 +651,10 @@ namespace BraveRel.DAL
                     }
                 }
 
-                CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount);
+                if (!CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount))
+                {
+                    return false;
+                }
 
                 commissionGrant.GrantType = 0;
                 commissionGrant.SalesOneAmount = salesOneAmount;
@@ -713,7 +722,10 @@ namespace BraveRel.DAL
                     && commissionGrant.SelfType == 1)
                 {
                     //如果订单是只自购的，则抽佣自己
-                    CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount);
+                    if (!CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount))
+                    {
+                        return false;
+                    }
 
                     commissionGrant.SalesOneAmount = salesOneAmount;
                     commissionGrant.UpdateTime = DateTime.Now;
@@ -728,7 +740,10 @@ namespace BraveRel.DAL
                     {
 
                         salesOneAmount = commissionGrant.SalesOneAmount;
-                        CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount);
+                        if (!CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount))
+                        {
+                            return false;
+                        }
 
                         commissionGrant.SalesTwoAmount = salesTwoAmount;
                         commissionGrant.UpdateTime = DateTime.Now;
@@ -800,7 +815,10 @@ namespace BraveRel.DAL
                         }
                     }
                 }
-                CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount);
+                if (!CalSelfDistributionCommission(commissionGrant, orderData, tran, ref salesOneAmount, ref salesTwoAmount))
+                {
+                    return false;
+                }
                 //重新计算订单级别预计收入
                 try
                 {
