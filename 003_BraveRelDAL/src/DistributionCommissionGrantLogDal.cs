@@ -84,7 +84,7 @@ namespace BraveRel.DAL
                             // total is 90 and the state becomes 3.
                             if (item.SalesOneAmount + item.SalesTwoAmount <= itemMoeny + grantLog.Money)
                             {
-                                if (!isJine && !isCash)
+                                if (!isJine && !isCash && grantLog.State != 1)
                                 {
                                     item.SettlementStatus = 2; //全部转账
                                 }
