@@ -113,6 +113,8 @@ namespace BraveRel.DAL
             {
               strMsg = "申请失败，保存分销员信息发生异常。请联系管理员！";
               ExceptionHandler.HandleException("发生异常，生成分销员信息失败");
+              trans.Rollback();
+              return isSuccess;
             }
             trans.Commit();
 
@@ -133,7 +135,7 @@ namespace BraveRel.DAL
       {
         ExceptionHandler.HandleException(ex);
         strMsg = "申请失败，发生异常！";
-        if (trans != null)
+        if (trans != null && trans.Connection != null)
         {
           trans.Rollback();
         }
@@ -584,7 +586,7 @@ namespace BraveRel.DAL
       catch (Exception ex)
       {
         ExceptionHandler.HandleException(ex);
-        if (trans != null)
+        if (trans != null && trans.Connection != null)
         {
           trans.Rollback();
         }
@@ -694,7 +696,7 @@ namespace BraveRel.DAL
       catch (Exception ex)
       {
         ExceptionHandler.HandleException(ex);
-        if (trans != null)
+        if (trans != null && trans.Connection != null)
         {
           trans.Rollback();
         }
@@ -906,16 +908,15 @@ namespace BraveRel.DAL
           try
           {
             //修改分销的状态
-            isSuccess = ExecuteSql(
-              string.Format("UPDATE DistributionMember SET UseState={0} WHERE CustomerId='{1}' ", banState ? 2 : 1, customerId))
-              > 0;
+            isSuccess = Update(
+              string.Format("UseState={0}", banState ? 2 : 1), string.Format("CustomerId='{0}'", customerId), trans);
             if (!isSuccess)
             {
               return isSuccess;
             }
 
             //修改客户的状态
-            isSuccess = dalCustomer.Update(string.Format("[IsBan]={0}", banState ? 1 : 0), string.Format("[Id]='{0}'", customerId));
+            isSuccess = dalCustomer.Update(string.Format("[IsBan]={0}", banState ? 1 : 0), string.Format("[Id]='{0}'", customerId), trans);
             if (!isSuccess)
             {
               trans.Rollback();
