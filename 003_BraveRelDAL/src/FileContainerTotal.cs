@@ -77,7 +77,7 @@ namespace BraveRel.DAL{
 			strSql1.Append("insert into [WelleLixDB_Sys].[dbo].[FileContainerTotal](");
 			strSql1.Append("Id,");
             strSql1.Append("Advertisement,");
-            strSql1.Append("Database,");
+            strSql1.Append("[Database],");
             strSql1.Append("Other,");
             strSql1.Append("State,");
             strSql1.Append("UpdateDate,");
@@ -86,7 +86,7 @@ namespace BraveRel.DAL{
             strSql1.Append("TotalSize,");
             strSql1.Append("UseSize,");
             strSql1.Append("NoUseSize,");
-            strSql1.Append("Order,");
+            strSql1.Append("[Order],");
             strSql1.Append("Product,");
             strSql1.Append("Bankroll");
 			strSql1.Append(") values (");
@@ -163,7 +163,7 @@ namespace BraveRel.DAL{
         try {
             StringBuilder strSql=new StringBuilder();
 			strSql.Append("update [WelleLixDB_Sys].[dbo].[FileContainerTotal] set ");
-			            strSql.Append(" Id = @Id , ");            strSql.Append(" Advertisement = @Advertisement , ");            strSql.Append(" Database = @Database , ");            strSql.Append(" Other = @Other , ");            strSql.Append(" State = @State , ");            strSql.Append(" UpdateDate = @UpdateDate , ");            strSql.Append(" Account = @Account , ");            strSql.Append(" Name = @Name , ");            strSql.Append(" TotalSize = @TotalSize , ");            strSql.Append(" UseSize = @UseSize , ");            strSql.Append(" NoUseSize = @NoUseSize , ");            strSql.Append(" Order = @Order , ");            strSql.Append(" Product = @Product , ");            strSql.Append(" Bankroll = @Bankroll  ");			strSql.Append(" where ");
+			            strSql.Append(" Id = @Id , ");            strSql.Append(" Advertisement = @Advertisement , ");            strSql.Append(" [Database] = @Database , ");            strSql.Append(" Other = @Other , ");            strSql.Append(" State = @State , ");            strSql.Append(" UpdateDate = @UpdateDate , ");            strSql.Append(" Account = @Account , ");            strSql.Append(" Name = @Name , ");            strSql.Append(" TotalSize = @TotalSize , ");            strSql.Append(" UseSize = @UseSize , ");            strSql.Append(" NoUseSize = @NoUseSize , ");            strSql.Append(" [Order] = @Order , ");            strSql.Append(" Product = @Product , ");            strSql.Append(" Bankroll = @Bankroll  ");			strSql.Append(" where ");
 			strSql.Append(" Id = @Id  ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
@@ -341,7 +341,7 @@ namespace BraveRel.DAL{
 		{
         try {
             StringBuilder strSql=new StringBuilder();
-			strSql.Append("select Id, Advertisement, Database, Other, State, UpdateDate, Account, Name, TotalSize, UseSize, NoUseSize, Order, Product, Bankroll  ");
+			strSql.Append("select Id, Advertisement, [Database], Other, State, UpdateDate, Account, Name, TotalSize, UseSize, NoUseSize, [Order], Product, Bankroll  ");
             strSql.Append("  from [WelleLixDB_Sys].[dbo].[FileContainerTotal] ");
 			strSql.Append(" where Id=@Id ");
 			SqlParameter[] parameters = {
