@@ -268,7 +268,7 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from FloorArticle ");
-                strSql.Append(string.Format(string.Format(" where {0} ", where)));
+                strSql.Append(string.Format(" where {0} ", where));
                 return ExecuteSqlTran(tran,strSql.ToString());
             }
             catch (Exception ex)
