@@ -131,7 +131,7 @@ namespace BraveRel.DAL
                             UPDATE [dbo].[FloorDraft] SET TemplateId = '{1}',SortNumber=-2 WHERE ManufacturersId <> '{0}' AND ApplyTo=1 and FloorClass = 7
                             UPDATE [dbo].[Floor] SET TemplateId = '{1}',SortNumber=-2 WHERE ManufacturersId <> '{0}' AND ApplyTo=1 and FloorClass = 7", MID, updateTemplateId);
 
-                            ExecuteSql(updateShopTemplateSql);
+                            ExecuteSqlTran(trans, updateShopTemplateSql);
                         }
                         else
                         {
@@ -140,7 +140,7 @@ namespace BraveRel.DAL
                             UPDATE [dbo].[FloorDraft] SET TemplateId = '{1}' WHERE ManufacturersId <> '{0}' AND ApplyTo=1 and FloorClass = 7
                             UPDATE [dbo].[Floor] SET TemplateId = '{1}' WHERE ManufacturersId <> '{0}' AND ApplyTo=1 and FloorClass = 7", MID, updateTemplateId);
 
-                            ExecuteSql(updateShopTemplateSql);
+                            ExecuteSqlTran(trans, updateShopTemplateSql);
                         }
 
                         // 为尚无店铺信息模块的供应商插入模板
@@ -160,11 +160,11 @@ FROM(
 ) C";
                         string insertShopTemplateSql = string.Format(insertShopTemplateSqlFormat, MID, updateTemplateId, "[dbo].[FloorDraft]");
 
-                        InsertExecuteSql(insertShopTemplateSql);
+                        ExecuteSqlTran(trans, insertShopTemplateSql);
 
                         insertShopTemplateSql = string.Format(insertShopTemplateSqlFormat, MID, updateTemplateId, "[dbo].[Floor]");
 
-                        InsertExecuteSql(insertShopTemplateSql);
+                        ExecuteSqlTran(trans, insertShopTemplateSql);
 
                         trans.Commit();
                         result = true;
