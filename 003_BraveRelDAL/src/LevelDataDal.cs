@@ -128,10 +128,6 @@ namespace BraveRel.DAL
                                     sqlPrarams[3].Value = "0";
                                     RunProcedureOutDataSet(tran, "Proc_LevelPrice_Update", sqlPrarams);
                                 }
-
-                                //同时更新整屋,用DiscountRatio或者Multiple倍率相乘
-                                new WholeHouseProductDal(_dbName).ResetWholeHouseSettingPrice(item.ManufacturersId, item.Id, 0, null);
-
                             }
 
                             Update(item, tran);
@@ -173,6 +169,19 @@ namespace BraveRel.DAL
                     }
                 }
                 conn.Close();
+            }
+
+            //同时更新整屋,用DiscountRatio或者Multiple倍率相乘
+            if (result && isUpdate && ischangeprice)
+            {
+                try
+                {
+                    new WholeHouseProductDal(_dbName).ResetWholeHouseSettingPrice(item.ManufacturersId, item.Id, 0, null);
+                }
+                catch (System.Exception ex)
+                {
+                    ExceptionHandler.HandleException(ex);
+                }
             }
 
             return result;
