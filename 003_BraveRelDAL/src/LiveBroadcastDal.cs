@@ -73,6 +73,7 @@ namespace BraveRel.DAL
                     return new ReturnData() { Result = false, Message = "商品信息不能为空" };
                 }
             }
+            item.LiveProductList = item.LiveProductList ?? new List<Model.LiveProduct>();
             if (item.LiveProductList.Where(lp => lp.IsUpperWall == true).Count() > 1)
             {
                 return new ReturnData() { Result = false, Message = "上墙商品只能设置一个" };
@@ -138,7 +139,7 @@ namespace BraveRel.DAL
                                 item.IsMainAccountLive = true;
                                 item.StaffId = Guid.Empty;
                             }
-                            if (!Add(item, sqlTran)) { sqlTran.Rollback(); result = false; }
+                            if (!Add(item, sqlTran)) { sqlTran.Rollback(); rm.Result = false; return rm; }
                         }
                         else
                         {
@@ -190,7 +191,7 @@ namespace BraveRel.DAL
                             oldlive.IsNoGuestCustomer = item.IsNoGuestCustomer;//是否限制游客访问
                             //直播由发布者提交
                             if (!Update(oldlive, sqlTran))
-                            { sqlTran.Rollback(); result = false; }
+                            { sqlTran.Rollback(); rm.Result = false; return rm; }
                         }
                         //优惠券设置
                         if (isrelive) livecouponDal.DeleteByWhere(string.Format("LiveId={0}", item.Id), sqlTran);
@@ -205,7 +206,7 @@ namespace BraveRel.DAL
                                     livecoup.Id = GetRandomId.CreateModelId();
                                     livecoup.LiveId = item.Id;
                                     if (!livecouponDal.Add(livecoup, sqlTran))
-                                    { sqlTran.Rollback(); result = false; }
+                                    { sqlTran.Rollback(); rm.Result = false; return rm; }
                                 }
                             }
                         }
@@ -255,7 +256,8 @@ namespace BraveRel.DAL
                                 if (!liveproductDal.Add(livepro, sqlTran))
                                 {
                                     sqlTran.Rollback();
-                                    result = false;
+                                    rm.Result = false;
+                                    return rm;
                                 }
                             }
                             else
@@ -267,7 +269,8 @@ namespace BraveRel.DAL
                                     , livepro.PutawayTime), string.Format("ProductId={0} AND LiveId={1}", livepro.ProductId, item.Id), sqlTran))
                                 {
                                     sqlTran.Rollback();
-                                    result = false;
+                                    rm.Result = false;
+                                    return rm;
 
                                 }
                             }
@@ -344,7 +347,7 @@ namespace BraveRel.DAL
                             rm.Result = false;
                             return rm;
                         }
-                        if (liveproductDal.DeleteByWhere(string.Format("LiveId={0}", liveId), sqlTran) <= 0)
+                        if (liveproductDal.DeleteByWhere(string.Format("LiveId={0}", liveId), sqlTran) < 0)
                         {
                             sqlTran.Rollback();
                             rm.Result = false;
@@ -358,6 +361,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(e);
                         sqlTran.Rollback();
+                        result = false;
                     }
                 }
                 conn.Close();
