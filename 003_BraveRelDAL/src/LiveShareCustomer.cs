@@ -196,7 +196,12 @@ namespace BraveRel.DAL
             {
                 StringBuilder builder = new StringBuilder();
                 builder.Append("delete from LiveShareCustomer ");
-                builder.Append(" where ID in (" + ids + ")  ");
+                string[] idParts = ids.Split(',');
+                for (int i = 0; i < idParts.Length; i++)
+                {
+                    idParts[i] = long.Parse(idParts[i].Trim()).ToString();
+                }
+                builder.Append(" where ID in (" + string.Join(",", idParts) + ")  ");
                 if (this.ExecuteSqlTran(tran, builder.ToString(), new SqlParameter[0]) > 0)
                 {
                     return true;
