@@ -187,7 +187,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         tran.Rollback();
-                        return true;
+                        return false;
                     }
                 }
             }
@@ -225,7 +225,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         tran.Rollback();
-                        return true;
+                        return false;
                     }
                 }
             }
