@@ -42,10 +42,10 @@ namespace BraveRel.DAL
                 parameterValue[6].Value = model.MergeOutputSource;
                 parameterValue[7].Value = model.IsMergeOutput;
                 parameterValue[8].Value = model.CreateTime;
-                parameterValue[9].Value = model.Creater;
-                parameterValue[10].Value = model.Remark;
+                parameterValue[9].Value = (object)model.Creater ?? DBNull.Value;
+                parameterValue[10].Value = (object)model.Remark ?? DBNull.Value;
                 parameterValue[11].Value = model.Release;
-                parameterValue[12].Value = model.Communication;
+                parameterValue[12].Value = (object)model.Communication ?? DBNull.Value;
                 parameterValue[13].Value = model.PrintCount;
                 if (base.ExecuteSqlTran(tran, builder.ToString(), parameterValue) > 0)
                 {
