@@ -746,7 +746,7 @@ namespace BraveRel.DAL
                                 result.Message = "更新订单状态出错";
                                 return result;
                             }
-                            if (!stockoutDal.Update("BillStatusId=3", string.Format("logisticsId={0} ", logisticsModel.Id)))
+                            if (!stockoutDal.Update("BillStatusId=3", string.Format("logisticsId={0} ", logisticsModel.Id), sqlst))
                             {
                                 sqlst.Rollback();
                                 conn.Close();
