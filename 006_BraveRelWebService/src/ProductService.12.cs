@@ -407,11 +407,11 @@ namespace BraveRel.WebService {
                         {
                             if (string.IsNullOrEmpty(w))
                             {
-                                w = string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 ",chidClassList1[p].Id);
+                                w = string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ",chidClassList1[p].Id);
                             }
                             else
                             {
-                                w += string.Format(" or CHARINDEX('{0}',MultipleCategoryId)>0 ", chidClassList1[p].Id);
+                                w += string.Format(" or CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", chidClassList1[p].Id);
                             }
                         }
                     }

@@ -341,7 +341,7 @@ namespace BraveRel.WebService
             {
                 foreach (var item in list)
                 {
-                    febuilder.AppendFormat(" OR CHARINDEX('{0}',MultipleCategoryId)>0 ", item.Id);
+                    febuilder.AppendFormat(" OR CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", item.Id);
                 }
             }
             return febuilder.ToString();

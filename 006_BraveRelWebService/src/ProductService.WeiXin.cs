@@ -151,16 +151,16 @@ namespace BraveRel.WebService
             {
                 if (!string.IsNullOrEmpty(partOne))
                 {
-                    partOne += string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 and ", item.Id);
+                    partOne += string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 and ", item.Id);
                 }
                 else
                 {
-                    partOne = string.Format(" ( CHARINDEX('{0}',MultipleCategoryId)>0  and", item.Id);
+                    partOne = string.Format(" ( CHARINDEX(',{0},',','+MultipleCategoryId+',')>0  and", item.Id);
                 }
             }
             // Strips the trailing "and" left by the loop and closes the parenthesis. Example: ids
-            // 5 and 9 give " and ( CHARINDEX('5',MultipleCategoryId)>0  and
-            // CHARINDEX('9',MultipleCategoryId)>0 )". The whole first-level part is prefixed with
+            // 5 and 9 give " and ( CHARINDEX(',5,',','+MultipleCategoryId+',')>0  and
+            // CHARINDEX(',9,',','+MultipleCategoryId+',')>0 )". The whole first-level part is prefixed with
             // " and" so it can be appended to an existing condition.
             if (!string.IsNullOrEmpty(partOne))
             {
@@ -199,11 +199,11 @@ namespace BraveRel.WebService
                     {
                         if (!string.IsNullOrEmpty(twoPartItem))
                         {
-                            twoPartItem += string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 or ", childItem.Id);
+                            twoPartItem += string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", childItem.Id);
                         }
                         else
                         {
-                            twoPartItem = string.Format(" ( CHARINDEX('{0}',MultipleCategoryId)>0 or ", childItem.Id);
+                            twoPartItem = string.Format(" ( CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", childItem.Id);
                         }
                     }
                     if (!string.IsNullOrEmpty(twoPartItem))
@@ -246,11 +246,11 @@ namespace BraveRel.WebService
                 {
                     if (!string.IsNullOrEmpty(tempStr))
                     {
-                        tempStr += string.Format(" CHARINDEX('{0}',MultipleCategoryId)>0 or ", item.Id);
+                        tempStr += string.Format(" CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", item.Id);
                     }
                     else
                     {
-                        tempStr = string.Format(" ( CHARINDEX('{0}',MultipleCategoryId)>0 or ", item.Id);
+                        tempStr = string.Format(" ( CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 or ", item.Id);
                     }
                 }
 
