@@ -531,7 +531,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    str.AppendFormat(" or (DepartmentId > 0 and charindex(ltrim(DepartmentId), ',{0},')> 0) ", staffModel.DepartmentIds);
+                                    str.AppendFormat(" or (DepartmentId > 0 and charindex(',' + ltrim(DepartmentId) + ',', ',{0},')> 0) ", staffModel.DepartmentIds);
                                 }
                                 if (!string.IsNullOrEmpty(str.ToString()))
                                 {
