@@ -122,7 +122,7 @@ namespace BraveRel.DAL
                 if (coupon != null)
                 {
                     item.OrderId = 0;
-                    item.State = (coupon.EffectiveTimeEnd.AddDays(1).AddSeconds(-1) > DateTime.Now) ? (int)CouponRecordState.NotPay : (int)CouponRecordState.Overdue;
+                    item.State = (coupon.EffectiveTimeEnd >= DateTime.Now) ? (int)CouponRecordState.NotPay : (int)CouponRecordState.Overdue;
                     item.UseTime = DateTime.Now;
                     return Update(item, tran);
                 }
