@@ -570,7 +570,7 @@ where Id = @salespresellId";
                                 data.Result = false;
                                 ExceptionHandler.HandleException("预售商品数量异常");
                             }
-                            else if (SoldQty == 0m || maxOrderCount == 0)//已售完或限购数量为0
+                            else if (SoldQty == 0m || (presell.MaxOrderCount > 0 && maxOrderCount == 0))//已售完或限购数量为0
                             {
                                 if (SoldQty == 0m)
                                 {

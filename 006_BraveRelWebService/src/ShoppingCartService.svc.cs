@@ -919,7 +919,7 @@ namespace BraveRel.WebService
                                     break;
                                 }
                                 // 可售数量为零
-                                if (maxCount == 0)
+                                if (salesPreModel.MaxOrderCount > 0 && maxCount == 0)
                                 {
                                     vProduct.Description = string.Format("商品{0}可售数量为0，不能购买", productName);
                                     productList.Add(vProduct);
