@@ -189,13 +189,13 @@ namespace BraveRel.BLL
                 {
                     if (!string.IsNullOrEmpty(sup.ShopCategoryId))
                     {
-                        var categorys = categoryList.Where(t => sup.ShopCategoryId.Contains(t.IdStr));
+                        var categorys = categoryList.Where(t => sup.ShopCategoryId.Split(',').Contains(t.IdStr));
                         sup.ShopCategoryName = string.Join(",", categorys.Select(t => t.Name));
                     }
 
                     if (!string.IsNullOrEmpty(sup.ShopLabelId))
                     {
-                        var labels = labelList.Where(t => sup.ShopLabelId.Contains(t.IdStr));
+                        var labels = labelList.Where(t => sup.ShopLabelId.Split(',').Contains(t.IdStr));
                         sup.ShopLabelName = string.Join(",", labels.Select(t => t.Name));
                     }
                 }
