@@ -92,8 +92,8 @@ namespace BraveRel.DAL
           {
             sbSql.Append(" AND OrderIndex>=@OrderIndex ORDER BY OrderIndex ASC ");
           }
-          sbSql.Append(" UPDATE dbo.ProductCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
-          sbSql.Append(" UPDATE dbo.ProductCategoryData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId ");
+          sbSql.Append(" IF @ChangeId>0 BEGIN UPDATE dbo.ProductCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
+          sbSql.Append(" UPDATE dbo.ProductCategoryData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId END ");
 
           return ExecuteSql(sbSql.ToString()) > 0;
         }
