@@ -67,6 +67,24 @@ namespace BraveRel.Tests
             Assert.Equal(3m, info[0].BaseOrderCount);
         }
 
+        [Fact]
+        public void OrderProductsByCustomer_FirstLineKeepsTheCustomersTotal_HeaderTheProductsTotal()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            Guid a = Guid.NewGuid(), b = Guid.NewGuid();
+            var lines = new List<View_OrderProduct>
+            {
+                new View_OrderProduct { CustomerId = a, CustomerName = "A", ProductId = 9001, OrderCount = 2 },
+                new View_OrderProduct { CustomerId = a, CustomerName = "A", ProductId = 9002, OrderCount = 4 },
+                new View_OrderProduct { CustomerId = b, CustomerName = "B", ProductId = 9001, OrderCount = 3 },
+            };
+
+            var groups = bll.OrderProductListConvert(lines, TestEnv.ManufacturerId, 1, out IList<View_OrderProduct> head);
+
+            Assert.Equal(6m, groups.First(g => g.CustomerProduct.CustomerId == a).CustomerProduct.TotalOrderCount);
+            Assert.Equal(5m, head.First(h => h.ProductId == 9001).TotalOrderCount);
+        }
+
         // ---- Unpaid orders: time left before the automatic cancel (jobs 10, 11) ----
 
         [Fact]
@@ -161,6 +179,18 @@ namespace BraveRel.Tests
             Assert.Equal(1m, decimal.Parse(merged.Single(g => g.Id == "102").Count));
         }
 
+        [Fact]
+        public void Coupon_CoversTheListedBrandsAndProducts_NotIdsHoldingTheirDigits()
+        {
+            var bll = new CouponBll(TestEnv.DbName);
+            var product = new Model.ProductData { Id = 2, BrandId = 12, LabelId = 0, MultipleCategoryId = "" };
+            var coupon = new Model.Coupon { Id = 9, IsProductOpen = true, CategoryIds = "", BrandIds = "112,300", LabelIds = "", ProductIds = "23" };
+
+            Assert.False(bll.IsProductCoupon(product, coupon));
+            coupon.BrandIds = "300,12";
+            Assert.True(bll.IsProductCoupon(product, coupon));
+        }
+
         // ---- Level prices (jobs 6, 15: prices a customer level sees) ----
 
         [Fact]
@@ -185,6 +215,18 @@ namespace BraveRel.Tests
             Assert.True(bll.GetProductLevelPriceIsDelete(170m, plain));
             Assert.False(bll.GetProductLevelPriceIsDelete(170m, ownPrice));
             Assert.False(bll.GetProductLevelPriceIsDelete(170m, withMin));
+        }
+
+        // ---- Staff power over customers (jobs 15, 16) ----
+
+        [Fact]
+        public void StaffPower_StaffWithoutCustomerListButAllDepartments_ReachesAnyCustomer()
+        {
+            var bll = new StaffDataBll(TestEnv.DbName);
+            var staff = new Model.StaffData { Id = Guid.NewGuid(), CustomerIds = null, DepartmentIds = "all" };
+            var customer = new Model.CustomerData { Id = Guid.NewGuid(), StaffId = Guid.NewGuid() };
+
+            Assert.True(bll.CheckQuarazoStaff(customer, staff));
         }
 
         // ---- Shopping cart: custom specs (job 8) ----

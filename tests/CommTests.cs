@@ -32,6 +32,16 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void IsNumericTakesDecimalCoordinatesButNotStrayDots()
+        {
+            Assert.True(Utility.IsNumeric("116.40"));
+            Assert.True(Utility.IsNumeric("39"));
+            Assert.False(Utility.IsNumeric("1.2.3"));
+            Assert.False(Utility.IsNumeric("."));
+            Assert.False(Utility.IsNumeric("12a"));
+        }
+
+        [Fact]
         public void TimeToStringWrites24HourAndBlanksUnsetDates()
         {
             var t = new DateTime(2024, 3, 5, 13, 7, 9);

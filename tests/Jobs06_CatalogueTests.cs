@@ -39,6 +39,14 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void ACategoryListMatchesWholeCategoryIds()
+        {
+            // 60610 has no products: 606102 holds its digits but is another category
+            Assert.Empty(Products("", "60610,"));
+            Assert.Equal(new[] { 606001L }, Ids(Products("", "606102,")));
+        }
+
+        [Fact]
         public void SearchFindsOnlyWhatTheBuyerMayBuy()
         {
             Assert.Equal(new[] { 606001L }, Ids(Products("目录商品")));   // 606002 has the same name stem but is not put away

@@ -1,6 +1,6 @@
 -- jobs-a, job 6 (product catalogue for buyers): rows of its own in BraveRelDemo, seen by its own buyer
 --   CustomerData b6000000-...-0001 目录客户 (level 1, direct customer of the seed manufacturer, like the base customer).
---   ProductCategoryData 606101 目录大类 (root) > 606102 目录小类     BrandData 606201 目录品牌     ProductLabelData 606301 目录热销
+--   ProductCategoryData 606101 目录大类 (root) > 606102 目录小类; 60610 目录空类 (root, no products; its id is a part of 606102)     BrandData 606201 目录品牌     ProductLabelData 606301 目录热销
 --   ProductData 606001 目录商品甲 P606001 MarketPrice 200.00, level-1 price 180.00, put away, category 606102, brand 606201,
 --               label 606301;   606002 目录商品乙 P606002, same category, NOT put away (never shown to buyers).
 -- Category/brand/label/product rows name their owner in CustomerId (= the manufacturer), as the upkeep methods write them.
@@ -22,7 +22,8 @@ GO
 INSERT INTO [ProductCategoryData] ([Id], [ManufacturersId], [CustomerId], [Name], [Parent], [OrderIndex], [LevelNum],
     [Release], [IsPcProductListShow], [IsAgency])
 VALUES (606101, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'目录大类', 0, 61, 1, 1, 1, 0),
-       (606102, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'目录小类', 606101, 1, 2, 1, 1, 0)
+       (606102, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'目录小类', 606101, 1, 2, 1, 1, 0),
+       (60610, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'目录空类', 0, 62, 1, 1, 1, 0)
 GO
 
 INSERT INTO [BrandData] ([Id], [ManufacturersId], [CustomerId], [Name], [OrderIndex], [Release], [IsAgency])
