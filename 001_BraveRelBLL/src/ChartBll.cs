@@ -28,26 +28,6 @@ namespace BraveRel.BLL
             _dbName = dbkey;
             dal = new ChartDal(dbkey);
         }
-        private static string JsEscape(string s)
-        {
-            if (string.IsNullOrEmpty(s)) return string.Empty;
-            StringBuilder sb = new StringBuilder(s.Length);
-            foreach (char c in s)
-            {
-                switch (c)
-                {
-                    case '\\': sb.Append("\\\\"); break;
-                    case '\'': sb.Append("\\'"); break;
-                    case '"': sb.Append("\\\""); break;
-                    case '\r': sb.Append("\\r"); break;
-                    case '\n': sb.Append("\\n"); break;
-                    case '<': sb.Append("\\x3C"); break;
-                    case '>': sb.Append("\\x3E"); break;
-                    default: sb.Append(c); break;
-                }
-            }
-            return sb.ToString();
-        }
         /// <summary>
         /// 获取数据列表
         /// </summary>
@@ -1292,7 +1272,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(JsEscape(Convert.ToString(dr["CustomerName"])));
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["CustomerName"])));
                             builder.Append("'," + "y:" + Transform.TransInt32(dr["OrderVolume"].ToString()));
                             builder.Append(",description:'");
                             builder.Append(dt.Rows.IndexOf(dr) + 1);
@@ -1935,7 +1915,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(JsEscape(dr["PromotionName"].ToString()));
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(dr["PromotionName"].ToString()));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["ActivityOrderMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
                             builder.Append(Transform.TransInt32(dr["ActivityOrderVolume"].ToString()));
@@ -1982,7 +1962,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(JsEscape(dr["CustomerName"].ToString()));
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(dr["CustomerName"].ToString()));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["ActivityDiscountMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:''}");
                         }
@@ -2027,7 +2007,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(JsEscape(dr["ProductName"].ToString()));
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(dr["ProductName"].ToString()));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["ActivityDiscountMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
                             builder.Append(Transform.TransInt32(dr["ActivityOrderVolume"].ToString()));
@@ -2176,7 +2156,7 @@ namespace BraveRel.BLL
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
                             builder.Append("name:'");
-                            builder.Append(JsEscape(Convert.ToString(dr["CustomerName"])));
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["CustomerName"])));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["BenefitMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
                             builder.Append(dt.Rows.IndexOf(dr) + 1);
@@ -2279,10 +2259,10 @@ namespace BraveRel.BLL
                         {
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
-                            builder.Append("name:'" + JsEscape(Convert.ToString(dr["ProductCode"])));
+                            builder.Append("name:'" + System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["ProductCode"])));
                             builder.Append("'," + "y:" + (Transform.TransDecimal(dr["BenefitMoney"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
-                            builder.Append(JsEscape(dr["ProductName"].ToString()));
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(dr["ProductName"].ToString()));
                             builder.Append(",");
                             builder.Append(Transform.TransDecimal(dr["ProductMoney"].ToString()).ToString("0.##"));
                             builder.Append(",");
@@ -2386,10 +2366,10 @@ namespace BraveRel.BLL
                         {
                             builder.Append((dt.Rows.IndexOf(dr) > 0) ? "," : "");
                             builder.Append("{");
-                            builder.Append("name:'" + JsEscape(Convert.ToString(dr["PromotionName"])));
+                            builder.Append("name:'" + System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["PromotionName"])));
                             builder.Append("',x:'0',y:" + (Transform.TransDecimal(dr["OldSumPrice"].ToString())).ToString("0.##"));
                             builder.Append(",description:'");
-                            builder.Append(JsEscape(Convert.ToString(dr["PromotionName"])));//促销名称
+                            builder.Append(System.Web.HttpUtility.JavaScriptStringEncode(Convert.ToString(dr["PromotionName"])));//促销名称
                             builder.Append(",");
                             builder.Append(Convert.ToString(dr["PromotionNo"]));//促销编号
                             builder.Append(",");
