@@ -367,7 +367,11 @@ namespace BraveRel.DAL
                             //价格是否调整，调整按照配置更新下级价格
                             if (OldMarketPrice != NewMarketPrice)
                             {
-                                UpdateMultiLevelProductMarketPrice(ManufacturersId, mlPro.CustomerId, mlPro.ManuProductId, OldMarketPrice, NewMarketPrice, trans);
+                                if (!UpdateMultiLevelProductMarketPrice(ManufacturersId, mlPro.CustomerId, mlPro.ManuProductId, OldMarketPrice, NewMarketPrice, trans))
+                                {
+                                    trans.Rollback();
+                                    return false;
+                                }
                             }                           
                             trans.Commit();
                         }
@@ -431,8 +435,8 @@ namespace BraveRel.DAL
             }
             catch (Exception ex)
             {
-                // Errors are swallowed and reported as false; inside InsertOrUpdate this return
-                // value is ignored, so a failed pass-down does not stop the commit.
+                // Errors are swallowed and reported as false; inside InsertOrUpdate a false
+                // return rolls back the transaction.
                 resbool = false;
                 ExceptionHandler.HandleException(ex);
             }
