@@ -580,7 +580,7 @@ namespace BraveRel.DAL
             catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);
-                return 0;
+                throw;
             }
         }
 		/// <summary>
