@@ -1189,7 +1189,7 @@ namespace BraveRel.DAL
                         #endregion
 
                         #region 是否转预存，退款
-                        var proceedsData = proceedsDal.GetOrderPayMoneyData(" 1=1 ");
+                        var proceedsData = proceedsDal.GetOrderPayMoneyData(string.Format(" [OrderId]={0} ", orderId));
                         if (isDeposit && model != null && model.Id > 0 && proceedsData != null && proceedsData.Count > 0)
                         {
                             //返还预存款
@@ -1879,7 +1879,7 @@ namespace BraveRel.DAL
 
                 string CommandText = "Proc_OrderUpdateCalc";
                 DataTable dt;
-                dt = RunProcedureOutDataSet(CommandText, CalcParams).Tables[0];
+                dt = RunProcedureOutDataSet(trans, CommandText, CalcParams).Tables[0];
 
                 res = Convert.ToBoolean(dt.Rows[0][0]);
                 unloadingChargeMoney = Math.Round(Convert.ToDecimal(dt.Rows[0][1]),2);
