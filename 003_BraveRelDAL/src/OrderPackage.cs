@@ -268,8 +268,17 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from OrderPackage ");
-                strSql.Append(" where ID in (" + ids + ")  ");
-                if (ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]) > 0)
+                string[] idArr = ids.Split(',');
+                SqlParameter[] parameters = new SqlParameter[idArr.Length];
+                StringBuilder inList = new StringBuilder();
+                for (int i = 0; i < idArr.Length; i++)
+                {
+                    parameters[i] = new SqlParameter("@Id" + i, SqlDbType.BigInt, 8);
+                    parameters[i].Value = long.Parse(idArr[i].Trim());
+                    inList.Append(i > 0 ? ",@Id" + i : "@Id" + i);
+                }
+                strSql.Append(" where ID in (" + inList.ToString() + ")  ");
+                if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
                 {
                     return true;
                 }
