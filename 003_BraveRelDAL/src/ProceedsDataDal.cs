@@ -165,7 +165,7 @@ namespace BraveRel.DAL
                         tran.Rollback();
                         return false;
                     }
-                    if (orderDal.Update(string.Format("PaymentState={0}", (int)Model.Enum.PaymentState.AlreadyPaid), string.Format("Id={0}", model.OrderId))==false) 
+                    if (orderDal.Update(string.Format("PaymentState={0}", (int)Model.Enum.PaymentState.AlreadyPaid), string.Format("Id={0}", model.OrderId), tran)==false) 
                     {
                         tran.Rollback();
                         return false; 
@@ -183,7 +183,7 @@ namespace BraveRel.DAL
                             tran.Rollback();
                             return false;
                         }
-                        if (orderDal.Update(string.Format("PaymentState={0}", (int)Model.Enum.PaymentState.AlreadyPaid), string.Format("Id={0}", proceedList[i].OrderId)) == false)
+                        if (orderDal.Update(string.Format("PaymentState={0}", (int)Model.Enum.PaymentState.AlreadyPaid), string.Format("Id={0}", proceedList[i].OrderId), tran) == false)
                         {
                             tran.Rollback();
                             return false;
@@ -893,7 +893,7 @@ namespace BraveRel.DAL
                 try
                 {
 
-                    if (Add(proceedsData) == false)
+                    if (Add(proceedsData, tran) == false)
                     {
                         tran.Rollback();
                         return false;
