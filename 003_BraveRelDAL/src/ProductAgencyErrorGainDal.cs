@@ -88,7 +88,7 @@ namespace BraveRel.DAL
                     {
                         foreach (var product in productList)
                         {
-                            if (this.DeleteByWhere(string.Format(" ProductId={0}", product.Id), tran) <= 0)
+                            if (this.DeleteByWhere(string.Format(" ProductId={0} AND ManufacturersId='{1}'", product.Id, quarazoDataId), tran) <= 0)
                             {
                                 tran.Rollback();
                                 conn.Close();
