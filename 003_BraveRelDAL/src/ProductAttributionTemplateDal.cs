@@ -60,6 +60,10 @@ namespace BraveRel.DAL
                     result.Message = "模版属性分类数据不完整";
                     return result;
                 }
+                if (item.AttributionValueList == null)
+                {
+                    continue;
+                }
                 foreach (var items in item.AttributionValueList)
                 {
                     if (items == null || string.IsNullOrWhiteSpace(items.AttributionName))
