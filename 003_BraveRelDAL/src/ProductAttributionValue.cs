@@ -131,8 +131,7 @@ namespace BraveRel.DAL
                 strSql.Append(" Remark = @Remark , ");
                 strSql.Append(" SortNumber = @SortNumber  ");
                 strSql.Append(" where ");
-                strSql.Append(" Id = @Id and  ");
-                strSql.Append(" CategoryId = @CategoryId  ");
+                strSql.Append(" Id = @Id  ");
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8),
 					new SqlParameter("@CategoryId", SqlDbType.BigInt,8),
