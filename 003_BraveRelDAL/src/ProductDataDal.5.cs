@@ -56,7 +56,7 @@ namespace BraveRel.DAL
                     wheres = SQLHelper.whereSQLFilterKeyWord(wheres);
                     strWhere.AppendFormat(" WHERE {0}", wheres);
                 }
-                strWhere.Append("GROUP BY AffiliationId)t");
+                strWhere.Append(" GROUP BY AffiliationId)t");
                 return GetListByPager(strWhere.ToString(), "[AffiliationId]", "1=1", "OrderIndex DESC,CreateTime DESC", pageSize, pageIndex, out Counts);
             }
             catch (Exception ex)
@@ -517,14 +517,26 @@ namespace BraveRel.DAL
                                 foreach(var sp in sdata){
                                     result=result && specValueDal.Add(sp.SpecValue,trans);
                                 }                               
+                                if (!result)
+                                {
+                                    break;
+                                }
                             }
                         }
-                        trans.Commit();
+                        if (result)
+                        {
+                            trans.Commit();
+                        }
+                        else
+                        {
+                            trans.Rollback();
+                        }
                     }
                     catch (Exception ex)
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        result = false;
                     }
                 }
                 conn.Close();
