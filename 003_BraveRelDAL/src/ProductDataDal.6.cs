@@ -150,7 +150,7 @@ namespace BraveRel.DAL
                         //产品级别价格 记录
                         re = re ? propriceRecordDal.AddLevelRecord(manufacturersId, quarazoDataId, userAccount, ProductPriceRecordOperationTypeEnum.ModifyImport, oldPdModel, levelmidList2, oldlevelmidList, sqlTran) : re;
                         //删除原有级别价格关系后重新新增
-                        plmidDal.DeleteByWhere(string.Format("ManufacturersId='{0}' and ProductId={1}", quarazoDataId, productItem.Id), sqlTran);
+                        plmidDal.DeleteByWhere(string.Format("ManufacturersId='{0}' and ProductId={1}", quarazoDataId, productItem != null ? productItem.Id : multiproductItem.ManuProductId), sqlTran);
                         if (levelmidList != null && levelmidList.Count > 0)
                         {
                             foreach (var item in levelmidList)
@@ -183,6 +183,7 @@ namespace BraveRel.DAL
                     catch (Exception ex)
                     {
                         ExceptionHandler.HandleException(ex);
+                        re = false;
                         sqlTran.Rollback();
                     }
                 }
@@ -250,6 +251,7 @@ namespace BraveRel.DAL
                     catch (Exception ex)
                     {
                         ExceptionHandler.HandleException(ex);
+                        re = false;
                         tran.Rollback();
                     }
 
