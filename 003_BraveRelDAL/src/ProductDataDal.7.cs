@@ -123,7 +123,7 @@ namespace BraveRel.DAL
                 }
                 catch (Exception ex)
                 {
-                    
+                    result = false;
                     ExceptionHandler.HandleException(ex);
                 }
                 conn.Close();
