@@ -610,7 +610,7 @@ namespace BraveRel.DAL
                             {
                                 if (!string.IsNullOrEmpty(specphotoitem.id2) && !string.IsNullOrWhiteSpace(specphotoitem.id2))
                                 {
-                                    if (!attachmentdal.Update(string.Format("[OrderIndex]={0},[IsMatch]={1}", specphotoitem.seq, specphotoitem.isMatch ? 1 : 0), string.Format("[Id]={0}", specphotoitem.id2), trans))
+                                    if (!attachmentdal.Update(string.Format("[OrderIndex]={0},[IsMatch]={1}", specphotoitem.seq, specphotoitem.isMatch ? 1 : 0), string.Format("[Id]={0}", Transform.TransInt64(specphotoitem.id2)), trans))
                                     {
                                         trans.Rollback();
                                         conn.Close();
