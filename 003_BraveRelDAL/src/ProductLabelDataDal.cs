@@ -149,6 +149,7 @@ namespace BraveRel.DAL
                     }
                     catch (Exception ex)
                     {
+                        result = false;
                         Comm.ExceptionHandler.HandleException(ex);
                         trans.Rollback();
                     }
