@@ -150,7 +150,7 @@ namespace BraveRel.DAL
             {
                 SqlParameter[] parameters = {                            
 		                new SqlParameter("@QuarazoDataId", SqlDbType.VarChar,100),	
-                        new SqlParameter("@ProChangeIds",SqlDbType.VarChar,100)
+                        new SqlParameter("@ProChangeIds",SqlDbType.VarChar,-1)
                 };
                 parameters[0].Value = quarazoDataId.ToString();
                 parameters[1].Value = ids;
