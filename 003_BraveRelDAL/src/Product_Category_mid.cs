@@ -252,10 +252,12 @@ namespace BraveRel.DAL
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("select ProductId, CategoryId  ");
                 strSql.Append("  from Product_Category_mid ");
-                strSql.Append(" where ProductId=@ProductId ");
+                strSql.Append(" where ProductId=@ProductId and CategoryId=@CategoryId ");
                 SqlParameter[] parameters = {
-					new SqlParameter("@ProductId", SqlDbType.BigInt,8)			};
+					new SqlParameter("@ProductId", SqlDbType.BigInt,8),
+					new SqlParameter("@CategoryId", SqlDbType.BigInt,8)			};
                 parameters[0].Value = ProductId;
+                parameters[1].Value = CategoryId;
 
                 BraveRel.Model.Product_Category_mid model = new BraveRel.Model.Product_Category_mid();
                 DataSet ds = Query(strSql.ToString(), parameters);
