@@ -161,11 +161,7 @@ namespace BraveRel.DAL
 			strSql.Append(" MaxOrderCount = @MaxOrderCount , ");
 			strSql.Append(" Release = @Release  ");
 			strSql.Append(" where ");
-			strSql.Append(" Id = @Id and  ");
-			strSql.Append(" ManufacturersId = @ManufacturersId and  ");
-			strSql.Append(" ProductId = @ProductId and  ");
-			strSql.Append(" LevelId = @LevelId and  ");
-			strSql.Append(" Release = @Release  ");
+			strSql.Append(" Id = @Id  ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8),
 					new SqlParameter("@IsAllowPriceName", SqlDbType.Bit,1),
