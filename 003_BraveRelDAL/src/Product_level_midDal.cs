@@ -112,8 +112,8 @@ DECLARE   @result int
                 try
                 {
                     string safeProductIds = productIds.Replace("'", "''");
-                    string sql = $"select Product_level_mid.* from Product_level_mid inner join dbo.func_splitid('{safeProductIds}',',')  cusId on Product_level_mid.Productid = cusId.Id";
-                    list = DataTableHelper.DataTableToList<Model.Product_level_mid>(Query(sql).Tables[0]);
+                    string sql = $"select Product_level_mid.* from Product_level_mid inner join dbo.func_splitid('{safeProductIds}',',')  cusId on Product_level_mid.Productid = cusId.Id where Product_level_mid.ManufacturersId=@ManufacturersId and Product_level_mid.release=1";
+                    list = DataTableHelper.DataTableToList<Model.Product_level_mid>(Query(sql, new SqlParameter("@ManufacturersId", affidataId)).Tables[0]);
                 }
                 catch (Exception ex)
                 {
@@ -189,7 +189,7 @@ DECLARE   @result int
                 //自定义价格开关
                 foreach (var item in prolevelmidList)
                 {
-                    item.IsAllowPriceName = isAllowPriceName ? prolevelmidList[0].IsAllowPriceName : false;
+                    item.IsAllowPriceName = isAllowPriceName ? item.IsAllowPriceName : false;
                 }
             }
             return prolevelmidList;
