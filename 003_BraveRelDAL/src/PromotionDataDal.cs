@@ -487,7 +487,7 @@ namespace BraveRel.DAL
             }
             if (isFirstSingle)
             {
-                whereSql.AppendFormat(" OR [ID]=(SELECT TOP(1) [Id] FROM [promotionData] WHERE {0} AND '{1}' BETWEEN [beginTime] AND [endTime] AND [State]={2} AND   [ManufacturersId]='{3}' ORDER BY [UpdateTime],IsFirstSingle DESC)",
+                whereSql.AppendFormat(" OR [ID]=(SELECT TOP(1) [Id] FROM [promotionData] WHERE {0} AND '{1}' BETWEEN [beginTime] AND [endTime] AND [State]={2} AND   [ManufacturersId]='{3}' ORDER BY [UpdateTime] DESC,IsFirstSingle DESC)",
                                         baseWhere, DateTime.Now, (int)PromotionState.进行中, manuId);
             }
             if (!string.IsNullOrEmpty(where))
