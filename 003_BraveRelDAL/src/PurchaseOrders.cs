@@ -105,7 +105,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@CreaterId", SqlDbType.UniqueIdentifier,16)};
                 parameters[0].Value = model.Id;
                 parameters[1].Value = model.OrderState;
-                if (model.DeliveryDate.ToString() != "0001/1/1 0:00:00")
+                if (model.DeliveryDate != DateTime.MinValue)
                 {
                     parameters[2].Value = model.DeliveryDate;
                 }
@@ -114,7 +114,7 @@ namespace BraveRel.DAL
                     parameters[2].Value = DBNull.Value;
                 }
                 parameters[3].Value = model.Creater;
-                if (model.CreateTime.ToString() != "0001/1/1 0:00:00")
+                if (model.CreateTime != DateTime.MinValue)
                 {
                     parameters[4].Value = model.CreateTime;
                 }
@@ -123,7 +123,7 @@ namespace BraveRel.DAL
                     parameters[4].Value = DBNull.Value;
                 }
                 parameters[5].Value = model.Modifier;
-                if (model.ModifierDate.ToString() != "0001/1/1 0:00:00")
+                if (model.ModifierDate != DateTime.MinValue)
                 {
                     parameters[6].Value = model.ModifierDate;
                 }
@@ -135,7 +135,7 @@ namespace BraveRel.DAL
                 parameters[8].Value = model.CustomerId;
                 parameters[9].Value = model.SupplierId;
                 parameters[10].Value = model.PONo;
-                if (model.PODate.ToString() != "0001/1/1 0:00:00")
+                if (model.PODate != DateTime.MinValue)
                 {
                     parameters[11].Value = model.PODate;
                 }
@@ -212,7 +212,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@CreaterId", SqlDbType.UniqueIdentifier,16)};
                 parameters[0].Value = model.Id;
                 parameters[1].Value = model.OrderState;
-                if (model.DeliveryDate.ToString() != "0001/1/1 0:00:00")
+                if (model.DeliveryDate != DateTime.MinValue)
                 {
                     parameters[2].Value = model.DeliveryDate;
                 }
@@ -222,7 +222,7 @@ namespace BraveRel.DAL
                 }
                 parameters[3].Value = model.Creater;
                 parameters[4].Value = model.Modifier;
-                if (model.ModifierDate.ToString() != "0001/1/1 0:00:00")
+                if (model.ModifierDate != DateTime.MinValue)
                 {
                     parameters[5].Value = model.ModifierDate;
                 }
@@ -234,7 +234,7 @@ namespace BraveRel.DAL
                 parameters[7].Value = model.CustomerId;
                 parameters[8].Value = model.SupplierId;
                 parameters[9].Value = model.PONo;
-                if (model.PODate.ToString() != "0001/1/1 0:00:00")
+                if (model.PODate != DateTime.MinValue)
                 {
                     parameters[10].Value = model.PODate;
                 }
