@@ -37,7 +37,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        Update("Release=0", string.Format("Id={0}", receiveAddressId), tran);
+                        Update("Release=0", string.Format("[Id]={0} AND [CustomerId]='{1}'", receiveAddressId, customerId), tran);
                         if (newDefaultId != 0)
                             Update("[IsDefault]=1", string.Format("[CustomerId]='{0}' AND [Id]={1}", customerId, newDefaultId), tran);
                         tran.Commit();
