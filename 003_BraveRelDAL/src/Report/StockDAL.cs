@@ -24,12 +24,12 @@ namespace BraveRel.DAL.Report
 		{
 			var wheres = "";
 			if (productids.Count() > 0)
-				wheres = string.Join(",", productids.Select(s => "ProductData.Id=" + s));
+				wheres = string.Join(",", productids);
 
 			var _dt = GetStockDT(manufacturersId, affidataId, wheres, "", "");
 			if (_dt != null)
 			{
-				return _dt.Select().OrderByDescending(o => o["UsableQty"]).Select((s, i) => new Model.Report.StockData
+				return _dt.Select().OrderByDescending(o => o["UsableQty"] == DBNull.Value ? 0 : (decimal)o["UsableQty"]).Select((s, i) => new Model.Report.StockData
 				{
 					RowNum = i + 1,
 					ProductId = s["Id"].ToString(),
@@ -86,7 +86,7 @@ namespace BraveRel.DAL.Report
 		{
 			var strWhere = " AND Isnull(C.OrderQty,0)<=" + qty;
 			var _dt = GetStockTable(ManufacturersId, beginTime, endTime.AddDays(1), strWhere);
-            return _dt.Select().OrderByDescending(o => o["UsableQty"]).Select((s, i) => new Model.Report.StockData
+            return _dt.Select().OrderByDescending(o => o["UsableQty"] == DBNull.Value ? 0 : (decimal)o["UsableQty"]).Select((s, i) => new Model.Report.StockData
             {
                 RowNum = i + 1,
                 ProductId = s["Id"].ToString(),
