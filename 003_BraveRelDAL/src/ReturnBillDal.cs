@@ -1498,7 +1498,7 @@ namespace BraveRel.DAL
                         record.CreateTime = DateTime.Now;
                         record.ProductId = model.ProductId;
                         record.StockRoomId = model.OutStockRoomId;
-                        record.StockQty = model.Qty;
+                        record.StockQty = model.Qty * model.Conversion;
                         record.OldStockQty = 0;
                         record.Type = (int)Model.StockRecord.Types.Delete;
                         record.Remark = "经销商退货生成的出库单";
@@ -1517,7 +1517,7 @@ namespace BraveRel.DAL
                             BillId = stockOut.BillId,
                             RowNo = mergerDetail.IndexOf(model) + 1,
                             ProductId = model.ProductId,
-                            Qty = model.Qty,
+                            Qty = model.Qty * model.Conversion,
                             RoomId = model.OutStockRoomId
                         }, trans);
                         if (!result) return result;
@@ -1534,7 +1534,7 @@ namespace BraveRel.DAL
                         parmk[1].Value = stockOut.CustomerId;
                         parmk[2].Value = model.OutStockRoomId;
                         parmk[3].Value = model.ProductId;
-                        parmk[4].Value = model.Qty;
+                        parmk[4].Value = model.Qty * model.Conversion;
                         parmk[5].Value = DateTime.Now;
 
                         if (ExecuteSqlTran(trans, strSql.ToString(), parmk) < 1)
@@ -1563,6 +1563,7 @@ namespace BraveRel.DAL
             try
             {
                 if (masterModel == null || listDetail == null) return false;
+                listDetail = listDetail.ToList();
                 StockInDal inBoundOrderDal = new StockInDal(_dbName);
                 StockInDetailDal inBoundOrderDetailDal = new StockInDetailDal(_dbName);
                 ProductDataDal productDataDal = new ProductDataDal(_dbName);
@@ -2195,6 +2196,24 @@ where 1 = 1
                                     if (!recordDal.InsertStockRecord(trans, record, "+"))
                                     {
                                         ExceptionHandler.HandleException(string.Format("退货单经销商入库，记录库存失败。退货单号：【{0}】，商品Id：【{1}】，入库数量：【{2}】", returnBillModel.ReturnNo, model.ProductId, record.StockQty));
+                                    }
+
+                                    // 还原厂家出库仓库库存
+                                    string strSqlOut = "update Stock set FactQty=(ISNULL(FactQty, 0))+(@FactQty) WHERE Stock.Id = ("
+                                                    + "SELECT sk.Id FROM Stock sk inner join StockOut so on sk.ManufacturersId=so.ManufacturersId AND sk.CustomerId=so.CustomerId "
+                                                    + " WHERE so.Id=@OutStockId AND sk.ProductId=@ProductId AND sk.RoomId=@RoomId) ";
+                                    SqlParameter[] parmOut ={
+                                                      new SqlParameter("@FactQty", SqlDbType.Decimal),
+                                                      new SqlParameter("@OutStockId", SqlDbType.UniqueIdentifier),
+                                                      new SqlParameter("@ProductId", SqlDbType.BigInt),
+                                                      new SqlParameter("@RoomId", SqlDbType.UniqueIdentifier)};
+                                    parmOut[0].Value = model.Qty * model.Conversion;
+                                    parmOut[1].Value = model.OutStockId;
+                                    parmOut[2].Value = model.ProductId;
+                                    parmOut[3].Value = model.OutStockRoomId;
+                                    if (ExecuteSqlTran(trans, strSqlOut, parmOut) < 1)
+                                    {
+                                        return false;
                                     }
                                 }
                             }
