@@ -155,7 +155,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@OperateName", SqlDbType.NVarChar,100),
 					new SqlParameter("@OperateDate", SqlDbType.DateTime),
 					new SqlParameter("@Category", SqlDbType.Int,4),
-					new SqlParameter("@LogNote", SqlDbType.NVarChar,50),
+					new SqlParameter("@LogNote", SqlDbType.NText),
 					new SqlParameter("@DataState", SqlDbType.Int,4)};
                 parameters[0].Value = model.Id;
                 parameters[1].Value = model.ReturnBillId;
