@@ -117,7 +117,7 @@ namespace BraveRel.DAL
                 parameters[2].Value = model.Release;
                 parameters[3].Value = model.Remark;
                 parameters[4].Value = model.Creater;
-                if (model.CreateTime.ToString() != "0001/1/1 0:00:00")
+                if (model.CreateTime != DateTime.MinValue)
                 {
                     parameters[5].Value = model.CreateTime;
                 }
@@ -126,7 +126,7 @@ namespace BraveRel.DAL
                     parameters[5].Value = System.DBNull.Value;
                 }
                 parameters[6].Value = model.Modifier;
-                if (model.ModifierDate.ToString() != "0001/1/1 0:00:00")
+                if (model.ModifierDate != DateTime.MinValue)
                 {
                     parameters[7].Value = model.ModifierDate;
                 }
@@ -137,7 +137,7 @@ namespace BraveRel.DAL
                 parameters[8].Value = model.ManufacturersId;
                 parameters[9].Value = model.CustomerId;
                 parameters[10].Value = model.SupplierId;
-                if (model.ReturnDate.ToString() != "0001/1/1 0:00:00")
+                if (model.ReturnDate != DateTime.MinValue)
                 {
                     parameters[11].Value = model.ReturnDate;
                 }
@@ -227,7 +227,7 @@ namespace BraveRel.DAL
 				parameters[3].Value = model.Remark;
 				parameters[4].Value = model.Creater;
 				parameters[5].Value = model.Modifier;
-				if (model.ModifierDate.ToString() != "0001/1/1 0:00:00")
+				if (model.ModifierDate != DateTime.MinValue)
 				{
 					parameters[6].Value = model.ModifierDate;
 				}
@@ -238,7 +238,7 @@ namespace BraveRel.DAL
 				parameters[7].Value = model.ManufacturersId;
 				parameters[8].Value = model.CustomerId;
 				parameters[9].Value = model.SupplierId;
-				if (model.ReturnDate.ToString() != "0001/1/1 0:00:00")
+				if (model.ReturnDate != DateTime.MinValue)
 				{
 					parameters[10].Value = model.ReturnDate;
 				}
