@@ -312,7 +312,11 @@ where Id = @salespresellId";
                         {
                             if (isUpdate)
                             {
-                                Update(item);
+                                if (!Update(item, trans))
+                                {
+                                    trans.Rollback();
+                                    return false;
+                                }
                             }
                             else
                             {
@@ -928,11 +932,15 @@ where Id = @salespresellId";
                         {
                             if (isUpdate)
                             {
-                                flag = base.Update(item, null);
+                                flag = base.Update(item, trans);
                             }
                             else
                             {
-                                flag = base.Add(item, null);
+                                flag = base.Add(item, trans);
+                            }
+                            if (!flag)
+                            {
+                                break;
                             }
                         }
                         if (flag)
@@ -980,6 +988,11 @@ where Id = @salespresellId";
                                     mulproputawayDal.UpdateMultiLevelProductPutaway(manufacturersId, item.CustomerId, proIds, true, true);
                                 }
                             }
+                        }
+                        if (!flag && list.Count > 0)
+                        {
+                            trans.Rollback();
+                            return false;
                         }
                         trans.Commit();
                         flag = true;
