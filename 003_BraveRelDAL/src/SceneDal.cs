@@ -51,14 +51,14 @@ namespace BraveRel.DAL
                         }
                         else
                         {
-                            int second = this.ExecuteSqlTran(sqlt, string.Format("UPDATE Scene SET IsTop=0 where Parent={0}", model.Parent));
+                            int second = this.ExecuteSqlTran(sqlt, string.Format("UPDATE Scene SET IsTop=0 where Parent='{0}'", model.Parent));
                             if (second < 0)
                             {
                                 sqlt.Rollback();
                                 return false;
                             }
                         }
-                        if (!this.Update(model))
+                        if (!this.Update(model, sqlt))
                         {
                             sqlt.Rollback();
                             return false;
