@@ -46,6 +46,8 @@ namespace BraveRel.DAL
                             floorDetailDal.DeleteByWhere(string.Format(" FloorId in ({0})", floorIds));
                         }
 
+                        //删除相应的草稿楼层表
+                        floorDraftDal.DeleteByWhere(string.Format(" ActivityId='{0}' ", activityId));
                         //删除相应的草稿楼层明细表
                         if (floorDraftList != null && floorDraftList.Count > 0)
                         {
