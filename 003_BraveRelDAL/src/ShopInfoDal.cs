@@ -287,33 +287,33 @@ namespace BraveRel.DAL
                 //用于获取品牌表字段列信息
                 DataTable shopDataTable = NewBaseDal.Query("select * from BrandData where 1=0").Tables[0];
 
-                try
-                {
-                    string deleteSqlStr = string.Format("DELETE FROM BrandData WHERE ManufacturersId='{0}'", manufacturersId);
-                    NewBaseDal.ExecuteSql(deleteSqlStr);
-                    deleteSqlStr = string.Format("DELETE FROM ProductLabelData WHERE ManufacturersId='{0}'", manufacturersId);
-                    NewBaseDal.ExecuteSql(deleteSqlStr);
-                    deleteSqlStr = string.Format("DELETE FROM ProductCategoryData WHERE ManufacturersId='{0}'", manufacturersId);
-                    NewBaseDal.ExecuteSql(deleteSqlStr);
-                    deleteSqlStr = string.Format("DELETE FROM LevelData WHERE ManufacturersId='{0}'", manufacturersId);
-                    NewBaseDal.ExecuteSql(deleteSqlStr);
-                    deleteSqlStr = string.Format("DELETE FROM UnitData WHERE ManufacturersId='{0}'", manufacturersId);
-                    NewBaseDal.ExecuteSql(deleteSqlStr);
-                    deleteSqlStr = string.Format("DELETE FROM SystemParameter WHERE ManufacturersId='{0}'", manufacturersId);
-                    NewBaseDal.ExecuteSql(deleteSqlStr);
-                }
-                catch (Exception ex)
-                {
-                    ExceptionHandler.HandleException("保存店铺基础信息前，删除数据失败，" + ex.Message);
-                    return false;
-                }
-
                 using (SqlConnection conn = new SqlConnection(NewBaseDal.ConnectionString))
                 {
                     conn.Open();
 
                     using (SqlTransaction tran = conn.BeginTransaction())
                     {
+                        try
+                        {
+                            string deleteSqlStr = string.Format("DELETE FROM BrandData WHERE ManufacturersId='{0}'", manufacturersId);
+                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            deleteSqlStr = string.Format("DELETE FROM ProductLabelData WHERE ManufacturersId='{0}'", manufacturersId);
+                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            deleteSqlStr = string.Format("DELETE FROM ProductCategoryData WHERE ManufacturersId='{0}'", manufacturersId);
+                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            deleteSqlStr = string.Format("DELETE FROM LevelData WHERE ManufacturersId='{0}'", manufacturersId);
+                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            deleteSqlStr = string.Format("DELETE FROM UnitData WHERE ManufacturersId='{0}'", manufacturersId);
+                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            deleteSqlStr = string.Format("DELETE FROM SystemParameter WHERE ManufacturersId='{0}'", manufacturersId);
+                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                        }
+                        catch (Exception ex)
+                        {
+                            ExceptionHandler.HandleException("保存店铺基础信息前，删除数据失败，" + ex.Message);
+                            return false;
+                        }
+
                         try
                         {
                             //保存品牌数据
