@@ -98,8 +98,6 @@ namespace BraveRel.DAL
                 parameters[2].Value = model.CreateTime;
                 parameters[3].Value = model.ExpiringTime;
 
-                GetSingle(strSql.ToString(), parameters);
-
                 if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
                 {
                     return true;
@@ -131,7 +129,6 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("update ShortUrl set ");
-                strSql.Append(" Id = @Id , ");
                 strSql.Append(" Url = @Url , ");
                 strSql.Append(" Type = @Type , ");
                 strSql.Append(" ExpiringTime = @ExpiringTime  ");
