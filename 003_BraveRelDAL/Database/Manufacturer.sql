@@ -3639,7 +3639,7 @@ CREATE TABLE [dbo].[StaffData] (
     [LevelNum] int NULL,
     [DepartmentIds] nvarchar(max) NULL,
     [LevelIds] nvarchar(max) NULL,
-    [HeadImg] nvarchar(50) NULL,
+    [HeadImg] nvarchar(500) NULL,
     [IsCustomerService] bit NULL,
     [CustomerServiceName] nvarchar(50) NULL,
     [WxCardQR] nvarchar(200) NULL,

@@ -97,7 +97,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Position", SqlDbType.NVarChar,50),
 					new SqlParameter("@Phone", SqlDbType.NVarChar,50),
 					new SqlParameter("@Email", SqlDbType.NVarChar,100),					
-					new SqlParameter("@HeadImg", SqlDbType.NVarChar,50),
+					new SqlParameter("@HeadImg", SqlDbType.NVarChar,500),
 					new SqlParameter("@IsCustomerService", SqlDbType.Bit,1),
                                           new SqlParameter("@CustomerServiceName", SqlDbType.NVarChar,50),
 					new SqlParameter("@WxCardQR", SqlDbType.NVarChar,200),
