@@ -190,7 +190,7 @@ namespace BraveRel.DAL
                         {
                             string stockId = stockdt.Rows[0]["Id"].ToString();
                             oldFactQty = Transform.TransDecimal(stockdt.Rows[0]["FactQty"].ToString());
-                            stockDal.Update(string.Format("FactQty={0},RoomId='{1}'", oldFactQty + qty, roomId), string.Format("Id='{0}'", stockId), trans);
+                            stockDal.Update(string.Format("FactQty=FactQty+({0}),RoomId='{1}'", qty, roomId), string.Format("Id='{0}'", stockId), trans);
                         }
 
                         Update(string.Format("stockinstate={0},stockinqty=stockinqty+{1},roomId='{2}'", state, qty, roomId),
@@ -264,7 +264,7 @@ namespace BraveRel.DAL
 
                         Update(string.Format("stockinstate={0},stockinqty=0,RoomId='{1}'", 0, Guid.Empty),
                             string.Format("ID='{0}'", item.Id), trans);
-                        stockDal.Update(string.Format("FactQty={0},RoomId='{1}'", oldFactQty - qty, roomId), string.Format("Id='{0}'", stockId), trans);
+                        stockDal.Update(string.Format("FactQty=FactQty-({0}),RoomId='{1}'", qty, roomId), string.Format("Id='{0}'", stockId), trans);
 
                         //库存日志信息
                         Model.StockRecord srModel = new Model.StockRecord();
