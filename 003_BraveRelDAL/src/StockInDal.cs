@@ -91,6 +91,8 @@ namespace BraveRel.DAL
                                 if (!srFlag)
                                 {
                                     ExceptionHandler.HandleException(string.Format("订单入库，记录库存失败。订单Id：【{0}】，商品名称：【{1}】，入库数量：【{2}】", item.OrderId, mList[i].ProductIdStr, model.StockQty));
+                                    trans.Rollback();
+                                    return false;
                                 }
                             }
                         }
