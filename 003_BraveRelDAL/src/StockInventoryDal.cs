@@ -81,6 +81,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        flag = false;
                     }
                 }
                 conn.Close();
@@ -128,6 +129,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        flag = false;
                     }
                 }
                 conn.Close();
@@ -166,6 +168,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        flag = false;
                     }
                 }
                 conn.Close();
