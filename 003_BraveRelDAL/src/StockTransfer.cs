@@ -157,6 +157,8 @@ namespace BraveRel.DAL
                 strSql.Append(" ManufacturersId = @ManufacturersId , ");
                 strSql.Append(" CustomerId = @CustomerId , ");
                 strSql.Append(" StockTransferNo = @StockTransferNo , ");
+                strSql.Append(" OutStockNo = @OutStockNo , ");
+                strSql.Append(" InStockNo = @InStockNo , ");
                 strSql.Append(" OutStockRoomId = @OutStockRoomId , ");
                 strSql.Append(" InStockRoomId = @InStockRoomId , ");
                 strSql.Append(" OutDateTime = @OutDateTime , ");
@@ -182,7 +184,9 @@ namespace BraveRel.DAL
 					new SqlParameter("@Description", SqlDbType.VarChar,500),
 					new SqlParameter("@State", SqlDbType.Int,4),
 					new SqlParameter("@Verifier", SqlDbType.VarChar,50),
-					new SqlParameter("@VerifierDateTime", SqlDbType.DateTime)};
+					new SqlParameter("@VerifierDateTime", SqlDbType.DateTime),
+					new SqlParameter("@OutStockNo", SqlDbType.VarChar,50),
+					new SqlParameter("@InStockNo", SqlDbType.VarChar,50)};
                 parameters[0].Value = model.Id;
                 parameters[1].Value = model.ManufacturersId;
                 parameters[2].Value = model.CustomerId;
@@ -196,6 +200,8 @@ namespace BraveRel.DAL
                 parameters[10].Value = model.State;
                 parameters[11].Value = model.Verifier;
                 parameters[12].Value = model.VerifierDateTime;
+                parameters[13].Value = model.OutStockNo;
+                parameters[14].Value = model.InStockNo;
 
                 if (ExecuteSqlTran(tran, strSql.ToString(), parameters) > 0)
                 {
@@ -359,7 +365,7 @@ namespace BraveRel.DAL
 				
 		    try {
               StringBuilder strSql=new StringBuilder();
-               strSql.Append("select Id, ManufacturersId, CustomerId, StockTransferNo, OutStockRoomId, InStockRoomId, OutDateTime, Creater, Operator, Description, CreateTime, State, Verifier, VerifierDateTime  ");
+               strSql.Append("select Id, ManufacturersId, CustomerId, StockTransferNo, OutStockNo, OutStockRoomId, InStockNo, InStockRoomId, OutDateTime, Creater, Operator, Description, CreateTime, State, Verifier, VerifierDateTime  ");
 			strSql.Append("  from StockTransfer ");
 			strSql.Append(" where Id=@Id ");
 			SqlParameter[] parameters = {
@@ -381,6 +387,8 @@ namespace BraveRel.DAL
 				{
 					model.CustomerId= new Guid(ds.Tables[0].Rows[0]["CustomerId"].ToString());				}
 				model.StockTransferNo=ds.Tables[0].Rows[0]["StockTransferNo"].ToString();
+				model.OutStockNo=ds.Tables[0].Rows[0]["OutStockNo"].ToString();
+				model.InStockNo=ds.Tables[0].Rows[0]["InStockNo"].ToString();
 				if(ds.Tables[0].Rows[0]["OutStockRoomId"].ToString()!="")
 				{
 					model.OutStockRoomId= new Guid(ds.Tables[0].Rows[0]["OutStockRoomId"].ToString());				}
