@@ -87,6 +87,18 @@ namespace BraveRel.DAL
                                 {
                                     ExceptionHandler.HandleException(string.Format("调拨单作废入库，记录库存失败。调拨单号：【{0}】，商品名称：【{1}】，入库数量：【{2}】", masterModel.StockTransferNo, detail.ProductName, record.StockQty));
                                 }
+                                SqlParameter[] parameters = {
+                                    new SqlParameter("@ManufacturersId", SqlDbType.UniqueIdentifier) { Value = masterModel.ManufacturersId },
+                                    new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier) { Value = masterModel.CustomerId },
+                                    new SqlParameter("@RoomId", SqlDbType.UniqueIdentifier) { Value = masterModel.OutStockRoomId },
+                                    new SqlParameter("@ProductId", SqlDbType.BigInt) { Value = detail.ProductId },
+                                    new SqlParameter("@FactQty", SqlDbType.Decimal) { Value = detail.Qty },
+                                    new SqlParameter("@UpdateTime", SqlDbType.DateTime) { Value = DateTime.Now }};
+                                if (ExecuteSqlTran(trans, "update Stock set FactQty = (ISNULL(FactQty,0))+(@FactQty), UpdateTime = @UpdateTime where ManufacturersId = @ManufacturersId and CustomerId = @CustomerId and RoomId = @RoomId and ProductId = @ProductId", parameters) < 1)
+                                {
+                                    trans.Rollback();
+                                    return 70;
+                                }
                             }
                         }
                         #endregion
@@ -210,6 +222,19 @@ namespace BraveRel.DAL
                             return 50;
                         }
 
+                        //恢复在途库存
+                        if (!InTransitQtyOperate(trans, masterModel, listDetail, 1))
+                        {
+                            trans.Rollback();
+                            return 80;
+                        }
+                        //减少调入仓库的库存数量
+                        masterModel.OutStockRoomId = masterModel.InStockRoomId;
+                        if (!ReduceStockQuantity(trans, masterModel, listDetail.ToList()))
+                        {
+                            trans.Rollback();
+                            return 70;
+                        }
                         if (!Update(string.Format("State={0},Verifier='{1}',VerifierDateTime='{2}'", 0, EscapeSql(userAccount), DateTime.Now), string.Format("Id='{0}' and [State]={1}", id, 1), trans))
                         {
                             trans.Rollback();
