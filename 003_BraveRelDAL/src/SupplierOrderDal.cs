@@ -509,7 +509,7 @@ namespace BraveRel.DAL
                             }
 
                             //修改入库单
-                            if (!stockInDal.Update("BillStatusId=3,Remark='作废订单，取消入库单'", string.Format("ID='{0}'", sIn.BillId), tran))
+                            if (!stockInDal.Update("BillStatusId=3,Remark='作废订单，取消入库单'", string.Format("ID='{0}'", sIn.Id), tran))
                             {
                                 tran.Rollback();
                                 return false;
@@ -548,7 +548,7 @@ namespace BraveRel.DAL
                             }
 
                             //修改出库单
-                            if (!supStockOutDal.Update("BillStatusId=3", string.Format("ID='{0}'", sOut.BillId), tran))
+                            if (!supStockOutDal.Update("BillStatusId=3", string.Format("ID='{0}'", sOut.Id), tran))
                             {
                                 tran.Rollback();
                                 return false;
