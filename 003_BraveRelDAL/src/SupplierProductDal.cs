@@ -252,7 +252,7 @@ namespace BraveRel.DAL
                             {
                                 if (!string.IsNullOrEmpty(photo.id2) && !string.IsNullOrWhiteSpace(photo.id2))
                                 {
-                                    if (!attachmentdal.Update(string.Format("[OrderIndex]={0},[IsMatch]={1}", photo.seq, photo.isMatch ? 1 : 0), string.Format("[Id]={0}", photo.id2), trans))
+                                    if (!attachmentdal.Update(string.Format("[OrderIndex]={0},[IsMatch]={1}", photo.seq, photo.isMatch ? 1 : 0), string.Format("[Id]={0}", photo.id2.TransInt64()), trans))
                                     {
                                         trans.Rollback();
                                         Conn.Close();
@@ -449,7 +449,7 @@ namespace BraveRel.DAL
                             {
                                 if (!string.IsNullOrEmpty(photo.id2) && !string.IsNullOrWhiteSpace(photo.id2))
                                 {
-                                    if (!attachmentdal.Update(string.Format("[OrderIndex]={0},[IsMatch]={1}", photo.seq, photo.isMatch ? 1 : 0), string.Format("[Id]={0}", photo.id2), trans))
+                                    if (!attachmentdal.Update(string.Format("[OrderIndex]={0},[IsMatch]={1}", photo.seq, photo.isMatch ? 1 : 0), string.Format("[Id]={0}", photo.id2.TransInt64()), trans))
                                     {
                                         trans.Rollback();
                                         Conn.Close();
