@@ -109,6 +109,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        result = false;
 
                     }
                 }
@@ -161,6 +162,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        result = false;
 
                     }
                 }
@@ -200,6 +202,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        result = false;
 
                     }
                 }
