@@ -739,22 +739,44 @@ namespace BraveRel.DAL
                 DataTable attDs = attDal.GetList(string.Format(@" ManufacturersId='{0}' AND ItemId IN ({1}) AND Category IN (
                     {2},{3},{4})", manufacturersId, idList, 1, 2, 43));
 
-                //先删后加
-                this.DeleteByWhere("Id IN (" + idList + ")");
-                //批量添加ProductData分销商表
-                if (!NewBaseDal.ExecuteSqlBatchTran(proDs, "ProductData"))
+                if (proDs == null || attDs == null)
                     return false;
 
-                //批量添加Product_level_mid
-                if (proMid != null && proMid.Rows.Count > 0)
+                using (SqlConnection conn = new SqlConnection(NewBaseDal.ConnectionString))
                 {
-                    NewBaseDal.ExecuteSql("DELETE FROM Product_level_mid WHERE ProductId IN (" + idList + ")");
-                    NewBaseDal.ExecuteSqlBatchTran(proMid, "Product_level_mid");
-                }
+                    conn.Open();
+                    using (SqlTransaction tran = conn.BeginTransaction())
+                    {
+                        //先删后加
+                        this.DeleteByWhere("Id IN (" + idList + ")", tran);
+                        //批量添加ProductData分销商表
+                        if (!NewBaseDal.ExecuteSqlBatchTran(proDs, "ProductData", tran))
+                        {
+                            tran.Rollback();
+                            return false;
+                        }
 
-                //批量添加AttachmentData
-                NewBaseDal.ExecuteSql("DELETE FROM AttachmentData WHERE ItemId IN (" + idList + ")");
-                NewBaseDal.ExecuteSqlBatchTran(attDs, "AttachmentData");
+                        //批量添加Product_level_mid
+                        if (proMid != null && proMid.Rows.Count > 0)
+                        {
+                            NewBaseDal.ExecuteSqlTran(tran, "DELETE FROM Product_level_mid WHERE ProductId IN (" + idList + ")", new SqlParameter[0]);
+                            if (!NewBaseDal.ExecuteSqlBatchTran(proMid, "Product_level_mid", tran))
+                            {
+                                tran.Rollback();
+                                return false;
+                            }
+                        }
+
+                        //批量添加AttachmentData
+                        NewBaseDal.ExecuteSqlTran(tran, "DELETE FROM AttachmentData WHERE ItemId IN (" + idList + ")", new SqlParameter[0]);
+                        if (!NewBaseDal.ExecuteSqlBatchTran(attDs, "AttachmentData", tran))
+                        {
+                            tran.Rollback();
+                            return false;
+                        }
+                        tran.Commit();
+                    }
+                }
 
                 //更改上传状态
                 proDal.Update("isToDropship=1", "Id IN (" + idList + ")");
@@ -919,7 +941,7 @@ namespace BraveRel.DAL
                             }
 
                             //添加类目
-                            product_Category_midDal.DeleteByWhere(@"ProductId IN (" + string.Join(",", proList.Select(t => t.Id)) + ")");
+                            product_Category_midDal.DeleteByWhere(@"ProductId IN (" + string.Join(",", proList.Select(t => t.Id)) + ")", tran);
                             if (proCategoryDt != null && !NewBaseDal.ExecuteSqlBatchTran(proCategoryDt, "Product_Category_mid", tran))
                             {
                                 tran.Rollback();
