@@ -117,9 +117,8 @@ namespace BraveRel.DAL
 			try{
 				StringBuilder strSql=new StringBuilder();
 				strSql.Append("update SystemNoticeRead set ");
-				strSql.Append(" Id = @Id , ");
-				strSql.Append(" SysNoticeId = @SysNoticeId , ");
-				strSql.Append(" CustomerId = @CustomerId  ");
+				strSql.Append(" CreateTime = @CreateTime , ");
+				strSql.Append(" Type = @Type  ");
 				strSql.Append(" where ");
 				strSql.Append(" Id = @Id and  ");
 				strSql.Append(" SysNoticeId = @SysNoticeId and  ");
@@ -127,10 +126,14 @@ namespace BraveRel.DAL
 				SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
 					new SqlParameter("@SysNoticeId", SqlDbType.UniqueIdentifier,16),
-					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16)};
+					new SqlParameter("@CustomerId", SqlDbType.UniqueIdentifier,16),
+					new SqlParameter("@CreateTime", SqlDbType.DateTime),
+					new SqlParameter("@Type", SqlDbType.Int)};
 				parameters[0].Value = model.Id;
 				parameters[1].Value = model.SysNoticeId;
 				parameters[2].Value = model.CustomerId;
+				parameters[3].Value = model.CreateTime;
+				parameters[4].Value = model.Type;
 
 				if (ExecuteSqlTran(tran,strSql.ToString(),parameters) > 0)
 				{
