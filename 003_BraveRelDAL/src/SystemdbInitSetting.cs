@@ -42,8 +42,8 @@ namespace BraveRel.DAL
             catch (Exception e)
             {
                 ExceptionHandler.HandleException(e);
-                RunResultState = 0;
-                return 0;
+                RunResultState = 6;
+                return 6;
             }
         }
 
