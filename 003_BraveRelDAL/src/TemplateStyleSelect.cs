@@ -66,7 +66,7 @@ namespace BraveRel.DAL
         public List<BraveRel.Model.TemplateStyleSelect> TemplateStyleList(int FloorClass, string AppType, int TypeFlag)
         {
             string[] NodeList = System.IO.Directory.GetFiles(SystemPath.PhysicalApplicationPath + "Content/TemplateStyle", "*", SearchOption.AllDirectories);
-            List<BraveRel.Model.TemplateStyleSelect> Node = EnumToList(AppType.ToUpper());
+            List<BraveRel.Model.TemplateStyleSelect> Node = EnumToList(FloorClass == 5 ? "SHOP" : AppType.ToUpper());
             if (Node != null && Node.Count > 0)
             {
                 foreach (var item in Node)
@@ -94,9 +94,9 @@ namespace BraveRel.DAL
                         styleList.Add((int)PcDataPageTemplate.PcStyle_0);
                         break;
                     case 1:
-                        styleList.Add((int)FloorAppTemplate.AppStyle_0);
-                        styleList.Add((int)FloorAppTemplate.AppStyle_1);
-                        styleList.Add((int)FloorAppTemplate.AppStyle_2);
+                        styleList.Add((int)FloorPcTemplate.PcStyle_1);
+                        styleList.Add((int)FloorPcTemplate.PcStyle_2);
+                        styleList.Add((int)FloorPcTemplate.PcStyle_3);
                         break;
                     case 2:
                         styleList.Add((int)FloorAppTemplate.AppStyle_0);
@@ -167,6 +167,18 @@ namespace BraveRel.DAL
                 foreach (int item in Enum.GetValues(typeof(FloorAppTemplate)))
                 {
                     string name = Enum.GetName(typeof(FloorAppTemplate), item);
+                    string text = item.ToString();
+                    BraveRel.Model.TemplateStyleSelect Temp = new BraveRel.Model.TemplateStyleSelect();
+                    Temp.Name = name;
+                    Temp.Value = text;
+                    TreeNode.Add(Temp);
+                }
+            }
+            else if (Flag == "SHOP")
+            {
+                foreach (int item in Enum.GetValues(typeof(ShopTemplate)))
+                {
+                    string name = Enum.GetName(typeof(ShopTemplate), item);
                     string text = item.ToString();
                     BraveRel.Model.TemplateStyleSelect Temp = new BraveRel.Model.TemplateStyleSelect();
                     Temp.Name = name;
