@@ -123,18 +123,7 @@ namespace BraveRel.DAL
                 strSql.Append(" PayType = @PayType,  ");
                 strSql.Append(" PayDes=@PayDes ");
                 strSql.Append(" where ");
-                strSql.Append(" Id = @Id and  ");
-                strSql.Append(" ManufacturersId = @ManufacturersId and  ");
-                strSql.Append(" QuarazoDataId = @QuarazoDataId and  ");
-                strSql.Append(" CustomerId = @CustomerId and  ");
-                strSql.Append(" OrderId = @OrderId and  ");
-                strSql.Append(" PayMemtNo = @PayMemtNo and  ");
-                strSql.Append(" PayId = @PayId and  ");
-                strSql.Append(" PayType = @PayType and  ");
-                strSql.Append(" Remark = @Remark and  ");
-                strSql.Append(" PayDes=@PayDes and ");
-                strSql.Append(" Sence=@Sence and ");
-                strSql.Append(" PayAmount=@PayAmount ");
+                strSql.Append(" Id = @Id ");
 
                 SqlParameter[] parameters = {
 					        new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
@@ -339,7 +328,7 @@ namespace BraveRel.DAL
                         }
                     }
                     model.PayDes=ds.Tables[0].Rows[0]["PayDes"].ToString();
-                    model.Sence=Convert.ToInt32(ds.Tables[0].Rows[0]["Sence"].ToString());
+                    model.Sence=Convert.ToInt32(ds.Tables[0].Rows[0]["Sence"]);
                     model.PayAmount=Convert.ToDecimal(ds.Tables[0].Rows[0]["PayAmount"].ToString());
                     return model;
                 }
