@@ -141,6 +141,7 @@ namespace BraveRel.DAL
                     }
                     catch (Exception ex)
                     {
+                        isSucess = false;
                         ExceptionHandler.HandleException(ex);
                         tran.Rollback();
                     }
