@@ -64,13 +64,13 @@ namespace BraveRel.DAL
                     //4. 生成下次拜访计划以及对应的拜访记录
                     if (plan.VisitTime != TimeHelper.SqlMinTime&&plan.VisitTime != System.DateTime.MinValue)
                     {
-                        if (!visitPlanDal.Add(plan))
+                        if (!visitPlanDal.Add(plan, trans))
                         {
                             trans.Rollback();
                             return false;
                         }
 
-                        if (!visitRecordsDal.Add(record))
+                        if (!visitRecordsDal.Add(record, trans))
                         {
                             trans.Rollback();
                             return false;
