@@ -97,6 +97,12 @@ namespace BraveRel.DAL
                 {
                     try
                     {
+                        string cSql = "SELECT COUNT(0) FROM WXSmallCompanyInfo WHERE [Id]=@Id AND [ManufacturersId]=@ManufacturersId";
+                        if (int.Parse(QueryTran(cSql, tran, new SqlParameter("@Id", wXSmallCompanyInfoId), new SqlParameter("@ManufacturersId", manuId)).Tables[0].Rows[0][0].ToString()) == 0)
+                        {
+                            tran.Rollback();
+                            return false;
+                        }
                         Delete(wXSmallCompanyInfoId, tran);
                         attachmentDal.DeleteByWhere(string.Format("[ItemId]={0} AND [ManufacturersId]='{1}'", wXSmallCompanyInfoId, manuId), tran);
                         tran.Commit();
