@@ -89,6 +89,7 @@ namespace BraveRel.DAL
                 {
                     strSql.AppendFormat("where {0}", where);
                 }
+                strSql.Append(" order by rn ");
                 return Query(strSql.ToString()).Tables[0];
             }
             catch (Exception ex)
