@@ -300,7 +300,7 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from WeixPayLog ");
-                strSql.Append(" where ID in (" + ids + ")  ");
+                strSql.Append(" where WeixPayLogId in (" + ids + ")  ");
                 int rows = ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]);
                 if (rows > 0)
                 {
