@@ -290,7 +290,7 @@ namespace BraveRel.DAL
 			{
 			StringBuilder strSql=new StringBuilder();
 			strSql.Append("delete from WeixPayLog_Sys ");
-			strSql.Append(" where ID in ("+ids+")  ");
+			strSql.Append(" where WeixPayLogId in ("+ids+")  ");
 
             int iResult = NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[] { });
             if (iResult > 0)
