@@ -311,7 +311,7 @@ namespace BraveRel.DAL
             {
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from WeixPlayConfig ");
-                strSql.Append(" where ID in (" + ids + ")  ");
+                strSql.Append(" where WeixPayConfigId in (" + ids + ")  ");
 
                 if (ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]) > 0)
                 {
