@@ -85,7 +85,8 @@ namespace BraveRel.DAL
                 {
 
                     //更新某产品某等级的全屋定制成品价格
-                    this.ResetWholeHouseSettingPrice(quarazoDataId, item.levelmid.LevelId, item.levelmid.ProductId, tran);
+                    if (!this.ResetWholeHouseSettingPrice(quarazoDataId, item.levelmid.LevelId, item.levelmid.ProductId, tran))
+                        return false;
                 }
 
             }
