@@ -45,7 +45,7 @@ namespace BraveRel.DAL
             List<Model.WxSmallPayApplyPaidDetail_Sys> itemlist = new List<Model.WxSmallPayApplyPaidDetail_Sys>();
             StringBuilder strSql = new StringBuilder("SELECT [SettlementState],[SettlementAmount] FROM [View_WxSmallPayApply_Manufacturers]");
             if (!string.IsNullOrEmpty(wheres)) {
-                strSql.AppendFormat(" WHERE {0}", wheres);
+                strSql.AppendFormat(" WHERE {0}", SQLHelper.whereSQLFilterKeyWord(wheres));
             }
             DataTable dt = NewBaseDal.Query(strSql.ToString()).Tables[0];
             int count = dt.Rows.Count;
