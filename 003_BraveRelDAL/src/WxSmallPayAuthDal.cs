@@ -135,8 +135,9 @@ namespace BraveRel.DAL
                         PayOrderNo = out_trade_no,
                         
                     };
-                    result = logDal.Add(item);
-                    ExceptionHandler.HandleException(string.Format("QuarazoDataId={0} DORBELIA SYS库中 WxSmallPayAuthLog 新增结果:{1}, 新增数据Id：{2},{3} ", customerId, result, item.IdStr, item.Remark));
+                    bool addResult = logDal.Add(item);
+                    ExceptionHandler.HandleException(string.Format("QuarazoDataId={0} DORBELIA SYS库中 WxSmallPayAuthLog 新增结果:{1}, 新增数据Id：{2},{3} ", customerId, addResult, item.IdStr, item.Remark));
+                    result = result && addResult;
                 }
             }
             catch (Exception ex)
