@@ -161,8 +161,7 @@ namespace BraveRel.DAL
                 strSql.Append("TransactionId = @TransactionId , ");
                 strSql.Append("PayOrderNo = @PayOrderNo  ");
                 strSql.Append("where ");
-                strSql.Append("Id = @Id and ");
-                strSql.Append("TransactionId = @TransactionId ");
+                strSql.Append("Id = @Id ");
 
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8),
