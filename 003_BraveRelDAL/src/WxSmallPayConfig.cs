@@ -282,7 +282,7 @@ namespace BraveRel.DAL
             {
 				StringBuilder strSql=new StringBuilder();
 				strSql.Append("delete from WxSmallPayConfig ");
-				strSql.Append(" where ID in ("+ids+")  ");
+				strSql.Append(" where WxPayId in ("+ids+")  ");
                 
 				if (ExecuteSqlTran(tran, strSql.ToString()) > 0)
 				{
