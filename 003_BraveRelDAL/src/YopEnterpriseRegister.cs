@@ -414,7 +414,7 @@ namespace BraveRel.DAL
 			{
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from YopEnterpriseRegister ");
-                strSql.Append(" where ID in (" + ids + ")  ");
+                strSql.Append(" where YopId in (" + ids + ")  ");
                 int rows = ExecuteSqlTran(tran, strSql.ToString());
                 if (rows > 0)
                 {
