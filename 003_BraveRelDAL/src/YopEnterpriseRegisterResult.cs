@@ -277,7 +277,7 @@ namespace BraveRel.DAL
 			 {
 		       StringBuilder strSql=new StringBuilder();
 				strSql.Append("delete from YopEnterpriseRegisterResult ");
-  				strSql.Append(" where ID in ("+ids+")  ");
+  				strSql.Append(" where YopId in ("+ids+")  ");
    			   if (this.ExecuteSqlTran(tran, strSql.ToString())>0)
 				{
     				return true;
