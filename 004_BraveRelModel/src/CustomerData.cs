@@ -401,7 +401,7 @@ namespace BraveRel.Model
         /// <summary>
         /// 邮箱地址
         /// </summary>
-        [RegularExpression(@"^[a-z0-9]+([._\-]*[a-z0-9])*@([a-z0-9]+[-a-z0-9]*[a-z0-9]+.){1,63}[a-z0-9]+$", ErrorMessage = "格式不正确")]
+        [RegularExpression(@"^[a-z0-9]+([._\-]+[a-z0-9]+)*@([a-z0-9][-a-z0-9]*[a-z0-9]\.){1,63}[a-z0-9]+$", ErrorMessage = "格式不正确")]
         public string Email
         {
             // The pattern has no ignore-case option, so only lowercase letters are accepted. An
