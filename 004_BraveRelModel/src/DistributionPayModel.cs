@@ -36,10 +36,9 @@ namespace BraveRel.Model
                 }
                 else
                 {
-                    // This matches only when PrePaymentTime is exactly midnight of that day, so a
-                    // queued time with a time-of-day part is never counted. An empty queue leaves
-                    // the full accountMax.
-                    model.AmmountCan = accountMax - queenList.Where(t => t.PrePaymentTime == model.PreDate).Sum(t => t.Amount);
+                    // This matches any PrePaymentTime within that calendar day, whatever its
+                    // time-of-day part. An empty queue leaves the full accountMax.
+                    model.AmmountCan = accountMax - queenList.Where(t => t.PrePaymentTime >= model.PreDate && t.PrePaymentTime < model.PreDate.AddDays(1)).Sum(t => t.Amount);
                 }
                 list.Add(model);
             }
@@ -63,10 +62,9 @@ namespace BraveRel.Model
                 }
                 else
                 {
-                    // The date is formatted into the filter text with the current culture, so
-                    // which rows match depends on that format and on the column type. A DBNull
-                    // Amount throws in Convert.ToDecimal.
-                    model.AmmountCan = accountMax - queenList.Select(string.Format("PrePaymentTime='{0}'", model.PreDate)).Sum(t => Convert.ToDecimal(t["Amount"]));
+                    // Rows are matched on the calendar day of PrePaymentTime, whatever its
+                    // time-of-day part. A DBNull Amount throws in Convert.ToDecimal.
+                    model.AmmountCan = accountMax - queenList.Rows.Cast<DataRow>().Where(t => t["PrePaymentTime"] != DBNull.Value && Convert.ToDateTime(t["PrePaymentTime"]).Date == model.PreDate).Sum(t => Convert.ToDecimal(t["Amount"]));
                 }
                 list.Add(model);
             }
