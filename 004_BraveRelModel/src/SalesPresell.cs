@@ -177,7 +177,7 @@ namespace BraveRel.Model
         /// 预售金额
         /// </summary>
         [Required(ErrorMessage = "预售价格不能为空")]
-        [RegularExpression("^[0-9]+(.[0-9]{5})?$", ErrorMessage = "预售价格输入有误")]
+        [RegularExpression("^[0-9]+(.[0-9]{1,5})?$", ErrorMessage = "预售价格输入有误")]
         public decimal PresellPrice
         {
             get { return _presellprice; }
@@ -272,7 +272,7 @@ namespace BraveRel.Model
         /// <summary>
         /// 客户应购数量(最小数量)
         /// </summary>
-        [RegularExpression("^[1-9]+(.[0-9]{5})?$", ErrorMessage = "起订数量输入有误")]
+        [RegularExpression("^[1-9][0-9]*(.[0-9]{5})?$", ErrorMessage = "起订数量输入有误")]
         public decimal MinOrderCount
         {
             get { return _minordercount; }
@@ -282,7 +282,7 @@ namespace BraveRel.Model
         /// <summary>
         /// 每个客户限购数量（最大数量）
         /// </summary>
-        [RegularExpression("^[1-9]+(.[0-9]{5})?$", ErrorMessage = "限购数量输入有误")]
+        [RegularExpression("^[1-9][0-9]*(.[0-9]{5})?$", ErrorMessage = "限购数量输入有误")]
         public decimal MaxOrderCount
         {
             get { return _maxordercount; }
