@@ -40,7 +40,7 @@ namespace BraveRel.Model
         }
         public string ManufacturersIdStr
         {
-            get { return ManufacturersId.ToString(); }
+            get { return ManufacturersId; }
         }
 
         private string _title;
