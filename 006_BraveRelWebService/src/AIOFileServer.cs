@@ -554,7 +554,7 @@ namespace BraveRel.WebService
                 app.HtmlUrl = string.Format("{0}/{1}/{2}.html", ConfigHelper.GetConfig("utility", "AIOApp", "AIOAppSdkUploadServerHttp"), ConfigHelper.GetConfig("utility", "AIOApp", "AIOAppHtmlSaveFilePath"), app.HtmlName);
             }
 
-            var htmlUrl = MD5encryption.DecodeBase64(string.Format("{0}?vs={1}", app.HtmlUrl, GetRandomId.CreateModelId()));
+            var htmlUrl = string.Format("{0}?vs={1}", app.HtmlUrl, GetRandomId.CreateModelId());
             //编码内容
             ThoughtWorks.QRCode.Codec.QRCodeEncoder encoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
             //byte转码模式
