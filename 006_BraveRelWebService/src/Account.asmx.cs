@@ -2152,7 +2152,7 @@ namespace BraveRel.WebService
                                 isMulite = true;
                         }
                         isBan = accModel.IsBan ? false : true;
-                        isMulite = accModel.IsMultiLevel == true ? true : false;
+                        isMulite = isMulite || accModel.IsMultiLevel == true;
                         return (isBan && isMulite);
                     }
                     return false;
