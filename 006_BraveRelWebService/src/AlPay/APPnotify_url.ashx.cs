@@ -27,17 +27,17 @@ namespace BraveRel.WebService.AlPay
             context.Response.ContentType = "text/plain";
             context.Response.ContentEncoding = System.Text.Encoding.UTF8;
 
-            String body = context.Request.Params["body"];
-            String total_amount = context.Request.Params["total_amount"];
-            String out_trade_no = context.Request.Params["out_trade_no"];
-            String trade_no = context.Request.Params["trade_no"];
-            String trade_status = context.Request.Params["trade_status"];
-            String notify_id = context.Request.Params["notify_id"];
+            String body = context.Request.Form["body"];
+            String total_amount = context.Request.Form["total_amount"];
+            String out_trade_no = context.Request.Form["out_trade_no"];
+            String trade_no = context.Request.Form["trade_no"];
+            String trade_status = context.Request.Form["trade_status"];
+            String notify_id = context.Request.Form["notify_id"];
             //商户密钥签名
-            String sign = context.Request.Params["sign"];
-            String buyer_id = context.Request.Params["buyer_id"];
-            String gmt_payment = context.Request.Params["gmt_payment"];
-            String seller_id = context.Request.Params["seller_id"];
+            String sign = context.Request.Form["sign"];
+            String buyer_id = context.Request.Form["buyer_id"];
+            String gmt_payment = context.Request.Form["gmt_payment"];
+            String seller_id = context.Request.Form["seller_id"];
 
             Dictionary<String, String> sArray = GetRequestPost1();
 
@@ -137,6 +137,11 @@ namespace BraveRel.WebService.AlPay
                                                 catch (Exception e1)
                                                 { ExceptionHandler.HandleException(e1); }
                                             }
+                                            else
+                                            {
+                                                context.Response.Write("fail");
+                                                return;
+                                            }
 
                                         }
                                         catch (Exception ee)
@@ -198,6 +203,11 @@ namespace BraveRel.WebService.AlPay
                                                 ExceptionHandler.HandleException(eee);
                                             }
                                         }
+                                        else
+                                        {
+                                            context.Response.Write("fail");
+                                            return;
+                                        }
                                     }
                                     }
                                     
@@ -205,7 +215,8 @@ namespace BraveRel.WebService.AlPay
                                 catch (Exception oee)
                                 {
                                     ExceptionHandler.HandleException(oee);
-                                    SaveAliPayLog(model, "异步处理" + trade_status+oee.ToString(), "支付成功", buyer_id, trade_no, out_trade_no, proceedId, total_amount, dbkey, aconfig.ManufacturersId);
+                                    SaveAliPayLog(model, "异步处理" + trade_status+oee.ToString(), "支付失败", buyer_id, trade_no, out_trade_no, proceedId, total_amount, dbkey, aconfig.ManufacturersId);
+                                    throw;
                                 }
 
                             }
