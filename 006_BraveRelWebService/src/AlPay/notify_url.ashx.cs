@@ -204,7 +204,8 @@ namespace BraveRel.WebService.AlPay
                             catch (Exception aq)
                             {
                                 ExceptionHandler.HandleException(aq);
-                                SaveAliPayLog(affDataId, dataModel, "异步处理" + trade_status + aq.ToString(), "支付成功", buyer_email, out_trade_no, Trade_no, totalfee, proceedsId, aliModel.ManufacturersId);
+                                SaveAliPayLog(affDataId, dataModel, "异步处理" + trade_status + aq.ToString(), "支付失败", buyer_email, out_trade_no, Trade_no, totalfee, proceedsId, aliModel.ManufacturersId);
+                                throw;
                             }
                         }
                         #endregion
@@ -302,7 +303,8 @@ namespace BraveRel.WebService.AlPay
                             catch (Exception dad)
                             {
                                 ExceptionHandler.HandleException(dad);
-                                SaveAliPayLog(affDataId, dataModel, "异步处理" + trade_status + dad.ToString(), "支付成功", buyer_email, out_trade_no, Trade_no, totalfee, proceedsId, aliModel.ManufacturersId);
+                                SaveAliPayLog(affDataId, dataModel, "异步处理" + trade_status + dad.ToString(), "支付失败", buyer_email, out_trade_no, Trade_no, totalfee, proceedsId, aliModel.ManufacturersId);
+                                throw;
                             }
                         }
 
