@@ -77,15 +77,15 @@ namespace BraveRel.WebService
                     unitData = unitDataList.Where(d => d.Id == order_product_midList[i].UnitId && d.ProductId == order_product_midList[i].ProductId.ToString()).FirstOrDefault();
 
                     var conversion = order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion;
-                    if (productData.IsUnit == true && productData.UnitId == unitData.Id)
+                    if (productData.IsUnit == true && productData.UnitId == unitData?.Id)
                     {
                         productData.UnitName = unitData.Name;
                     }
-                    else if (productData.IsUnit1 == true && productData.Unit1Id == unitData.Id && productData.Unit1Id > 0)
+                    else if (productData.IsUnit1 == true && productData.Unit1Id == unitData?.Id && productData.Unit1Id > 0)
                     {
                         productData.Unit1Name = unitData.Name;
                     }
-                    else if (productData.IsUnit2 == true && productData.Unit2Id == unitData.Id && productData.Unit2Id > 0)
+                    else if (productData.IsUnit2 == true && productData.Unit2Id == unitData?.Id && productData.Unit2Id > 0)
                     {
                         productData.Unit2Name = unitData.Name;
                     }
@@ -136,13 +136,13 @@ namespace BraveRel.WebService
 
                         order_product_midList[i].Id = 0;
                         order_product_midList[i].ProductId = productData.Id;
-                        order_product_midList[i].UnitName = unitData.Name;
-                        order_product_midList[i].UnitId = unitData.Id;
+                        order_product_midList[i].UnitName = unitData != null ? unitData.Name : order_product_midList[i].UnitName;
+                        order_product_midList[i].UnitId = unitData != null ? unitData.Id : order_product_midList[i].UnitId;
                         order_product_midList[i].UnitList = unitList;
                         order_product_midList[i].IsMinUnit = order_product_midList[i].Conversion > 1 ? false : true;
                         order_product_midList[i].Conversion = order_product_midList[i].Conversion;//兑换率
-                        order_product_midList[i].OldPrice = Math.Round(productData.MarketPrice / order_product_midList[i].Conversion, 4, MidpointRounding.AwayFromZero);
-                        order_product_midList[i].Price = Math.Round(productData.MarketPrice / order_product_midList[i].Conversion, 4, MidpointRounding.AwayFromZero);
+                        order_product_midList[i].OldPrice = Math.Round(productData.MarketPrice / (order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion), 4, MidpointRounding.AwayFromZero);
+                        order_product_midList[i].Price = Math.Round(productData.MarketPrice / (order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion), 4, MidpointRounding.AwayFromZero);
                         order_product_midList[i].OrderCount = Math.Round(order_product_midList[i].UnitCount * order_product_midList[i].Conversion, 2, MidpointRounding.AwayFromZero);
                         order_product_midList[i].IsUpdatePrice = false;//改价
                         order_product_midList[i].Release = true;
