@@ -59,10 +59,13 @@ namespace BraveRel.WebService
                             {
                                 where = $"Id='{model.ParentId}' AND IsMultilevel=1";
                             }
-                            var tgrModel = customerBLL.GetModel(where);
-                            var tgrTempModel = customerBLL.GetModel(where);
-                            tgrTempModel.IsBan = isBan;
-                            customerBLL.TGRCustomerUpdate(tgrModel, tgrTempModel);
+                            if (!string.IsNullOrEmpty(where))
+                            {
+                                var tgrModel = customerBLL.GetModel(where);
+                                var tgrTempModel = customerBLL.GetModel(where);
+                                tgrTempModel.IsBan = isBan;
+                                customerBLL.TGRCustomerUpdate(tgrModel, tgrTempModel);
+                            }
 
                             customerBLL.TGRCustomerUpdate(tempModel, model);
                         }
@@ -186,7 +189,7 @@ namespace BraveRel.WebService
                 {
 
                     if (!string.IsNullOrEmpty(StartDate))
-                        strWhere.Append($" and (CONVERT(varchar(100),CreateTime, 23)>='{Convert.ToDateTime( StartDate).ToString("yyyy-MM-dd HH:mm:ss")}')");
+                        strWhere.Append($" and (CONVERT(varchar(100),CreateTime, 23)>='{Convert.ToDateTime( StartDate).ToString("yyyy-MM-dd")}')");
                     if (!string.IsNullOrEmpty(endDate))
                         strWhere.Append($" and (CONVERT(varchar(100),CreateTime, 23)<='{Convert.ToDateTime( endDate).ToString("yyyy-MM-dd HH:mm:ss")}')");
                 }
@@ -308,7 +311,7 @@ namespace BraveRel.WebService
                 {
 
                     if (!string.IsNullOrEmpty(startDate))
-                        strWhere.Append($" and (CONVERT(varchar(100),CreateTime, 23)>='{Convert.ToDateTime( startDate).ToString("yyyy-MM-dd HH:mm:ss")}')");
+                        strWhere.Append($" and (CONVERT(varchar(100),CreateTime, 23)>='{Convert.ToDateTime( startDate).ToString("yyyy-MM-dd")}')");
                     if (!string.IsNullOrEmpty(endDate))
                         strWhere.Append($" and (CONVERT(varchar(100),CreateTime, 23)<='{Convert.ToDateTime( endDate).ToString("yyyy-MM-dd HH:mm:ss")}')");
                 }
