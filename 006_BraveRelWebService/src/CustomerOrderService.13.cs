@@ -78,10 +78,13 @@ namespace BraveRel.WebService
                     parameters.Add("param", param);
                     parameters.Add("customer", customer);
                     parameters.Add("sign", sign_);
-                    HttpWebResponse response = CreatePostHttpResponse(url, parameters, charset);
-                    Stream stream = response.GetResponseStream();
-                    StreamReader streamReader = new StreamReader(stream);
-                    string str = streamReader.ReadToEnd();
+                    string str;
+                    using (HttpWebResponse response = CreatePostHttpResponse(url, parameters, charset))
+                    using (Stream stream = response.GetResponseStream())
+                    using (StreamReader streamReader = new StreamReader(stream))
+                    {
+                        str = streamReader.ReadToEnd();
+                    }
                     ExpressStack<Data> r = JsonConvert.DeserializeObject<ExpressStack<Data>>(str);
                     result.ReturnObj = new q<ExpressStack<Data>>(r);
                     result.Message = (logisticsModel.ShipmentsTime + "," + logisticsCompanyName + "," + logisticsModel.LogisticsNo);
@@ -262,7 +265,7 @@ namespace BraveRel.WebService
                     }
                 }
 
-                if (seachName.Equals("UpdateFC"))
+                if ("UpdateFC".Equals(seachName))
                 {
                     sb.Append(string.Format(" and AccountType={0} ", (int)AccountTypeEnum.StaffAccount));
                 }
