@@ -332,6 +332,8 @@ namespace BraveRel.WebService
                         prolistdata.Add(scmodel);
                     }
                 }
+                data.Result = true;
+                data.Message = string.Empty;
                 data.ReturnObj = prolistdata;
             }
             catch (Exception ex)
