@@ -256,9 +256,12 @@ namespace BraveRel.WebService
                     for (int i = 0; i < disList.Count; i++)
                     {
                         // Every rule is stamped with the member's own level so callers can apply
-                        // tier logic. A customer who is not a member makes dm null, and this line
-                        // then throws.
-                        disList[i].DistributionLevel = dm.DistributionLevel;
+                        // tier logic. A customer who is not a member makes dm null, and the rule
+                        // then keeps its own level.
+                        if (dm != null)
+                        {
+                            disList[i].DistributionLevel = dm.DistributionLevel;
+                        }
                     }
                     result.Result = true;
                     result.ReturnObj = disList;
