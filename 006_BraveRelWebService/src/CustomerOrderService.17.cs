@@ -288,7 +288,7 @@ namespace BraveRel.WebService
                 {
                     sb.Append(string.Format(" and AuditState={0} ", (int)BraveRel.Model.Enum.DistributionAuditState.Success));
                 }
-                if (inviter.Type == (int)AccountType.Staff)
+                if (inviter != null && inviter.Type == (int)AccountType.Staff)
                 {
                     //和员工同部门的分销商
                     sb.Append($"AND [dbo].[fun_isStaffOrder]('{Transform.TransGuid(InviterId)}',CustomerId,StaffId) =1 ");
@@ -451,7 +451,7 @@ namespace BraveRel.WebService
         {
             ReturnData resData = new ReturnData();
             resData.Message = "操作失败";
-            resData.Result = true;
+            resData.Result = false;
             try
             {
                 resData = new DistributionMemberBll(new AccountBll().GetDbName(Guid.Parse(mid))).AuditDistribution(
@@ -609,7 +609,7 @@ namespace BraveRel.WebService
                 {
                     cusMod = cusBll.GetModel(InviterId);
                 }
-                if (inviter.Type == (int)AccountType.ManagerPrivate || (inviter.Type == (int)AccountType.ManagerPublic && inviter.IsMultiLevel))//邀请人来源 上级为总管理员账户,此账户为分销第一级申请进入
+                if (inviter == null || inviter.Type == (int)AccountType.ManagerPrivate || (inviter.Type == (int)AccountType.ManagerPublic && inviter.IsMultiLevel))//邀请人来源 上级为总管理员账户,此账户为分销第一级申请进入
                 {
                     fstStaffId = Guid.Empty;
                 }
@@ -619,7 +619,7 @@ namespace BraveRel.WebService
                 }
                 else //上级为分销账户
                 {
-                    fstStaffId = cusMod.StaffId;
+                    fstStaffId = cusMod != null ? cusMod.StaffId : Guid.Empty;
                 }
 
                 BraveRel.Model.DistributionMember inviterDisMod = disMemberBll.GetModel(string.Format(" CustomerId='{0}' and Release=1", InviterId));
