@@ -146,7 +146,7 @@ namespace BraveRel.WebService
 
                 }
                 //客户绑定是否关闭
-                isCusBindUser = distributionCommission != null ? distributionCommission.Switch : isCusBindUser;
+                isCusBindUser = distributionCommission != null ? distributionCommission.Switch && isCusBindUser : isCusBindUser;
                 #endregion
 
                 #region 验证区
@@ -182,7 +182,7 @@ namespace BraveRel.WebService
                     retuenDataObj.Add("wxinfo", wxinfo);
                 }
                 //取所在分销库
-                DistributionLibrary currDistributionLibrary = new BraveRel.BLL.DistributionLibrary(DbName).GetModel(outNewDistributionLibray.Id);
+                DistributionLibrary currDistributionLibrary = outNewDistributionLibray != null ? new BraveRel.BLL.DistributionLibrary(DbName).GetModel(outNewDistributionLibray.Id) : null;
 
                 //是否开启分享 
                 bool isShare = systemSettingBll.IsAllowShare(manufactureCustomer.ManufacturersId, Transform.TransGuid(affIdataId));
@@ -195,7 +195,7 @@ namespace BraveRel.WebService
                 retuenDataObj.Add("customerId", manufactureCustomer.Id);
                 retuenDataObj.Add("isShare", isShare);
                 retuenDataObj.Add("isAllowFollowWxPubNum", isAllowFollowWxPubNum);
-                retuenDataObj.Add("RuleUpdateTime", outNewDistributionLibray.UpdateTime);
+                retuenDataObj.Add("RuleUpdateTime", outNewDistributionLibray != null ? (object)outNewDistributionLibray.UpdateTime : null);
                 retuenDataObj.Add("Title", distributionCommission.Title);
 
 
