@@ -105,7 +105,7 @@ namespace BraveRel.WebService
             Account account = new Account();
             if (flag == "Debit")
             {
-                if (customerData.Deposit < Convert.ToDecimal(money.ToString()))
+                if (customerData == null || customerData.Deposit < Convert.ToDecimal(money.ToString()))
                 {
                     rd.Message = "余额不足，扣款失败";
                     return JsonConvert.SerializeObject(rd);
