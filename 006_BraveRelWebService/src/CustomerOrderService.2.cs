@@ -54,12 +54,12 @@ namespace BraveRel.WebService
                         provinceCode = arr[0].Trim().ToString();
                     }
 
-                    if (arr[1] != null && arr[1].Trim() != "")
+                    if (arr.Length > 1 && arr[1] != null && arr[1].Trim() != "")
                     {
                         cityCode = arr[1].Trim().ToString();
                     }
 
-                    if (arr[2] != null && arr[2].Trim() != "")
+                    if (arr.Length > 2 && arr[2] != null && arr[2].Trim() != "")
                     {
                         areaCode = arr[2].Trim().ToString();
                     }
@@ -192,7 +192,7 @@ namespace BraveRel.WebService
                             return retData;
                         }
                     }
-                    else if (!string.IsNullOrEmpty(addressid))
+                    else if (!string.IsNullOrEmpty(addressid) && GetAddress.Count > 0)
                     {
                         Rcmodel = receiveAddBll.GetModel(Convert.ToInt64(addressid));
 
