@@ -470,7 +470,7 @@ namespace BraveRel.WebService
                     }
                     catch (Exception ex)
                     {
-                        return JsonConvert.SerializeObject(returnData);
+                        ExceptionHandler.HandleException(ex);
                     }
                     //正价订单即有一级客户和门店才同时存在，供应商分发订单就是此种情况，取消正价订单需要作废供应商订单
                     if (customer != null)
