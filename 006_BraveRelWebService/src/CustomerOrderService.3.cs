@@ -428,6 +428,11 @@ namespace BraveRel.WebService
                     reData["loginPwd"] = cusModel.Password;
                     reData["IsRegister"] = true;
                 }
+                else
+                {
+                    reData["Result"] = false;
+                    reData["Message"] = "注册失败，请联系客服";
+                }
                 return JsonConvert.SerializeObject(reData);
             }
             catch (Exception ex)
