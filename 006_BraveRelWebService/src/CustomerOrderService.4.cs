@@ -39,7 +39,7 @@ namespace BraveRel.WebService
                 if (p != null)
                 {
                     orderIndex++;
-                    levelNum = p.LevelNum == 0 ? 1 : (p.LevelNum + 1);
+                    levelNum = p.LevelNum == 0 ? levelNum : p.LevelNum;
                 }
                 #region 新增区域
 
@@ -351,7 +351,7 @@ namespace BraveRel.WebService
             Guid pMid = Transform.TransGuid(affidataId);
             Guid cCustomerId = Transform.TransGuid(customerId);
             LoginData proModel = new AccountBll().GetAccountInfo(pMid);
-            if (proModel == null || proModel.Id == Guid.Empty)
+            if (proModel == null || proModel.Id == Guid.Empty || companyData == null)
             {
                 return JsonConvert.SerializeObject(companyData);
             }
@@ -596,6 +596,7 @@ namespace BraveRel.WebService
                     if (model.Money > customerModel.Deposit)
                     {
                         resultJson.Message = "预存款余额不足";
+                        return JsonConvert.SerializeObject(resultJson);
                     }
                     deposit = customerModel.Deposit - model.Money;
                 }
