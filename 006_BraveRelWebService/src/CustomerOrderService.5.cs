@@ -50,7 +50,7 @@ namespace BraveRel.WebService
             }
 
 
-            if (string.IsNullOrEmpty(dbkey) || string.IsNullOrEmpty(orderId) || string.IsNullOrEmpty(customerId) || string.IsNullOrEmpty(manufacturersId) || string.IsNullOrEmpty(money) || money == "0")
+            if (string.IsNullOrEmpty(dbkey) || string.IsNullOrEmpty(orderId) || string.IsNullOrEmpty(customerId) || string.IsNullOrEmpty(manufacturersId) || string.IsNullOrEmpty(money) || money == "0" || Transform.TransDecimal(money) <= 0)
             {
                 return data;
             }
