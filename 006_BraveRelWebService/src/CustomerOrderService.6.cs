@@ -100,7 +100,7 @@ namespace BraveRel.WebService
                         newItem.IsZeroOrder = orderDataList[orderIndex].IsZeroOrder;  //是否0元订单
 
                         //是否旧订单
-                        newItem.IsOldOrder = newItem.ProductDetailList.Where(s => s.UpdatePrice > 0 || s.PromotionId > 0).ToList() != null;
+                        newItem.IsOldOrder = newItem.ProductDetailList.Any(s => s.UpdatePrice > 0 || s.PromotionId > 0);
                         //判断是否有分销佣金
                         DistributionCommissionGrant commModel = bllGrant.GetModel(string.Format(" OrderId={0}", orderDataList[orderIndex].Id));
                         newItem.DistributionCommissionGrantId = commModel != null ? commModel.Id : 0;
@@ -503,8 +503,8 @@ namespace BraveRel.WebService
                     if ((orderItem.OrderState == (int)OrderState.Create || isAppcheck)
                         && (!string.IsNullOrEmpty(orderDetailIdstr) || !string.IsNullOrEmpty(addProductJson) || !string.IsNullOrEmpty(updateDataJson)))     //经销商端需要带orderDetailIdstr,供应商端直接null，则带第二个 addProductIdJson用来判断是供应商
                     {
-                        addProductJson = addProductJson.Replace("undefined", "");
-                        updateDataJson = updateDataJson.Replace("undefined", "");
+                        addProductJson = string.IsNullOrEmpty(addProductJson) ? addProductJson : addProductJson.Replace("undefined", "");
+                        updateDataJson = string.IsNullOrEmpty(updateDataJson) ? updateDataJson : updateDataJson.Replace("undefined", "");
 
                         result = SaveOrderDetail(dbeky, orderDetailIdstr, updateDataJson, addProductJson, orderItem, sysUserId, userType, isSupplier, isAppcheck, updateLog, remarkitem, isUpdateProcessData,remarkList);
                     }
