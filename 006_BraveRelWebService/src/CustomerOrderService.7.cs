@@ -112,7 +112,7 @@ namespace BraveRel.WebService
                         #region 2017-07-25 添加记录
                         if (!item.IsGift)
                         {
-                            recordList = GetRecordList(recordList, orderitem, 3, item.OrderCount, 0, item.Price, 0, isAppcheck, actuser, pItm.Id);
+                            recordList = GetRecordList(recordList, orderitem, 3, item.OrderCount, 0, item.Price, 0, isAppcheck, actuser, item.ProductId);
                         }
                         #endregion
                     }
