@@ -147,8 +147,8 @@ namespace BraveRel.WebService
                     data = list2.Where(a => a.Id == orderDetailist[i].ProductId).FirstOrDefault();
 
                     orderDetailist[i].PName = data != null ? data.Name : "";
-                    orderDetailist[i].ImgName = data.ImgName;
-                    orderDetailist[i].ProductId = data.Id;
+                    orderDetailist[i].ImgName = data != null ? data.ImgName : "";
+                    orderDetailist[i].ProductId = data != null ? data.Id : orderDetailist[i].ProductId;
 
                 }
             }
@@ -249,6 +249,11 @@ namespace BraveRel.WebService
                     //记录最小单位下单价 
                     decimal minUnitPrice = orderDetailist[i].Price;
                     data = list2.Where(a => a.Id == orderDetailist[i].ProductId).FirstOrDefault();
+                    if (data == null)
+                    {
+                        orderDetailist[i].PName = "";
+                        continue;
+                    }
 
                     if (!isLoadingFee)
                     {
