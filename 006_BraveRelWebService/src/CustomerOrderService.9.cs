@@ -199,6 +199,7 @@ namespace BraveRel.WebService
                         //否则的话，从购物车里面找商品
                         else
                         {
+                            salesPresell = null;
                             model = bllShopCart.GetModel(string.Format(" customerId='{0}' and productId='{1}' and release=1", customerData.Id, Transform.TransInt64(cartdata[i].pid)));
                         }
 
@@ -402,6 +403,7 @@ namespace BraveRel.WebService
                             outputList.Add(port);
                         }
                     }
+                    isSalesPre = cartdata.Any(c => Transform.TransInt64(c.salesPresid) > 0);
                     //计算订单订货总额
                     ordersumPrice = orderPoductList.Sum(a => a.OrderCount * a.Price);
 
@@ -568,6 +570,11 @@ namespace BraveRel.WebService
                                 //下面的函数包含日志记录，工厂确认通知，进销存操作
                                 new OrderDataBll(dbkey).AutoOrderCheck(customerData.ManufacturersId, order);
                             }
+                        }
+                        else
+                        {
+                            ReturnInfo.Result = false;
+                            ReturnInfo.Message = "提交订单失败";
                         }
                     }
 
