@@ -61,6 +61,7 @@ namespace BraveRel.WebService
                 }
                 catch
                 {
+                    throw;
                 }
 
                 //是否装卸费用权限
@@ -74,7 +75,7 @@ namespace BraveRel.WebService
                     ProductData proItem = new ProductData();
                     for (int i = 0; i < productunitList.Count; i++)
                     {
-                        pro = productList.Where(a => a.UnitName == productunitList[i].UnitName).FirstOrDefault();
+                        pro = productList.Where(a => a.IdStr == productunitList[i].IdStr).FirstOrDefault();
                         string unitName = bllUnit.GetModel(productunitList[i].UnitId).Name;
                         if (productunitList[i] != null && productunitList[i].UnitName == null)
                         {
@@ -87,12 +88,12 @@ namespace BraveRel.WebService
                             ProductId = productunitList[i].IdStr,
                             Id = productunitList[i].UnitId,
                             IsEnableUnit = productunitList[i].IsUnit,//是否启用门店散货
-                            IsMinUnitName = pro.UnitId == productunitList[i].UnitId ? true : false,//是否最小单位
+                            IsMinUnitName = pro != null && pro.UnitId == productunitList[i].UnitId ? true : false,//是否最小单位
                             Name = productunitList[i].UnitName == null ? "" : productunitList[i].UnitName,
                             Conversion = productunitList[i].Conversion1,
                             MinOrderCount = pro != null ? pro.MinOrderCount : 0,
                             MaxOrderCount = pro != null ? pro.MaxOrderCount : 0,
-                            MinUnitName = pro.UnitName//最小单位名称  
+                            MinUnitName = pro != null ? pro.UnitName : ""//最小单位名称  
                         });
                     }
                 }
