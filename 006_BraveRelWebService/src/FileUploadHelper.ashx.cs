@@ -133,7 +133,10 @@ namespace BraveRel.WebService
                     //调用文件转移功能
                     this.CheckFileDirectory(ToPath);
                     ToPath = GetPathUnderRoot(Path.Combine(ToPath, fileName));
-                    SwitchSamllVideoCode(voidhelperPath, FromPath, ToPath);
+                    if (!SwitchSamllVideoCode(voidhelperPath, FromPath, ToPath))
+                    {
+                        throw new IOException("视频转码失败：" + FromPath);
+                    }
 
                 }
 
@@ -189,6 +192,7 @@ namespace BraveRel.WebService
             catch (Exception ex)
             {
                 WriteLogFile("大文件流转换文件异常：" + ex.ToString(), logPath);
+                throw;
             }
         }
         /// <summary>
@@ -231,6 +235,7 @@ namespace BraveRel.WebService
             catch (Exception ex)
             {
                 WriteLogFile("文件保存异常：" + ex.ToString(), logPath);
+                throw;
             }
         }
 
@@ -324,9 +329,10 @@ namespace BraveRel.WebService
                     p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     p.BeginErrorReadLine();
                     p.WaitForExit();
+                    int exitCode = p.ExitCode;
                     p.Close();
                     p.Dispose();
-                    result = true;
+                    result = exitCode == 0;
                 }
                 else
                 {
