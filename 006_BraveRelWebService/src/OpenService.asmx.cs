@@ -473,13 +473,13 @@ namespace BraveRel.WebService
                                     if (outItem != null)
                                     {
                                         decimal remainCount = outItem.OrderCount - outItem.OutputCount;
-                                        if (outItem.OrderCount != outItem.OutputCount && remainCount >= 0m)
+                                        if (outItem.OrderCount != outItem.OutputCount && remainCount >= outCount)
                                         {
                                             if (isAddProceedsData)
                                             {
                                                 orderProduct = orderProductList.Where(a => a.ProductId == outItem.ProductId && a.IsGift == orderDetailList[j].IsGift).FirstOrDefault();
                                                 alreadyOutAmount += orderProduct != null ? orderProduct.Price * outItem.OutputCount : 0m;
-                                                outMoney += orderProduct != null ? orderProduct.Price * remainCount : 0m;
+                                                outMoney += orderProduct != null ? orderProduct.Price * outCount : 0m;
                                             }
                                             outputDataList.Add(new Model.OutputData
                                             {
@@ -503,9 +503,9 @@ namespace BraveRel.WebService
 
                                 if (resultList != null && resultList.Count > 0)
                                 {
-                                    if (resultList.Where(a => !a.Result).ToList().Count > 0)
+                                    if (!itemResult.Result)
                                     {
-                                        return JsonConvert.SerializeObject(resultList);
+                                        continue;
                                     }
                                 }
 
@@ -614,6 +614,7 @@ namespace BraveRel.WebService
                         catch (Exception ex)
                         {
                             ExceptionHandler.HandleException(ex);
+                            itemResult.Result = false;
                             itemResult.Message = ex.Message;
                         }
                         itemResult.ReturnObj = "";
@@ -761,6 +762,7 @@ namespace BraveRel.WebService
             foreach (Model.OrderData order in orderList)
             {
                 orderDetailList = orderProductList.Where(g => g.OrderId == order.Id).ToList();
+                int messageCount = messageList.Count;
                 decimal outMoney = 0m;
                 decimal alreadyOutAmount = 0m;
                 orderNo = order != null ? order.OrderNo : string.Empty;
@@ -791,14 +793,14 @@ namespace BraveRel.WebService
                                 {
                                     orderProduct = orderProductList.Where(a => a.ProductId == outItem.ProductId && a.IsGift == orderDetailList[j].IsGift).FirstOrDefault();
                                     alreadyOutAmount += orderProduct != null ? orderProduct.Price * outItem.OutputCount : 0m;
-                                    outMoney += orderProduct != null ? orderProduct.Price * remainCount : 0m;
+                                    outMoney += orderProduct != null ? orderProduct.Price * outCount : 0m;
                                 }
                                 outputDataList.Add(new Model.OutputData
                                 {
                                     Id = outItem.Id,
                                     ProductId = orderDetailList[j].ProductId,
                                     IsGift = orderDetailList[j].IsGift,
-                                    OutputCount = remainCount
+                                    OutputCount = outCount
                                 });
                             }
                             else
@@ -808,7 +810,7 @@ namespace BraveRel.WebService
                         }
                     }
 
-                    if (messageList.Count > 0)
+                    if (messageList.Count > messageCount)
                     {
                         continue;
                     }
@@ -976,6 +978,7 @@ namespace BraveRel.WebService
             catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);
+                returnData.Result = false;
             }
             return returnData;
         }
