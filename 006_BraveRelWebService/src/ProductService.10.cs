@@ -393,9 +393,9 @@ namespace BraveRel.WebService
                 }
                 else
                 {
-                    // Later rows are attached to their name by id. A value text already present
-                    // under that name is not added twice.
-                    BraveRel.Model.Spec specValue = SpecNameList.Where(x => x.id == sd.SpecNameIdStr).FirstOrDefault();
+                    // Later rows are attached to their name by display text. A value text already
+                    // present under that name is not added twice.
+                    BraveRel.Model.Spec specValue = SpecNameList.Where(x => x.value == specName.value).FirstOrDefault();
                     if (!specValue.items.Exists(x => x.value == specItem.value))
                     {
                         specValue.items.Add(specItem);
