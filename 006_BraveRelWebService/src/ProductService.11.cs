@@ -188,6 +188,7 @@ namespace BraveRel.WebService
                         pd.Keyword = m.Keyword;
                         pd.MultipleCategoryId = m.CategoryIdStr;
                         pd.Release = true;
+                        insertpdList.Add(pd);
                         if (m.ProductCustomerItemDataList!=null)
                         {
                             int ii = 0;
@@ -287,7 +288,7 @@ namespace BraveRel.WebService
                         {
                             if (string.IsNullOrEmpty(affid))
                             {
-                                affid = m.affiliationId;
+                                affid = string.IsNullOrEmpty(m.affiliationId) ? GetRandomId.GuidTo16String() : m.affiliationId;
                             }
                         }
                         pdt.Id = iid;
@@ -328,7 +329,7 @@ namespace BraveRel.WebService
                             pobj.AffiliationId = affid;
                             pobj.OrderIndex = i;
                             pobj.Release = true;
-                            if (!specNameBll.Exists(string.Format(" Name='{0}' and AffiliationId='{1}'", EscapeSqlValue(Name), EscapeSqlValue(affid))))
+                            if (!specNameBll.Exists(string.Format(" Name='{0}' and AffiliationId='{1}'", EscapeSqlValue(Name), EscapeSqlValue(affid))) || !specValueBll.Exists(string.Format(" Value='{0}' and AffiliationId='{1}'", EscapeSqlValue(psdataList[i1].value), EscapeSqlValue(affid))))
                             {
                                 myspecNameList.Add(pobj);
                             }
@@ -359,7 +360,7 @@ namespace BraveRel.WebService
                             vobj.Value = Value;
                             vobj.AffiliationId = affid;
                             vobj.Release = true;
-                            if (!specValueBll.Exists(string.Format(" Value='{0}' and AffiliationId='{1}'", EscapeSqlValue(Value), EscapeSqlValue(affid))))
+                            if (!specNameBll.Exists(string.Format(" Name='{0}' and AffiliationId='{1}'", EscapeSqlValue(psdataList[i2].name), EscapeSqlValue(affid))) || !specValueBll.Exists(string.Format(" Value='{0}' and AffiliationId='{1}'", EscapeSqlValue(Value), EscapeSqlValue(affid))))
                             {
                                 myvalueList.Add(vobj);
                             }
