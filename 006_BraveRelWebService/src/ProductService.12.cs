@@ -142,7 +142,7 @@ namespace BraveRel.WebService {
                     RData.Result = true;
                 }
 
-                if (AData.GetModelList(" ItemId ='" + Transform.TransInt64(pid) + "' and Category=1 and ManufacturersId='" + Transform.TransGuid(ManufacturersId) + "'") != null) {
+                if (RData.Result && AData.GetModelList(" ItemId ='" + Transform.TransInt64(pid) + "' and Category=1 and ManufacturersId='" + Transform.TransGuid(ManufacturersId) + "'") != null) {
                     RData.Result = new ProductDataBll(dbkey).UpdateProductFristImg(Transform.TransInt64(pid), string.Empty);
                     if (!RData.Result) {
                         RData.Message = "更新商品第一张图片失败";
@@ -212,10 +212,10 @@ namespace BraveRel.WebService {
                 }
             }
             orderby = OrderByOrEmpty(orderby);
-            if (isCustomerProduct == 0) {
+            if (isCustomerProduct == 0 && Customer_Model != null) {
                 //自己发布的商品是等于自己的CustomerID
                 strwhere.Append(string.Format("  and ProductCustomerId='{0}' ", Customer_Model.Id));
-            } else if (isCustomerProduct == 1) {
+            } else if (isCustomerProduct == 1 && Customer_Model != null) {
                 strwhere.Append(string.Format("  and (ProductCustomerId='{0}' OR ISNULL(ProductCustomerId,'00000000-0000-0000-0000-000000000000')='00000000-0000-0000-0000-000000000000')  ", Customer_Model.ManufacturersId));
             } else {
                 if (Customer_Model != null) {
@@ -479,7 +479,10 @@ namespace BraveRel.WebService {
 
             Model.CustomerData Customer_Model = null;
             System.Text.StringBuilder strWhere = new System.Text.StringBuilder();
-            Customer_Model = new CustomerDataBll(DBName).GetModel(Guid.Parse(customerId));
+            Customer_Model = new CustomerDataBll(DBName).GetModel(Transform.TransGuid(customerId));
+            if (Customer_Model == null) {
+                return string.Empty;
+            }
             if (Customer_Model.ManufacturersId != Customer_Model.ParentId)//如果是下级经销商
             {
                 strWhere.Append(string.Format(" Flag='多级' and  IsPutaway=1 and IsHomeShow=1 and [Release]=1 AND dbo.fun_isCanSee('{0}',[Id],'{1}')=1  and ManufacturersId='{2}' ", Customer_Model.ManufacturersId, Customer_Model.Id, Customer_Model.ParentId));
