@@ -90,7 +90,7 @@ namespace BraveRel.WebService
                             {
                                 data.OrderPrice = data.OrderPrice * proparam.Conversion1;
                             }
-                            else if (data.IsUnit2 && proparam.Unit2Id == unitId)
+                            else if (proparam.IsUnit2 && proparam.Unit2Id == unitId)
                             {
                                 data.OrderPrice = data.OrderPrice * proparam.Conversion2;
                             }
@@ -448,6 +448,7 @@ namespace BraveRel.WebService
                 if (IsAgencyCustomer)
                 {
                     conModel = new BLL.MultiLevelProduct(dbkey).GetModel(string.Format("ManuProductId='{0}' and CustomerId='{1}'", Transform.TransInt64(Pid), _cid));
+                    IsAgencyCustomer = conModel != null;
                 }
                 List<Model.ProductData> listmodel = new List<Model.ProductData>();
                 if (model == null)//产品信息
