@@ -382,7 +382,8 @@ namespace BraveRel.WebService
                     {
                         // Multi-select is on when the promotion's rule has SpeciesCount above 0. A
                         // promotion without a rule row makes GetModel's result null here.
-                        productModel.PromotionContent.IsMultiselect = new BLL.PromotionRuleData(dbName).GetModel(string.Format(" PromotionId ='{0}'", productModel.PromotionContent.PromotionId)).SpeciesCount > 0;
+                        var promotionRule = new BLL.PromotionRuleData(dbName).GetModel(string.Format(" PromotionId ='{0}'", productModel.PromotionContent.PromotionId));
+                        productModel.PromotionContent.IsMultiselect = promotionRule != null && promotionRule.SpeciesCount > 0;
                     }
                     var model = bllPromotion.GetModel(string.Format(" ProductId='{0}' and ManufacturersId='{1}' and State=1  and Category=3 and ActivityId is not null ", productModel.Id, modelCustomer.ParentId));
                     if (model != null)
@@ -518,14 +519,14 @@ namespace BraveRel.WebService
                             if (productUnitList[i].Id == productModel.Unit1Id)
                             {
                                 productUnitList[i].LoadingFee = productModel.LoadingFee1;
-                                // A zero conversion is shown as 1, but the prices and limits below
-                                // still multiply or divide by the raw Conversion1.
+                                // A zero conversion is treated as 1, and the prices and limits
+                                // below use that adjusted conversion.
                                 productUnitList[i].Conversion = productModel.Conversion1 == 0 ? 1 : productModel.Conversion1;
                                 // Prices for the extra unit are base-unit prices times the
                                 // conversion. Example: base price 2.50 with Conversion1 12 gives
                                 // 30.00 per pack.
-                                productUnitList[i].CusPrice = productModel.OldOrderPrice * productModel.Conversion1;
-                                productUnitList[i].SharePrice = productModel.ShareProductData.SharePrice * productModel.Conversion1;
+                                productUnitList[i].CusPrice = productModel.OldOrderPrice * productUnitList[i].Conversion;
+                                productUnitList[i].SharePrice = productModel.ShareProductData.SharePrice * productUnitList[i].Conversion;
                                 productUnitList[i].ConversionUnitName = productUnitList[i].Name + "(1" + productUnitList[i].Name + "=" + productUnitList[i].Conversion.ToString("0.##") + productModel.UnitName + ")";
                                 productUnitList[i].IsEnableUnit = modelProduct.IsUnit1;
                                 if (productModel.IsSalesPresell)
@@ -548,7 +549,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].Markprice = productModel.MarketPrice * productModel.Conversion1;
+                                    productUnitList[i].Markprice = productModel.MarketPrice * productUnitList[i].Conversion;
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
@@ -556,7 +557,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].Price = productModel.OldOrderPrice * productModel.Conversion1;
+                                    productUnitList[i].Price = productModel.OldOrderPrice * productUnitList[i].Conversion;
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
@@ -566,8 +567,8 @@ namespace BraveRel.WebService
                                 {
                                     // Order limits are kept in base units and turned into this
                                     // unit. Example: min 24 with Conversion1 12 gives 2.00. A raw
-                                    // conversion of 0 throws DivideByZeroException on decimal.
-                                    productUnitList[i].MinOrderCount = Math.Round(productModel.MinOrderCount / productModel.Conversion1, 2);
+                                    // conversion of 0 is divided as 1.
+                                    productUnitList[i].MinOrderCount = Math.Round(productModel.MinOrderCount / productUnitList[i].Conversion, 2);
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
@@ -575,7 +576,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].MaxOrderCount = Math.Round(productModel.MaxOrderCount / productModel.Conversion1, 2);
+                                    productUnitList[i].MaxOrderCount = Math.Round(productModel.MaxOrderCount / productUnitList[i].Conversion, 2);
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
