@@ -349,15 +349,17 @@ public partial class ProductService : IProduct
                 strUnit += ob.UnitId;
             }
             if (ob.Unit1Id > 0) {
-                strUnit += "," + ob.Unit1Id;
+                strUnit += (strUnit.Length > 0 ? "," : "") + ob.Unit1Id;
             }
             if (ob.Unit2Id > 0) {
-                strUnit += "," + ob.Unit2Id;
+                strUnit += (strUnit.Length > 0 ? "," : "") + ob.Unit2Id;
             }
 
 
 
-            unitDataArr = new BLL.UnitData(dbkey).GetModelList(string.Format(" Id in({0})", strUnit));
+            if (strUnit.Length > 0) {
+                unitDataArr = new BLL.UnitData(dbkey).GetModelList(string.Format(" Id in({0})", strUnit));
+            }
 
             for (int i = 0; i < unitDataArr.Count; i++) {
                 if (unitDataArr[i].Id == ob.Unit1Id) {
