@@ -305,12 +305,12 @@ namespace BraveRel.WebService
                     if (LabelId.Contains(","))
                     {
                         string[] ids = LabelId.Split(',');
-                        // The list is seeded with "1", so it is never empty. For example, "3,4"
-                        // gives "LabelId in (1,3,4)".
-                        string _ids = "1";
+                        // Each id is converted to a number. For example, "3,4"
+                        // gives "LabelId in (3,4)".
+                        string _ids = "";
                         foreach (string _LabelId in ids)
                         {
-                            _ids = _ids + "," + Transform.TransInt64(_LabelId);
+                            _ids = (_ids.Length > 0 ? _ids + "," : "") + Transform.TransInt64(_LabelId);
                         }
                         if (!string.IsNullOrEmpty(where.ToString()))
                         {
@@ -335,12 +335,12 @@ namespace BraveRel.WebService
                     if (BrandId.Contains(","))
                     {
                         string[] ids = BrandId.Split(',');
-                        // Seeded with "1" in the same way as the label list, so "7,8" gives
-                        // "BrandId in (1,7,8)".
-                        string _ids = "1";
+                        // Built in the same way as the label list, so "7,8" gives
+                        // "BrandId in (7,8)".
+                        string _ids = "";
                         foreach (string _BrandId in ids)
                         {
-                            _ids = _ids + "," + Transform.TransInt64(_BrandId);
+                            _ids = (_ids.Length > 0 ? _ids + "," : "") + Transform.TransInt64(_BrandId);
                         }
                         if (!string.IsNullOrEmpty(where.ToString()))
                         {
