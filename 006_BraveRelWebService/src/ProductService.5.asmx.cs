@@ -204,7 +204,7 @@ namespace BraveRel.WebService
             proInfo.IsUnit2 = pd.IsUnit2;
             proInfo.Conversion1 = pd.Conversion1;
             proInfo.Conversion2 = pd.Conversion2;
-            proInfo.CategoryId = pd.MultipleCategoryId.Contains(',') ? Comm.Transform.TransInt64(pd.MultipleCategoryId) : 0;
+            proInfo.CategoryId = !string.IsNullOrEmpty(pd.MultipleCategoryId) && !pd.MultipleCategoryId.Contains(',') ? Comm.Transform.TransInt64(pd.MultipleCategoryId) : 0;
             proInfo.MultipleCategoryId = pd.MultipleCategoryId;
             proInfo.Description = pd.Description;
             proInfo.CreateTime = DateTime.Now;
@@ -512,7 +512,7 @@ namespace BraveRel.WebService
             }
             if (dataList == null || dataList.Count == 0)
             {
-                dataList.Add(new Model.ProductData() { Id = Convert.ToInt64(pid), RecordCount = 0 });
+                dataList.Add(new Model.ProductData() { Id = Comm.Transform.TransInt64(pid), RecordCount = 0 });
             }
             return JsonConvert.SerializeObject(dataList);
 
