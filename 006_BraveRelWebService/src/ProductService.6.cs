@@ -327,7 +327,7 @@ namespace BraveRel.WebService
                 //如果数据不够则进行递归调用
                 if (modelList.Count < getCount)
                 {
-                    GetOrderHotProcutTopList(dbkey, mid, quarazoDataId, customerId, topCount, getCount, notPid, _Customer, modelList, false);
+                    modelList = GetOrderHotProcutTopList(dbkey, mid, quarazoDataId, customerId, topCount, getCount, notPid, _Customer, modelList, false);
                 }
             }
             return modelList;
