@@ -105,7 +105,7 @@ namespace BraveRel.WebService
 
                     pinfo.SpecCount = specList != null && specList.Count > 0 ? specList[productItem.AffiliationId].ToString() : "0";
 
-                    promoData = probll.GetProduct_SpecificCustomer(customerId.ToString(), productItem.IdStr, ManufacturersId);
+                    promoData = probll.GetProduct_SpecificCustomer(customerId ?? Guid.Empty.ToString(), productItem.IdStr, ManufacturersId);
                     if (promoData != null && promoData.ManufacturersId != Guid.Empty)
                     {
                         pinfo.OrderPrice = promoData.OrderPrice;
