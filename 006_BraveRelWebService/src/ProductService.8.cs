@@ -173,7 +173,7 @@ namespace BraveRel.WebService
             try
             {
                 string where = string.Empty;
-                CustomerData cusData = new CustomerDataBll(dbkey).GetModel(System.Guid.Parse(CustomerId));
+                CustomerData cusData = string.IsNullOrWhiteSpace(CustomerId) ? null : new CustomerDataBll(dbkey).GetModel(System.Guid.Parse(CustomerId));
                 if (cusData != null && !isSupplier)
                 {
                     if (cusData.ManufacturersId != cusData.ParentId)
@@ -413,7 +413,7 @@ namespace BraveRel.WebService
             try
             {
                 string where = string.Empty;
-                CustomerData cusData = (new CustomerDataBll(dbkey)).GetModel(System.Guid.Parse(CustomerId));
+                CustomerData cusData = string.IsNullOrWhiteSpace(CustomerId) ? null : (new CustomerDataBll(dbkey)).GetModel(System.Guid.Parse(CustomerId));
                 if (cusData != null && !isSupplier)
                 {
                     if (cusData.ManufacturersId != cusData.ParentId && string.IsNullOrEmpty(manufacturersId))
@@ -651,7 +651,7 @@ namespace BraveRel.WebService
                 }
                 else
                 {
-                    where = string.Format("   CustomerId='{0}' or  CustomerId='{1}'  and Release=1 ", cusData.Id, cusData.ManufacturersId);
+                    where = string.Format("   (CustomerId='{0}' or  CustomerId='{1}')  and Release=1 ", cusData.Id, cusData.ManufacturersId);
                     if (isEdit)
                     {
                         where = string.Format("   CustomerId='{0}'  and IsAgency=1 ", cusData.Id);
