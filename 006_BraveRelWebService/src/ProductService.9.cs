@@ -291,7 +291,7 @@ namespace BraveRel.WebService
                 {
                     string Id = (row["id"]).ToString().Replace("\"", "\\\"");
                     str = str + Id + ",";
-                    RefturnCategorystrId(dt, str, Id).TrimEnd(',');
+                    str = RefturnCategorystrId(dt, str, Id);
                 }
             }
             return str;
@@ -332,7 +332,7 @@ namespace BraveRel.WebService
                 {
                     for (int i = 0; i < result.Count; i++)
                     {
-                        result[i].Release = checkCategoryMenuChinld(dbkey, result[i].Id.ToString(), manufacturersId, true);
+                        result[i].Release = checkCategoryMenuChinld(dbkey, result[i].Id.ToString(), manufacturersId, false);
                     }
                     return Newtonsoft.Json.JsonConvert.SerializeObject(result);
                 }
@@ -396,7 +396,7 @@ namespace BraveRel.WebService
 
                 if (CusItem.ManufacturersId != CusItem.ParentId)
                 {
-                    oldProductValue = new BraveRel.BLL.ProductCategoryDataBll(dbkey).GetListFromView(string.Format("[CustomerId]='{0}' or [CustomerId]='{1}' AND [Release]=1", CusItem.ParentId, CusItem.ManufacturersId));
+                    oldProductValue = new BraveRel.BLL.ProductCategoryDataBll(dbkey).GetListFromView(string.Format("([CustomerId]='{0}' or [CustomerId]='{1}') AND [Release]=1", CusItem.ParentId, CusItem.ManufacturersId));
                     manufacturersId = CusItem.ParentId.ToString();
                 }
                 else
