@@ -178,10 +178,10 @@ namespace BraveRel.WebService
             {
                 string tempStr = string.Empty;
 
-                // For each representative, this loop walks resultThirList by Parent == item1.Id,
-                // which is the representative's own id, not its parent's id. The loop only
+                // For each representative, this loop walks resultThirList by Parent == item1.Parent,
+                // which is the representative's parent id, not its own id. The loop only
                 // produces output for entries whose Parent equals that id.
-                foreach (ProductCategoryData item in resultThirList.Where(s => s.Parent == item1.Id))
+                foreach (ProductCategoryData item in resultThirList.Where(s => s.Parent == item1.Parent))
                 {
                     //每个二级分类的子级分类包含自身
                     string twoPartItem = string.Empty;
@@ -424,7 +424,7 @@ namespace BraveRel.WebService
             {
                 string tempStr = string.Empty;
 
-                foreach (ProductCategoryData item in resultThirList.Where(s => s.Parent == item1.Id))
+                foreach (ProductCategoryData item in resultThirList.Where(s => s.Parent == item1.Parent))
                 {
                     //每个二级分类的子级分类包含自身
                     string twoPartItem = string.Empty;
