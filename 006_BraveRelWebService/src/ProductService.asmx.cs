@@ -89,6 +89,7 @@ namespace BraveRel.WebService
             catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);
+                result.Result = false;
             }
 
             return JsonConvert.SerializeObject(result);
