@@ -75,8 +75,8 @@ namespace BraveRel.WebService
                     //联盟销售员
                     if (isSupplier)
                     {
-                        strWhere.Append(string.Format(" select Name from ( select ModelNum as Name from ProductData where ModelNum like '%{1}%' {2}   ", ManufacturersId, value, shopWhere));
-                        strWhere.Append(string.Format(" union  select Name from ProductData where  Name like '%{1}%' {2}) tab ", ManufacturersId, value, shopWhere));
+                        strWhere.Append(string.Format(" select Name from ( select ModelNum as Name from ProductData where ProductData.ManufacturersId='{0}' and ModelNum like '%{1}%' {2}   ", ManufacturersId, value, shopWhere));
+                        strWhere.Append(string.Format(" union  select Name from ProductData where ProductData.ManufacturersId='{0}' and Name like '%{1}%' {2}) tab ", ManufacturersId, value, shopWhere));
                     }
                     else
                     {
@@ -241,6 +241,10 @@ namespace BraveRel.WebService
         {
             string DBkey = new AccountBll().GetDbName(Guid.Parse(mid));
             BraveRel.Model.ProductData pm = new BraveRel.BLL.ProductData(DBkey).GetModel(pid.TransInt64());
+            if (pm == null)
+            {
+                return string.Empty;
+            }
             BraveRel.Model.ProductData product = new BraveRel.Model.ProductData();
             product.Id = pid.TransInt64();
             product.AffiliationId = pm.AffiliationId;
