@@ -696,7 +696,7 @@ namespace BraveRel.WebService
                 WXSmallShopInfoBll wxSmallShopInfoBll = new WXSmallShopInfoBll(dbName);
                 CustomerDataBll customerDataBll = new CustomerDataBll(dbName);
                 CustomerData customerData = customerDataBll.GetModel(Transform.TransGuid(customerId));
-                string firstPhone = customerData.LinkmanPhone;
+                string firstPhone = customerData != null ? customerData.LinkmanPhone : string.Empty;
 
                 List<Int64> filterShopIds = new List<Int64>();
                 filterShopIds.Add(Transform.TransInt64(shopId));
@@ -705,13 +705,13 @@ namespace BraveRel.WebService
                 string loginAccount = string.Empty;
                 string loginPassword = string.Empty;
 
-                if (customerData.AccountType == 6)  // 子账号
+                if (customerData != null && customerData.AccountType == 6)  // 子账号
                 {
                     Guid parentId = customerData.ParentId;
                     CustomerData parentData = customerDataBll.GetModel(parentId);
                     if (parentData != null)
                     {
-                        firstShop = wxSmallShopInfoBll.GetModel(string.Format("CustomerId= '{0}'", parentData.ParentId));
+                        firstShop = wxSmallShopInfoBll.GetModel(string.Format("CustomerId= '{0}'", parentData.Id));
                         firstShop.Account = parentData.Account;
                         firstShop.Password = parentData.Password;
                         firstShop.ShopFlag = "parentShop";
@@ -722,7 +722,7 @@ namespace BraveRel.WebService
 
 
                 }
-                else if (customerData.IsMultiLevel) // 多级账号(子账号无法看到自己的店铺)
+                else if (customerData != null && customerData.IsMultiLevel) // 多级账号(子账号无法看到自己的店铺)
                 {
                     firstShop = wxSmallShopInfoBll.GetModel(string.Format("CustomerId= '{0}'", customerData.Id));
                     CustomerData shopCustomer = customerDataBll.GetModel(string.Format(" Account='{0}' ", customerData.Account + "-Share"));
@@ -3055,6 +3055,7 @@ namespace BraveRel.WebService
                     dic.Add("AuditState", disModel.AuditState);
                     dic.Add("DisMemberId", disModel.IdStr);
                     dic.Add("disMember", disModel);
+                    returnData.ReturnObj = dic;
                     return JsonConvert.SerializeObject(returnData);
                 }
 
@@ -3200,7 +3201,7 @@ namespace BraveRel.WebService
                 }
                 if (tendTime.Year > 1900)
                 {
-                    whereSb.AppendFormat(" and CreateTime<='{0} 23:59'", tendTime);
+                    whereSb.AppendFormat(" and CreateTime<='{0:yyyy-MM-dd} 23:59'", tendTime);
                 }
 
                 int rec_count = 0;
