@@ -39,7 +39,7 @@ namespace BraveRel.WebService
 
             var homePage = homeBll.GetHomePageData(orderCondition, customerCondition);
             //今日拜访
-            var result = visitBll.DayClockIn(Guid.Parse(parentId));
+            var result = visitBll.DayClockIn(Transform.TransGuid(parentId));
             if (result != null && result.Rows.Count > 0)
             {
                 homePage.DayClockIn = result.Rows[0]["ClockInCount"].ToString();
