@@ -238,7 +238,8 @@ namespace BraveRel.WebService.Wxpay
                 req.SetValue("sub_mch_id", sub_mch_id);
             }
             AWxPayData res = AWxPayApi.OrderQuery(req, APPID, MCHID, key, ip, 6);
-            if (res.GetValue("return_code").ToString() == "SUCCESS" && res.GetValue("result_code").ToString() == "SUCCESS")
+            if (res.GetValue("return_code").ToString() == "SUCCESS" && res.GetValue("result_code").ToString() == "SUCCESS"
+                && res.IsSet("trade_state") && res.GetValue("trade_state").ToString() == "SUCCESS")
             {
                 return true;
             }
@@ -274,6 +275,11 @@ namespace BraveRel.WebService.Wxpay
             bool rst = false;
             BraveRel.Model.WxSmallPayApply applyMdel = null;
             BraveRel.Model.WxSmallPayApplyPaidDetail_Sys detailModel_sys = new BraveRel.Model.WxSmallPayApplyPaidDetail_Sys();
+
+            if (WxSmallPayApplyPaidDetail_Sys.Exists($"TransactionId = '{transaction_id}'"))
+            {
+                return;
+            }
 
             try
             {
