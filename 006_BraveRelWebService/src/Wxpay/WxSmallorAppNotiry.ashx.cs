@@ -154,6 +154,12 @@ namespace BraveRel.WebService.Wxpay
                 if (order == null)
                 {
                     ZendaRel.Alipay.alCore.LogResult("1微信获取订单信息失败:" + orderId + ",时间" + DateTime.Now);
+                    AWxPayData res = new AWxPayData();
+
+                    res.SetValue("return_code", "FAIL");
+                    res.SetValue("return_msg", "订单不存在");
+                    context.Response.Write(res.ToXml());
+                    context.Response.End();
                 }
                 cdata = new BraveRel.BLL.CustomerData(strdbname).GetModel(order.CustomerId);
                 category = "OrderProceeds";
@@ -339,8 +345,8 @@ namespace BraveRel.WebService.Wxpay
                     break;
             }
 
-            // SUCCESS is written once the provider query matched, even if recording failed inside.
-            // Both recording methods catch their own exceptions.
+            // SUCCESS is written once the provider query matched. An order payment whose recording
+            // throws is answered with FAIL inside SetPaymentResult.
             HttpContext.Current.Response.Write(returnData.ToXml());
             HttpContext.Current.Response.End();
         }
@@ -608,9 +614,14 @@ namespace BraveRel.WebService.Wxpay
             catch (Exception ex)
             {
                 // Any failure while recording is logged with whatever order and receipt id were
-                // known at that point. The caller still replies SUCCESS.
+                // known at that point, and FAIL is replied so the notice is sent again.
                 SaveWexPayLog(dbkey, order, "付款记录生成失败" + ex.ToString(), "支付成功", "", out_trade_no, proeccid, totalfee.ToString(), Transaction_id, manufacturersId);
                 ExceptionHandler.HandleException(ex);
+                AWxPayData res = new AWxPayData();
+                res.SetValue("return_code", "FAIL");
+                res.SetValue("return_msg", "付款记录生成失败");
+                HttpContext.Current.Response.Write(res.ToXml());
+                HttpContext.Current.Response.End();
             }
         }
 
