@@ -136,7 +136,7 @@ namespace BraveRel.WebService
                                         try
                                         {
                                             new BraveRel.BLL.TransactionRequestRecord(logDbkey).DeleteByWhere(string.Format(" QuarazoDataId='{0}' and PayMemtNo='{1}' and PayType=0 ", custModel.ParentId, EscapeSql(out_trade_no)));
-                                            SaveAliPayLog(custModel.Id, "同步处理" + trade_status, "充值成功", buyer_id, trade_no, proceedsId.ToString(), out_trade_no, money.ToString(), logDbkey, payConfig.ManufacturersId);
+                                            SaveAliPayLog(custModel.Id, "同步处理" + trade_status, "充值成功", buyer_id, trade_no, out_trade_no, proceedsId.ToString(), money.ToString(), logDbkey, payConfig.ManufacturersId);
                                         }
                                         catch (Exception innerEx)
                                         {
@@ -146,7 +146,7 @@ namespace BraveRel.WebService
                                 }
                                 catch (Exception ex)
                                 {
-                                    SaveAliPayLog(custModel.Id, "同步处理" + trade_status + "—插入付款记录失败" + ex.ToString(), "充值成功", buyer_id, trade_no, out_trade_no, proceedsId.ToString(), money.ToString(), logDbkey, payConfig.ManufacturersId);
+                                    SaveAliPayLog(custModel.Id, "同步处理" + trade_status + "—插入付款记录失败" + ex.ToString(), "充值失败", buyer_id, trade_no, out_trade_no, proceedsId.ToString(), money.ToString(), logDbkey, payConfig.ManufacturersId);
                                     BraveRel.Comm.ExceptionHandler.HandleException(ex);
                                     throw;
                                 }
@@ -182,7 +182,7 @@ namespace BraveRel.WebService
                                     decimal paidMoney = GetOrderPaidMoney(logDbkey, proceeds.OrderId);
                                     new ProceedsDataBll(logDbkey).UpdateOrderState(logDbkey, proceeds, paidMoney, "add");
                                     isSuccess = true;
-                                    SaveAliPayLog(orderModel, "同步处理" + trade_status, "支付成功", buyer_id, trade_no, proceeds.Id.ToString(), proceeds.PaymentNo, proceeds.Money.ToString(), logDbkey, payConfig.ManufacturersId);
+                                    SaveAliPayLog(orderModel, "同步处理" + trade_status, "支付成功", buyer_id, trade_no, proceeds.PaymentNo, proceeds.Id.ToString(), proceeds.Money.ToString(), logDbkey, payConfig.ManufacturersId);
                                     if (isSuccess)
                                     {
                                         string logContent = string.Format("支付宝手机网页版支付，流水号：{0}，金额：{1}", proceeds.PaymentNo, proceeds.Money);
@@ -207,7 +207,7 @@ namespace BraveRel.WebService
                                 }
                                 catch (Exception ex)
                                 {
-                                    SaveAliPayLog(orderModel, "同步处理" + trade_status + "—插入付款记录失败" + ex.ToString(), "支付成功", buyer_id, trade_no, out_trade_no, logProceedsId, money, logDbkey, payConfig.ManufacturersId);
+                                    SaveAliPayLog(orderModel, "同步处理" + trade_status + "—插入付款记录失败" + ex.ToString(), "支付失败", buyer_id, trade_no, out_trade_no, logProceedsId, money, logDbkey, payConfig.ManufacturersId);
                                     BraveRel.Comm.ExceptionHandler.HandleException(ex);
                                     throw;
                                 }
