@@ -352,6 +352,7 @@ namespace BraveRel.DAL
             {
               ExceptionHandler.HandleException(e);
               sqlTran.Rollback();
+              flag = false;
             }
           }
           return flag;
