@@ -33,10 +33,10 @@ namespace BraveRel.DAL
             StringBuilder strSql = new StringBuilder();
             // Only the listed categories shift down one before the chosen category is set to 0;
             // other categories of the customer keep their index. If no entry parses, the IN list
-            // is empty.
+            // holds only NULL and matches no row.
             strSql.AppendFormat(@"
         UPDATE MultiLevelProductCategory SET orderIndex = orderIndex + 1 WHERE [CustomerId]=@customerId AND [ManuCategoryId] IN ({0})
-        UPDATE MultiLevelProductCategory SET orderIndex = 0 WHERE [ManuCategoryId] = @id AND [CustomerId]=@customerId", idList.ToString());
+        UPDATE MultiLevelProductCategory SET orderIndex = 0 WHERE [ManuCategoryId] = @id AND [CustomerId]=@customerId", idList.Length > 0 ? idList.ToString() : "NULL");
             SqlParameter[] parameters ={
                                           new SqlParameter("@id",SqlDbType.BigInt),
                                           new SqlParameter("@customerId",SqlDbType.UniqueIdentifier),
