@@ -147,6 +147,7 @@ namespace BraveRel.DAL
                     }
                     catch (Exception ex)
                     {
+                        result = false;
                         ExceptionHandler.HandleException(ex);
                         sqlTran.Rollback();
                     }
