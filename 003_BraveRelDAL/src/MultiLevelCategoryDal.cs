@@ -81,7 +81,7 @@ namespace BraveRel.DAL
                 strSql.Append(" AND c.OrderIndex>=@OrderIndex ORDER BY c.OrderIndex ASC ");
             }
             // Swaps the two indexes. When no neighbour exists, nothing is changed.
-            strSql.Append(" IF @ChangeId>0 BEGIN UPDATE dbo.MultiLevelProductCategory SET OrderIndex=@ChangeIndex WHERE ManuCategoryId=@Id AND CustomerId=@QuarazoDataId ");
+            strSql.Append(" IF @ChangeId<>0 BEGIN UPDATE dbo.MultiLevelProductCategory SET OrderIndex=@ChangeIndex WHERE ManuCategoryId=@Id AND CustomerId=@QuarazoDataId ");
             strSql.Append(" UPDATE dbo.MultiLevelProductCategory SET OrderIndex=@OrderIndex WHERE Id=@ChangeId AND CustomerId=@QuarazoDataId END ");
             return this.ExecuteSql(strSql.ToString()) > 0 ? true : false;
         }
