@@ -92,7 +92,7 @@ namespace BraveRel.DAL
           {
             sbSql.Append(" AND OrderIndex>=@OrderIndex ORDER BY OrderIndex ASC ");
           }
-          sbSql.Append(" IF @ChangeId>0 BEGIN UPDATE dbo.ProductCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
+          sbSql.Append(" IF @ChangeId<>0 BEGIN UPDATE dbo.ProductCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
           sbSql.Append(" UPDATE dbo.ProductCategoryData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId END ");
 
           return ExecuteSql(sbSql.ToString()) > 0;
