@@ -92,7 +92,7 @@ namespace BraveRel.DAL
             }
 
             //修改
-            strSql.Append(" IF @ChangeId>0 BEGIN UPDATE dbo.ProductCategoryShopData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
+            strSql.Append(" IF @ChangeId<>0 BEGIN UPDATE dbo.ProductCategoryShopData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
             strSql.Append(" UPDATE dbo.ProductCategoryShopData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId END ");
 
             return ExecuteSql(strSql.ToString()) > 0;
