@@ -107,7 +107,7 @@ namespace BraveRel.DAL
             {
                 strSql.Append(" AND OrderIndex>=@OrderIndex ORDER BY OrderIndex ASC ");
             }
-            strSql.Append(" IF @ChangeId>0 BEGIN UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
+            strSql.Append(" IF @ChangeId<>0 BEGIN UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@ChangeIndex WHERE Id=@Id ");
             strSql.Append(" UPDATE dbo.CompetingGoodsCategoryData SET OrderIndex=@OrderIndex WHERE Id=@ChangeId END ");
             return ExecuteSql(strSql.ToString()) > 0;
         }
