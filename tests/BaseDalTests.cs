@@ -174,6 +174,29 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void MovingACategorySwapsWithANeighbourWhoseIdIsNegative_AndStaysWithoutANeighbour()
+        {
+            // ids of new categories come from GetRandomId.CreateModelId, which gives negative ids too
+            var dal = new BraveRel.DAL.ProductCategoryDataDal(TestEnv.DbName);
+            long parent = 990000 + new Random().Next(9999), a = parent * 10 + 1, b = -(parent * 10 + 2);
+            foreach (var row in new[] { new object[] { a, 1 }, new object[] { b, 2 } })
+                dal.ExecuteSql("INSERT INTO ProductCategoryData (Id, ManufacturersId, CustomerId, Name, Parent, OrderIndex, LevelNum, Release) VALUES (@Id, @M, @M, N'c', @P, @O, 1, 1)",
+                    new SqlParameter("@Id", row[0]), new SqlParameter("@M", _manu), new SqlParameter("@P", parent), new SqlParameter("@O", row[1]));
+            Func<long, int> index = id => Convert.ToInt32(dal.GetSingle("SELECT OrderIndex FROM ProductCategoryData WHERE Id=@Id", new SqlParameter("@Id", id)));
+            try
+            {
+                dal.ModifiedSort(a, false);
+                Assert.Equal(2, index(a));
+                Assert.Equal(1, index(b));
+
+                dal.ModifiedSort(a, false);
+                Assert.Equal(2, index(a));
+                Assert.Equal(1, index(b));
+            }
+            finally { dal.ExecuteSql("DELETE FROM ProductCategoryData WHERE Parent=@P", new SqlParameter("@P", parent)); }
+        }
+
+        [Fact]
         public void ADalWithoutANameUsesTheSignedInAccountsDatabase()
         {
             var room = Room(1);
