@@ -118,7 +118,7 @@ namespace BraveRel.DAL.Report
 		public Model.Report.StockData[] GetStockAndOrder(Guid ManufacturersId, string strWhere)
 		{
 			var _dt = GetStockTable(ManufacturersId, DateTime.MinValue, DateTime.MinValue, strWhere);
-            return _dt.Select().OrderByDescending(o => o["StockMoneys"]).Select((s, i) => new Model.Report.StockData
+            return _dt.Select().OrderByDescending(o => o["StockMoneys"] == DBNull.Value ? 0 : (decimal)o["StockMoneys"]).Select((s, i) => new Model.Report.StockData
             {
                 RowNum = i + 1,
                 ProductId = s["Id"].ToString(),
