@@ -244,6 +244,10 @@ namespace BraveRel.DAL
 			catch (Exception e)
 			{
 				BraveRel.Comm.ExceptionHandler.HandleException(e);
+				if (tran != null)
+				{
+					throw;
+				}
 				return 0;
 			}
 		}

@@ -297,6 +297,10 @@ namespace BraveRel.DAL
             catch (Exception ex)
             {
                 BraveRel.Comm.ExceptionHandler.HandleException(ex);
+                if (tran != null)
+                {
+                    throw;
+                }
                 return 0;
             }
         }

@@ -265,7 +265,10 @@ namespace BraveRel.DAL
             catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);
-
+                if (tran != null)
+                {
+                    throw;
+                }
                 return 0;
             }
         }
