@@ -101,7 +101,7 @@ namespace BraveRel.DAL
                                 string stockId = stockdt.Rows[0]["Id"].ToString();
                                 decimal oldFactQty = Transform.TransDecimal(stockdt.Rows[0]["FactQty"].ToString());
 
-                                stockDal.Update(string.Format("FactQty={0},RoomId='{1}'", oldFactQty - item.StockInQty, roomid),
+                                stockDal.Update(string.Format("FactQty=FactQty-({0}),RoomId='{1}'", item.StockInQty, roomid),
                                     string.Format("ID='{0}'", stockId), trans);
                                 //增加库存记录
                                 Model.StockRecord srModel = new Model.StockRecord();
