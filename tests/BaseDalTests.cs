@@ -223,5 +223,71 @@ namespace BraveRel.Tests
             Assert.Equal("", new BaseDal().DataBase);
             Assert.Equal("", new BaseDal(null).DataBase);
         }
+
+        // ---- Data-access classes whose writes were mended (review g3) ----
+
+        [Fact]
+        public void PuttingASecondLevelSceneOnTopClearsItsSiblingsAndSetsIt()
+        {
+            var dal = new BraveRel.DAL.SceneDal(TestEnv.DbName);
+            Guid parent = Guid.NewGuid();
+            var top = new BraveRel.Model.Scene { Id = Guid.NewGuid(), ManufacturersId = _manu, AffiliationId = _manu, Name = "A", Parent = parent, LevelNum = 2, IsTop = true };
+            var other = new BraveRel.Model.Scene { Id = Guid.NewGuid(), ManufacturersId = _manu, AffiliationId = _manu, Name = "B", Parent = parent, LevelNum = 2, OrderIndex = 1 };
+            try
+            {
+                Assert.True(dal.Add(top));
+                Assert.True(dal.Add(other));
+
+                Assert.True(dal.UpdateSort(other));
+
+                Assert.False(dal.GetModel(top.Id).IsTop);
+                Assert.True(dal.GetModel(other.Id).IsTop);
+            }
+            finally { dal.ExecuteSql("DELETE FROM Scene WHERE ManufacturersId=@M", new SqlParameter("@M", _manu)); }
+        }
+
+        [Fact]
+        public void AShortUrlIsAddedOnceAndCanBeUpdated()
+        {
+            var dal = new BraveRel.DAL.ShortUrl(TestEnv.DbName);
+            string url = "http://127.0.0.1/g3?" + _manu, changed = url + "&changed";
+            try
+            {
+                Assert.True(dal.Add(new BraveRel.Model.ShortUrl { Url = url, Type = 1, CreateTime = DateTime.Now, ExpiringTime = DateTime.Now.AddDays(1) }));
+                DataTable rows = dal.Query("SELECT Id FROM ShortUrl WHERE Url=@U", new SqlParameter("@U", url)).Tables[0];
+                Assert.Equal(1, rows.Rows.Count);
+
+                var model = dal.GetModel(Convert.ToInt64(rows.Rows[0]["Id"]));
+                model.Url = changed;
+                Assert.True(dal.Update(model));
+                Assert.Equal(changed, dal.GetModel(model.Id).Url);
+            }
+            finally { dal.ExecuteSql("DELETE FROM ShortUrl WHERE Url=@U OR Url=@C", new SqlParameter("@U", url), new SqlParameter("@C", changed)); }
+        }
+
+        [Fact]
+        public void DeletingASecondPageActivityDeletesItsDraftFloors()
+        {
+            var dal = new BraveRel.DAL.SecondPageActivityDal(TestEnv.DbName);
+            long activityId = Convert.ToInt64(dal.GetSingle("INSERT INTO SecondPageActivity(ManufacturersId,Title,Release) VALUES (@M,'g3',1);SELECT SCOPE_IDENTITY()",
+                new SqlParameter("@M", _manu)));
+            long floorId = 990000 + new Random().Next(9999);
+            try
+            {
+                dal.ExecuteSql("INSERT INTO SecondPageFloorDraft(Id,ManufacturersId,FloorName,ActivityId) VALUES (@Id,@M,'F',@A)",
+                    new SqlParameter("@Id", floorId), new SqlParameter("@M", _manu), new SqlParameter("@A", activityId));
+
+                Assert.True(dal.DeleteWithSeries(activityId, new List<BraveRel.Model.SecondPageFloor>(),
+                    new List<BraveRel.Model.SecondPageFloorDraft> { new BraveRel.Model.SecondPageFloorDraft { Id = floorId, ActivityId = activityId } }));
+
+                Assert.Equal(0, Convert.ToInt32(dal.GetSingle("SELECT COUNT(1) FROM SecondPageActivity WHERE Id=@A", new SqlParameter("@A", activityId))));
+                Assert.Equal(0, Convert.ToInt32(dal.GetSingle("SELECT COUNT(1) FROM SecondPageFloorDraft WHERE ActivityId=@A", new SqlParameter("@A", activityId))));
+            }
+            finally
+            {
+                dal.ExecuteSql("DELETE FROM SecondPageFloorDraft WHERE ManufacturersId=@M", new SqlParameter("@M", _manu));
+                dal.ExecuteSql("DELETE FROM SecondPageActivity WHERE ManufacturersId=@M", new SqlParameter("@M", _manu));
+            }
+        }
     }
 }
