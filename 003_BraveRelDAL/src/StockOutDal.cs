@@ -84,6 +84,7 @@ namespace BraveRel.DAL
 
                         ExceptionHandler.HandleException(ex);
                         sqlTran.Rollback();
+                        result = false;
                     }
                 }
                 conn.Close();
@@ -133,6 +134,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         sqlTran.Rollback();
+                        result = false;
                     }
                 }
                 conn.Close();

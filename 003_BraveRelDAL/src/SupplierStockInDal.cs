@@ -150,6 +150,7 @@ namespace BraveRel.DAL
                     {
                         trans.Rollback();
                         ExceptionHandler.HandleException(ex);
+                        result = false;
                     }
                 }
             }
@@ -195,6 +196,7 @@ namespace BraveRel.DAL
                     {
                         trans.Rollback();
                         ExceptionHandler.HandleException(ex);
+                        result = false;
                     }
                 }
             }

@@ -158,6 +158,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        result = false;
 
                     }
                 }
@@ -202,6 +203,7 @@ namespace BraveRel.DAL
                     {
                         ExceptionHandler.HandleException(ex);
                         trans.Rollback();
+                        result = false;
 
                     }
                 }
