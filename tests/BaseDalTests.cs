@@ -289,5 +289,88 @@ namespace BraveRel.Tests
                 dal.ExecuteSql("DELETE FROM SecondPageActivity WHERE ManufacturersId=@M", new SqlParameter("@M", _manu));
             }
         }
+
+        // ---- Stock transfers (StockTransfer, StockTransferDal): rows of their own (ManufacturersId = _manu) ----
+
+        BraveRel.Model.StockTransfer Transfer(long id, Guid outRoom, Guid inRoom)
+        {
+            return new BraveRel.Model.StockTransfer
+            {
+                Id = id, ManufacturersId = _manu, CustomerId = _manu, StockTransferNo = "T" + id,
+                OutStockNo = "O" + id, InStockNo = "", OutStockRoomId = outRoom, InStockRoomId = inRoom,
+                OutDateTime = DateTime.Now, Creater = "test", Operator = "test", Description = "", CreateTime = DateTime.Now,
+                State = 0, Verifier = "", VerifierDateTime = DateTime.Now
+            };
+        }
+
+        void RemoveTransferRows(long id)
+        {
+            var dal = new BaseDal(TestEnv.DbName);
+            var m = new SqlParameter("@M", _manu);
+            dal.ExecuteSql("DELETE FROM StockInDetail WHERE BillId IN (SELECT Id FROM StockIn WHERE ManufacturersId=@M)", m);
+            dal.ExecuteSql("DELETE FROM StockOutDetail WHERE BillId IN (SELECT Id FROM StockOut WHERE ManufacturersId=@M)", new SqlParameter("@M", _manu));
+            foreach (string table in new[] { "StockIn", "StockOut", "StockRecord", "Stock", "StockTransfer" })
+                dal.ExecuteSql("DELETE FROM " + table + " WHERE ManufacturersId=@M", new SqlParameter("@M", _manu));
+            dal.ExecuteSql("DELETE FROM StockTransferDetail WHERE StockTransferId=@Id", new SqlParameter("@Id", id));
+        }
+
+        [Fact]
+        public void AStockTransfersOutAndInStockNumbersAreUpdatedAndLoaded()
+        {
+            var dal = new BraveRel.DAL.StockTransfer(TestEnv.DbName);
+            long id = 7100000 + new Random().Next(99999);
+            var transfer = Transfer(id, Guid.NewGuid(), Guid.NewGuid());
+            try
+            {
+                Assert.True(dal.Add(transfer));
+                transfer.OutStockNo = "O2-" + id;
+                transfer.InStockNo = "I2-" + id;
+                Assert.True(dal.Update(transfer));
+
+                var loaded = dal.GetModel(id);
+                Assert.Equal("O2-" + id, loaded.OutStockNo);
+                Assert.Equal("I2-" + id, loaded.InStockNo);
+            }
+            finally { RemoveTransferRows(id); }
+        }
+
+        [Fact]
+        public void ReversingAStockTransfersAuditTakesBackTheStockItAddedToTheTargetRoom()
+        {
+            // the transfer's detail and bill DALs read the signed-in account's database
+            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            HttpContext.Current = context;
+            context.Session["accountItem"] = new LoginData { DBName = TestEnv.DbName };
+
+            var dal = new StockTransferDal(TestEnv.DbName);
+            long id = 7200000 + new Random().Next(99999);
+            long product = 7300000 + new Random().Next(99999);
+            Guid roomA = Guid.NewGuid(), roomB = Guid.NewGuid();
+            Func<Guid, string, decimal> qty = (room, column) => Convert.ToDecimal(dal.GetSingle(
+                "SELECT ISNULL(" + column + ",0) FROM Stock WHERE ManufacturersId=@M AND RoomId=@R AND ProductId=@P",
+                new SqlParameter("@M", _manu), new SqlParameter("@R", room), new SqlParameter("@P", product)));
+            try
+            {
+                dal.ExecuteSql("INSERT INTO Stock (Id, ManufacturersId, CustomerId, RoomId, ProductId, FactQty, InTransitQty) VALUES (@Id, @M, @M, @R, @P, 10, 0)",
+                    new SqlParameter("@Id", Guid.NewGuid()), new SqlParameter("@M", _manu), new SqlParameter("@R", roomA), new SqlParameter("@P", product));
+                var details = new List<BraveRel.Model.StockTransferDetail>
+                {
+                    new BraveRel.Model.StockTransferDetail { Id = Guid.NewGuid(), StockTransferId = id, ProductId = product, Qty = 3, Description = "" }
+                };
+                Assert.Equal(1, dal.SaveAddStockTransfer(Transfer(id, roomA, roomB), details));
+                Assert.Equal(1, dal.StockTransferCheck(new BraveRel.Model.StockTransfer { Id = id, InStockNo = "I" + id, Verifier = "test", VerifierDateTime = DateTime.Now }));
+                Assert.Equal(3m, qty(roomB, "FactQty"));
+                Assert.Equal(0m, qty(roomB, "InTransitQty"));
+
+                Assert.Equal(1, dal.StockTransferCheckCancel(id, "test"));
+
+                Assert.Equal(7m, qty(roomA, "FactQty"));
+                Assert.Equal(0m, qty(roomB, "FactQty"));
+                Assert.Equal(3m, qty(roomB, "InTransitQty"));
+            }
+            finally { RemoveTransferRows(id); }
+        }
     }
 }
