@@ -125,7 +125,7 @@ namespace BraveRel.BLL
                             // The distributor's room on a day is the cap minus what is already
                             // queued for them that day. For example, a cap of 200 with 150 queued
                             // leaves 50, so an amount of 60 skips that day.
-                            distributionAccountMaxNow = distributionUserMax - queueList.Where(t => t.DistributorId == model.DistributorId && t.PrePaymentTime == payList[i].PreDate).Sum(t => t.Amount);//查询该天是否还可支付
+                            distributionAccountMaxNow = distributionUserMax - queueList.Where(t => t.DistributorId == model.DistributorId && t.PrePaymentTime.Date == payList[i].PreDate).Sum(t => t.Amount);//查询该天是否还可支付
                             if (model.DistributorAmount <= payList[i].AmmountCan && model.DistributorAmount <= distributionAccountMaxNow)//今日还可支付佣金
                             {
                                 model.PrePaymentTime = payList[i].PreDate;
@@ -208,7 +208,7 @@ namespace BraveRel.BLL
                     }
                     else
                     {
-                        distributionAccountMaxNow = distributionUserMax - queueList.Where(t => t.DistributorId == queueModel.DistributorId && t.PrePaymentTime == payList[i].PreDate).Sum(t => t.Amount);//查询该天是否还可支付
+                        distributionAccountMaxNow = distributionUserMax - queueList.Where(t => t.DistributorId == queueModel.DistributorId && t.PrePaymentTime.Date == payList[i].PreDate).Sum(t => t.Amount);//查询该天是否还可支付
                         if (queueModel.Amount <= distributionAccountMaxNow && queueModel.Amount <= payList[i].AmmountCan)//今日还可支付佣金
                         {
                             queueModel.PrePaymentTime = payList[i].PreDate;

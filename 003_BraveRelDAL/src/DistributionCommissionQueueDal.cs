@@ -103,7 +103,7 @@ namespace BraveRel.DAL
                             // Room left for this distributor on that day: per-person limit minus
                             // what is already queued. Example: limit 500, queued 300, so room is
                             // 200 and an amount of 250 moves to a later day.
-                            getMax = dayMax - dt.Select(string.Format("DistributorId='{0}' and PrePaymentTime='{1}'", queue.DistributorId, preList[i].PreDate)).Sum(t => Convert.ToDecimal(t["Amount"]));
+                            getMax = dayMax - dt.Rows.Cast<DataRow>().Where(t => t["DistributorId"].ToString() == queue.DistributorId.ToString() && t["PrePaymentTime"] != DBNull.Value && Convert.ToDateTime(t["PrePaymentTime"]).Date == preList[i].PreDate).Sum(t => Convert.ToDecimal(t["Amount"]));
                             // The first day where both the person's room and the day's account
                             // room cover the amount is chosen.
                             if (queue.Amount <= getMax && queue.Amount <= preList[i].AmmountCan)
