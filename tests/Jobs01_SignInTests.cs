@@ -154,5 +154,16 @@ namespace BraveRel.Tests
             Assert.Equal("True", ck(TestEnv.ManufacturerId));
             Assert.Equal("False", ck(CustomerId));
         }
+
+        [Fact]
+        public void SupplierSideAccessIsGivenToTheManufacturersOwnStaff()
+        {
+            // demostaff: AccountManager Type 3, ParentId the seed manufacturer, IsMultiLevel 0; the same account that
+            // LoginAuthentication lets into the supplier side.
+            var answer = TestEnv.Get("/WelleLixWebService.asmx/ckLoginUser?dbkey={0}&SystemUserId={1}&manufacturersId={2}",
+                TestEnv.DbName, StaffId, TestEnv.ManufacturerId).Trim();
+
+            Assert.Equal("True", answer);
+        }
     }
 }
