@@ -187,7 +187,8 @@ namespace BraveRel.WebService.WxWebPay
             }
             WxPayData res = WxPayApi.OrderQuery(req, APPID, MCHID, key, 6);
             if (res.GetValue("return_code").ToString() == "SUCCESS" &&
-                res.GetValue("result_code").ToString() == "SUCCESS")
+                res.GetValue("result_code").ToString() == "SUCCESS" &&
+                res.IsSet("trade_state") && res.GetValue("trade_state").ToString() == "SUCCESS")
             {
                 return true;
             }

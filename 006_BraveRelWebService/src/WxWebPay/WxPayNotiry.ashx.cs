@@ -256,7 +256,8 @@ namespace BraveRel.WebService.WxWebPay
 
             AWxPayData res = AWxPayApi.OrderQuery(req, APPID, MCHID, key, ip, 6);
             if (res.GetValue("return_code").ToString() == "SUCCESS" &&
-                res.GetValue("result_code").ToString() == "SUCCESS")
+                res.GetValue("result_code").ToString() == "SUCCESS" &&
+                res.IsSet("trade_state") && res.GetValue("trade_state").ToString() == "SUCCESS")
             {
                 return true;
             }
