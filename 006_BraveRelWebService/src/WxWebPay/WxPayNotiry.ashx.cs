@@ -98,6 +98,11 @@ namespace BraveRel.WebService.WxWebPay
                 if(orderItem==null)
                 {
                     ZendaRel.Alipay.alCore.LogResult("1微信获取订单信息失败:" + orderid + ",时间" + DateTime.Now);
+                    AWxPayData fail = new AWxPayData();
+                    fail.SetValue("return_code", "FAIL");
+                    fail.SetValue("return_msg", "订单不存在");
+                    context.Response.Write(fail.ToXml());
+                    context.Response.End();
                 }
                 csitem = new BraveRel.BLL.CustomerData(funcode).GetModel(orderItem.CustomerId);
                 category = "OrderProceeds";
