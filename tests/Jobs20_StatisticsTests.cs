@@ -91,6 +91,16 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void HomeDataOfAnAdministratorWithoutParentIdIsAnswered()
+        {
+            // A merchant administrator (userType 1) is scoped by its own id; the parent id may be left empty.
+            var home = TestEnv.Json(TestEnv.Get("/WelleLixWebStatisticService.asmx/GetHomeData?dbkey={0}&parentId=&userId={1}&userType=1",
+                TestEnv.DbName, Guid.NewGuid()));
+
+            Assert.Equal(0, (int)home["OrderCheck"]);
+        }
+
+        [Fact]
         public void ManufacturerWithoutOrdersGetsEmptyFigures()
         {
             var home = TestEnv.Json(TestEnv.Get("/WelleLixWebStatisticService.asmx/GetHomeData?dbkey={0}&parentId={1}&userId={1}&userType=1",

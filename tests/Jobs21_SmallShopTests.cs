@@ -80,6 +80,18 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void ShopAccountsHomeListStartsWithItsParentsShop()
+        {
+            // c2100000-...-0002 is the shop account (AccountType 6) of ...0001, whose shops are 621001 and 621002.
+            var shops = (JArray)TestEnv.Json(Small("GetTwoShopVisitList", "mid={0}&affidataId={1}&customerId={2}&wxOpenId={3}&shopId=0&longitude=0&latitude=0",
+                TestEnv.ManufacturerId, ShopCustomer, "c2100000-0000-0000-0000-000000000002", "wx-c21-home"));
+
+            Assert.NotEmpty(shops);
+            Assert.Equal(ShopCustomer, (string)shops[0]["CustomerId"]);
+            Assert.Equal("parentShop", (string)shops[0]["ShopFlag"]);
+        }
+
+        [Fact]
         public void CustomerWithAShopIsToldItsShopAccount()
         {
             // The shop account (AccountType 6) is outside the customer lists' default AccountType 0..3: it is looked up with the guest form.

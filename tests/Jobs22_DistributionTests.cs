@@ -20,10 +20,10 @@ namespace BraveRel.Tests
                 new object[] { TestEnv.ManufacturerId }.Concat(args).ToArray()));
         }
 
-        static JToken MembersByJson(string search, string beginTime, string levelNum)
+        static JToken MembersByJson(string search, string beginTime, string levelNum, string endTime = "")
         {
             var param = new JObject { ["mid"] = TestEnv.ManufacturerId.ToString(), ["customerId"] = Library, ["pageSize"] = 10, ["pageIndex"] = 1,
-                ["search"] = search, ["beginTime"] = beginTime, ["endTime"] = "", ["levelId"] = "", ["levelNum"] = levelNum };
+                ["search"] = search, ["beginTime"] = beginTime, ["endTime"] = endTime, ["levelId"] = "", ["levelNum"] = levelNum };
             return TestEnv.Json(TestEnv.Post("/UDenwebSmallService.asmx/GetDistributionMemberListByJson",
                 new System.Collections.Generic.Dictionary<string, string> { ["paramJson"] = param.ToString() }));
         }
@@ -64,6 +64,19 @@ namespace BraveRel.Tests
             Assert.Equal(0, (int)MembersByJson("", "2021-05-02", "")["State"]);
             Assert.Equal(1, (int)MembersByJson("", "", "1")["State"]);
             Assert.Equal(0, (int)MembersByJson("", "", "2")["State"]);
+        }
+
+        [Fact]
+        public void MemberListFiltersByEndDate()
+        {
+            // 分销甲 was created 2021-05-01: an end date on or after that day keeps it, an earlier one leaves none.
+            var kept = MembersByJson("", "", "", "2021-05-01");
+            var none = MembersByJson("", "", "", "2021-04-30");
+
+            Assert.True((bool)kept["Result"]);
+            Assert.Equal(1, (int)kept["State"]);
+            Assert.True((bool)none["Result"]);
+            Assert.Equal(0, (int)none["State"]);
         }
 
         [Fact]
