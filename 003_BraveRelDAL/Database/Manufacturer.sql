@@ -2315,7 +2315,7 @@ CREATE TABLE [dbo].[Product_Category_mid] (
 GO
 
 CREATE TABLE [dbo].[Product_CategoryShop_mid] (
-    [ProductId] bigint NOT NULL PRIMARY KEY,
+    [ProductId] bigint NULL,
     [CategoryId] bigint NULL
 )
 GO
