@@ -134,6 +134,11 @@ namespace BraveRel.WebService.AlPay
                                             ExceptionHandler.HandleException(rw);
                                         }
                                     }
+                                    else
+                                    {
+                                        context.Response.Write("fail");
+                                        return;
+                                    }
                                 }
                                 catch (Exception atx)
                                 {
@@ -199,6 +204,11 @@ namespace BraveRel.WebService.AlPay
                                             ExceptionHandler.HandleException(eds);
                                         }
                                     }
+                                    else
+                                    {
+                                        context.Response.Write("fail");
+                                        return;
+                                    }
                                 }
                             }
                             catch (Exception aq)
@@ -236,6 +246,11 @@ namespace BraveRel.WebService.AlPay
                                         {
                                             ExceptionHandler.HandleException(rw);
                                         }
+                                    }
+                                    else
+                                    {
+                                        context.Response.Write("fail");
+                                        return;
                                     }
                                 }
                                 catch (Exception ab)
@@ -297,6 +312,11 @@ namespace BraveRel.WebService.AlPay
                                             noticeIns.OrderAddNotice_C(cuModel.ManufacturersId, cuModel.ParentId, cuModel.Id, "SMSToOneAfterCustomerPayment", dataModel, dic);
                                        
                                         
+                                    }
+                                    else
+                                    {
+                                        context.Response.Write("fail");
+                                        return;
                                     }
                                 }
                             }
