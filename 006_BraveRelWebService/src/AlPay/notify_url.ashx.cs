@@ -24,19 +24,19 @@ namespace BraveRel.WebService.AlPay
                         context.Response.ContentType = "text/plain";
 
                         //支付宝外层订单号
-                        string out_trade_no = context.Request.Params["out_trade_no"];  
+                        string out_trade_no = context.Request.Form["out_trade_no"];  
                         //订单内容
-                        string detaiile = context.Request.Params["body"];
-                        string totalfee = context.Request.Params["total_fee"];
+                        string detaiile = context.Request.Form["body"];
+                        string totalfee = context.Request.Form["total_fee"];
 
                         //支付宝交易号
-                        string Trade_no = context.Request.Params["trade_no"];
-                        string trade_status = context.Request.Params["trade_status"];
-                        string notify_id = context.Request.Params["notify_id"];
-                        string sign = context.Request.Params["sign"];
-                        string buyer_email = context.Request.Params["buyer_email"];
+                        string Trade_no = context.Request.Form["trade_no"];
+                        string trade_status = context.Request.Form["trade_status"];
+                        string notify_id = context.Request.Form["notify_id"];
+                        string sign = context.Request.Form["sign"];
+                        string buyer_email = context.Request.Form["buyer_email"];
             //卖家支付宝账号
-            string seller_id = context.Request.Params["seller_id"];
+            string seller_id = context.Request.Form["seller_id"];
 
             alCore.LogResult("调用异步" + out_trade_no);
 
