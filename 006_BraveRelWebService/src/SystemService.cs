@@ -1688,7 +1688,7 @@ namespace BraveRel.WebService
             {
                 if (!string.IsNullOrEmpty(startDate))
                 {
-                    searchstr.Append(string.Format(" and (CONVERT(varchar(100),CreateTime, 23)>='{0}')", Convert.ToDateTime(startDate).ToString("yyyy-MM-dd HH:mm:ss")));
+                    searchstr.Append(string.Format(" and (CONVERT(varchar(100),CreateTime, 23)>='{0}')", Convert.ToDateTime(startDate).ToString("yyyy-MM-dd")));
                 }
                 if (!string.IsNullOrEmpty(endDate))
                 {
@@ -1786,7 +1786,7 @@ namespace BraveRel.WebService
             {
                 if (!string.IsNullOrEmpty(startDate))
                 {
-                    searchstr.Append(string.Format(" and (CONVERT(varchar(100),CreateTime, 23)>='{0}')", Convert.ToDateTime(startDate).ToString("yyyy-MM-dd HH:mm:ss")));
+                    searchstr.Append(string.Format(" and (CONVERT(varchar(100),CreateTime, 23)>='{0}')", Convert.ToDateTime(startDate).ToString("yyyy-MM-dd")));
                 }
                 if (!string.IsNullOrEmpty(endDate))
                 {
