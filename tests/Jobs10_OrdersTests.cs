@@ -62,6 +62,17 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void SalesOrderListFromAStartDateKeepsTheOrdersOfThatDay()
+        {
+            string body = TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetSuOrderList?dbkey={0}&customerId={1}&ManufacturersId={2}&OrderNo=&StaffId=&AttributionAreaId=&Payment=&OrderType=&StartDate={3}&endDate=&state=0&pagesize=10&pageIndex=1",
+                TestEnv.DbName, Buyer, TestEnv.ManufacturerId, "2019-05-02");
+            var ids = (body.Trim().Length == 0 ? new JArray() : (JArray)TestEnv.Json(body)).Select(o => (long)o["Id"]).ToList();
+
+            Assert.Contains(610000002L, ids);      // created 2019-05-02 10:00, on the start day
+            Assert.DoesNotContain(610000001L, ids); // created 2019-05-01
+        }
+
+        [Fact]
         public void OperationLogListsTheStepsNewestFirst()
         {
             var log = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetBillOperationLog?dbkey={0}&OrderId={1}", TestEnv.DbName, 610000001));

@@ -74,6 +74,18 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void ConfirmingADepositPaymentAboveTheBalanceIsRefusedAndLeavesTheDeposit()
+        {
+            const string customer = "c1100000-0000-0000-0000-000000000006";   // deposit 20.00, slip 711000606 pays 50.00 from it
+            var confirmed = TestEnv.Json(TestEnv.Get(Service + "Confirm?dbkey={0}&proceedsId={1}&sysUserId={2}&userType=1",
+                TestEnv.DbName, 711000606, TestEnv.ManufacturerId));
+
+            Assert.False((bool)confirmed["Result"]);
+            Assert.Equal("预存款余额不足", (string)confirmed["Message"]);
+            Assert.Equal(20m, Deposit(customer));
+        }
+
+        [Fact]
         public void CustomerSeesTheManufacturersBankAccountsInUseOnly()
         {
             var accounts = (JArray)TestEnv.Json(TestEnv.Get(Service + "GetBankAccountDataList?dbkey={0}&customerId={1}", TestEnv.DbName, Payer));

@@ -61,5 +61,16 @@ namespace BraveRel.Tests
             Assert.Contains(brands, b => (string)b["IdStr"] == "201" && (string)b["Name"] == "演示品牌");
             Assert.Contains(labels, l => (string)l["IdStr"] == "624001" && (string)l["Name"] == "分享标签");
         }
+
+        [Fact]
+        public void OpenedSharedCartGivesItsProductsAsASuccess()
+        {
+            // share record 624101 of 购物车客户一 (product 608003 x2), opened by 购物车客户二
+            var cart = TestEnv.Json(TestEnv.Get("/UDenwebCustomrOrderService.asmx/GetShoppingCardShareProduct?mid={0}&affidataId={0}&customerId={1}&shareRecordId={2}",
+                TestEnv.ManufacturerId, "b8000000-0000-0000-0000-000000000002", 624101));
+
+            Assert.True((bool)cart["Result"], cart.ToString());
+            Assert.Equal(608003L, (long)Assert.Single(cart["ReturnObj"])["ProductId"]);
+        }
     }
 }

@@ -100,3 +100,23 @@ VALUES ('c1100000-0000-0000-0000-000000000004', '11111111-1111-1111-1111-1111111
         '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0,
         N'', N'', N'', '2019-01-01')
 GO
+
+-- review g6: customer c1100000-...-0006 预存不足客户 (deposit 20.00) with a deposit payment slip 711000606 of 50.00 waiting
+-- for confirmation (PaymentType 2 预存款, ProceedsType 1 付款): Confirm refuses it and the deposit stays 20.00.
+INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
+    [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
+    [LevelId], [Deposit], [StaffId], [IsMultiLevel], [LevelNum], [ParentId], [AccountType], [Source],
+    [BankAccountName], [BankName], [BankAccount], [BindStaffTime])
+VALUES ('c1100000-0000-0000-0000-000000000006', '11111111-1111-1111-1111-111111111111', N'预存不足客户', 'C1106', 11, 1101, 110101,
+        N'北京市东城区十六号', '2019-01-01', '2030-12-31', N'吴不足', '13900001106', 'pay1106', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 20, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0,
+        N'', N'', N'', '2019-01-01')
+GO
+
+INSERT INTO [ProceedsData] ([Id], [OrderId], [OrderNo], [CustomerId], [ManufacturersId], [BankAccountId], [PaymentNo], [Money],
+    [PaymentType], [ProceedsType], [LogTime], [CheckTime], [CreateTime], [State], [ProceedsInfo], [Remark], [Balance], [Release],
+    [CreaterId], [CreaterName])
+VALUES (711000606, 0, '', 'c1100000-0000-0000-0000-000000000006', '11111111-1111-1111-1111-111111111111', 0,
+        'SK11000606', 50, 2, 1, '2019-06-06', '2019-06-06', '2019-06-06', 1, 1, N'预存扣款', 20, 1,
+        'c1100000-0000-0000-0000-000000000006', N'预存不足客户')
+GO

@@ -18,3 +18,10 @@ GO
 INSERT INTO [ProductLabelData] ([Id], [ManufacturersId], [CustomerId], [Name], [OrderIndex], [Release], [IsAgency])
 VALUES (624001, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'分享标签', 62, 1, 0)
 GO
+
+-- review g6: a shared cart of 购物车客户一 (b8000000-...-0001, 08_cart.sql; no distribution member, no staff account):
+-- ShoppingCartShareRecord 624101 with product 608003 x2, opened by 购物车客户二 (GetShoppingCardShareProduct).
+INSERT INTO [ShoppingCartShareRecord] ([Id], [ManufacturersId], [AccountId], [ProductJsonStr], [Type], [CreateTime])
+VALUES (624101, '11111111-1111-1111-1111-111111111111', 'b8000000-0000-0000-0000-000000000001',
+        N'[{"salesPresid":"","pid":"608003","unitId":"301","buycount":"2","customSpecs":""}]', 0, '2019-06-01')
+GO
