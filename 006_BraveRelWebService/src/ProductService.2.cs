@@ -587,8 +587,8 @@ namespace BraveRel.WebService
                             {
                                 productUnitList[i].LoadingFee = productModel.LoadingFee2;
                                 productUnitList[i].Conversion = productModel.Conversion2 == 0 ? 1 : productModel.Conversion2;
-                                productUnitList[i].CusPrice = productModel.OldOrderPrice * productModel.Conversion2;
-                                productUnitList[i].SharePrice = productModel.ShareProductData.SharePrice * productModel.Conversion2;
+                                productUnitList[i].CusPrice = productModel.OldOrderPrice * productUnitList[i].Conversion;
+                                productUnitList[i].SharePrice = productModel.ShareProductData.SharePrice * productUnitList[i].Conversion;
                                 productUnitList[i].ConversionUnitName = productUnitList[i].Name + "(1" + productUnitList[i].Name + "=" + productUnitList[i].Conversion.ToString("0.##") + productModel.UnitName + ")";
                                 productUnitList[i].IsEnableUnit = modelProduct.IsUnit2;
                                 if (productModel.IsSalesPresell)
@@ -608,7 +608,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].Markprice = productModel.MarketPrice * productModel.Conversion2;
+                                    productUnitList[i].Markprice = productModel.MarketPrice * productUnitList[i].Conversion;
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
@@ -616,7 +616,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].Price = productModel.OldOrderPrice * productModel.Conversion2;
+                                    productUnitList[i].Price = productModel.OldOrderPrice * productUnitList[i].Conversion;
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
@@ -624,7 +624,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].MinOrderCount = Math.Round(productModel.MinOrderCount / productModel.Conversion2, 2);
+                                    productUnitList[i].MinOrderCount = Math.Round(productModel.MinOrderCount / productUnitList[i].Conversion, 2);
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
@@ -632,7 +632,7 @@ namespace BraveRel.WebService
                                 }
                                 else
                                 {
-                                    productUnitList[i].MaxOrderCount = Math.Round(productModel.MaxOrderCount / productModel.Conversion2, 2);
+                                    productUnitList[i].MaxOrderCount = Math.Round(productModel.MaxOrderCount / productUnitList[i].Conversion, 2);
                                 }
                                 if (productModel.IsSalesPresell)
                                 {
