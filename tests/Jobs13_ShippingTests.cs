@@ -74,5 +74,30 @@ namespace BraveRel.Tests
             Assert.Equal("false", second);
             Assert.Equal(4, (int)Delivery(713000001)["State"]);
         }
+
+        /// <summary>The ERP's signed stock-out call of WelleLixForeignWebService.asmx (MD5 of jsonData=..&amp;mid=..&amp;timestamp=.., no secret).</summary>
+        static JToken ErpOutStock(string method, string jsonData)
+        {
+            string mid = TestEnv.ManufacturerId.ToString();
+            long timestamp = 1562385600L;
+            string sign;
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                sign = string.Concat(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes("jsonData=" + jsonData + "&mid=" + mid + "&timestamp=" + timestamp)).Select(b => b.ToString("x2")));
+            return TestEnv.Json(TestEnv.Post("/WelleLixForeignWebService.asmx/" + method, new System.Collections.Generic.Dictionary<string, string> {
+                { "mid", mid }, { "jsonData", jsonData }, { "sign", sign }, { "timestamp", timestamp.ToString() } }));
+        }
+
+        [Fact]
+        public void ErpStockOutOfPartOfALineIsChargedForThePartOnly()
+        {
+            // order 713000004: 1001 x5 @90, none out yet; the customer holds a deposit of 1000 (13_shipping.sql)
+            var answer = ErpOutStock("OutStock_OrderDetailPayment", "{\"invoice\":{\"StockNo\":\"R13-1\",\"SalesName\":\"ERP\",\"ErpOutOrderNo\":\"CK13000004\"},"
+                + "\"invoiceDetail\":[{\"OrderId\":\"713000004\",\"OrderCount\":2,\"OrderDetailId\":\"713000401\",\"StockNo\":\"R13-1\"}]}");
+            var db = new BraveRel.DAL.BaseDal(TestEnv.DbName);
+
+            Assert.True((bool)Assert.Single((JArray)answer)["Result"], answer.ToString());
+            Assert.Equal(2m, System.Convert.ToDecimal(db.GetSingle("SELECT OutputCount FROM OutputData WHERE Id=713304")));
+            Assert.Equal(180m, System.Convert.ToDecimal(db.GetSingle("SELECT Money FROM ProceedsData WHERE OrderId=713000004")));   // 2 x 90
+        }
     }
 }

@@ -87,6 +87,16 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void AKioskFileThatIsNotBase64IsNotReportedAsUploaded()
+        {
+            string answer = TestEnv.Post("/FileUploadHelper.ashx", new Dictionary<string, string> {
+                { "UploadType", "1" }, { "ModuleName", "Img" }, { "ManufacturersId", Owner }, { "QuarazoDataId", Owner },
+                { "OldfileName", "c27-broken.txt" }, { "UploadFile", "not base64 at all!" } }).Trim();
+
+            Assert.Equal("NO", answer);
+        }
+
+        [Fact]
         public void UploadsOutsideTheUploadFolderOrWithoutParametersAreRefused()
         {
             Assert.Equal("NO", Upload("1", "../../../../../c27-escape.txt", "x"));

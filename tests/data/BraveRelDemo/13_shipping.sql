@@ -79,3 +79,30 @@ INSERT INTO [Order_product_mid] ([Id], [OrderId], [ProductId], [Price], [OldPric
     [OrderIndex], [UnitId], [UnitCount], [Conversion], [SalesPresellId], [ActivityTpye])
 VALUES (713000301, 713000003, 1001, 90, 90, 1, N'', 0, 1, 1, 301, 1, 1, 0, 0)
 GO
+
+-- ERP stock out with payment (WelleLixForeignWebService.asmx OutStock_OrderDetailPayment): CustomerData c1300000-...-0002 预存客户 with a deposit
+-- of 1000; OrderData 713000004 DD13000004 checked, waiting for its stock out (OrderState 3): line 713000401 1001 x5 @90,
+-- OutputData 713304 (5 ordered, none out yet). The ERP ships part of it.
+INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
+    [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
+    [LevelId], [Deposit], [StaffId], [IsMultiLevel], [LevelNum], [ParentId], [AccountType], [Source])
+VALUES ('c1300000-0000-0000-0000-000000000002', '11111111-1111-1111-1111-111111111111', N'预存客户', 'C1302', 11, 1101, 110101,
+        N'北京市东城区十三号', '2019-01-01', '2030-12-31', N'钱预存', '13900001302', 'ship1302', 'GiG7bFH7QZ0WNhKKQwoyHA==',
+        '2019-01-01', 1, 0, 1, 1000, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0)
+GO
+
+INSERT INTO [OrderData] ([Id], [ManufacturersId], [CustomerId], [OrderNo], [OldSumPrice], [PrivilegePrice], [NewSumPrice],
+    [PaymentState], [OrderState], [CreateTime], [Creater], [Remark], [ReceiveTime], [ReceiveAddressId], [Release], [SalesName],
+    [SalesId], [OrderSource], [IsSpecial], [SpecialPrice], [IsSalesPresell])
+VALUES (713000004, '11111111-1111-1111-1111-111111111111', 'c1300000-0000-0000-0000-000000000002', 'DD13000004', 450, 0, 450,
+        1, 3, '2019-07-06 10:00:00', N'预存客户', N'', '2019-07-10', 0, 1, N'李四', '22222222-2222-2222-2222-222222222222', 1, 0, 0, 0)
+GO
+
+INSERT INTO [Order_product_mid] ([Id], [OrderId], [ProductId], [Price], [OldPrice], [OrderCount], [Remark], [IsGift], [Release],
+    [OrderIndex], [UnitId], [UnitCount], [Conversion], [SalesPresellId], [ActivityTpye])
+VALUES (713000401, 713000004, 1001, 90, 90, 5, N'', 0, 1, 1, 301, 5, 1, 0, 0)
+GO
+
+INSERT INTO [OutputData] ([Id], [OrderId], [ProductId], [OrderCount], [OutputCount], [IsAllOutput], [Release], [IsGift], [OrderIndex], [CustomSpecs])
+VALUES (713304, 713000004, 1001, 5, 0, 0, 1, 0, 1, N'')
+GO
