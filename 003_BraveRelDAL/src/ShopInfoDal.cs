@@ -296,17 +296,17 @@ namespace BraveRel.DAL
                         try
                         {
                             string deleteSqlStr = string.Format("DELETE FROM BrandData WHERE ManufacturersId='{0}'", manufacturersId);
-                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            NewBaseDal.ExecuteSqlTran(tran, deleteSqlStr);
                             deleteSqlStr = string.Format("DELETE FROM ProductLabelData WHERE ManufacturersId='{0}'", manufacturersId);
-                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            NewBaseDal.ExecuteSqlTran(tran, deleteSqlStr);
                             deleteSqlStr = string.Format("DELETE FROM ProductCategoryData WHERE ManufacturersId='{0}'", manufacturersId);
-                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            NewBaseDal.ExecuteSqlTran(tran, deleteSqlStr);
                             deleteSqlStr = string.Format("DELETE FROM LevelData WHERE ManufacturersId='{0}'", manufacturersId);
-                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            NewBaseDal.ExecuteSqlTran(tran, deleteSqlStr);
                             deleteSqlStr = string.Format("DELETE FROM UnitData WHERE ManufacturersId='{0}'", manufacturersId);
-                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            NewBaseDal.ExecuteSqlTran(tran, deleteSqlStr);
                             deleteSqlStr = string.Format("DELETE FROM SystemParameter WHERE ManufacturersId='{0}'", manufacturersId);
-                            new SqlCommand(deleteSqlStr, conn, tran).ExecuteNonQuery();
+                            NewBaseDal.ExecuteSqlTran(tran, deleteSqlStr);
                         }
                         catch (Exception ex)
                         {

@@ -38,7 +38,7 @@ namespace BraveRel.Model
                 {
                     // This matches any PrePaymentTime within that calendar day, whatever its
                     // time-of-day part. An empty queue leaves the full accountMax.
-                    model.AmmountCan = accountMax - queenList.Where(t => t.PrePaymentTime >= model.PreDate && t.PrePaymentTime < model.PreDate.AddDays(1)).Sum(t => t.Amount);
+                    model.AmmountCan = accountMax - queenList.Where(t => t.PrePaymentTime.Date == model.PreDate).Sum(t => t.Amount);
                 }
                 list.Add(model);
             }

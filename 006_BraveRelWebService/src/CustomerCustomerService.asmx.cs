@@ -140,9 +140,10 @@ namespace BraveRel.WebService
                         order_product_midList[i].UnitId = unitData != null ? unitData.Id : order_product_midList[i].UnitId;
                         order_product_midList[i].UnitList = unitList;
                         order_product_midList[i].IsMinUnit = order_product_midList[i].Conversion > 1 ? false : true;
+                        var conversion = order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion;
                         order_product_midList[i].Conversion = order_product_midList[i].Conversion;//兑换率
-                        order_product_midList[i].OldPrice = Math.Round(productData.MarketPrice / (order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion), 4, MidpointRounding.AwayFromZero);
-                        order_product_midList[i].Price = Math.Round(productData.MarketPrice / (order_product_midList[i].Conversion == 0 ? 1 : order_product_midList[i].Conversion), 4, MidpointRounding.AwayFromZero);
+                        order_product_midList[i].OldPrice = Math.Round(productData.MarketPrice / conversion, 4, MidpointRounding.AwayFromZero);
+                        order_product_midList[i].Price = Math.Round(productData.MarketPrice / conversion, 4, MidpointRounding.AwayFromZero);
                         order_product_midList[i].OrderCount = Math.Round(order_product_midList[i].UnitCount * order_product_midList[i].Conversion, 2, MidpointRounding.AwayFromZero);
                         order_product_midList[i].IsUpdatePrice = false;//改价
                         order_product_midList[i].Release = true;

@@ -54,15 +54,7 @@ namespace BraveRel.WebService
 
                 var salesCustomerData = new BraveRel.BLL.CustomerData(dbkey).GetModel(salesOrderData.ManufacturersId) ?? new CustomerData();  //下单人的商户信息
 
-                try
-                {
-                    new OrderDataBll(dbkey).CreateParentOrder(parentOrder, orderId, salesCustomerData.ManufacturersId, salesCustomerData.ParentId, salesCustomerData.Id, out orderDetailList, out productList, out productspecList, out productunitList, out existNotBuyProduct, out receiveAddress, out receiveAddressId);
-
-                }
-                catch
-                {
-                    throw;
-                }
+                new OrderDataBll(dbkey).CreateParentOrder(parentOrder, orderId, salesCustomerData.ManufacturersId, salesCustomerData.ParentId, salesCustomerData.Id, out orderDetailList, out productList, out productspecList, out productunitList, out existNotBuyProduct, out receiveAddress, out receiveAddressId);
 
                 //是否装卸费用权限
                 bool isLoadingFeePower=new AccountBll().IsLoadingFeePower(salesCustomerData.ManufacturersId,salesCustomerData.ParentId);

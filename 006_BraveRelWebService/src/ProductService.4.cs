@@ -307,11 +307,7 @@ namespace BraveRel.WebService
                         string[] ids = LabelId.Split(',');
                         // Each id is converted to a number. For example, "3,4"
                         // gives "LabelId in (3,4)".
-                        string _ids = "";
-                        foreach (string _LabelId in ids)
-                        {
-                            _ids = (_ids.Length > 0 ? _ids + "," : "") + Transform.TransInt64(_LabelId);
-                        }
+                        string _ids = string.Join(",", ids.Select(x => Transform.TransInt64(x)));
                         if (!string.IsNullOrEmpty(where.ToString()))
                         {
                             where.Append(" and ");
@@ -337,11 +333,7 @@ namespace BraveRel.WebService
                         string[] ids = BrandId.Split(',');
                         // Built in the same way as the label list, so "7,8" gives
                         // "BrandId in (7,8)".
-                        string _ids = "";
-                        foreach (string _BrandId in ids)
-                        {
-                            _ids = (_ids.Length > 0 ? _ids + "," : "") + Transform.TransInt64(_BrandId);
-                        }
+                        string _ids = string.Join(",", ids.Select(x => Transform.TransInt64(x)));
                         if (!string.IsNullOrEmpty(where.ToString()))
                         {
                             where.Append(" and ");
