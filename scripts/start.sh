@@ -4,20 +4,20 @@
 #   the SQL Server stand-in (scripts/sqlserver.sh, 127.0.0.1:1433, PostgreSQL behind it) and loads the schema
 #   scripts into databases that don't have them yet, the live-stream WebSocket stand-in (stubs/LiveWebSocket,
 #   127.0.0.1:8181, log $RUN/livewebsocket.log), fastcgi-mono-server4 (127.0.0.1:9000) with the web root
-#   006_BraveRelWebService, and nginx (127.0.0.1:8080) with a private configuration.
+#   BraveRel.WebService, and nginx (127.0.0.1:8080) with a private configuration.
 # Running it again while everything runs changes nothing. scripts/stop.sh stops what it started.
 #
 # Environment (all optional):
 #   BRAVEREL_RUN=/tmp/braverel        run folder: pid files, logs, nginx configuration and temp folders
 #   BRAVEREL_NO_BUILD=1               never build (use the dlls that are there)
 #   BRAVEREL_MANUFACTURER_DBS="A B"   also create these manufacturer databases from Manufacturer.sql
-#                                     (same as: scripts/sqlserver.sh load A 003_BraveRelDAL/Database/Manufacturer.sql)
+#                                     (same as: scripts/sqlserver.sh load A BraveRel.DAL/Database/Manufacturer.sql)
 set -euo pipefail
 # The servers started here keep no descriptor of the caller (such as a lock that `flock` holds around this script).
 for fd in $(ls /proc/$$/fd); do if [ "$fd" -gt 2 ] && [ "$fd" -lt 255 ] && [ -e /proc/$$/fd/$fd ]; then eval "exec $fd>&-"; fi; done
 
 ROOT=$(cd "$(dirname "$0")/.." && pwd)
-WEB=$ROOT/006_BraveRelWebService
+WEB=$ROOT/BraveRel.WebService
 RUN=${BRAVEREL_RUN:-/tmp/braverel}
 URL=http://127.0.0.1:8080
 DLL=$WEB/bin/BraveRel.WebService.dll
@@ -66,7 +66,7 @@ if [ -d "$ROOT/stubs/SqlServer" ] && [ -x "$ROOT/scripts/sqlserver.sh" ]; then
     load() {
         if has_db "$1"; then return 0; fi
         say "loading $2 into $1"
-        "$ROOT/scripts/sqlserver.sh" load "$1" "$ROOT/003_BraveRelDAL/Database/$2" >&2
+        "$ROOT/scripts/sqlserver.sh" load "$1" "$ROOT/BraveRel.DAL/Database/$2" >&2
     }
     load WelleLixDB_Sys WelleLixDB_Sys.sql
     load SupplyDB SupplyDB.sql

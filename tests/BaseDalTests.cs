@@ -12,7 +12,7 @@ using Xunit;
 namespace BraveRel.Tests
 {
     /// <summary>
-    /// Rules of the data-access base (003_BraveRelDAL/src/BaseDal.cs) that every job rests on, run against the
+    /// Rules of the data-access base (BraveRel.DAL/src/BaseDal.cs) that every job rests on, run against the
     /// SQL Server stand-in with the seed manufacturer database (TestEnv.DbName). Each test works on rows of its
     /// own (a fresh ManufacturersId) in the StockRoom table and removes them again.
     /// </summary>

@@ -9,7 +9,7 @@ using Xunit;
 namespace BraveRel.Tests
 {
     /// <summary>
-    /// Rules of the business layer (001_BraveRelBLL) that the jobs rest on and that need no database:
+    /// Rules of the business layer (BraveRel.BLL) that the jobs rest on and that need no database:
     /// the BLL objects are made with the seed database's name, and only methods that compute from
     /// their arguments are called.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace BraveRel.Tests
 {
     /// <summary>
-    /// Data-access classes of 003_BraveRelDAL save and update rows as given, run against the SQL Server stand-in
+    /// Data-access classes of BraveRel.DAL save and update rows as given, run against the SQL Server stand-in
     /// with the seed manufacturer database (TestEnv.DbName). Each test works on rows of its own and removes them again.
     /// </summary>
     public class DalSaveTests

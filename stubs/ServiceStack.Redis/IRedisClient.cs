@@ -1,5 +1,5 @@
 // Stands in for ServiceStack.Redis's IRedisClient (the package is not served here). Only the members that
-// BraveRel.Redis (005_BraveRelRedis/src/RedisBase.cs) calls through the interface.
+// BraveRel.Redis (BraveRel.Redis/src/RedisBase.cs) calls through the interface.
 using System;
 using System.Collections.Generic;
 

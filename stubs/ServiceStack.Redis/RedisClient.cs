@@ -1,5 +1,5 @@
 // Stands in for ServiceStack.Redis's RedisClient (the package is not served here). Only the members that
-// BraveRel.Redis (005_BraveRelRedis/src/RedisBase.cs) calls, each sent as a command to a real redis-server
+// BraveRel.Redis (BraveRel.Redis/src/RedisBase.cs) calls, each sent as a command to a real redis-server
 // over RESP. Strings are stored as they are; other values as JSON (Newtonsoft.Json) and read back the same way.
 using System;
 using System.Collections.Generic;

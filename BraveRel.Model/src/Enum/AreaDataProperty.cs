@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 区域特殊值（0 = 全国）
+    /// Users: BraveRel.DAL/ProductVisibleDal.cs
+    /// </summary>
+    public enum AreaDataProperty
+    {
+        全国 = 0
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 上传文件类型
+    /// Users: BraveRel.WebService/CustomerOrderService.6.cs
+    /// </summary>
+    public enum AttachmentFileType
+    {
+        Order = 1
+    }
+}

@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 活动权限点
+    /// Users: BraveRel.WebService/CustomerOrderService.2.asmx.cs
+    /// </summary>
+    public enum AttributePowerType
+    {
+        /// <summary>
+        /// = PowerNo.PromotionActivity
+        /// </summary>
+        CREATE_ACTIVITY = 511
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 单据操作类型（接 BillOpType）
+    /// Users: BraveRel.WebService/CustomerCustomerService.asmx.cs
+    /// </summary>
+    public enum BillOpTypeEnum
+    {
+        SupLogisticsReceipt = 1002
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 单据付款状态（值同 OrderPaymentState：3已付款）
+    /// Users: BraveRel.WebService/CustomerOrderService.5.cs
+    /// </summary>
+    public enum BillPayState
+    {
+        已付款 = 3
+    }
+}

@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 优惠券领取状态
+    /// Users: BraveRel.BLL/CouponAgencyBll.cs
+    /// </summary>
+    public enum CouponOpeningSituation
+    {
+        /// <summary>
+        /// 已领取
+        /// </summary>
+        Learned = 1
+    }
+}

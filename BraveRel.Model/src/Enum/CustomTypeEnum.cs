@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 商品自定义类型（值同 ProductCustomType：0普通 1自定义）
+    /// Users: BraveRel.BLL/ProductDataBll.7.cs, BraveRel.WebService/ProductService.4.cs
+    /// </summary>
+    public enum CustomTypeEnum
+    {
+        普通商品 = 0,
+        Custom = 1
+    }
+}

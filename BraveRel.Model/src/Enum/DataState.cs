@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 数据启用状态（分销员 UseState）
+    /// Users: BraveRel.BLL/LifeDecorateBll.cs
+    /// </summary>
+    public enum DataState
+    {
+        use = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 厂商库服务器类型（ManuConnManager.xml ServerType）
+    /// Users: BraveRel.DAL/DBSetting.cs
+    /// </summary>
+    public enum DatabaseType
+    {
+        RdsSqlServer = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 删除来源
+    /// Users: BraveRel.WebService/CustomerOrderService.2.svc.cs
+    /// </summary>
+    public enum DeleteSourceType
+    {
+        CustomSpec = 1
+    }
+}

@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 代发物流状态
+    /// Users: BraveRel.BLL/OrderDataBll.8.cs
+    /// </summary>
+    public enum DeliverState
+    {
+        /// <summary>
+        /// 待发货
+        /// </summary>
+        WaitSend = 1
+    }
+}

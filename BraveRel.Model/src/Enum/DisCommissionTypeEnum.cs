@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销佣金方式
+    /// Users: BraveRel.BLL/ProductDataBll.7.cs
+    /// </summary>
+    public enum DisCommissionTypeEnum
+    {
+        OnlyLevel = 1
+    }
+}

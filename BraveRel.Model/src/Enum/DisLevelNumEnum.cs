@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销等级层级（LevelNum）
+    /// Users: BraveRel.BLL/ProductDataBll.7.cs
+    /// </summary>
+    public enum DisLevelNumEnum
+    {
+        LevelOne = 1,
+        LevelTwo = 2
+    }
+}

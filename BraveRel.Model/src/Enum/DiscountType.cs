@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 预售自动取消方式
+    /// Users: BraveRel.BLL/OrderDataBll.cs
+    /// </summary>
+    public enum DiscountType
+    {
+        Discount = 1,
+        Price = 2
+    }
+}

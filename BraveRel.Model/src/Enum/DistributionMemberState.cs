@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销员审核状态（1已通过）
+    /// Users: BraveRel.DAL/MemberPointCustomerLogDal.cs
+    /// </summary>
+    public enum DistributionMemberState
+    {
+        Applyed = 1
+    }
+}

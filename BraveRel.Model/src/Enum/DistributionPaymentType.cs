@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销佣金发放方式
+    /// Users: BraveRel.BLL/DistributionCommissionQueueBll.cs
+    /// </summary>
+    public enum DistributionPaymentType
+    {
+        微信企业付款 = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销客户保护方式
+    /// Users: BraveRel.DAL/OrderDataDal.cs
+    /// </summary>
+    public enum DistributionProtectionType
+    {
+        ClientOrder = 1
+    }
+}

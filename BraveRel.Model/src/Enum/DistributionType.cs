@@ -1,0 +1,22 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销佣金计算方式
+    /// Users: BraveRel.DAL/DistributionCommissionGrantDal.cs, BraveRel.WebService/CustomerOrderService.17.cs, BraveRel.WebService/CustomerOrderService.3.cs
+    /// </summary>
+    public enum DistributionType
+    {
+        /// <summary>
+        /// 按金额
+        /// </summary>
+        Amount = 1,
+        /// <summary>
+        /// 按数量
+        /// </summary>
+        Quantity = 2,
+        // 006 (DistributionLevel/distribution mode): 0 direct sale, 1 common, 2 platform
+        DirectSale = 0,
+        Platfom = 2,
+        CommonDistribution = 1
+    }
+}

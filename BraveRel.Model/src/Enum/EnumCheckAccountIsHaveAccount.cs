@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 账号检查方式
+    /// Users: BraveRel.WebService/CustomerOrderService.13.cs
+    /// </summary>
+    public enum EnumCheckAccountIsHaveAccount
+    {
+        SearchAllCustomerData = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 非标权限号（NonStandardCheckPower 的 powerNo）
+    /// Users: BraveRel.WebService/CustomerOrderService.13.cs
+    /// </summary>
+    public enum EnumNoDisCustomerFilter
+    {
+        FilterDisCustomer = 2000526
+    }
+}

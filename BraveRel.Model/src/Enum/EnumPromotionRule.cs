@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销规则筛选（0全部）
+    /// Users: BraveRel.WebService/PromotionService.cs
+    /// </summary>
+    public enum EnumPromotionRule
+    {
+        ALLS = 0
+    }
+}

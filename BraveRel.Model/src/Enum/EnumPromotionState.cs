@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销状态（值同 PromotionState：1进行中）
+    /// Users: BraveRel.WebService/PromotionService.cs
+    /// </summary>
+    public enum EnumPromotionState
+    {
+        Begin = 1
+    }
+}

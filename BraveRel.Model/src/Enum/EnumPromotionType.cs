@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销类型（值同 PromotionCategory：1商品促销）
+    /// Users: BraveRel.WebService/PromotionService.cs
+    /// </summary>
+    public enum EnumPromotionType
+    {
+        Product = 1
+    }
+}

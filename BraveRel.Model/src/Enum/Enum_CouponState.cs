@@ -1,0 +1,13 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 优惠券状态
+    /// Users: BraveRel.BLL/CouponBll.cs
+    /// </summary>
+    public enum Enum_CouponState
+    {
+        未开始 = 0,
+        已开始 = 1,
+        End = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 订单状态（值同 OrderState：1待订单审核）
+    /// Users: BraveRel.WebService/CustomerOrderService.2.svc.cs
+    /// </summary>
+    public enum Enum_Order_State
+    {
+        check = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 导出模块
+    /// Users: BraveRel.WebService/CustomerOrderService.3.cs
+    /// </summary>
+    public enum ExportMoudulProduct
+    {
+        Order = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 楼层分类（Floor.FloorClass）
+    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// </summary>
+    public enum FloorClassType
+    {
+        Shop = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款单状态（值同 ProceedsState：2已入账）
+    /// Users: BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// </summary>
+    public enum FundBillState
+    {
+        CheckOK = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款方式（值同 PaymentType：3微信）
+    /// Users: BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// </summary>
+    public enum FundBillType
+    {
+        Weixin = 3
+    }
+}

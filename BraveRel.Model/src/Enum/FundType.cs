@@ -1,0 +1,16 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 资金类型：收/支（值同 ProceedsType 1/2）；Payment 同 PaymentType 2 预存款；Integral 积分
+    /// Users: BraveRel.DAL/ProceedsDataDal.cs, BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// </summary>
+    public enum FundType
+    {
+        Receipts = 1,
+        Expenses = 2,
+        Payment = 2,
+        Integral = 6,
+        // 006 WxPayNotiry: = Receipts
+        In = 1
+    }
+}

@@ -1,0 +1,20 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 帮助常量
+    /// Users: BraveRel.BLL/WXComponentAuthorizedBll.cs, BraveRel.BLL/WXComponentConfigBll.cs, BraveRel.BLL/WXTemplateBll.cs, BraveRel.WebService/SystemService.cs
+    /// </summary>
+    public class Helpers
+    {
+        /// <summary>
+        /// 登录账号类型（1厂商 2客户 3员工 4代理商）
+        /// </summary>
+        public enum AccountTypeEnum
+        {
+            manufacturer = 1,
+            customer = 2,
+            agency = 4,
+            staff = 3
+        }
+    }
+}

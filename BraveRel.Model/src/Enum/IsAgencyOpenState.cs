@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 经销商可用状态
+    /// Users: BraveRel.DAL/LiveBroadcastDal.cs
+    /// </summary>
+    public enum IsAgencyOpenState
+    {
+        不可用 = 0
+    }
+}

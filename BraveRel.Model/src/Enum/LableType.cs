@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销标签类型
+    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// </summary>
+    public enum LableType
+    {
+        AllPromotion = 0
+    }
+}

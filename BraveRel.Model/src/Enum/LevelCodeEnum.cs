@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 客户级别编码（按名称比较 LevelCode）
+    /// Users: BraveRel.WebService/ProductService.3.cs
+    /// </summary>
+    public enum LevelCodeEnum
+    {
+        distribution
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 客户级别特殊值（0 = 总店，无级别）
+    /// Users: BraveRel.DAL/ProductVisibleDal.cs
+    /// </summary>
+    public enum LevelDataProperty
+    {
+        总店 = 0
+    }
+}

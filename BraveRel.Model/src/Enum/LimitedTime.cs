@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销限时类型
+    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// </summary>
+    public enum LimitedTime
+    {
+        LimitedTimePromotional = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 直播方式（值同 LiveBroadcastLivingTypeEnum：0人员主播/小程序直播）
+    /// Users: BraveRel.DAL/LiveBroadcastDal.cs
+    /// </summary>
+    public enum LivingTypeState
+    {
+        人员主播 = 0
+    }
+}

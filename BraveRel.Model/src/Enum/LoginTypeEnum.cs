@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 登录方式
+    /// Users: BraveRel.BLL/ShoppingCartDataBll.cs
+    /// </summary>
+    public enum LoginTypeEnum
+    {
+        useraccount = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 商城来源
+    /// Users: BraveRel.BLL/OpenBLL/ZalreRelBll.cs
+    /// </summary>
+    public enum MallSource
+    {
+        NormalMall = 1
+    }
+}

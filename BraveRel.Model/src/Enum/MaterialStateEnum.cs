@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 素材审核状态
+    /// Users: BraveRel.WebService/Product.asmx.cs
+    /// </summary>
+    public enum MaterialStateEnum
+    {
+        passCheck = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 非标权限号（菜单授权）
+    /// Users: BraveRel.BLL/WholeHouseBll.cs
+    /// </summary>
+    public enum MenuAuthorized
+    {
+        CustomerEditOrder = 2000505
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销适用范围
+    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// </summary>
+    public enum OpenApplyType
+    {
+        All = 0
+    }
+}

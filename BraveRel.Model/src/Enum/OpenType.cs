@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销开放终端
+    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// </summary>
+    public enum OpenType
+    {
+        PCAndPhone = 0
+    }
+}

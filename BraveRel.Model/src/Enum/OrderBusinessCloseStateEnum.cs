@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 订单业务关闭（BusinessClose：0否 1是）
+    /// Users: BraveRel.BLL/OrderDataBll.2.cs
+    /// </summary>
+    public enum OrderBusinessCloseStateEnum
+    {
+        Yes = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 订单付款状态（值同 OrderPaymentState：0未生成）
+    /// Users: BraveRel.BLL/OrderDataBll.8.cs
+    /// </summary>
+    public enum OrderPayState
+    {
+        Ungenerated = 0
+    }
+}

@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 包裹状态
+    /// Users: BraveRel.DAL/OrderPackageDal.cs
+    /// </summary>
+    public enum PackageState
+    {
+        NotOutStock = 0,
+        InStock = 1,
+        OutStock = 2,
+        Signed = 3
+    }
+}

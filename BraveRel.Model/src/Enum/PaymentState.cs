@@ -1,0 +1,24 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 订单付款状态（值同 OrderPaymentState：1待付款 2部分 3已付款）
+    /// Users: BraveRel.BLL/ProceedsDataBll.cs, BraveRel.BLL/SupplierOrderBll.cs, BraveRel.BLL/WholeHouseBll.cs, BraveRel.DAL/ProceedsDataDal.cs, BraveRel.WebService/CustomerOrderService.2.asmx.cs, BraveRel.WebService/CustomerOrderService.cs
+    /// </summary>
+    public enum PaymentState
+    {
+        WaitingPayment = 1,
+        HalfPay = 2,
+        AlreadyPaid = 3,
+        // 006: = WaitingPayment, AlreadyPaid
+        UNCOLLECTED = 1,
+        YesPaid = 3,
+        // BLL ProceedsDataBll/WholeHouseBll/SupplierOrderBll: same values; Confirming new
+        NotPaid = 1,
+        Unpaid = 1,
+        PartPaid = 2,
+        PartPayment = 2,
+        Finished = 3,
+        SurePayment = 3,
+        Confirming = 4
+    }
+}

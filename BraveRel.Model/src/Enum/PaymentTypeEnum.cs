@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 付款方式（接 PaymentType 1-5）
+    /// Users: BraveRel.WebService/Wxpay/WxSmallorAppNotiry.ashx.cs
+    /// </summary>
+    public enum PaymentTypeEnum
+    {
+        WXBarCode = 7
+    }
+}

@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 分销海报模块
+    /// Users: BraveRel.BLL/DistributionLibraryBll.cs
+    /// </summary>
+    public enum PosterModuleType
+    {
+        DistributionOne = 1,
+        DistributionTwo = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 预售活动状态（值同 SalesPresellStateEnum：1进行中）
+    /// Users: BraveRel.BLL/ProductDataBll.2.cs, BraveRel.WebService/CustomerOrderService.6.cs
+    /// </summary>
+    public enum PresellState
+    {
+        Normal = 1
+    }
+}

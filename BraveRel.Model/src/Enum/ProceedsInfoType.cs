@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款说明（值同 ProceedsInfo：1充值/客户预存款）
+    /// Users: BraveRel.DAL/ProceedsDataDal.cs, BraveRel.WebService/AlPay/APPnotify_url.ashx.cs, BraveRel.WebService/AlPay/APPreturn_url.ashx.cs
+    /// </summary>
+    public enum ProceedsInfoType
+    {
+        NoProceedsInfo = 0,
+        CustomerDeposits = 1,
+        // 006 AlPay notify: = ProceedsInfo.OrderPayment
+        paidIn = 3
+    }
+}

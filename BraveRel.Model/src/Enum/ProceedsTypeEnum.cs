@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款类型（值同 ProceedsType：1收款）
+    /// Users: BraveRel.WebService/CustomerOrderService.5.cs
+    /// </summary>
+    public enum ProceedsTypeEnum
+    {
+        OrderReceipt = 1
+    }
+}

@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 商品规格图片类型
+    /// Users: BraveRel.DAL/ProductDataDal.2.cs
+    /// </summary>
+    public enum ProductAttachementTypeEnum
+    {
+        /// <summary>
+        /// 详情图
+        /// </summary>
+        Detail = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 商品自定义类型（接 ProductCustomType 0/1）
+    /// Users: BraveRel.DAL/ProductDataDal.2.cs
+    /// </summary>
+    public enum ProductCustomTypeEnum
+    {
+        AllCustom = 2
+    }
+}

@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 供应商商品通知状态
+    /// Users: BraveRel.DAL/SupplierProductDal.cs
+    /// </summary>
+    public enum ProductNotifyStateEnum
+    {
+        NotifyNot = 0,
+        WaitCheck = 1
+    }
+}

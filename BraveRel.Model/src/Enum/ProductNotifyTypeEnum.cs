@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 通知来源端
+    /// Users: BraveRel.DAL/SupplierProductDal.cs
+    /// </summary>
+    public enum ProductNotifyTypeEnum
+    {
+        PC = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 商品上下架状态
+    /// Users: BraveRel.BLL/SupplierDataUpdateBll.cs
+    /// </summary>
+    public enum ProductState
+    {
+        Show = 1
+    }
+}

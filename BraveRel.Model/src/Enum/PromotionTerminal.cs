@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 促销终端
+    /// Users: BraveRel.BLL/OpenBLL/ZalreRelBll.cs
+    /// </summary>
+    public enum PromotionTerminal
+    {
+        All = 0
+    }
+}

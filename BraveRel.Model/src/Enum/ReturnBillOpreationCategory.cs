@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 收款单作废转退货单操作类别
+    /// Users: BraveRel.BLL/ProceedsDataBll.cs
+    /// </summary>
+    public enum ReturnBillOpreationCategory
+    {
+        InvalidProceedsToReturnBill = 1
+    }
+}

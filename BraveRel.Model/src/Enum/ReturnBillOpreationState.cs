@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 退货单操作结果（DataState）
+    /// Users: BraveRel.BLL/ProceedsDataBll.cs
+    /// </summary>
+    public enum ReturnBillOpreationState
+    {
+        Success = 1
+    }
+}

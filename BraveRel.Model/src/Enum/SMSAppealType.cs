@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 短信场景（按名称发送）
+    /// Users: BraveRel.BLL/OrderDataBll.6.cs
+    /// </summary>
+    public enum SMSAppealType
+    {
+        SMSToOneAfterCustomerOrder
+    }
+}

@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 预售订单取消方式
+    /// Users: BraveRel.WebService/CustomerOrderService.5.cs
+    /// </summary>
+    public enum SalesCancelTimeType
+    {
+        Notcancel = 0,
+        SallTimeCancel = 1
+    }
+}

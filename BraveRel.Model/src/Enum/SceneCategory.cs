@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 场景附件分类
+    /// Users: BraveRel.BLL/SceneBll.cs
+    /// </summary>
+    public enum SceneCategory
+    {
+        Material = 1
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 物流单状态（值同 LogisticsState：4已签收/已入库）
+    /// Users: BraveRel.DAL/LogisticsDataDal.cs
+    /// </summary>
+    public enum ShipmentsState
+    {
+        AlreadyInStock = 4
+    }
+}

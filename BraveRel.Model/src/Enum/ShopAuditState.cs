@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 门店审核状态（值同 DeliverShopAuditState：2通过）
+    /// Users: BraveRel.DAL/DeliverShopInfoDal.cs
+    /// </summary>
+    public enum ShopAuditState
+    {
+        AuditSuccess = 2
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 店铺楼层排序号
+    /// Users: BraveRel.WebService/FloorService.cs
+    /// </summary>
+    public enum ShopFloorSortNumber
+    {
+        自定义店铺 = 1
+    }
+}

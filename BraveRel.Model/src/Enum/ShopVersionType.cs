@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 商城版本权限号
+    /// Users: BraveRel.BLL/WXTemplateBll.cs
+    /// </summary>
+    public enum ShopVersionType
+    {
+        SmallBType = 2000509
+    }
+}

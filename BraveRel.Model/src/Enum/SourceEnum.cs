@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 来源
+    /// Users: BraveRel.WebService/CustomerCustomerService.asmx.cs
+    /// </summary>
+    public enum SourceEnum
+    {
+        Normal = 0
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 非标权限号
+    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// </summary>
+    public enum SpecificPowerPoint
+    {
+        EditSeeRelateSeries = 2000510
+    }
+}

@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 账号类型（3员工）
+    /// Users: BraveRel.DAL/StaffDataDal.cs, BraveRel.WebService/AppService.cs
+    /// </summary>
+    public enum StaffType
+    {
+        staff = 3
+    }
+}

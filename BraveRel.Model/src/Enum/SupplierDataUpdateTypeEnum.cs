@@ -1,0 +1,15 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 供应商数据同步操作（上/下架同 SupplierDataUpdateOperationTypeEnum 24/25）
+    /// Users: BraveRel.DAL/ProductDataDal.2.cs
+    /// </summary>
+    public enum SupplierDataUpdateTypeEnum
+    {
+        ProductPutawayUp = 24,
+        ProductPutawayDown = 25,
+        ProductPutaway = 26,
+        ProductPriceQrCode = 221,
+        ProductMiniPicturePrice = 231
+    }
+}

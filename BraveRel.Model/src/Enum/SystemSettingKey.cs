@@ -1,0 +1,12 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 系统设置键（按名称存取）
+    /// Users: BraveRel.WebService/CustomerOrderService.4.cs
+    /// </summary>
+    public enum SystemSettingKey
+    {
+        AllowUnifiedLinkInfo,
+        UnifiedLinkInfo
+    }
+}

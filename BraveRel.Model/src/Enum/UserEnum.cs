@@ -1,0 +1,14 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 登录用户类型（1厂商 2客户 3员工 4代理商）
+    /// Users: BraveRel.WebService/SystemService.cs
+    /// </summary>
+    public enum UserEnum
+    {
+        Manufacturers = 1,
+        Agency = 4,
+        Customer = 2,
+        Staff = 3
+    }
+}

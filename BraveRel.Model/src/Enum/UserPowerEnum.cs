@@ -1,0 +1,11 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 厂商权限号
+    /// Users: BraveRel.BLL/ProductPriceRecordBll.cs
+    /// </summary>
+    public enum UserPowerEnum
+    {
+        DropShip = 2000512
+    }
+}

@@ -1,0 +1,18 @@
+namespace BraveRel.Model.Enum
+{
+    /// <summary>
+    /// 改单方式
+    /// Users: BraveRel.BLL/OrderDataBll.4.cs
+    /// </summary>
+    public enum WayOfAmendOrder
+    {
+        /// <summary>
+        /// 作废修改
+        /// </summary>
+        ByVoidupdate = 1,
+        /// <summary>
+        /// 单改单
+        /// </summary>
+        ByUpdate = 2
+    }
+}
