@@ -1,4 +1,4 @@
--- BASE seed of BraveRelDemo, the seed manufacturer's database (written by the jobs-a helper; other seed files may
+-- BASE seed of BraveRelDemo, the seed manufacturer's database (other seed files may
 -- rely on these rows; ids never change). The manufacturer and sign-in accounts are in tests/data/WelleLixDB_Sys/00_base.sql.
 --
 --   Manufacturer (ManufacturersId)  11111111-1111-1111-1111-111111111111  account demo / demo123

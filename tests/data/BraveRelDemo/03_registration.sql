@@ -1,4 +1,4 @@
--- jobs-a, job 3 (registration and passwords by SMS code): rows of its own in BraveRelDemo.
+-- job 3 (registration and passwords by SMS code): rows of its own in BraveRelDemo.
 --   CustomerData a3000000-...-0001 pwdcust03 (phone 13900000301), a3000000-...-0002 guest0301 (phone 13900000302),
 --   both direct customers of the seed manufacturer at level 1 (sign-in rows: tests/data/WelleLixDB_Sys/03_registration.sql).
 --   SMSLog a3000000-...-00e1: a registration code 246810 sent to 13900000309 in 2020 (long expired).

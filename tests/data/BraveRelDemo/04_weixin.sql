@@ -1,4 +1,4 @@
--- jobs-a, job 4 (WeChat sign-in and binding): the seed manufacturer's WeChat public account (WeixPublicNum 4001) with an
+-- job 4 (WeChat sign-in and binding): the seed manufacturer's WeChat public account (WeixPublicNum 4001) with an
 -- access token and a JS-API ticket valid until 2099, so GetWeixinConfig signs pages without asking WeChat's servers.
 
 INSERT INTO [WeixPublicNum] ([Id], [ManufacturersId], [CustomerId], [PublicName], [AppId], [Uin], [Appsecret], [CreateDate],

@@ -1,4 +1,4 @@
--- jobs-a, job 5 (workplace and home figures): three orders of customer a3000000-0000-0000-0000-000000000002 (guest0301,
+-- job 5 (workplace and home figures): three orders of customer a3000000-0000-0000-0000-000000000002 (guest0301,
 -- tests/data/BraveRelDemo/03_registration.sql) for its home counts (GetIndexCount):
 --   505000001 paid, shipped (OrderState 5)   505000002 paid, not shipped (OrderState 3)   505000003 paid, void (OrderState 7)
 -- -> OutPutOrderCount (paid, not void) 2, ShipmentsOrderCount (shipped) 1.

@@ -1,4 +1,4 @@
--- jobs-a, job 6 (product catalogue for buyers): rows of its own in BraveRelDemo, seen by its own buyer
+-- job 6 (product catalogue for buyers): rows of its own in BraveRelDemo, seen by its own buyer
 --   CustomerData b6000000-...-0001 目录客户 (level 1, direct customer of the seed manufacturer, like the base customer).
 --   ProductCategoryData 606101 目录大类 (root) > 606102 目录小类; 60610 目录空类 (root, no products; its id is a part of 606102)     BrandData 606201 目录品牌     ProductLabelData 606301 目录热销
 --   ProductData 606001 目录商品甲 P606001 MarketPrice 200.00, level-1 price 180.00, put away, category 606102, brand 606201,
@@ -53,12 +53,12 @@ VALUES (606001, '11111111-1111-1111-1111-111111111111', 606001, 1, 1, 180, 0, 0,
        (606002, '11111111-1111-1111-1111-111111111111', 606002, 1, 1, 70, 0, 0, 1, 0)
 GO
 
--- sweep-a: each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
+-- Each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
 UPDATE [ProductData] SET [AffiliationId] = 'spu606001' WHERE [Id] = 606001
 UPDATE [ProductData] SET [AffiliationId] = 'spu606002' WHERE [Id] = 606002
 GO
 
--- sweep-d: scenes of the seed manufacturer (its own, ManufacturersId = AffiliationId = the manufacturer): 目录场景 (root)
+-- Scenes of the seed manufacturer (its own, ManufacturersId = AffiliationId = the manufacturer): 目录场景 (root)
 -- > 目录客厅; one scene image (AttachmentOtherData Category 18) of 目录客厅, the default one.
 INSERT INTO [Scene] ([Id], [ManufacturersId], [AffiliationId], [IsSystem], [IsDefault], [Name], [Parent], [OrderIndex], [LevelNum],
     [CreaTime], [IsTop], [IsHide])
@@ -73,7 +73,7 @@ VALUES (606701, 'scene606701.jpg', N'目录客厅.jpg', 1024, 18, 'c6000000-0000
         '11111111-1111-1111-1111-111111111111', 1, '2019-02-01')
 GO
 
--- sweep-d: a custom spec of 606001 (GetCustomProductData answers for a spec name that allows custom values):
+-- A custom spec of 606001 (GetCustomProductData answers for a spec name that allows custom values):
 --   ProductSpecName 606501 尺寸 (IsAllowCustom, custom values 606601 600mm and 606602 800mm).
 INSERT INTO [ProductSpecName] ([Id], [AffiliationId], [Name], [OrderIndex], [Release], [IsAllowCustom], [CustomSpecId], [MinCustomPrice], [MaxCustomPrice])
 VALUES (606501, 'spu606001', N'尺寸', 1, 1, 1, '606601,606602,', 10, 50)
@@ -86,7 +86,7 @@ VALUES (606601, 0, N'600mm', 'S600', 1, 1, '', 1, '11111111-1111-1111-1111-11111
 SET IDENTITY_INSERT [ProductSpecCustomData] OFF
 GO
 
--- sweep-d: product 606002 recommends 606001 (RecommandMatch; GetRecommandProductList needs the power 335 of WelleLixDB_Sys/06_catalogue.sql).
+-- Product 606002 recommends 606001 (RecommandMatch; GetRecommandProductList needs the power 335 of WelleLixDB_Sys/06_catalogue.sql).
 SET IDENTITY_INSERT [RecommandMatch] ON
 INSERT INTO [RecommandMatch] ([Id], [ManufacturersId], [ProductId], [RecommandProductId], [UnitId], [OrderIndex], [Release])
 VALUES (606901, '11111111-1111-1111-1111-111111111111', 606002, 606001, 301, 1, 1)

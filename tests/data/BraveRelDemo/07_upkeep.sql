@@ -1,4 +1,4 @@
--- jobs-b, job 7 (product upkeep for suppliers): rows of its own in BraveRelDemo.
+-- job 7 (product upkeep for suppliers): rows of its own in BraveRelDemo.
 --   ProductData 607001 维护商品甲 P607001 MarketPrice 300.00 (no level price yet: SaveProduct_LevelMidData gives it one)
 --   ProductData 607002 维护商品乙 P607002 MarketPrice 20.00 (in no order, no cart: DeleteProduct removes it)
 --   BrandData 607201 维护旧品牌 (used by nothing) and UnitData 607301 维护旧单位 (used by no product: DeleteUnitData removes it)
@@ -43,7 +43,7 @@ VALUES (607401, '11111111-1111-1111-1111-111111111111', 'b7000000-0000-0000-0000
        (607402, '11111111-1111-1111-1111-111111111111', 'b7000000-0000-0000-0000-000000000001', 0, 0, 0, 607002, 2, 1)
 GO
 
--- sweep-a: each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
+-- Each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
 UPDATE [ProductData] SET [AffiliationId] = 'spu607001' WHERE [Id] = 607001
 UPDATE [ProductData] SET [AffiliationId] = 'spu607002' WHERE [Id] = 607002
 GO

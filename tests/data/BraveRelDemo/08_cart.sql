@@ -1,4 +1,4 @@
--- jobs-b, job 8 (shopping cart): rows of its own in BraveRelDemo; jobs 9 and 10 (09_order.sql, 10_orders.sql) use them too.
+-- job 8 (shopping cart): rows of its own in BraveRelDemo; jobs 9 and 10 (09_order.sql, 10_orders.sql) use them too.
 --   LevelData 608 购物车等级: the price level of the cart/order customers of jobs 8-10, apart from level 1 so that the
 --   promotions other seeds give level 1 do not change their prices. Release 0 keeps it out of the level lists that
 --   other jobs count (a customer's price follows its LevelId, Product_level_mid).
@@ -49,21 +49,21 @@ VALUES (608001, '11111111-1111-1111-1111-111111111111', 608001, 608, 1, 25, 0, 0
        (608004, '11111111-1111-1111-1111-111111111111', 608004, 608, 1, 40, 0, 0, 1, 0)
 GO
 
--- sweep-a: each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
+-- Each product is its own SPU (the program gives every product an AffiliationId; the SPU lists group by it)
 UPDATE [ProductData] SET [AffiliationId] = 'spu608001' WHERE [Id] = 608001
 UPDATE [ProductData] SET [AffiliationId] = 'spu608002' WHERE [Id] = 608002
 UPDATE [ProductData] SET [AffiliationId] = 'spu608003' WHERE [Id] = 608003
 UPDATE [ProductData] SET [AffiliationId] = 'spu608004' WHERE [Id] = 608004
 GO
 
--- sweep-d: level 608 sees the cart products 608003/608004 (visibility isolation is on: the cart and order checks,
+-- Level 608 sees the cart products 608003/608004 (visibility isolation is on: the cart and order checks,
 -- CheckProductMaxOrMinCount and the confirm-order list, answer "商品...已下架" for a product that no rule shows the buyer).
 INSERT INTO [ProductVisible] ([Id], [ManufacturersId], [CustomerId], [LevelId], [AreaId], [Type], [ItemId], [VisibleType], [Release])
 VALUES (608401, '11111111-1111-1111-1111-111111111111', '00000000-0000-0000-0000-000000000000', 608, 0, 1, 608003, 2, 1),
        (608402, '11111111-1111-1111-1111-111111111111', '00000000-0000-0000-0000-000000000000', 608, 0, 1, 608004, 2, 1)
 GO
 
--- sweep-d: a decoration case of its own with the cart product 608004 (BatchAddCartLife puts a case's products in the cart;
+-- A decoration case of its own with the cart product 608004 (BatchAddCartLife puts a case's products in the cart;
 -- it does not look at Release: Release 0 keeps the case out of job 23's decoration lists).
 INSERT INTO [LifeDecorate] ([Id], [ManufacturersId], [Title], [SubTitle], [CoverImg], [StyleId], [SpaceId], [VirtualQty], [Release],
     [Creater], [CreateTime], [UpdateTime], [Remark], [Describe], [VRUrl])

@@ -1,4 +1,4 @@
--- jobs-b, job 9 (placing an order): rows of its own in BraveRelDemo.
+-- job 9 (placing an order): rows of its own in BraveRelDemo.
 --   CustomerData b9000000-...-0001 下单客户 (direct customer of the seed manufacturer, level 608 of 08_cart.sql, staff 李四) with its delivery
 --   address ReceiveAddressData 609001; CustomerData b9000000-...-0002 禁用客户 (IsBan 1) with address 609002.
 --   They order products 608003 (level-608 price 80.00) and 608004 (40.00) of 08_cart.sql; Stock b9000000-...-00a1/00a2:

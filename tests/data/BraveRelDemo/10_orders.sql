@@ -1,4 +1,4 @@
--- jobs-b, job 10 (orders): rows of its own in BraveRelDemo.
+-- job 10 (orders): rows of its own in BraveRelDemo.
 --   CustomerData ba000000-...-0001 订单客户 (direct customer of the seed manufacturer, level 608 of 08_cart.sql), address ReceiveAddressData 610001.
 --   OrderData 610000001 DD10000001  2019-05-01  new, unpaid (OrderState 1, PaymentState 1)   lines: 608003 x2 @80, 608004 x4 @40 = 320.00
 --   OrderData 610000002 DD10000002  2019-05-02  paid, shipped (OrderState 5, PaymentState 3)  line:  608003 x1 @80          =  80.00

@@ -1,4 +1,4 @@
--- jobs-c, job 11 (offline payments and deposits): rows of its own in BraveRelDemo.
+-- job 11 (offline payments and deposits): rows of its own in BraveRelDemo.
 --   CustomerData c1100000-...-0001 付款客户 (direct customer of the seed manufacturer, level 1), Deposit 500.00
 --     OrderData 711000001 DD11000001 new, unpaid 100.00 (paid from the deposit by the test: deposit 500 -> 400, order paid)
 --     OrderData 711000002 DD11000002 paid 90.00 (PaymentState 3): a check for a payment is refused (订单已付款)
@@ -52,7 +52,7 @@ VALUES (711001, '11111111-1111-1111-1111-111111111111', N'演示厂家有限公�
 SET IDENTITY_INSERT [BankAccountData] OFF
 GO
 
--- sweep-b: customer c1100000-...-0003 多付客户 (deposit 0) with order 711000005 (100.00) paid 150.00 (confirmed slip 711000505):
+-- Customer c1100000-...-0003 多付客户 (deposit 0) with order 711000005 (100.00) paid 150.00 (confirmed slip 711000505):
 -- UpdateProceeds moves the 50.00 above the sum to the deposit once.
 INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
     [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],
@@ -84,7 +84,7 @@ VALUES (711000505, 711000005, 'DD11000005', 'c1100000-0000-0000-0000-00000000000
         'c1100000-0000-0000-0000-000000000003', N'多付客户')
 GO
 
--- issue 12: customer c1100000-...-0004 充值确认客户 (deposit 100.00): a recharge of 37 by UpdateProceedsData, confirmed,
+-- Customer c1100000-...-0004 充值确认客户 (deposit 100.00): a recharge of 37 by UpdateProceedsData, confirmed,
 -- raises it to 137.00; customer c1100000-...-0005 充值记录客户: its own recharge slip (addProceedsData) is listed by
 -- GetRechargeDepositRecord.
 INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
@@ -101,7 +101,7 @@ VALUES ('c1100000-0000-0000-0000-000000000004', '11111111-1111-1111-1111-1111111
         N'', N'', N'', '2019-01-01')
 GO
 
--- review g6: customer c1100000-...-0006 预存不足客户 (deposit 20.00) with a deposit payment slip 711000606 of 50.00 waiting
+-- Customer c1100000-...-0006 预存不足客户 (deposit 20.00) with a deposit payment slip 711000606 of 50.00 waiting
 -- for confirmation (PaymentType 2 预存款, ProceedsType 1 付款): Confirm refuses it and the deposit stays 20.00.
 INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
     [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],

@@ -1,4 +1,4 @@
--- jobs-c, job 12 (online payments; the billing hosts are stand-ins): rows of its own in BraveRelDemo.
+-- job 12 (online payments; the billing hosts are stand-ins): rows of its own in BraveRelDemo.
 --   CustomerData c1200000-...-0001 在线付款客户 (direct customer of the seed manufacturer, level 1)
 --   OrderData 712000001 DD12000001 new, unpaid 150.00 (notifications for it are refused; it must stay unpaid)
 --   AlipayConfig c1200000-...-00a1: seller c12-seller, MD5 key c12-alipay-key (a notification must carry its signature)

@@ -1,4 +1,4 @@
--- jobs-c, job 13 (shipping and stock out): rows of its own in BraveRelDemo.
+-- job 13 (shipping and stock out): rows of its own in BraveRelDemo.
 --   CustomerData c1300000-...-0001 收货客户 (direct customer of the seed manufacturer, level 1, not multi-level)
 --   OrderData 713000001 DD13000001 paid, shipped (OrderState 5): line 1001 x2 @90
 --     LogisticsData 713001 FH13000001 shipped (State 3) with 1001 x2 (Product_logistics_mid 713101), company 713201:
@@ -66,7 +66,7 @@ VALUES (713301, 713000001, 1001, 2, 2, 1, 1, 0, 1, N''),
        (713302, 713000002, 1001, 1, 1, 1, 1, 0, 1, N'')
 GO
 
--- issue 12: OrderData 713000003 DD13000003 new, still waiting for its order check (OrderState 1), line 1001 x1 @90:
+-- OrderData 713000003 DD13000003 new, still waiting for its order check (OrderState 1), line 1001 x1 @90:
 -- OutStock refuses it (订单未审核不能出库).
 INSERT INTO [OrderData] ([Id], [ManufacturersId], [CustomerId], [OrderNo], [OldSumPrice], [PrivilegePrice], [NewSumPrice],
     [PaymentState], [OrderState], [CreateTime], [Creater], [Remark], [ReceiveTime], [ReceiveAddressId], [Release], [SalesName],

@@ -1,4 +1,4 @@
--- jobs-c, job 14 (delivery addresses): rows of its own in BraveRelDemo. Each changing test has a customer of its own.
+-- job 14 (delivery addresses): rows of its own in BraveRelDemo. Each changing test has a customer of its own.
 --   CustomerData c1400000-...-0001 地址客户 (read): ReceiveAddressData 714001 门店 (default, 北京市东城区十四号),
 --     714002 仓库 (北京市西城区仓库路), 714003 旧址 (deleted, Release 0); OrderData 714000001 sent to 714001 (UpdateOrderReceAddress
 --     moves it to 714002).

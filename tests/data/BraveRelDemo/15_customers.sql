@@ -1,4 +1,4 @@
--- jobs-c, job 15 (customers for a manufacturer): rows of its own in BraveRelDemo (all direct customers of the seed
+-- job 15 (customers for a manufacturer): rows of its own in BraveRelDemo (all direct customers of the seed
 -- manufacturer, level 1 普通客户, staff 李四).
 --   c1500000-...-0001 丙十五甲 (created 2019-02-01), c1500000-...-0002 丙十五乙 (created 2019-03-01): the list searched by 丙十五
 --   c1500000-...-0003 改资料十五: UpdateCustomer changes its linkman/address (its phone may not take another customer's)
@@ -23,7 +23,7 @@ VALUES ('c1500000-0000-0000-0000-000000000001', '11111111-1111-1111-1111-1111111
         '2019-01-01', 1, 0, 1, 0, '22222222-2222-2222-2222-222222222222', 0, 1, '11111111-1111-1111-1111-111111111111', 1, 0, '2019-01-01', '1753-01-01')
 GO
 
--- sweep-b, job 15: a second seller c1500000-...-00f1 in the demo database with distribution commission switched on
+-- job 15: a second seller c1500000-...-00f1 in the demo database with distribution commission switched on
 -- (DistributionCommission 715901) and two levels: 715901 普通十五 and 715902 分销十五 (LevelCode distribution).
 -- GetProductLevelInfo without a level lists the distribution level too.
 INSERT INTO [LevelData] ([Id], [LevelCode], [ManufacturersId], [Name], [Discount], [Discount1], [OrderIndex], [IsDefault], [IsBan],
@@ -36,7 +36,7 @@ INSERT INTO [DistributionCommission] ([Id], [LevelOne], [LevelTwo], [Manufacture
 VALUES (715901, 5, 2, '11111111-1111-1111-1111-111111111111', 'c1500000-0000-0000-0000-0000000000f1', 1, 'c15', 2, 0, 1)
 GO
 
--- issue 12: c1500000-...-0005 编辑十五 (edited by UpdateCustomer, which files its sign-in row: a customer's, without powers)
+-- c1500000-...-0005 编辑十五 (edited by UpdateCustomer, which files its sign-in row: a customer's, without powers)
 -- and c1500000-...-0006 留存十五, which that customer may not delete (BathDelete).
 INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
     [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],

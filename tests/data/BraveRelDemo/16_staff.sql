@@ -1,4 +1,4 @@
--- jobs-c, job 16 (staff, departments and powers): rows of its own in BraveRelDemo (sign-in rows in
+-- job 16 (staff, departments and powers): rows of its own in BraveRelDemo (sign-in rows in
 -- tests/data/WelleLixDB_Sys/16_staff.sql).
 --   DepartmentData 716 售后部 (root) with 717 售后一组 (child of 716)
 --   PowerRoleData 716001 丙组长角色 with PowerData 716101 = power 70204 (ban/unban staff)

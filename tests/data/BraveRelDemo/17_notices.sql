@@ -1,4 +1,4 @@
--- jobs-c, job 17 (notices and messages): rows of its own in BraveRelDemo.
+-- job 17 (notices and messages): rows of its own in BraveRelDemo.
 --   SysNoticeType 717001 丙公司公告 (in use), 717002 丙待删类型 (unused: deleted by the test), 717003 丙旧类型 (renamed by the test),
 --   717004 丙新闻类型 (the saved notice's type)
 --   SysNotice (type 717001) c1700000-...-00n1 春节放假通知 (2019-02-01, to all customers), 00n2 新品上市通知 (2019-03-01, to all

@@ -1,4 +1,4 @@
--- jobs-d, job 18 (promotions, activities): one running activity of the seed manufacturer for level 1 (the base
+-- job 18 (promotions, activities): one running activity of the seed manufacturer for level 1 (the base
 -- customer 3333...'s level) with one order promotion (Category 2 = order promotion, State 1 = running, 2019..2099),
 -- and one activity that has ended (State 3) which no customer is shown.
 --   PromotionMainData d1800000-0000-0000-0000-000000000001 演示满减活动 (State 1)
@@ -35,7 +35,7 @@ INSERT INTO [PromotionRuleData] ([Id], [PromotionId], [PromotionRule], [Conditio
 VALUES (1800003, 1800003, 2, 1, 5, N'', 1, 0)
 GO
 
--- sweep-b: the order promotion's rule, 金额满减 (PromotionRule 5): 10 off from 100000.00 (no seeded order reaches it).
+-- The order promotion's rule, 金额满减 (PromotionRule 5): 10 off from 100000.00 (no seeded order reaches it).
 -- Without a rule the buyer's activity page (WelleLixWebService.asmx/GetActivityInfo) fails at the rule lookup.
 INSERT INTO [PromotionRuleData] ([Id], [PromotionId], [PromotionRule], [Condition], [Privilege], [Gifts], [Release], [SpeciesCount])
 VALUES (1800001, 1800001, 5, 100000, 10, N'', 1, 0)

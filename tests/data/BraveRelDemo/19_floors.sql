@@ -1,4 +1,4 @@
--- jobs-d, job 19 (home page floors and articles) of the seed manufacturer 1111...:
+-- job 19 (home page floors and articles) of the seed manufacturer 1111...:
 --   Floor 1900001 推荐商品 (shown, ApplyTo 1, SortNumber 2) with one product item (FloorDetail 1900001: product 1001)
 --   Floor 1900002 隐藏楼层 (IsShowFloor 0: not listed)   Floor 1900003 首页广告 (shown, SortNumber 1)
 --   FloorMaterial 1900001 演示素材

@@ -1,4 +1,4 @@
--- new-a, job 20 (statistics): a manufacturer of its own inside BraveRelDemo, so that its figures hold no other job's rows.
+-- job 20 (statistics): a manufacturer of its own inside BraveRelDemo, so that its figures hold no other job's rows.
 --   quarazo id (manufacturer) c2000000-...-0001; staff c2000000-...-0021 统计员甲, c2000000-...-0022 统计员乙 (ParentId = it)
 --   AttributionAreaData 620001 统计华北 (root)
 --   CustomerData c2000000-...-0011 统计客户甲 (staff 甲, area 620001), c2000000-...-0012 统计客户乙 (staff 乙, no area: 0)

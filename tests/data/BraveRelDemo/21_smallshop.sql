@@ -1,4 +1,4 @@
--- new-a, job 21 (mini-program shops): rows of its own in BraveRelDemo.
+-- job 21 (mini-program shops): rows of its own in BraveRelDemo.
 --   CustomerData c2100000-...-0001 小程序客户 (multi-level customer of the seed manufacturer) with its shop account
 --                c2100000-...-0002 小程序客户门店 (AccountType 6, ParentId = ...0001, account c21shop)
 --   WXSmallShopInfo 621001 小程序北店 (116.40, 39.90), 621002 小程序南店 (116.40, 39.80), both of customer ...0001

@@ -1,4 +1,4 @@
--- new-a, job 22 (distribution): rows of its own in BraveRelDemo.
+-- job 22 (distribution): rows of its own in BraveRelDemo.
 --   CustomerData c2200000-...-0001 分销总店 (multi-level customer of the seed manufacturer: its own distribution library)
 --                c2200000-...-0011 分销会员甲 (the customer behind member 622001)
 --   DistributionLevel  622001 一级分销 (LevelNum 1), 622002 二级分销 (LevelNum 2) of 分销总店
@@ -32,7 +32,7 @@ VALUES (622001, '11111111-1111-1111-1111-111111111111', 'c2200000-0000-0000-0000
         N'分销乙', N'乙', N'分销乙', 'wx622002', '13900002212', N'', 622001, 1, 3, 1, 1, '2021-05-02', '2021-05-02', 0, 0, 0)
 GO
 
--- sweep-c: a second library 分销二店 c2200000-...-0002 with its distribution customer level (LevelData 622001, LevelCode
+-- A second library 分销二店 c2200000-...-0002 with its distribution customer level (LevelData 622001, LevelCode
 -- distribution) and one distribution customer 分销客户乙 c2200000-...-0021 who is also its passed member 分销丙 (622003).
 INSERT INTO [CustomerData] ([Id], [ManufacturersId], [CustomerName], [CustomeCode], [Province], [City], [Area], [Address],
     [SignedBeginTime], [SignedEndTime], [LinkmanName], [LinkmanPhone], [Account], [Password], [CreateTime], [Release], [IsBan],

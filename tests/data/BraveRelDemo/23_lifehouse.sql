@@ -1,4 +1,4 @@
--- new-a, job 23 (whole-house decoration): the seed manufacturer's styles, spaces and decorations.
+-- job 23 (whole-house decoration): the seed manufacturer's styles, spaces and decorations.
 --   StyleData 623001 现代简约 (OrderIndex 2), 623002 北欧 (OrderIndex 1), 623003 已删风格 (Release 0)
 --   SpaceData 623001 客厅, 623002 卧室
 --   LifeDecorate 623001 简约客厅 (style 623001, space 623001, 2021-06-02), 623002 北欧卧室 (style 623002, space 623002, 2021-06-01)

@@ -1,4 +1,4 @@
--- new-a, job 24 (sharing and QR codes): rows of its own in BraveRelDemo.
+-- job 24 (sharing and QR codes): rows of its own in BraveRelDemo.
 --   ProductQR 624001: product 1001 (演示商品A) of the seed manufacturer, for dealer c2400000-...-0001
 --   SystemSetting c2400000-...-0011: the share page background (ShopShareBgImg = share24.png) of dealer c2400000-...-0001
 
@@ -14,12 +14,12 @@ VALUES ('c2400000-0000-0000-0000-000000000011', 'ShopShareBgImg', 'ShopShareBgIm
         '11111111-1111-1111-1111-111111111111', 'c2400000-0000-0000-0000-000000000001', 'demo', '2021-07-01', 0)
 GO
 
--- sweep-c: a label of the seed manufacturer for the share label list (GetLabelShareList).
+-- A label of the seed manufacturer for the share label list (GetLabelShareList).
 INSERT INTO [ProductLabelData] ([Id], [ManufacturersId], [CustomerId], [Name], [OrderIndex], [Release], [IsAgency])
 VALUES (624001, '11111111-1111-1111-1111-111111111111', '11111111-1111-1111-1111-111111111111', N'分享标签', 62, 1, 0)
 GO
 
--- review g6: a shared cart of 购物车客户一 (b8000000-...-0001, 08_cart.sql; no distribution member, no staff account):
+-- A shared cart of 购物车客户一 (b8000000-...-0001, 08_cart.sql; no distribution member, no staff account):
 -- ShoppingCartShareRecord 624101 with product 608003 x2, opened by 购物车客户二 (GetShoppingCardShareProduct).
 INSERT INTO [ShoppingCartShareRecord] ([Id], [ManufacturersId], [AccountId], [ProductJsonStr], [Type], [CreateTime])
 VALUES (624101, '11111111-1111-1111-1111-111111111111', 'b8000000-0000-0000-0000-000000000001',

@@ -1,4 +1,4 @@
--- job 25 (jobs-e; ids moved to the job-25 range by new-b) (visits and footprints): rows of its own in BraveRelDemo.
+-- job 25 (visits and footprints): rows of its own in BraveRelDemo.
 --   CustomerData c2500000-...-0001 足迹客户甲 (direct customer of the seed manufacturer, level 1).
 --   VisitorRecord (visits the manufacturer sees, ManufacturersId = 1111...): 足迹客户甲 looked at 1001 today and at 1002
 --     yesterday; a visit ten days ago (1001) lies outside the seven-day window.

@@ -1,4 +1,4 @@
--- new-b, job 26 (customer service chat): rows of its own in BraveRelDemo.
+-- job 26 (customer service chat): rows of its own in BraveRelDemo.
 --   CustomerData c2600000-...-0001 客服客户甲 (direct customer of the seed manufacturer).
 --   CustomerServiceRecord to 客服客户甲 from the seed manufacturer: 626001 and 626002 unread, 626003 read, 626004 unread but
 --   withdrawn (Release 0); 626005 from 客服客户甲 to the manufacturer (unread, not the customer's).

@@ -1,4 +1,4 @@
--- new-b, job 27 (files and material): rows of its own in BraveRelDemo.
+-- job 27 (files and material): rows of its own in BraveRelDemo.
 --   AttachmentData of item 627900 of the seed manufacturer: 627001 c27-a.jpg and 627002 c27-b.jpg (category 13 Company),
 --   627003 c27-logo.jpg (category 28 LogoImg); 627004 c27-del.jpg of item 627901 (Deletefile removes it).
 --   AttachmentDataTemp c2700000-...-0001 c27-temp.jpg of item 627902 (a file uploaded while adding, flag=add).

@@ -1,4 +1,4 @@
--- new-b, job 28 (kiosks, aioservice.asmx): rows of its own in BraveRelDemo, all of the seed manufacturer.
+-- job 28 (kiosks, aioservice.asmx): rows of its own in BraveRelDemo, all of the seed manufacturer.
 --   AIOFile 628001 kiosk-a.jpg (released), 628002 kiosk-old.jpg (withdrawn: Release 0).
 --   AIOFloor 628101 丁首页 (SortNumber 2, details 628201 丁图二 (2), 628202 丁图一 (1)), 628102 丁商品页 (SortNumber 1, detail 628203).
 --   AIOPageBackGround 628301 (Type 2, bg-2.jpg), 628302 (Type 1, bg-1.jpg).

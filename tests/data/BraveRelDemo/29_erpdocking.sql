@@ -1,4 +1,4 @@
--- new-b, job 29 (ERP docking, ERPDocking/ZalreRelService.asmx; utility.config ZalreRelApi points at this database and the
+-- job 29 (ERP docking, ERPDocking/ZalreRelService.asmx; utility.config ZalreRelApi points at this database and the
 -- seed manufacturer, key "zalrerel-key", at most 2 customer prices a call): rows of its own.
 --   StockRoom c2900000-...-0001 R2901 ERP总仓 of the seed manufacturer; Stock of product 1002 (P1002) there: 5.
 --   CustomerData c2900000-...-0002 ERP经销商 (code D2901, a distributor under the seed manufacturer) with StockRoom

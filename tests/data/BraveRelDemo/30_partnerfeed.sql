@@ -1,4 +1,4 @@
--- new-b, job 30 (partner order feed, IxriVanService.asmx; utility.config IxriVanApi points at this database): rows of its own.
+-- job 30 (partner order feed, IxriVanService.asmx; utility.config IxriVanApi points at this database): rows of its own.
 --   CustomerData c3000000-...-0001 推送客户 (code C3001), address ReceiveAddressData 630001 (北京市东城区).
 --   OrderData (CreateTime 1999-01-0x so they come first in the feed's oldest-first list):
 --     630000001 DD30000001 checked (OrderState 2), not pushed   line: 1002 x3 @50 = 150.00   (read by WBOrderInfo)

@@ -1,4 +1,4 @@
--- BASE seed of WelleLixDB_Sys (written by the jobs-a helper; other seed files may rely on these rows, ids never change).
+-- BASE seed of WelleLixDB_Sys (other seed files may rely on these rows, ids never change).
 -- Holds: the seed manufacturer (ManufacturersData Id 11111111-1111-1111-1111-111111111111, contract ended 2020-01-01:
 -- Account.ContractExpiresCheck refuses every sign-in of its accounts), its database (sys_dbManager ID 1 -> BraveRelDemo),
 -- its non-standard powers (Power: 910 = agreement content), and three sign-in accounts (AccountManager):

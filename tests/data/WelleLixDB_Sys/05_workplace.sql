@@ -1,4 +1,4 @@
--- jobs-a, job 5 (workplace and home figures): the seed manufacturer's app update settings (AppUpdateConfig):
+-- job 5 (workplace and home figures): the seed manufacturer's app update settings (AppUpdateConfig):
 -- iOS 2.0.1 under review (IsVerify) with the scan button hidden, Android 2.0.0 whose package is not on the download host.
 -- EnableState/IsVerify are read by the DAL (AccountDal.GetAppUpdateConfig) but not yet in the schema script
 -- (schema-requests.md): they are set only where the table has them.

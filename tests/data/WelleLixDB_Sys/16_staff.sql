@@ -1,4 +1,4 @@
--- jobs-c, job 16: sign-in rows (AccountManager) of its own staff in BraveRelDemo (tests/data/BraveRelDemo/16_staff.sql),
+-- job 16: sign-in rows (AccountManager) of its own staff in BraveRelDemo (tests/data/BraveRelDemo/16_staff.sql),
 -- as the program reads them for power checks (Account.isCheckPower: Type 3 = staff, powers from the staff's roles).
 INSERT INTO [AccountManager] ([ID], [ManufacturersId], [Account], [Password], [Type], [IsBan], [ParentId],
     [IsMultiLevel], [MaxAccountCount], [MaxLevel], [Phone], [MaxMultiAccountCount])
