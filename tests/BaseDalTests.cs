@@ -224,7 +224,7 @@ namespace BraveRel.Tests
             Assert.Equal("", new BaseDal(null).DataBase);
         }
 
-        // ---- Data-access classes whose writes were mended (review g3) ----
+        // ---- Writes of single data-access classes: scene order, short URLs, second page activities ----
 
         [Fact]
         public void PuttingASecondLevelSceneOnTopClearsItsSiblingsAndSetsIt()
@@ -250,7 +250,7 @@ namespace BraveRel.Tests
         public void AShortUrlIsAddedOnceAndCanBeUpdated()
         {
             var dal = new BraveRel.DAL.ShortUrl(TestEnv.DbName);
-            string url = "http://127.0.0.1/g3?" + _manu, changed = url + "&changed";
+            string url = "http://127.0.0.1/shorturl?" + _manu, changed = url + "&changed";
             try
             {
                 Assert.True(dal.Add(new BraveRel.Model.ShortUrl { Url = url, Type = 1, CreateTime = DateTime.Now, ExpiringTime = DateTime.Now.AddDays(1) }));
@@ -269,7 +269,7 @@ namespace BraveRel.Tests
         public void DeletingASecondPageActivityDeletesItsDraftFloors()
         {
             var dal = new BraveRel.DAL.SecondPageActivityDal(TestEnv.DbName);
-            long activityId = Convert.ToInt64(dal.GetSingle("INSERT INTO SecondPageActivity(ManufacturersId,Title,Release) VALUES (@M,'g3',1);SELECT SCOPE_IDENTITY()",
+            long activityId = Convert.ToInt64(dal.GetSingle("INSERT INTO SecondPageActivity(ManufacturersId,Title,Release) VALUES (@M,'activity',1);SELECT SCOPE_IDENTITY()",
                 new SqlParameter("@M", _manu)));
             long floorId = 990000 + new Random().Next(9999);
             try

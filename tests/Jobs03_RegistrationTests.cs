@@ -198,7 +198,7 @@ namespace BraveRel.Tests
                 { "Id", applicationId.ToString() }, { "mid", Mid }, { "customerId", Jobs01_SignInTests.CustomerId.ToString() },
                 { "proposerId", Jobs01_SignInTests.CustomerId.ToString() }, { "mobile", mobile }, { "phone", "010-88880000" },
                 { "companyName", "加盟公司" + mobile }, { "eamil", "join@example.com" }, { "linkman", "周九" }, { "job", "店长" },
-                { "address", "北京市东城区五号" }, { "joinCause", "经营建材" }, { "companyWebsite", website }, { "remark", "jobs-a" },
+                { "address", "北京市东城区五号" }, { "joinCause", "经营建材" }, { "companyWebsite", website }, { "remark", "test" },
                 { "referrer", Jobs01_SignInTests.StaffId.ToString() }
             }));
 

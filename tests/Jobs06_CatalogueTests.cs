@@ -89,7 +89,7 @@ namespace BraveRel.Tests
         [Fact]
         public void SceneMenuListsTheManufacturersScenesUnderTheirParent()
         {
-            // sweep-d: the system-scene query (Scene.GetList(where, mid)) wrapped "1=1 order by OrderIndex" in brackets -> syntax error, no menu
+            // the system-scene query (Scene.GetList(where, mid)) appends "1=1 order by OrderIndex" as it is, not in brackets
             var menus = (JArray)TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/GetSceneCategoryListNew?mid={0}&cid={1}", TestEnv.ManufacturerId, Buyer))["menus"];
 
             var root = Assert.Single(menus, m => (string)m["id"] == "c6000000-0000-0000-0000-0000000000a1");

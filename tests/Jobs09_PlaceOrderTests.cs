@@ -92,7 +92,7 @@ namespace BraveRel.Tests
         [Fact]
         public void AnOrderIdAlreadyPlacedIsARepeat()
         {
-            // sweep-d: checkOrderRepeat passed the id as a where clause (OrderData.Exists(string)) -> SQL error, never a repeat
+            // checkOrderRepeat looks the order id up by id (OrderData.Exists(long)), not as a where clause
             string check = "/UDenwebCustomrOrderService.asmx/checkOrderRepeat{0}?dbkey={1}&ManufacturersId={2}&CustomerId={3}&orderId={4}&payId=&money=";
 
             Assert.Equal("该订单已经存在，不能重复提交", TestEnv.Get(check, "", TestEnv.DbName, TestEnv.ManufacturerId, Buyer, 610000001).Trim());
@@ -102,7 +102,7 @@ namespace BraveRel.Tests
         [Fact]
         public void RetryingAnOrderWithItsOwnGiftsKeepsThem()
         {
-            // sweep-d: isOldGift read the gift lines with "IsGift=true" (an SQL error, swallowed) -> the retry dropped them
+            // isOldGift reads the order's gift lines (IsGift=1) and the retry keeps them
             TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
             TestEnv.Get("/UDenwebCartService.asmx/InsertCart?dbkey={0}&pid=608003&count=1&customerid={1}&sysUserId={2}&unitId=&isSupplier=true", TestEnv.DbName, Buyer, TestEnv.ManufacturerId);
             var cart = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetSuCartHtmlList?dbkey={0}&customerId={1}&type=cart&selectJsonData=", TestEnv.DbName, Buyer));
