@@ -7,8 +7,8 @@ namespace BraveRel.WebService
 {
     /// <summary>
     /// Two BLL members this part calls that exist nowhere in the project (no BLL/DAL code, no table or job says how they
-    /// work): the delayed cancel-order SMS and undoing the C5 supplementary installment orders. Here only so the part
-    /// builds: each logs that it did nothing and answers "not done". For the lead: give them a real BLL home or drop the calls.
+    /// work): the delayed cancel-order SMS and undoing the C5 supplementary installment orders. Each logs that it did
+    /// nothing and answers "not done".
     /// </summary>
     public static class BllPending
     {

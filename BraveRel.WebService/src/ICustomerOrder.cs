@@ -235,8 +235,7 @@ namespace BraveRel.WebService
         string SaveShipmenLogisticCompanyData(string dbkey, string logisticsId, string shipmentsTime, string comPanyId, string remark, string logisticsNo);
 
         /// <summary>
-        /// isContainDisLevel defaults to false; adding it as an optional parameter kept older call
-        /// sites compiling.
+        /// isContainDisLevel defaults to false.
         /// </summary>
         string GetCustomerList(string dbkey, string ManufacturersId, string StaffId, bool IsManu, string SeachName,bool isContainDisLevel=false);
 
