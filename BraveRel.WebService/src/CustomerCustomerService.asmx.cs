@@ -189,8 +189,8 @@ namespace BraveRel.WebService
                         if (order_product_midList[i].IsOneMore == true && order_product_midList[i].PromotionRuleData != null && order_product_midList[i].PromotionRuleData.PromotionId > 0 && proid != order_product_midList[i].PromotionRuleData.PromotionIdStr)
                         {
                             proid = order_product_midList[i].PromotionRuleData.PromotionIdStr;
-                            var bie = promotionCheckList?.FirstOrDefault(a => a.promotionId == order_product_midList[i].PromotionRuleData.PromotionIdStr);
-                            if (bie == null)
+                            var promotionCheckItem = promotionCheckList?.FirstOrDefault(a => a.promotionId == order_product_midList[i].PromotionRuleData.PromotionIdStr);
+                            if (promotionCheckItem == null)
                             {
                                 promotionCheckList.Add(new promotionCheck()
                                 {

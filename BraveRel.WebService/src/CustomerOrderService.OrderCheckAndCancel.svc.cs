@@ -154,9 +154,9 @@ namespace BraveRel.WebService
                             wXTemplateBll.OrderSendTemplateMsg_Staff(customer.ManufacturersId, customer.ParentId, order, WXTemplateMsgType.O_CustomerApply);
 
                             #region 指定企业操作：订单审核后，ERP自动生成按价格汇总出货单，获取订单ID=Entid返回ERP系统
-                            Guid entid3Test = Transform.TransGuid(ConfigHelper.GetConfig("utility", "ZalreRelApi", "ManuId"));
+                            Guid zalreRelManuId = Transform.TransGuid(ConfigHelper.GetConfig("utility", "ZalreRelApi", "ManuId"));
                             //当前订单的企业对象等于指定门店对象时
-                            if (entid3Test == order.ManufacturersId)
+                            if (zalreRelManuId == order.ManufacturersId)
                             {
                                 string lzDBName = ConfigHelper.GetConfig("utility", "ZalreRelApi", "DBName");
                                 string userName = ConfigHelper.GetConfig("utility", "ZalreRelApi", "ApiUserName");
@@ -165,7 +165,7 @@ namespace BraveRel.WebService
                                 string apiUrl = ConfigHelper.GetConfig("utility", "ZalreRelApi", "ApiUrl_InsertOrder");
                                 string apiMethodName = ConfigHelper.GetConfig("utility", "ZalreRelApi", "ApiUrl_InsertOrder_MethodName");
 
-                                new ZalreRelBll(lzDBName).LZOrderToErp(entid3Test, order.Id, apiUrl, apiUrl_wsdl, apiMethodName, userName, userPassWord);
+                                new ZalreRelBll(lzDBName).LZOrderToErp(zalreRelManuId, order.Id, apiUrl, apiUrl_wsdl, apiMethodName, userName, userPassWord);
                             }
                             #endregion
                             #endregion
@@ -579,10 +579,10 @@ namespace BraveRel.WebService
                         }
 
                         //选择的商品存在重复记录检查
-                        bool m = false;
+                        bool isDuplicate = false;
                         for (int j = 0; j < old_Product_mid_List.Count; j++)
                         {
-                            if (m)
+                            if (isDuplicate)
                             {
                                 break;
                             }
@@ -591,7 +591,7 @@ namespace BraveRel.WebService
                                 if (!old_Product_mid_List[j].IsGift)
                                 {
                                     product = productdbLl.GetModel(old_Product_mid_List[j].ProductId);
-                                    m = true;
+                                    isDuplicate = true;
                                     returnData.Message = string.Format("选择的商品{0}与订单内已有商品重复", product.Name);
                                     return JsonConvert.SerializeObject(returnData);
                                 }

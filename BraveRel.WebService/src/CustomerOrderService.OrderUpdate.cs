@@ -674,10 +674,10 @@ namespace BraveRel.WebService
         {
             ReturnData result = new ReturnData();
             result.Message = "调整余额转存时失败";
-            string accountOpell = new AccountBll().GetAccountInfo(Guid.Parse(sysUserId)).Account;
+            string opAccount = new AccountBll().GetAccountInfo(Guid.Parse(sysUserId)).Account;
             decimal balance = 0;
             OrderData orderItem = new OrderDataBll(dbkey).GetModel(Transform.TransInt64(orderId));
-            result.Result = new OrderDataBll(dbkey).OrderCheckCalc(orderItem.Id, out balance, Guid.Parse(sysUserId), accountOpell, true, 4);
+            result.Result = new OrderDataBll(dbkey).OrderCheckCalc(orderItem.Id, out balance, Guid.Parse(sysUserId), opAccount, true, 4);
             if (result.Result)
             {
                 if (balance > 0)  //有转存

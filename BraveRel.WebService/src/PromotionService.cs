@@ -54,11 +54,11 @@ namespace BraveRel.WebService
             {
                 strkey += " AND (VisibleItemId IS NOT NULL)";
             }
-            bool greatSt = customer.ManufacturersId != customer.ParentId;
+            bool isAgency = customer.ManufacturersId != customer.ParentId;
             int totalcount = 0;
 
             List<Model.ProductData> productList = new List<Model.ProductData>();
-            productList = new PromotionDataBll(dbkey).GetCustomerProductPromotionData(pagesize, pageindex, strkey.ToString(), Guid.Parse(customerId), greatSt, out totalcount);
+            productList = new PromotionDataBll(dbkey).GetCustomerProductPromotionData(pagesize, pageindex, strkey.ToString(), Guid.Parse(customerId), isAgency, out totalcount);
 
             BraveRel.BLL.UnitData unitBll = new BraveRel.BLL.UnitData(dbkey);
             ProductDataBll prodBill = new ProductDataBll(dbkey);

@@ -331,11 +331,11 @@ namespace BraveRel.WebService.WxWebPay
                 proItem.CreaterName = accountview.Account;
                 proItem.CheckerId = cuItem.Id;
                 proItem.CheckerName = accountview.Account;
-                bool actionLingert = proceedsal.UpdateDeposit(proItem);
+                bool isDepositUpdated = proceedsal.UpdateDeposit(proItem);
 
                 try
                 {
-                    if (actionLingert)
+                    if (isDepositUpdated)
                     {
                         logItem.WeixPayLogId = Guid.NewGuid();
                         logItem.CustomerId = cuItem.Id;

@@ -382,17 +382,17 @@ namespace BraveRel.WebService.Wxpay
                         if (!String.IsNullOrEmpty(WxSmallOpenSMSPhone))
                         {
                             var ManufacturersModel = new BraveRel.BLL.AccountBll().GetManufacturers(dbmid);
-                            string week7Name = ManufacturersModel != null ? ManufacturersModel.Name : string.Empty;
+                            string manufacturerName = ManufacturersModel != null ? ManufacturersModel.Name : string.Empty;
                             if (dbmid == Guid.Parse("dfe1299b-8f6e-42a9-b925-130ab078723e"))
                             {
-                                week7Name = "示例电器";
+                                manufacturerName = "示例电器";
                             }
                             var phoneArr = WxSmallOpenSMSPhone.Split(',');
                             foreach (var phone in phoneArr)
                             {
                                 var currentTime = System.DateTime.Now;
                                 var showTimestr = currentTime.ToString("f");
-                                var paySucMsg = $@"【开通店铺认证】{week7Name}旗下的{customerData.CustomerName}经销商于{showTimestr}付款了{amount}元，请确认。";
+                                var paySucMsg = $@"【开通店铺认证】{manufacturerName}旗下的{customerData.CustomerName}经销商于{showTimestr}付款了{amount}元，请确认。";
                                 if (!new BraveRel.BLL.SMSBll(dbkey).SendSMS(applyMdel.ManufacturersId, customerId, "SMSToWxSmallPayApply", phone, paySucMsg).Result)
                                 {
                                     ExceptionHandler.HandleException($"开通店铺认证收款提醒发送到电话{phone}失败！");
