@@ -2223,7 +2223,7 @@ namespace BraveRel.WebService
             }
             if ((cu != null))
             {
-                if ((bool)cu.IsMultiLevel)
+                if (cu.IsMultiLevel)
                 {
                     accountLo.Type = 4;
                 }

@@ -199,8 +199,7 @@ namespace BraveRel.WebService
                     }
                     if (LogsitiModel != null && LogsitiModel.Count > 0)
                     {
-                        var llogsdata = Newtonsoft.Json.JsonConvert.SerializeObject(LogsitiModel, Newtonsoft.Json.Formatting.Indented, GetFormatDate());
-                        return llogsdata;
+                        return Newtonsoft.Json.JsonConvert.SerializeObject(LogsitiModel, Newtonsoft.Json.Formatting.Indented, GetFormatDate());
                     }
                 }
             }          
@@ -225,8 +224,7 @@ namespace BraveRel.WebService
                     stockRoomModel[i].RoomName = stockRoomModel[i].RoomName + "(默认)";
                 }
             }
-            var logModel = Newtonsoft.Json.JsonConvert.SerializeObject(stockRoomModel);
-            return logModel;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(stockRoomModel);
         }
         /// <summary>
         /// 获取修改库存仓库数据
@@ -374,8 +372,7 @@ namespace BraveRel.WebService
                 }
                 if (OutputData != null && OutputData.Count > 0)
                 {
-                    var llogsdata = Newtonsoft.Json.JsonConvert.SerializeObject(OutputData);
-                    return llogsdata;
+                    return Newtonsoft.Json.JsonConvert.SerializeObject(OutputData);
                 }
             }
             return string.Empty;

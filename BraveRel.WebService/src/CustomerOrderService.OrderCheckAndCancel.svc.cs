@@ -769,7 +769,7 @@ namespace BraveRel.WebService
                         recordItem.ModifierDate = DateTime.Now;
                         recordItem.Creater = accountName;
                         recordItem.Modifier = accountName;
-                        recordItem.UpdateState = (int)OrderRecordStateValue;
+                        recordItem.UpdateState = OrderRecordStateValue;
                         if (isOrdercheckAppvoer)
                             recordItem.Remark = "订单核准后修改";
                         else

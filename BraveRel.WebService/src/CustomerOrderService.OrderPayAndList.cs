@@ -263,13 +263,13 @@ namespace BraveRel.WebService
                     sbWhere.Append(string.Format(" and PaymentState={0} ", paymentType));
                 }
 
-                if (!string.IsNullOrEmpty(startDate) && (DateTime)startDate.TransDateTime() != DateTime.MinValue)
+                if (!string.IsNullOrEmpty(startDate) && startDate.TransDateTime() != DateTime.MinValue)
                 {
-                    sbWhere.Append(string.Format(" and  CreateTime >='{0}' ", ((DateTime)Convert.ToDateTime(startDate)).ToString("yyyy-MM-dd HH:mm:ss")));
+                    sbWhere.Append(string.Format(" and  CreateTime >='{0}' ", Convert.ToDateTime(startDate).ToString("yyyy-MM-dd HH:mm:ss")));
                 }
-                if (!string.IsNullOrEmpty(endDate) && (DateTime)endDate.TransDateTime() != DateTime.MinValue)
+                if (!string.IsNullOrEmpty(endDate) && endDate.TransDateTime() != DateTime.MinValue)
                 {
-                    sbWhere.Append(string.Format(" and CreateTime <='{0}' ", ((DateTime)Convert.ToDateTime(endDate)).ToString("yyyy-MM-dd HH:mm:ss")));
+                    sbWhere.Append(string.Format(" and CreateTime <='{0}' ", Convert.ToDateTime(endDate).ToString("yyyy-MM-dd HH:mm:ss")));
                 }
                 int reCount = 0;
                 orderlist = new List<Model.OrderData>();
@@ -436,8 +436,7 @@ namespace BraveRel.WebService
         /// <returns>IsoDateTimeConverter</returns>
         public IsoDateTimeConverter GetFormatDate()
         {
-            IsoDateTimeConverter formatdate = new IsoDateTimeConverter { DateTimeFormat = "yyyy'-'MM'-'dd HH:mm:ss" };
-            return formatdate;
+            return new IsoDateTimeConverter { DateTimeFormat = "yyyy'-'MM'-'dd HH:mm:ss" };
         }
 
         /// <summary>
@@ -446,8 +445,7 @@ namespace BraveRel.WebService
         /// <returns>IsoDateTimeConverter</returns>
         public IsoDateTimeConverter GetFormatDate2()
         {
-            IsoDateTimeConverter formatdate = new IsoDateTimeConverter { DateTimeFormat = "yyyy'/'MM'/'dd HH:mm" };
-            return formatdate;
+            return new IsoDateTimeConverter { DateTimeFormat = "yyyy'/'MM'/'dd HH:mm" };
         }
 
         /// <summary>
@@ -456,8 +454,7 @@ namespace BraveRel.WebService
         /// <returns>IsoDateTimeConverter</returns>
         public IsoDateTimeConverter GetFormatDateForm()
         {
-            IsoDateTimeConverter formatdate = new IsoDateTimeConverter { DateTimeFormat = "yyyy'-'MM'-'dd " };
-            return formatdate;
+            return new IsoDateTimeConverter { DateTimeFormat = "yyyy'-'MM'-'dd " };
         }
 
 
@@ -499,7 +496,7 @@ namespace BraveRel.WebService
                     else
                     {
                         string dbKey = new AccountBll().GetDbName(Guid.Parse(parary[0]));
-                        Model.OrderData od = ((BLL.OrderData)new OrderDataBll(dbKey)).GetModel(Transform.TransInt64(parary[2]));
+                        Model.OrderData od = new OrderDataBll(dbKey).GetModel(Transform.TransInt64(parary[2]));
                         if (od.OrderState!=(int)BraveRel.Model.Enum.OrderState.已作废 && od.PaymentState != (int)BillPayState.已付款)
                         {
                             od.PaidMoney = od.NewSumPrice - GetOrderPaidMoney(dbKey, od.Id, true, false);

@@ -238,7 +238,7 @@ namespace BraveRel.WebService
             List<Model.UnitData> unitList = new List<Model.UnitData>();
 
             string account2 = new SystemService().GetAccount(dbkey, Guid.Parse(sysUserId), userType);
-            Model.OrderData oldOrder = (Model.OrderData)new OrderDataBll(dbkey).GetModel(long.Parse(oldOrderId));
+            Model.OrderData oldOrder = new OrderDataBll(dbkey).GetModel(long.Parse(oldOrderId));
 
             try
             {
@@ -250,7 +250,7 @@ namespace BraveRel.WebService
                         return JsonConvert.SerializeObject(rd);
                     }
 
-                    customerData = (Model.CustomerData)new CustomerDataBll(dbkey).GetModel(oldOrder.ManufacturersId);
+                    customerData = new CustomerDataBll(dbkey).GetModel(oldOrder.ManufacturersId);
                     if (customerData == null)
                     {
                         rd.Message = "上游客户信息不存在，请确认您是否在上级的客户列表中";

@@ -1747,7 +1747,7 @@ namespace BraveRel.WebService
 
                 if (powerCode == "0" && accountInfo.Type == 2)
                 {
-                    WxSmallVerType = new AccountBll().GetWxSmallVerType((Guid)accountInfo.ManufacturersId);
+                    WxSmallVerType = new AccountBll().GetWxSmallVerType(accountInfo.ManufacturersId);
                     powerCode = GetSmallVer(WxSmallVerType);
                 }
 
@@ -2415,7 +2415,7 @@ namespace BraveRel.WebService
         }
         private static double Rad(double d)
         {
-            return (double)d * Math.PI / 180.0;
+            return d * Math.PI / 180.0;
         }
         #endregion
         #region 员工绑定客户
