@@ -86,7 +86,7 @@ namespace BraveRel.WebService
                         str = streamReader.ReadToEnd();
                     }
                     ExpressStack<Data> r = JsonConvert.DeserializeObject<ExpressStack<Data>>(str);
-                    result.ReturnObj = new q<ExpressStack<Data>>(r);
+                    result.ReturnObj = new ResultItem<ExpressStack<Data>>(r);
                     result.Message = (logisticsModel.ShipmentsTime + "," + logisticsCompanyName + "," + logisticsModel.LogisticsNo);
                     return JsonConvert.SerializeObject(result);
                 }

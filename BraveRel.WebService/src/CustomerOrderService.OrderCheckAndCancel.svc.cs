@@ -853,7 +853,7 @@ namespace BraveRel.WebService
                     string json = myWebClient.DownloadString(url);
 
                     ExpressStack<BraveRel.Comm.Data> keys = JsonConvert.DeserializeObject<ExpressStack<Data>>(json);
-                    returnData.ReturnObj = new q<ExpressStack<Data>>(keys);
+                    returnData.ReturnObj = new ResultItem<ExpressStack<Data>>(keys);
 
                     #endregion
 

@@ -3,9 +3,9 @@ namespace BraveRel.WebService
     /// <summary>
     /// 返回结果的数据包装（物流轨迹等）
     /// </summary>
-    public class q<T>
+    public class ResultItem<T>
     {
-        public q(T data) { Data = data; }
+        public ResultItem(T data) { Data = data; }
         public T Data { get; set; }
     }
 
