@@ -25,8 +25,8 @@ namespace BraveRel.WebService
             try
             {
 
-                AccountBll axx = new AccountBll();
-                string accountDBName = axx.GetDbName(Comm.Transform.TransGuid(mid));
+                AccountBll accountBll = new AccountBll();
+                string accountDBName = accountBll.GetDbName(Comm.Transform.TransGuid(mid));
                 CustomerDataBll customer = new CustomerDataBll(accountDBName);
                 DistributionMemberBll memBll = new DistributionMemberBll(accountDBName);
                 BLL.ShoppingCartShareRecord ssbll = new BLL.ShoppingCartShareRecord(accountDBName);
@@ -105,8 +105,8 @@ namespace BraveRel.WebService
             try
             {
 
-                AccountBll axx = new AccountBll();
-                string accountDBName = axx.GetDbName(Comm.Transform.TransGuid(mid));
+                AccountBll accountBll = new AccountBll();
+                string accountDBName = accountBll.GetDbName(Comm.Transform.TransGuid(mid));
                 DistributionMemberBll memBll = new DistributionMemberBll(accountDBName);
                 BLL.ShoppingCartShareRecord ssbll = new BLL.ShoppingCartShareRecord(accountDBName);
                 ShoppingCartDataBll shoppingCartBll = new ShoppingCartDataBll(accountDBName);

@@ -456,7 +456,7 @@ namespace BraveRel.WebService
                     {
                         SMSBll smsbll = new SMSBll(dbkey);
                         BillNoticeBll noticebll = new BillNoticeBll(dbkey);
-                        WXTemplateBll apl = new WXTemplateBll(dbkey);
+                        WXTemplateBll wxTemplateBll = new WXTemplateBll(dbkey);
                         Dictionary<string, string> dic = new Dictionary<string, string>();
                         dic.Add("LogisticsCompany", ld.LogisticsCompany.ToString());
                         dic.Add("LogisticsNo", ld.LogisticsNo);
@@ -468,9 +468,9 @@ namespace BraveRel.WebService
                         noticebll.OrderAddNotice_C(dt_CU.ManufacturersId, dt_CU.ParentId, dt_CU.Id, "SMSToOneShipmentsOrder", fc_OrderData, dic);
 
                         //发送发货提醒给下单人
-                        apl.OrderSendTemplateMsg_Cu(dt_CU.ManufacturersId, dt_CU.ParentId, fc_OrderData, WXTemplateMsgType.DDFH, null);
+                        wxTemplateBll.OrderSendTemplateMsg_Cu(dt_CU.ManufacturersId, dt_CU.ParentId, fc_OrderData, WXTemplateMsgType.DDFH, null);
                         //创建发货微信模版消息(零售微客的人消息&烟草经销商提示消息给处理人)
-                        apl.OrderSendTemplateMsg_Staff(dt_CU.ManufacturersId, dt_CU.ParentId, fc_OrderData, WXTemplateMsgType.FHTX, null);
+                        wxTemplateBll.OrderSendTemplateMsg_Staff(dt_CU.ManufacturersId, dt_CU.ParentId, fc_OrderData, WXTemplateMsgType.FHTX, null);
                     }
                 }
             }
@@ -591,8 +591,8 @@ namespace BraveRel.WebService
                         new BillOperationLogBll(dbkey).AddBillOperationLog(ord.ManufacturersId, ord.CustomerId, ord.Id, BillType.StockOut, BillOpType.CancelOutgoing, "CustomerOrderService", creater, url, message);
 
 
-                        WXTemplateBll apl = new WXTemplateBll(dbkey);
-                        apl.OrderSendTemplateMsg_Staff(userinfo.ManufacturersId, userinfo.ParentId, ord, WXTemplateMsgType.QXCK, null);
+                        WXTemplateBll wxTemplateBll = new WXTemplateBll(dbkey);
+                        wxTemplateBll.OrderSendTemplateMsg_Staff(userinfo.ManufacturersId, userinfo.ParentId, ord, WXTemplateMsgType.QXCK, null);
 
                     }
                 }
