@@ -457,7 +457,7 @@ namespace BraveRel.WebService
             try
             {
                 var dbName = new AccountBll().GetDbName(Guid.Parse(mid));
-                data = GetidstriRuleSale(mid, pid, quarazoDataId, customerId, isSalePress, Transform.TransDecimal(price), Transform.TransInt64(liveId), IsSeachNoStartSalesPresell);
+                data = GetDistriRuleSale(mid, pid, quarazoDataId, customerId, isSalePress, Transform.TransDecimal(price), Transform.TransInt64(liveId), IsSeachNoStartSalesPresell);
                 return JsonConvert.SerializeObject(data);
             }
             catch (Exception ex)

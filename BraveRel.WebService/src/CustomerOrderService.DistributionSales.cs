@@ -19,7 +19,7 @@ namespace BraveRel.WebService
         /// distributor and customer. Any exception is logged, and an empty ReturnData with Result
         /// false is returned.
         /// </summary>
-        private ReturnData GetidstriRuleSale(string mid, string pid, string quarazoDataId,string customerId, bool isSale, decimal price, long liveId, bool IsSeachNoStartSalesPresell)
+        private ReturnData GetDistriRuleSale(string mid, string pid, string quarazoDataId,string customerId, bool isSale, decimal price, long liveId, bool IsSeachNoStartSalesPresell)
         {
             bool flag = false;
             ReturnData result = new ReturnData();
