@@ -470,10 +470,8 @@ namespace BraveRel.Comm
             IList<BraveRel.Model.Province> provinceList = new List<BraveRel.Model.Province>();
             IList<BraveRel.Model.City> cityList = new List<BraveRel.Model.City>();
             IList<BraveRel.Model.Area> areaList = new List<BraveRel.Model.Area>();
-            // Despite their names, city holds the Province being built and area holds the City
-            // being built.
-            Model.Province city = null;
-            Model.City area = null;
+            Model.Province province = null;
+            Model.City city = null;
             //加载省市区的配置文件region.config
             XmlDocument doc = GetXmlDocument(_regionPath);
             if (doc != null)
@@ -486,7 +484,7 @@ namespace BraveRel.Comm
                 {
                     foreach (XmlNode node in nodeList)
                     {
-                        city = new Model.Province() { ProvinceValue = Transform.TransInt32(node.Attributes["value"].Value), ProvinceName = node.Attributes["key"].Value, CityList = new List<Model.City>() };
+                        province = new Model.Province() { ProvinceValue = Transform.TransInt32(node.Attributes["value"].Value), ProvinceName = node.Attributes["key"].Value, CityList = new List<Model.City>() };
                         // Looks the province up again by its value, so when two provinces share a
                         // value every one of them gets the first one's cities.
                         cityNode = doc.SelectSingleNode("/configuration/province[@value=" + node.Attributes["value"].Value + "]");
@@ -495,7 +493,7 @@ namespace BraveRel.Comm
                         {
                             foreach (XmlNode cNode in cityNode.ChildNodes)
                             {
-                                area = new Model.City() { CityValue = Transform.TransInt32(cNode.Attributes["value"].Value), CityName = cNode.Attributes["key"].Value, AreaList = new List<Model.Area>() };
+                                city = new Model.City() { CityValue = Transform.TransInt32(cNode.Attributes["value"].Value), CityName = cNode.Attributes["key"].Value, AreaList = new List<Model.Area>() };
                                 areaNode = doc.SelectSingleNode("/configuration/province[@value=" + node.Attributes["value"].Value + "]/city[@value=" + cNode.Attributes["value"].Value + "]");
                                 areaList = new List<Model.Area>();
                                 if (areaNode != null)
@@ -506,13 +504,13 @@ namespace BraveRel.Comm
                                     }
                                     // When no area node is found the city keeps the empty AreaList
                                     // created with it, never null.
-                                    area.AreaList = areaList;
+                                    city.AreaList = areaList;
                                 }
-                                cityList.Add(area);
+                                cityList.Add(city);
                             }
                         }
-                        city.CityList = cityList;
-                        provinceList.Add(city);
+                        province.CityList = cityList;
+                        provinceList.Add(province);
                     }
                 }
             }
@@ -532,7 +530,7 @@ namespace BraveRel.Comm
         public static List<BraveRel.Model.AreaList> GetModelList(string region, string provinceValue, string cityValue, XmlDocument xmlDoc = null)
         {
             List<BraveRel.Model.AreaList> list = new List<BraveRel.Model.AreaList>();
-            BraveRel.Model.AreaList gMr = null;
+            BraveRel.Model.AreaList areaItem = null;
 
             //加载地区范围的配置文件RegionDivision.config
             XmlDocument doc = xmlDoc==null? GetXmlDocument(_RangePath): xmlDoc;
@@ -601,10 +599,10 @@ namespace BraveRel.Comm
             {
                 foreach (XmlNode node in nodeList)
                 {
-                    gMr = new Model.AreaList();
-                    gMr.Text = node.Attributes["key"].Value;
-                    gMr.Value = node.Attributes["value"].Value;
-                    list.Add(gMr);
+                    areaItem = new Model.AreaList();
+                    areaItem.Text = node.Attributes["key"].Value;
+                    areaItem.Value = node.Attributes["value"].Value;
+                    list.Add(areaItem);
                 }
             }
             return list;
@@ -631,7 +629,7 @@ namespace BraveRel.Comm
         public static List<BraveRel.Model.AreaList> GetMerModelList(string region, string provinceValue, string cityValue)
         {
             List<BraveRel.Model.AreaList> list = new List<BraveRel.Model.AreaList>();
-            BraveRel.Model.AreaList gMr = null;
+            BraveRel.Model.AreaList areaItem = null;
 
             //加载商户省市区的配置文件MerAreas.config
             XmlDocument doc = GetXmlDocument(_MerAreasTypePath);
@@ -681,12 +679,12 @@ namespace BraveRel.Comm
             {
                 foreach (XmlNode node in nodeList)
                 {
-                    gMr = new Model.AreaList();
+                    areaItem = new Model.AreaList();
                     // Keys and values are trimmed here, unlike GetRegionList, so padding in
                     // MerAreas.config does not reach callers.
-                    gMr.Text = node.Attributes["key"].Value.ToString().Trim();
-                    gMr.Value = node.Attributes["value"].Value.ToString().Trim();
-                    list.Add(gMr);
+                    areaItem.Text = node.Attributes["key"].Value.ToString().Trim();
+                    areaItem.Value = node.Attributes["value"].Value.ToString().Trim();
+                    list.Add(areaItem);
                 }
             }
             return list;
@@ -703,7 +701,7 @@ namespace BraveRel.Comm
         public static List<BraveRel.Model.AreaList> GetMerLevelCodeModelList(string region, string MerLevelCode)
         {
             List<BraveRel.Model.AreaList> list = new List<BraveRel.Model.AreaList>();
-            BraveRel.Model.AreaList gMr = null;
+            BraveRel.Model.AreaList areaItem = null;
 
             //加载商户分类的配置文件MerLevelCode.config
             XmlDocument doc = GetXmlDocument(_MerLevelCodePath);
@@ -739,10 +737,10 @@ namespace BraveRel.Comm
             {
                 foreach (XmlNode node in nodeList)
                 {
-                    gMr = new Model.AreaList();
-                    gMr.Text = node.Attributes["key"].Value.ToString().Trim();
-                    gMr.Value = node.Attributes["value"].Value.ToString().Trim();
-                    list.Add(gMr);
+                    areaItem = new Model.AreaList();
+                    areaItem.Text = node.Attributes["key"].Value.ToString().Trim();
+                    areaItem.Value = node.Attributes["value"].Value.ToString().Trim();
+                    list.Add(areaItem);
                 }
             }
             return list;
@@ -759,7 +757,7 @@ namespace BraveRel.Comm
         public static List<BraveRel.Model.AreaList> GetYopBankList(string NodeItem, string P_Value)
         {
             List<BraveRel.Model.AreaList> list = new List<BraveRel.Model.AreaList>();
-            BraveRel.Model.AreaList gMr = null;
+            BraveRel.Model.AreaList areaItem = null;
             //加载银行编码的配置文件YopBankCode.config
             XmlDocument doc = GetXmlDocument(_YopBankCodePath);
 
@@ -783,10 +781,10 @@ namespace BraveRel.Comm
             {
                 foreach (XmlNode node in nodeList)
                 {
-                    gMr = new Model.AreaList(); 
-                    gMr.Text = node.Attributes["key"].Value.ToString().Trim();
-                    gMr.Value = node.Attributes["value"].Value.ToString().Trim();
-                    list.Add(gMr);
+                    areaItem = new Model.AreaList(); 
+                    areaItem.Text = node.Attributes["key"].Value.ToString().Trim();
+                    areaItem.Value = node.Attributes["value"].Value.ToString().Trim();
+                    list.Add(areaItem);
                 }
             }
             return list;
