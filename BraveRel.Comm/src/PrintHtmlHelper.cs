@@ -178,7 +178,7 @@ namespace BraveRel.Comm
             XmlNode companyNode = doc.SelectSingleNode(nodePath);
             if (companyNode != null)
             {
-                string gunpowderSizes = "";
+                string sizeText = "";
                 foreach (var item in companyNode.ChildNodes)
                 {
                     var node = item as XmlNode;
@@ -190,39 +190,39 @@ namespace BraveRel.Comm
                         continue;
                     }
 
-                    gunpowderSizes = node.Attributes[0].Value;
+                    sizeText = node.Attributes[0].Value;
                     break;
                 }
 
                 // Every digit is kept and joined: "130 mm" gives 130, while "100x150" gives 100150
                 // and falls into 超大.
                 char[] nums = { '0', '1', '2', '3', '4', '5', '6', '7', '8', '9' };
-                gunpowderSizes = gunpowderSizes.Replace(" ", "");
+                sizeText = sizeText.Replace(" ", "");
                 string size = "";
-                for (int i = 0; i < gunpowderSizes.Length; i++)
+                for (int i = 0; i < sizeText.Length; i++)
                 {
-                    if (nums.Any(c => c == gunpowderSizes[i]))
+                    if (nums.Any(c => c == sizeText[i]))
                     {
-                        size += gunpowderSizes[i].ToString();
+                        size += sizeText[i].ToString();
                     }
                 }
 
                 // Bands: up to 130 is 最小规格, 131 to 150 is 常规, 151 to 180 is 偏大, and above 180 is
                 // 超大. Zero or less is 常规.
-                int gunpowderSize = size.ToInt();
-                if (gunpowderSize <= 0)
+                int sizeValue = size.ToInt();
+                if (sizeValue <= 0)
                 {
                     return PrintSize.常规;
                 }
-                else if (gunpowderSize <= 130)
+                else if (sizeValue <= 130)
                 {
                     return PrintSize.最小规格;
                 }
-                else if (gunpowderSize <= 150)
+                else if (sizeValue <= 150)
                 {
                     return PrintSize.常规;
                 }
-                else if (gunpowderSize <= 180)
+                else if (sizeValue <= 180)
                 {
                     return PrintSize.偏大;
                 }
