@@ -15,10 +15,9 @@ namespace BraveRel.Comm
         /// <summary>  
         ///  图片存到流文件
         /// </summary>  
-        public static  MemoryStream DownloadStreamAsync(string url)
+        public static  MemoryStream DownloadStream(string url)
         {
-            // Despite its name, this method runs synchronously. It reads the response body in
-            // 256-byte chunks until Read returns 0.
+            // Reads the response body in 256-byte chunks until Read returns 0.
             var webRequest = (HttpWebRequest)WebRequest.Create(url);
             using (WebResponse response = webRequest.GetResponse())
             {

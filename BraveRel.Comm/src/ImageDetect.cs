@@ -117,9 +117,9 @@ namespace BraveRel.Comm
             g.InterpolationMode = InterpolationMode.Default;
             g.SmoothingMode = SmoothingMode.Default;
 
-            // Despite its name this is the source rectangle inside the original image, taken from
-            // the detected subject's left, top, width and height.
-            Rectangle destRect = new Rectangle(size.left, size.top, size.width, size.height);
+            // The source rectangle inside the original image, taken from the detected subject's
+            // left, top, width and height.
+            Rectangle srcRect = new Rectangle(size.left, size.top, size.width, size.height);
             // The destination fills the new bitmap from its origin, so the output is exactly width
             // by height pixels.
             Rectangle desRect = new Rectangle(0, 0, size.width, size.height);
@@ -135,7 +135,7 @@ namespace BraveRel.Comm
 
             // Copies the source rectangle 1:1 into the new bitmap; for example left 40, top 30,
             // width 200, height 150 yields a 200x150 image.
-            g.DrawImage(SourceImg, desRect, destRect, GraphicsUnit.Pixel); //public void DrawImage (  Image image,  Rectangle destRect,  Rectangle srcRect,  GraphicsUnit srcUnit);   图片参数为：目标图片，目标矩形区域，原图中选区，选区单位
+            g.DrawImage(SourceImg, desRect, srcRect, GraphicsUnit.Pixel); //public void DrawImage (  Image image,  Rectangle destRect,  Rectangle srcRect,  GraphicsUnit srcUnit);   图片参数为：目标图片，目标矩形区域，原图中选区，选区单位
 
 
             string fileName = Path.GetFileName(file1);
