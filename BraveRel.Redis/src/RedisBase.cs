@@ -30,16 +30,16 @@ namespace BraveRel.Redis
         /// Each read of this property opens a new RedisClient from the current settings rather than
         /// taking one from PooledClientManager. This is why every caller wraps it in using.
         /// </summary>
-        private static RedisClient PooleClient
+        private static RedisClient NewClient
         {
             get { return CreateManager(ConfigHelper.RedisHosts, ConfigHelper.RedisPort, ConfigHelper.RedisAccount, ConfigHelper.RedisPassword); }
         }
 
         /// <summary>
-        /// Takes a client from the shared pool. The static helpers below all use PooleClient
+        /// Takes a client from the shared pool. The static helpers below all use NewClient
         /// instead.
         /// </summary>
-        private static RedisClient PooleClient2
+        private static RedisClient PooledClient
         {
             get { return GetRedisClient(); }
         }
@@ -116,7 +116,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.ContainsKey(key);
                 }
@@ -136,7 +136,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     if (client.ContainsKey(key) && !client.Remove(key))
                     {
@@ -158,7 +158,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     if (client.ContainsKey(key) && !client.Remove(key))
                     {
@@ -182,7 +182,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.ExpireEntryAt(key, datetime);
                 }
@@ -204,7 +204,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.ExpireEntryIn(key, timeSpan);
                 }
@@ -225,7 +225,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     if (!client.Set(key, value))
                     {
@@ -255,7 +255,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     if (!client.Set(key, value, exp))
                     {
@@ -284,7 +284,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetValue(key);
                 }
@@ -305,7 +305,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     if (!client.Set(key, value))
                     {
@@ -335,7 +335,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     if (!client.Set(key, value, exp))
                     {
@@ -364,7 +364,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.Get<T>(key);
                 }
@@ -385,7 +385,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.Get<IList<T>>(key);
                 }
@@ -406,7 +406,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     // Without this removal a repeated add would store duplicates.
                     client.RemoveItemFromList(setId, item);    //放重
@@ -428,7 +428,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetAllItemsFromList(list);
                 }
@@ -449,7 +449,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetItemFromList(list, index);
                 }
@@ -466,11 +466,11 @@ namespace BraveRel.Redis
         /// </summary>
         /// <param name="list"></param>
         /// <param name="values"></param>
-        public static void GetRangeToList(string list, List<string> values)
+        public static void AddRangeToList(string list, List<string> values)
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.AddRangeToList(list, values);
                 }
@@ -490,7 +490,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.RemoveItemFromList(setId, item);
                 }
@@ -509,7 +509,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.RemoveStartFromList(setId);
                 }
@@ -534,7 +534,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.AddItemToSortedSet(setId, value, score);
                 }
@@ -555,7 +555,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.AddRangeToSortedSet(setId, list, score);
                 }
@@ -576,7 +576,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetRangeFromSortedSet(setId, 0, length - 1);
                 }
@@ -598,7 +598,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetRangeFromSortedSetDesc(setId, 0, length - 1);
                 }
@@ -619,7 +619,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.RemoveItemFromSortedSet(setId, value);
                 }
@@ -645,7 +645,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.SetEntryInHash(mainKey, key, value);
                 }
@@ -666,7 +666,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.SetRangeInHash(mainKey, keyValuePairs);
                     return true;
@@ -688,7 +688,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     var data = client.GetValueFromHash(mainKey, key);
                     if (!string.IsNullOrEmpty(data))
@@ -713,7 +713,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetValueFromHash(mainKey, key);
                 }
@@ -734,7 +734,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (IRedisClient client = RedisBase.PooleClient)
+                using (IRedisClient client = RedisBase.NewClient)
                 {
                     return client.GetValuesFromHash(mainKey, keys);
                 }
@@ -754,7 +754,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (IRedisClient client = RedisBase.PooleClient)
+                using (IRedisClient client = RedisBase.NewClient)
                 {
                     return client.GetHashValues(mainKey);
                 }
@@ -775,7 +775,7 @@ namespace BraveRel.Redis
             List<T> list = new List<T>();
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     var tempData = client.GetHashValues(mainKey);
                     foreach (var data in tempData)
@@ -799,7 +799,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.RemoveEntryFromHash(mainKey, key);
                 }
@@ -823,7 +823,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.AddItemToSet(setId, value);
                 }
@@ -844,7 +844,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.AddRangeToSet(setId, list);
                     //设置过期时间
@@ -866,7 +866,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     return client.GetAllItemsFromSet(setId).ToList();
                 }
@@ -887,7 +887,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.RemoveItemFromSet(setId, value);
                 }
@@ -903,7 +903,7 @@ namespace BraveRel.Redis
         {
             try
             {
-                using (RedisClient client = RedisBase.PooleClient)
+                using (RedisClient client = RedisBase.NewClient)
                 {
                     client.Dispose();
                 }
