@@ -42,14 +42,14 @@ namespace BraveRel.WeixinSDK.Api
             };
             // data is serialized as whatever object the caller passes; GetTemplateData returns
             // null for an unknown short ID, which serializes as "data":null.
-            string data2 = Jss.Serialize(sendToData);
+            string postData = Jss.Serialize(sendToData);
 
             // The full payload, including the recipient's openId and every field value, is written
             // to the text log.
-            FileLogHelper.LogToTxt("代公众号发送模板消息使用的数据:" + data2);
+            FileLogHelper.LogToTxt("代公众号发送模板消息使用的数据:" + postData);
             // The token goes in the query string unencoded, so the caller must pass it exactly as
             // issued.
-            string result = CommonJsonSend.WebRequestPostOrGet(string.Format("https://api.weixin.qq.com/cgi-bin/message/template/send?access_token={0}", authorizer_access_token), data2);
+            string result = CommonJsonSend.WebRequestPostOrGet(string.Format("https://api.weixin.qq.com/cgi-bin/message/template/send?access_token={0}", authorizer_access_token), postData);
             FileLogHelper.LogToTxt("代公众号发送模板消息的结果:" + result);
 
             // The cast assumes the response is a JSON object; a non-object body, or an exception
@@ -89,10 +89,10 @@ namespace BraveRel.WeixinSDK.Api
                 url = url,
                 data = data
             };
-            string data2 = Jss.Serialize(sendToData);
+            string postData = Jss.Serialize(sendToData);
 
-            FileLogHelper.LogToTxt("代公众号发送模板消息使用的数据:" + data2);
-            string result = CommonJsonSend.WebRequestPostOrGet(string.Format("https://api.weixin.qq.com/cgi-bin/message/template/send?access_token={0}", authorizer_access_token), data2);
+            FileLogHelper.LogToTxt("代公众号发送模板消息使用的数据:" + postData);
+            string result = CommonJsonSend.WebRequestPostOrGet(string.Format("https://api.weixin.qq.com/cgi-bin/message/template/send?access_token={0}", authorizer_access_token), postData);
             FileLogHelper.LogToTxt("代公众号发送模板消息的结果:" + result);
 
             // The raw response body is returned unparsed, leaving errcode and msgid available to
@@ -141,8 +141,8 @@ namespace BraveRel.WeixinSDK.Api
             var url = string.Format("https://api.weixin.qq.com/cgi-bin/template/get_industry?access_token={0}", authorizer_access_token);
             // An empty anonymous object serializes to "{}", which is sent as the request body.
             object data = new { };
-            string data2 = Jss.Serialize(data);
-            string result = CommonJsonSend.WebRequestPostOrGet(url, data2);
+            string postData = Jss.Serialize(data);
+            string result = CommonJsonSend.WebRequestPostOrGet(url, postData);
             FileLogHelper.LogToTxt("第三方平台获取设置的行业信息的结果:" + result);
         }
         /// <summary>
@@ -153,9 +153,7 @@ namespace BraveRel.WeixinSDK.Api
         {
             var url = string.Format("https://api.weixin.qq.com/cgi-bin/template/get_all_private_template?access_token={0}", authorizer_access_token);
             object data = new { };
-            string data2 = Jss.Serialize(data);
-            // The anonymous object itself is passed to Send, not data2, so the serialized string
-            // above has no effect on the request. The last argument is a 10000 timeout.
+            // The last argument is a 10000 timeout.
             return CommonJsonSend.Send<TemplateMsg>(authorizer_access_token, url, data, CommonJsonSendType.POST, 10000);
         }
         /// <summary>

@@ -20,9 +20,7 @@ namespace BraveRel.WeixinSDK.Api
             string url = string.Format("https://api.weixin.qq.com/cgi-bin/token?grant_type=client_credential&appid={0}&secret={1}", appId, appSecret);
             // Only the AppId is logged, never the secret.
             FileLogHelper.LogToTxt(string.Format("获取微信凭证 AppId={0}", appId));
-            var result = CommonJsonSend.Send<AccessTokenData>(url, new object(), CommonJsonSendType.GET, 10000);
-
-            return result;
+            return CommonJsonSend.Send<AccessTokenData>(url, new object(), CommonJsonSendType.GET, 10000);
         }
 
         public WxReturnData ClearQuota(string appId, string access_token)
@@ -34,9 +32,7 @@ namespace BraveRel.WeixinSDK.Api
                 appid= appId
             };
             FileLogHelper.LogToTxt(string.Format("清空api的调用quota; appId={0}", appId));
-            var result = CommonJsonSend.Send<WxReturnData>(url, data, CommonJsonSendType.POST, 10000);
-
-            return result;
+            return CommonJsonSend.Send<WxReturnData>(url, data, CommonJsonSendType.POST, 10000);
         }
     }
 }
