@@ -285,14 +285,14 @@ namespace BraveRel.Comm
         {
             ReturnDataT_Live<ExpressionData> returnMsg = new ReturnDataT_Live<ExpressionData>();
             returnMsg.OperateType = LiveServerOperateTypeEnum.通知_直播送通知.ToString();
-            Dictionary<Int64, Dictionary<Int64, int>> DicLiveSendExpressionHater = new Dictionary<long, Dictionary<long, int>>();
+            Dictionary<Int64, Dictionary<Int64, int>> DicLiveSendExpressionToReset = new Dictionary<long, Dictionary<long, int>>();
             try
             {
                 do
                 {
                     try
                     {
-                        DicLiveSendExpressionHater = new Dictionary<Int64, Dictionary<Int64, int>>();
+                        DicLiveSendExpressionToReset = new Dictionary<Int64, Dictionary<Int64, int>>();
                         lock (DicLiveSendExpression)
                         {
                         foreach (var item in DicLiveSendExpression)
@@ -316,21 +316,21 @@ namespace BraveRel.Comm
                                     WebSocketHelper.SendMessage(SerializerHelper.SerializeToString(returnMsg));
                                     DicLiveSendExpressionClear[item.Key][item2.Key] = true;
                                     //清除赠送时间
-                                    if (!DicLiveSendExpressionHater.ContainsKey(item.Key))
+                                    if (!DicLiveSendExpressionToReset.ContainsKey(item.Key))
                                     {
                                         // Counters to reset are collected here and reset after the
                                         // loop, because changing the dictionary being enumerated
                                         // would throw.
-                                        DicLiveSendExpressionHater.Add(item.Key, new Dictionary<long, int>());
+                                        DicLiveSendExpressionToReset.Add(item.Key, new Dictionary<long, int>());
                                     }
-                                    if (!DicLiveSendExpressionHater[item.Key].ContainsKey(item2.Key))
+                                    if (!DicLiveSendExpressionToReset[item.Key].ContainsKey(item2.Key))
                                     {
-                                        DicLiveSendExpressionHater[item.Key].Add(item2.Key, 0);
+                                        DicLiveSendExpressionToReset[item.Key].Add(item2.Key, 0);
                                     }
                                 }
                             }
                         }
-                        foreach (var item in DicLiveSendExpressionHater)
+                        foreach (var item in DicLiveSendExpressionToReset)
                         {
                             foreach (var item2 in item.Value)
                             {
