@@ -131,7 +131,7 @@ namespace BraveRel.Comm
                 // Byte i is paired with byte num + i of the Guid bytes, which are extended with
                 // further Guids when num is larger than 8. The sum of the two bytes
                 // is 0 to 510, reduced modulo the alphabet size.
-                int w = (int)(gb[i] + gb[num + i]) % zd;
+                int w = (gb[i] + gb[num + i]) % zd;
                 s[i] = c[w];
             }
             foreach (char c1 in s)
