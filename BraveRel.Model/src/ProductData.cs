@@ -1727,8 +1727,7 @@ namespace BraveRel.Model
                     return 100;
                 }
 
-                var temp = PresellVirtualQty / TotalNumber;
-                return temp * 100;
+                return PresellVirtualQty / TotalNumber * 100;
             }
         }
 
@@ -2283,8 +2282,7 @@ namespace BraveRel.Model
                     {
                         if (PresellState == 0)
                         {
-                            var t1 = PresellStartTime;
-                            result = string.Format("{0} {1}", t1.ToString("MM.dd HH:mm"), PresellType == 1 ? "开售" : "开抢");
+                            result = string.Format("{0} {1}", PresellStartTime.ToString("MM.dd HH:mm"), PresellType == 1 ? "开售" : "开抢");
                         }
                         else if (PresellState == 1)
                         {

@@ -691,8 +691,7 @@ namespace BraveRel.Model
                     // Two decimals are always shown. For example, Conversion 12 with the campaign
                     // sold in unit 1 gives "(1" + UnitName1 + "=12.00" + UnitName0 + ")".
                     conversionStr = this.Conversion.ToString("0.00");
-                    var str = $"(1{unitName}={conversionStr}{this.UnitName0})";
-                    return str;
+                    return $"(1{unitName}={conversionStr}{this.UnitName0})";
                 }
                 else { return ""; }
             }
