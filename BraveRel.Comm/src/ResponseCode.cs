@@ -21,7 +21,7 @@ namespace BraveRel.Comm
         /// 未登录
         /// </summary>
         nologin = 410,
-        // DAL LiveBroadcastDal (ReturnObj codes): 登陆失效 = nologin; 流量余量不足 new
+        // DAL LiveBroadcastDal (ReturnObj codes): 登陆失效 = nologin; 流量余量不足 has no counterpart above
         登陆失效 = 410,
         流量余量不足 = 420
     }

@@ -14,7 +14,7 @@ namespace BraveRel.Model.Enum
         /// 按数量
         /// </summary>
         Quantity = 2,
-        // 006 (DistributionLevel/distribution mode): 0 direct sale, 1 common, 2 platform
+        // WebService (DistributionLevel/distribution mode): 0 direct sale, 1 common, 2 platform
         DirectSale = 0,
         Platfom = 2,
         CommonDistribution = 1

@@ -20,7 +20,7 @@ namespace BraveRel.Model.Enum
         // BLL FacoritesBll: 生活馆收藏 = LifeDecorate
         [Description("生活馆装修案例")]
         Decorate = 1,
-        // 006 LifehouseService: = LifeDecorate
+        // WebService LifehouseService: = LifeDecorate
         [Description("生活馆装修案例")]
         lifeDecorate = 1
     }

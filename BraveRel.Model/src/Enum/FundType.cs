@@ -10,7 +10,7 @@ namespace BraveRel.Model.Enum
         Expenses = 2,
         Payment = 2,
         Integral = 6,
-        // 006 WxPayNotiry: = Receipts
+        // WebService WxPayNotiry: = Receipts
         In = 1
     }
 }

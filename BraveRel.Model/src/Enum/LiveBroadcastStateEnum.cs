@@ -31,7 +31,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("已过期")]
         Expired = 4,
-        // 006: = Start
+        // WebService: = Start
         [Description("直播中")]
         BeenBegun = 1,
         [Description("直播中")]

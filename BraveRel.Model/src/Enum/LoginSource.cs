@@ -43,7 +43,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("微信小程序端登录")]
         WxSmallSide = 5,
-        // 006 Account.asmx/SmallService: App/APP/Mobile_App = APPLogin; DistributionShop new
+        // WebService Account.asmx/SmallService: App/APP/Mobile_App = APPLogin; DistributionShop has no counterpart above
         [Description("APP端登录")]
         App = 2,
         [Description("APP端登录")]

@@ -23,7 +23,7 @@ namespace BraveRel.Model.Enum
         Delete = 3,
         // BLL OpenBLL/ZalreRelBll: = Update
         Modify = 2,
-        // 006 CustomerOrderService.2.svc
+        // WebService CustomerOrderService.2.svc
         Check_Act = 4
     }
 }

@@ -86,7 +86,7 @@ namespace BraveRel.Model.Enum
         Seller = 16,
         FromSetmeal = 17,
         PCWarehousing = 18,
-        // 006: App = APPOrderSide; others new
+        // WebService: App = APPOrderSide; the others have no counterpart above
         [Description("App订货端")]
         App = 3,
         DayOrder = 19,

@@ -66,7 +66,7 @@ namespace BraveRel.Model.Enum
         [Description("部分出库")]
         PartOutput = 8,
         #endregion
-        // Names used by BLL/DAL/006 (cast to int): same values as the states above
+        // Names used by BLL/DAL/WebService (cast to int): same values as the states above
         Ungenerated = 0,
         [Description("待订单审核")]
         WaitOrderCheck = 1,

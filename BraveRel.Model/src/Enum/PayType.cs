@@ -10,7 +10,7 @@ namespace BraveRel.Model.Enum
     {
         Alipay = 0,
         Weixinpay = 1,
-        // BLL WXPayBll/DistributionCommissionGrantBll, 006 AlPay: AliPay = Alipay, 微信支付 = Weixinpay; SPZF = WxSmallPayConfig.Type of the mini-program pay config
+        // BLL WXPayBll/DistributionCommissionGrantBll, WebService AlPay: AliPay = Alipay, 微信支付 = Weixinpay; SPZF = WxSmallPayConfig.Type of the mini-program pay config
         AliPay = 0,
         微信支付 = 1,
         SPZF = 2

@@ -9,10 +9,10 @@ namespace BraveRel.Model.Enum
         WaitingPayment = 1,
         HalfPay = 2,
         AlreadyPaid = 3,
-        // 006: = WaitingPayment, AlreadyPaid
+        // WebService: = WaitingPayment, AlreadyPaid
         UNCOLLECTED = 1,
         YesPaid = 3,
-        // BLL ProceedsDataBll/WholeHouseBll/SupplierOrderBll: same values; Confirming new
+        // BLL ProceedsDataBll/WholeHouseBll/SupplierOrderBll: same values; Confirming has no counterpart above
         NotPaid = 1,
         Unpaid = 1,
         PartPaid = 2,

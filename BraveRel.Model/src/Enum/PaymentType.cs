@@ -43,7 +43,7 @@ namespace BraveRel.Model.Enum
         // DAL OrderDataDal/ProceedsDataDal: = OffPayment, BalancePayment
         [Description("线下转账")] TransferAccounts = 1,
         [Description("预存款余额")] Money = 2,
-        // 006: = OffPayment, BalancePayment, WeChatPayment, AlipayPayment; Whole/OrderPayUp new
+        // WebService: = OffPayment, BalancePayment, WeChatPayment, AlipayPayment; Whole/OrderPayUp have no counterpart above
         [Description("线下转账")] BankAccount = 1,
         [Description("线下转账")] OfflineCharge = 1,
         [Description("预存款余额")] Balance = 2,

@@ -1055,7 +1055,7 @@ namespace BraveRel.Model.Enum
         /// still accepted and has no name.
         /// </summary>
         Null = 0,
-        // 006 Account.asmx/FloorService: P<n> = power number n
+        // WebService Account.asmx/FloorService: P<n> = power number n
         P16 = 16,
         P209 = 209,
         P212 = 212,

@@ -8,7 +8,7 @@ namespace BraveRel.Model.Enum
     {
         NoProceedsInfo = 0,
         CustomerDeposits = 1,
-        // 006 AlPay notify: = ProceedsInfo.OrderPayment
+        // WebService AlPay notify: = ProceedsInfo.OrderPayment
         paidIn = 3
     }
 }

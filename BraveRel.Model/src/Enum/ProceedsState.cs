@@ -27,7 +27,7 @@ namespace BraveRel.Model.Enum
         Completed = 2,
         Invalid = 4,
         FailureOrInvalid = 4,
-        // 006: = NotCheck, Complete, Cancel
+        // WebService: = NotCheck, Complete, Cancel
         UNCHECK = 1,
         Submit = 1,
         CHECK = 2,

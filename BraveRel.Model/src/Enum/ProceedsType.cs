@@ -9,7 +9,7 @@ namespace BraveRel.Model.Enum
         Payment = 2,
         // BLL ProceedsDataBll: = Proceeds
         Receivable = 1,
-        // 006: recharges = Payment (Confirm: 2 增加预存款), order payments and debits = Proceeds (1 减少预存款)
+        // WebService: recharges = Payment (Confirm: 2 增加预存款), order payments and debits = Proceeds (1 减少预存款)
         Charge = 2,
         Recharge = 2,
         LoanEntry = 1,

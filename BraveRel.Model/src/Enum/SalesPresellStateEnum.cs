@@ -38,7 +38,7 @@ namespace BraveRel.Model.Enum
         [Description("结束")]
         IS_OVER = 2,
         ALREADY_PAY = 5,
-        // 006: = Start
+        // WebService: = Start
         [Description("进行中")]
         Normal = 1,
         [Description("进行中")]

@@ -114,7 +114,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("商品标签")]
         ProductLabel = 18,
-        // BLL SupplierDataUpdateBll: Company = CompanyInfo, Product = ProductInfo, Agency = AgencyInfo; ProductHistCategory new
+        // BLL SupplierDataUpdateBll: Company = CompanyInfo, Product = ProductInfo, Agency = AgencyInfo; ProductHistCategory has no counterpart above
         [Description("供应商公司信息")]
         Company = 1,
         [Description("商品信息")]

@@ -299,7 +299,7 @@ namespace BraveRel.Model.Enum
         SupProdPriceUpdate = 111,
         ReturnBillCargoSend = 121,
         ReturnBillCancelCargoSend = 122,
-        // BLL SupplierDataUpdateBll: = CompanyInfo_Update, ProductInfo_Putaway/Outaway, AgencyInfo_*, ProductCategory_AddUpdate; ProductHistCategory_Update new
+        // BLL SupplierDataUpdateBll: = CompanyInfo_Update, ProductInfo_Putaway/Outaway, AgencyInfo_*, ProductCategory_AddUpdate; ProductHistCategory_Update has no counterpart above
         [Description("供应商公司信息修改")]
         Company_UpdateCompanyInfo = 11,
         [Description("商品上架")]

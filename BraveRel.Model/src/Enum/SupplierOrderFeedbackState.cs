@@ -17,7 +17,7 @@ namespace BraveRel.Model.Enum
 
         [Description("部分处理")]
         PartProcess = 3,
-        // DAL OrderDataDal: SupplierPrepared = AllProcess (compared with >=), Shopcanceled new
+        // DAL OrderDataDal: SupplierPrepared = AllProcess (compared with >=), Shopcanceled has no counterpart above
         [Description("全部处理")]
         SupplierPrepared = 2,
         Shopcanceled = 4

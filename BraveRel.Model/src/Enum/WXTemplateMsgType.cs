@@ -173,7 +173,7 @@ namespace BraveRel.Model.Enum
         [EnumDescription("OPENTM202313860|商品审核失败通知")]
         WXTemplateToSupplierAfterAuditProductFail = 502,
         #endregion
-        // Names BLL/006 pass (switch cases, settings keys); no template code known for them, so no EnumDescription (GetFieldText gives "")
+        // Names BLL/WebService pass (switch cases, settings keys); no template code known for them, so no EnumDescription (GetFieldText gives "")
         AutoDisMemberApply_StaffContent = 601,
         Bill_214_ProceedsCheck = 602,
         Bill_303_Proceeds = 603,

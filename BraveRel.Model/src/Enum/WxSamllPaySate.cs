@@ -38,7 +38,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [System.ComponentModel.Description("已过期")]
         Expired = 4,
-        // 006 Wxpay notify: = WaitPayment, Opened, Expired
+        // WebService Wxpay notify: = WaitPayment, Opened, Expired
         未开通 = -1,
         开通成功 = 3,
         到期 = 4
