@@ -353,9 +353,9 @@ namespace BraveRel.BLL
 
             // Items holds only the rows of the requested page, while RecordCount is the total
             // returned through Counts, so RecordCount can exceed Items.Count.
-            foreach (BraveRel.Model.CompetingGoodsCategoryData obg in DataTableToList(dt))
+            foreach (BraveRel.Model.CompetingGoodsCategoryData model in DataTableToList(dt))
             {
-                pageData.Items.Add(obg);
+                pageData.Items.Add(model);
             }
             pageData.RecordCount = totalCount;
 

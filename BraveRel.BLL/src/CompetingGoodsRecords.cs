@@ -375,9 +375,9 @@ namespace BraveRel.BLL
 
             // Items holds only the requested page, while RecordCount is the total returned through
             // Counts, so RecordCount can exceed Items.Count.
-            foreach (BraveRel.Model.CompetingGoodsRecords obg in DataTableToList(dt))
+            foreach (BraveRel.Model.CompetingGoodsRecords model in DataTableToList(dt))
             {
-                pageData.Items.Add(obg);
+                pageData.Items.Add(model);
             }
             pageData.RecordCount = totalCount;
 

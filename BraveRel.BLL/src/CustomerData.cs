@@ -578,17 +578,17 @@ namespace BraveRel.BLL
 		{
             // Items holds only the rows of this page, while RecordCount is the total count
             // reported by the paged query, so the two differ whenever more than one page exists.
-            Model.PageData<BraveRel.Model.CustomerData> productTypes = new Model.PageData<BraveRel.Model.CustomerData>();
+            Model.PageData<BraveRel.Model.CustomerData> pageData = new Model.PageData<BraveRel.Model.CustomerData>();
             int counts = 0;
             DataTable dt = GetList(strWhere, orderBy,pageSize, pageIndex, out counts);
-            foreach (BraveRel.Model.CustomerData productType in DataTableToList(dt))
+            foreach (BraveRel.Model.CustomerData model in DataTableToList(dt))
             {
-                productTypes.Items.Add(productType);
+                pageData.Items.Add(model);
             }
             // counts always holds the value set through the out parameter by now; its initial zero
             // only satisfies definite assignment.
-            productTypes.RecordCount = counts;
-            return productTypes;
+            pageData.RecordCount = counts;
+            return pageData;
 		}
 
 		#endregion  BasicMethod

@@ -324,15 +324,15 @@ namespace BraveRel.BLL
 		{
             // Items holds only this page's rows; RecordCount is the total reported by the paged
             // query.
-            Model.PageData<BraveRel.Model.customerLog> productTypes = new Model.PageData<BraveRel.Model.customerLog>();
+            Model.PageData<BraveRel.Model.customerLog> pageData = new Model.PageData<BraveRel.Model.customerLog>();
             int counts = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out counts);
-            foreach (BraveRel.Model.customerLog productType in DataTableToList(dt))
+            foreach (BraveRel.Model.customerLog model in DataTableToList(dt))
             {
-                productTypes.Items.Add(productType);
+                pageData.Items.Add(model);
             }
-            productTypes.RecordCount = counts;
-            return productTypes;
+            pageData.RecordCount = counts;
+            return pageData;
 		}
 
 		#endregion  BasicMethod

@@ -341,15 +341,15 @@ namespace BraveRel.BLL
 		{
             // Items holds only this page's rows; RecordCount is the total reported by the paged
             // query.
-            Model.PageData<BraveRel.Model.CustomerServiceConnect> productTypes = new Model.PageData<BraveRel.Model.CustomerServiceConnect>();
+            Model.PageData<BraveRel.Model.CustomerServiceConnect> pageData = new Model.PageData<BraveRel.Model.CustomerServiceConnect>();
             int counts = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out counts);
-            foreach (BraveRel.Model.CustomerServiceConnect productType in DataTableToList(dt))
+            foreach (BraveRel.Model.CustomerServiceConnect model in DataTableToList(dt))
             {
-                productTypes.Items.Add(productType);
+                pageData.Items.Add(model);
             }
-            productTypes.RecordCount = counts;
-            return productTypes;
+            pageData.RecordCount = counts;
+            return pageData;
 		}
 
 		#endregion  BasicMethod

@@ -382,15 +382,15 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual BraveRel.Model.PageData<BraveRel.Model.Floor> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
          {
-             BraveRel.Model.PageData<BraveRel.Model.Floor> effect = new Model.PageData<Model.Floor>();
+             BraveRel.Model.PageData<BraveRel.Model.Floor> pageData = new Model.PageData<Model.Floor>();
              int count = 0;
              System.Data.DataTable ds = GetList(strWhere, orderBy, pageSize, pageIndex, out count);
              foreach (BraveRel.Model.Floor model in DataTableToList(ds))
              {
-                 effect.Items.Add(model);
+                 pageData.Items.Add(model);
              }
-             effect.RecordCount = count;
-             return effect;
+             pageData.RecordCount = count;
+             return pageData;
          }
 
           #endregion

@@ -319,15 +319,15 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual BraveRel.Model.PageData<BraveRel.Model.FloorArticle> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            BraveRel.Model.PageData<BraveRel.Model.FloorArticle> effect = new Model.PageData<Model.FloorArticle>();
+            BraveRel.Model.PageData<BraveRel.Model.FloorArticle> pageData = new Model.PageData<Model.FloorArticle>();
             int count = 0;
             System.Data.DataTable ds = GetList(strWhere, orderBy, pageSize, pageIndex, out count);
             foreach (BraveRel.Model.FloorArticle model in DataTableToList(ds))
             {
-                effect.Items.Add(model);
+                pageData.Items.Add(model);
             }
-            effect.RecordCount = count;
-            return effect;
+            pageData.RecordCount = count;
+            return pageData;
         }
 
         #endregion

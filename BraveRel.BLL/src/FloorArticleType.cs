@@ -309,15 +309,15 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual BraveRel.Model.PageData<BraveRel.Model.FloorArticleType> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            BraveRel.Model.PageData<BraveRel.Model.FloorArticleType> effect = new Model.PageData<Model.FloorArticleType>();
+            BraveRel.Model.PageData<BraveRel.Model.FloorArticleType> pageData = new Model.PageData<Model.FloorArticleType>();
             int count = 0;
             System.Data.DataTable ds = GetList(strWhere, orderBy, pageSize, pageIndex, out count);
             foreach (BraveRel.Model.FloorArticleType model in DataTableToList(ds))
             {
-                effect.Items.Add(model);
+                pageData.Items.Add(model);
             }
-            effect.RecordCount = count;
-            return effect;
+            pageData.RecordCount = count;
+            return pageData;
         }
 
         #endregion

@@ -327,15 +327,15 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual BraveRel.Model.PageData<BraveRel.Model.FloorArticleVisitRecord> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            BraveRel.Model.PageData<BraveRel.Model.FloorArticleVisitRecord> effect = new Model.PageData<Model.FloorArticleVisitRecord>();
+            BraveRel.Model.PageData<BraveRel.Model.FloorArticleVisitRecord> pageData = new Model.PageData<Model.FloorArticleVisitRecord>();
             int count = 0;
             System.Data.DataTable ds = GetList(strWhere, orderBy, pageSize, pageIndex, out count);
             foreach (BraveRel.Model.FloorArticleVisitRecord model in DataTableToList(ds))
             {
-                effect.Items.Add(model);
+                pageData.Items.Add(model);
             }
-            effect.RecordCount = count;
-            return effect;
+            pageData.RecordCount = count;
+            return pageData;
         }
 
         #endregion

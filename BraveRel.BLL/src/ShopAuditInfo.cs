@@ -174,8 +174,8 @@ namespace BraveRel.BLL{
 		{
 			// Every matching row is converted before the first is taken, in dal's order. Null when
 			// nothing matches.
-			var lit = GetModelList(strWhere);
-			return lit.Count > 0 ? lit[0] : null;
+			var list = GetModelList(strWhere);
+			return list.Count > 0 ? list[0] : null;
 		}
 
 	    /// <summary>

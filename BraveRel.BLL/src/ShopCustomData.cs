@@ -169,8 +169,8 @@ namespace BraveRel.BLL{
 		public virtual BraveRel.Model.ShopCustomData GetModel(string strWhere)
 		{
 			// Loads all matching rows and keeps the first. Returns null on no match.
-			var lit = GetModelList(strWhere);
-			return lit.Count > 0 ? lit[0] : null;
+			var list = GetModelList(strWhere);
+			return list.Count > 0 ? list[0] : null;
 		}
 
 	    /// <summary>

@@ -169,8 +169,8 @@ namespace BraveRel.BLL{
 		public virtual BraveRel.Model.ShopInfo GetModel(string strWhere)
 		{
 			// Converts every matching row before taking the first. Null if none match.
-			var lit = GetModelList(strWhere);
-			return lit.Count > 0 ? lit[0] : null;
+			var list = GetModelList(strWhere);
+			return list.Count > 0 ? list[0] : null;
 		}
 
 	    /// <summary>

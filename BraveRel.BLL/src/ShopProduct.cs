@@ -169,8 +169,8 @@ namespace BraveRel.BLL{
 		public virtual BraveRel.Model.ShopProduct GetModel(string strWhere)
 		{
 			// Builds the full list of matches, then returns the first or null.
-			var lit = GetModelList(strWhere);
-			return lit.Count > 0 ? lit[0] : null;
+			var list = GetModelList(strWhere);
+			return list.Count > 0 ? list[0] : null;
 		}
 
 	    /// <summary>

@@ -379,19 +379,19 @@ namespace BraveRel.BLL
         }
         public virtual PageData<BraveRel.Model.VisitConclusion> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            PageData<BraveRel.Model.VisitConclusion> repo = new PageData<BraveRel.Model.VisitConclusion>();
+            PageData<BraveRel.Model.VisitConclusion> pageData = new PageData<BraveRel.Model.VisitConclusion>();
             int Counts = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             // Conversion goes through the virtual DataTableToList, so an override applies here
             // too.
-            foreach (BraveRel.Model.VisitConclusion templet in DataTableToList(dt))
+            foreach (BraveRel.Model.VisitConclusion model in DataTableToList(dt))
             {
-                repo.Items.Add(templet);
+                pageData.Items.Add(model);
             }
             // RecordCount is the count the paged query reports through Counts, not Items.Count, so
             // the two can differ.
-            repo.RecordCount = Counts;
-            return repo;
+            pageData.RecordCount = Counts;
+            return pageData;
         }
         #endregion  BasicMethod
     }

@@ -309,19 +309,19 @@ namespace BraveRel.BLL
         }
         public virtual PageData<BraveRel.Model.VisitorLoginRecord> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            PageData<BraveRel.Model.VisitorLoginRecord> repo = new PageData<BraveRel.Model.VisitorLoginRecord>();
+            PageData<BraveRel.Model.VisitorLoginRecord> pageData = new PageData<BraveRel.Model.VisitorLoginRecord>();
             int Counts = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             // Conversion goes through the virtual DataTableToList, so an override applies here
             // too.
-            foreach (BraveRel.Model.VisitorLoginRecord templet in DataTableToList(dt))
+            foreach (BraveRel.Model.VisitorLoginRecord model in DataTableToList(dt))
             {
-                repo.Items.Add(templet);
+                pageData.Items.Add(model);
             }
             // RecordCount comes from Counts as the paged query reports it, not from Items.Count,
             // so the two can differ.
-            repo.RecordCount = Counts;
-            return repo;
+            pageData.RecordCount = Counts;
+            return pageData;
         }
         #endregion  BasicMethod
     }

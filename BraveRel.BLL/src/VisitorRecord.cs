@@ -322,19 +322,19 @@ namespace BraveRel.BLL
         }
         public virtual PageData<BraveRel.Model.VisitorRecord> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            PageData<BraveRel.Model.VisitorRecord> repo = new PageData<BraveRel.Model.VisitorRecord>();
+            PageData<BraveRel.Model.VisitorRecord> pageData = new PageData<BraveRel.Model.VisitorRecord>();
             int Counts = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             // Conversion goes through the virtual DataTableToList, so an override applies here
             // too.
-            foreach (BraveRel.Model.VisitorRecord templet in DataTableToList(dt))
+            foreach (BraveRel.Model.VisitorRecord model in DataTableToList(dt))
             {
-                repo.Items.Add(templet);
+                pageData.Items.Add(model);
             }
             // RecordCount comes from Counts as the paged query reports it, not from Items.Count,
             // so the two can differ.
-            repo.RecordCount = Counts;
-            return repo;
+            pageData.RecordCount = Counts;
+            return pageData;
         }
         #endregion  BasicMethod
     }

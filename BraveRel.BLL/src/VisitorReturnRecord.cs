@@ -297,19 +297,19 @@ namespace BraveRel.BLL
         }
         public virtual PageData<BraveRel.Model.VisitorReturnRecord> GetPageData(string strWhere, string orderBy, int pageSize, int pageIndex)
         {
-            PageData<BraveRel.Model.VisitorReturnRecord> repo = new PageData<BraveRel.Model.VisitorReturnRecord>();
+            PageData<BraveRel.Model.VisitorReturnRecord> pageData = new PageData<BraveRel.Model.VisitorReturnRecord>();
             int Counts = 0;
             DataTable dt = GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             // Conversion goes through the virtual DataTableToList, so an override applies here
             // too.
-            foreach (BraveRel.Model.VisitorReturnRecord templet in DataTableToList(dt))
+            foreach (BraveRel.Model.VisitorReturnRecord model in DataTableToList(dt))
             {
-                repo.Items.Add(templet);
+                pageData.Items.Add(model);
             }
             // RecordCount comes from Counts as the paged query reports it, not from Items.Count,
             // so the two can differ.
-            repo.RecordCount = Counts;
-            return repo;
+            pageData.RecordCount = Counts;
+            return pageData;
         }
         #endregion  BasicMethod
     }
