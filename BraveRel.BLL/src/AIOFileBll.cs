@@ -133,16 +133,16 @@ namespace BraveRel.BLL
         /// <param name="IsVerify">是否通过</param>
         public void SendAIOSMS(List<string> GetPhoneList, string content, string aioDeviceId, bool IsVerify = false)
         {
-            string stes = string.Empty;
+            string smsContent = string.Empty;
             // The suffix depends on IsVerify: an approval notice when true, a request-for-review
             // notice otherwise.
-            stes = IsVerify ? " 一体机使用授权已通过审核" : "提交一体机使用授权申请,请尽快审核";
+            smsContent = IsVerify ? " 一体机使用授权已通过审核" : "提交一体机使用授权申请,请尽快审核";
             // Example: content "Shop A", device "X1" and IsVerify false give "Shop A  序列号：X1
             // 提交一体机使用授权申请,请尽快审核".
-            stes = content + "  序列号：" + aioDeviceId + "  " + stes;
-            if (!string.IsNullOrEmpty(stes))
+            smsContent = content + "  序列号：" + aioDeviceId + "  " + smsContent;
+            if (!string.IsNullOrEmpty(smsContent))
             {
-                SendSMS(GetPhoneList, stes);
+                SendSMS(GetPhoneList, smsContent);
             }
         }
 

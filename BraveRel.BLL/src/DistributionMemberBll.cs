@@ -945,8 +945,8 @@ namespace BraveRel.BLL
             CustomerDataBll customerDataBll = new CustomerDataBll(_dbName);
             Model.DistributionMember disInfo = disMemberBll.GetModel(DisMemberId);
             Model.CustomerData customerData = customerDataBll.GetModel(disInfo.CustomerId);
-            LoginData ith = accountBll.GetAccountInfo(cusotmerId);
-            bool isInnerByOperate = (ith !=null && (ith.Type == (int)AccountType.Manufacturers || ith.Type == (int)AccountType.Staff || (ith.Type == (int)AccountType.Customer && !ith.IsMultiLevel)));
+            LoginData loginData = accountBll.GetAccountInfo(cusotmerId);
+            bool isInnerByOperate = (loginData !=null && (loginData.Type == (int)AccountType.Manufacturers || loginData.Type == (int)AccountType.Staff || (loginData.Type == (int)AccountType.Customer && !loginData.IsMultiLevel)));
             string innerMsg = "异常申请，请联系管理员审核";
             if (customerData != null)
             {
@@ -977,15 +977,15 @@ namespace BraveRel.BLL
                 string msgstrEr = AuditState == 1 ? "审核无效," : "拒绝失败";
                 if (r == -5)
                 {
-                    re.Message = isInnerByOperate && ith !=null ? innerMsg : (msgstrEr + "多级客户无法申请为分销员");
+                    re.Message = isInnerByOperate && loginData !=null ? innerMsg : (msgstrEr + "多级客户无法申请为分销员");
                 }
                 if (r == -3)
                 {
-                    re.Message = isInnerByOperate && ith != null ? innerMsg : (msgstrEr + "客户表中存在相同的手机号码" + disInfo.PhoneNumber);
+                    re.Message = isInnerByOperate && loginData != null ? innerMsg : (msgstrEr + "客户表中存在相同的手机号码" + disInfo.PhoneNumber);
                 }
                 if (r == -1)
                 {
-                    re.Message = isInnerByOperate && ith != null ? innerMsg : (msgstrEr + "分销客户级别不存在");
+                    re.Message = isInnerByOperate && loginData != null ? innerMsg : (msgstrEr + "分销客户级别不存在");
                 }
             }
             return re;

@@ -511,8 +511,8 @@ namespace BraveRel.BLL
             if (res && item.SupplierOrderId > 0 && new SupplierOrderBll(_dbName).CheckUpdateOrderState(item.SupplierOrderId))
             {
                 // A missing supplier order becomes an empty object instead of throwing.
-                Model.SupplierOrder also = new SupplierOrderBll(_dbName).GetModel(item.SupplierOrderId) ?? new Model.SupplierOrder();
-                if (also.IsSupplyOrder && !new SupplyLogisticBll().Receive(item, also.FeedbackState))
+                Model.SupplierOrder supplierOrder = new SupplierOrderBll(_dbName).GetModel(item.SupplierOrderId) ?? new Model.SupplierOrder();
+                if (supplierOrder.IsSupplyOrder && !new SupplyLogisticBll().Receive(item, supplierOrder.FeedbackState))
                 {
                     ExceptionHandler.HandleException(string.Format("同步订单确认收货（代发至客户）失败，物流单{0}", item.Id), LogType.异常日志.ToString());
                 }

@@ -476,8 +476,8 @@ namespace BraveRel.BLL
                 operationlogBll = new BillOperationLogBll(_dbName);
                 // Built from the route names: controller "Order" and action "Cancel" give
                 // "/Order/Cancel".
-                string Determine = string.Format("/{0}/{1}", controllersName, actionName);
-                operationlogBll.AddBillOperationLog(affidataId, order.CustomerId, order.Id, BillType.Order, BillOpType.Cancel, controllersName, order.Creater, Determine, "取消订单");
+                string operatePath = string.Format("/{0}/{1}", controllersName, actionName);
+                operationlogBll.AddBillOperationLog(affidataId, order.CustomerId, order.Id, BillType.Order, BillOpType.Cancel, controllersName, order.Creater, operatePath, "取消订单");
 
                 //发送短信
                 //取消订单：提醒制造商：该经销商取消了订单

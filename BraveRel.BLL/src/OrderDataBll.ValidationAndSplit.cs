@@ -456,14 +456,14 @@ namespace BraveRel.BLL
                 // Cost prices for all lines are looked up with the first product's
                 // ManufacturersId. An empty proList throws here, and the catch then returns the
                 // initial failure result.
-                var getMarketCostOrderPriceAsync = productBll.GetProductMarketCostOrderPrice(proList[0].ManufacturersId, item.ManufacturersId, item.CustomerId, proList.Select(t => t.Id).ToList());
+                var marketCostOrderPriceList = productBll.GetProductMarketCostOrderPrice(proList[0].ManufacturersId, item.ManufacturersId, item.CustomerId, proList.Select(t => t.Id).ToList());
 
                 foreach (var mid in midList)
                 {
                     // A product missing from the price result takes its cost price from a default
                     // object.
-                    var mary = getMarketCostOrderPriceAsync.FirstOrDefault(t => t.ProductId == mid.ProductId) ?? new MultiLevelProductMarketCostOrderPrice();
-                    mid.OrderCostPrice = mary.CostPrice;
+                    var marketCostOrderPrice = marketCostOrderPriceList.FirstOrDefault(t => t.ProductId == mid.ProductId) ?? new MultiLevelProductMarketCostOrderPrice();
+                    mid.OrderCostPrice = marketCostOrderPrice.CostPrice;
 
                     Model.ProductData pt = proList.FirstOrDefault(t => t.Id == mid.ProductId) ?? new Model.ProductData();
                     mid.ProCommissionPercent = pt.CommissionPercent;

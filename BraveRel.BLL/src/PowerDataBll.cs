@@ -183,19 +183,19 @@ namespace BraveRel.BLL
             Manufacturers manufacturers = new Manufacturers();
             Guid parentId = Guid.Empty;
             LoginData loginData = accountBll.GetAccountInfo(systemUserId);
-            Model.CustomerData bean = customerBll.GetModel(systemUserId);
+            Model.CustomerData customerData = customerBll.GetModel(systemUserId);
             Model.StaffData staffData = staffBll.GetModel(systemUserId);
-            if (bean != null)
+            if (customerData != null)
             {
-                parentId = bean.ParentId;
-                if (bean.IsMultiLevel)
+                parentId = customerData.ParentId;
+                if (customerData.IsMultiLevel)
                 {
-                    parentId = bean.Id;
+                    parentId = customerData.Id;
                     // A customer directly under the manufacturer needs both the manufacturer's and
                     // the login's multi-level flags.
-                    if (bean.ManufacturersId == bean.ParentId)
+                    if (customerData.ManufacturersId == customerData.ParentId)
                     {
-                        manufacturers = accountBll.GetManufacturers(bean.ManufacturersId);
+                        manufacturers = accountBll.GetManufacturers(customerData.ManufacturersId);
                         if (manufacturers != null)
                         {
                             powerOpera = manufacturers.IsMultiLevel && loginData.IsMultiLevel;
@@ -203,14 +203,14 @@ namespace BraveRel.BLL
                     }
                     else
                     {
-                        string multiLevelParentId = customerBll.GetMultiLevelParentIds(bean.ParentId);
+                        string multiLevelParentId = customerBll.GetMultiLevelParentIds(customerData.ParentId);
                         // With no ancestor chain, only the direct parent is used as the quoted IN
                         // list.
-                        multiLevelParentId = string.IsNullOrEmpty(multiLevelParentId) ? "'" + bean.ParentId + "'" : multiLevelParentId;
+                        multiLevelParentId = string.IsNullOrEmpty(multiLevelParentId) ? "'" + customerData.ParentId + "'" : multiLevelParentId;
                         customerList = customerBll.GetModelList("[Release]=1 AND [Id] IN(" + multiLevelParentId + ")");
                         // Every released ancestor must be multi-level, and the manufacturer must
                         // allow it. A single non-multi-level ancestor refuses.
-                        powerOpera = loginData.IsMultiLevel && customerList.Where(a => a.IsMultiLevel == false).ToList().Count == 0 ? accountBll.IsManuMultiLevel(bean.ManufacturersId) : false;
+                        powerOpera = loginData.IsMultiLevel && customerList.Where(a => a.IsMultiLevel == false).ToList().Count == 0 ? accountBll.IsManuMultiLevel(customerData.ManufacturersId) : false;
                     }
                 }
             }
@@ -289,16 +289,16 @@ namespace BraveRel.BLL
             StaffDataBll staffBll = new StaffDataBll(_dbName);
             Guid parentId = Guid.Empty;
             LoginData loginData = accountBll.GetAccountInfo(systemUserId);
-            Model.CustomerData bean = customerBll.GetModel(systemUserId);
+            Model.CustomerData customerData = customerBll.GetModel(systemUserId);
             Model.StaffData staffData = staffBll.GetModel(systemUserId);
-            if (bean != null)
+            if (customerData != null)
             {
-                parentId = bean.ParentId;
+                parentId = customerData.ParentId;
                 // A customer that is not multi-level stays refused.
-                if (bean.IsMultiLevel)
+                if (customerData.IsMultiLevel)
                 {
-                    parentId = bean.Id;
-                    powerOpera = CheckPowerN(bean.ManufacturersId, PowerNo.PowerManagement_1);
+                    parentId = customerData.Id;
+                    powerOpera = CheckPowerN(customerData.ManufacturersId, PowerNo.PowerManagement_1);
                 }
             }
             else if (staffData != null)

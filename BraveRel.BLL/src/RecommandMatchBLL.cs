@@ -99,7 +99,7 @@ namespace BraveRel.BLL
                         // give ",5,9,".
                         string productIds = ",", affIds = ",";
                         _listProduct.ForEach(r => { productIds = productIds + r.Id.ToString() + ","; affIds = affIds +r.AffiliationId+ ","; });
-                        var nnn = proBll.GetProductSpecCountList(affIds);
+                        var _listSpecCount = proBll.GetProductSpecCountList(affIds);
                         var _listSpec = proBll.GetProductSpecNameValueList(productIds);
                         Model.ProductSpecData _specData = null; 
                         foreach (Model.ProductData productItem in _listProduct)
@@ -242,7 +242,7 @@ namespace BraveRel.BLL
                         {
                             string productIds = ",", affIds = ",";
                             _listProduct.ForEach(r => { productIds = productIds + r.Id.ToString() + ","; affIds = affIds + r.AffiliationId + ","; });
-                            var nnn = proBll.GetProductSpecCountList(affIds);
+                            var _listSpecCount = proBll.GetProductSpecCountList(affIds);
                             var _listSpec = proBll.GetProductSpecNameValueList(productIds);
                             Model.ProductSpecData _specData = null; 
                             foreach (Model.ProductData productItem in _listProduct)
@@ -403,7 +403,7 @@ namespace BraveRel.BLL
                 {
                     string productIds = ",", affIds = ",";
                     _listProduct.ForEach(r => { productIds = productIds + r.Id.ToString() + ","; affIds = affIds + r.AffiliationId + ","; });
-                    var nnn = proBll.GetProductSpecCountList(affIds);
+                    var _listSpecCount = proBll.GetProductSpecCountList(affIds);
                     var _listSpec = proBll.GetProductSpecNameValueList(productIds);
                     Model.ProductSpecData _specData = null; 
                     foreach (Model.ProductData productItem in _listProduct)

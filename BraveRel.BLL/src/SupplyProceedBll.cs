@@ -377,8 +377,8 @@ namespace BraveRel.BLL
             // Counts is the total number of matching records, not the number of rows on this page.
             // For example, with 45 matches and a page size of 20, page 3 holds 5 items while
             // RecordCount is 45.
-            DataTable gallery = this.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
-            List<Model.ProceedsData> list = DataTableToList(gallery);
+            DataTable dt = this.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            List<Model.ProceedsData> list = DataTableToList(dt);
 
             foreach (var obj in list)
             {

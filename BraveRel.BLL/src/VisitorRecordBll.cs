@@ -182,18 +182,18 @@ namespace BraveRel.BLL
                 sb.AppendFormat(" and CustomerName like '%{0}%' ", content.Trim().Replace("'", "''"));
             }
             string orderBy = "VisitTime desc";
-            int dummy = 0;
+            int productCount = 0;
             Counts = 0;
             // Counts is the paged total of customer-day rows, not of products.
             var visitorDalies = GetListWithCustomerDaily(sb.ToString(), orderBy, pageSize, pageIndex, out Counts);
             foreach (var item in visitorDalies)
             {
                 // Products are matched by customer and date only. Each row triggers one more
-                // query, loading up to 10000 products, and dummy receives that day's full product
+                // query, loading up to 10000 products, and productCount receives that day's full product
                 // count.
                 string where = string.Format(" CustomerId = '{0}' and VisitDate = '{1}'", item.CustomerId, item.VisitTime.Date);
-                item.ProductRecordList = GetListWithProduct(affidataId, where, "VisitTime desc", 10000, 1, out dummy);
-                item.ProductTotalCount = dummy;
+                item.ProductRecordList = GetListWithProduct(affidataId, where, "VisitTime desc", 10000, 1, out productCount);
+                item.ProductTotalCount = productCount;
             }
             return visitorDalies;
         }
@@ -237,7 +237,7 @@ namespace BraveRel.BLL
             }
             string orderBy = "LastVisitTime desc";
             Counts = 0;
-            int dummy = 0;
+            int productCount = 0;
             var visitorDalies = GetListCustomerView(sb.ToString(), orderBy, pageSize, pageIndex, out Counts);
             foreach (var item in visitorDalies)
             {
@@ -248,8 +248,8 @@ namespace BraveRel.BLL
                 }
                 string where = string.Format("ManufacturersId = '{0}' and CustomerId = '{1}'", affidataId, item.CustomerId);
                 // The view query reuses the same "LastVisitTime desc" order as the customer list.
-                item.ProductRecordList = GetListFromView(affidataId, where, orderBy, 10000, 1, out dummy);
-                item.ProductTotalCount = dummy;
+                item.ProductRecordList = GetListFromView(affidataId, where, orderBy, 10000, 1, out productCount);
+                item.ProductTotalCount = productCount;
             }
             return visitorDalies;
         }

@@ -304,12 +304,12 @@ namespace BraveRel.BLL
             }
 
             //判定商品是否超限额
-            ReturnData yim = stockbll.CheckSaleQtySurpass(manuId, quarazoId, pdatalist);
+            ReturnData surpassResult = stockbll.CheckSaleQtySurpass(manuId, quarazoId, pdatalist);
             // CheckSaleQtySurpass runs against the reloaded products; its message is passed back
             // unchanged.
-            if (!yim.Result)
+            if (!surpassResult.Result)
             {
-                returnpara.Message = yim.Message;
+                returnpara.Message = surpassResult.Message;
                 return returnpara;
             }
 

@@ -24,13 +24,13 @@ namespace BraveRel.BLL.Report
             string strWhere = "";
             if (!string.IsNullOrEmpty(areaId) && areaId != "0")
             {
-                string aaaa = areaId;
+                string areaIds = areaId;
                 List<Model.AttributionAreaData> attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
                 foreach (Model.AttributionAreaData item in attData)
                 {
-                    aaaa += "," + item.Id;
+                    areaIds += "," + item.Id;
                 }
-                strWhere += string.Format(" AND AttributionAreaId in ({0}) ", aaaa);
+                strWhere += string.Format(" AND AttributionAreaId in ({0}) ", areaIds);
             }
             if (!string.IsNullOrEmpty(levelId) && levelId != "0")
             {
@@ -455,13 +455,13 @@ namespace BraveRel.BLL.Report
             string strWhere = "";
             if (!string.IsNullOrEmpty(areaId) && areaId != "0")
             {
-                string aaaa = areaId;
+                string areaIds = areaId;
                 List<Model.AttributionAreaData> attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
                 foreach (Model.AttributionAreaData item in attData)
                 {
-                    aaaa += "," + item.Id;
+                    areaIds += "," + item.Id;
                 }
-                strWhere += string.Format(" AND AttributionAreaId in ({0}) ", aaaa);
+                strWhere += string.Format(" AND AttributionAreaId in ({0}) ", areaIds);
             }
             if (!string.IsNullOrEmpty(levelId) && levelId != "0")
             {
@@ -506,13 +506,13 @@ namespace BraveRel.BLL.Report
             string strWhere = "";
             if (!string.IsNullOrEmpty(areaId) && areaId != "0")
             {
-                string aaaa = areaId;
+                string areaIds = areaId;
                 List<Model.AttributionAreaData> attData = attarea.GetChild(Convert.ToInt64(areaId), ManufacturersId);
                 foreach (Model.AttributionAreaData item in attData)
                 {
-                    aaaa += "," + item.Id;
+                    areaIds += "," + item.Id;
                 }
-                strWhere += string.Format(" AND AttributionAreaId in ({0}) ", aaaa);
+                strWhere += string.Format(" AND AttributionAreaId in ({0}) ", areaIds);
             }
             if (!string.IsNullOrEmpty(levelId) && levelId != "0")
             {
