@@ -280,8 +280,8 @@ namespace BraveRel.BLL
                         var item = midList[0];
 
                         //-- 价格    价格显示 为书写的单价 * 订单上商品追加数
-                        decimal amn = decimal.Zero;
-                        productDictionary.TryGetValue(productId, out amn);
+                        decimal orderCountSum = decimal.Zero;
+                        productDictionary.TryGetValue(productId, out orderCountSum);
 
                         //已计算好的明细列表
                         midModel = calculateOrderProductList.ContainsKey(productId) ? calculateOrderProductList[productId] : null;
@@ -293,9 +293,9 @@ namespace BraveRel.BLL
                             Id = Comm.GetRandomId.CreateModelId(),
                             OrderId = orderItem.Id,
                             ProductId = productId,
-                            OrderCount = midModel == null ? amn : midModel.OrderCount,
+                            OrderCount = midModel == null ? orderCountSum : midModel.OrderCount,
                             Conversion = midModel == null ? 1 : midModel.Conversion,
-                            UnitCount = midModel == null ? amn : midModel.UnitCount,
+                            UnitCount = midModel == null ? orderCountSum : midModel.UnitCount,
                             CustomSpecs = midModel == null ? "" : midModel.CustomSpecs,
                             Remark = (isSingleOrder && midModel != null) ? midModel.Remark : string.Empty,
                             IsGift = false,

@@ -386,8 +386,8 @@ namespace BraveRel.BLL
             if (list == null || list.Count == 0)
             {
                 SetLiveProduct(dbName, affidataId, liveId);
-                var hashValueslili = RedisBase.GetHashData(RedisKeyHelper.ProductReidsKey(manufacturersId));
-                foreach (var proJson in hashValueslili)
+                var refilledHashValues = RedisBase.GetHashData(RedisKeyHelper.ProductReidsKey(manufacturersId));
+                foreach (var proJson in refilledHashValues)
                 {
                     list.Add(JsonConvert.DeserializeObject<Model.ProductData>(proJson));
                 }
