@@ -60,8 +60,7 @@ namespace BraveRel.BLL
         public bool OrderCheckCalc(Int64 orderid, out decimal unloadingChargeMoney, Guid createrId, string createrName, bool isUpdateProceeds, int stockRecordSource)
         {
             BraveRel.Model.OrderData orderItem = orderDal.GetModel(orderid);
-            bool result = orderDal.OrderCheckCalc(null, orderid, out unloadingChargeMoney, createrId, createrName, isUpdateProceeds, stockRecordSource, orderItem);
-            return result;
+            return orderDal.OrderCheckCalc(null, orderid, out unloadingChargeMoney, createrId, createrName, isUpdateProceeds, stockRecordSource, orderItem);
         }
 
         /// <summary>

@@ -470,8 +470,7 @@ namespace BraveRel.BLL
         }
         public Model.Product_level_mid GetProductLevelMid(Guid ManufacturersId, Guid QuarazoDataId, bool SalePriceSetting, Model.LevelData level, long productId, decimal marketPrice, decimal costPrice)
         {
-            var pl = productDal.GetProductLevelMid(ManufacturersId, QuarazoDataId, SalePriceSetting, level, productId, marketPrice, costPrice);
-            return pl;
+            return productDal.GetProductLevelMid(ManufacturersId, QuarazoDataId, SalePriceSetting, level, productId, marketPrice, costPrice);
         }
         public List<Model.Product_level_mid> GetProductLevelPrice(Guid ManufacturersId, Guid QuarazoDataId, List<long> LevelIdList, List<long> ProductIdList, bool isAll = false)
         {

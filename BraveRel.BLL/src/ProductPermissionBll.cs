@@ -53,8 +53,7 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public IList<BraveRel.Model.ProductPermission> GetListByWhere(string wheresql)
         {
-            IList<BraveRel.Model.ProductPermission> result = BraveRel.Comm.DataTableHelper.DataTableToList<BraveRel.Model.ProductPermission>(this.GetList(wheresql));
-            return result;
+            return BraveRel.Comm.DataTableHelper.DataTableToList<BraveRel.Model.ProductPermission>(this.GetList(wheresql));
         }
 
         /// <summary>

@@ -293,8 +293,7 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public static Model.LiveCustomer GetLiveCommentAccountInfo(Guid affidataId, Guid accountId)
         {
-            var liveCus = RedisBaseHelper.GetT<Model.LiveCustomer>(RedisKeyHelper.LiveCommentAccountinfoRedisKey(affidataId, accountId));
-            return liveCus;
+            return RedisBaseHelper.GetT<Model.LiveCustomer>(RedisKeyHelper.LiveCommentAccountinfoRedisKey(affidataId, accountId));
         }
 
         /// <summary>

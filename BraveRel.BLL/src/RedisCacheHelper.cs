@@ -23,16 +23,14 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public static object GetCache(string cacheKey)
         {
-            object target = RedisBaseHelper.GetObj(_prefixKey + cacheKey);
-            return target;
+            return RedisBaseHelper.GetObj(_prefixKey + cacheKey);
         }
 
         public static UploadJson GetCache1(string cacheKey)
         {
             // This reads the same prefixed key as GetCache, for example "abc" becomes
             // "upload:abc".
-            UploadJson target = RedisBaseHelper.GetT<UploadJson>(_prefixKey + cacheKey);
-            return target;
+            return RedisBaseHelper.GetT<UploadJson>(_prefixKey + cacheKey);
         }
 
         /// <summary>

@@ -108,8 +108,7 @@ namespace BraveRel.BLL
         {
             // Paging runs through the inherited GetList, and the returned rows are then mapped to
             // models.
-            var result = DataTableHelper.DataTableToList<BraveRel.Model.StockTransfer>(base.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts));
-            return result;
+            return DataTableHelper.DataTableToList<BraveRel.Model.StockTransfer>(base.GetList(fldName, strWhere, orderBy, pageSize, pageIndex, out Counts));
         }
 
         /// <summary>

@@ -249,8 +249,7 @@ namespace BraveRel.BLL
             // IsPutaway follows action, as 1 or 0.
             string updateinfo = string.Format("NotifyState='{0}',AuditState='{1}',IsPutaway='{2}'", (int)NotifyState.已发布, (int)BraveRel.Model.Supplier.ReviewState.已审核, action ? 1 : 0);
 
-            bool result = Update(updateinfo, wheres);
-            return result;
+            return Update(updateinfo, wheres);
         }
         /// <summary>
         /// 获取厂家商品规格数据
@@ -527,8 +526,7 @@ namespace BraveRel.BLL
                     return false;
                 }
 
-                bool result = Update(updateinfo, wheres);
-                return result;
+                return Update(updateinfo, wheres);
             }
             return false;
         }
@@ -548,8 +546,7 @@ namespace BraveRel.BLL
 
                 string updateinfo = "[BrandId]=" + brandId;
 
-                bool result = Update(updateinfo, wheres);
-                return result;
+                return Update(updateinfo, wheres);
             }
             return false;
         }
@@ -569,8 +566,7 @@ namespace BraveRel.BLL
 
                 string updateinfo = string.Format("[OrderIndex] = {0}", OrderIndex);
 
-                bool result = Update(updateinfo, wheres);
-                return result;
+                return Update(updateinfo, wheres);
             }
             return false;
         }

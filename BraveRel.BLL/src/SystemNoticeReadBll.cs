@@ -79,8 +79,7 @@ namespace BraveRel.BLL
             }
             // This cannot go below zero, because only notices from r1 are counted as read. When
             // isManu is false, notices flagged IsOnlyManu are left out of both counts.
-            var result = num - read;
-            return result;
+            return num - read;
         }
         /// <summary>
         /// 标记已读

@@ -69,8 +69,7 @@ namespace BraveRel.BLL
         public BraveRel.Model.SystemSetting GetSettingModel(string code, Guid quarazoDataId)
         {
             // This may return null, unlike GetSettingByCode.
-            var setting = settingDal.GetModelByCode1(code, quarazoDataId);
-            return setting;
+            return settingDal.GetModelByCode1(code, quarazoDataId);
         }
 
         public bool GetCategoryListStyle(Guid manufacturersId, Guid affidataId)
@@ -749,8 +748,7 @@ namespace BraveRel.BLL
             // This reads Value2, not Value. A missing row yields an empty model, so TransBool gets
             // that model's Value2.
             var setting = GetSettingByCode("AllowSurpass", quarazoDataId);
-            var valueResult = Transform.TransBool(setting.Value2);
-            return valueResult;
+            return Transform.TransBool(setting.Value2);
         }
         #endregion
 

@@ -264,8 +264,7 @@ namespace BraveRel.BLL
             string componentAppId = Comm.ConfigHelper.GetConfig("utility", "WeixThirdParty", "ServerAppID");
             string componentAccessToken = GetComponentAccessToken();
             var response = WeixinSDK.Api.InterfaceApi.Create_preauthcode(componentAppId, componentAccessToken);
-            string preAuthCode = response.pre_auth_code;
-            return preAuthCode;
+            return response.pre_auth_code;
         }
 
         #endregion
