@@ -2874,15 +2874,15 @@ namespace BraveRel.BLL
 
                     }
 
-                    bool lpConsult = false;
+                    bool isFormalCustomer = false;
 
                     if ((BraveRel.Model.Enum.AccountType)cuModel.AccountType == BraveRel.Model.Enum.AccountType.GeneralUser)
                     {
-                        lpConsult = UpdateFormalCustomer(cuModel.ManufacturersId, cuModel.Id.ToString(), cuModel.ParentId, cuModel.ParentId, cuModel.ParentId == cuModel.ManufacturersId ? BraveRel.Model.Enum.AccountType.SystemUser : BraveRel.Model.Enum.AccountType.LowCustomer).Result;
+                        isFormalCustomer = UpdateFormalCustomer(cuModel.ManufacturersId, cuModel.Id.ToString(), cuModel.ParentId, cuModel.ParentId, cuModel.ParentId == cuModel.ManufacturersId ? BraveRel.Model.Enum.AccountType.SystemUser : BraveRel.Model.Enum.AccountType.LowCustomer).Result;
                     }
                     else if ((BraveRel.Model.Enum.AccountType)cuModel.AccountType == BraveRel.Model.Enum.AccountType.SystemUser || (BraveRel.Model.Enum.AccountType)cuModel.AccountType == BraveRel.Model.Enum.AccountType.BusinessCustomer)
                     {
-                        lpConsult = true;
+                        isFormalCustomer = true;
                     }
                     else
                     {
@@ -2891,16 +2891,16 @@ namespace BraveRel.BLL
                         return returnData;
                     }
 
-                    bool lpConsult2 = false;
-                    if (lpConsult == true)
+                    bool isMultiLevel = false;
+                    if (isFormalCustomer == true)
                     {
                         if (cuModel.IsMulite)
                         {
-                            lpConsult2 = true;
+                            isMultiLevel = true;
                         }
                         else
                         {
-                            lpConsult2 = UpdateMultiLevelFunc(cuModel.ParentId, new string[] { cuModel.Id.ToString() }).Result;
+                            isMultiLevel = UpdateMultiLevelFunc(cuModel.ParentId, new string[] { cuModel.Id.ToString() }).Result;
                         }
                     }
                     else
@@ -2910,7 +2910,7 @@ namespace BraveRel.BLL
                         return returnData;
                     }
 
-                    if (lpConsult2 == true)
+                    if (isMultiLevel == true)
                     {
                         wxssibll = new WXSmallShopInfoBll(_dbName);
                         var ssibm = wxssibll.GetModel(string.Format("CustomerId = '{0}'", cuModel.Id));

@@ -218,9 +218,9 @@ namespace BraveRel.BLL
                 imgRelPath = System.IO.Path.Combine(savePath, imgOne).Replace(rootPath, "");
                 imgProRelPath = System.IO.Path.Combine(savePath, "Pro_" + imgOne).Replace(rootPath, "");
             }
-            catch (Exception exec)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(exec);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
             return true;

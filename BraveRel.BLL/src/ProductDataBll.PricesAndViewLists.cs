@@ -783,12 +783,12 @@ namespace BraveRel.BLL
 
                         }
                     }
-                    catch (Exception msg)
+                    catch (Exception ex)
                     {
                         // Malformed image JSON is logged and handled like a search with no hits.
                         // The rest of the query still runs.
                         ProcParams.Add(new ProcParamJSON() { FieldName = "IsEmpty", Value1 = "1" });
-                        ExceptionHandler.HandleException(msg);
+                        ExceptionHandler.HandleException(ex);
                     }
                 }
 

@@ -219,10 +219,10 @@ namespace BraveRel.BLL
                                          .Select(sp => sp.Spec).ToList();
            }
            List<string> dicSpecNameID = new List<string>();
-           List<Model.ProductSpecData> SPU_Specialist = specProList.Where(a => a.ProductId == productId).ToList();
+           List<Model.ProductSpecData> productSpecList = specProList.Where(a => a.ProductId == productId).ToList();
            // The current product's pairs are encoded as "nameId-valueId" and split back below. For
            // example, rows (3,10) and (5,21) give "3-10,5-21".
-           string specNameValueStr = string.Join(",", SPU_Specialist.Select(x => string.Format("{0}-{1}", x.SpecNameId, x.SpecValueId)).ToList());
+           string specNameValueStr = string.Join(",", productSpecList.Select(x => string.Format("{0}-{1}", x.SpecNameId, x.SpecValueId)).ToList());
            if (!string.IsNullOrEmpty(specNameValueStr))
            {
                dicSpecNameID = specNameValueStr.Split(',').Where(x => !string.IsNullOrWhiteSpace(x)).ToList();

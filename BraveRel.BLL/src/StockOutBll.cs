@@ -336,9 +336,9 @@ namespace BraveRel.BLL
                             }
                         }
                     }
-                    catch (Exception sev)
+                    catch (Exception ex)
                     {
-                        ExceptionHandler.HandleException(sev);
+                        ExceptionHandler.HandleException(ex);
                     }
                 }
 

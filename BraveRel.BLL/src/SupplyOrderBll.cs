@@ -434,7 +434,7 @@ namespace BraveRel.BLL
                     {
                         t.NewOrderCount = t.OrderCount;
                     });
-                    ProductDataBll orderlyBLL = new ProductDataBll();
+                    ProductDataBll productBll = new ProductDataBll();
                     //获取产品ID列表
                     List<long> proIdList = detailList.Select(t => t.ProductId).ToList();
                     //获取产品单位ID
@@ -446,7 +446,7 @@ namespace BraveRel.BLL
                     {
                         proList = supplyProductBll.GetModelList("Id IN (" + string.Join(",", proIdList) + ")");//查询产品表
                         //获取产品规格
-                        allSpecList = orderlyBLL.GetProductSpecNameValueList("," + string.Join(",", proIdList) + ",");
+                        allSpecList = productBll.GetProductSpecNameValueList("," + string.Join(",", proIdList) + ",");
                     }
                     //获取产品单位列表ID，并查询单位
                     proUnitIdList.AddRange(proList.Where(t => t.UnitId > 0).Select(t => t.UnitId));
@@ -461,7 +461,7 @@ namespace BraveRel.BLL
                         //循环赋值产品单位信息
                         Model.UnitData unitDetail = unitList.FirstOrDefault(t => t.Id == pro.UnitId) ?? new Model.UnitData();
                         Model.ProductSpecData spec = allSpecList.FirstOrDefault(ps => ps.ProductId == pro.Id) ?? new Model.ProductSpecData();//产品规格
-                        orderlyBLL.ConnectionProSpec(spec);
+                        productBll.ConnectionProSpec(spec);
                         pro.UnitName = unitDetail.Name;//产品单位
                         pro.SpecsName = spec.SpecNameValue;//产品规格
                     }
@@ -494,10 +494,10 @@ namespace BraveRel.BLL
             }
 
             List<View_OrderBasicInfo> resuList = new List<View_OrderBasicInfo>();
-            List<Model.SupplierOrderDetail> orderlyDetails = new List<Model.SupplierOrderDetail>();//订单详情
+            List<Model.SupplierOrderDetail> orderDetailList = new List<Model.SupplierOrderDetail>();//订单详情
             List<Model.ProductData> proList = new List<Model.ProductData>();//产品信息
             List<Model.SupplierOrder> suppOrderList = GetOrderList(strwhere, "CreateTime");//此处未进行软删除操作
-            GetOrderDetail(suppOrderList, out orderlyDetails, out proList);
+            GetOrderDetail(suppOrderList, out orderDetailList, out proList);
 
             foreach (var porder in suppOrderList)
             {
@@ -557,7 +557,7 @@ namespace BraveRel.BLL
                 view_porder.ReceiveCompleteAddress = porder.ReceiveAddress;
                 resuList.Add(view_porder);
             }
-            foreach (var detail in orderlyDetails)
+            foreach (var detail in orderDetailList)
             {
                 View_OrderProductDetail view_detail = new View_OrderProductDetail();
                 view_detail.OrderId = detail.SupplierOrderId;
