@@ -696,22 +696,22 @@ namespace BraveRel.BLL
         /// <param name="affidataId"></param>
         /// <param name="customermodel"></param>
         /// <param name="stafflist"></param>
-        /// <param name="has1"></param>
-        /// <param name="has2"></param>
+        /// <param name="addOwnerStaff"></param>
+        /// <param name="addCommissionerStaff"></param>
         public void SetReceiveStaff(string code, Guid affidataId, BraveRel.Model.CustomerData customermodel,
-            List<BraveRel.Model.StaffData> stafflist, bool has1 = false, bool has2 = false, bool isCheck = true)
+            List<BraveRel.Model.StaffData> stafflist, bool addOwnerStaff = false, bool addCommissionerStaff = false, bool isCheck = true)
         {
             // A null list is replaced only inside this method, so the caller sees nothing added
             // unless it passes its own list. Order is owner, then commissioner, then template
             // staff, each skipping ids already present.
             stafflist = stafflist ?? new List<BraveRel.Model.StaffData>();
             //客户所属员工
-            if (has1)
+            if (addOwnerStaff)
             {
                 SetCustStaff(customermodel, stafflist);
             }
             //客户所属提成员工
-            if (has2)
+            if (addCommissionerStaff)
             {
                 SetCustStaffCommissioner(customermodel, stafflist);
             }
