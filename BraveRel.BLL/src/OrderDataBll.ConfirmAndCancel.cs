@@ -346,7 +346,7 @@ namespace BraveRel.BLL
             return orderDal.GetTopInfoData(customerId);
         }
 
-        #region 2015-10-13重构合并任务
+        #region 订单删除、取消、审核及商品列表
         /// <summary>
         /// 删除订单相关数据
         /// </summary>

@@ -855,7 +855,7 @@ namespace BraveRel.BLL
             return modelList;
         }
 
-        #region  4.2分享功能需求 20180621
+        #region  分享商品列表
         /// <summary>
         ///  微店查询扩展列表[供应商] 
         /// </summary>
