@@ -37,7 +37,7 @@ namespace BraveRel.BLL {
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.AttachmentDataSys model)
 		{
-			return Save(model,(System.Data.SqlClient.SqlTransaction)null);
+			return Save(model,null);
 		}		
 		/// <summary>
 		/// 增加一条数据

@@ -231,7 +231,7 @@ namespace BraveRel.BLL
             if (customerId != Guid.Empty)
             {
                 customerDal = new CustomerDataDal(this._dbName);
-                customerData = ((BraveRel.DAL.CustomerData)customerDal).GetModel(customerId);
+                customerData = customerDal.GetModel(customerId);
             }
             return customerData;
         }
@@ -256,7 +256,7 @@ namespace BraveRel.BLL
             if (staffId != Guid.Empty)
             {
                 staffDal = new StaffDataDal(this._dbName);
-                staffData = ((BraveRel.DAL.StaffData)staffDal).GetModel(staffId);
+                staffData = staffDal.GetModel(staffId);
             }
             return staffData;
         }

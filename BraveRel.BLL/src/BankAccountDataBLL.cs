@@ -38,7 +38,7 @@ namespace BraveRel.BLL
         {
             // banState true writes IsBan=1, false writes 0. Only rows with Release=1 are touched.
             // Other rows keep their IsBan.
-            return ((BraveRel.DAL.BankAccountData)bankAccountDal).Update(string.Format("[IsBan]={0}", banState ? 1 : 0), string.Format("[Id]={0} AND [Release]=1", id));
+            return bankAccountDal.Update(string.Format("[IsBan]={0}", banState ? 1 : 0), string.Format("[Id]={0} AND [Release]=1", id));
         }
 
         /// <summary>
@@ -89,13 +89,13 @@ namespace BraveRel.BLL
             proceedsDal = new ProceedsDataDal(_dbName);
             ReturnData result = new ReturnData() { Message = "删除失败", Result = false };
 
-            if (((BraveRel.DAL.ProceedsData)proceedsDal).Exists(string.Format("bankAccountId={0}", banId)))
+            if (proceedsDal.Exists(string.Format("bankAccountId={0}", banId)))
             {
                 result.Message = "付款记录中存在使用改账号的记录，不能删除";
                 return result;
             }
 
-            result.Result = ((BraveRel.DAL.BankAccountData)bankAccountDal).Delete(banId);
+            result.Result = bankAccountDal.Delete(banId);
             return result;
         }
     }

@@ -1818,14 +1818,14 @@ namespace BraveRel.BLL
         public override Model.CustomerData GetModel(string strWhere)
         {
             var cList = GetModelList(strWhere);
-            if (cList.Count <= 0) return (Model.CustomerData)null;
+            if (cList.Count <= 0) return null;
             return cList[0];
         }
 
         public Model.CustomerData GetModelContainGuest(string strWhere)
         {
             var cList = GetModelContainGuestList(strWhere);
-            if (cList.Count <= 0) return (Model.CustomerData)null;
+            if (cList.Count <= 0) return null;
             return cList[0];
         }
 

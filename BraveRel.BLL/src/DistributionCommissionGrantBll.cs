@@ -518,7 +518,7 @@ namespace BraveRel.BLL
         public bool IsDistributionOrder(long orderId)
         {
             // The order id is formatted straight into the condition string passed to Exists.
-            return ((DAL.DistributionCommissionGrant)commissionGrantDal).Exists(string.Format("OrderId={0}", orderId));
+            return commissionGrantDal.Exists(string.Format("OrderId={0}", orderId));
         }
 
         /// <summary>
@@ -531,7 +531,7 @@ namespace BraveRel.BLL
             // have a payment row matching the EXISTS condition.
             string strWhere = string.Format(" ManufacturersId='{0}' AND (SettlementStatus={1} OR SettlementStatus={2}) ", quarazoDataId, (int)Model.Enum.DistributionSettlementStatus.结算中, (int)Model.Enum.DistributionSettlementStatus.部分发放);
             strWhere += string.Format(" AND EXISTS(SELECT 1 FROM ProceedsData WHERE OrderId=DistributionCommissionGrant.OrderId AND PaymentType<>{0} AND ProceedsInfo<>{1} AND State<3)", (int)Model.Enum.PayType.微信支付, (int)Model.Enum.ProceedsInfo.余额支付);
-            return ((DAL.DistributionCommissionGrant)commissionGrantDal).Exists(strWhere);
+            return commissionGrantDal.Exists(strWhere);
         }
         
         /// <summary>

@@ -1063,7 +1063,7 @@ namespace BraveRel.BLL
             if (AuditState == 1 && result == 1)
             {
 
-                ((BraveRel.DAL.DistributionMember)this._dal).Update(string.Format("AuditState={0},Remark='审核成功，拒绝其他申请记录'", 3), string.Format("PhoneNumber='{0}' and QuarazoDataId='{1}' and AuditState = {2} and Release=1 ", SqlSafe(item.PhoneNumber), item.QuarazoDataId, 2));
+                this._dal.Update(string.Format("AuditState={0},Remark='审核成功，拒绝其他申请记录'", 3), string.Format("PhoneNumber='{0}' and QuarazoDataId='{1}' and AuditState = {2} and Release=1 ", SqlSafe(item.PhoneNumber), item.QuarazoDataId, 2));
             }
 
 

@@ -41,7 +41,7 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.LiveBroadcast model)
 		{
 			// Passes a null transaction so both overloads share the same Add-or-Update decision.
-			return Save(model,(SqlTransaction)null);
+			return Save(model,null);
 		}
 		/// <summary>
 		/// 增加或添加一条数据

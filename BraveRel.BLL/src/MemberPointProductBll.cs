@@ -67,7 +67,7 @@ namespace BraveRel.BLL
             pointLabelBll = new MemberPointProductLabel(_dbName);
             Model.ReturnData returnData = new Model.ReturnData();
             //检查商品是否引用标签
-            if (((DAL.ProductData)productDal).Exists(string.Format("[PointLabelId]={0} AND [Release]=1", id)))
+            if (productDal.Exists(string.Format("[PointLabelId]={0} AND [Release]=1", id)))
             {
                 returnData.Message = "该商品标签正在使用，不能删除";
                 return returnData;
@@ -148,7 +148,7 @@ namespace BraveRel.BLL
                 return returnData;
             }
             //删除
-            if (((DAL.ProductData)productDal).DeleteByWhere(string.Format("Id='{0}' AND IsPointProduct=1", productId)) == 0)
+            if (productDal.DeleteByWhere(string.Format("Id='{0}' AND IsPointProduct=1", productId)) == 0)
             {
                 returnData.Message = "删除失败";
                 returnData.Result = false;
@@ -161,11 +161,11 @@ namespace BraveRel.BLL
         {
             // action true writes 1 and false writes 0. Only point products among the given ids are
             // changed.
-            return ((DAL.ProductData)productDal).Update(string.Format("IsPutaway={0}", action ? 1 : 0), string.Format("id in ({0}) AND IsPointProduct=1", ToSafeIdList(ids)));
+            return productDal.Update(string.Format("IsPutaway={0}", action ? 1 : 0), string.Format("id in ({0}) AND IsPointProduct=1", ToSafeIdList(ids)));
         }
         public bool UpdateSoldoutPointProduct(string ids, bool action)
         {
-            return ((DAL.ProductData)productDal).Update(string.Format("IsAutoSoldout={0}", action ? 1 : 0), string.Format("id in ({0}) AND IsPointProduct=1", ToSafeIdList(ids)));
+            return productDal.Update(string.Format("IsAutoSoldout={0}", action ? 1 : 0), string.Format("id in ({0}) AND IsPointProduct=1", ToSafeIdList(ids)));
         }
         public bool UpdateLabelPointProduct(string ids, string labelIds)
         {
@@ -175,7 +175,7 @@ namespace BraveRel.BLL
             if (!long.TryParse(labelIds, out labelId))
                 return false;
             // Only point products among the given ids get the new label.
-            return ((DAL.ProductData)productDal).Update("PointLabelId=" + labelId, string.Format("id in ({0}) AND IsPointProduct=1", ToSafeIdList(ids)));
+            return productDal.Update("PointLabelId=" + labelId, string.Format("id in ({0}) AND IsPointProduct=1", ToSafeIdList(ids)));
         }
 
         /// <summary>

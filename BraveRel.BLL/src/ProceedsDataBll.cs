@@ -461,7 +461,7 @@ namespace BraveRel.BLL
                     return isSuccess;
                 }
                 this.customerDal = new CustomerDataDal(this._dbName);
-                var cusModel = ((DAL.CustomerData)customerDal).GetModel(item.CustomerId);
+                var cusModel = customerDal.GetModel(item.CustomerId);
                 if (cusModel != null)
                 {
                     this.memberPointCustomerLogBll.ReducePointDeposit(cusModel.ManufacturersId, item.ManufacturersId, item.CustomerId, item.Id);
@@ -549,7 +549,7 @@ namespace BraveRel.BLL
         {
             this.orderDal = new OrderDataDal(_dbName);
             this.memberPointCustomerLogBll = new MemberPointCustomerLogBll(this._dbName);
-            var orderModel = ((DAL.OrderData)orderDal).GetModel(orderId);
+            var orderModel = orderDal.GetModel(orderId);
             bool success = false;
             if (orderModel != null)
             {
@@ -566,11 +566,11 @@ namespace BraveRel.BLL
                 // order with 60 paid is PartPaid, and with 100 paid it is Finished.
                 if (proList.Count() == 0)
                 {
-                    success = ((DAL.OrderData)orderDal).Update(string.Format("[PaymentState]={0}", (int)PaymentState.NotPaid), string.Format("[Id]={0}", orderId));
+                    success = orderDal.Update(string.Format("[PaymentState]={0}", (int)PaymentState.NotPaid), string.Format("[Id]={0}", orderId));
                 }
                 else if (Math.Round(checkTotalMoney, 2) >= Math.Round(orderModel.NewSumPrice, 2))
                 { //订单已付款
-                    success = ((DAL.OrderData)orderDal).Update(string.Format("[PaymentState]={0}", (int)PaymentState.Finished), string.Format("[Id]={0}", orderId));
+                    success = orderDal.Update(string.Format("[PaymentState]={0}", (int)PaymentState.Finished), string.Format("[Id]={0}", orderId));
                     // Printing and order points follow only a successful switch to Finished on an
                     // order that is not voided. Points use the order's full NewSumPrice, not the
                     // sum of its rows.
@@ -593,7 +593,7 @@ namespace BraveRel.BLL
                 }
                 else
                 {
-                    success = ((DAL.OrderData)orderDal).Update(string.Format("[PaymentState]={0}", (int)PaymentState.PartPaid), string.Format("[Id]={0}", orderId));
+                    success = orderDal.Update(string.Format("[PaymentState]={0}", (int)PaymentState.PartPaid), string.Format("[Id]={0}", orderId));
                 }
             }
             return success;

@@ -62,7 +62,7 @@ namespace BraveRel.BLL
             proattrcategoryBll = new ProductAttributionCategory(_dbName);
             proattrvalueBll = new ProductAttributionValue(_dbName);
 
-            BraveRel.Model.ProductAttributionTemplate templateItem = ((BraveRel.DAL.ProductAttributionTemplate)proattrtemplateDal).GetModel(templateId);
+            BraveRel.Model.ProductAttributionTemplate templateItem = proattrtemplateDal.GetModel(templateId);
             // A missing template, or one with Id 0 or less, is returned as fetched, without
             // categories.
             if (templateItem != null && templateItem.Id > 0) {

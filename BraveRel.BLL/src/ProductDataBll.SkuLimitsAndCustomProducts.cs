@@ -463,7 +463,7 @@ namespace BraveRel.BLL
         public bool UpdateSupplyPutawayDownRead()
         {
             // This uses the same filter as the unread count, so the count drops to 0 afterwards.
-            return ((DAL.ProductData)productDal).Update("SupplyPutawayDownIsRead=1", "SupplyPutawayDownIsRead=0 AND IsFromSupply=1 AND SupplyPutawayDownFlag=1");
+            return productDal.Update("SupplyPutawayDownIsRead=1", "SupplyPutawayDownIsRead=0 AND IsFromSupply=1 AND SupplyPutawayDownFlag=1");
         }
         #endregion
 

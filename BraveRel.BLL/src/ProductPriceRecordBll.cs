@@ -46,7 +46,7 @@ namespace BraveRel.BLL
         /// </summary>
         public override List<Model.ProductPriceRecord> GetModelList(string strWhere, string orderBy, int pageSize, int pageIndex, out int Counts)
         {
-            DataTable list = ((BraveRel.DAL.ProductPriceRecord)productpricerecordDal).GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
+            DataTable list = productpricerecordDal.GetList(strWhere, orderBy, pageSize, pageIndex, out Counts);
             List<Model.ProductPriceRecord> recordmodelList = DataTableToList(list);
             AdditionalListInfo(recordmodelList);
             return recordmodelList;
@@ -85,7 +85,7 @@ namespace BraveRel.BLL
             {
                 _where = _where + where;
             }
-            return ((BraveRel.DAL.ProductPriceRecord)productpricerecordDal).Update("IsRead=1", _where);
+            return productpricerecordDal.Update("IsRead=1", _where);
         }
 
         #region 添加

@@ -43,10 +43,8 @@ namespace BraveRel.BLL
            specNameDal = new DAL.ProductSpecName(_dbName);
            specValueDal = new DAL.ProductSpecValue(_dbName);
            // SpecType must match "name" or "value" exactly; entries of any other type are skipped.
-           // The cast throws InvalidCastException for a matching element that is not a
-           // NameValueGroup.
-           var nameIdList = idList.Where(a => a.SpecType == "name").Select(a => Transform.TransInt64(((NameValueGroup)a).Value)).ToList();
-           var valueIdList = idList.Where(a => a.SpecType == "value").Select(a => Transform.TransInt64(((NameValueGroup)a).Value)).ToList();
+           var nameIdList = idList.Where(a => a.SpecType == "name").Select(a => Transform.TransInt64(a.Value)).ToList();
+           var valueIdList = idList.Where(a => a.SpecType == "value").Select(a => Transform.TransInt64(a.Value)).ToList();
            // All names are deleted before any values, with one Delete call per id.
            for (int i = 0; i < nameIdList.Count; i++)
            {

@@ -355,7 +355,7 @@ namespace BraveRel.BLL
             List<BraveRel.Model.ReturnBillRefundRecord> items = DataTableToList(dt);
             foreach (BraveRel.Model.ReturnBillRefundRecord item in items)
             {
-                pd.Items.Add((BraveRel.Model.ReturnBillRefundRecord)item);
+                pd.Items.Add(item);
             }
             pd.RecordCount = totalCount;
             return pd;

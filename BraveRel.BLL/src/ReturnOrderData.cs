@@ -324,7 +324,7 @@ namespace BraveRel.BLL
             List<BraveRel.Model.ReturnOrderData> items = DataTableToList(dt);
             foreach (BraveRel.Model.ReturnOrderData item in items)
             {
-                pd.Items.Add((BraveRel.Model.ReturnOrderData)item);
+                pd.Items.Add(item);
             }
             pd.RecordCount = totalCount;
             return pd;

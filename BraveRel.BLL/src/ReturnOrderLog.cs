@@ -322,7 +322,7 @@ namespace BraveRel.BLL
             List<BraveRel.Model.ReturnOrderLog> items = DataTableToList(dt);
             foreach (BraveRel.Model.ReturnOrderLog item in items)
             {
-                pd.Items.Add((BraveRel.Model.ReturnOrderLog)item);
+                pd.Items.Add(item);
             }
             pd.RecordCount = totalCount;
             return pd;

@@ -371,7 +371,7 @@ namespace BraveRel.BLL
             List<BraveRel.Model.ReturnPurchaseOrders> items = DataTableToList(dt);
             foreach (BraveRel.Model.ReturnPurchaseOrders item in items)
             {
-                pd.Items.Add((BraveRel.Model.ReturnPurchaseOrders)item);
+                pd.Items.Add(item);
             }
             pd.RecordCount = totalCount;
             return pd;

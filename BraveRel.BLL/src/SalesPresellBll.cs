@@ -45,7 +45,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual List<Model.SalesPresell> GetModelList(string strWhere, string orderBy)
         {
-            DataTable dt = ((DAL.SalesPresell)salesPresellDal).GetList(-1, "*", strWhere, orderBy);
+            DataTable dt = salesPresellDal.GetList(-1, "*", strWhere, orderBy);
             return DataTableToList(dt);
         }
 
@@ -146,7 +146,7 @@ namespace BraveRel.BLL
             }
             else if (State == 1)//恢复
             {
-                Model.SalesPresell salesPresell = ((DAL.SalesPresell)salesPresellDal).GetModel(salesPresellId);
+                Model.SalesPresell salesPresell = salesPresellDal.GetModel(salesPresellId);
                 // On resume, the state is recomputed from the clock. A start exactly at Now counts
                 // as in progress, and an end at or before Now counts as ended.
                 if (salesPresell.StartTime > DateTime.Now)//未开始
@@ -218,7 +218,7 @@ namespace BraveRel.BLL
         {
             salesRecordBll = new SalesRecordBll(_dbName);
             ReturnData reData = new ReturnData();
-            if (!((DAL.SalesPresell)salesPresellDal).Delete(salesPresellId))
+            if (!salesPresellDal.Delete(salesPresellId))
             {
                 reData.Message = "删除失败";
                 return reData;
@@ -707,7 +707,7 @@ namespace BraveRel.BLL
 
             if (orderproduct != null)
             {
-                return ((DAL.SalesPresell)salesPresellDal).GetModel(orderproduct.SalesPresellId);
+                return salesPresellDal.GetModel(orderproduct.SalesPresellId);
             }
             else
             {

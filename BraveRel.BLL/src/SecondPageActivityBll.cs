@@ -38,7 +38,7 @@ namespace BraveRel.BLL
             if (activity == null||activity.Id<=0)
                 return false;
 
-            if (!IsAllowEnd((int)activity.State))
+            if (!IsAllowEnd(activity.State))
                 return false;
             
             return Dal.Update(string.Format(" State={0},EndTime='{1}',UpdateTime='{1}'", (int)SeckillActivityState.Over, DateTime.Now)

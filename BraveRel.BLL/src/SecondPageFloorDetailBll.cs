@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public IList<Model.SecondPageFloorDetail> GetFloorDetailDraftList(string whereSql)
         {
-            // whereSql is a raw filter fragment, such as " FloorId=5 ". The DAL is cast to reach
+            // whereSql is a raw filter fragment, such as " FloorId=5 ". It is passed to the DAL's
             // GetList, and the resulting table is mapped into detail objects.
-            return DataTableHelper.DataTableToList<Model.SecondPageFloorDetail>(((BraveRel.DAL.SecondPageFloorDetail)Dal).GetList(whereSql));
+            return DataTableHelper.DataTableToList<Model.SecondPageFloorDetail>(Dal.GetList(whereSql));
         }
 
         #region 设置流程中设置

@@ -54,9 +54,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.StaffData model)
         {
-            // The cast picks the transaction overload below, so both forms share one upsert path,
+            // This calls the transaction overload below, so both forms share one upsert path,
             // here with a null transaction.
-            return Save(model,(SqlTransaction)null);
+            return Save(model,null);
         }
         /// <summary>
         /// Upsert keyed on model.Id: Update when Exists finds the Id, otherwise Add. The result is

@@ -53,8 +53,8 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.Staff_role_mid model)
         {
-            // The cast picks the transaction overload, so both forms share one upsert path.
-            return Save(model,(SqlTransaction)null);
+            // This calls the transaction overload, so both forms share one upsert path.
+            return Save(model,null);
         }
         /// <summary>
         /// Update when Exists finds model.Id, otherwise Add. Only the write receives tran; the

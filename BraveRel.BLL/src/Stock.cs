@@ -53,8 +53,8 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.Stock model)
         {
-            // The cast picks the transaction overload, so both forms share one upsert path.
-            return Save(model,(SqlTransaction)null);
+            // This calls the transaction overload, so both forms share one upsert path.
+            return Save(model,null);
         }
         public virtual bool Save(BraveRel.Model.Stock model, SqlTransaction tran)
         {

@@ -47,7 +47,7 @@ namespace BraveRel.BLL
         {
             // This one-argument view query is reached through BraveRel.DAL.StockOutDetail rather
             // than through the declared type of dal.
-            return ((BraveRel.DAL.StockOutDetail)dal).GetListByView(strWhere);
+            return dal.GetListByView(strWhere);
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace BraveRel.BLL
             // Stays null when the table is null or has no rows. Callers must test for null rather
             // than for an empty list.
             IList<BraveRel.Model.View_StockOutDetail> models = null;
-            DataTable dt = ((BraveRel.DAL.StockOutDetail)dal).GetListByView(strWhere);
+            DataTable dt = dal.GetListByView(strWhere);
             if (dt != null && dt.Rows.Count > 0)
             {
                 models = Utility.ConvertTo<BraveRel.Model.View_StockOutDetail>(dt);

@@ -51,7 +51,7 @@ namespace BraveRel.BLL
                 result.Message = "存在商品存放该仓库，不能删除";
                 return result;
             }
-            if (((BraveRel.DAL.StockIn)new StockInDal(_dbName)).Exists(string.Format("[roomId]='{0}'", Id)))
+            if (new StockInDal(_dbName).Exists(string.Format("[roomId]='{0}'", Id)))
             {
                 result.Message = "存在入库单使用该仓库，不能删除";
                 return result;

@@ -348,7 +348,7 @@ namespace BraveRel.BLL
 
                     resultData.Message = "查询成功";
                     resultData.Result = true;
-                    resultData.ReturnObj = (object)unsplit_ratio;
+                    resultData.ReturnObj = unsplit_ratio;
                     return resultData;
                 }
                 else
@@ -405,7 +405,7 @@ namespace BraveRel.BLL
 
                     resultData.Message = "查询成功";
                     resultData.Result = true;
-                    resultData.ReturnObj = (object)unsplit_amount;
+                    resultData.ReturnObj = unsplit_amount;
                     return resultData;
                 }
                 else

@@ -1447,7 +1447,7 @@ namespace BraveRel.BLL.OpenBLL
                     ErpApiResponse erpResult = new ErpApiResponse();
                     if (xmldoc != null)
                     {
-                        erpResult = (ErpApiResponse)XmlHelper.XmlToDeserialize<ErpApiResponse>(xmldoc.OuterXml);
+                        erpResult = XmlHelper.XmlToDeserialize<ErpApiResponse>(xmldoc.OuterXml);
                     }
                     erpResult = erpResult ?? new ErpApiResponse();
 
