@@ -82,7 +82,7 @@ namespace BraveRel.WebService
             StringBuilder sqlWhere = new StringBuilder();
             string safeQuarazoDataId = (quarazoDataId ?? string.Empty).Replace("'", "''");
 
-            var cusItem = ((BLL.CustomerData)new CustomerDataBll(dbName)).GetModel(Comm.Transform.TransGuid(quarazoDataId));
+            var cusItem = new CustomerDataBll(dbName).GetModel(Comm.Transform.TransGuid(quarazoDataId));
             if (cusItem != null)
             {
                 if (cusItem.ParentId != Guid.Empty)
@@ -91,7 +91,7 @@ namespace BraveRel.WebService
                 }
             }
 
-            var proInfo = ((BLL.ProductData)proBll).GetModel(Comm.Transform.TransInt64(pd.Id));
+            var proInfo = proBll.GetModel(Comm.Transform.TransInt64(pd.Id));
             //更新状态：0未审核；1已通过；2已驳回
             int auditState = proInfo == null ? 1 : proInfo.AuditState;
             bool isToDropship = false;
@@ -179,7 +179,7 @@ namespace BraveRel.WebService
             }
 
             //判断产品编码编码是否已经存在
-            if (((BLL.ProductData)proBll).Exists(sqlWhere.ToString()))
+            if (proBll.Exists(sqlWhere.ToString()))
             {
                 rd.Message = "商品编码已存在";
                 return JsonConvert.SerializeObject(rd);
@@ -288,7 +288,7 @@ namespace BraveRel.WebService
                 Description = proInfo.Description,
             };
             var attachmentDataBll1 = new AttachmentDataBll(dbName);
-            var imgs = ((BLL.AttachmentData)attachmentDataBll1).GetModelList(string.Format(" ItemId='{0}' and Category={1}", proInfo.Id, 1));
+            var imgs = attachmentDataBll1.GetModelList(string.Format(" ItemId='{0}' and Category={1}", proInfo.Id, 1));
             var photoList = new List<ProductSpecPhoto>();
             for (int i = 0; i < imgs.Count; i++)
             {
@@ -326,7 +326,7 @@ namespace BraveRel.WebService
                         rd.Message = "版本升级中，商品已被上级设置为价格面议，成本价暂不支持修改";
                         return JsonConvert.SerializeObject(rd);
                     }
-                    var multiInfo = ((BLL.MultiLevelProduct)multiLevelProductBll).GetModel(string.Format("[ManuProductId]={0} AND [CustomerId]='{1}'", oldProInfo.Id, safeQuarazoDataId));
+                    var multiInfo = multiLevelProductBll.GetModel(string.Format("[ManuProductId]={0} AND [CustomerId]='{1}'", oldProInfo.Id, safeQuarazoDataId));
                     var tempCost = proBll.GetProductMarketCostOrderPrice(proInfo.ManufacturersId, Transform.TransGuid(quarazoDataId), Guid.Empty, proInfo.Id);
                     Model.MultiLevelProduct multiModel = new Model.MultiLevelProduct();
                     if (multiInfo == null)
@@ -381,7 +381,7 @@ namespace BraveRel.WebService
                         var salePriceSetting = settingBll.SalePriceSetting(Transform.TransGuid(quarazoDataId));
                         if (pro_level_midList != null && pro_level_midList.Count > 0)
                         {
-                            var levelList = ((BLL.LevelData)new LevelDataBll(dbName)).GetModelList($"ManufacturersId='{safeQuarazoDataId}'");
+                            var levelList = new LevelDataBll(dbName).GetModelList($"ManufacturersId='{safeQuarazoDataId}'");
 
                             List<Model.Product_level_mid> newProduct_level_mids = new List<Model.Product_level_mid>();//存储被操作处理的新值
                             List<Model.Product_level_mid> oldProduct_level_mids = new List<Model.Product_level_mid>();//存储被取代的旧值
@@ -446,7 +446,7 @@ namespace BraveRel.WebService
             if (!isLowAccount && new AccountBll().ManufacturerCheckPower(proInfo.ManufacturersId, 814L) && proInfo.SupplierId != Guid.Empty)
             {
                 //供货商编辑商品转换为供应商关联代理商商品
-                List<long> proIds = ((BLL.ProductData)proBll).GetModelList($"AffiliationId='{(proInfo.AffiliationId ?? string.Empty).Replace("'", "''")}'").Select(t => t.Id).ToList();
+                List<long> proIds = proBll.GetModelList($"AffiliationId='{(proInfo.AffiliationId ?? string.Empty).Replace("'", "''")}'").Select(t => t.Id).ToList();
                 new SupplierProductBll(dbName).BatchConvertSupplier(proIds, proInfo.ManufacturersId, proInfo.SupplierId, name, pd.Id);
             }
 

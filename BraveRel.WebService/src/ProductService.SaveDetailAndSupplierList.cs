@@ -302,7 +302,7 @@ namespace BraveRel.WebService {
                 //预售
                 IList<Model.SalesPresell> salesPresellList = null;
                 if (!string.IsNullOrWhiteSpace(prductIdStr)) {
-                    salesPresellList = ((BLL.SalesPresell)salesPresellBll).GetModelList(string.Format(" ManufacturersId='{0}' and ProductId in ({1}) and (State = 1 OR State = 0)",
+                    salesPresellList = salesPresellBll.GetModelList(string.Format(" ManufacturersId='{0}' and ProductId in ({1}) and (State = 1 OR State = 0)",
                         ManufacturersId, prductIdStr));
                     var uids = "0";
                     for (var i = 0; i < salesPresellList.Count; i++) {

@@ -37,7 +37,7 @@ namespace BraveRel.WebService
             BraveRel.BLL.ProductSpecName ProductSpecNameBll = new BraveRel.BLL.ProductSpecName(db);
             BraveRel.BLL.ProductSpecValue ProductSpecValueBll = new BraveRel.BLL.ProductSpecValue(db);
 
-            ProductData currModel = ((BraveRel.BLL.ProductData)productBll).GetModel(productId); //当前产品
+            ProductData currModel = productBll.GetModel(productId); //当前产品
             List<string> SpecValueArr = new List<string>();//解析当前选中规格值
             List<BraveRel.Model.Spec> list = new List<BraveRel.Model.Spec>(); //当前产品规格参数集
             List<object> obList = new List<object>(); //当前隶属规格参数下选项及值表集
@@ -414,7 +414,7 @@ namespace BraveRel.WebService
         {
             string db = new AccountBll().GetDbName(ManufacturersId);
             ProductDataBll productBll = new ProductDataBll(db);
-            ProductData currModel = ((BraveRel.BLL.ProductData)productBll).GetModel(productModel.Id);
+            ProductData currModel = productBll.GetModel(productModel.Id);
             bool isClient = CustomerId != Guid.Empty;
             bool isQuarazo = ManufacturersId != QuarazoDataId;
             List<object> SpeNameList = new List<object>();
