@@ -226,8 +226,7 @@ namespace BraveRel.WebService
             string _ServerAppID = ConfigHelper.GetConfig("utility", "WeixThirdParty", "ServerAppID");
             string _preAuthCode = Bll.GetPreAuthCode();
             string _redirectUri = ConfigHelper.GetConfig("utility", "WeixThirdParty", "ServeAuthRedirectUri");
-            string url = string.Format(UrlTemplate, _ServerAppID, _preAuthCode, _redirectUri);
-            return url;
+            return string.Format(UrlTemplate, _ServerAppID, _preAuthCode, _redirectUri);
         }
 
         public string GetWeixinConfig(string url, string mid, string cid)

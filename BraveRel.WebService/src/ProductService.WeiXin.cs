@@ -278,8 +278,7 @@ namespace BraveRel.WebService
 
 
 
-            string finalResult = partOne + partTwo + partThree;
-            return finalResult;
+            return partOne + partTwo + partThree;
         }
 
         /// <summary>

@@ -189,13 +189,11 @@ namespace BraveRel.WebService
                 sraId = Guid.Parse(stockRoomId);
             }
 
-            decimal retStockCount = new StockBll(dbkey).GetStockQty(
+            return new StockBll(dbkey).GetStockQty(
                 customer.ManufacturersId,
                 customer.ParentId,
                 Pid.TransInt64(),
                 sraId);
-
-            return retStockCount;
         }
         #endregion
 
