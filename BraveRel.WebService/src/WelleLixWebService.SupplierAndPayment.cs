@@ -641,7 +641,7 @@ namespace BraveRel.WebService
         public void GetLanguage(string mid,string ver)
         {
             string Json = string.Empty;
-            Dictionary<string, string> d = new Dictionary<string, string>();
+            Dictionary<string, string> customNames = new Dictionary<string, string>();
             try
             {
                 string dbkey=new AccountBll().GetDbName(Guid.Parse(mid));
@@ -653,35 +653,35 @@ namespace BraveRel.WebService
                         if (languageList[i].Code == 100000)
                         {
                             string name = ver == "CN" ? languageList[i].TitleCN : languageList[i].TitleEN;
-                            d.Add("brandName", name.Length > 6 ? name.Substring(0, 6) : name);
+                            customNames.Add("brandName", name.Length > 6 ? name.Substring(0, 6) : name);
                         }
                         else if (languageList[i].Code == 100001)
                         {
                             string lablename = ver == "CN" ? languageList[i].TitleCN : languageList[i].TitleEN;
-                            d.Add("lableName", lablename.Length > 6 ? lablename.Substring(0, 6) : lablename);
+                            customNames.Add("lableName", lablename.Length > 6 ? lablename.Substring(0, 6) : lablename);
                         }
                     }
                     if (!languageList.Exists(t => t.Code == 100000))
                     {
-                        d.Add("brandName", "品牌");
+                        customNames.Add("brandName", "品牌");
                     }
                     if (!languageList.Exists(t => t.Code == 100001))
                     {
-                        d.Add("lableName", "标签");
+                        customNames.Add("lableName", "标签");
                     }
                 }
                 else
                 {
-                    d.Add("brandName", "品牌");
-                    d.Add("lableName", "标签");
+                    customNames.Add("brandName", "品牌");
+                    customNames.Add("lableName", "标签");
                 }
-                Json = Newtonsoft.Json.JsonConvert.SerializeObject(d);
+                Json = Newtonsoft.Json.JsonConvert.SerializeObject(customNames);
             }
             catch (Exception ex)
             {
-                d["brandName"] = "品牌";
-                d["lableName"] = "标签";
-                Json = Newtonsoft.Json.JsonConvert.SerializeObject(d);
+                customNames["brandName"] = "品牌";
+                customNames["lableName"] = "标签";
+                Json = Newtonsoft.Json.JsonConvert.SerializeObject(customNames);
                 ExceptionHandler.HandleException(ex);
             }
             Context.Response.Charset = "utf-8";
