@@ -60,20 +60,20 @@ namespace BraveRel.WebService
                 IList<Model.ProductData> promproductList = null;
                 Dictionary<string, int> specList = new Dictionary<string, int>();
                 List<Model.UnitData> unitlist = new List<Model.UnitData>();
-                string QuarazoIds = string.Empty;
+                string productIds = string.Empty;
                 string unitids = string.Empty;
 
                 //产品促销关系表
                 for (int i = 0; i < prlist.Count; i++)
                 {
-                    QuarazoIds += prlist[i].ProductIdStr + ",";
+                    productIds += prlist[i].ProductIdStr + ",";
                 }
-                promproductList = probll.GetProductPromotionList(customerinfo.ParentId, customerinfo.Id, 1, 1, 3, QuarazoIds, false, false);
-                if (!string.IsNullOrEmpty(QuarazoIds))
+                promproductList = probll.GetProductPromotionList(customerinfo.ParentId, customerinfo.Id, 1, 1, 3, productIds, false, false);
+                if (!string.IsNullOrEmpty(productIds))
                 {
-                    QuarazoIds = QuarazoIds.Substring(0, QuarazoIds.Length - 1);//购物车
-                    shoplist = bll.GetModelList(" customerId='" + customerinfo.Id + "' and productId in (" + QuarazoIds + ")");//产品列表
-                    prodlist = probll.GetModelList(" Id in (" + QuarazoIds + ")");
+                    productIds = productIds.Substring(0, productIds.Length - 1);//购物车
+                    shoplist = bll.GetModelList(" customerId='" + customerinfo.Id + "' and productId in (" + productIds + ")");//产品列表
+                    prodlist = probll.GetModelList(" Id in (" + productIds + ")");
                 }
 
                 string SPUIds = string.Empty;
@@ -96,7 +96,7 @@ namespace BraveRel.WebService
                     unitlist = new UnitDataBll(dbkey).GetModelList(" Id in (" + unitids + ") and ManufacturersId='" + customerinfo.ManufacturersId + "'");
                 }
 
-                listdata = bll.GetShoppingCartAffidList(customerinfo.Id.ToString(), SPUIds, QuarazoIds);
+                listdata = bll.GetShoppingCartAffidList(customerinfo.Id.ToString(), SPUIds, productIds);
 
                 for (int i = 0; i < prlist.Count; i++)
                 {
@@ -555,8 +555,8 @@ namespace BraveRel.WebService
                 }
                 CustomerDataBll bll = new CustomerDataBll(dbName);
                 RecommandMatchBll recommandBll = new RecommandMatchBll(dbName);
-                bool hascustomSPU = new AccountBll().NonStandardCheckPower(Transform.TransGuid(manufacturersId), 335);
-                if (hascustomSPU)
+                bool isRecommandMatch = new AccountBll().NonStandardCheckPower(Transform.TransGuid(manufacturersId), 335);
+                if (isRecommandMatch)
                 {
                     Model.CustomerData cust = bll.GetModel(Transform.TransGuid(customerId));
                     if (cust != null)

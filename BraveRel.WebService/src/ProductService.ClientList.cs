@@ -89,19 +89,19 @@ namespace BraveRel.WebService
                 {
                     var customlevelName = syssetBll.PriceName(localCustomer.ParentId);
                     var productIdStrs = string.Empty;
-                    var productIdStrs2 = string.Empty;
+                    var affiliationIdStrs = string.Empty;
                     // Starts with a comma so every id sits between commas, e.g. ids 7 and 9 give
                     // ",7,9,". The promotion lookup receives it in this form.
-                    var ManufacturersIds = ",";
+                    var delimitedProductIds = ",";
                     var preSalesunitIdStrs = string.Empty;
 
                     for (int i = 0; i < modelList.Count; i++)
                     {
                         productIdStrs += modelList[i].IdStr + ",";
-                        ManufacturersIds += modelList[i].IdStr + ",";
+                        delimitedProductIds += modelList[i].IdStr + ",";
                         // Affiliation ids are wrapped in quotes, e.g. "'a','b'", because the spec
                         // cart lookup takes them as a quoted list.
-                        productIdStrs2 += "'" + modelList[i].AffiliationId + "',";
+                        affiliationIdStrs += "'" + modelList[i].AffiliationId + "',";
 
                         //预售单位标识
                         if (modelList[i].IsSalesPresell)
@@ -134,12 +134,12 @@ namespace BraveRel.WebService
                     if (!isMatchListFlag) {
                         pmodelbyAff =
                             dataBll.GetProductPromotionList(localCustomer.ParentId, localCustomer.Id, 1, 1, 3,
-                                                                ManufacturersIds, false, false);
+                                                                delimitedProductIds, false, false);
                     }
                     // modelList is non-empty here, so both strings end in a comma and trimming one
                     // character is always valid.
                     productIdStrs = productIdStrs.Substring(0, productIdStrs.Length - 1);
-                    productIdStrs2 = productIdStrs2.Substring(0, productIdStrs2.Length - 1);
+                    affiliationIdStrs = affiliationIdStrs.Substring(0, affiliationIdStrs.Length - 1);
 
                     var cartmodelList = cartBll.GetModelList(string.Format(" customerId='{0}' and productId in ({1})",
                                                                            localCustomer.Id, productIdStrs));
@@ -150,7 +150,7 @@ namespace BraveRel.WebService
                     {
                         #region 商品规格购物车数量
                         listSpecInfo =
-                        cartBll.GetShoppingCartAffidList(localCustomer.Id.ToString(), productIdStrs2, productIdStrs);
+                        cartBll.GetShoppingCartAffidList(localCustomer.Id.ToString(), affiliationIdStrs, productIdStrs);
                         #endregion
                     }
 

@@ -353,12 +353,12 @@ namespace BraveRel.WebService
                     // Non-standard products are shown only when both the non-standard power and
                     // custom specs are on. Even then, they are shown only for selection or match
                     // lists. Every other case is limited to ordinary products.
-                    bool is2000327 = new AccountBll().NonStandardCheckPower(_Customer.ManufacturersId, (int)MePower.非標商品開關);//非標自制商品开关
-                    bool is2000473 = ConfigHelper.IsOpenCustomSpec(_Customer.ManufacturersId); //非标自定义规格
+                    bool isCustomProductPower = new AccountBll().NonStandardCheckPower(_Customer.ManufacturersId, (int)MePower.非標商品開關);//非標自制商品开关
+                    bool isOpenCustomSpec = ConfigHelper.IsOpenCustomSpec(_Customer.ManufacturersId); //非标自定义规格
 
                     if (isSupplier || isSelectList || isMatch)
                     {
-                        if (!is2000327 || !is2000473)
+                        if (!isCustomProductPower || !isOpenCustomSpec)
                             where.AppendFormat(" and CustomType = {0}", (int)CustomTypeEnum.普通商品);
                         else
                         if (!isSelectList && !isMatch)

@@ -336,15 +336,15 @@ namespace BraveRel.WebService
         public string GetSearchCategory(string dbkey, string strSearch)
         {
             var list = new ProductCategoryDataBll(dbkey).GetModelList(string.Format(" Name like '%{0}%'", strSearch?.Replace("'", "''")));
-            var febuilder = new StringBuilder();
+            var categoryConditions = new StringBuilder();
             if (list != null && list.Count > 0)
             {
                 foreach (var item in list)
                 {
-                    febuilder.AppendFormat(" OR CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", item.Id);
+                    categoryConditions.AppendFormat(" OR CHARINDEX(',{0},',','+MultipleCategoryId+',')>0 ", item.Id);
                 }
             }
-            return febuilder.ToString();
+            return categoryConditions.ToString();
         }
 
         #region 微信端商品列表(已增加分销库存相关操作)

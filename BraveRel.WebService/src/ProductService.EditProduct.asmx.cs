@@ -503,8 +503,8 @@ namespace BraveRel.WebService
             {
                 dataList[i].ProductSpecdateList = ModelListToObject(proSpecBll.GetListFromView(string.Format(" productId='{0}'", (dataList[i].Id)))); //获取所有型号属性
                 //商品图片
-                var i3 = dataList[i].CustomerId == Guid.Empty ? dataList[i].ManufacturersId : dataList[i].CustomerId;
-                dataList[i].ProductImgList = _attachedBll.GetModelList(string.Format("   itemId={0} and Category=1 and ManufacturersId = '{1}'  ", dataList[i].Id, i3)).OrderBy(a => a.OrderIndex).ToList();
+                var ownerId = dataList[i].CustomerId == Guid.Empty ? dataList[i].ManufacturersId : dataList[i].CustomerId;
+                dataList[i].ProductImgList = _attachedBll.GetModelList(string.Format("   itemId={0} and Category=1 and ManufacturersId = '{1}'  ", dataList[i].Id, ownerId)).OrderBy(a => a.OrderIndex).ToList();
                 //附件--文档
                 List<Model.AttachmentData> attachmentDatas = account.getAttachModelList(dbkey, proId, '2'.ToString(), dataList[i].ManufacturersId.ToString(), flag);
                 dataList[i].RecordCount = attachmentDatas != null ? attachmentDatas.Count : 0;

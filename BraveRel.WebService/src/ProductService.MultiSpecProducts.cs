@@ -278,10 +278,10 @@ namespace BraveRel.WebService
                         List<ProductSpecValue> myvalueList = new List<ProductSpecValue>();//每个产品批的值 列表
 
                         ProductData pdt = new ProductData();
-                        ProductData gmd = pdData.GetModel(iid);
-                        if (gmd != null)
+                        ProductData existingProduct = pdData.GetModel(iid);
+                        if (existingProduct != null)
                         {
-                            affid = gmd.AffiliationId;
+                            affid = existingProduct.AffiliationId;
                             pdt.AffiliationId = affid;
                         }
                         else

@@ -58,10 +58,10 @@ namespace BraveRel.WebService
                 #region 预售中心
                 // Presale state is refreshed before GetSpecProductId2 picks a presale, so that
                 // call sees current states. A failure here is logged and the request goes on.
-                BLL.SalesPresellBll bllSama = new BLL.SalesPresellBll(dbName);
+                BLL.SalesPresellBll bllSalesPresell = new BLL.SalesPresellBll(dbName);
                 try
                 {
-                    bllSama.UpdateState();
+                    bllSalesPresell.UpdateState();
 
                 }
                 catch (Exception ex) { ExceptionHandler.HandleException(ex); }

@@ -42,8 +42,8 @@ namespace BraveRel.WebService
                 List<Model.ProductCategoryData> pcList = new List<Model.ProductCategoryData>();
                 // The input is a comma-separated list of category ids; each one is cleaned with
                 // RemoveSpecialCharacter before its child categories are looked up.
-                string[] bb = CategroyIdStr.Split(',');
-                foreach (string item in bb)
+                string[] categoryIds = CategroyIdStr.Split(',');
+                foreach (string item in categoryIds)
                 {
                     string CategoryIdLv = GetCategoryChinld(dbkey, Utility.RemoveSpecialCharacter(item));
                     // GetCategoryChinld is expected to return ids wrapped in one leading and one
@@ -53,10 +53,10 @@ namespace BraveRel.WebService
                     CategoryIdLv = CategoryIdLv.Substring(0, CategoryIdLv.Length - 1);
                     CategoryIdLv = CategoryIdLv.Substring(1);
 
-                    string[] cc = CategoryIdLv.Split(',');
-                    for (int i = 0; i < cc.Length; i++)
+                    string[] childCategoryIds = CategoryIdLv.Split(',');
+                    for (int i = 0; i < childCategoryIds.Length; i++)
                     {
-                        string val = cc[i];
+                        string val = childCategoryIds[i];
                         // Ids collected across all input categories are de-duplicated here, so a
                         // child shared by two parents appears once, in first-seen order. The
                         // empty-list branch adds without searching only because there is nothing
@@ -412,11 +412,11 @@ namespace BraveRel.WebService
                     // highDisLevel is the parent's released level with LevelNum 2. When it is
                     // missing, the second-level values fall back to 0.
                     DistributionLevel highDisLevel = levelBll.GetModel(string.Format(" QuarazoDataId = '{0}' and LevelNum = 2 and  Release=1 ", _Customer.ParentId));
-                    IList<DistributionCommission> VomCommissionlist = discomBLL.GetDistributionProductIncome(productId, _Customer.ParentId, _Customer.Id);
+                    IList<DistributionCommission> commissionList = discomBLL.GetDistributionProductIncome(productId, _Customer.ParentId, _Customer.Id);
 
                     foreach (var item in modelList)
                     {
-                        disModel = VomCommissionlist.Where(x => x.ProductId == item.Id).FirstOrDefault();
+                        disModel = commissionList.Where(x => x.ProductId == item.Id).FirstOrDefault();
                         // A product without its own commission row gets an empty
                         // DistributionCommission, so its values come from the defaults of that
                         // type.

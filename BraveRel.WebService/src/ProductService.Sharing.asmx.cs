@@ -407,7 +407,7 @@ namespace BraveRel.WebService
 
 
                 Tuple<long, bool> tuple = new SystemSettingBll(dbkey).GetProductLevelPrice(_mid, _cid);
-                long Substringlevelid = tuple.Item1;
+                long levelId = tuple.Item1;
 
                 bool IsAgencyCustomer = mid != cid ? true : false;
 
@@ -415,7 +415,7 @@ namespace BraveRel.WebService
                 {
                     if (string.IsNullOrEmpty(SpecData))
                     {
-                        Pid = new ProductDataBll(dbkey).IsCanSeeByLevelId(_cid, Substringlevelid, long.Parse(Pid)) ? Pid : string.Empty;
+                        Pid = new ProductDataBll(dbkey).IsCanSeeByLevelId(_cid, levelId, long.Parse(Pid)) ? Pid : string.Empty;
                     }
                     else
                     {
@@ -519,7 +519,7 @@ namespace BraveRel.WebService
                     //产品设置数据
                     Model.Product_level_mid product_level = new Model.Product_level_mid();
 
-                    product_level = new ProductDataBll(dbkey).GetProduct_LeveData(_mid, _cid, Substringlevelid, attr.Id);
+                    product_level = new ProductDataBll(dbkey).GetProduct_LeveData(_mid, _cid, levelId, attr.Id);
                     if (product_level != null)
                     {
                         attr.MinOrderCount = product_level.MinOrderCount;
@@ -572,18 +572,18 @@ namespace BraveRel.WebService
             List<Model.ProductSpecData> list = new List<Model.ProductSpecData>();
 
             Tuple<long, bool> tuple = new SystemSettingBll(dbkey).GetProductLevelPrice(manufacturersId, jxsId);
-            long Substringlevelid = tuple.Item1;
+            long levelId = tuple.Item1;
 
             StringBuilder builder = new StringBuilder();
             if (!isSupplier)
             {
                 if (IsAgencyCustomer)
                 {
-                    builder.Append(string.Format("   affiliationId='{0}' AND [CustomerId]='{1}' and  [IsPutaway]=1  AND [Release]=1 AND dbo.fun_isCanSeeByLevelId('{1}','{2}',[ProductId])=1 ", safeAffid, jxsId, Substringlevelid));
+                    builder.Append(string.Format("   affiliationId='{0}' AND [CustomerId]='{1}' and  [IsPutaway]=1  AND [Release]=1 AND dbo.fun_isCanSeeByLevelId('{1}','{2}',[ProductId])=1 ", safeAffid, jxsId, levelId));
                 }
                 else
                 {
-                    builder.Append(string.Format("   affiliationId='{0}' and  [IsPutaway]=1  AND [Release]=1 AND dbo.fun_isCanSeeByLevelId('{1}','{2}',[ProductId])=1 ", safeAffid, jxsId, Substringlevelid));
+                    builder.Append(string.Format("   affiliationId='{0}' and  [IsPutaway]=1  AND [Release]=1 AND dbo.fun_isCanSeeByLevelId('{1}','{2}',[ProductId])=1 ", safeAffid, jxsId, levelId));
                 }
             }
 
@@ -638,10 +638,10 @@ namespace BraveRel.WebService
                 //--将物料的联系人和电话覆盖掉
                 string contactor = string.Empty;
                 string phone = string.Empty;
-                object isShowMaterialInfo;
-                if (dicResult.TryGetValue("isShowShareLinkInfo", out isShowMaterialInfo))
+                object isShowShareLinkInfo;
+                if (dicResult.TryGetValue("isShowShareLinkInfo", out isShowShareLinkInfo))
                 {
-                    if (((bool)isShowMaterialInfo)==false)
+                    if (((bool)isShowShareLinkInfo)==false)
                     {//不启用
                         switch (LogingType)
                         {

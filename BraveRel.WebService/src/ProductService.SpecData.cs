@@ -128,8 +128,8 @@ namespace BraveRel.WebService
             {
                 // Keyed by spec name id, with the spec data rows of every filtered product
                 // carrying that name.
-                Dictionary<long, List<ProductSpecData>> tempSDDT = ProductSpec.GroupBy(x => x.SpecNameId).ToDictionary(x => x.Key, x => x.ToList());  //生成Dictionary<SpecNameId,ProductSpecDataList>
-                Dictionary<long, List<ProductSpecData>> tempSDPDT = new Dictionary<long, List<ProductSpecData>>();  //存储当前选中规格数据集
+                Dictionary<long, List<ProductSpecData>> specDataByNameId = ProductSpec.GroupBy(x => x.SpecNameId).ToDictionary(x => x.Key, x => x.ToList());  //生成Dictionary<SpecNameId,ProductSpecDataList>
+                Dictionary<long, List<ProductSpecData>> selectedSpecDataByNameId = new Dictionary<long, List<ProductSpecData>>();  //存储当前选中规格数据集
 
                 foreach (string value in SpecValueArr)    //查询传入的规格值数据(被选中了的)
                 {
@@ -137,20 +137,20 @@ namespace BraveRel.WebService
                     List<ProductSpecData> valueList = null;
                     // Selected names unknown to this product family are skipped. A name id
                     // repeated in SpecData makes the Add below throw.
-                    if (tempSDDT.TryGetValue(Transform.TransInt64(arrNVId[0]), out valueList))   //以规格名id查找规格数据
+                    if (specDataByNameId.TryGetValue(Transform.TransInt64(arrNVId[0]), out valueList))   //以规格名id查找规格数据
                     {
                         //获取以规格名开头的，规格值关联的产品列表
                         List<ProductSpecData> pspecDataList = valueList.Where(x => arrNVId[1] == x.SpecValueIdStr).ToList();
-                        tempSDPDT.Add(Transform.TransInt64(arrNVId[0]), pspecDataList);
+                        selectedSpecDataByNameId.Add(Transform.TransInt64(arrNVId[0]), pspecDataList);
                     }
                 }
-                List<KeyValuePair<long, List<ProductSpecData>>> dtList = tempSDDT.ToList();
+                List<KeyValuePair<long, List<ProductSpecData>>> dtList = specDataByNameId.ToList();
                 foreach (KeyValuePair<long, List<BraveRel.Model.Spec>> item in SpecValueList)
                 {
                     // The selection made under the same name is left out. This way every
                     // alternative value of a name stays pickable against the other names' choices
                     // rather than against itself.
-                    List<KeyValuePair<long, List<ProductSpecData>>> sameValue = tempSDPDT.ToList().Where(x => x.Key != item.Key).ToList();
+                    List<KeyValuePair<long, List<ProductSpecData>>> sameValue = selectedSpecDataByNameId.ToList().Where(x => x.Key != item.Key).ToList();
                     foreach (BraveRel.Model.Spec specItem in item.Value)
                     {
                         bool valueExists = true;
@@ -206,13 +206,13 @@ namespace BraveRel.WebService
                                 // may see. Matches spread over different products are not enough.
                                 if (isClient)
                                 {
-                                    string mpproid = "";
+                                    string matchedProductId = "";
                                     foreach (KeyValuePair<string, int> iditem in productIdDic.ToList())
                                     {
                                         if (iditem.Value == countNum)
                                         {
-                                            mpproid = iditem.Key;
-                                            valueExists = affiliationproList.Where(x => x.ProductIdStr == mpproid).FirstOrDefault() != null ? true : false;
+                                            matchedProductId = iditem.Key;
+                                            valueExists = affiliationproList.Where(x => x.ProductIdStr == matchedProductId).FirstOrDefault() != null ? true : false;
                                             if (valueExists)
                                             {
                                                 break;

@@ -210,18 +210,18 @@ namespace BraveRel.WebService
         /// 获取指定产品的规格值组
         /// </summary>
         /// <param name="dt"></param>
-        /// <param name="cout"></param>
+        /// <param name="specNames"></param>
         /// <param name="pid"></param>
         /// <returns></returns>
-        private List<object> getPSpeValue(DataTable dt, List<object> cout, string pid)
+        private List<object> getPSpeValue(DataTable dt, List<object> specNames, string pid)
         {
             List<object> speValueList = new List<object>();
             dt.DefaultView.Sort = "ValueOrderIndex ASC";
             dt = dt.DefaultView.ToTable();
-            for (int i = 0; i < cout.Count; i++)
+            for (int i = 0; i < specNames.Count; i++)
             {
-                Spec cc = (Spec)cout[i];
-                DataRow[] dr = dt.Select(string.Format("SpecName='{0}' and ProductId='{1}'", cc.value, pid));
+                Spec specName = (Spec)specNames[i];
+                DataRow[] dr = dt.Select(string.Format("SpecName='{0}' and ProductId='{1}'", specName.value, pid));
                 foreach (DataRow item in dr)
                 {
                     if (!string.IsNullOrEmpty(item[2].ToString()) && !string.IsNullOrEmpty(item[7].ToString()))

@@ -99,21 +99,21 @@ namespace BraveRel.WebService
             // parent.
             foreach (var item in similarCateIdList.Where(s => s.LevelNum == 1).ToList())
             {
-                var h = similarCateIdList.Where(s => s.LevelNum == 2).ToList().Where(s => s.Parent == item.Id).ToList().Count > 0;
-                if (!h)
+                var hasSelectedChild = similarCateIdList.Where(s => s.LevelNum == 2).ToList().Where(s => s.Parent == item.Id).ToList().Count > 0;
+                if (!hasSelectedChild)
                 {
-                    var r = similarCateIdList.Where(s => s.LevelNum == 3).ToList();
-                    if (r.Count > 0)
+                    var selectedThirdLevel = similarCateIdList.Where(s => s.LevelNum == 3).ToList();
+                    if (selectedThirdLevel.Count > 0)
                     {
                         // The grandchild check walks through the full category list, because the
                         // second-level link between the first-level item and the selected
                         // third-level item may not be in the selection itself.
                         var itemSecondCateIdList = list.Where(x => x.LevelNum == 2 && x.Parent == item.Id).Select(x => x.Id).ToList();
-                        h = r.Where(x => itemSecondCateIdList.Contains(x.Parent)).ToList().Count > 0;
+                        hasSelectedChild = selectedThirdLevel.Where(x => itemSecondCateIdList.Contains(x.Parent)).ToList().Count > 0;
                     }
                 }
 
-                if (!h)
+                if (!hasSelectedChild)
                 {
                     resultFirStList.Add(item);
                 }
@@ -354,18 +354,18 @@ namespace BraveRel.WebService
 
             foreach (var item in similarCateIdList.Where(s => s.LevelNum == 1).ToList())
             {
-                var h = similarCateIdList.Where(s => s.LevelNum == 2).ToList().Where(s => s.Parent == item.Id).ToList().Count > 0;
-                if (!h)
+                var hasSelectedChild = similarCateIdList.Where(s => s.LevelNum == 2).ToList().Where(s => s.Parent == item.Id).ToList().Count > 0;
+                if (!hasSelectedChild)
                 {
-                    var r = similarCateIdList.Where(s => s.LevelNum == 3).ToList();
-                    if (r.Count > 0)
+                    var selectedThirdLevel = similarCateIdList.Where(s => s.LevelNum == 3).ToList();
+                    if (selectedThirdLevel.Count > 0)
                     {
                         var itemSecondCateIdList = list.Where(x => x.LevelNum == 2 && x.Parent == item.Id).Select(x => x.Id).ToList();
-                        h = r.Where(x => itemSecondCateIdList.Contains(x.Parent)).ToList().Count > 0;
+                        hasSelectedChild = selectedThirdLevel.Where(x => itemSecondCateIdList.Contains(x.Parent)).ToList().Count > 0;
                     }
                 }
 
-                if (!h)
+                if (!hasSelectedChild)
                 {
                     resultFirStList.Add(item);
                 }

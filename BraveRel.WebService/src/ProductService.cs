@@ -183,17 +183,17 @@ namespace BraveRel.WebService
         public decimal GetInventoryCount(string dbkey, string customerId, string Pid, string stockRoomId)
         {
             var customer = new BraveRel.BLL.CustomerData(dbkey).GetModel(Guid.Parse(customerId));
-            Guid sraId = Guid.Empty;
+            Guid stockRoomGuid = Guid.Empty;
             if (!string.IsNullOrEmpty(stockRoomId))
             {
-                sraId = Guid.Parse(stockRoomId);
+                stockRoomGuid = Guid.Parse(stockRoomId);
             }
 
             return new StockBll(dbkey).GetStockQty(
                 customer.ManufacturersId,
                 customer.ParentId,
                 Pid.TransInt64(),
-                sraId);
+                stockRoomGuid);
         }
         #endregion
 
