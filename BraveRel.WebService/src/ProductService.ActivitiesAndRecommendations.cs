@@ -324,7 +324,7 @@ namespace BraveRel.WebService
                 {
                     strWhere.Append(" and PresellType = 1 and PresellState = 1 ");
                 }
-                if (new AccountBll().NonStandardCheckPower(customerinfo.ManufacturersId, 332))
+                if (new AccountBll().NonStandardCheckPower(customerinfo.ManufacturersId, (long)NonStandardPowerEnum.商品可视))
                 {
                     strWhere.AppendFormat(" AND (((VisibleItemId IS NOT NULL OR VisibleCategoryProId IS NOT NULL) AND [ProductCustomerId]='{0}') OR [ProductCustomerId]<>'{0}')", customerinfo.ManufacturersId);
                 }

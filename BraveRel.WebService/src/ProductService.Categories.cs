@@ -435,7 +435,7 @@ namespace BraveRel.WebService
             {
                 oldProductValue = ppb.FilterPermissionCategory(CusItem.ManufacturersId,CusItem.Id, oldProductValue);
 
-                if (new BraveRel.BLL.AccountBll().NonStandardCheckPower(CusItem.ManufacturersId, 332L))
+                if (new BraveRel.BLL.AccountBll().NonStandardCheckPower(CusItem.ManufacturersId, (long)BraveRel.Model.Enum.NonStandardPowerEnum.商品可视))
                 {
                     oldProductValue = ppb1.FilterVisibleCategory(CusItem.ManufacturersId, CusItem.Id, oldProductValue);
                 }

@@ -8,6 +8,7 @@ using System.Web.SessionState;
 using System.Data;
 using BraveRel.BLL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Text;
 using System.Web.Script.Serialization;
 using System.Web.Services;
@@ -119,7 +120,7 @@ namespace BraveRel.WebService
             {
                 proCategoryList = productPermissionBll.FilterPermissionCategory(customer.ManufacturersId, customer.Id, proCategoryList);
 
-                if (new AccountBll().NonStandardCheckPower(customer.ManufacturersId, 332L))
+                if (new AccountBll().NonStandardCheckPower(customer.ManufacturersId, (long)NonStandardPowerEnum.商品可视))
                 {
                     proCategoryList = productVisibleBll.FilterVisibleCategory(customer.ManufacturersId, customer.Id, proCategoryList);
                 }

@@ -10,6 +10,7 @@ using ThoughtWorks.QRCode.Codec;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using ProductData = BraveRel.Model.ProductData;
 
 namespace BraveRel.WebService
@@ -395,11 +396,11 @@ namespace BraveRel.WebService
                                 modelList[i].UnitName = puModel != null ? puModel.Name : string.Empty;
                                 // Type 1 is labelled pre-sale and type 3 flash sale. Other types
                                 // keep any promotion name set above.
-                                if (modelList[i].PresellType == 1)
+                                if (modelList[i].PresellType == (int)ProductPresellEnum.销售预售)
                                 {
                                     modelList[i].PromotionName = "预售";
                                 }
-                                else if (modelList[i].PresellType == 3)
+                                else if (modelList[i].PresellType == (int)ProductPresellEnum.秒杀)
                                 {
                                     modelList[i].PromotionName = "秒杀";
                                 }

@@ -157,7 +157,7 @@ namespace BraveRel.WebService
                     builder.Append(string.Format(" BrandId={0}", Transform.TransInt64(BrandId)));
                 }
                 builder.Append(" AND [Release]=1 ");
-                builder.AppendFormat(" and CustomType = {0}", 0);
+                builder.AppendFormat(" and CustomType = {0}", (int)CustomTypeEnum.普通商品);
 
                 #region 商品--代理商指定看见的品牌分类
 
@@ -432,7 +432,7 @@ namespace BraveRel.WebService
             var isOpenCustomSpec = ConfigHelper.IsOpenCustomSpec(customerModel.ManufacturersId);
             if ((!isOpenNoSpec || !isOpenCustomSpec))
             {
-                builder.Append(string.Format(" and CustomType = {0}", 0));
+                builder.Append(string.Format(" and CustomType = {0}", (int)CustomTypeEnum.普通商品));
             }
 
             #region 促销#商品--代理商指定看见的品牌分类

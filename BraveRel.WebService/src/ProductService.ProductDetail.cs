@@ -11,6 +11,7 @@ using System.Web.Security;
 using LitJson;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using ThoughtWorks.QRCode.Codec;
@@ -113,12 +114,12 @@ namespace BraveRel.WebService
                         {
                             if (!isCustoSpec || !isOpenCustomSpec)
                             {
-                                sbWhere.AppendFormat(" and CustomType = {0}", 0);
+                                sbWhere.AppendFormat(" and CustomType = {0}", (int)CustomTypeEnum.普通商品);
                             }
                         }
 
                         //是否开启产品可见性
-                        if (bllAccount.NonStandardCheckPower(modelCustomer.ManufacturersId, 332)
+                        if (bllAccount.NonStandardCheckPower(modelCustomer.ManufacturersId, (long)NonStandardPowerEnum.商品可视)
                             && !new BLL.ProductVisibleBll(dbName).CheckProductVisible(modelCustomer.ManufacturersId, modelCustomer.Id, Transform.TransInt64(pid)))
                         {
                             // "AND 1=0" makes the query match nothing, which sends a product
@@ -465,11 +466,11 @@ namespace BraveRel.WebService
                             modelProduct.IsUnit1 = false;
                             modelProduct.IsUnit = false;
                         }
-                        if (productModel.PresellType == 1)
+                        if (productModel.PresellType == (int)ProductPresellEnum.销售预售)
                         {
                             productModel.PromotionName = "预售";
                         }
-                        else if (productModel.PresellType == 3)
+                        else if (productModel.PresellType == (int)ProductPresellEnum.秒杀)
                         {
                             productModel.PromotionName = "秒杀";
                         }

@@ -7,6 +7,7 @@ using System.Drawing.Imaging;
 using BraveRel.Comm;
 using BraveRel.BLL;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Data.SqlTypes;
 using Newtonsoft.Json;
 using System.Web.SessionState;
@@ -363,11 +364,11 @@ namespace BraveRel.WebService
                             modelList[i].UnitName = unitItem != null ? unitItem.Name : string.Empty;
                             // PresellType 1 and 3 set their own label text. Other presell types
                             // keep whatever PromotionName was set earlier.
-                            if (modelList[i].PresellType == 1)
+                            if (modelList[i].PresellType == (int)ProductPresellEnum.销售预售)
                             {
                                 modelList[i].PromotionName = "预售";
                             }
-                            else if (modelList[i].PresellType == 3)
+                            else if (modelList[i].PresellType == (int)ProductPresellEnum.秒杀)
                             {
                                 modelList[i].PromotionName = "秒杀";
                             }

@@ -319,7 +319,7 @@ public partial class ProductService : IProduct
                 if (ProductPermissionbll.CheckProductPermission(ob.ManufacturersId, Transform.TransGuid(ManufacturersId), Transform.TransGuid(ManufacturersId), ob.Id)) {
                     ob = null;
                     return string.Empty;
-                } else if (new AccountBll().NonStandardCheckPower(ob.ManufacturersId, 332) && !prodvisbll.CheckProductVisible(ob.ManufacturersId, Transform.TransGuid(ManufacturersId), ob.Id)) {
+                } else if (new AccountBll().NonStandardCheckPower(ob.ManufacturersId, (long)NonStandardPowerEnum.商品可视) && !prodvisbll.CheckProductVisible(ob.ManufacturersId, Transform.TransGuid(ManufacturersId), ob.Id)) {
                     ob = null;
                     return string.Empty;
                 }

@@ -7,6 +7,7 @@ using System.Web;
 using System.Web.Services;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using System.Data;
 using Newtonsoft.Json;
 using BraveRel.BLL;
@@ -422,7 +423,7 @@ namespace BraveRel.WebService
                         Pid = GetShareProductId(dbkey, SpecData, affid, Pid, IsAgencyCustomer, _mid, _cid, false, false, false);
                     }
 
-                    if (!string.IsNullOrEmpty(Pid) && new AccountBll().NonStandardCheckPower(_mid, 332))
+                    if (!string.IsNullOrEmpty(Pid) && new AccountBll().NonStandardCheckPower(_mid, (long)NonStandardPowerEnum.商品可视))
                     {
 
                         if (!new ProductVisibleBll(dbkey).CheckProductVisible(_mid, Transform.TransGuid(cid), Transform.TransInt64(Pid)))

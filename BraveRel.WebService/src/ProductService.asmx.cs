@@ -9,6 +9,7 @@ using System.Web.Services;
 using BraveRel.BLL;
 using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using BraveRel.Model.Json;
 using Scene = BraveRel.Model.Scene;
 using CustomerData = BraveRel.Model.CustomerData;
@@ -128,7 +129,7 @@ namespace BraveRel.WebService
                     where.Append(string.Format(" and BrandId={0}", Transform.TransInt64(BrandId)));
                 }
                 //判断是否为非标准
-                if (new AccountBll().NonStandardCheckPower(model.ManufacturersId, 332L))
+                if (new AccountBll().NonStandardCheckPower(model.ManufacturersId, (long)NonStandardPowerEnum.商品可视))
                 {
                     where.AppendFormat(@" AND (((VisibleItemId IS NOT NULL OR VisibleCategoryProId IS NOT NULL) AND [ProductCustomerId]='{0}') OR [ProductCustomerId]<>'{0}')", model.ManufacturersId);
                 }
@@ -181,11 +182,11 @@ namespace BraveRel.WebService
                         }
 
                         //预售类型
-                        if (ProductList[i].PresellType == 1)
+                        if (ProductList[i].PresellType == (int)ProductPresellEnum.销售预售)
                         {
                             ProductList[i].PromotionName = "预售";
                         }
-                        else if (ProductList[i].PresellType == 3)
+                        else if (ProductList[i].PresellType == (int)ProductPresellEnum.秒杀)
                         {
                             ProductList[i].PromotionName = "秒杀";
                         }
