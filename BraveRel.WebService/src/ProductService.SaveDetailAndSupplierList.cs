@@ -244,7 +244,7 @@ namespace BraveRel.WebService {
                 strwhere.Append(string.Format(" BrandId={0}", Transform.TransInt64(BrandId)));
             }
             //可见性允许转发判断
-            if ((Customer_Model!=null)&&(new AccountBll().NonStandardCheckPower(Customer_Model.ManufacturersId, (long)NonStandardPowerEnum.商品可视))) {
+            if ((Customer_Model!=null)&&(new AccountBll().NonStandardCheckPower(Customer_Model.ManufacturersId, Transform.VisibilityNumCode.Num332))) {
                 strwhere.AppendFormat(" AND (((VisibleItemId IS NOT NULL OR VisibleCategoryProId IS NOT NULL) AND [ProductCustomerId]='{0}') OR [ProductCustomerId]<>'{0}')", Customer_Model.ManufacturersId);
             }
 
