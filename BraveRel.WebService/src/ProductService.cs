@@ -159,7 +159,7 @@ namespace BraveRel.WebService
 
                 for (int i = 0; i < listret.Count; i++)
                 {
-                    ab<int, string> ret = new ab<int, string>(i + 1, listret[i]);
+                    IdName<int, string> ret = new IdName<int, string>(i + 1, listret[i]);
                     prolist.Add(ret);
                 }
             }

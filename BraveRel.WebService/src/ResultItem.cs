@@ -12,9 +12,9 @@ namespace BraveRel.WebService
     /// <summary>
     /// 序号 + 名称（商品搜索提示）
     /// </summary>
-    public class ab<T1, T2>
+    public class IdName<T1, T2>
     {
-        public ab(T1 id, T2 name) { Id = id; Name = name; }
+        public IdName(T1 id, T2 name) { Id = id; Name = name; }
         public T1 Id { get; set; }
         public T2 Name { get; set; }
     }
