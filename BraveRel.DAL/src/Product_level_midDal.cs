@@ -773,12 +773,12 @@ DECLARE   @result int
 
                         for (int i = 0; i < (list.Where(t => !t.IsHidden).Count() + step - 1) / step; i++)
                         {
-                            var nextBatchOfStudents = list.Where(t => !t.IsHidden).Skip(i * step).Take(step).Select(t => t.Id);
-                            if (nextBatchOfStudents.Count() == 0)
+                            var batchIds = list.Where(t => !t.IsHidden).Skip(i * step).Take(step).Select(t => t.Id);
+                            if (batchIds.Count() == 0)
                             {
                                 break;
                             }
-                            DeleteByWhere($"Id IN (" + string.Join(",", nextBatchOfStudents) + ")", trans);
+                            DeleteByWhere($"Id IN (" + string.Join(",", batchIds) + ")", trans);
                         }
                         //每条客户价格必须的修改
                         if (tempList != null && !ExecuteSqlBatchTran(tempList, "Product_level_mid", trans))

@@ -695,7 +695,7 @@ namespace BraveRel.DAL
             ids = string.Join(",", (ids ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(id => Transform.TransInt64(id)));
 
             IList<Model.ProductData> productList = productDal.GetList(string.Format("Id IN ({0})", ids)).DataTableToList<Model.ProductData>();
-            IList<BraveRel.Model.SupplierProduct> challenges = GetList(string.Format("Id IN ({0})", ids)).DataTableToList<BraveRel.Model.SupplierProduct>();
+            IList<BraveRel.Model.SupplierProduct> supplierProductList = GetList(string.Format("Id IN ({0})", ids)).DataTableToList<BraveRel.Model.SupplierProduct>();
 
             using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
@@ -716,7 +716,7 @@ namespace BraveRel.DAL
 
                         string builder = string.Format("Id IN (SELECT Id From SupplierProduct Where Id IN ({0}) AND IsPutaway=0)", ids.Trim(','));
                         var upids = new List<long>();
-                        foreach (var supItem in challenges)
+                        foreach (var supItem in supplierProductList)
                         {
                             supItem.NotifyState = (Int16)ProductNotifyStateEnum.WaitCheck;
                             supItem.NotifyType = notifyType;

@@ -586,9 +586,9 @@ namespace BraveRel.DAL
                                 return false;
                             }
                             //明细档
-                            foreach (Model.SupplierOrderDetail steelItem in item.DetailList)
+                            foreach (Model.SupplierOrderDetail detailItem in item.DetailList)
                             {
-                                if (!detailDal.Add(steelItem, tran))
+                                if (!detailDal.Add(detailItem, tran))
                                 {
                                     tran.Rollback();
                                     return false;
