@@ -671,68 +671,68 @@ namespace BraveRel.DAL
                 sql.Append(string.Format(" where {0} ", strWhere));
             }
             List<AccountManager> models_new = new List<AccountManager>();
-            AccountManager ajt_new = null;
+            AccountManager model = null;
             DataSet ds = this.NewBaseDal.Query(sql.ToString(), null);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    ajt_new = new AccountManager();
+                    model = new AccountManager();
 
                     if (dr["ID"].ToString() != "")
                     {
-                        ajt_new.ID = Guid.Parse(dr["ID"].ToString());
+                        model.ID = Guid.Parse(dr["ID"].ToString());
                     }
                     if (dr["MaxLevel"].ToString() != "")
                     {
-                        ajt_new.MaxLevel = int.Parse(dr["MaxLevel"].ToString());
+                        model.MaxLevel = int.Parse(dr["MaxLevel"].ToString());
                     }
                     if (dr["ManufacturersId"].ToString() != "")
                     {
-                        ajt_new.ManufacturersId = Guid.Parse(dr["ManufacturersId"].ToString());
+                        model.ManufacturersId = Guid.Parse(dr["ManufacturersId"].ToString());
                     }
-                    ajt_new.Account = dr["Account"].ToString();
-                    ajt_new.Password = dr["Password"].ToString();
+                    model.Account = dr["Account"].ToString();
+                    model.Password = dr["Password"].ToString();
                     if (dr["Type"].ToString() != "")
                     {
-                        ajt_new.Type = int.Parse(dr["Type"].ToString());
+                        model.Type = int.Parse(dr["Type"].ToString());
                     }
                     if (dr["IsBan"].ToString() != "")
                     {
                         if ((dr["IsBan"].ToString() == "1") || (dr["IsBan"].ToString().ToLower() == "true"))
                         {
-                            ajt_new.IsBan = true;
+                            model.IsBan = true;
                         }
                         else
                         {
-                            ajt_new.IsBan = false;
+                            model.IsBan = false;
                         }
                     }
                     if (dr["ParentId"].ToString() != "")
                     {
-                        ajt_new.ParentId = Guid.Parse(dr["ParentId"].ToString());
+                        model.ParentId = Guid.Parse(dr["ParentId"].ToString());
                     }
                     if (dr["IsMultiLevel"].ToString() != "")
                     {
                         if ((dr["IsMultiLevel"].ToString() == "1") || (dr["IsMultiLevel"].ToString().ToLower() == "true"))
                         {
-                            ajt_new.IsMultiLevel = true;
+                            model.IsMultiLevel = true;
                         }
                         else
                         {
-                            ajt_new.IsMultiLevel = false;
+                            model.IsMultiLevel = false;
                         }
                     }
                     if (dr["MaxAccountCount"].ToString() != "")
                     {
-                        ajt_new.MaxAccountCount = int.Parse(dr["MaxAccountCount"].ToString());
+                        model.MaxAccountCount = int.Parse(dr["MaxAccountCount"].ToString());
                     }
                     if (dr["MaxMultiAccountCount"].ToString() != "")
                     {
-                        ajt_new.MaxMultiAccountCount = int.Parse(dr["MaxMultiAccountCount"].ToString());
+                        model.MaxMultiAccountCount = int.Parse(dr["MaxMultiAccountCount"].ToString());
                     }
-                    ajt_new.Phone = dr["Phone"] == null ? "" : dr["Phone"].ToString();
-                    models_new.Add(ajt_new);
+                    model.Phone = dr["Phone"] == null ? "" : dr["Phone"].ToString();
+                    models_new.Add(model);
                 }
                 return models_new;
             }
@@ -848,25 +848,25 @@ namespace BraveRel.DAL
                 return new List<AccountManager>();
             }
             List<AccountManager> models_new = new List<AccountManager>();
-            AccountManager ajt_new = null;
+            AccountManager model = null;
             DataSet ds = this.NewBaseDal.Query(sql.ToString(), null);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    ajt_new = new AccountManager();
+                    model = new AccountManager();
 
                     if (dr["ID"].ToString() != "")
                     {
-                        ajt_new.ID = Guid.Parse(dr["ID"].ToString());
+                        model.ID = Guid.Parse(dr["ID"].ToString());
                     }
 
                     if (dr["ParentId"].ToString() != "")
                     {
-                        ajt_new.ParentId = Guid.Parse(dr["ParentId"].ToString());
+                        model.ParentId = Guid.Parse(dr["ParentId"].ToString());
                     }
 
-                    models_new.Add(ajt_new);
+                    models_new.Add(model);
                 }
                 return models_new;
             }
@@ -1684,63 +1684,63 @@ namespace BraveRel.DAL
                 strSql.AppendFormat(" WHERE {0}  ", strWhere);
             }
             List<Manufacturers> models_new = new List<Manufacturers>();
-            Manufacturers ajt_new = null;
+            Manufacturers model = null;
             DataSet ds = this.NewBaseDal.Query(strSql.ToString(), null);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 foreach (DataRow dr in ds.Tables[0].Rows)
                 {
-                    ajt_new = new Manufacturers();
+                    model = new Manufacturers();
 
                     if (dr["Id"].ToString() != "")
                     {
-                        ajt_new.Id = Guid.Parse(dr["Id"].ToString());
+                        model.Id = Guid.Parse(dr["Id"].ToString());
                     }
-                    ajt_new.Account = dr["Account"].ToString();
-                    ajt_new.Name = dr["Name"].ToString();
+                    model.Account = dr["Account"].ToString();
+                    model.Name = dr["Name"].ToString();
                     if (dr["DepartmentId"].ToString() != "")
                     {
-                        ajt_new.DepartmentId = long.Parse(dr["DepartmentId"].ToString());
+                        model.DepartmentId = long.Parse(dr["DepartmentId"].ToString());
                     }
-                    ajt_new.Position = dr["Position"].ToString();
-                    ajt_new.Phone = dr["Phone"].ToString();
-                    ajt_new.Email = dr["Email"].ToString();
-                    ajt_new.QQ = dr["Qq"].ToString();
+                    model.Position = dr["Position"].ToString();
+                    model.Phone = dr["Phone"].ToString();
+                    model.Email = dr["Email"].ToString();
+                    model.QQ = dr["Qq"].ToString();
 
                     if ((dr["isMultiLevel"].ToString() == "1") || (dr["isMultiLevel"].ToString().ToLower() == "true"))
                     {
-                        ajt_new.IsMultiLevel = true;
+                        model.IsMultiLevel = true;
                     }
                     else
                     {
-                        ajt_new.IsMultiLevel = false;
+                        model.IsMultiLevel = false;
                     }
 
                     if (dr["maxLevel"].ToString() != "")
                     {
-                        ajt_new.MaxLevel = int.Parse(dr["maxLevel"].ToString());
+                        model.MaxLevel = int.Parse(dr["maxLevel"].ToString());
                     }
                     if (dr["levelNum"].ToString() != "")
                     {
-                        ajt_new.LevelNum = int.Parse(dr["levelNum"].ToString());
+                        model.LevelNum = int.Parse(dr["levelNum"].ToString());
                     }
                     if (dr["maxAccountCount"].ToString() != "")
                     {
-                        ajt_new.MaxAccountCount = int.Parse(dr["maxAccountCount"].ToString());
+                        model.MaxAccountCount = int.Parse(dr["maxAccountCount"].ToString());
                     }
                     if (dr["maxMultiAccountCount"].ToString() != "")
                     {
-                        ajt_new.MaxMultiAccountCount = int.Parse(dr["maxMultiAccountCount"].ToString());
+                        model.MaxMultiAccountCount = int.Parse(dr["maxMultiAccountCount"].ToString());
                     }
                     if (dr["account"].ToString() != "")
                     {
-                        ajt_new.Account = dr["account"].ToString();
+                        model.Account = dr["account"].ToString();
                     }
                     if (dr["password"].ToString() != "")
                     {
-                        ajt_new.Password = dr["password"].ToString();
+                        model.Password = dr["password"].ToString();
                     }
-                    models_new.Add(ajt_new);
+                    models_new.Add(model);
                 }
                 return models_new;
             }

@@ -47,9 +47,9 @@ namespace BraveRel.DAL
                 parameters[0].Value = Id;
                 return NewBaseDal.Exists(strSql.ToString(), parameters);
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
 		}
@@ -70,9 +70,9 @@ namespace BraveRel.DAL
                 }
                 return NewBaseDal.Exists(strSql.ToString(), null);
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
         }
@@ -138,9 +138,9 @@ namespace BraveRel.DAL
 					return false;
 				}
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
 		}
@@ -216,9 +216,9 @@ namespace BraveRel.DAL
 					return false;
 				}
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
 		}
@@ -247,9 +247,9 @@ namespace BraveRel.DAL
                     return false;
                 }
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
         }
@@ -284,9 +284,9 @@ namespace BraveRel.DAL
 					return false;
 				}
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
 		}
@@ -317,9 +317,9 @@ namespace BraveRel.DAL
                     return false;
                 }
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return false;
             }
         }
@@ -344,9 +344,9 @@ namespace BraveRel.DAL
                 strSql.Append(string.Format(string.Format(" where {0} ", @where)));
                 return NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[0]);
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return 0;
             }
         }
@@ -417,9 +417,9 @@ namespace BraveRel.DAL
                     return null;
                 }
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return null;
             }
 		}
@@ -440,9 +440,9 @@ namespace BraveRel.DAL
                 }
                 return NewBaseDal.Query(strSql.ToString()).Tables[0];
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return null;
             }
 		}
@@ -468,9 +468,9 @@ namespace BraveRel.DAL
                 strSql.Append(" order by " + orderBy);
                 return NewBaseDal.Query(strSql.ToString()).Tables[0];
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 return null;
             }
 		}
@@ -484,9 +484,9 @@ namespace BraveRel.DAL
             {
                 return NewBaseDal.GetListByPager("AlipayLog_Sys", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 Counts = 0;
                 return null;
             }
@@ -501,9 +501,9 @@ namespace BraveRel.DAL
             {
                 return NewBaseDal.GetListByPager("AlipayLog_Sys", fldName, strWhere, orderBy, pageSize, pageIndex, out Counts);
             }
-            catch (Exception melinfo)
+            catch (Exception ex)
             {
-                ExceptionHandler.HandleException(melinfo);
+                ExceptionHandler.HandleException(ex);
                 Counts = 0;
                 return null;
             }

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Dos = BraveRel.Model.OrderData;
+using ModelOrderData = BraveRel.Model.OrderData;
 using BraveRel.Model.Enum;
 using System.Linq;
 using BraveRel.Model;
@@ -197,7 +197,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="orderData">订单数据</param>
         /// <returns></returns>
-        public bool AddDistributionOrderData(Dos orderData, SqlTransaction tran)
+        public bool AddDistributionOrderData(ModelOrderData orderData, SqlTransaction tran)
         {
             customerDal = new CustomerDataDal(_dbName);
             settingDal = new SystemSettingDal(_dbName);
@@ -526,7 +526,7 @@ namespace BraveRel.DAL
         /// <param name="proceedsData">收款数据</param>
         /// <param name="tran">事务</param>
         /// <returns></returns>
-        public bool UpdateDistributionOrderData(Dos orderData, Model.ProceedsData proceedsData, SqlTransaction tran)
+        public bool UpdateDistributionOrderData(ModelOrderData orderData, Model.ProceedsData proceedsData, SqlTransaction tran)
         {
             settingDal = new SystemSettingDal(_dbName);
             commissionDal = new DistributionCommissionDal(_dbName);
@@ -679,7 +679,7 @@ namespace BraveRel.DAL
         /// <param name="tran">事务</param>
         /// <param name="isOrderUpdate">是否重新计算预计收入</param>
         /// <returns></returns>
-        public bool UpdateDistributionOrderData(Dos orderData, bool isDeposit, List<Model.DistributionOrderProduct> disProList, SqlTransaction tran, bool isOrderUpdate = false)
+        public bool UpdateDistributionOrderData(ModelOrderData orderData, bool isDeposit, List<Model.DistributionOrderProduct> disProList, SqlTransaction tran, bool isOrderUpdate = false)
         {
             commissionDal = new DistributionCommissionDal(_dbName);
             disOrderProDal = new DistributionOrderProductDal(_dbName);
@@ -1177,7 +1177,7 @@ namespace BraveRel.DAL
         /// 计算自购佣金
         /// </summary>
         /// <returns></returns>
-        public bool CalSelfDistributionCommission(BraveRel.Model.DistributionCommissionGrant model, Dos orderData, SqlTransaction tran, ref decimal SalesOneAmount, ref decimal SalesTwoAmount)
+        public bool CalSelfDistributionCommission(BraveRel.Model.DistributionCommissionGrant model, ModelOrderData orderData, SqlTransaction tran, ref decimal SalesOneAmount, ref decimal SalesTwoAmount)
         {
             grantLogDal = new DistributionCommissionGrantLog(_dbName);
             billNoFormulateDal = new BillNoFormulateDal(_dbName);

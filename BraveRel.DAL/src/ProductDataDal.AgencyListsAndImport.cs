@@ -19,7 +19,7 @@ namespace BraveRel.DAL
         /// <returns></returns>
         public bool UpdateProductPutawayAllAgency(Guid manufacturersId, Guid quarazoDataId)
         {
-            const string tilenum = "Proc_Product_PutawayAllAgency";
+            const string procName = "Proc_Product_PutawayAllAgency";
             SqlParameter[] param = { 
 			                         new SqlParameter("@ManufacturersId",SqlDbType.VarChar,100),
 									 new SqlParameter("@QuarazoDataId",SqlDbType.VarChar,100)									                       
@@ -28,7 +28,7 @@ namespace BraveRel.DAL
             param[1].Value = quarazoDataId.ToString();
             try
             {
-                RunProcedureOutDataSet(tilenum, param);
+                RunProcedureOutDataSet(procName, param);
                 return true;
             }
             catch (Exception ex)
@@ -116,9 +116,9 @@ namespace BraveRel.DAL
                 param[9].Value = pageSize;
                 param[10].Value = pageIndex;
                 param[11].Direction = ParameterDirection.Output;
-                const string tilenum = "Proc_Product_OrderPrice";
+                const string procName = "Proc_Product_OrderPrice";
 
-                return RunProcedure(tilenum, param, "ds",out Counts).Tables[0];
+                return RunProcedure(procName, param, "ds",out Counts).Tables[0];
             }
             catch (Exception ex)
             {
@@ -142,7 +142,7 @@ namespace BraveRel.DAL
         /// <returns></returns>
         public DataTable GetProductOutputDataTable(Guid manufacturersId, string brandids, string labelids, string categoryIds,string isPutaway, string supplierId, bool isLoadingFee, string orderBy)
         {
-            const string tilenum = "Proc_Product_Output";
+            const string procName = "Proc_Product_Output";
             try
             {
                 SqlParameter[] param = {
@@ -164,7 +164,7 @@ namespace BraveRel.DAL
                 param[5].Value = isPutaway;
                 param[6].Value = isLoadingFee;
                 param[7].Value = orderBy;
-                return RunProcedure(tilenum, param, "ds", 100).Tables[0];
+                return RunProcedure(procName, param, "ds", 100).Tables[0];
             }
             catch (Exception ex)
             {
@@ -248,9 +248,9 @@ namespace BraveRel.DAL
                 param[9].Value = pageSize;
                 param[10].Value = pageIndex;
                 param[11].Direction = ParameterDirection.Output;
-                const string tilenum = "Proc_Product_MultiLevel_OrderPrice";
+                const string procName = "Proc_Product_MultiLevel_OrderPrice";
 
-                return RunProcedure(tilenum, param, "ds", out Counts).Tables[0];
+                return RunProcedure(procName, param, "ds", out Counts).Tables[0];
             }
             catch (Exception ex)
             {
@@ -271,12 +271,12 @@ namespace BraveRel.DAL
             {
                 try
                 {
-                    const string tilenum = "Proc_GetProduct_SpecName";
+                    const string procName = "Proc_GetProduct_SpecName";
                     SqlParameter[] param = {                            
                            new SqlParameter("@ProductIds",SqlDbType.VarChar,1000000)                         
                           };
                     param[0].Value = productIds;
-                    return RunProcedureOutDataSet(tilenum, param).Tables[0];
+                    return RunProcedureOutDataSet(procName, param).Tables[0];
                 }
                 catch (Exception ex)
                 {
@@ -322,7 +322,7 @@ namespace BraveRel.DAL
         {
             try
             {
-                const string tilenum = "Proc_GetProduct_Promotion";
+                const string procName = "Proc_GetProduct_Promotion";
                 SqlParameter[] param = {
 			                         new SqlParameter("@AffidataId",SqlDbType.VarChar,100),
 									 new SqlParameter("@CustomerId",SqlDbType.VarChar,100),	
@@ -337,7 +337,7 @@ namespace BraveRel.DAL
                 param[3].Value = propromCategory.ToString();
                 param[4].Value = combpromCategory.ToString();
                 param[5].Value = productIds;
-                return RunProcedureOutDataSet(tilenum, param).Tables[0];
+                return RunProcedureOutDataSet(procName, param).Tables[0];
             }
             catch (Exception ex)
             {
@@ -379,8 +379,8 @@ namespace BraveRel.DAL
                 sqlParams[5].Value = isPack;
                 sqlParams[6].Value = isAgency;
                 sqlParams[7].Direction = ParameterDirection.Output;
-                const string tilenum = "Proc_GetCustomerProduct";
-                return RunProcedure(tilenum, sqlParams, "ds", out Counts).Tables[0];
+                const string procName = "Proc_GetCustomerProduct";
+                return RunProcedure(procName, sqlParams, "ds", out Counts).Tables[0];
             }
             catch (Exception ex)
             {

@@ -54,7 +54,7 @@ namespace BraveRel.DAL
             
             WholeHouseImage imageDal = new WholeHouseImage(_dbName);
             WholeHousePackage packageDal = new WholeHousePackage(_dbName);
-            WholeHouseProduct whPdalzhuda = new WholeHouseProduct(_dbName);
+            WholeHouseProduct productDal = new WholeHouseProduct(_dbName);
             WholeHouseProductArea areaDal = new WholeHouseProductArea(_dbName);
             Product_level_wholehouse_mid levelmidDal = new Product_level_wholehouse_mid(_dbName);
 
@@ -69,7 +69,7 @@ namespace BraveRel.DAL
                         this.Delete(wId, tran);
                         imageDal.DeleteByWhere(string.Format("[WId]={0}", wId), tran);
                         levelmidDal.DeleteByWhere(string.Format("[WId]={0}", wId), tran);
-                        whPdalzhuda.DeleteByWhere(string.Format("[WId]={0}", wId), tran);
+                        productDal.DeleteByWhere(string.Format("[WId]={0}", wId), tran);
                         
                         DataTable areaList = areaDal.GetList(string.Format("[WId]={0}", wId));
                         if (areaList != null && areaList.Rows.Count > 0)

@@ -142,11 +142,11 @@ namespace BraveRel.DAL.OpenDAL
                 }
 
                 //至少把一个单位设为可订货
-                bool isbee = false;
-                if (unitInfo1 != null && unitInfo1.IsUnit) { isbee = true; }
-                if (unitInfo2 != null && unitInfo2.IsUnit) { isbee = true; }
-                if (unitInfo3 != null && unitInfo3.IsUnit) { isbee = true; }
-                if (!isbee)
+                bool hasOrderableUnit = false;
+                if (unitInfo1 != null && unitInfo1.IsUnit) { hasOrderableUnit = true; }
+                if (unitInfo2 != null && unitInfo2.IsUnit) { hasOrderableUnit = true; }
+                if (unitInfo3 != null && unitInfo3.IsUnit) { hasOrderableUnit = true; }
+                if (!hasOrderableUnit)
                 {
                     valiStr += (string.IsNullOrEmpty(valiStr) ? "" : "；") + "请设置可订货单位";
                 }
