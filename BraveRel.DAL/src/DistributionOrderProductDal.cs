@@ -22,7 +22,7 @@ namespace BraveRel.DAL
         private DistributionCommissionGrantDal commissionGrantDal;
         private DistributionMemberDal memberDal;
         private DistributionProduct disProductDal;
-        private Order_product_mid opmList;
+        private Order_product_mid opmDal;
 
         public DistributionOrderProductDal()
         {
@@ -302,7 +302,7 @@ namespace BraveRel.DAL
             isCalculate = false;
             salesOneAmount = new decimal();
             salesTwoAmount = new decimal();
-            opmList = new Order_product_mid(_dbName);
+            opmDal = new Order_product_mid(_dbName);
             memberDal = new DistributionMemberDal(_dbName);
             try
             {
@@ -330,7 +330,7 @@ namespace BraveRel.DAL
                 if (midList == null)
                 {
                     //订单商品
-                    DataTable opmTable = opmList.GetList($"OrderId={orderItem.Id} AND IsGift=0");
+                    DataTable opmTable = opmDal.GetList($"OrderId={orderItem.Id} AND IsGift=0");
                     midList =
                         DataTableHelper.DataTableToList<Model.Order_product_mid>(opmTable).OrderBy(t => t.OrderIndex).ToList();
                 }
@@ -583,7 +583,7 @@ namespace BraveRel.DAL
             isCalculate = false;
             salesOneAmount = new decimal();
             salesTwoAmount = new decimal();
-            opmList = new Order_product_mid(_dbName);
+            opmDal = new Order_product_mid(_dbName);
             memberDal = new DistributionMemberDal(_dbName);
             try
             {
@@ -607,7 +607,7 @@ namespace BraveRel.DAL
                 if (midList == null)
                 {
                     //订单商品
-                    DataTable opmTable = opmList.GetList($"OrderId={orderItem.Id} AND IsGift=0");
+                    DataTable opmTable = opmDal.GetList($"OrderId={orderItem.Id} AND IsGift=0");
                     midList =
                         DataTableHelper.DataTableToList<Model.Order_product_mid>(opmTable).OrderBy(t => t.OrderIndex).ToList();
                 }
@@ -745,7 +745,7 @@ namespace BraveRel.DAL
         {
             salesOneIncome = new decimal();
             salesTwoIncome = new decimal();
-            opmList = new Order_product_mid(_dbName);
+            opmDal = new Order_product_mid(_dbName);
             memberDal = new DistributionMemberDal(_dbName);
             disProductDal = new DistributionProduct(_dbName);
             try

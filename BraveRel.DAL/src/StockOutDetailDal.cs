@@ -9,7 +9,7 @@ namespace BraveRel.DAL
     /// </summary>
     public class StockOutDetailDal : StockOutDetail
     {
-        private StockOutDetail stockInDetail = new StockOutDetail();
+        private StockOutDetail stockOutDetail = new StockOutDetail();
 
         public StockOutDetailDal()
         { }
