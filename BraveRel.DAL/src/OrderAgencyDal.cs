@@ -130,7 +130,7 @@ namespace BraveRel.DAL
             }
 
             AgencyPushOrder newOrder = Utility.ObjectToObject<AgencyPushOrder>(order);
-            ((Model.OrderData)newOrder).ProductDetailList = prodetails.ToList();
+            newOrder.ProductDetailList = prodetails.ToList();
             newOrder.ReceiveAddressInfo = address;
 
             return newOrder;

@@ -761,7 +761,7 @@ namespace BraveRel.DAL
                         }
                         foreach (BraveRel.Model.ProductPriceRecord record in recordList)
                         {
-                            if (!((ProductPriceRecord)dalrecord).Add(record, trans))
+                            if (!dalrecord.Add(record, trans))
                             {
                                 trans.Rollback();
                                 return false;

@@ -173,7 +173,7 @@ namespace BraveRel.DAL
                         case (int)ProductPriceRecordTypeEnum.MarketPrice:
                             #region //供应商对象属性映射(购进价，零售价等)
                             //变更对象作用于全部
-                            if (!parentchanepriceDal.UpdateMultiLevelProductPutaway(model.ManufacturersId, model.CustomerId, model.ProductId, (decimal)model.OldPrice, (decimal)model.NewPrice,
+                            if (!parentchanepriceDal.UpdateMultiLevelProductPutaway(model.ManufacturersId, model.CustomerId, model.ProductId, model.OldPrice, model.NewPrice,
                                 0, 0, 0, Guid.Empty, 0, 0, tran))//分销批发价折扣变动
                             {
                                 return false;
@@ -187,7 +187,7 @@ namespace BraveRel.DAL
                             if (model.UpdateType == (int)ProductPriceRecordUpdateTypeEnum.Edit || model.UpdateType == (int)ProductPriceRecordUpdateTypeEnum.Remove)
                             {
                                 if (!parentchanepriceDal.UpdateMultiLevelProductPutaway(model.ManufacturersId, model.CustomerId, model.ProductId, 0, 0,
-                                (long)model.PriceLevelId, (decimal)model.OldPrice, (decimal)model.NewPrice, Guid.Empty, 0, 0, tran))//分销批发价折扣变动
+                                model.PriceLevelId, model.OldPrice, model.NewPrice, Guid.Empty, 0, 0, tran))//分销批发价折扣变动
                                 {
                                     return false;
                                 }
@@ -199,7 +199,7 @@ namespace BraveRel.DAL
                             #region //供应商分销商指定价
                             //变更对象作用于该记录所属分销商
                             if (!parentchanepriceDal.UpdateMultiLevelProductPutaway(model.ManufacturersId, model.CustomerId, model.ProductId, 0, 0,
-                                0, 0, 0, (Guid)model.PriceCustomerId, (decimal)model.OldPrice, (decimal)model.NewPrice, tran))//分销批发指定价变动
+                                0, 0, 0, model.PriceCustomerId, model.OldPrice, model.NewPrice, tran))//分销批发指定价变动
                             {
                                 return false;
                             }

@@ -511,7 +511,7 @@ namespace BraveRel.DAL
                         }
 
                         // 增加厂家出库单
-                        if (!AddOutboundOrder(trans, (List<object>)masterModel.ListStockOutObj, masterModel, recordSource))
+                        if (!AddOutboundOrder(trans, masterModel.ListStockOutObj, masterModel, recordSource))
                         {
                             trans.Rollback();
                             return (int)ReturnVal.Out;

@@ -455,7 +455,7 @@ namespace BraveRel.DAL
         /// </summary>
         public bool SetTop(SceneTop item) {
             bool result = false;
-            using (SqlConnection conn = (SqlConnection)new SqlConnection(ConnectionString))
+            using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
                 conn.Open();
                 using (SqlTransaction sqlTran = conn.BeginTransaction()) {

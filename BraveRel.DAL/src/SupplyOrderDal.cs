@@ -803,7 +803,7 @@ namespace BraveRel.DAL
 							tran.Rollback();
 							return false;
 						}
-						if (!this.Update(string.Format("PaymentState={0}", (int)orderItem.PaymentState), string.Format("Id={0}",  orderItem.Id), tran))
+						if (!this.Update(string.Format("PaymentState={0}", orderItem.PaymentState), string.Format("Id={0}",  orderItem.Id), tran))
 						{
 							tran.Rollback();
 							return false;

@@ -157,7 +157,7 @@ namespace BraveRel.DAL
         public bool UpdateWxSmallPayAuthState(Guid customerId, string creater)
         {
             bool result = false;
-            using (SqlConnection conn = (SqlConnection)new SqlConnection(ConnectionString))
+            using (SqlConnection conn = new SqlConnection(ConnectionString))
             {
                 conn.Open();
                 using (SqlTransaction sqlTran = conn.BeginTransaction())
