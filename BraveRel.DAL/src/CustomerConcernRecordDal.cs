@@ -76,9 +76,8 @@ namespace BraveRel.DAL
         {
             try
             {
-                DataTable result = GetListByPager("[View_CustomerConcernList]", "*"
+                return GetListByPager("[View_CustomerConcernList]", "*"
                       , strWhere, orderBy, pageSize, pageIndex, out Counts);
-                return result;
             }
             catch (Exception ex)
             {

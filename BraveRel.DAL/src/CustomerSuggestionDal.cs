@@ -76,9 +76,8 @@ namespace BraveRel.DAL
         {
             try
             {
-                DataTable result = GetListByPager("[View_CustomerSuggestionList]", "*"
+                return GetListByPager("[View_CustomerSuggestionList]", "*"
                       , strWhere, orderBy, pageSize, pageIndex, out Counts);
-                return result;
             }
             catch (Exception ex)
             {

@@ -348,8 +348,7 @@ namespace BraveRel.DAL
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from EDLog ");
                 strSql.Append(string.Format(string.Format(@" where {0} ", where)));
-                int rows = this.ExecuteSqlTran(tran, strSql.ToString());
-                return rows;
+                return this.ExecuteSqlTran(tran, strSql.ToString());
             }
             catch (System.Exception ex)
             {

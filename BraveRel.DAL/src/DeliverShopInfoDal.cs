@@ -199,9 +199,8 @@ namespace BraveRel.DAL
         {
             try
             {
-                DataTable result = GetListByPager("[View_DeliverShopList]", "*"
+                return GetListByPager("[View_DeliverShopList]", "*"
                         , strWhere, orderBy, pageSize, pageIndex, out Counts);
-                return result;
             }
             catch (Exception ex)
             {

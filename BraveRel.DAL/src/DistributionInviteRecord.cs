@@ -300,8 +300,7 @@ namespace BraveRel.DAL
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from DistributionInviteRecord ");
                 strSql.Append(string.Format(" where {0} ", where));
-                int rows = ExecuteSqlTran(tran, strSql.ToString());
-                return rows;
+                return ExecuteSqlTran(tran, strSql.ToString());
             }
             catch (Exception err)
             {

@@ -16,8 +16,7 @@ namespace BraveRel.DAL
         private BaseDal NewBaseDal
         {
             get {
-                BaseDal baseDal = new BaseDal("WelleLixDB_Sys");
-                return baseDal;
+                return new BaseDal("WelleLixDB_Sys");
             }
         }
 

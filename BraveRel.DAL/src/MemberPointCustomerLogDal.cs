@@ -1184,8 +1184,7 @@ namespace BraveRel.DAL
                 {
                     orderBy = SQLHelper.whereSQLFilterKeyWord(orderBy);
                 }
-                var ds = GetListByPager("View_PointCustomer", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
-                return ds;
+                return GetListByPager("View_PointCustomer", "*", strWhere, orderBy, pageSize, pageIndex, out Counts);
             }
             catch (Exception ex)
             {

@@ -389,8 +389,7 @@ namespace BraveRel.DAL
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from ProSKURecharge ");
                 strSql.Append(string.Format(" where {0} ", @where));
-                int rows = NewBaseDal.ExecuteSqlTran(tran, strSql.ToString());
-                return rows;
+                return NewBaseDal.ExecuteSqlTran(tran, strSql.ToString());
             }
             catch (Exception ex)
             {

@@ -322,8 +322,7 @@ namespace BraveRel.DAL
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from ProductCategoryShopData ");
                 strSql.Append(string.Format(string.Format(@" where {0} ", where)));
-                int rows = ExecuteSqlTran(tran, strSql.ToString());
-                return rows;               
+                return ExecuteSqlTran(tran, strSql.ToString());
             }
             catch (Exception exp)
             {

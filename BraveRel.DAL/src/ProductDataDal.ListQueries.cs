@@ -139,8 +139,7 @@ namespace BraveRel.DAL {
                 parameters[5].Value = pageIndex;
                 parameters[6].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_View_Product", parameters, "ds", out counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_View_Product", parameters, "ds", out counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -266,8 +265,7 @@ namespace BraveRel.DAL {
                 parameters[7].Value = pageIndex;
                 parameters[8].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_Distribution_Product", parameters, "ds", out Counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_Distribution_Product", parameters, "ds", out Counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -315,8 +313,7 @@ namespace BraveRel.DAL {
                 parameters[7].Value = pageIndex;
                 parameters[8].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_Distribution_Product_SKU", parameters, "ds", out Counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_Distribution_Product_SKU", parameters, "ds", out Counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -365,8 +362,7 @@ namespace BraveRel.DAL {
                 parameters[7].Value = pageIndex;
                 parameters[8].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_Distribution_MultiLevelProduct", parameters, "ds", out Counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_Distribution_MultiLevelProduct", parameters, "ds", out Counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -415,8 +411,7 @@ namespace BraveRel.DAL {
                 parameters[7].Value = pageIndex;
                 parameters[8].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_Distribution_MultiLevelProduct_SKU", parameters, "ds", out Counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_Distribution_MultiLevelProduct_SKU", parameters, "ds", out Counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -571,8 +566,7 @@ namespace BraveRel.DAL {
                 parameters[12].Value = pageIndex;
                 parameters[13].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_Product_OrderPrice_SKU", parameters, "ds", out Counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_Product_OrderPrice_SKU", parameters, "ds", out Counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -721,8 +715,7 @@ namespace BraveRel.DAL {
                 parameters[5].Value = pageSize;
                 parameters[6].Value = pageIndex;
 
-                DataTable dt = base.RunProcedureOutDataSet("Proc_Product_OrderPrice_SKU_Simple", parameters).Tables[0];
-                return dt;
+                return base.RunProcedureOutDataSet("Proc_Product_OrderPrice_SKU_Simple", parameters).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);
@@ -785,8 +778,7 @@ namespace BraveRel.DAL {
                 parameters[12].Value = pageIndex;
                 parameters[13].Direction = ParameterDirection.Output;
 
-                DataTable dt = base.RunProcedure("Proc_Product_Info", parameters, "ds", out Counts).Tables[0];
-                return dt;
+                return base.RunProcedure("Proc_Product_Info", parameters, "ds", out Counts).Tables[0];
             }
             catch (Exception ex) {
                 Comm.ExceptionHandler.HandleException(ex);

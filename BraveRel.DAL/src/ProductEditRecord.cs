@@ -307,8 +307,7 @@ namespace BraveRel.DAL
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from ProductEditRecord ");
                 strSql.Append(string.Format(string.Format(@" where {0} ", where)));
-                int rows = ExecuteSqlTran(tran, strSql.ToString());
-                return rows;               
+                return ExecuteSqlTran(tran, strSql.ToString());
             }
             catch (Exception exp)
             {

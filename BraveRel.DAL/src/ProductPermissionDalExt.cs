@@ -329,8 +329,7 @@ namespace BraveRel.DAL
                     }
                 }
                 Counts = counts_temp;
-                System.Tuple<DataTable, DataTable> t = Tuple.Create<DataTable, DataTable>(dt1, dt2);
-                return t;
+                return Tuple.Create<DataTable, DataTable>(dt1, dt2);
             }
             catch (Exception ex)
             {

@@ -329,8 +329,7 @@ namespace BraveRel.DAL
 			strSql.Append("delete from Product_level_mid ");
 			strSql.Append(string.Format(@" where {0} ",where));
 			 
-            int rows=ExecuteSqlTran(tran,strSql.ToString());
-			return rows;
+            return ExecuteSqlTran(tran,strSql.ToString());
 			}
 			catch(Exception sqlEx)
             {

@@ -321,8 +321,7 @@ namespace BraveRel.DAL
 				strSql.Append("delete from Product_logistics_mid ");
 				strSql.Append(string.Format(string.Format(" where {0} ",where)));
 				
-				int rows = ExecuteSqlTran(tran, strSql.ToString());
-				return rows;
+				return ExecuteSqlTran(tran, strSql.ToString());
 			}
 			catch (Exception e)
 			{

@@ -96,8 +96,7 @@ namespace BraveRel.DAL
                 pa[8].Value = pageSize;
                 pa[9].Direction = ParameterDirection.Output;
                 DataSet dt = RunProcedure("Proc_CustomerProductPromotionData", pa, "ds", out count);
-                DataTable result = dt.Tables[0];
-                return result;
+                return dt.Tables[0];
             }
             catch (Exception ex)
             {
@@ -146,8 +145,7 @@ namespace BraveRel.DAL
                 pa[8].Value = pageSize;
                 pa[9].Direction = ParameterDirection.Output;
                 DataSet dt = RunProcedure("Proc_CustomerProductPromotionData_SKU", pa, "ds", out count);
-                DataTable result = dt.Tables[0];
-                return result;
+                return dt.Tables[0];
             }
             catch (Exception ex)
             {
@@ -258,8 +256,7 @@ namespace BraveRel.DAL
                 pa[5].Value = pageIndex;
                 pa[6].Direction = ParameterDirection.Output;
                 DataSet dt = RunProcedure("Proc_View_ProductPromotion_MultiLevel", pa, "ds", out Counts);
-                DataTable result = dt.Tables[0];
-                return result;
+                return dt.Tables[0];
             }
             catch (Exception ex)
             {

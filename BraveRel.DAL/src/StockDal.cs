@@ -386,8 +386,7 @@ namespace BraveRel.DAL
                 {
                     strSql.Append(" where " + strWhere);
                 }
-                DataTable dt = this.QueryTran(strSql.ToString(), tran).Tables[0];
-                return dt;
+                return this.QueryTran(strSql.ToString(), tran).Tables[0];
             }
             catch (Exception ex)
             {

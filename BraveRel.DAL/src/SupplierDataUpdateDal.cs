@@ -833,7 +833,7 @@ namespace BraveRel.DAL
         /// <returns></returns>
         private Model.SupplierDataUpdate copySupplierDataUpdate(Model.SupplierDataUpdate supplierdu, Guid agencyId, string itemId)
         {
-            Model.SupplierDataUpdate newDataUpdate = new Model.SupplierDataUpdate()
+            return new Model.SupplierDataUpdate()
             {
                 ManufacturersId = supplierdu.ManufacturersId,
                 AgencyId = agencyId == Guid.Empty ? supplierdu.AgencyId : agencyId,
@@ -842,7 +842,6 @@ namespace BraveRel.DAL
                 OperationType = supplierdu.OperationType,
                 Remark = supplierdu.Remark
             };
-            return newDataUpdate;
         }
         #endregion
     }

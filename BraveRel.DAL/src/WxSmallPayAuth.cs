@@ -368,8 +368,7 @@ strSql.Append(" AuthEndTime = @AuthEndTime ");
                 StringBuilder strSql = new StringBuilder();
                 strSql.Append("delete from WxSmallPayAuth ");
                 strSql.Append(string.Format(@" where {0} ", where));
-                int rows = NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[] { });
-                return rows;
+                return NewBaseDal.ExecuteSqlTran(tran, strSql.ToString(), new SqlParameter[] { });
             }
             catch (Exception ex)
             {
