@@ -459,34 +459,34 @@ namespace BraveRel.DAL
             orderDal = new OrderDataDal(_dbName);
             supOrderDal = new SupplierOrderDal(_dbName);
             packageLogDal = new OrderPackageLog(_dbName);
-            int pkState = 0;
             int orderState = 0;
+            int packageState = 0;
             long orderId = orderItem.Id;
 
             //物流状态1：未出库；3：拆柜入库；5：出口发运；7：采购签收
             //包裹状态1：未出库；2：已入库；3：已出库；4：已签收
-            if (logisticState == 3)
+            if (logisticState == (int)LogisticState.InStock)
             {
-                // Here orderState holds a PackageState and pkState holds an OrderState, the
-                // reverse of what the names suggest; the queries below rely on that mapping.
-                orderState = (int)PackageState.InStock;
-                pkState = (int)OrderState.InProcess;
+                // packageState is the state the order's packages move to; orderState is the
+                // order's new state.
+                packageState = (int)PackageState.InStock;
+                orderState = (int)OrderState.InProcess;
             }
-            else if (logisticState == 5)
+            else if (logisticState == (int)LogisticState.HaveOutbound)
             {
-                orderState = (int)PackageState.OutStock;
-                pkState = (int)OrderState.OutStock;
+                packageState = (int)PackageState.OutStock;
+                orderState = (int)OrderState.OutStock;
             }
             else
             {
-                orderState = (int)PackageState.Signed;
-                pkState = (int)OrderState.Complete;
+                packageState = (int)PackageState.Signed;
+                orderState = (int)OrderState.Complete;
             }
 
             // Read before the transaction and outside it: lists released packages of this order
             // not yet in the target package state, in creation order, and one log entry is later
             // written per row.
-            string whereSql = string.Format("OrderId={0} AND State!={1} AND Release=1 Order by CreateTime ", orderId, orderState);
+            string whereSql = string.Format("OrderId={0} AND State!={1} AND Release=1 Order by CreateTime ", orderId, packageState);
             DataTable dt = GetList(whereSql);
 
             using (SqlConnection coon = new SqlConnection(ConnectionString))
@@ -513,7 +513,7 @@ namespace BraveRel.DAL
                         }
                         else
                         {
-                            if (!orderDal.Update(string.Format("DeliverLogisticState={0},OrderState={1}", logisticState, pkState), string.Format("Id={0}", orderId), tran))
+                            if (!orderDal.Update(string.Format("DeliverLogisticState={0},OrderState={1}", logisticState, orderState), string.Format("Id={0}", orderId), tran))
                             {
                                 tran.Rollback();
                                 return false;
