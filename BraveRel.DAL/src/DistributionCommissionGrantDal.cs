@@ -1214,15 +1214,15 @@ namespace BraveRel.DAL
                         {
                             if (model.SelfType == 1)
                             {
-                                model.SettlementStatus = 2;
+                                model.SettlementStatus = (int)SettlementStatus.SettlementSucceed;
                             }
                             else if (model.SelfType == 2)
                             {
-                                if (model.SettlementStatus == 1)
+                                if (model.SettlementStatus == (int)SettlementStatus.OrderCreated)
                                 {
                                     if (orderData.IsZeroOrder || SalesOneAmount == 0)
                                     {
-                                        model.SettlementStatus = 2;
+                                        model.SettlementStatus = (int)SettlementStatus.SettlementSucceed;
                                     }
                                     else
                                     {
@@ -1231,7 +1231,7 @@ namespace BraveRel.DAL
                                 }
                                 else
                                 {
-                                    model.SettlementStatus = 2;
+                                    model.SettlementStatus = (int)SettlementStatus.SettlementSucceed;
                                 }
                             }
 
@@ -1270,15 +1270,15 @@ namespace BraveRel.DAL
                         {
                             if (model.SelfType == 1)
                             {
-                                model.SettlementStatus = 1;
+                                model.SettlementStatus = (int)SettlementStatus.OrderCreated;
                             }
                             else if (model.SelfType == 2)
                             {
-                                if (model.SettlementStatus == 2)
+                                if (model.SettlementStatus == (int)SettlementStatus.SettlementSucceed)
                                 {
                                     if (orderData.IsZeroOrder || SalesOneAmount == 0)
                                     {
-                                        model.SettlementStatus = 1;
+                                        model.SettlementStatus = (int)SettlementStatus.OrderCreated;
                                     }
                                     else
                                     {
@@ -1287,7 +1287,7 @@ namespace BraveRel.DAL
                                 }
                                 else if (model.SettlementStatus == 6)
                                 {
-                                    model.SettlementStatus = 1;
+                                    model.SettlementStatus = (int)SettlementStatus.OrderCreated;
                                 }
                             }
 

@@ -110,7 +110,7 @@ namespace BraveRel.DAL
                 {
                     try
                     {
-                        bool isrelive = oldlive?.State == 1 ? false : true;
+                        bool isrelive = oldlive?.State == (int)LiveBroadcastState.直播中 ? false : true;
 
                         if (item.IsDiversionLive)
                         {

@@ -243,7 +243,7 @@ namespace BraveRel.DAL
                                             ManufacturersId = perm.ManufacturersId,
                                             AgencyId = agencyCus.Id,
                                             ItemId = perm.ProductIdStr,
-                                            Category = 2,
+                                            Category = (int)Model.Enum.SupplierDataUpdateCategotyEnum.SupProd,
                                             OperationType = (int)Model.Enum.SupplierDataUpdateOperationTypeEnum.ProdPermsBrandUpdate,
                                             CreateTime = nowTime
                                         });
@@ -269,7 +269,7 @@ namespace BraveRel.DAL
                                             ManufacturersId = perm.ManufacturersId,
                                             AgencyId = agencyCus.Id,
                                             ItemId = perm.ProductIdStr,
-                                            Category = 2,
+                                            Category = (int)Model.Enum.SupplierDataUpdateCategotyEnum.SupProd,
                                             OperationType = (int)Model.Enum.SupplierDataUpdateOperationTypeEnum.ProdPermsBrandAdd,
                                             CreateTime = addPermTime
                                         });

@@ -99,7 +99,7 @@ namespace BraveRel.DAL
                     string authRemark = string.Empty;
                     if (wxSmallPayAuth.State == 0)
                     {
-                        wxSmallPayAuth.State = 1;
+                        wxSmallPayAuth.State = (int)WxSmallPayAuthState.AlreadyPay;
                     }
                     else if (wxSmallPayAuth.AuthEndTime > TimeHelper.SqlMinTime)
                     {
