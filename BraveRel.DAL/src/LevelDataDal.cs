@@ -76,7 +76,7 @@ namespace BraveRel.DAL
             //记录是否修改了折扣或者倍率
             ischangeprice = false;
             //记录是否项目方定价
-            var prompton = false;
+            var salePriceSetting = false;
             //记录修改之前的值
             BraveRel.Model.LevelData oldModel = null;
 
@@ -90,9 +90,9 @@ namespace BraveRel.DAL
                 if (oldModel != null)
                 {
                     systemsettingDal = new SystemSettingDal(_dbName);
-                    prompton = systemsettingDal.SalePriceSetting(item.ManufacturersId);
+                    salePriceSetting = systemsettingDal.SalePriceSetting(item.ManufacturersId);
                     item.OldDiscountRatio = oldModel.DiscountRatio;
-                    if (prompton)
+                    if (salePriceSetting)
                     {
                         ischangeprice = item.DiscountRatio != oldModel.DiscountRatio;
                     }
@@ -120,7 +120,7 @@ namespace BraveRel.DAL
                                                   new SqlParameter("@LevelId",SqlDbType.BigInt),new SqlParameter("@NewDiscountRatio",SqlDbType.Decimal,10),
                                                   new SqlParameter("@NewMultiple",SqlDbType.Decimal,10)};
 
-                                if (prompton)
+                                if (salePriceSetting)
                                 {
                                     sqlPrarams[0].Value = item.ManufacturersId.ToString();
                                     sqlPrarams[1].Value = item.Id.ToString();

@@ -714,7 +714,7 @@ namespace BraveRel.DAL
                             markpricemultiple = Transform.TransDecimal(sytemDt.Rows[0]["Value2"].ToString(), 1);
                         }
 
-                        string builder = string.Format("Id IN (SELECT Id From SupplierProduct Where Id IN ({0}) AND IsPutaway=0)", ids.Trim(','));
+                        string strWhere = string.Format("Id IN (SELECT Id From SupplierProduct Where Id IN ({0}) AND IsPutaway=0)", ids.Trim(','));
                         var upids = new List<long>();
                         foreach (var supItem in supplierProductList)
                         {
@@ -746,7 +746,7 @@ namespace BraveRel.DAL
 
 
                         //更新商品
-                        productDal.Update("IsPutaway=0", builder, trans);
+                        productDal.Update("IsPutaway=0", strWhere, trans);
                         if (upids.Count > 0)
                         {
                             productDal.Update("MarketPriceCalType=0", "Id IN (" + string.Join(",", upids) + ")", trans);
