@@ -15,7 +15,7 @@ namespace BraveRel.DAL
     /// </summary>	
     public class CompetingGoodsCategoryDataDal : CompetingGoodsCategoryData
     {
-        private CompetingGoodsCategoryData productDal = new CompetingGoodsCategoryData();
+        private CompetingGoodsCategoryData categoryDal = new CompetingGoodsCategoryData();
 
         #region 产品类目多级分类关系
         private MultiLevelProductCategory mlCategoryDal = new MultiLevelProductCategory();

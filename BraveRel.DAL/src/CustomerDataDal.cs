@@ -1386,8 +1386,8 @@ namespace BraveRel.DAL
             {
                 try
                 {
-                    var authModel = new WxSmallPayAuthDal();
-                    var wxParModel = authModel.GetModel(newcustomer.Id);
+                    var authDal = new WxSmallPayAuthDal();
+                    var wxParModel = authDal.GetModel(newcustomer.Id);
                     if (wxParModel != null && wxParModel.ID != default(Guid))
                     {
                         //如果找到wxpara表的记录
@@ -1400,7 +1400,7 @@ namespace BraveRel.DAL
                         if (!wxParModel.LinkmanName.Equals(newcustomer.LinkmanName)) { hasUpdate = true; wxParModel.LinkmanName = newcustomer.LinkmanName; }
                         if (hasUpdate)
                         {
-                            b = authModel.Update(wxParModel);
+                            b = authDal.Update(wxParModel);
                         }
                     }
                 }

@@ -355,7 +355,7 @@ namespace BraveRel.DAL
 
         public bool AddLevelRecord(Guid manufacturersId, Guid quarazoDataId, string userAccount, ProductPriceRecordOperationTypeEnum operationtype, IList<Model.ProductData> productList, IList<Model.Product_level_mid> list, IList<Model.Product_level_mid> oldlist, SqlTransaction tran, DateTime effectTime = new DateTime())
         {
-            var whunitDal = new WholeHouseProductDal(_dbName);
+            var wholeHouseProductDal = new WholeHouseProductDal(_dbName);
             if (productList == null || productList.Count <= 0)
                 return true;
             list = list ?? new List<Model.Product_level_mid>();
@@ -418,7 +418,7 @@ namespace BraveRel.DAL
                     });
 
                     //维护生成整屋采购保存的价格 以备后需生成 
-                    whunitDal.ResetWholeHouseSettingPrice(quarazoDataId, entity.levelmid.LevelId, entity.levelmid.ProductId, tran);
+                    wholeHouseProductDal.ResetWholeHouseSettingPrice(quarazoDataId, entity.levelmid.LevelId, entity.levelmid.ProductId, tran);
                 }
             }
 
