@@ -88,7 +88,7 @@ namespace BraveRel.Tests
             string labels = TestEnv.Get("/WelleLixWebService.asmx/GetSuLabelList?dbkey={0}&manufacturersId={1}&quarazoDataId={1}&isEdit=false", TestEnv.DbName, TestEnv.ManufacturerId);
 
             Assert.True((bool)category["Result"]);
-            // the answer's customerId is the owner, not the category's id (ProductService.9.cs)
+            // the answer's customerId is the owner, not the category's id (ProductService.Categories.cs)
             Assert.Equal(TestEnv.ManufacturerId.ToString(), (string)JToken.Parse((string)category["ReturnObj"])["customerId"]);
             Assert.Equal("该分类已存在", (string)sameName["Message"]);
             Assert.True((bool)label["Result"]);

@@ -67,7 +67,7 @@ namespace BraveRel.Model
         public string specnameId;
         public long specnameId_long;
         /// <summary>
-        /// 规格名下的规格值（WebService ProductService.10 给规格名填入）
+        /// 规格名下的规格值（WebService ProductService.SpecData 给规格名填入）
         /// </summary>
         public List<Spec> items;
     }

@@ -11,7 +11,7 @@ namespace BraveRel.Model.Enum
         ManagerPrivate = 1,
         Supplier = 1,
         supplier = 1,
-        员工 = 3, // sign-in Type of staff (WelleLixWebService.2); StaffDataBll.CheckVisitPower's twin in CustomerDataBll has the manufacturer (1) at this case
+        员工 = 3, // sign-in Type of staff (WelleLixWebService.SupplierAndPayment); StaffDataBll.CheckVisitPower's twin in CustomerDataBll has the manufacturer (1) at this case
         BusinessCustomer = 2,
         Customer = 2,
         customer = 2,

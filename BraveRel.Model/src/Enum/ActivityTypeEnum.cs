@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单商品活动类型（Order_product_mid.ActivityTpye 列；值同 OrderProductActivityTpye）
-    /// Users: BraveRel.WebService/CustomerOrderService.9.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.AddOrder.cs
     /// </summary>
     public enum ActivityTypeEnum
     {

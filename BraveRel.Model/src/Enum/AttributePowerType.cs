@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 活动权限点
-    /// Users: BraveRel.WebService/CustomerOrderService.2.asmx.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs
     /// </summary>
     public enum AttributePowerType
     {

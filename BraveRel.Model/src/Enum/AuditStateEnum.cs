@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 审核状态（分销员 AuditState=1 为通过）
-    /// Users: BraveRel.BLL/WXPayBll.cs, BraveRel.WebService/CustomerOrderService.9.cs
+    /// Users: BraveRel.BLL/WXPayBll.cs, BraveRel.WebService/CustomerOrderService.AddOrder.cs
     /// </summary>
     public enum AuditStateEnum
     {

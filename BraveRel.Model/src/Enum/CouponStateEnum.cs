@@ -4,7 +4,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券状态（值同 Enum_CouponState / CouponState；名称由 BLL CouponBll 经 EnumData.EnumToList 读 Description）
-    /// Users: 006 CustomerOrderService.14.cs, BLL CouponBll.cs
+    /// Users: 006 CustomerOrderService.AreaTreeAndCoupons.cs, BLL CouponBll.cs
     /// </summary>
     public enum CouponStateEnum
     {

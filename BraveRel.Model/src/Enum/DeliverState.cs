@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 代发物流状态
-    /// Users: BraveRel.BLL/OrderDataBll.8.cs
+    /// Users: BraveRel.BLL/OrderDataBll.AutoGenerateAndCommission.cs
     /// </summary>
     public enum DeliverState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 版本常量
-    /// Users: BraveRel.WebService/CustomerOrderService.15.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.CartShareAndDistributorState.cs
     /// </summary>
     public class EditionConstant
     {

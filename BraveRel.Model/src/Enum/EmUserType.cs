@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 使用端
-    /// Users: BraveRel.WebService/CustomerOrderService.15.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.CartShareAndDistributorState.cs
     /// </summary>
     public enum EmUserType
     {

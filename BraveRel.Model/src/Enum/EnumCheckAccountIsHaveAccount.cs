@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 账号检查方式
-    /// Users: BraveRel.WebService/CustomerOrderService.13.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.LogisticsTrackAndCustomerLists.cs
     /// </summary>
     public enum EnumCheckAccountIsHaveAccount
     {

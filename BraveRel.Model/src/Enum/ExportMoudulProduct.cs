@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 导出模块
-    /// Users: BraveRel.WebService/CustomerOrderService.3.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.RegistrationAndMultiLevel.cs
     /// </summary>
     public enum ExportMoudulProduct
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 非标权限号（long 常量，直接作为 NonStandardCheckPower 的 powerNo 传入）
-    /// Users: 006 ProductService.6.cs
+    /// Users: 006 ProductService.DistributionAndPromotionLists.cs
     /// </summary>
     public static class NonStandardFunctionType
     {

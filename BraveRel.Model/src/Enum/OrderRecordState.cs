@@ -23,7 +23,7 @@ namespace BraveRel.Model.Enum
         Delete = 3,
         // BLL OpenBLL/ZalreRelBll: = Update
         Modify = 2,
-        // WebService CustomerOrderService.2.svc
+        // WebService CustomerOrderService.OrderCheckAndCancel.svc
         Check_Act = 4
     }
 }

@@ -76,7 +76,7 @@ namespace BraveRel.Model.Enum
         /// </summary>
         [Description("终端机下单")]
         AIOOrderSide = 13,
-        // BLL OrderDataBll.7, StockOutBll, BLL.StockIn: APP = APPOrderSide, MiniProgram = WxSmallSide
+        // BLL OrderDataBll.ValidationAndSplit, StockOutBll, BLL.StockIn: APP = APPOrderSide, MiniProgram = WxSmallSide
         [Description("App订货端")]
         APP = 3,
         [Description("微信小程序")]

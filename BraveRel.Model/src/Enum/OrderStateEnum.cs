@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单/物流状态
-    /// Users: BraveRel.BLL/OrderDataBll.2.cs, BraveRel.BLL/SMSBll.cs, BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.BLL/OrderDataBll.ConfirmAndCancel.cs, BraveRel.BLL/SMSBll.cs, BraveRel.WebService/SystemService.cs
     /// </summary>
     public enum OrderStateEnum
     {

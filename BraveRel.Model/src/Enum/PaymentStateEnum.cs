@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单付款状态（值同 OrderPaymentState：0无 1待付款）
-    /// Users: BraveRel.BLL/OrderDataBll.2.cs, BraveRel.WebService/CustomerOrderService.9.cs, BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.BLL/OrderDataBll.ConfirmAndCancel.cs, BraveRel.WebService/CustomerOrderService.AddOrder.cs, BraveRel.WebService/SystemService.cs
     /// </summary>
     public enum PaymentStateEnum
     {

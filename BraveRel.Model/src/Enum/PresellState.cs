@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售活动状态（值同 SalesPresellStateEnum：1进行中）
-    /// Users: BraveRel.BLL/ProductDataBll.2.cs, BraveRel.WebService/CustomerOrderService.6.cs
+    /// Users: BraveRel.BLL/ProductDataBll.PricesAndViewLists.cs, BraveRel.WebService/CustomerOrderService.OrderUpdate.cs
     /// </summary>
     public enum PresellState
     {

@@ -15,7 +15,7 @@ namespace BraveRel.Model.Enum
         CostPrice = 2,
         LevelPrice = 3,
         ClientPrice = 4,
-        // BLL ProductDataBll.5, ProductPriceRecordBll: CustomerPrice = ClientPrice
+        // BLL ProductDataBll.PromotionsAndFormulaPrice, ProductPriceRecordBll: CustomerPrice = ClientPrice
         CustomerPrice = 4,
         InOrder = 5,
         SalePrice = 6,

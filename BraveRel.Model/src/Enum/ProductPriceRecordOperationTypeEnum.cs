@@ -67,7 +67,7 @@ namespace BraveRel.Model.Enum
         [Description("PC端修改供应商商品")]
         Add = 9,
         Convert = 15,
-        // WebService ProductService.5: = PCProductUpdate, PCCustomerLevel
+        // WebService ProductService.ProductInfoAndIncome: = PCProductUpdate, PCCustomerLevel
         [Description("PC端商品编辑")]
         ProductInfo = 1,
         [Description("PC端修改客户级别价")]

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售活动类型（值同 TypeEnum：1预售 3秒杀）
-    /// Users: BraveRel.WebService/ProductService.12.cs, BraveRel.WebService/ProductService.3.cs
+    /// Users: BraveRel.WebService/ProductService.SaveDetailAndSupplierList.cs, BraveRel.WebService/ProductService.SettingsAndSupplierDetail.cs
     /// </summary>
     public enum SalesPresellType
     {

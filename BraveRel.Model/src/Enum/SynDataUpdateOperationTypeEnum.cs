@@ -340,7 +340,7 @@ namespace BraveRel.Model.Enum
         DeleteSynAll = 223,
         OrderChangeRecordConvertInsert = 224,
         ProductPriceRecordConvertInsert = 225,
-        // WebService ProductService.5: = ProductInfo_Update
+        // WebService ProductService.ProductInfoAndIncome: = ProductInfo_Update
         [Description("商品修改")]
         ManuProductUpdateInfo = 22
     }

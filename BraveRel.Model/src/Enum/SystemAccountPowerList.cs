@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 员工权限号（Account.isCheckPower 的 powerNo，值同 PowerNo 中对应的权限）
-    /// Users: BraveRel.WebService/CustomerOrderService.9.cs
+    /// Users: BraveRel.WebService/CustomerOrderService.AddOrder.cs
     /// </summary>
     public enum SystemAccountPowerList
     {

@@ -1,6 +1,6 @@
 // Stands in for the part's payment and WeChat sign-in service (PayService: WeChat/Alipay pay, WeChat OAuth, mini-program
 // calls). Its source is not in the project; written from its callers (WelleLixWebService*.cs, SystemService, SmallService,
-// ProductService.11). It talks to no WeChat/Alipay server: calls that exchange a code with WeChat (OAuth, mini program)
+// ProductService.MultiSpecProducts). It talks to no WeChat/Alipay server: calls that exchange a code with WeChat (OAuth, mini program)
 // and pay calls answer "not available", every pay query answers unpaid. GetNumber, the QR-code images and the local
 // WeChat binding do their real work: bind/unbind/check an account's open id from the user info the client holds, bind by
 // phone after the SMS-code check of SMSRegister, and sign in the account bound to an open id through Account.Login02
