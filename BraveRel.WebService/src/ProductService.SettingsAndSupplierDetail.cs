@@ -592,7 +592,7 @@ public partial class ProductService : IProduct
                     && midStr != FuelalcoholIdStr
                     && midStr != powerstationIdStr
                     && midStr != ElectronicsFittingsIdStr && AutoMoldIdStr != midStr) {
-                    list[i].SaveName = (ImgSize)600 + list[i].SaveName;
+                    list[i].SaveName = ImgSize.XL + list[i].SaveName;
                 }
             }
         }
