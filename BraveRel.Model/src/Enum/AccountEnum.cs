@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 账号相关常量：非标权限号（Power.PowerNos 中的号，NonStandardCheckPower 检查）
-    /// Users: BraveRel.BLL/ProductDataBll.SkuLimitsAndCustomProducts.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.SkuLimitsAndCustomProducts.cs
     /// </summary>
     public class AccountEnum
     {

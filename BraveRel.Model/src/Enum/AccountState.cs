@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 客户分销身份（DisUserType）
-    /// Users: BraveRel.WebService/Account.asmx.cs
+    /// Users: BraveRel.WebService/src/Account.asmx.cs
     /// </summary>
     public enum AccountState
     {

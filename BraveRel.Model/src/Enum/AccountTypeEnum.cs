@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 账号类型：登录类型（1厂商 2客户 3员工）与客户 AccountType（1正式 2经销 3普通 4游客/大众 5微信 6推广/分享），值同 AccountType
-    /// Users: BraveRel.BLL/CouponBll.cs, BraveRel.WebService/CustomerOrderService.LogisticsTrackAndCustomerLists.cs, BraveRel.WebService/CustomerOrderService.asmx.cs, BraveRel.WebService/ProductService.SettingsAndSupplierDetail.cs, BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.BLL/src/CouponBll.cs, BraveRel.WebService/src/CustomerOrderService.LogisticsTrackAndCustomerLists.cs, BraveRel.WebService/src/CustomerOrderService.asmx.cs, BraveRel.WebService/src/ProductService.SettingsAndSupplierDetail.cs, BraveRel.WebService/src/SystemService.cs
     /// </summary>
     public enum AccountTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销活动状态（值同 PromotionState：1进行中 2未开始 4已取消）
-    /// Users: BraveRel.BLL/CommBll.cs
+    /// Users: BraveRel.BLL/src/CommBll.cs
     /// </summary>
     public enum ActivityState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单商品活动类型（Order_product_mid.ActivityTpye 列；值同 OrderProductActivityTpye）
-    /// Users: BraveRel.WebService/CustomerOrderService.AddOrder.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.AddOrder.cs
     /// </summary>
     public enum ActivityTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 装修页面适用端
-    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// Users: BraveRel.BLL/src/FloorBLL.cs
     /// </summary>
     public enum AddApplyTo
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销佣金发放来源
-    /// Users: BraveRel.DAL/DistributionCommissionGrantDal.cs
+    /// Users: BraveRel.DAL/src/DistributionCommissionGrantDal.cs
     /// </summary>
     public enum AffiliationPaymentType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 单据创建方类型（CreaterType；Agency/Supplier 同 ShopQuarazoType 1/2）
-    /// Users: BraveRel.DAL/OrderDataDal.cs, BraveRel.DAL/OrderPackageDal.cs
+    /// Users: BraveRel.DAL/src/OrderDataDal.cs, BraveRel.DAL/src/OrderPackageDal.cs
     /// </summary>
     public enum AffiliationType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 楼层装修终端
-    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// Users: BraveRel.BLL/src/FloorBLL.cs
     /// </summary>
     public enum AppDeviceType
     {

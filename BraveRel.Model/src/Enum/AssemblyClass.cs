@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 二级页楼层组件类型（SecondPageFloorDetail.Type）
-    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// Users: BraveRel.BLL/src/SecondPageFloorBll.cs
     /// </summary>
     public enum AssemblyClass
     {

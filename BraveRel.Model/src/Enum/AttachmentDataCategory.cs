@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 附件分类（同 EnumCommon.I_AttachmentCategory）
-    /// Users: BraveRel.DAL/SupplyOrderDal.cs
+    /// Users: BraveRel.DAL/src/SupplyOrderDal.cs
     /// </summary>
     public enum AttachmentDataCategory
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 附件目录名（按名称用作路径）
-    /// Users: BraveRel.WebService/SmallService.cs
+    /// Users: BraveRel.WebService/src/SmallService.cs
     /// </summary>
     public enum AttachmentDir
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 系统附件类别（AttachmentOtherData.Category 列；取 AttachmentCategory 1-50 之外的值）
-    /// Users: BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.WebService/src/SystemService.cs
     /// </summary>
     public enum AttachmentEnum
     {

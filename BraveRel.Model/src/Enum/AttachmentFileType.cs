@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 上传文件类型
-    /// Users: BraveRel.WebService/CustomerOrderService.OrderUpdate.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.OrderUpdate.cs
     /// </summary>
     public enum AttachmentFileType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 活动权限点
-    /// Users: BraveRel.WebService/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs
     /// </summary>
     public enum AttributePowerType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商品审核状态
-    /// Users: BraveRel.BLL/ProductDataBll.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.cs
     /// </summary>
     public enum AuditEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 审核状态（1通过）
-    /// Users: BraveRel.DAL/DistributionMemberDal.cs, BraveRel.WebService/CustomerOrderService.CartShareAndDistributorState.cs
+    /// Users: BraveRel.DAL/src/DistributionMemberDal.cs, BraveRel.WebService/src/CustomerOrderService.CartShareAndDistributorState.cs
     /// </summary>
     public enum AuditState
     {

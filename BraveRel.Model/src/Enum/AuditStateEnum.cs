@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 审核状态（分销员 AuditState=1 为通过）
-    /// Users: BraveRel.BLL/WXPayBll.cs, BraveRel.WebService/CustomerOrderService.AddOrder.cs
+    /// Users: BraveRel.BLL/src/WXPayBll.cs, BraveRel.WebService/src/CustomerOrderService.AddOrder.cs
     /// </summary>
     public enum AuditStateEnum
     {

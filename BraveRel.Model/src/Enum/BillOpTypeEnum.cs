@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 单据操作类型（接 BillOpType）
-    /// Users: BraveRel.WebService/CustomerCustomerService.asmx.cs
+    /// Users: BraveRel.WebService/src/CustomerCustomerService.asmx.cs
     /// </summary>
     public enum BillOpTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 单据付款状态（值同 OrderPaymentState：3已付款）
-    /// Users: BraveRel.WebService/CustomerOrderService.OrderPayAndList.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.OrderPayAndList.cs
     /// </summary>
     public enum BillPayState
     {

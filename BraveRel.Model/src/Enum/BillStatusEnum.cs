@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 出入库单状态（BillStatusId，值同 StockInOrderType/StockOutOrderType：2已审核/已出库 3作废）
-    /// Users: BraveRel.BLL/OrderDataBll.ConfirmAndCancel.cs, BraveRel.BLL/SMSBll.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.ConfirmAndCancel.cs, BraveRel.BLL/src/SMSBll.cs
     /// </summary>
     public enum BillStatusEnum
     {

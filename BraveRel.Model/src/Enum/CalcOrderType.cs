@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单计算来源
-    /// Users: BraveRel.BLL/ShoppingCartDataBll.cs
+    /// Users: BraveRel.BLL/src/ShoppingCartDataBll.cs
     /// </summary>
     public enum CalcOrderType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 类别分组
-    /// Users: BraveRel.WebService/AppService.cs
+    /// Users: BraveRel.WebService/src/AppService.cs
     /// </summary>
     public class Categorys
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 组合促销条件类型
-    /// Users: BraveRel.BLL/PromotionDataBll.cs
+    /// Users: BraveRel.BLL/src/PromotionDataBll.cs
     /// </summary>
     public enum CombinedPromoSalesType
     {

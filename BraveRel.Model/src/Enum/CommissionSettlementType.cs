@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 佣金结算状态（值同 SettlementStatus：1未结算 4取消 5结算中；7退单）
-    /// Users: BraveRel.DAL/OrderDataDal.cs
+    /// Users: BraveRel.DAL/src/OrderDataDal.cs
     /// </summary>
     public enum CommissionSettlementType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 常量分组
-    /// Users: BraveRel.BLL/ProductDataBll.PricesAndViewLists.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.PricesAndViewLists.cs
     /// </summary>
     public class ConstData
     {

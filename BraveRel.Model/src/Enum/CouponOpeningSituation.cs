@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券领取状态
-    /// Users: BraveRel.BLL/CouponAgencyBll.cs
+    /// Users: BraveRel.BLL/src/CouponAgencyBll.cs
     /// </summary>
     public enum CouponOpeningSituation
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券领取记录状态（值同 BLL CouponUseState：1未使用 2已使用 3已过期）
-    /// Users: BraveRel.DAL/CouponDal.cs, BraveRel.DAL/CouponRecordDal.cs
+    /// Users: BraveRel.DAL/src/CouponDal.cs, BraveRel.DAL/src/CouponRecordDal.cs
     /// </summary>
     public enum CouponRecordState
     {

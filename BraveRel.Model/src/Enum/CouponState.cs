@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券状态（值同 Enum_CouponState：1已开始/推广中）
-    /// Users: BraveRel.DAL/CouponDal.cs
+    /// Users: BraveRel.DAL/src/CouponDal.cs
     /// </summary>
     public enum CouponState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券类型（接 Enum_CouponType 1-4）
-    /// Users: BraveRel.DAL/CouponDal.cs
+    /// Users: BraveRel.DAL/src/CouponDal.cs
     /// </summary>
     public enum CouponType
     {

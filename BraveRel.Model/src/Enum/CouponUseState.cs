@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券使用状态（查询条件）
-    /// Users: BraveRel.BLL/CouponAgencyBll.cs
+    /// Users: BraveRel.BLL/src/CouponAgencyBll.cs
     /// </summary>
     public enum CouponUseState
     {

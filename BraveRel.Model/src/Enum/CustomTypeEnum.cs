@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商品自定义类型（值同 ProductCustomType：0普通 1自定义）
-    /// Users: BraveRel.BLL/ProductDataBll.LevelPricesAndImages.cs, BraveRel.WebService/ProductService.ClientMergedList.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.LevelPricesAndImages.cs, BraveRel.WebService/src/ProductService.ClientMergedList.cs
     /// </summary>
     public enum CustomTypeEnum
     {

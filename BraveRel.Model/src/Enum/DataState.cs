@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 数据启用状态（分销员 UseState）
-    /// Users: BraveRel.BLL/LifeDecorateBll.cs
+    /// Users: BraveRel.BLL/src/LifeDecorateBll.cs
     /// </summary>
     public enum DataState
     {

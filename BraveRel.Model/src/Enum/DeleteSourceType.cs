@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 删除来源
-    /// Users: BraveRel.WebService/CustomerOrderService.OrderCheckAndCancel.svc.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.OrderCheckAndCancel.svc.cs
     /// </summary>
     public enum DeleteSourceType
     {

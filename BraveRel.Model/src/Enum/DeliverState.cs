@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 代发物流状态
-    /// Users: BraveRel.BLL/OrderDataBll.AutoGenerateAndCommission.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.AutoGenerateAndCommission.cs
     /// </summary>
     public enum DeliverState
     {

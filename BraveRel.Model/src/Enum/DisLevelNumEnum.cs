@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销等级层级（LevelNum）
-    /// Users: BraveRel.BLL/ProductDataBll.LevelPricesAndImages.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.LevelPricesAndImages.cs
     /// </summary>
     public enum DisLevelNumEnum
     {

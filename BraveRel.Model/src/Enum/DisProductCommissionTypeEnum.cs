@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销商品佣金类型（值同 DistributionProductType：1比例 2金额）
-    /// Users: BraveRel.BLL/ProductDataBll.LevelPricesAndImages.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.LevelPricesAndImages.cs
     /// </summary>
     public enum DisProductCommissionTypeEnum
     {

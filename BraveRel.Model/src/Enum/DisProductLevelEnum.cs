@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销级数
-    /// Users: BraveRel.BLL/ProductDataBll.LevelPricesAndImages.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.LevelPricesAndImages.cs
     /// </summary>
     public enum DisProductLevelEnum
     {

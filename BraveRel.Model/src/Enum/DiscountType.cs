@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售自动取消方式
-    /// Users: BraveRel.BLL/OrderDataBll.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.cs
     /// </summary>
     public enum DiscountType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销级数
-    /// Users: BraveRel.BLL/LifeDecorateBll.cs
+    /// Users: BraveRel.BLL/src/LifeDecorateBll.cs
     /// </summary>
     public enum DistriLevel
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销员审核状态（DistributionMember.AuditState 列；值同 EnumDistributionAudit）
-    /// Users: BraveRel.WebService/CustomerOrderService.DistributionMembers.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.DistributionMembers.cs
     /// </summary>
     public enum DistributionAuditState
     {

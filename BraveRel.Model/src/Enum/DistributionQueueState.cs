@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销佣金发放队列状态
-    /// Users: BraveRel.BLL/DistributionCommissionQueueBll.cs
+    /// Users: BraveRel.BLL/src/DistributionCommissionQueueBll.cs
     /// </summary>
     public enum DistributionQueueState
     {

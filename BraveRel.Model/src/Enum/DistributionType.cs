@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销佣金计算方式
-    /// Users: BraveRel.DAL/DistributionCommissionGrantDal.cs, BraveRel.WebService/CustomerOrderService.DistributionMembers.cs, BraveRel.WebService/CustomerOrderService.RegistrationAndMultiLevel.cs
+    /// Users: BraveRel.DAL/src/DistributionCommissionGrantDal.cs, BraveRel.WebService/src/CustomerOrderService.DistributionMembers.cs, BraveRel.WebService/src/CustomerOrderService.RegistrationAndMultiLevel.cs
     /// </summary>
     public enum DistributionType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 版本常量
-    /// Users: BraveRel.WebService/CustomerOrderService.CartShareAndDistributorState.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.CartShareAndDistributorState.cs
     /// </summary>
     public class EditionConstant
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 积分流水类型（值同 MemberPointType）
-    /// Users: BraveRel.DAL/MemberPointCustomerLogDal.cs
+    /// Users: BraveRel.DAL/src/MemberPointCustomerLogDal.cs
     /// </summary>
     public enum EnumCenterPointType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 账号检查方式
-    /// Users: BraveRel.WebService/CustomerOrderService.LogisticsTrackAndCustomerLists.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.LogisticsTrackAndCustomerLists.cs
     /// </summary>
     public enum EnumCheckAccountIsHaveAccount
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 通用
-    /// Users: BraveRel.DAL/SupplierOrderDal.cs
+    /// Users: BraveRel.DAL/src/SupplierOrderDal.cs
     /// </summary>
     public class EnumCommon
     {

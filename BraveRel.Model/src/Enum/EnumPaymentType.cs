@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 付款方式（zffsN = 支付方式 N，值同 PaymentType）
-    /// Users: BraveRel.DAL/MemberPointCustomerLogDal.cs
+    /// Users: BraveRel.DAL/src/MemberPointCustomerLogDal.cs
     /// </summary>
     public enum EnumPaymentType
     {

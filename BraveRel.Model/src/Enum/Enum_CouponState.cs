@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 优惠券状态
-    /// Users: BraveRel.BLL/CouponBll.cs
+    /// Users: BraveRel.BLL/src/CouponBll.cs
     /// </summary>
     public enum Enum_CouponState
     {

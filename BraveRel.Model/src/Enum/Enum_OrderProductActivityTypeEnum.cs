@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单商品活动类型（接 OrderProductActivityTpye 0-3）
-    /// Users: BraveRel.BLL/CouponBll.cs
+    /// Users: BraveRel.BLL/src/CouponBll.cs
     /// </summary>
     public enum Enum_OrderProductActivityTypeEnum
     {

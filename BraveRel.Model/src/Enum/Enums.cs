@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 对账相关
-    /// Users: BraveRel.BLL/ReconciliationDataBll.cs
+    /// Users: BraveRel.BLL/src/ReconciliationDataBll.cs
     /// </summary>
     public class Enums
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 导出模块
-    /// Users: BraveRel.WebService/CustomerOrderService.RegistrationAndMultiLevel.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.RegistrationAndMultiLevel.cs
     /// </summary>
     public enum ExportMoudulProduct
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 上传文件分类
-    /// Users: BraveRel.WebService/CustomerOrderService.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.cs
     /// </summary>
     public enum FileCategory
     {

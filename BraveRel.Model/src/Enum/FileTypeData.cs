@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 文件方向
-    /// Users: BraveRel.WebService/CustomerOrderService.OrderCheckAndCancel.svc.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.OrderCheckAndCancel.svc.cs
     /// </summary>
     public enum FileTypeData
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 楼层分类（Floor.FloorClass）
-    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// Users: BraveRel.BLL/src/FloorBLL.cs
     /// </summary>
     public enum FloorClassType
     {

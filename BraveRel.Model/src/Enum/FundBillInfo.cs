@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款说明（值同 ProceedsInfo：1充值 3订单付款）
-    /// Users: BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// Users: BraveRel.WebService/src/WxWebPay/WxPayNotiry.ashx.cs
     /// </summary>
     public enum FundBillInfo
     {

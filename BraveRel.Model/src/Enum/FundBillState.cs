@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款单状态（值同 ProceedsState：2已入账）
-    /// Users: BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// Users: BraveRel.WebService/src/WxWebPay/WxPayNotiry.ashx.cs
     /// </summary>
     public enum FundBillState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款方式（值同 PaymentType：3微信）
-    /// Users: BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// Users: BraveRel.WebService/src/WxWebPay/WxPayNotiry.ashx.cs
     /// </summary>
     public enum FundBillType
     {

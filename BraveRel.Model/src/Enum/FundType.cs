@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 资金类型：收/支（值同 ProceedsType 1/2）；Payment 同 PaymentType 2 预存款；Integral 积分
-    /// Users: BraveRel.DAL/ProceedsDataDal.cs, BraveRel.WebService/WxWebPay/WxPayNotiry.ashx.cs
+    /// Users: BraveRel.DAL/src/ProceedsDataDal.cs, BraveRel.WebService/src/WxWebPay/WxPayNotiry.ashx.cs
     /// </summary>
     public enum FundType
     {

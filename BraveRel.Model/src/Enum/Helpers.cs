@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 帮助常量
-    /// Users: BraveRel.BLL/WXComponentAuthorizedBll.cs, BraveRel.BLL/WXComponentConfigBll.cs, BraveRel.BLL/WXTemplateBll.cs, BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.BLL/src/WXComponentAuthorizedBll.cs, BraveRel.BLL/src/WXComponentConfigBll.cs, BraveRel.BLL/src/WXTemplateBll.cs, BraveRel.WebService/src/SystemService.cs
     /// </summary>
     public class Helpers
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销包含商品类型
-    /// Users: BraveRel.BLL/RecommandMatchBLL.cs
+    /// Users: BraveRel.BLL/src/RecommandMatchBLL.cs
     /// </summary>
     public enum IncludeProductType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 经销商可用状态
-    /// Users: BraveRel.DAL/LiveBroadcastDal.cs
+    /// Users: BraveRel.DAL/src/LiveBroadcastDal.cs
     /// </summary>
     public enum IsAgencyOpenState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// SPU自定义类型（值同 ProductCustomType）
-    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// Users: BraveRel.BLL/src/SecondPageFloorBll.cs
     /// </summary>
     public enum IsCustomType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商品上架条件：0全部 1仅上架
-    /// Users: BraveRel.BLL/FacoritesBll.cs
+    /// Users: BraveRel.BLL/src/FacoritesBll.cs
     /// </summary>
     public enum IsPutawayState
     {

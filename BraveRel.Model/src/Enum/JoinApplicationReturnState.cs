@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 加入分销申请结果
-    /// Users: BraveRel.WebService/SmallService.cs
+    /// Users: BraveRel.WebService/src/SmallService.cs
     /// </summary>
     public enum JoinApplicationReturnState
     {

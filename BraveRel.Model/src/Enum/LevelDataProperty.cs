@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 客户级别特殊值（0 = 总店，无级别）
-    /// Users: BraveRel.DAL/ProductVisibleDal.cs
+    /// Users: BraveRel.DAL/src/ProductVisibleDal.cs
     /// </summary>
     public enum LevelDataProperty
     {

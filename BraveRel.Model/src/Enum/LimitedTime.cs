@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销限时类型
-    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// Users: BraveRel.BLL/src/FloorBLL.cs
     /// </summary>
     public enum LimitedTime
     {

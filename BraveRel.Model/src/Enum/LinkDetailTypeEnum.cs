@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 小程序图片链接明细类型（WXSmallAttachment.DetailType）
-    /// Users: BraveRel.BLL/WXSmallAttachmentBll.cs
+    /// Users: BraveRel.BLL/src/WXSmallAttachmentBll.cs
     /// </summary>
     public enum LinkDetailTypeEnum
     {

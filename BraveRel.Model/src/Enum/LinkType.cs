@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 楼层明细链接类型（FloorDetail.Type）
-    /// Users: BraveRel.BLL/FloorBLL.cs
+    /// Users: BraveRel.BLL/src/FloorBLL.cs
     /// </summary>
     public enum LinkType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 直播状态（值同 LiveBroadcastStateEnum）
-    /// Users: BraveRel.DAL/LiveBroadcastDal.cs
+    /// Users: BraveRel.DAL/src/LiveBroadcastDal.cs
     /// </summary>
     public enum LiveBroadcastState
     {

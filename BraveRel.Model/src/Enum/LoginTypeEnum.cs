@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 登录方式
-    /// Users: BraveRel.BLL/ShoppingCartDataBll.cs
+    /// Users: BraveRel.BLL/src/ShoppingCartDataBll.cs
     /// </summary>
     public enum LoginTypeEnum
     {

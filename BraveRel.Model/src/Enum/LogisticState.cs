@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 代发物流状态（DeliverLogisticState，值同 EnumDeliverLogisticState）
-    /// Users: BraveRel.DAL/OrderPackageDal.cs
+    /// Users: BraveRel.DAL/src/OrderPackageDal.cs
     /// </summary>
     public enum LogisticState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商城来源
-    /// Users: BraveRel.BLL/OpenBLL/ZalreRelBll.cs
+    /// Users: BraveRel.BLL/src/OpenBLL/ZalreRelBll.cs
     /// </summary>
     public enum MallSource
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 素材审核状态
-    /// Users: BraveRel.WebService/Product.asmx.cs
+    /// Users: BraveRel.WebService/src/Product.asmx.cs
     /// </summary>
     public enum MaterialStateEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 非标权限号（NonStandardCheckPower 的 powerNo）
-    /// Users: BraveRel.WebService/ProductService.ClientMergedList.cs
+    /// Users: BraveRel.WebService/src/ProductService.ClientMergedList.cs
     /// </summary>
     public enum MePower
     {

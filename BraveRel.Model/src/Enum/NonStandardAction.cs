@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 非标权限号（NonStandardCheckPower 的 powerNo）
-    /// Users: BraveRel.WebService/SmallService.cs
+    /// Users: BraveRel.WebService/src/SmallService.cs
     /// </summary>
     public enum NonStandardAction
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 非标权限号（NonStandardCheckPower 的 powerNo）
-    /// Users: BraveRel.WebService/CustomerOrderService.LogisticsTrackAndCustomerLists.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.LogisticsTrackAndCustomerLists.cs
     /// </summary>
     public enum NonStandardCustomFilete
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 非标权限号（NonStandardCheckPower 的 powerNo）（商品可视 = 332，同 Transform.VisibilityNumCode.Num332）
-    /// Users: BraveRel.BLL/BLL.StockIn.cs, BraveRel.WebService/ProductService.SpecData.cs
+    /// Users: BraveRel.BLL/src/BLL.StockIn.cs, BraveRel.WebService/src/ProductService.SpecData.cs
     /// </summary>
     public enum NonStandardPowerEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 单据操作类型（值同 BillOpType：11审核；金额修改接在 BillOpType 之后）
-    /// Users: BraveRel.DAL/OrderDataDal.cs, BraveRel.DAL/ProceedsDataDal.cs
+    /// Users: BraveRel.DAL/src/OrderDataDal.cs, BraveRel.DAL/src/ProceedsDataDal.cs
     /// </summary>
     public enum OpType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销适用范围
-    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// Users: BraveRel.BLL/src/SecondPageFloorBll.cs
     /// </summary>
     public enum OpenApplyType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销开放终端
-    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// Users: BraveRel.BLL/src/SecondPageFloorBll.cs
     /// </summary>
     public enum OpenType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商品可见性变更范围
-    /// Users: BraveRel.DAL/ProductVisibleDal.cs
+    /// Users: BraveRel.DAL/src/ProductVisibleDal.cs
     /// </summary>
     public enum OperatorType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 操作权限
-    /// Users: BraveRel.WebService/CustomerOrderService.StockOutAndCustomerDelete.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.StockOutAndCustomerDelete.cs
     /// </summary>
     public class OptHelper
     {

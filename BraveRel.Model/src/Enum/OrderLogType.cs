@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单包裹日志类型
-    /// Users: BraveRel.DAL/OrderPackageDal.cs
+    /// Users: BraveRel.DAL/src/OrderPackageDal.cs
     /// </summary>
     public enum OrderLogType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 新建订单的状态（OrderData.OrderState 列；值同 OrderState）
-    /// Users: BraveRel.WebService/CustomerOrderService.AddOrder.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.AddOrder.cs
     /// </summary>
     public enum OrderSate
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单来源（OrderData.OrderSource 列；值同 OrderSource 中对应的来源）
-    /// Users: BraveRel.WebService/CustomerOrderService.AddOrder.cs (order log remark)
+    /// Users: BraveRel.WebService/src/CustomerOrderService.AddOrder.cs (order log remark)
     /// </summary>
     public enum OrderSourceEnum
     {

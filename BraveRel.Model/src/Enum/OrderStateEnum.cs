@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单/物流状态
-    /// Users: BraveRel.BLL/OrderDataBll.ConfirmAndCancel.cs, BraveRel.BLL/SMSBll.cs, BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.ConfirmAndCancel.cs, BraveRel.BLL/src/SMSBll.cs, BraveRel.WebService/src/SystemService.cs
     /// </summary>
     public enum OrderStateEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 包裹状态
-    /// Users: BraveRel.DAL/OrderPackageDal.cs
+    /// Users: BraveRel.DAL/src/OrderPackageDal.cs
     /// </summary>
     public enum PackageState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 订单付款状态（值同 OrderPaymentState：1待付款 2部分 3已付款）
-    /// Users: BraveRel.BLL/ProceedsDataBll.cs, BraveRel.BLL/SupplierOrderBll.cs, BraveRel.BLL/WholeHouseBll.cs, BraveRel.DAL/ProceedsDataDal.cs, BraveRel.WebService/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs, BraveRel.WebService/CustomerOrderService.cs
+    /// Users: BraveRel.BLL/src/ProceedsDataBll.cs, BraveRel.BLL/src/SupplierOrderBll.cs, BraveRel.BLL/src/WholeHouseBll.cs, BraveRel.DAL/src/ProceedsDataDal.cs, BraveRel.WebService/src/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs, BraveRel.WebService/src/CustomerOrderService.cs
     /// </summary>
     public enum PaymentState
     {

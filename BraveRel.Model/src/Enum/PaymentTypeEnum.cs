@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 付款方式（接 PaymentType 1-5）
-    /// Users: BraveRel.WebService/Wxpay/WxSmallorAppNotiry.ashx.cs
+    /// Users: BraveRel.WebService/src/Wxpay/WxSmallorAppNotiry.ashx.cs
     /// </summary>
     public enum PaymentTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// PC 数据页模板样式
-    /// Users: BraveRel.DAL/TemplateStyleSelect.cs
+    /// Users: BraveRel.DAL/src/TemplateStyleSelect.cs
     /// </summary>
     public enum PcDataPageTemplate
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 其他附件分类（AttachmentOtherData.Category）
-    /// Users: BraveRel.BLL/SystemSettingBLL.cs
+    /// Users: BraveRel.BLL/src/SystemSettingBLL.cs
     /// </summary>
     public enum PicCategory
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 平台类型
-    /// Users: BraveRel.WebService/SystemService.cs
+    /// Users: BraveRel.WebService/src/SystemService.cs
     /// </summary>
     public enum PlatformEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 非标权限号
-    /// Users: BraveRel.BLL/ShoppingCartDataBll.cs
+    /// Users: BraveRel.BLL/src/ShoppingCartDataBll.cs
     /// </summary>
     public enum PowerItemEnum
     {

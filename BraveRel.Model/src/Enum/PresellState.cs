@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售活动状态（值同 SalesPresellStateEnum：1进行中）
-    /// Users: BraveRel.BLL/ProductDataBll.PricesAndViewLists.cs, BraveRel.WebService/CustomerOrderService.OrderUpdate.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.PricesAndViewLists.cs, BraveRel.WebService/src/CustomerOrderService.OrderUpdate.cs
     /// </summary>
     public enum PresellState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售类型
-    /// Users: BraveRel.BLL/SecondPageFloorBll.cs
+    /// Users: BraveRel.BLL/src/SecondPageFloorBll.cs
     /// </summary>
     public enum PresellType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款单审核状态（值同 ProceedsState：2已审核）
-    /// Users: BraveRel.WebService/Wxpay/WxSmallorAppNotiry.ashx.cs
+    /// Users: BraveRel.WebService/src/Wxpay/WxSmallorAppNotiry.ashx.cs
     /// </summary>
     public enum ProccedCheckState
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 付款申请处理状态
-    /// Users: BraveRel.WebService/CustomerOrderService.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.cs
     /// </summary>
     public enum ProceeState
     {

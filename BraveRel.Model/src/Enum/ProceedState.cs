@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款单状态（值同 ProceedsState：2已入账 4作废）
-    /// Users: BraveRel.WebService/CustomerOrderService.AreasLevelsAndCompany.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.AreasLevelsAndCompany.cs
     /// </summary>
     public enum ProceedState
     {

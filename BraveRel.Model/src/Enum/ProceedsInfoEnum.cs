@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款说明（值同 ProceedsInfo：3订单付款；接 ProceedsInfo 之后）
-    /// Users: BraveRel.WebService/Wxpay/WxSmallorAppNotiry.ashx.cs
+    /// Users: BraveRel.WebService/src/Wxpay/WxSmallorAppNotiry.ashx.cs
     /// </summary>
     public enum ProceedsInfoEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款说明（值同 ProceedsInfo：3订单付款；其余接 ProceedsInfo 之后）
-    /// Users: BraveRel.WebService/CustomerOrderService.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.cs
     /// </summary>
     public enum ProceedsInfoState
     {

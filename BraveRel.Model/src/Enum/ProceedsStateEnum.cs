@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款单状态（值同 ProceedsState：1待审核 2已收款）
-    /// Users: BraveRel.BLL/SMSBll.cs
+    /// Users: BraveRel.BLL/src/SMSBll.cs
     /// </summary>
     public enum ProceedsStateEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款类型（值同 ProceedsType：1收款）
-    /// Users: BraveRel.WebService/CustomerOrderService.OrderPayAndList.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.OrderPayAndList.cs
     /// </summary>
     public enum ProceedsTypeEnum
     {

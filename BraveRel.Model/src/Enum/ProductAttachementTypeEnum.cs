@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商品规格图片类型
-    /// Users: BraveRel.DAL/ProductDataDal.UpdateAndDelete.cs
+    /// Users: BraveRel.DAL/src/ProductDataDal.UpdateAndDelete.cs
     /// </summary>
     public enum ProductAttachementTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商品自定义类型（接 ProductCustomType 0/1）
-    /// Users: BraveRel.DAL/ProductDataDal.UpdateAndDelete.cs
+    /// Users: BraveRel.DAL/src/ProductDataDal.UpdateAndDelete.cs
     /// </summary>
     public enum ProductCustomTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 市场价计算方式
-    /// Users: BraveRel.DAL/SupplierProductDal.cs
+    /// Users: BraveRel.DAL/src/SupplierProductDal.cs
     /// </summary>
     public enum ProductMarketPriceTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 供应商商品通知状态
-    /// Users: BraveRel.DAL/SupplierProductDal.cs
+    /// Users: BraveRel.DAL/src/SupplierProductDal.cs
     /// </summary>
     public enum ProductNotifyStateEnum
     {

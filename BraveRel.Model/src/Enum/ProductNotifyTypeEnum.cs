@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 通知来源端
-    /// Users: BraveRel.DAL/SupplierProductDal.cs
+    /// Users: BraveRel.DAL/src/SupplierProductDal.cs
     /// </summary>
     public enum ProductNotifyTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售类型（值同 TypeEnum：1预售 3秒杀）
-    /// Users: BraveRel.WebService/ProductService.ClientMergedList.cs
+    /// Users: BraveRel.WebService/src/ProductService.ClientMergedList.cs
     /// </summary>
     public enum ProductPresellEnum
     {

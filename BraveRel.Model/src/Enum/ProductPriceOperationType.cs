@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 价格记录操作来源（接 ProductPriceRecordOperationTypeEnum 1-14）
-    /// Users: BraveRel.BLL/SupplierProductBll.cs
+    /// Users: BraveRel.BLL/src/SupplierProductBll.cs
     /// </summary>
     public enum ProductPriceOperationType
     {

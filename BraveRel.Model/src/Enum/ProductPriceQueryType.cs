@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 价格记录查询方
-    /// Users: BraveRel.BLL/SupplierProductBll.cs
+    /// Users: BraveRel.BLL/src/SupplierProductBll.cs
     /// </summary>
     public enum ProductPriceQueryType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 价格记录类型（值同 ProductPriceRecordTypeEnum：1市场进货价 3级别 4客户）
-    /// Users: BraveRel.BLL/ProductDataBll.LevelPricesAndImages.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.LevelPricesAndImages.cs
     /// </summary>
     public enum ProductPriceType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 价格记录生效状态（0未生效 1已生效）
-    /// Users: BraveRel.DAL/ProductPriceRecordDal.cs
+    /// Users: BraveRel.DAL/src/ProductPriceRecordDal.cs
     /// </summary>
     public enum ProductValuationEffectStatusEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 利润价格方案类型
-    /// Users: BraveRel.DAL/SupplierDataUpdateDal.cs
+    /// Users: BraveRel.DAL/src/SupplierDataUpdateDal.cs
     /// </summary>
     public enum ProfitPricePlanTypeEnum
     {

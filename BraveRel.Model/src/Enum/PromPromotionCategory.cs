@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销类别（值同 PromotionCategory 1商品 2订单 3组合）
-    /// Users: BraveRel.DAL/PromotionDataDal.cs
+    /// Users: BraveRel.DAL/src/PromotionDataDal.cs
     /// </summary>
     public enum PromPromotionCategory
     {

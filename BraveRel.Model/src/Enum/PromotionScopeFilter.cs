@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销适用端筛选
-    /// Users: BraveRel.BLL/LiveBroadcastBll.cs
+    /// Users: BraveRel.BLL/src/LiveBroadcastBll.cs
     /// </summary>
     public enum PromotionScopeFilter
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销终端
-    /// Users: BraveRel.BLL/OpenBLL/ZalreRelBll.cs
+    /// Users: BraveRel.BLL/src/OpenBLL/ZalreRelBll.cs
     /// </summary>
     public enum PromotionTerminal
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 促销类型筛选
-    /// Users: BraveRel.BLL/FacoritesBll.cs, BraveRel.BLL/FloorBLL.cs, BraveRel.BLL/RecommandMatchBLL.cs
+    /// Users: BraveRel.BLL/src/FacoritesBll.cs, BraveRel.BLL/src/FloorBLL.cs, BraveRel.BLL/src/RecommandMatchBLL.cs
     /// </summary>
     public enum PromotionType
     {

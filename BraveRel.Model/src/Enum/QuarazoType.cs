@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商城类型（值同 ShopQuarazoType：0厂商 1经销商/非厂商 2供应商）
-    /// Users: BraveRel.BLL/OrderDataBll.AutoGenerateAndCommission.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.AutoGenerateAndCommission.cs
     /// </summary>
     public enum QuarazoType
     {

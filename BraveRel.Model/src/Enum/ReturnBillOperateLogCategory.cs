@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 退货单操作日志类别（值同 EnumReturnBillCategoryDesc：GeSaveDesctionByValue 按值取其说明）
-    /// Users: BraveRel.BLL/ReturnBillBll.cs
+    /// Users: BraveRel.BLL/src/ReturnBillBll.cs
     /// </summary>
     public enum ReturnBillOperateLogCategory
     {

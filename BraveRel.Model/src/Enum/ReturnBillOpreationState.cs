@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 退货单操作结果（DataState）
-    /// Users: BraveRel.BLL/ProceedsDataBll.cs
+    /// Users: BraveRel.BLL/src/ProceedsDataBll.cs
     /// </summary>
     public enum ReturnBillOpreationState
     {

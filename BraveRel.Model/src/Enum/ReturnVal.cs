@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// DAL 方法返回码
-    /// Users: BraveRel.DAL/ReturnBillDal.cs
+    /// Users: BraveRel.DAL/src/ReturnBillDal.cs
     /// </summary>
     public enum ReturnVal
     {

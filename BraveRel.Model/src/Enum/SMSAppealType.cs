@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 短信场景（按名称发送）
-    /// Users: BraveRel.BLL/OrderDataBll.InsertOrUpdate.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.InsertOrUpdate.cs
     /// </summary>
     public enum SMSAppealType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售订单取消方式
-    /// Users: BraveRel.WebService/CustomerOrderService.OrderPayAndList.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.OrderPayAndList.cs
     /// </summary>
     public enum SalesCancelTimeType
     {

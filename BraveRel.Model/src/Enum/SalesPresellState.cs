@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售活动状态（值同 SalesPresellStateEnum：0未开始 1进行中 3关闭）
-    /// Users: BraveRel.BLL/CommBll.cs, BraveRel.BLL/PromotionDataBll.cs
+    /// Users: BraveRel.BLL/src/CommBll.cs, BraveRel.BLL/src/PromotionDataBll.cs
     /// </summary>
     public enum SalesPresellState
     {

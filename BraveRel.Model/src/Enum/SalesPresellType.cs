@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售活动类型（值同 TypeEnum：1预售 3秒杀）
-    /// Users: BraveRel.WebService/ProductService.SaveDetailAndSupplierList.cs, BraveRel.WebService/ProductService.SettingsAndSupplierDetail.cs
+    /// Users: BraveRel.WebService/src/ProductService.SaveDetailAndSupplierList.cs, BraveRel.WebService/src/ProductService.SettingsAndSupplierDetail.cs
     /// </summary>
     public enum SalesPresellType
     {

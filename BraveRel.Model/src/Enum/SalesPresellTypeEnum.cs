@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 预售活动类型/状态（Type：1预售 2批发 3秒杀；状态列表：0未开始 1进行中）
-    /// Users: BraveRel.BLL/ShoppingCartDataBll.cs, BraveRel.WebService/CustomerOrderService.AreaTreeAndCoupons.cs, BraveRel.WebService/Product.asmx.cs
+    /// Users: BraveRel.BLL/src/ShoppingCartDataBll.cs, BraveRel.WebService/src/CustomerOrderService.AreaTreeAndCoupons.cs, BraveRel.WebService/src/Product.asmx.cs
     /// </summary>
     public enum SalesPresellTypeEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 场景附件分类
-    /// Users: BraveRel.BLL/SceneBll.cs
+    /// Users: BraveRel.BLL/src/SceneBll.cs
     /// </summary>
     public enum SceneCategory
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 系统设置键（按名称存取）
-    /// Users: BraveRel.BLL/MergeOutputBll.cs
+    /// Users: BraveRel.BLL/src/MergeOutputBll.cs
     /// </summary>
     public enum SettingKey
     {

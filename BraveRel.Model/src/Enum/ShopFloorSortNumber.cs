@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 店铺楼层排序号
-    /// Users: BraveRel.WebService/FloorService.cs
+    /// Users: BraveRel.WebService/src/FloorService.cs
     /// </summary>
     public enum ShopFloorSortNumber
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 店铺模板样式
-    /// Users: BraveRel.DAL/TemplateStyleSelect.cs
+    /// Users: BraveRel.DAL/src/TemplateStyleSelect.cs
     /// </summary>
     public enum ShopTemplate
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 商城版本权限号
-    /// Users: BraveRel.BLL/WXTemplateBll.cs
+    /// Users: BraveRel.BLL/src/WXTemplateBll.cs
     /// </summary>
     public enum ShopVersionType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 小程序版本
-    /// Users: BraveRel.WebService/SmallService.cs
+    /// Users: BraveRel.WebService/src/SmallService.cs
     /// </summary>
     public enum SmallApp
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 来源
-    /// Users: BraveRel.WebService/CustomerCustomerService.asmx.cs
+    /// Users: BraveRel.WebService/src/CustomerCustomerService.asmx.cs
     /// </summary>
     public enum SourceEnum
     {

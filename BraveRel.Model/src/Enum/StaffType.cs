@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 账号类型（3员工）
-    /// Users: BraveRel.DAL/StaffDataDal.cs, BraveRel.WebService/AppService.cs
+    /// Users: BraveRel.DAL/src/StaffDataDal.cs, BraveRel.WebService/src/AppService.cs
     /// </summary>
     public enum StaffType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 常量分组
-    /// Users: BraveRel.BLL/ProductDataBll.SkuSpuLists.cs
+    /// Users: BraveRel.BLL/src/ProductDataBll.SkuSpuLists.cs
     /// </summary>
     public class StaticParameters
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 库存流水来源
-    /// Users: BraveRel.DAL/LogisticsDataDal.cs
+    /// Users: BraveRel.DAL/src/LogisticsDataDal.cs
     /// </summary>
     public enum StockRecordSource
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 库存流水类型（值同 EnumStockRecordType）
-    /// Users: BraveRel.DAL/LogisticsDataDal.cs, BraveRel.DAL/MergeOutputDal.cs
+    /// Users: BraveRel.DAL/src/LogisticsDataDal.cs, BraveRel.DAL/src/MergeOutputDal.cs
     /// </summary>
     public enum StockRecordType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 供应商数据同步类别（与 SupplierDataUpdateCategoryEnum 同名者同值）
-    /// Users: BraveRel.DAL/ProductDataDal.UpdateAndDelete.cs, BraveRel.DAL/SupplierDataUpdateDal.cs
+    /// Users: BraveRel.DAL/src/ProductDataDal.UpdateAndDelete.cs, BraveRel.DAL/src/SupplierDataUpdateDal.cs
     /// </summary>
     public enum SupplierDataUpdateCategotyEnum
     {

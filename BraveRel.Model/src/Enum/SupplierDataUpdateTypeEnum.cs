@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 供应商数据同步操作（上/下架同 SupplierDataUpdateOperationTypeEnum 24/25）
-    /// Users: BraveRel.DAL/ProductDataDal.UpdateAndDelete.cs
+    /// Users: BraveRel.DAL/src/ProductDataDal.UpdateAndDelete.cs
     /// </summary>
     public enum SupplierDataUpdateTypeEnum
     {

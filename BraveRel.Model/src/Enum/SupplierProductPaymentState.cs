@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 供应商订单收款状态（值同 PaymentState：1待收款 2部分收款 3已收款）
-    /// Users: BraveRel.BLL/SupplyOrderBll.cs
+    /// Users: BraveRel.BLL/src/SupplyOrderBll.cs
     /// </summary>
     public enum SupplierProductPaymentState
     {

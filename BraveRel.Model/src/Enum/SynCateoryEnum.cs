@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 数据同步类别（与 SynDataUpdateCategoryEnum 同义者同值）
-    /// Users: BraveRel.DAL/SynDataUpdateDal.cs, BraveRel.DAL/SysNoticeDal.cs
+    /// Users: BraveRel.DAL/src/SynDataUpdateDal.cs, BraveRel.DAL/src/SysNoticeDal.cs
     /// </summary>
     public enum SynCateoryEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 模板分类
-    /// Users: BraveRel.WebService/FloorService.cs
+    /// Users: BraveRel.WebService/src/FloorService.cs
     /// </summary>
     public enum TemplateCategory
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销升级方式（值同 DistributionUpgradeType：1条件 2付费）
-    /// Users: BraveRel.DAL/DistributionCommissionDal.cs
+    /// Users: BraveRel.DAL/src/DistributionCommissionDal.cs
     /// </summary>
     public enum UpgradeType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 分销员启用状态（值同 EnumDistributionUse：1启用 2停用）
-    /// Users: BraveRel.BLL/FloorBLL.cs, BraveRel.WebService/CustomerOrderService.CartShareAndDistributorState.cs
+    /// Users: BraveRel.BLL/src/FloorBLL.cs, BraveRel.WebService/src/CustomerOrderService.CartShareAndDistributorState.cs
     /// </summary>
     public enum UseState
     {

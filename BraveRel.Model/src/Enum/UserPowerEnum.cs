@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 厂商权限号
-    /// Users: BraveRel.BLL/ProductPriceRecordBll.cs
+    /// Users: BraveRel.BLL/src/ProductPriceRecordBll.cs
     /// </summary>
     public enum UserPowerEnum
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 改单方式
-    /// Users: BraveRel.BLL/OrderDataBll.ChecksAndUpstreamOrder.cs
+    /// Users: BraveRel.BLL/src/OrderDataBll.ChecksAndUpstreamOrder.cs
     /// </summary>
     public enum WayOfAmendOrder
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 访问日志类型
-    /// Users: BraveRel.WebService/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs
+    /// Users: BraveRel.WebService/src/CustomerOrderService.ProceedsAndUpstreamOrder.asmx.cs
     /// </summary>
     public enum WebLogType
     {

@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 小程序资料附件分类（值同 AttachmentCategory 中同名者）
-    /// Users: BraveRel.WebService/SmallService.cs
+    /// Users: BraveRel.WebService/src/SmallService.cs
     /// </summary>
     public enum WxSmallAttachmentCategory
     {

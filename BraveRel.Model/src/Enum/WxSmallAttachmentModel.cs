@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 小程序附件分类（值同 AttachmentCategory.WXSmallShopInfoImg）
-    /// Users: BraveRel.WebService/SmallService.cs
+    /// Users: BraveRel.WebService/src/SmallService.cs
     /// </summary>
     public enum WxSmallAttachmentModel
     {

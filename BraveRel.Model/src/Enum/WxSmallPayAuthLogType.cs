@@ -2,7 +2,7 @@ namespace BraveRel.Model.Enum
 {
     /// <summary>
     /// 收款码配置日志类型
-    /// Users: BraveRel.DAL/WxSmallPayAuthDal.cs
+    /// Users: BraveRel.DAL/src/WxSmallPayAuthDal.cs
     /// </summary>
     public enum WxSmallPayAuthLogType
     {
