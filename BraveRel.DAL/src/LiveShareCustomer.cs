@@ -64,7 +64,7 @@ namespace BraveRel.DAL
 
         public virtual bool Add(BraveRel.Model.LiveShareCustomer model)
         {
-            return this.Add(model, (SqlTransaction)null);
+            return this.Add(model, null);
         }
 
         public virtual bool Add(BraveRel.Model.LiveShareCustomer model, SqlTransaction tran)
@@ -98,7 +98,7 @@ namespace BraveRel.DAL
 
         public virtual bool Update(BraveRel.Model.LiveShareCustomer model)
         {
-            return this.Update(model, (SqlTransaction)null);
+            return this.Update(model, null);
         }
 
         public virtual bool Update(BraveRel.Model.LiveShareCustomer model, SqlTransaction tran)
@@ -135,7 +135,7 @@ namespace BraveRel.DAL
 
         public virtual bool Update(string setAttSql, string where)
         {
-            return this.Update(setAttSql, where, (SqlTransaction)null);
+            return this.Update(setAttSql, where, null);
         }
 
         public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
@@ -158,7 +158,7 @@ namespace BraveRel.DAL
 
         public virtual bool Delete(long LiveId, Guid ShareUserId, Guid CustomerId)
         {
-            return this.Delete(LiveId, ShareUserId, CustomerId, (SqlTransaction)null);
+            return this.Delete(LiveId, ShareUserId, CustomerId, null);
         }
 
         public virtual bool Delete(long LiveId, Guid ShareUserId, Guid CustomerId, SqlTransaction tran)
@@ -187,7 +187,7 @@ namespace BraveRel.DAL
 
         public virtual bool DeleteList(string ids)
         {
-            return this.DeleteList(ids, (SqlTransaction)null);
+            return this.DeleteList(ids, null);
         }
 
         public virtual bool DeleteList(string ids, SqlTransaction tran)
@@ -217,7 +217,7 @@ namespace BraveRel.DAL
 
         public virtual int DeleteByWhere(string where)
         {
-            return this.DeleteByWhere(where, (SqlTransaction)null);
+            return this.DeleteByWhere(where, null);
         }
 
         public virtual int DeleteByWhere(string where, SqlTransaction tran)

@@ -61,7 +61,7 @@ namespace BraveRel.DAL
 
         public virtual bool Add(BraveRel.Model.LiveSubscribe model)
         {
-            return this.Add(model, (SqlTransaction)null);
+            return this.Add(model, null);
         }
 
         public virtual bool Add(BraveRel.Model.LiveSubscribe model, SqlTransaction tran)
@@ -99,7 +99,7 @@ namespace BraveRel.DAL
 
         public virtual bool Update(BraveRel.Model.LiveSubscribe model)
         {
-            return this.Update(model, (SqlTransaction)null);
+            return this.Update(model, null);
         }
 
         public virtual bool Update(BraveRel.Model.LiveSubscribe model, SqlTransaction tran)
@@ -142,7 +142,7 @@ namespace BraveRel.DAL
 
         public virtual bool Update(string setAttSql, string where)
         {
-            return this.Update(setAttSql, where, (SqlTransaction)null);
+            return this.Update(setAttSql, where, null);
         }
 
         public virtual bool Update(string setAttSql, string where, SqlTransaction tran)
@@ -165,7 +165,7 @@ namespace BraveRel.DAL
 
         public virtual bool Delete(long Id)
         {
-            return this.Delete(Id, (SqlTransaction)null);
+            return this.Delete(Id, null);
         }
 
         public virtual bool Delete(long Id, SqlTransaction tran)
@@ -192,7 +192,7 @@ namespace BraveRel.DAL
 
         public virtual bool DeleteList(string ids)
         {
-            return this.DeleteList(ids, (SqlTransaction)null);
+            return this.DeleteList(ids, null);
         }
 
         public virtual bool DeleteList(string ids, SqlTransaction tran)
@@ -217,7 +217,7 @@ namespace BraveRel.DAL
 
         public virtual int DeleteByWhere(string where)
         {
-            return this.DeleteByWhere(where, (SqlTransaction)null);
+            return this.DeleteByWhere(where, null);
         }
 
         public virtual int DeleteByWhere(string where, SqlTransaction tran)

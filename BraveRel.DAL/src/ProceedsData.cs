@@ -357,7 +357,7 @@ namespace BraveRel.DAL
 		/// </summary>
 		public virtual int DeleteByWhere(string where)
 		{
-			return DeleteByWhere(where, (SqlTransaction)null);
+			return DeleteByWhere(where, null);
 		}
         /// <summary>
         /// 批量删除 with transaction

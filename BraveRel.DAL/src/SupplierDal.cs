@@ -135,7 +135,7 @@ namespace BraveRel.DAL
                         accountModel.Account = newsupplier.Account;
                         accountModel.Password = newsupplier.Password;
                         accountModel.IsBan = newsupplier.IsBan;
-                        result = accountDal.UpdateAccountManager(accountModel, (SqlTransaction)null);
+                        result = accountDal.UpdateAccountManager(accountModel, null);
                     }
                     else if (!string.IsNullOrEmpty(newsupplier.Account))
                     {
@@ -180,7 +180,7 @@ namespace BraveRel.DAL
             if (supplierId != System.Guid.Empty && !string.IsNullOrEmpty(password) && (new DBSetting()).IsRdsDB(DataBase))
             {
                 accountDal = new AccountDal();
-                return accountDal.UpdateAccountManager(string.Format("Password='{0}'", EscapeSql(password)), string.Format("Id='{0}'", supplierId), (SqlTransaction)null);
+                return accountDal.UpdateAccountManager(string.Format("Password='{0}'", EscapeSql(password)), string.Format("Id='{0}'", supplierId), null);
             }
             return result;
         }
@@ -197,7 +197,7 @@ namespace BraveRel.DAL
             if (supplierId != System.Guid.Empty && (new DBSetting()).IsRdsDB(DataBase))
             {
                 accountDal = new AccountDal();
-                return accountDal.UpdateAccountManager(string.Format("[IsBan]={0}", isBan ? 1 : 0), string.Format("Id='{0}'", supplierId), (SqlTransaction)null);
+                return accountDal.UpdateAccountManager(string.Format("[IsBan]={0}", isBan ? 1 : 0), string.Format("Id='{0}'", supplierId), null);
             }
             return result;
         }

@@ -76,7 +76,7 @@ namespace BraveRel.DAL
 		/// </summary>
         public virtual bool Add(BraveRel.Model.SupplierStockInDetail model)
         {
-            return Add(model, (SqlTransaction)null);
+            return Add(model, null);
         }
 		/// <summary>
         /// 使用事务增加一条数据
@@ -137,7 +137,7 @@ namespace BraveRel.DAL
 		/// </summary>
         public virtual bool Update(BraveRel.Model.SupplierStockInDetail model)
         {
-            return Update(model, (SqlTransaction)null);
+            return Update(model, null);
         }
         /// <summary>
         /// 使用事务更新一条数据
@@ -209,7 +209,7 @@ namespace BraveRel.DAL
 		/// </summary>
 		public virtual bool Update(string setAttSql,string where)
         {
-            return Update(setAttSql, where, (SqlTransaction)null);
+            return Update(setAttSql, where, null);
         }
         /// <summary>
         /// 使用事务更新一条数据
@@ -237,7 +237,7 @@ namespace BraveRel.DAL
 		/// </summary>
         public virtual bool Delete(Guid Id)
         {
-            return Delete(Id, (SqlTransaction)null);
+            return Delete(Id, null);
         }
         /// <summary>
         /// 使用事务删除一条数据
@@ -271,7 +271,7 @@ namespace BraveRel.DAL
 		/// </summary>
         public virtual bool DeleteList(string ids)
         {
-            return DeleteList(ids, (SqlTransaction)null);
+            return DeleteList(ids, null);
         }
         /// <summary>
         /// 使用事务批量删除数据
@@ -300,7 +300,7 @@ namespace BraveRel.DAL
 		/// </summary>
 		public virtual int DeleteByWhere(string where)
         {
-            return DeleteByWhere(where, (SqlTransaction)null);
+            return DeleteByWhere(where, null);
         }
         /// <summary>
         /// 使用事务批量删除数据
