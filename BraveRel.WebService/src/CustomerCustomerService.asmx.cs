@@ -72,7 +72,7 @@ namespace BraveRel.WebService
                 Model.UnitData unitData = new Model.UnitData();
                 for (var i = 0; i < order_product_midList.Count; i++)
                 {
-                    productData = ((BraveRel.BLL.ProductData)new ProductDataBll(dbkey)).GetModel(order_product_midList[i].ProductId);
+                    productData = new ProductDataBll(dbkey).GetModel(order_product_midList[i].ProductId);
                     var unitCount = order_product_midList[i].UnitCount;
                     unitData = unitDataList.Where(d => d.Id == order_product_midList[i].UnitId && d.ProductId == order_product_midList[i].ProductId.ToString()).FirstOrDefault();
 
@@ -154,7 +154,7 @@ namespace BraveRel.WebService
                         //获取商品的附加费
                         if (isOpenLoadingFee)
                         {
-                            var productModel = ((BraveRel.BLL.ProductData)new ProductDataBll(dbkey)).GetModel(order_product_midList[i].ProductId);
+                            var productModel = new ProductDataBll(dbkey).GetModel(order_product_midList[i].ProductId);
                             if (productModel != null)
                             {
                                 if (order_product_midList[i].UnitId == productModel.UnitId)
@@ -327,8 +327,8 @@ namespace BraveRel.WebService
                     return result;
                 }
                 model.State = (int)LogisticsStateEnum.Receipt;
-                var order = ((BraveRel.BLL.OrderData)orderDataBll).GetModel(model.OrderId);
-                var customerData = ((BraveRel.BLL.CustomerData)customerDataBll).GetModel(order.CustomerId);
+                var order = orderDataBll.GetModel(model.OrderId);
+                var customerData = customerDataBll.GetModel(order.CustomerId);
 
                 //客户确认收货时操作用户为空则记为客户本人
                 if (string.IsNullOrEmpty(sysUserId.Trim()) && isSupplier == false)

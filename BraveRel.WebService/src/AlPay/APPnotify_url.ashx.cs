@@ -233,7 +233,7 @@ namespace BraveRel.WebService.AlPay
                 else
                 {
                     ExceptionHandler.HandleException("异步处理验证失败" + signType);
-                    SaveAliPayLog((OrderData)null, "异步处理验证失败" + signType, "", buyer_id, trade_no, out_trade_no, proceedId, total_amount, dbkey, aconfig.ManufacturersId);
+                    SaveAliPayLog(null, "异步处理验证失败" + signType, "", buyer_id, trade_no, out_trade_no, proceedId, total_amount, dbkey, aconfig.ManufacturersId);
                     context.Response.Write("fail");
                     return;
                 }

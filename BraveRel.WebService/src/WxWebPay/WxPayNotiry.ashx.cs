@@ -94,7 +94,7 @@ namespace BraveRel.WebService.WxWebPay
             else
             {
                 ////订单付款
-                orderItem = ((BraveRel.BLL.OrderData)new OrderDataBll(dbbase)).GetModel(Transform.TransInt64(orderid.Trim()));
+                orderItem = new OrderDataBll(dbbase).GetModel(Transform.TransInt64(orderid.Trim()));
                 if(orderItem==null)
                 {
                     ZendaRel.Alipay.alCore.LogResult("1微信获取订单信息失败:" + orderid + ",时间" + DateTime.Now);
@@ -281,7 +281,7 @@ namespace BraveRel.WebService.WxWebPay
         {
             CustomerDataBll cdal = new CustomerDataBll(dbkey);
             ProceedsDataBll ppal = new ProceedsDataBll(dbkey);
-            BraveRel.Model.CustomerData cuItem = ((BraveRel.BLL.CustomerData)cdal).GetModel(customerId);
+            BraveRel.Model.CustomerData cuItem = cdal.GetModel(customerId);
             BraveRel.Model.WeixPayLog logItem = new BraveRel.Model.WeixPayLog();
             var wxPaylog = new BraveRel.BLL.WeixPayLog(dbkey);
             logItem.Trade_no = out_trade_no;
@@ -291,7 +291,7 @@ namespace BraveRel.WebService.WxWebPay
             logItem.Code = "支付成功";
             Utility.SleepTime(500);
             ////是否已经成功过一次
-            if (((BraveRel.BLL.ProceedsData)ppal).Exists(string.Format(" PaymentNo='{0}' ", out_trade_no.Trim().Replace("'", "''"))))
+            if (ppal.Exists(string.Format(" PaymentNo='{0}' ", out_trade_no.Trim().Replace("'", "''"))))
             {
                 logItem.WeixPayLogId = Guid.NewGuid();
                 logItem.CustomerId = cuItem.Id;
@@ -400,7 +400,7 @@ namespace BraveRel.WebService.WxWebPay
                 {
                     ExceptionHandler.HandleException(string.Format("付款单号：{0}，订单号：{1} 付款记录插入方法开始执行。", out_trade_no, order.OrderNo));
                     //是否已经成功过一次
-                    if (((BraveRel.BLL.ProceedsData)proceedstal).Exists(string.Format(" PaymentNo='{0}' and OrderNo='{1}' ", out_trade_no.Replace("'", "''"), order.OrderNo)))
+                    if (proceedstal.Exists(string.Format(" PaymentNo='{0}' and OrderNo='{1}' ", out_trade_no.Replace("'", "''"), order.OrderNo)))
                     {
                         logItem.WeixPayLogId = Guid.NewGuid();
                         logItem.CustomerId = order.CustomerId;

@@ -266,7 +266,7 @@ namespace BraveRel.WebService.Wxpay
 
             Utility.SleepTime(new Random().Next(500, 1000));
             ExceptionHandler.HandleException($"DORBELIA customerId:{customerId}");
-            var customerData = ((BraveRel.BLL.CustomerData)cdata_bll).GetModel(customerId);
+            var customerData = cdata_bll.GetModel(customerId);
             customerData = customerData == null ? new BraveRel.Model.CustomerData() : customerData;
 
             var dbmid = ua_bll.GetMIdByDbname(dbkey);
