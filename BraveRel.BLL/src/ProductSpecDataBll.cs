@@ -277,7 +277,7 @@ namespace BraveRel.BLL
                            var nameothlist = dicPSpec1.Where(x => x.Key == item.Key).ToList();
                            isrelease = false;
                            int rightCount = 0;
-                           string mpproid = "";//临时ID
+                           string matchedProductId = "";//临时ID
                            Dictionary<string, int> dicallspecpro = new Dictionary<string, int>();
                            foreach (var item1 in paramlist)
                            {
@@ -293,15 +293,15 @@ namespace BraveRel.BLL
                                        if (spec.id_long == pp1.SpecValueId && pp.ProductId == pp1.ProductId)
                                        {
                                            isExist = true;
-                                           mpproid = pp.ProductIdStr;
+                                           matchedProductId = pp.ProductIdStr;
                                            int count = 0;
-                                           if (dicallspecpro.TryGetValue(mpproid, out count))
+                                           if (dicallspecpro.TryGetValue(matchedProductId, out count))
                                            {
-                                               dicallspecpro[mpproid] = count + 1;
+                                               dicallspecpro[matchedProductId] = count + 1;
                                            }
                                            else
                                            {
-                                               dicallspecpro.Add(mpproid, 1);
+                                               dicallspecpro.Add(matchedProductId, 1);
                                            }
                                        }
                                    }

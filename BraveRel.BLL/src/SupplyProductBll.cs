@@ -1283,16 +1283,16 @@ namespace BraveRel.BLL
                             {
                                 if (isClient)
                                 {
-                                    string mpproid = "";
+                                    string matchedProductId = "";
                                     foreach (var str in dicStr.ToList())
                                     {
                                         if (str.Value == matchCount)
                                         {
-                                            mpproid = str.Key;
+                                            matchedProductId = str.Key;
                                             // Products are matched here by their string ids (IdStr
                                             // against ProductIdStr). The first qualifying listed
                                             // product ends the search.
-                                            isrelease = affiliationproList.Where(x => x.IdStr == mpproid).FirstOrDefault() != null;
+                                            isrelease = affiliationproList.Where(x => x.IdStr == matchedProductId).FirstOrDefault() != null;
                                             if (isrelease)
                                             {
                                                 break;
