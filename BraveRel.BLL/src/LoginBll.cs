@@ -8,8 +8,9 @@ namespace BraveRel.BLL
     {
         public bool Login(string userName,string pwd)
         {
-            // Case-sensitive match of this one pair; anything else, including null, fails.
-            return userName == "admin" && pwd == "123";
+            // Case-sensitive match of the one pair set in utility.config (SystemLogin); anything else, including null, fails.
+            string account = ConfigHelper.GetConfig("utility", "SystemLogin", "UserName");
+            return account != "" && userName == account && pwd == ConfigHelper.GetConfig("utility", "SystemLogin", "PassWord");
         }
     }
 }
