@@ -87,6 +87,15 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void AKioskFileNamedAsAPageTheSiteRunsIsNotWritten()
+        {
+            string root = TestEnv.Get("/Notiyrul/BraveRelWebserviceUrl.ashx").Trim();
+
+            Assert.Equal("NO", Upload("1", "c27-page.aspx", "plain text"));
+            Assert.False(File.Exists(Path.Combine(root, "Upload", Owner, Owner, "AIOFile", "Img", "c27-page.aspx")));
+        }
+
+        [Fact]
         public void AKioskFileThatIsNotBase64IsNotReportedAsUploaded()
         {
             string answer = TestEnv.Post("/FileUploadHelper.ashx", new Dictionary<string, string> {

@@ -43,6 +43,7 @@ namespace BraveRel.WebService
 
                 if (UploadType == "1")
                 {
+                    CheckFileType(fileName);
                     this.CheckFileDirectory(GetPathUnderRoot(FilePaht));
                     string saveFilePath = GetPathUnderRoot(FilePaht + "/" + fileName);
                     SaveFile(ModuleName, saveFilePath, context.Request["UploadFile"].ToString());
@@ -76,6 +77,7 @@ namespace BraveRel.WebService
                 else if (UploadType == "52")
                 {
                     //大视频文件把base64文件流转换文件
+                    CheckFileType(fileName);
                     string MaxVideoFileStreamId = context.Request["MaxVideoFileStreamId"].ToString();
                     string saveFilePath = GetPathUnderRoot(Path.Combine(FileRootPaht, manufacturersId, quarazoDataId, "AIOFile", ModuleName, fileName));
                     this.CheckFileDirectory(GetPathUnderRoot(Path.Combine(FileRootPaht, manufacturersId, quarazoDataId, "AIOFile", ModuleName)));
@@ -106,6 +108,7 @@ namespace BraveRel.WebService
                 else if (UploadType == "72")
                 {
                     //小视频文件转换到对应文件夹
+                    CheckFileType(fileName);
                     string SmallVideoFileStreamId = context.Request["SmallVideoFileStreamId"].ToString();
 
                     string saveFilePath = GetPathUnderRoot(Path.Combine(FileRootPaht, manufacturersId, quarazoDataId, "AIOFile", "SmallVideo"));
@@ -126,6 +129,7 @@ namespace BraveRel.WebService
                 else if (UploadType == "81")
                 {
                     //调用视频转码功能
+                    CheckFileType(fileName);
                     //视频转码程序
                     string voidhelperPath = Path.Combine(FileRootPaht, "VideoHelper", "ffmpeg.exe");
                     string FromPath = GetPathUnderRoot(Path.Combine(FileRootPaht, manufacturersId, quarazoDataId, "AIOFile", ModuleName, fileName));
@@ -367,6 +371,19 @@ namespace BraveRel.WebService
                 throw new UnauthorizedAccessException("路径超出上传目录：" + path);
             }
             return path;
+        }
+
+        /// <summary>
+        /// 拒绝站点会执行的文件类型（.aspx、.config 等），上传目录由站点直接提供
+        /// </summary>
+        /// <param name="fileName"></param>
+        private void CheckFileType(string fileName)
+        {
+            string ext = Path.GetExtension(fileName.TrimEnd('.')).ToLowerInvariant();
+            if (Array.IndexOf(new[] { ".aspx", ".ashx", ".asmx", ".asax", ".ascx", ".master", ".svc", ".config", ".cs", ".vb", ".cshtml", ".vbhtml", ".xamlx", ".rem", ".soap", ".axd", ".asp", ".asa", ".cer", ".shtml" }, ext) >= 0)
+            {
+                throw new UnauthorizedAccessException("文件类型不允许上传：" + fileName);
+            }
         }
 
         /// <summary>
