@@ -2740,8 +2740,8 @@ namespace BraveRel.BLL
             SupplierBll supplierBll = new SupplierBll(_dbName);
             StringBuilder _sbWheres = new StringBuilder();
             StringBuilder _sbWheresForC = new StringBuilder();
-            _sbWheres.AppendFormat("[Release]=1 AND [FeedbackState] != {1} AND [CreateTime] BETWEEN '{2}' AND '{3}'", quarazoDataId, (int)FeedbackState.Cancel, beginTime, endTime.AddDays(1));
-            _sbWheresForC.AppendFormat("[Release]=1 AND Account IS NOT NULL ", quarazoDataId);
+            _sbWheres.AppendFormat("[Release]=1 AND [ManufacturersId]='{0}' AND [FeedbackState] != {1} AND [CreateTime] BETWEEN '{2}' AND '{3}'", quarazoDataId, (int)FeedbackState.Cancel, beginTime, endTime.AddDays(1));
+            _sbWheresForC.AppendFormat("[Release]=1 AND [ManufacturersId]='{0}' AND Account IS NOT NULL ", quarazoDataId);
             if (supplierId != Guid.Empty)
             {
                 _sbWheres.AppendFormat(" AND SupplierId='{0}'", supplierId);
