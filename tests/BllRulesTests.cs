@@ -11,7 +11,7 @@ namespace BraveRel.Tests
     /// <summary>
     /// Rules of the business layer (BraveRel.BLL) that the jobs rest on and that need no database:
     /// the BLL objects are made with the seed database's name, and only methods that compute from
-    /// their arguments are called.
+    /// their arguments are called, save the last case, which adds and removes a row of its own.
     /// </summary>
     public class BllRulesTests
     {
@@ -250,6 +250,26 @@ namespace BraveRel.Tests
             Assert.Equal(1691, bll.GetSecondsByGB(1m, 10));
             Assert.Equal(0, bll.GetSecondsByGB(0m, 10));
             Assert.Equal(0, bll.GetSecondsByGB(1m, 0));
+        }
+
+        // ---- Customer suggestions: a narrower field list ----
+
+        [Fact]
+        public void CustomerSuggestions_WithAPartialFieldList_AreListed()
+        {
+            var bll = new BraveRel.BLL.CustomerSuggestion(TestEnv.DbName);
+            string phone = "H" + Guid.NewGuid().ToString("N");
+            Assert.True(bll.Add(new Model.CustomerSuggestion { Suggestion = "快一点", Phone = phone, CreateTime = DateTime.Now, Release = true }));
+            try
+            {
+                var list = bll.GetModelList(0, "Id, Suggestion", "Phone='" + phone + "'", "Id");
+
+                Assert.Equal("快一点", Assert.Single(list).Suggestion);
+            }
+            finally
+            {
+                bll.DeleteByWhere("Phone='" + phone + "'");
+            }
         }
     }
 }

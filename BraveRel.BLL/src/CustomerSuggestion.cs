@@ -282,27 +282,36 @@ namespace BraveRel.BLL
                 {
                     model = new BraveRel.Model.CustomerSuggestion();
                     // Null columns come through ToString as "", so their properties keep defaults.
-                    // Each column read below must be in the table, or the indexer throws.
-                    if (dt.Rows[n]["Id"].ToString() != "")
+                    // A column the table lacks leaves its property at its default.
+                    if (dt.Columns.Contains("Id") && dt.Rows[n]["Id"].ToString() != "")
                     {
                         model.Id = Int64.Parse(dt.Rows[n]["Id"].ToString());
                     }
-                    if (dt.Rows[n]["CustomerId"].ToString() != "")
+                    if (dt.Columns.Contains("CustomerId") && dt.Rows[n]["CustomerId"].ToString() != "")
                     {
                         // Non-empty CustomerId text that is not a GUID makes Guid.Parse throw.
                         model.CustomerId = Guid.Parse(dt.Rows[n]["CustomerId"].ToString());
                     }
                     // Suggestion, Phone and Remark become "" when the stored value is null.
-                    model.Suggestion = dt.Rows[n]["Suggestion"].ToString();
-                    model.Phone = dt.Rows[n]["Phone"].ToString();
-                    model.Remark = dt.Rows[n]["Remark"].ToString();
-                    if (dt.Rows[n]["CreateTime"].ToString() != "")
+                    if (dt.Columns.Contains("Suggestion"))
+                    {
+                        model.Suggestion = dt.Rows[n]["Suggestion"].ToString();
+                    }
+                    if (dt.Columns.Contains("Phone"))
+                    {
+                        model.Phone = dt.Rows[n]["Phone"].ToString();
+                    }
+                    if (dt.Columns.Contains("Remark"))
+                    {
+                        model.Remark = dt.Rows[n]["Remark"].ToString();
+                    }
+                    if (dt.Columns.Contains("CreateTime") && dt.Rows[n]["CreateTime"].ToString() != "")
                     {
                         // ToString and Parse both use the current culture, so reading back a value
                         // only works while that culture is unchanged.
                         model.CreateTime = DateTime.Parse(dt.Rows[n]["CreateTime"].ToString());
                     }
-                    if (dt.Rows[n]["Release"].ToString() != "")
+                    if (dt.Columns.Contains("Release") && dt.Rows[n]["Release"].ToString() != "")
                     {
                         // "1", or "true" in any letter case, gives true, which covers a bit
                         // column's "True". Any other non-empty value sets false.
