@@ -11,7 +11,7 @@ namespace BraveRel.Tests
     /// <summary>
     /// Rules of the business layer (BraveRel.BLL) that the jobs rest on and that need no database:
     /// the BLL objects are made with the seed database's name, and only methods that compute from
-    /// their arguments are called, save the last case, which adds and removes a row of its own.
+    /// their arguments are called, save the last two cases, which add and remove rows of their own.
     /// </summary>
     public class BllRulesTests
     {
@@ -269,6 +269,31 @@ namespace BraveRel.Tests
             finally
             {
                 bll.DeleteByWhere("Phone='" + phone + "'");
+            }
+        }
+
+        // ---- Supplier chart: one manufacturer's suppliers and orders ----
+
+        [Fact]
+        public void SupplierChart_CountsOnlyTheGivenManufacturersSuppliersAndOrders()
+        {
+            var supplierBll = new BraveRel.BLL.Supplier(TestEnv.DbName);
+            var orderBll = new BraveRel.BLL.SupplierOrder(TestEnv.DbName);
+            Guid otherMid = Guid.NewGuid(), supplierId = Guid.NewGuid();
+            long orderId = 880000000 + new Random().Next(99999999);
+            Assert.True(supplierBll.Add(new Model.Supplier { Id = supplierId, ManufacturersId = otherMid, SupplierName = "别家供应商", Account = "other" + orderId, Release = true, CreateTime = DateTime.Now }));
+            try
+            {
+                Assert.True(orderBll.Add(new Model.SupplierOrder { Id = orderId, ManufacturersId = otherMid, SupplierId = supplierId, NewSumPrice = 9m, Release = true, CreateTime = DateTime.Now, EstimatedTime = DateTime.Now }));
+                var chart = new ChartBll(TestEnv.DbName).GetSupplierChartData("", DateTime.Today, DateTime.Today, TestEnv.ManufacturerId, Guid.Empty, 1, 10, false);
+
+                Assert.DoesNotContain(chart.List, s => s.SupplierName == "别家供应商");
+                Assert.Equal(0, chart.OrderCountSum);
+            }
+            finally
+            {
+                orderBll.DeleteByWhere("Id=" + orderId);
+                supplierBll.Delete(supplierId);
             }
         }
     }
