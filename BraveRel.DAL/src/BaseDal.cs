@@ -112,7 +112,15 @@ namespace BraveRel.DAL
         /// </summary>
         public bool Exists(string strSql, params SqlParameter[] cmdParms)
         {
-            object obj = GetSingle(strSql, cmdParms);
+            return Exists(null, strSql, cmdParms);
+        }
+
+        /// <summary>
+        /// 在事务中判断是否存在 (tran 为 null 时自开连接; sql 为 select count(1) ...)
+        /// </summary>
+        public bool Exists(SqlTransaction tran, string strSql, params SqlParameter[] cmdParms)
+        {
+            object obj = GetSingle(tran, strSql, cmdParms);
             int cmdresult;
             if ((Object.Equals(obj, null)) || (Object.Equals(obj, System.DBNull.Value)))
             {
