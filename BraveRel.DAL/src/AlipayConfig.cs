@@ -27,7 +27,7 @@ namespace BraveRel.DAL
         /// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid AlipayConfigId)
+		public virtual bool Exists(Guid AlipayConfigId, SqlTransaction tran = null)
 		{
 			try
 			{
@@ -39,7 +39,7 @@ namespace BraveRel.DAL
                         	new SqlParameter("@AlipayConfigId", SqlDbType.UniqueIdentifier,16)			};
                 parameters[0].Value = AlipayConfigId;
 
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
 			catch(Exception ex)
             {

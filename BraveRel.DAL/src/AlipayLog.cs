@@ -26,7 +26,7 @@ namespace BraveRel.DAL
 		/// </summary>
 		/// <param name="AlipayLogId">获取或设置 编号ID，主键</param>
 		/// <returns>存在返回true,否则返回false</returns>		
-		public virtual bool Exists(Guid AlipayLogId)
+		public virtual bool Exists(Guid AlipayLogId, SqlTransaction tran = null)
       {
 		    try
 		    {
@@ -39,7 +39,7 @@ SqlParameter[] parameters = {
 					new SqlParameter("@AlipayLogId", SqlDbType.UniqueIdentifier,16)			};
 			parameters[0].Value = AlipayLogId;
                       
-			    return Exists(strSql.ToString(),parameters);
+			    return Exists(tran, strSql.ToString(),parameters);
 		    }
 		    catch(Exception ex)
 		    {

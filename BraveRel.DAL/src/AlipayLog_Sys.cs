@@ -34,7 +34,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="Id">Guid</param>
         /// <returns>存在：true,不存在：false</returns>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
             try
             {
@@ -45,7 +45,7 @@ namespace BraveRel.DAL
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
                 parameters[0].Value = Id;
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

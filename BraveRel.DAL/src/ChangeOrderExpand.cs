@@ -35,7 +35,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long OrderId)
+        public virtual bool Exists(long OrderId, SqlTransaction tran = null)
         {
             try
             {
@@ -47,7 +47,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@OrderId", SqlDbType.BigInt,8)			};
                 parameters[0].Value = OrderId;
 
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

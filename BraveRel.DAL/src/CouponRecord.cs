@@ -145,7 +145,7 @@ namespace BraveRel.DAL
             return flag;
         }
 
-        public virtual bool Exists(long ID)
+        public virtual bool Exists(long ID, SqlTransaction tran = null)
         {
             bool flag;
             try
@@ -156,7 +156,7 @@ namespace BraveRel.DAL
                 builder.Append(" ID = @ID  ");
                 SqlParameter[] commandParameters = new SqlParameter[] { new SqlParameter("@ID", SqlDbType.BigInt, 8) };
                 commandParameters[0].Value = ID;
-                flag = this.Exists(builder.ToString(), commandParameters);
+                flag = this.Exists(tran, builder.ToString(), commandParameters);
             }
             catch (Exception exception)
             {

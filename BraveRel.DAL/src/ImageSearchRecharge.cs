@@ -22,7 +22,7 @@ namespace BraveRel.DAL
             }
         }
         
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
                 pars[0].Value = Id;
 
-                return NewBaseDal.Exists(sb.ToString(), pars);
+                return NewBaseDal.Exists(tran, sb.ToString(), pars);
             }
             catch (Exception ex)
             {

@@ -21,7 +21,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Code)
+		public virtual bool Exists(long Code, SqlTransaction tran = null)
 		{
             try
             {
@@ -33,7 +33,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Code", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Code;
 
-                return this.Exists(strSql.ToString(), parameters);
+                return this.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

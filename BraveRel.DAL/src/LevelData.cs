@@ -18,7 +18,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -28,7 +28,7 @@ namespace BraveRel.DAL
                 strSql.Append(" Id = @Id  ");
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8){Value = Id}			};
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
 
             }
             catch (Exception ex) { ExceptionHandler.HandleException(ex); return false; }

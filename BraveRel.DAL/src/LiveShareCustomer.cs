@@ -21,7 +21,7 @@ namespace BraveRel.DAL
 
         }
 
-        public virtual bool Exists(long LiveId, Guid ShareUserId, Guid CustomerId, int Type)
+        public virtual bool Exists(long LiveId, Guid ShareUserId, Guid CustomerId, int Type, SqlTransaction tran = null)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace BraveRel.DAL
                 parameters[1].Value = ShareUserId;
                 parameters[2].Value = CustomerId;
                 parameters[3].Value = Type;
-                return this.Exists(builder.ToString(), parameters);
+                return this.Exists(tran, builder.ToString(), parameters);
             }
             catch (Exception exception)
             {

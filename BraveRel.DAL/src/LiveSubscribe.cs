@@ -21,7 +21,7 @@ namespace BraveRel.DAL
 
         }
 
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -31,7 +31,7 @@ namespace BraveRel.DAL
                 builder.Append(" Id = @Id  ");
                 SqlParameter[] parameters = new SqlParameter[] { new SqlParameter("@Id", SqlDbType.BigInt, 8) };
                 parameters[0].Value = Id;
-                return this.Exists(builder.ToString(), parameters);
+                return this.Exists(tran, builder.ToString(), parameters);
             }
             catch (Exception exception)
             {

@@ -16,7 +16,7 @@ namespace BraveRel.DAL
         public MemberPointOrderData(String dbname) : base(dbname) { }
 
         #region  方法
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
 			try {
 				StringBuilder strSql=new StringBuilder();
@@ -26,7 +26,7 @@ namespace BraveRel.DAL
 				SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
 				parameters[0].Value = Id;
-				return Exists(strSql.ToString(),parameters);
+				return Exists(tran, strSql.ToString(),parameters);
 			} catch(Exception Err) {
 				ExceptionHandler.HandleException(Err);
 				return false;

@@ -129,7 +129,7 @@ namespace BraveRel.DAL
             }
         }
 
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -139,7 +139,7 @@ namespace BraveRel.DAL
                 builder.Append(" Id = @Id  ");
                 SqlParameter[] parameterValue = new SqlParameter[] { new SqlParameter("@Id", SqlDbType.BigInt, 8) };
                 parameterValue[0].Value = Id;
-                return this.Exists(builder.ToString(), parameterValue);
+                return this.Exists(tran, builder.ToString(), parameterValue);
             }
             catch (Exception exception)
             {

@@ -133,7 +133,7 @@ namespace BraveRel.DAL
             }
         }
 
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace BraveRel.DAL
                 builder.Append(" Id = @Id ");
                 SqlParameter[] parameterValue = new SqlParameter[] { new SqlParameter("@Id", SqlDbType.UniqueIdentifier, 0x10) };
                 parameterValue[0].Value = Id;
-                return this.Exists(builder.ToString(), parameterValue);
+                return this.Exists(tran, builder.ToString(), parameterValue);
             }
             catch (Exception exception)
             {

@@ -11,7 +11,7 @@ namespace BraveRel.DAL
 
         public MultiLevelProductAutoSoldout(string dbname) : base(dbname) { }
 
-        public virtual bool Exists(Guid CustomerId, Int64 ManuProductId)
+        public virtual bool Exists(Guid CustomerId, Int64 ManuProductId, SqlTransaction tran = null)
         {
             try
             {
@@ -30,7 +30,7 @@ namespace BraveRel.DAL
                 parameters[0].Value = CustomerId;
                 parameters[1].Value = ManuProductId;
 
-                return Exists(sb.ToString(), parameters);
+                return Exists(tran, sb.ToString(), parameters);
             }
             catch (Exception ex)
             {

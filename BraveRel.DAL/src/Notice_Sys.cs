@@ -14,7 +14,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
         try {
             System.Text.StringBuilder strSql=new System.Text.StringBuilder();
@@ -25,7 +25,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)};
             parameters[0].Value = Id;
 
-            return Exists(strSql.ToString(),parameters);
+            return Exists(tran, strSql.ToString(),parameters);
         } catch(System.Exception ex) {
             Comm.ExceptionHandler.HandleException(ex);
             return false;

@@ -17,7 +17,7 @@ namespace BraveRel.DAL
         }
 
         #region Instance
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -29,7 +29,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
                 parameters[0].Value = Id;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception e)
             {

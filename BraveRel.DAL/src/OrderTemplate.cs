@@ -29,7 +29,7 @@ namespace BraveRel.DAL
         /// 是否存在该记录
         /// </summary>
         /// <returns></returns>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
             try
             {
@@ -40,7 +40,7 @@ namespace BraveRel.DAL
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
-                return base.Exists(strSql.ToString(), parameters);
+                return base.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

@@ -9,7 +9,7 @@ namespace BraveRel.DAL
     {
         public ProductData() : base(null) { }
         public ProductData(string dbname) : base(dbname) { }
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -21,7 +21,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)};
             parameters[0].Value = Id;
 
-            return Exists(strSql.ToString(),parameters);
+            return Exists(tran, strSql.ToString(),parameters);
             }
             catch (Exception ex)
             {

@@ -27,7 +27,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
         	try{
 				StringBuilder strSql=new StringBuilder();
@@ -39,7 +39,7 @@ namespace BraveRel.DAL
 			};
 						param[0].Value = Id;
 
-				return NewBaseDal.Exists(strSql.ToString(),param);
+				return NewBaseDal.Exists(tran, strSql.ToString(),param);
 			}
 			catch(Exception ex)
 			{

@@ -22,7 +22,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long ProductId, long CategoryId)
+        public virtual bool Exists(long ProductId, long CategoryId, SqlTransaction tran = null)
 		{
 			try{
 			StringBuilder strSql=new StringBuilder();
@@ -36,7 +36,7 @@ namespace BraveRel.DAL
 			parameters[0].Value = ProductId;
 			parameters[1].Value = CategoryId;
 
-			return Exists(strSql.ToString(),parameters);
+			return Exists(tran, strSql.ToString(),parameters);
 			}catch(Exception e){ ExceptionHandler.HandleException(e); return false; }
 		}
         /// <summary>

@@ -16,7 +16,7 @@ namespace BraveRel.DAL
         }
 
         #region Instance
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -28,7 +28,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
                 parameters[0].Value = Id;
 
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception e)
             {

@@ -25,7 +25,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
 			try
 			{
@@ -37,7 +37,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)};
 				parameters[0].Value = Id;
 
-				return this.Exists(strSql.ToString(),parameters);
+				return this.Exists(tran, strSql.ToString(),parameters);
 			}
 			catch (Exception ex)
 			{

@@ -23,7 +23,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="Id"></param>
         /// <returns></returns>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -36,7 +36,7 @@ namespace BraveRel.DAL
                 parameters[0].Value = Id;
 
 
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

@@ -27,7 +27,7 @@ namespace BraveRel.DAL
         /// 是否存在该(数据库)记录
         /// </summary>
         /// <param name="Id">GUID</param>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
                 parameters[0].Value = Id;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
             }
             catch (System.Exception ex)
             {

@@ -22,7 +22,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
 			try {
 				StringBuilder strSql=new StringBuilder();
@@ -33,7 +33,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
 				parameters[0].Value = Id;
 
-				return Exists(strSql.ToString(),parameters);
+				return Exists(tran, strSql.ToString(),parameters);
             }
             catch(Exception ex) {
                 ExceptionHandler.HandleException(ex); return false;

@@ -32,7 +32,7 @@ namespace BraveRel.DAL
         /// </summary>
         /// <param name="Id">实体ID</param>
         /// <returns>是否存在</returns>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try{
                 StringBuilder strSql = new StringBuilder();
@@ -42,7 +42,7 @@ namespace BraveRel.DAL
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
-                return Exists(strSql.ToString(),parameters);
+                return Exists(tran, strSql.ToString(),parameters);
             }catch (Exception ex)
             {
                 ExceptionHandler.HandleException(ex);

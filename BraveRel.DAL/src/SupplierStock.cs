@@ -18,7 +18,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
 			try
 			{
@@ -31,7 +31,7 @@ namespace BraveRel.DAL
 				prams[0].Value = Id;
 
 
-				return Exists(strSql.ToString(),prams);
+				return Exists(tran, strSql.ToString(),prams);
 			}
 			catch(Exception ex)
 			{

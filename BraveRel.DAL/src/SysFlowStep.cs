@@ -31,7 +31,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -43,7 +43,7 @@ namespace BraveRel.DAL
                 var parameters = new[] { new SqlParameter("@Id", SqlDbType.UniqueIdentifier, 16) };
                 parameters[0].Value = Id;
 
-                return Exists(sqlStr.ToString(), parameters);
+                return Exists(tran, sqlStr.ToString(), parameters);
             }
             catch (Exception ex)
             {

@@ -21,7 +21,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
 			try{
 				StringBuilder strSql=new StringBuilder();
@@ -32,7 +32,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)			};
 				parameters[0].Value = Id;
 
-				return Exists(strSql.ToString(),parameters);
+				return Exists(tran, strSql.ToString(),parameters);
 			} catch (Exception e) {
 				ExceptionHandler.HandleException(e);
 				return false;

@@ -20,7 +20,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 根据主键判断记录是否存在
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
             try
             {
@@ -30,7 +30,7 @@ namespace BraveRel.DAL
                 strSql.Append(" Id = @Id  ");
                 SqlParameter[] parameters ={ new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16)};
                  parameters[0].Value = Id;
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ep)
             {

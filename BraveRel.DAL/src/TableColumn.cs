@@ -24,7 +24,7 @@ namespace BraveRel.DAL
         /// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Int32 Id)
+		public virtual bool Exists(Int32 Id, SqlTransaction tran = null)
 		{
             try
             {
@@ -36,7 +36,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.Int,4)			};
                 parameters[0].Value = Id;
                 #region MyRegion
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
                 #endregion
             }
             catch (Exception ex)

@@ -21,7 +21,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(int Id)
+        public virtual bool Exists(int Id, SqlTransaction tran = null)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace BraveRel.DAL
                 SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.Int,4)			};
                 parameters[0].Value = Id;
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

@@ -22,7 +22,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
             try
             {
@@ -34,7 +34,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

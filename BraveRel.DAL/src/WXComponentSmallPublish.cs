@@ -27,7 +27,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(int Id)
+		public virtual bool Exists(int Id, SqlTransaction tran = null)
 		{
             System.Text.StringBuilder strSql=new System.Text.StringBuilder();
             strSql.Append("select count(1) from WXComponentSmallPublish");
@@ -40,7 +40,7 @@ namespace BraveRel.DAL
             
             try
             {
-                return NewBaseDal.Exists(strSql.ToString(),parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(),parameters);
             }
             catch (Exception ex)
             {

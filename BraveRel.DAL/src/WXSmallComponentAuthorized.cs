@@ -25,7 +25,7 @@ namespace BraveRel.DAL
             }
         }
 
-        public virtual bool Exists(long id)
+        public virtual bool Exists(long id, SqlTransaction tran = null)
         {
             try
             {
@@ -37,7 +37,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@id", SqlDbType.BigInt,8)};
                 parameters[0].Value = id;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception e)
             {

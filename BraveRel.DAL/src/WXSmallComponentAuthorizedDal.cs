@@ -36,7 +36,7 @@ namespace BraveRel.DAL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long id)
+        public virtual bool Exists(long id, SqlTransaction tran = null)
         {
             try
             {
@@ -48,7 +48,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = id;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
 			try
 			{
@@ -27,7 +27,7 @@ namespace BraveRel.DAL
 				SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8) };
 				parameters[0].Value = Id;
-				return Exists(strSql.ToString(), parameters);
+				return Exists(tran, strSql.ToString(), parameters);
 			}
 			catch (Exception e)
 			{

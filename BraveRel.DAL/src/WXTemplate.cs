@@ -19,7 +19,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual  bool Exists(long Id)
+		public virtual  bool Exists(long Id, SqlTransaction tran = null)
 		{
 			try{
 			StringBuilder strSql=new StringBuilder();
@@ -29,7 +29,7 @@ namespace BraveRel.DAL
 			SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
 			parameters[0].Value = Id;
-			return this.Exists(strSql.ToString(),parameters);
+			return this.Exists(tran, strSql.ToString(),parameters);
 			}catch(System.Exception error){
 				BraveRel.Comm.ExceptionHandler.HandleException(error);
 				return false;

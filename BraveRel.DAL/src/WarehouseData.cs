@@ -17,7 +17,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long id)
+		public virtual bool Exists(long id, SqlTransaction tran = null)
 		{
 			try
 			{
@@ -27,7 +27,7 @@ namespace BraveRel.DAL
 				SqlParameter[] parameters = {
 					new SqlParameter("@id", SqlDbType.BigInt,8) };
 				parameters[0].Value = id;
-				return Exists(strSql.ToString(), parameters);
+				return Exists(tran, strSql.ToString(), parameters);
 			}
 			catch (Exception e)
 			{

@@ -20,7 +20,7 @@ namespace BraveRel.DAL
         { }
 
         #region  基本方法
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
 
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception Err)
             {

@@ -38,7 +38,7 @@ namespace BraveRel.DAL
         /// 是否存在该记录
         /// </summary>
         /// <returns>允许则返回True 否则返回false</returns>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -50,7 +50,7 @@ namespace BraveRel.DAL
                      new SqlParameter("@Id", SqlDbType.BigInt,8)	};
                 parameters[0].Value = Id;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
 
             }
             catch (Exception ex)

@@ -29,7 +29,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid ID)
+		public virtual bool Exists(Guid ID, SqlTransaction tran = null)
 		{
 			try{
 
@@ -42,7 +42,7 @@ namespace BraveRel.DAL
                 };
                 parameters[0].Value = ID;
 
-                return NewBaseDal.Exists(strSql.ToString(), parameters);
+                return NewBaseDal.Exists(tran, strSql.ToString(), parameters);
 
             }
             catch (Exception ex)

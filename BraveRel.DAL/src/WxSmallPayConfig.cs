@@ -18,7 +18,7 @@ namespace BraveRel.DAL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid WxPayId)
+		public virtual bool Exists(Guid WxPayId, SqlTransaction tran = null)
 		{
 
 			try
@@ -31,7 +31,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@WxPayId", SqlDbType.UniqueIdentifier,16)			};
 				parameters[0].Value = WxPayId;
 
-				return Exists(strSql.ToString(), parameters);
+				return Exists(tran, strSql.ToString(), parameters);
 			}
 			catch (Exception ex)
 			{

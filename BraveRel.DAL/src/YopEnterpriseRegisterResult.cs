@@ -28,7 +28,7 @@ namespace BraveRel.DAL
 		///<summary>
 		///是否存在该记录
 		///</summary>
-		public virtual bool Exists(Guid YopId)
+		public virtual bool Exists(Guid YopId, SqlTransaction tran = null)
 		{          
 			 try
 			 {
@@ -40,7 +40,7 @@ namespace BraveRel.DAL
 					new SqlParameter("@YopId", SqlDbType.UniqueIdentifier,16)	};
 					parameters[0].Value = YopId;
 			  			  
-				return this.Exists(strSql.ToString(),parameters);
+				return this.Exists(tran, strSql.ToString(),parameters);
 			 }
              catch (Exception ex)
              {

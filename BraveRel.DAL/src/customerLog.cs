@@ -19,7 +19,7 @@ namespace BraveRel.DAL
         {
         }
 
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
             try
             {
@@ -32,7 +32,7 @@ namespace BraveRel.DAL
                 SqlParameter[] parameters = new SqlParameter[] {
 					new SqlParameter("@Id", SqlDbType.BigInt,8)			};
                 parameters[0].Value = Id;
-                return Exists(strSql.ToString(), parameters);
+                return Exists(tran, strSql.ToString(), parameters);
             }
             catch (Exception ex)
             {
