@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -57,9 +57,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.AIOFile model, SqlTransaction tran)
 		{
-			// Exists is not given tran, so this check runs apart from the transaction that Add or
-			// Update then use.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

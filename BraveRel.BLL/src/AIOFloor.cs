@@ -31,9 +31,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -59,9 +59,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.AIOFloor model, SqlTransaction tran)
 		{
-			// The existence check does not take tran, so it runs apart from the transaction used
-			// by Add or Update.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

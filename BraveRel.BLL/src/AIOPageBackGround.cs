@@ -35,9 +35,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -69,10 +69,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(Model.AIOPageBackGround model, SqlTransaction tran)
         {
-            // Upsert by primary key: an existing Id leads to Update, any other Id to Add. Only the
-            // write receives tran. The existence check goes through the overload that takes no
+            // Upsert by primary key: an existing Id leads to Update, any other Id to Add. The
+            // existence check is given tran too, so it sees rows written earlier in that
             // transaction.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         public virtual bool Exists(string where)
         {
@@ -53,8 +53,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.AdvertisementData model, System.Data.SqlClient.SqlTransaction tran)
         {
             // Upsert keyed on model.Id: an existing row is updated, otherwise a row is inserted.
-            // The existence check is not given tran; only the Add or Update call is.
-            if (this.Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         public virtual bool Exists(string where)
         {
@@ -51,9 +51,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.AgencyCustomer model, System.Data.SqlClient.SqlTransaction tran)
         {
             // Decides between update and insert by model.Id alone, so two links for the same pair
-            // with different Ids are both kept. Only the write step joins tran; the existence
-            // check does not.
-            if (this.Exists(model.Id))
+            // with different Ids are both kept. The existence check is given tran too, so it sees
+            // rows written earlier in that transaction.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

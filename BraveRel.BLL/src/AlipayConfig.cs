@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid AlipayConfigId)
+        public virtual bool Exists(Guid AlipayConfigId, SqlTransaction tran = null)
         {
-            return dal.Exists(AlipayConfigId);
+            return dal.Exists(AlipayConfigId, tran);
         }
 
         /// <summary>
@@ -69,8 +69,9 @@ namespace BraveRel.BLL
         public virtual bool Save(Model.AlipayConfig model, SqlTransaction tran)
         {
             // Upsert keyed on AlipayConfigId: an existing id updates, anything else inserts. The
-            // existence check does not take tran; only the chosen write does.
-            if (Exists(model.AlipayConfigId))
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.AlipayConfigId, tran))
             {
                 return Update(model, tran);
             }

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid AlipayLogId)
+		public virtual bool Exists(Guid AlipayLogId, SqlTransaction tran = null)
 		{
-			return dal.Exists(AlipayLogId );
+			return dal.Exists(AlipayLogId, tran);
 		}
 
         /// <summary>
@@ -66,8 +66,9 @@ namespace BraveRel.BLL
         public virtual bool Save(Model.AlipayLog model, SqlTransaction tran)
 		{
 			// Upsert keyed on AlipayLogId: an existing id updates the row, otherwise a new one is
-			// added. Only the write receives tran, not the existence check.
-			if (Exists(model.AlipayLogId))
+			// added. The existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if (Exists(model.AlipayLogId, tran))
 			{
 				return Update(model,tran);
 			}

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -62,9 +62,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(Model.AlipayLog_Sys model, SqlTransaction tran)
         {
-            // Upsert keyed on Id: an existing Id updates the row, otherwise a new one is added.
-            // Only the write receives tran, not the existence check.
-            if (Exists(model.Id))
+            // Upsert keyed on Id: an existing Id updates the row, otherwise a new one is added. The
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

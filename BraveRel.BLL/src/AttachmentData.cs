@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -70,7 +70,7 @@ namespace BraveRel.BLL
         {
             // Insert or update is decided by Id alone. A model whose Id matches no row goes to
             // Add, otherwise to Update, each with the same tran.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

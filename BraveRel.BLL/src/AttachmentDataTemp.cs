@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace BraveRel.BLL
         {
             // Insert or update is decided by Id alone. An Id with no matching row goes to Add,
             // otherwise to Update, each with the same tran.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -19,9 +19,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">主键</param>
 		/// <returns>存在返回 true 不存在返回 false</returns>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ namespace BraveRel.BLL
 		/// <returns>执行结果 true OR false</returns>
 		public virtual bool Save(AttachmentDataTempSys model, SqlTransaction tran)
 		{
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -33,10 +33,10 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
 			
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -59,9 +59,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.BankAccountData model,SqlTransaction tran)
 		{
-            // An existing Id goes to Update and a new one goes to Add. Only that Update or Add
-            // receives tran; the Exists check is made without it.
-            if (Exists(model.Id))
+            // An existing Id goes to Update and a new one goes to Add. The existence check is given
+            // tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {//已存在更新
                 return Update(model, tran);
             }

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 指定Id记录是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 指定条件记录是否存在
@@ -58,10 +58,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.BillNoFormulate model, SqlTransaction tran)
         {
-            // The choice between insert and update rests on Id alone. The existence check is not
-            // given tran; only the Add or Update below receives it. The check and the write are
-            // therefore two separate database calls.
-            bool falg = Exists(model.Id);
+            // The choice between insert and update rests on Id alone. The existence check is given
+            // tran too, so it sees rows written earlier in that transaction.
+            bool falg = Exists(model.Id, tran);
             if (falg == false)
             {
                 return Add(model, tran);

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 指定Id记录是否存在
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 指定条件记录是否存在
@@ -55,9 +55,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.BillNotice model, SqlTransaction tran)
         {
-            // Only Id decides between insert and update. The existence check runs without tran,
-            // while Add or Update gets it, so the two are separate calls.
-            bool falg = Exists(model.Id);
+            // Only Id decides between insert and update. The existence check is given tran too, so
+            // it sees rows written earlier in that transaction.
+            bool falg = Exists(model.Id, tran);
             if (falg == false)
             {
                 return Add(model, tran);

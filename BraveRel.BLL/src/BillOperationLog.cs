@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 指定Id记录是否存在
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 指定条件记录是否存在
@@ -53,9 +53,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.BillOperationLog model, SqlTransaction tran)
         {
-            // Insert or update is chosen by Id alone. The existence check is not given tran; only
-            // the write below is.
-            bool falg = Exists(model.Id);
+            // Insert or update is chosen by Id alone. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction.
+            bool falg = Exists(model.Id, tran);
             if (falg == false)
             {
                 return Add(model, tran);

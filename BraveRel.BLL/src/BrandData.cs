@@ -32,9 +32,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 指定Id记录是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 指定条件记录是否存在
@@ -57,9 +57,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.BrandData model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Only Id decides between Add and Update. The existence check is not given tran; only
-            // the write is.
-            bool falg = Exists(model.Id);
+            // Only Id decides between Add and Update. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction.
+            bool falg = Exists(model.Id, tran);
             if (falg == false)
             {
                 return Add(model, tran);

@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long OrderId)
+		public virtual bool Exists(long OrderId, SqlTransaction tran = null)
 		{
-			return dal.Exists(OrderId);
+			return dal.Exists(OrderId, tran);
 		}
 
        /// <summary>
@@ -50,10 +50,10 @@ namespace BraveRel.BLL
 
         public virtual bool Save(BraveRel.Model.ChangeOrderExpand model, SqlTransaction tran)
         {
-            // Chooses Update or Add by OrderId. Only the write takes tran. The existence check
-            // goes through Exists(long), which has no transaction argument. Every method here is
-            // virtual, so an override of Exists, Update or Add changes what Save does.
-            if (Exists(model.OrderId))
+            // Chooses Update or Add by OrderId. The existence check goes through Exists(long),
+            // which is given tran as the write is. Every method here is virtual, so an override of
+            // Exists, Update or Add changes what Save does.
+            if (Exists(model.OrderId, tran))
             {
                 return Update(model, tran);
             }

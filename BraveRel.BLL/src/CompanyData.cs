@@ -25,9 +25,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
        /// <summary>
@@ -48,10 +48,10 @@ namespace BraveRel.BLL
 
         public virtual bool Save(BraveRel.Model.CompanyData model, SqlTransaction tran)
         {
-            // Chooses Update or Add by Id. Only the write takes tran. The existence check goes
-            // through Exists(long), which has no transaction argument. Because every method here
-            // is virtual, overriding Exists, Update or Add changes what Save does.
-            if (Exists(model.Id))
+            // Chooses Update or Add by Id. The existence check goes through Exists(long), which is
+            // given tran as the write is. Because every method here is virtual, overriding Exists,
+            // Update or Add changes what Save does.
+            if (Exists(model.Id, tran))
             {
                 return Update(model,tran);
             }

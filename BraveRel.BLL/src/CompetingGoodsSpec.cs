@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -55,7 +55,7 @@ namespace BraveRel.BLL
         {
             // Whether Id is already stored decides between Update and Add. A model whose Id was
             // never set is looked up as 0.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

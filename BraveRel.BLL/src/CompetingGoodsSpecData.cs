@@ -36,9 +36,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(System.Int64 Id)
+		public virtual bool Exists(System.Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -65,7 +65,7 @@ namespace BraveRel.BLL
 		{
 			// Whether this inserts or updates depends only on whether a row with model.Id already
 			// exists. An Id that matches no row is added as a new record rather than rejected.
-			if(Exists( model.Id))
+			if(Exists(model.Id, tran))
 			{
 				return Update(model,tran);
 			}

@@ -40,9 +40,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(System.Int64 Id)
+		public virtual bool Exists(System.Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -83,7 +83,7 @@ namespace BraveRel.BLL
 		{
 			// An existing row is never rewritten here. A matching Id returns true without writing
 			// anything, and only an unknown Id is added.
-			if(Exists( model.Id))
+			if(Exists(model.Id, tran))
 			{
 				return true;
 			}

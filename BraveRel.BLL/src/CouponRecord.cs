@@ -31,9 +31,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long ID)
+		public virtual bool Exists(long ID, SqlTransaction tran = null)
 		{
-			return dal.Exists(ID);
+			return dal.Exists(ID, tran);
 		}
         public virtual bool Exists(string where)
 		{
@@ -53,7 +53,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.CouponRecord model, SqlTransaction tran)
 		{
-			if (Exists(model.ID))
+			if (Exists(model.ID, tran))
 			{
 				return Update(model, tran);
 			}

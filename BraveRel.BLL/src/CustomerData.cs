@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -63,10 +63,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(BraveRel.Model.CustomerData model, SqlTransaction tran)
         {
-            // Insert or update is decided by Id alone: if a row with model.Id exists the model
-            // goes to Update, otherwise to Add. The existence check goes through Exists(Guid),
-            // which takes no transaction argument.
-            if (Exists(model.Id))
+            // Insert or update is decided by Id alone: if a row with model.Id exists the model goes
+            // to Update, otherwise to Add. The existence check goes through Exists(Guid), which is
+            // given tran.
+            if (Exists(model.Id, tran))
             {
                 //该记录已经存在，则更新该记录
                 return Update(model, tran);

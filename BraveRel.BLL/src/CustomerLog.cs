@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -60,7 +60,7 @@ namespace BraveRel.BLL
         {
             // Insert or update is decided by the long Id alone. A model whose Id is not found goes
             // to Add, including one still at the default 0 when no row has Id 0.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 //该记录已经存在，则更新该记录
                 return Update(model, tran);

@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -70,9 +70,10 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.CustomerServiceData model, SqlTransaction tran)
         {
             // Whether to insert or update depends only on whether a row with model.Id exists. The
-            // check itself is made without tran. Exists, Update and Add are virtual, so overriding
-            // any of them also changes what Save does.
-            if (Exists(model.Id))
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Exists, Update and Add are virtual, so overriding any of them also
+            // changes what Save does.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -68,10 +68,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.CustomerServiceOnlineUser model, SqlTransaction tran)
         {
-            // Only the existence of model.Id decides between Add and Update, and that check does
-            // not take tran. Because the called members are virtual, a subclass that overrides
+            // Only the existence of model.Id decides between Add and Update, and that check is
+            // given tran too. Because the called members are virtual, a subclass that overrides
             // them also reshapes Save.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

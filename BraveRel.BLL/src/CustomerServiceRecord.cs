@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -68,10 +68,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.CustomerServiceRecord model, SqlTransaction tran)
         {
-            // The decision rests only on whether a row with model.Id already exists, checked
-            // outside tran. Exists, Update and Add are virtual, so their overrides take effect
-            // here too.
-            if (Exists(model.Id))
+            // The decision rests only on whether a row with model.Id already exists, checked on
+            // tran too. Exists, Update and Add are virtual, so their overrides take effect here
+            // too.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

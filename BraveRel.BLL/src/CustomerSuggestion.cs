@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -69,8 +69,8 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.CustomerSuggestion model, SqlTransaction tran)
         {
             // Insert or update follows only from whether model.Id exists, and that lookup is made
-            // without tran. Overriding the virtual Exists, Update or Add also alters Save.
-            if (Exists(model.Id))
+            // on tran too. Overriding the virtual Exists, Update or Add also alters Save.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -44,9 +44,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">Id</param>
 		/// <returns>true or false</returns>
-		public virtual bool Exists( long Id )
+		public virtual bool Exists( long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists( Id );
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -81,10 +81,10 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.CustomerWxInfo model, SqlTransaction tran)
         {
             // Only model.Id decides the branch: an Id already stored goes to Update, and any other
-            // Id goes to Add. Exists gets no transaction object, so the check is not given the
-            // caller's tran. The calls go through virtual members, so an override of Exists, Add
-            // or Update changes what Save does.
-            if (this.Exists(model.Id))
+            // Id goes to Add. The existence check is given tran too, so it sees rows written
+            // earlier in that transaction. The calls go through virtual members, so an override of
+            // Exists, Add or Update changes what Save does.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -43,9 +43,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">Id</param>
 		/// <returns>true or false</returns>
-		public virtual bool Exists( long Id )
+		public virtual bool Exists( long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists( Id );
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -78,10 +78,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(BraveRel.Model.DeliverShopInfo model, SqlTransaction tran)
         {
-            // Insert or update is decided by model.Id alone. The Exists call carries no
-            // transaction object even when tran is given. Because Exists, Update and Add are
-            // virtual, overriding any of them changes Save.
-            if (this.Exists(model.Id))
+            // Insert or update is decided by model.Id alone. The existence check is given tran too,
+            // so it sees rows written earlier in that transaction. Because Exists, Update and Add
+            // are virtual, overriding any of them changes Save.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

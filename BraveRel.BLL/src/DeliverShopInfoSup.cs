@@ -43,9 +43,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">Id</param>
 		/// <returns>true or false</returns>
-		public virtual bool Exists( long Id )
+		public virtual bool Exists( long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists( Id );
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -78,10 +78,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(BraveRel.Model.DeliverShopInfoSup model, SqlTransaction tran)
         {
-            // model.Id alone chooses Update or Add. No transaction object is passed to Exists,
-            // even when tran is not null. Save dispatches through virtual members, so overriding
-            // them changes its behaviour.
-            if (this.Exists(model.Id))
+            // model.Id alone chooses Update or Add. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction. Save dispatches through virtual
+            // members, so overriding them changes its behaviour.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

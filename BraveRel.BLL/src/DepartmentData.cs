@@ -42,9 +42,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">Id</param>
 		/// <returns>true or false</returns>
-		public virtual bool Exists( long Id )
+		public virtual bool Exists( long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists( Id );
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -78,9 +78,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.DepartmentData model, SqlTransaction tran)
         {
             // The branch depends only on model.Id: a stored Id is updated, and any other Id is
-            // inserted. Exists runs without the tran object. Exists, Update and Add are virtual,
-            // so overrides alter Save.
-            if (this.Exists(model.Id))
+            // inserted. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction. Exists, Update and Add are virtual, so overrides alter Save.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

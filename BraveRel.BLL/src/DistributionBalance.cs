@@ -19,9 +19,9 @@ namespace BraveRel.BLL
 
 		#region 公共方法
 
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return this.dal.Exists(Id);
+			return this.dal.Exists(Id, tran);
 		}
 
 		public virtual bool Exists(string where)
@@ -37,8 +37,8 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.DistributionBalance model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			// Uses Update when a row with model.Id already exists, otherwise Add. The existence
-			// check takes no transaction; only the write that follows is given tran.
-			if(this.Exists(model.Id))
+			// check is given tran too, so it sees rows written earlier in that transaction.
+			if(this.Exists(model.Id, tran))
 			{
 				return this.Update(model, tran);
 			}

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -56,10 +56,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionCommissionGrant model, SqlTransaction tran)
         {
-            // Upsert on Id: an existing Id is updated, and any other is inserted. Only the Update
-            // or Add receives tran; the Exists check is made without it. Because Exists, Update
-            // and Add are virtual, overriding any of them alters this method.
-            if (Exists(model.Id))
+            // Upsert on Id: an existing Id is updated, and any other is inserted. The existence
+            // check is given tran too, so it sees rows written earlier in that transaction. Because
+            // Exists, Update and Add are virtual, overriding any of them alters this method.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -57,7 +57,7 @@ namespace BraveRel.BLL
         {
             // An Id that already exists means update, any other Id means insert. A new model whose
             // Id matches a stored row overwrites that row instead of adding one.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return Update(model,tran);
             }

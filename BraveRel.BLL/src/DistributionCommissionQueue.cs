@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -53,7 +53,7 @@ namespace BraveRel.BLL
         {
             // Update if a row with this Id exists, otherwise insert. A model carrying a stored
             // row's Id replaces that row.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return Update(model,tran);
             }

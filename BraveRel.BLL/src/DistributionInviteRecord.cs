@@ -27,9 +27,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 		/// <summary>
 		/// 是否存在该记录
@@ -54,7 +54,7 @@ namespace BraveRel.BLL
         {
             // Insert or update is decided only by whether Id already exists. A new record given an
             // existing Id overwrites that row.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return Update(model,tran);
             }

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -50,9 +50,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionMemberLog model, SqlTransaction tran)
         {
-            // Update if a row with model.Id exists, else Add. The check is not given tran, and
+            // Update if a row with model.Id exists, else Add. The check is given tran too, and
             // because Exists is virtual an override decides the branch.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

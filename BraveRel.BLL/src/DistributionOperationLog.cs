@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -50,9 +50,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionOperationLog model, SqlTransaction tran)
         {
-            // Update is chosen when model.Id already exists, Add otherwise. Exists runs without
-            // tran, and overriding Exists changes the choice.
-            if (Exists(model.Id))
+            // Update is chosen when model.Id already exists, Add otherwise. Exists runs on tran
+            // too, and overriding Exists changes the choice.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -50,9 +50,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionOrderProduct model, SqlTransaction tran)
         {
-            // An existing model.Id means Update, otherwise Add. tran is not passed to the check,
+            // An existing model.Id means Update, otherwise Add. tran is passed to the check too,
             // and an override of Exists steers the branch.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -50,9 +50,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionProduct model, SqlTransaction tran)
         {
-            // Update when model.Id exists, Add otherwise. The check runs without tran, and an
+            // Update when model.Id exists, Add otherwise. The check runs on tran too, and an
             // override of Exists changes which path is taken.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

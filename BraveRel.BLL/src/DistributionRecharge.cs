@@ -16,9 +16,9 @@ namespace BraveRel.BLL
 
 		#region 公共方法
 
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return this.dal.Exists(Id);
+			return this.dal.Exists(Id, tran);
 		}
 
 		public virtual bool Exists(string where)
@@ -34,8 +34,8 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.DistributionRecharge model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			// Uses Update when a row with model.Id already exists, otherwise Add. The existence
-			// check takes no transaction; only the write is given tran.
-			if(this.Exists(model.Id))
+			// check is given tran too, so it sees rows written earlier in that transaction.
+			if(this.Exists(model.Id, tran))
 			{
 				return this.Update(model, tran);
 			}

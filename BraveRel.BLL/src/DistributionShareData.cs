@@ -24,9 +24,9 @@ namespace BraveRel.BLL
         {
            dal = new BraveRel.DAL.DistributionShareData(dbName);
         }
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -49,7 +49,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionShareData model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

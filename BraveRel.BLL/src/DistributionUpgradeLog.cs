@@ -24,9 +24,9 @@ namespace BraveRel.BLL
         {
            dal = new BraveRel.DAL.DistributionUpgradeLog(dbName);
         }
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -48,7 +48,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.DistributionUpgradeLog model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -26,9 +26,9 @@ namespace BraveRel.BLL
         }
 		#region  BasicMethod
 
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string  where)
 		{
@@ -40,14 +40,14 @@ namespace BraveRel.BLL
             return Save(model, null);
         }
         /// <summary>
-        /// Save picks Update or Add from the virtual Exists(long), which takes no transaction, so
-        /// only the write that follows runs on tran. Overriding Exists, Update or Add in a subclass
-        /// changes what Save does.
+        /// Save picks Update or Add from the virtual Exists(long), which runs on tran as the write
+        /// that follows does. Overriding Exists, Update or Add in a subclass changes what Save
+        /// does.
         /// </summary>
         public virtual bool Save(BraveRel.Model.District model, SqlTransaction tran) 
         {
 
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

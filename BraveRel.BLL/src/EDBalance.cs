@@ -21,9 +21,9 @@ namespace BraveRel.BLL
 		}
 		#region  BasicMethod
 
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string  where)
 		{
@@ -35,14 +35,13 @@ namespace BraveRel.BLL
             return Save(model, null);
         }
         /// <summary>
-        /// Exists is checked without tran and decides between Update and Add; only that write
-        /// receives the transaction. Both branches call virtual members, so overrides change Save's
-        /// outcome.
+        /// Exists is checked on tran and decides between Update and Add, which run on tran too.
+        /// Both branches call virtual members, so overrides change Save's outcome.
         /// </summary>
         public virtual bool Save(BraveRel.Model.EDBalance model, SqlTransaction tran) 
         {
 
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

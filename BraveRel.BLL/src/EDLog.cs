@@ -27,9 +27,9 @@ namespace BraveRel.BLL
         }
 		#region  BasicMethod
 
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string  where)
 		{
@@ -41,14 +41,13 @@ namespace BraveRel.BLL
             return Save(model, null);
         }
         /// <summary>
-        /// The Exists check runs without tran; only the chosen Update or Add is given the
-        /// transaction. Exists, Update and Add are virtual, so a subclass can change which path
-        /// Save takes.
+        /// The Exists check runs on tran, as the chosen Update or Add does. Exists, Update and Add
+        /// are virtual, so a subclass can change which path Save takes.
         /// </summary>
         public virtual bool Save(BraveRel.Model.EDLog model, SqlTransaction tran) 
         {
 
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

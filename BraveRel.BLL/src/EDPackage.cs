@@ -21,9 +21,9 @@ namespace BraveRel.BLL
 		}
 		#region  BasicMethod
 
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string  where)
 		{
@@ -35,13 +35,13 @@ namespace BraveRel.BLL
             return Save(model, null);
         }
         /// <summary>
-        /// Exists runs outside tran and chooses Update or Add; only that write joins the
-        /// transaction. All three calls are virtual, so subclass overrides change Save.
+        /// Exists runs on tran and chooses Update or Add, which run on tran too. All three calls
+        /// are virtual, so subclass overrides change Save.
         /// </summary>
         public virtual bool Save(BraveRel.Model.EDPackage model, SqlTransaction tran) 
         {
 
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -17,9 +17,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="Id"></param>
         /// <returns></returns>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 某个属性是否存在
@@ -42,7 +42,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.EDRecharge model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -24,9 +24,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="Id"></param>
         /// <returns></returns>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 某个属性是否存在
@@ -49,7 +49,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.Facorites model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -25,9 +25,9 @@ namespace BraveRel.BLL
           /// <summary>
           /// 是否存在该记录
           /// </summary>
-          public virtual bool Exists(long Id)
+          public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
           {
-              return dal.Exists(Id);
+              return dal.Exists(Id, tran);
           }
 
           public virtual bool Exists(string where)
@@ -50,9 +50,9 @@ namespace BraveRel.BLL
           public virtual bool Save(BraveRel.Model.Floor model, System.Data.SqlClient.SqlTransaction tran)
           {
               // Only the Id picks the branch: an Id with a row is updated, and any other Id is
-              // inserted. The lookup is not given tran. Only the write joins the transaction, so
-              // the check and the write are separate calls.
-              if (Exists(model.Id))
+              // inserted. The existence check is given tran too, so it sees rows written earlier in
+              // that transaction.
+              if (Exists(model.Id, tran))
               {
                   return this.Update(model, tran);
               }

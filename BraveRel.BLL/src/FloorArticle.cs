@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -51,10 +51,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.FloorArticle model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Only the Id decides: an existing Id is updated and any other Id is inserted. Exists
-            // is not given tran, so the check runs apart from the transaction that the write
-            // joins.
-            if (Exists(model.Id))
+            // Only the Id decides: an existing Id is updated and any other Id is inserted. The
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -52,8 +52,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.FloorArticleType model, System.Data.SqlClient.SqlTransaction tran)
         {
             // Only the Id picks update or insert: a row with this Id is updated, otherwise one is
-            // added. The existence check takes no transaction; only the write is given tran.
-            if (Exists(model.Id))
+            // added. The existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

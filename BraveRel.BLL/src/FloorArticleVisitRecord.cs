@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -54,8 +54,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.FloorArticleVisitRecord model, System.Data.SqlClient.SqlTransaction tran)
         {
             // The Id alone chooses the branch: an existing Id updates that row, and any other Id
-            // adds a new one. Exists is not given tran, so only the write joins the transaction.
-            if (Exists(model.Id))
+            // adds a new one. The existence check is given tran too, so it sees rows written
+            // earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 
@@ -64,7 +64,7 @@ namespace BraveRel.BLL
         {
             // Add or update is chosen by whether model.Id is already stored. A model whose Id is
             // not yet in the table is inserted.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

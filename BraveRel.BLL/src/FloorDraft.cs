@@ -35,9 +35,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace BraveRel.BLL
         {
             // model.Id decides the path: an Id already stored is updated, and any other Id is
             // inserted.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

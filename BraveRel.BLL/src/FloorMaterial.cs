@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -61,7 +61,7 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.FloorMaterial model, System.Data.SqlClient.SqlTransaction tran)
         {
             // An Id already stored is updated; any other Id is inserted.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

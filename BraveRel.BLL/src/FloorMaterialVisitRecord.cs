@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -60,8 +60,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.FloorMaterialVisitRecord model, SqlTransaction tran)
         {
             // The choice rests on Id alone: a found Id is updated and any other is inserted. The
-            // existence check takes no transaction; only the chosen Update or Add receives tran.
-            if (Exists(model.Id))
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -26,9 +26,9 @@ namespace BraveRel.BLL
         /// <summary>
         ///  是否存在该记录
         /// </summary>
-        public  virtual bool Exists(long Id)
+        public  virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.GetuiConfig model, SqlTransaction tran)
         {
             // Existence of a row with model.Id picks update over insert, and an Id of 0 is checked
-            // the same way. tran is not given to the check; only Add or Update receive it. An
-            // override of the virtual Exists changes this routing.
-            if (Exists(model.Id))
+            // the same way. The existence check is given tran too, so it sees rows written earlier
+            // in that transaction. An override of the virtual Exists changes this routing.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -21,9 +21,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在记录
         /// </summary>
-        public  virtual bool Exists(System.Guid Id )
+        public  virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists( Id );
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -50,9 +50,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.ImageSearchPackage model, SqlTransaction tran)
 		{
 			// The choice rests on the Guid Id alone: a found Id is updated and any other is
-			// inserted. The existence check takes no transaction; only the chosen Update or Add
-			// receives tran.
-			if (Exists(model.Id))
+			// inserted. The existence check is given tran too, so it sees rows written earlier in
+			// that transaction.
+			if (Exists(model.Id, tran))
 			{
                 return Update(model,tran);
 			}

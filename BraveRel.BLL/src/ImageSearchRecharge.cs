@@ -27,9 +27,9 @@ namespace BraveRel.BLL
 
 
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace BraveRel.BLL
 		{
 			// Exists, Update and Add are all virtual, so overriding any of them changes what Save
 			// does. A true result updates the row under model.Id and a false one inserts it.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

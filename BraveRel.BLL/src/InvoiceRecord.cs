@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 
 
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -59,7 +59,7 @@ namespace BraveRel.BLL
 		{
 			// Chooses update or insert by whether a row already holds model.Id. The virtual
 			// Exists, Update and Add decide the outcome, so overrides apply.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 
 
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace BraveRel.BLL
 		{
 			// Update when a row already carries model.Id, insert otherwise. The three calls are
 			// virtual, so overrides take part.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

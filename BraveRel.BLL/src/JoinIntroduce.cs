@@ -33,10 +33,10 @@ namespace BraveRel.BLL
 
 
 		/// </summary>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
 			// Keys here are Int64, not Guid. Save checks model.Id through this overload.
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -67,7 +67,7 @@ namespace BraveRel.BLL
 		{
 			// Existing Id means update, missing Id means insert. Exists, Update and Add are
 			// virtual and can be overridden.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -60,10 +60,11 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.KdLogisticsCompany model, SqlTransaction tran)
         {
-            // Insert-or-update keyed on Id: an Id that already exists goes to Update, and any
-            // other goes to Add. The existence check is not given tran. Exists, Update and Add are
-            // virtual, so a subclass's overrides are the ones this method uses.
-            if (Exists(model.Id))
+            // Insert-or-update keyed on Id: an Id that already exists goes to Update, and any other
+            // goes to Add. The existence check is given tran too, so it sees rows written earlier
+            // in that transaction. Exists, Update and Add are virtual, so a subclass's overrides
+            // are the ones this method uses.
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             return Add(model, tran);
         }

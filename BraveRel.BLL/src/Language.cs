@@ -33,9 +33,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Code)
+        public virtual bool Exists(Int64 Code, SqlTransaction tran = null)
 		{
-			return dal.Exists(Code);
+			return dal.Exists(Code, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -59,10 +59,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.Language model, SqlTransaction tran)
         {
-            // Records here are keyed by Code, not Id. An existing Code goes to Update and any
-            // other goes to Add. The existence check is not given tran, and virtual overrides of
-            // Exists, Update and Add are the ones used.
-            if (Exists(model.Code))
+            // Records here are keyed by Code, not Id. An existing Code goes to Update and any other
+            // goes to Add. The existence check is given tran too, and virtual overrides of Exists,
+            // Update and Add are the ones used.
+            if (Exists(model.Code, tran))
                 return Update(model, tran);
             return Add(model, tran);
         }

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -60,9 +60,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.LevelData model, SqlTransaction tran)
         {
             // Insert-or-update keyed on Id: an existing Id goes to Update and any other goes to
-            // Add. The existence check is not given tran, and virtual overrides of Exists, Update
+            // Add. The existence check is given tran too, and virtual overrides of Exists, Update
             // and Add are the ones used.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             return Add(model, tran);
         }

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -55,10 +55,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.LifeDecorateImage model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Insert or update is decided only by whether a row with model.Id is found. An unset
-            // Id stays at zero and is added unless a row with Id zero exists. The check is made
-            // without tran, even when one is passed.
-            if (Exists(model.Id))
+            // Insert or update is decided only by whether a row with model.Id is found. An unset Id
+            // stays at zero and is added unless a row with Id zero exists. The check is made on
+            // tran too when one is passed.
+            if (Exists(model.Id, tran))
             {
                 //更新其它字段
                 return Update(model, tran);

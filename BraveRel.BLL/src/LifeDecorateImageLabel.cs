@@ -28,9 +28,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -54,8 +54,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.LifeDecorateImageLabel model, System.Data.SqlClient.SqlTransaction tran)
         {
             // Update runs only when a row with model.Id is found. A new label left at Id zero is
-            // added unless Id zero exists. The existence check does not take tran.
-            if (Exists(model.Id))
+            // added unless Id zero exists. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 //更新其它字段
                 return Update(model, tran);

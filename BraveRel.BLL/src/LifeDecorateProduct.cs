@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -55,8 +55,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.LifeDecorateProduct model, System.Data.SqlClient.SqlTransaction tran)
         {
             // Only model.Id decides between Update and Add. A link with Id zero is added unless a
-            // row with Id zero exists. The check runs without tran.
-            if (Exists(model.Id))
+            // row with Id zero exists. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 //更新其它字段
                 return Update(model, tran);

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string where){
 			return dal.Exists(where);
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
 		{
 			// Add-or-update by Id: a found Id goes to Update, otherwise the model goes to Add. The
 			// result is whatever that one call returns.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model,tran);
 			}

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}	
         /// <summary>
         /// 根据条件判断是否存在该数据
@@ -59,7 +59,7 @@ namespace BraveRel.BLL
         {
             // Chooses update or insert by whether a row with model.Id already exists. Exists,
             // Update and Add are virtual, so overriding any of them changes what Save does.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

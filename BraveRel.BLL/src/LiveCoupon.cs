@@ -27,9 +27,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}	
         /// <summary>
         /// 根据条件判断是否存在该数据
@@ -58,7 +58,7 @@ namespace BraveRel.BLL
             // A row found for model.Id leads to Update; otherwise the model is inserted. Because
             // the three called methods are virtual, a subclass overriding them alters Save as
             // well.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

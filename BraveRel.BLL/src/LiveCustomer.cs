@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}	
         /// <summary>
         /// 根据条件判断是否存在该数据
@@ -58,7 +58,7 @@ namespace BraveRel.BLL
         {
             // An existing row for model.Id is updated, otherwise a new one is added. Exists,
             // Update and Add are virtual, so overriding them changes Save.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -19,9 +19,9 @@ namespace BraveRel.BLL
 
 		#region 公共方法
 
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return this.dal.Exists(Id);
+			return this.dal.Exists(Id, tran);
 		}
 
 		public virtual bool Exists(string where)
@@ -37,8 +37,9 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.LiveFlowBalance model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			// Keys here are Guid. Uses Update when a row with model.Id exists, otherwise Add. The
-			// check takes no transaction; only the write is given tran.
-			if(this.Exists(model.Id))
+			// existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if(this.Exists(model.Id, tran))
 			{
 				return this.Update(model, tran);
 			}

@@ -16,8 +16,8 @@ namespace BraveRel.BLL {
         /// <summary>
         /// 是否已存在该记录
         /// </summary>
-        public virtual bool Exists(System.Guid Id) {
-            return dal.Exists(Id);
+        public virtual bool Exists(System.Guid Id, System.Data.SqlClient.SqlTransaction tran = null) {
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否已存在该记录
@@ -42,10 +42,10 @@ namespace BraveRel.BLL {
         /// 增加或更新一条数据
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveFlowInvoiceRecord model, System.Data.SqlClient.SqlTransaction tran) {
-            // The existence check takes no transaction; only the chosen Add or Update receives
-            // tran. Exists, Update and Add are virtual, so overriding any of them changes what
-            // Save does.
-            if (Exists(model.Id)) {
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Exists, Update and Add are virtual, so overriding any of them changes
+            // what Save does.
+            if (Exists(model.Id, tran)) {
                 return Update(model, tran);
             }
             else {

@@ -17,8 +17,8 @@ namespace BraveRel.BLL {
         /// <summary>
         /// 是否已存在该记录
         /// </summary>
-        public virtual bool Exists(System.Guid Id) {
-            return dal.Exists(Id);
+        public virtual bool Exists(System.Guid Id, System.Data.SqlClient.SqlTransaction tran = null) {
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否已存在该记录
@@ -41,9 +41,10 @@ namespace BraveRel.BLL {
         /// 增加或更新一条数据
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveFlowPackage model, System.Data.SqlClient.SqlTransaction tran) {
-            // Only Add or Update receives tran; the existence check runs without it. An Id that is
-            // present chooses Update, otherwise Add inserts the model as given.
-            if (Exists(model.Id)) {
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. An Id that is present chooses Update, otherwise Add inserts the model as
+            // given.
+            if (Exists(model.Id, tran)) {
                 return Update(model, tran);
             }
             else {

@@ -16,8 +16,8 @@ namespace BraveRel.BLL {
         /// <summary>
         /// 是否已存在该记录
         /// </summary>
-        public virtual bool Exists(System.Guid Id) {
-            return dal.Exists(Id);
+        public virtual bool Exists(System.Guid Id, System.Data.SqlClient.SqlTransaction tran = null) {
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否已存在该记录
@@ -40,10 +40,10 @@ namespace BraveRel.BLL {
         /// 增加或更新一条数据
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveFlowRecharge model, System.Data.SqlClient.SqlTransaction tran) {
-            // Exists is called without tran, so only the write itself joins the transaction. Since
-            // Exists, Update and Add are virtual, an override changes which branch is taken or
-            // what it does.
-            if (Exists(model.Id)) {
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Since Exists, Update and Add are virtual, an override changes which
+            // branch is taken or what it does.
+            if (Exists(model.Id, tran)) {
                 return Update(model, tran);
             }
             else {

@@ -16,8 +16,8 @@ namespace BraveRel.BLL {
         /// <summary>
         /// 是否已存在该记录
         /// </summary>
-        public virtual bool Exists(System.Guid Id) {
-            return dal.Exists(Id);
+        public virtual bool Exists(System.Guid Id, System.Data.SqlClient.SqlTransaction tran = null) {
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否已存在该记录
@@ -40,9 +40,9 @@ namespace BraveRel.BLL {
         /// 增加或更新一条数据
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveFlowUseBalance model, System.Data.SqlClient.SqlTransaction tran) {
-            // Only Update or Add gets tran; the existence check runs outside it. Overrides of the
-            // virtual Exists, Update or Add change Save as well.
-            if (Exists(model.Id)) {
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Overrides of the virtual Exists, Update or Add change Save as well.
+            if (Exists(model.Id, tran)) {
                 return Update(model, tran);
             }
             else {

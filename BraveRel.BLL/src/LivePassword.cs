@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}	
         /// <summary>
         /// 根据条件判断是否存在该数据
@@ -58,7 +58,7 @@ namespace BraveRel.BLL
         {
             // Update runs when a row with model.Id exists, Add otherwise. Since Exists, Update and
             // Add are virtual, overriding them also changes this method.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -30,11 +30,11 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long LiveId,Guid ShareUserId,Guid CustomerId,int Type)
+		public virtual bool Exists(long LiveId,Guid ShareUserId,Guid CustomerId,int Type, SqlTransaction tran = null)
 		{
 			// A record is looked up here by four values together: LiveId, ShareUserId, CustomerId
 			// and Type.
-			return dal.Exists(LiveId,ShareUserId,CustomerId,Type);
+			return dal.Exists(LiveId,ShareUserId,CustomerId,Type, tran);
         }
 
         /// <summary>
@@ -58,9 +58,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveShareCustomer model, SqlTransaction tran)
         {
-            // The same four values decide between update and insert. Exists is not given tran, so
-            // only the write below is passed the caller's transaction.
-            if (Exists(model.LiveId, model.ShareUserId, model.CustomerId, model.Type))
+            // The same four values decide between update and insert. The existence check is given
+            // tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.LiveId, model.ShareUserId, model.CustomerId, model.Type, tran))
             {
                 return Update(model, tran);
             }

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -56,9 +56,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.LiveSubscribe model, SqlTransaction tran)
         {
-            // Upsert by Id: a row with this Id is updated, any other Id is inserted. Exists is not
-            // given tran, so only the write below is passed the caller's transaction.
-            if (Exists(model.Id))
+            // Upsert by Id: a row with this Id is updated, any other Id is inserted. The existence
+            // check is given tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -27,9 +27,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在（根据主键判断）
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ManuAuthorizationInfo model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 //修改
                 return Update(model, tran);

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         }
 
         #region  BasicMethod
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -51,7 +51,7 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MaterialLibrary model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

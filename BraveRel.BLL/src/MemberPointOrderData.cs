@@ -28,9 +28,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -54,7 +54,7 @@ namespace BraveRel.BLL
         {
                 // The choice rests on Id alone. An Id that Exists finds is sent to Update with
                 // tran, and any other Id is sent to Add with tran.
-                if (this.Exists(model.Id))
+                if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

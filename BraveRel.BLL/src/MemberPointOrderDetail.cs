@@ -27,9 +27,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -53,7 +53,7 @@ namespace BraveRel.BLL
         {
                 // Only Id decides the path. An existing Id goes to Update, any other Id goes to
                 // Add, and both receive tran.
-                if (this.Exists(model.Id))
+                if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

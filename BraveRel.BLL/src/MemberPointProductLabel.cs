@@ -27,9 +27,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在该记录
@@ -53,7 +53,7 @@ namespace BraveRel.BLL
         {
                 // Id alone decides the path. An Id that Exists finds goes to Update, any other Id
                 // goes to Add, and both are given tran.
-                if (this.Exists(model.Id))
+                if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

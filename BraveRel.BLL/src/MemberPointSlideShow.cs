@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -55,9 +55,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MemberPointSlideShow model, SqlTransaction tran)
         {
-            // Insert-or-update by Id. The existence check runs without tran; only the Add or
-            // Update receives it.
-            if (Exists(model.Id))
+            // Insert-or-update by Id. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction.
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             else
                 return Add(model, tran);

@@ -29,10 +29,10 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
 			// Records here are keyed by Guid rather than long, unlike the other two tables.
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -56,9 +56,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MergeOutput model, SqlTransaction tran)
         {
-            // Insert-or-update by Guid Id. The Exists check runs without tran; only the Update or
-            // Add receives it.
-            if (Exists(model.Id))
+            // Insert-or-update by Guid Id. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction.
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             else
                 return Add(model, tran);

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         /// <summary>
         ///  是否存在该记录
         /// </summary>
-        public  virtual bool Exists(Guid Id)
+        public  virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -57,10 +57,10 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.MergeOutputOperationLog model, SqlTransaction tran)
         {
             // Insert or update is chosen only by whether a row with model.Id exists, so an Id left
-            // at Guid.Empty is looked up like any other value. The check takes no transaction;
-            // only the chosen Add or Update receives tran. Because Exists is virtual, overriding
-            // it also changes how Save routes.
-            if (Exists(model.Id))
+            // at Guid.Empty is looked up like any other value. The existence check is given tran
+            // too, so it sees rows written earlier in that transaction. Because Exists is virtual,
+            // overriding it also changes how Save routes.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -27,9 +27,9 @@ namespace BraveRel.BLL
         /// <summary>
         ///  是否存在该记录
         /// </summary>
-        public  virtual bool Exists(long Id)
+        public  virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -55,9 +55,10 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.MergePayRecord model, SqlTransaction tran)
         {
             // Whether a row exists for model.Id decides between update and insert; an Id of 0 is
-            // looked up like any other. The lookup runs without tran, and only the selected Add or
-            // Update gets it. Exists is virtual, so an override changes this routing too.
-            if (Exists(model.Id))
+            // looked up like any other. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction. Exists is virtual, so an override changes this
+            // routing too.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

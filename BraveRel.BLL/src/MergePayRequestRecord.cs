@@ -26,9 +26,9 @@ namespace BraveRel.BLL
         /// <summary>
         ///  是否存在该记录
         /// </summary>
-        public  virtual bool Exists(long Id)
+        public  virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.MergePayRequestRecord model, SqlTransaction tran)
         {
             // Update is chosen when a row with model.Id exists and Add otherwise, so an Id of 0 is
-            // looked up too. The existence check gets no transaction; tran reaches only the chosen
-            // Add or Update. Exists is virtual, so an override alters this choice.
-            if (Exists(model.Id))
+            // looked up too. The existence check is given tran too, so it sees rows written earlier
+            // in that transaction. Exists is virtual, so an override alters this choice.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}		
 		/// <summary>
 		/// 是否存在该记录
@@ -55,9 +55,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.MultiLevelLabel model, SqlTransaction tran)
         {
             // The choice between add and update rests only on whether a row with model.Id exists.
-            // The check goes through Exists(long), which takes no transaction. Exists, Update and
-            // Add are all virtual, so overriding any of them changes this choice.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // The check goes through Exists(long), which is given tran. Exists, Update and Add are
+            // all virtual, so overriding any of them changes this choice.
+            return Exists(model.Id, tran) ? Update(model, tran) : Add(model, tran);
         }
 		/// <summary>
 		/// 增加一条数据

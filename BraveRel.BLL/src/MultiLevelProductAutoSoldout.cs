@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid CustomerId,long ManuProductId)
+        public virtual bool Exists(Guid CustomerId,long ManuProductId, SqlTransaction tran = null)
         {
-            return dal.Exists(CustomerId,ManuProductId);
+            return dal.Exists(CustomerId,ManuProductId, tran);
         }
         /// <summary>
         /// 按条件查询记录是否存在
@@ -66,8 +66,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.MultiLevelProductAutoSoldout model, SqlTransaction tran)
         {
-            // The existence check is called without tran. Only the write that follows receives it.
-            if (Exists(model.CustomerId,model.ManuProductId))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.CustomerId,model.ManuProductId, tran))
             {
                 return Update(model, tran);
             }

@@ -32,9 +32,9 @@ namespace BraveRel.BLL
 
 		#region  BasicMethod
 
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string where)
 		{
@@ -47,12 +47,12 @@ namespace BraveRel.BLL
 			return Save(model, null);
 		}
 		/// <summary>
-		/// Insert-or-update keyed on model.Id. The existence check is made without tran, so only
-		/// the Update or Add that follows is given the transaction.
+		/// Insert-or-update keyed on model.Id. The existence check is given tran too, so it sees
+		/// rows written earlier in that transaction.
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.MultiLevelUnit model, SqlTransaction tran)
 		{
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);	
 			}

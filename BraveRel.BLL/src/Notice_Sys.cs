@@ -24,9 +24,9 @@ namespace BraveRel.BLL
 
         #region  BasicMethod
 
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string where)
 		{
@@ -39,12 +39,12 @@ namespace BraveRel.BLL
 			return Save(model, null);
 		}
 		/// <summary>
-		/// Insert-or-update keyed on model.Id. Exists is called without tran, so only the chosen
-		/// Update or Add joins the transaction.
+		/// Insert-or-update keyed on model.Id. The existence check is given tran too, so it sees
+		/// rows written earlier in that transaction.
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.Notice_Sys model, SqlTransaction tran)
 		{
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);	
 			}

@@ -22,9 +22,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">主键ID</param>
 		/// <returns>true表示存在，false表示不存在</returns>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -55,9 +55,9 @@ namespace BraveRel.BLL
 		/// <returns>是否成功</returns>
         public virtual bool Save(OperationLog model, SqlTransaction tran)
 		{
-			// The existence check is called without tran, so it runs outside the caller's
+			// The existence check is given tran too, so it sees rows written earlier in that
 			// transaction. The result decides between Add and Update.
-			if (!Exists(model.Id))
+			if (!Exists(model.Id, tran))
 			{
 				return Add(model, tran);
 			}

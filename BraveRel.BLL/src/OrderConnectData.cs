@@ -32,9 +32,9 @@ namespace BraveRel.BLL
 
 		#region  BasicMethod
 
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string where)
 		{
@@ -47,12 +47,12 @@ namespace BraveRel.BLL
 			return Save(model, null);
 		}
 		/// <summary>
-		/// Chooses Update when a row with model.Id exists, else Add. The lookup is made without
-		/// tran; only the write receives it.
+		/// Chooses Update when a row with model.Id exists, else Add. The existence check is given
+		/// tran too, so it sees rows written earlier in that transaction.
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.OrderConnectData model, SqlTransaction tran)
 		{
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);	
 			}

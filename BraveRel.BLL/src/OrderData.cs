@@ -28,9 +28,9 @@ namespace BraveRel.BLL
             this.dal = new DAL.OrderData(dbName);
         }
         #region  BasicMethod
-        public  virtual bool Exists(Int64 Id)
+        public  virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -54,7 +54,7 @@ namespace BraveRel.BLL
             // This is an upsert by key: a row that already has model.Id is updated, and any other
             // is added. Exists, Update and Add are all virtual, so an override of any of them
             // changes which path is taken or what it writes.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return  Update(model, tran);
             }

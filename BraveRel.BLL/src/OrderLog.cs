@@ -23,9 +23,9 @@ namespace BraveRel.BLL
             this.dal = new DAL.OrderLog(dbName);
         }
         #region  BasicMethod
-        public  virtual bool Exists(Int64 Id)
+        public  virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -46,7 +46,7 @@ namespace BraveRel.BLL
         {
             // This is an upsert by key: an existing model.Id is updated, and any other is added.
             // Exists, Update and Add are virtual, so overrides change the path taken.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return  Update(model, tran);
             }

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -52,9 +52,9 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.OrderPackage model, SqlTransaction tran)
         {
-            // Insert-or-update keyed only on model.Id. The existence check gets no transaction;
-            // only the Update or Add that follows receives tran.
-            if (Exists(model.Id))
+            // Insert-or-update keyed only on model.Id. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

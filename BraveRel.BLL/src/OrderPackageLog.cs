@@ -33,9 +33,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where)
         {
@@ -51,9 +51,9 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.OrderPackageLog model, SqlTransaction tran)
         {
-            // The row's Id decides between Update and Add. The lookup itself runs without tran,
-            // and only the write receives it.
-            if (Exists(model.Id))
+            // The row's Id decides between Update and Add. The existence check is given tran too,
+            // so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -35,9 +35,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">记录Id</param>
 		/// <returns>是否存在</returns>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在记录
@@ -62,10 +62,10 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.OrderTemplate model, SqlTransaction tran)
         {
             // Id alone chooses between update and insert, so a model whose Id matches no row is
-            // inserted. The existence check takes no transaction; only the Add or Update that
-            // follows receives tran. Exists, Update and Add are virtual, so overriding any of them
+            // inserted. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction. Exists, Update and Add are virtual, so overriding any of them
             // changes what Save does.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

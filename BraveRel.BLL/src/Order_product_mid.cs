@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">记录Id</param>
 		/// <returns>是否存在</returns>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在记录
@@ -60,9 +60,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.Order_product_mid model, SqlTransaction tran)
         {
             // Id alone decides between update and insert; a model whose Id has no row is inserted
-            // as given. The existence check runs without tran, and only the following Add or
-            // Update receives it. Overriding Exists, Add or Update changes what Save does.
-            if (Exists(model.Id))
+            // as given. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction. Overriding Exists, Add or Update changes what Save does.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

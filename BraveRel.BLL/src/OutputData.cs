@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">记录Id</param>
 		/// <returns>是否存在</returns>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在记录
@@ -59,9 +59,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.OutputData model, SqlTransaction tran)
         {
-            // Id alone decides between update and insert. The check runs without tran; only the
-            // Add or Update gets it. Overriding Exists, Add or Update changes Save.
-            if (Exists(model.Id))
+            // Id alone decides between update and insert. The existence check is given tran too, so
+            // it sees rows written earlier in that transaction. Overriding Exists, Add or Update
+            // changes Save.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
 		/// 是否存在
 
         /// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
          public virtual bool Exists(string where)
@@ -55,9 +55,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.PowerRoleData model, SqlTransaction tran)
         {
-			// Exists is not given tran, so the existence check runs outside the transaction that
-			// the following Update or Add uses.
-			if (Exists( model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if (Exists(model.Id, tran))
 			{
                 return Update(model, tran);
 			}

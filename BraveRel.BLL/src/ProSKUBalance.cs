@@ -24,9 +24,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -52,10 +52,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProSKUBalance model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// Insert or update is decided on Id alone. Exists is not given tran, and the check and
-			// the write are two separate calls. Exists, Update and Add are virtual, so overriding
-			// any of them changes what Save does.
-			if (Exists(model.Id))
+			// Insert or update is decided on Id alone. Exists is given tran too, though the check
+			// and the write are two separate calls. Exists, Update and Add are virtual, so
+			// overriding any of them changes what Save does.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -24,9 +24,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -50,10 +50,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProSKUData model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// Add or update is chosen by Id alone. Exists is not handed tran, and it runs as a
+			// Add or update is chosen by Id alone. Exists is handed tran too, though it runs as a
 			// call separate from the write. Because dispatch is virtual, overriding Exists, Update
 			// or Add changes Save.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

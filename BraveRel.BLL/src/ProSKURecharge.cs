@@ -24,9 +24,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -52,9 +52,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProSKURecharge model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// The choice rests only on model.Id. Exists runs without tran, as a call separate from
+			// The choice rests only on model.Id. Exists runs on tran too, as a call separate from
 			// the write. Overrides of Exists, Update or Add change this behaviour.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

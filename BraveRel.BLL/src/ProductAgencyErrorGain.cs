@@ -31,9 +31,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -58,10 +58,10 @@ namespace BraveRel.BLL {
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductAgencyErrorGain model, SqlTransaction tran)
         {
-            // Exists is called without tran; only the Add or Update it picks receives the
-            // transaction. All three calls are virtual, so overriding any of them changes what
-            // Save does.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. All three calls are virtual, so overriding any of them changes what Save
+            // does.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -30,9 +30,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -57,10 +57,10 @@ namespace BraveRel.BLL {
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductAllPushCustomer model, SqlTransaction tran)
         {
-            // The existence check takes no transaction; only the chosen Add or Update gets tran.
-            // Save calls these virtual members, so an override of Exists, Update or Add changes
-            // Save as well.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Save calls these virtual members, so an override of Exists, Update or
+            // Add changes Save as well.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

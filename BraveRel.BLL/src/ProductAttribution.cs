@@ -29,9 +29,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -56,9 +56,10 @@ namespace BraveRel.BLL {
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductAttribution model, SqlTransaction tran)
         {
-            // Exists gets no transaction; tran reaches only the Add or Update chosen. These calls
-            // are virtual, so overriding Exists, Update or Add alters Save.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. These calls are virtual, so overriding Exists, Update or Add alters
+            // Save.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

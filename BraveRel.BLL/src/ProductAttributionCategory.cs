@@ -29,9 +29,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -56,9 +56,10 @@ namespace BraveRel.BLL {
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductAttributionCategory model, SqlTransaction tran)
         {
-            // Only the Add or Update chosen here receives tran; Exists runs without it. All three
-            // are virtual, so an override of any of them changes how Save decides and writes.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. All three are virtual, so an override of any of them changes how Save
+            // decides and writes.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

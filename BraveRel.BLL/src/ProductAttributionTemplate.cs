@@ -30,9 +30,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在记录
@@ -58,9 +58,10 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.ProductAttributionTemplate model, SqlTransaction tran)
         {
             // Id alone picks the branch: an Id that Exists finds is updated, and any other Id is
-            // inserted. Exists takes no transaction argument, so tran reaches only Update or Add.
-            // All three calls are virtual, so a subclass override changes what Save does.
-            if (Exists(model.Id))
+            // inserted. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction. All three calls are virtual, so a subclass override changes what
+            // Save does.
+            if (Exists(model.Id, tran))
             {
                 //update
                 return Update(model, tran);

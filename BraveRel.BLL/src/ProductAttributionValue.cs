@@ -29,9 +29,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在记录
@@ -55,10 +55,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductAttributionValue model, SqlTransaction tran)
         {
-            // Id alone decides: an Id found by Exists is updated, and any other Id is inserted.
-            // Exists is called without tran, so only Update or Add receives it. The calls are
-            // virtual, so overrides change Save's behaviour.
-            if (Exists(model.Id))
+            // Id alone decides: an Id found by Exists is updated, and any other Id is inserted. The
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction. The calls are virtual, so overrides change Save's behaviour.
+            if (Exists(model.Id, tran))
             {
                 //update
                 return Update(model, tran);

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 是否存在记录
@@ -57,9 +57,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.ProductCategoryBrand model, SqlTransaction tran)
         {
             // Id alone picks the branch: an existing Id is updated, and any other Id is inserted.
-            // Exists gets no transaction, so tran reaches only Update or Add. The calls are
-            // virtual, so subclass overrides change Save.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. The calls are virtual, so subclass overrides change Save.
+            if (Exists(model.Id, tran))
             {
                 //update
                 return Update(model, tran);

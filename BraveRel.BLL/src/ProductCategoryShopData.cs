@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -52,9 +52,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ProductCategoryShopData model,SqlTransaction tran)
 		{
-			// Uses Update when a row with model.Id already exists and Add otherwise. The Exists
-			// check is not run on tran; only the write that follows uses it.
-			if (Exists(model.Id))
+			// Uses Update when a row with model.Id already exists and Add otherwise. The existence
+			// check is given tran too, so it sees rows written earlier in that transaction.
+			if (Exists(model.Id, tran))
 			{
                 return Update(model, tran);
 			}

@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -64,10 +64,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductData model, SqlTransaction tran)
         {
-            // The Id alone decides the path. If a record with model.Id exists, that row is
-            // updated; any other Id, including the model's default, goes to Add. The existence
-            // check takes no transaction argument; only the write uses tran.
-            if (Exists(model.Id))
+            // The Id alone decides the path. If a record with model.Id exists, that row is updated;
+            // any other Id, including the model's default, goes to Add. The existence check is
+            // given tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -22,9 +22,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 监测是否存在 
 		/// </summary>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-		   return dal.Exists(Id);		
+		   return dal.Exists(Id, tran);		
 		}
 		/// <summary>
 		/// 监测是否存在 条件
@@ -49,9 +49,9 @@ namespace BraveRel.BLL{
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ProductDistribution model,SqlTransaction tran)
 		{
-		   // Exists runs without tran; only the Update or Add that follows receives it. An Id with
-		   // no matching row goes to Add.
-		   if(Exists(model.Id))
+		   // The existence check is given tran too, so it sees rows written earlier in that
+		   // transaction. An Id with no matching row goes to Add.
+		   if(Exists(model.Id, tran))
 			{
 			   return Update(model,tran);
 			}

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -58,9 +58,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductEditRecord model, SqlTransaction tran)
         {
-            // The Id alone decides between update and insert. The existence check itself takes no
-            // transaction argument.
-            if (Exists(model.Id))
+            // The Id alone decides between update and insert. The existence check is given tran
+            // too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -25,9 +25,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
          /// <summary>
@@ -52,9 +52,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ProductParentChangeNotice model, SqlTransaction tran)
         {
-            // Chooses Update for an existing Id, otherwise Add. The existence check is made
-            // without tran, while the write uses it.
-            if (Exists(model.Id))
+            // Chooses Update for an existing Id, otherwise Add. The existence check is given tran
+            // too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -35,9 +35,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id"></param>
 		/// <returns></returns>
-		public virtual bool Exists(System.Guid Id)
+		public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -70,9 +70,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.ProductPermissionOther model, SqlTransaction tran)
 		{
 			// Chooses update or insert by whether a row with this Id already exists. The existence
-			// check runs without tran; only the write after it receives the transaction. Exists,
+			// check is given tran too, so it sees rows written earlier in that transaction. Exists,
 			// Update and Add are virtual, so subclass overrides take part in this decision.
-			if(Exists(model.Id))
+			if(Exists(model.Id, tran))
 				return Update(model, tran);
 			else
 				return Add(model, tran);

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id"></param>
 		/// <returns></returns>
-		public virtual bool Exists(System.Guid Id)
+		public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -68,10 +68,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(BraveRel.Model.ProductPriceParentChange model, SqlTransaction tran)
 		{
-			// Decides between update and insert by checking whether this Id exists. That check is
-			// made without tran; only the following write is enlisted in it. Exists, Update and
-			// Add are virtual, so subclass overrides apply.
-			if(Exists(model.Id))
+			// Decides between update and insert by checking whether this Id exists. The existence
+			// check is given tran too, so it sees rows written earlier in that transaction. Exists,
+			// Update and Add are virtual, so subclass overrides apply.
+			if(Exists(model.Id, tran))
 				return Update(model, tran);
 			else
 				return Add(model, tran);

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id"></param>
 		/// <returns></returns>
-		public virtual bool Exists(System.Guid Id)
+		public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -69,9 +69,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.ProductPriceRecord model, SqlTransaction tran)
 		{
 			// Updates when a row with this Id exists and inserts otherwise. The existence check is
-			// not given tran; only Update or Add receives it. All three calls are virtual, so
-			// subclass overrides join the decision.
-			if(Exists(model.Id))
+			// given tran too, so it sees rows written earlier in that transaction. All three calls
+			// are virtual, so subclass overrides join the decision.
+			if(Exists(model.Id, tran))
 				return Update(model, tran);
 			else
 				return Add(model, tran);

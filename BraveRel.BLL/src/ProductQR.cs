@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id"></param>
 		/// <returns></returns>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -68,10 +68,10 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual bool Save(BraveRel.Model.ProductQR model, SqlTransaction tran)
 		{
-			// Picks update or insert by whether a row with this long Id exists. The check is made
-			// without tran; only the write receives it. Exists, Update and Add are virtual, so
-			// subclass overrides apply.
-			if(Exists(model.Id))
+			// Picks update or insert by whether a row with this long Id exists. The existence check
+			// is given tran too, so it sees rows written earlier in that transaction. Exists,
+			// Update and Add are virtual, so subclass overrides apply.
+			if(Exists(model.Id, tran))
 				return Update(model, tran);
 			else
 				return Add(model, tran);

@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         }
         #region  BasicMethod
 
-        public virtual  bool Exists(long Id)
+        public virtual  bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         
         public virtual  bool Exists(string where)
@@ -47,9 +47,9 @@ namespace BraveRel.BLL
         
 		public virtual  bool Save(BraveRel.Model.ProductSpecCustomCategory model,SqlTransaction tran)
 		{
-            // Exists takes no transaction, so this check runs outside tran and only the Add or
-            // Update joins it. An Id with no row goes to Add and an existing Id goes to Update.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. An Id with no row goes to Add and an existing Id goes to Update.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

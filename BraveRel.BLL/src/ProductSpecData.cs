@@ -26,9 +26,9 @@ namespace BraveRel.BLL
         }
         #region  BasicMethod
 
-        public virtual  bool Exists(long Id)
+        public virtual  bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         
         public virtual  bool Exists(string where)
@@ -43,9 +43,9 @@ namespace BraveRel.BLL
         
 		public virtual  bool Save(BraveRel.Model.ProductSpecData model, SqlTransaction tran)
 		{
-            // Exists is called without tran, so the check is outside the transaction and only the
-            // write joins it.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -27,9 +27,9 @@ namespace BraveRel.BLL
         }
         #region  BasicMethod
 
-        public virtual  bool Exists(long Id)
+        public virtual  bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         
         public virtual  bool Exists(string where)
@@ -44,9 +44,9 @@ namespace BraveRel.BLL
         
 		public virtual  bool Save(BraveRel.Model.ProductSpecName model,SqlTransaction tran)
 		{
-            // The check runs without tran, so only the resulting Add or Update is part of the
+            // The existence check is given tran too, so it sees rows written earlier in that
             // transaction.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -59,9 +59,10 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ProductSpecValue model,SqlTransaction tran)
 		{
-			// Upsert keyed on model.Id. The check calls the virtual Exists(long), which takes no
-			// transaction, so overriding Exists changes which branch runs.
-			if(Exists(model.Id))
+			// Upsert keyed on model.Id. The check calls the virtual Exists(long) with tran, so it
+			// sees rows written earlier in that transaction, and overriding Exists changes which
+			// branch runs.
+			if(Exists(model.Id, tran))
 			{
 				return this.Update(model,tran);
 			}

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -59,9 +59,8 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.ProductVisible model,SqlTransaction tran)
 		{
 			// Chooses Update when a row with model.Id exists and Add otherwise. Exists(long) is
-			// virtual and is not given tran, so the check runs outside the transaction the write
-			// uses.
-			if(Exists(model.Id))
+			// virtual and is given tran, so the check runs in the transaction the write uses.
+			if(Exists(model.Id, tran))
 			{
 				return this.Update(model,tran);
 			}

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -59,9 +59,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ProductVisitRecord model,SqlTransaction tran)
 		{
-			// Upsert keyed on model.Id. The virtual Exists(long) is not given tran, so the check
-			// runs outside the transaction that the write uses.
-			if(Exists(model.Id))
+			// Upsert keyed on model.Id. The virtual Exists(long) is given tran, so the check runs
+			// in the transaction that the write uses.
+			if(Exists(model.Id, tran))
 			{
 				return this.Update(model,tran);
 			}

@@ -31,11 +31,11 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long ProductId,long CategoryId)
+		public virtual bool Exists(long ProductId,long CategoryId, SqlTransaction tran = null)
 		{
 			// A row is identified by the pair of ProductId and CategoryId, and both values go to
 			// the data layer.
-			return dal.Exists(ProductId,CategoryId);
+			return dal.Exists(ProductId,CategoryId, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -59,9 +59,8 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.Product_CategoryShop_mid model,SqlTransaction tran)
 		{
 			// Upsert keyed on both ids: a pair already present goes to Update, a new pair goes to
-			// Add. The virtual Exists is not given tran, so the check runs outside the write's
-			// transaction.
-			if(Exists(model.ProductId,model.CategoryId))
+			// Add. The virtual Exists is given tran, so the check runs in the write's transaction.
+			if(Exists(model.ProductId,model.CategoryId, tran))
 			{
 				return this.Update(model,tran);
 			}

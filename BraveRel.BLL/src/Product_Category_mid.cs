@@ -36,9 +36,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-	    public virtual bool Exists(long ProductId,long CategoryId)
+	    public virtual bool Exists(long ProductId,long CategoryId, SqlTransaction tran = null)
 		{
-			return dal.Exists(ProductId,CategoryId);
+			return dal.Exists(ProductId,CategoryId, tran);
 		}
 
 		/// <summary>
@@ -65,9 +65,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.Product_Category_mid model, SqlTransaction tran)
         {
             // A product-category link has no Id of its own, so the pair ProductId and CategoryId
-            // decides between update and insert. The existence test takes no transaction; only the
-            // write that follows is given tran.
-            if (Exists(model.ProductId,model.CategoryId))
+            // decides between update and insert. The existence check is given tran too, so it sees
+            // rows written earlier in that transaction.
+            if (Exists(model.ProductId,model.CategoryId, tran))
             {
                 return this.Update(model, tran);
             }

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -59,8 +59,9 @@ namespace BraveRel.BLL
         public virtual bool Save(Model.Product_ProductLabel model, SqlTransaction tran)
         {
             // The Guid Id decides between update and insert: a stored Id is updated and any other
-            // is inserted. Exists takes no transaction, so tran is not passed to it.
-            if (Exists(model.Id))
+            // is inserted. The existence check is given tran too, so it sees rows written earlier
+            // in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

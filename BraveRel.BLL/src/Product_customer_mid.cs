@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -71,8 +71,9 @@ namespace BraveRel.BLL
         {
             // Insert versus update is decided by Id alone. ProductId and CustomerId are not
             // compared, so a model whose Id is not found goes to Add even when a row for the same
-            // product and customer already exists. The existence test runs without tran.
-            if (Exists(model.Id))
+            // product and customer already exists. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

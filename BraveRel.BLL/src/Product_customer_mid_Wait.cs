@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -68,8 +68,9 @@ namespace BraveRel.BLL
         {
             // The choice between update and insert rests on Id alone. A pending row for the same
             // product and customer is not looked for, so a model with an unknown Id is always
-            // added. The existence test is made outside tran.
-            if (Exists(model.Id))
+            // added. The existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -71,8 +71,9 @@ namespace BraveRel.BLL
         {
             // Update versus insert is decided by Id only. ProductId and LevelId are not compared,
             // so a model whose Id is absent is added even if that product already has a row for
-            // that level. The existence test takes no transaction.
-            if (Exists(model.Id))
+            // that level. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

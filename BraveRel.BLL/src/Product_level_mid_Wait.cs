@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -60,8 +60,9 @@ namespace BraveRel.BLL
         public virtual bool Save(Model.Product_level_mid_Wait model, SqlTransaction tran)
         {
             // Upsert keyed on Id: a stored Id is updated and any other Id is inserted. The
-            // existence check takes no transaction, so tran is not passed to it.
-            if (Exists(model.Id))
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

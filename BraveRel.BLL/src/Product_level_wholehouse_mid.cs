@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -58,9 +58,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(Model.Product_level_wholehouse_mid model, SqlTransaction tran)
         {
-            // An existing Id leads to an update, and any other Id to an insert. tran is not passed
-            // to the existence check, since Exists takes none.
-            if (Exists(model.Id))
+            // An existing Id leads to an update, and any other Id to an insert. The existence check
+            // is given tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

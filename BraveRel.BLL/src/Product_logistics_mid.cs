@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -58,9 +58,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(Model.Product_logistics_mid model, SqlTransaction tran)
         {
-            // A stored Id is updated and any other Id is inserted. Exists takes no transaction, so
-            // tran reaches only the write.
-            if (Exists(model.Id))
+            // A stored Id is updated and any other Id is inserted. The existence check is given
+            // tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -51,11 +51,11 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.PromotionData model, SqlTransaction tran)
         {
-            // Exists is called without tran, so only the Update or Add that follows runs under the
-            // transaction. The branch depends only on model.Id: an Id with no stored row,
-            // including the default 0, goes to Add. Because Exists, Update and Add are virtual, an
-            // override of any of them changes which branch Save takes.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. The branch depends only on model.Id: an Id with no stored row, including
+            // the default 0, goes to Add. Because Exists, Update and Add are virtual, an override
+            // of any of them changes which branch Save takes.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -49,10 +49,10 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.PromotionMainData model, SqlTransaction tran)
         {
-            // Exists runs without tran, so only the chosen Update or Add joins the transaction. An
-            // Id left at Guid.Empty goes to Add unless a row with that Id is stored. Overriding
-            // the virtual Exists, Update or Add changes the outcome.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. An Id left at Guid.Empty goes to Add unless a row with that Id is
+            // stored. Overriding the virtual Exists, Update or Add changes the outcome.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -28,9 +28,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -48,10 +48,10 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.PromotionRuleData model, SqlTransaction tran)
         {
-            // Exists is called without tran, so only the Update or Add that follows runs in the
+            // The existence check is given tran too, so it sees rows written earlier in that
             // transaction. An unset Id of 0 goes to Add unless a row with Id 0 exists. Overriding
             // the virtual Exists, Update or Add changes the branch.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="Id">编号</param>
         /// <returns>是否存在</returns>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -72,9 +72,9 @@ namespace BraveRel.BLL
         /// <returns>是否成功</returns>
         public virtual bool Save(BraveRel.Model.PurchaseOrdersRecord model, SqlTransaction tran)
         {
-            // The existence check on the Guid Id does not take tran; only the Update or Add chosen
-            // here is given it. An existing Id is overwritten, and any other Id is inserted.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. An existing Id is overwritten, and any other Id is inserted.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

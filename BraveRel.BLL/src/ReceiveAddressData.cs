@@ -32,9 +32,9 @@ namespace BraveRel.BLL{
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -59,9 +59,8 @@ namespace BraveRel.BLL{
         public virtual bool Save(BraveRel.Model.ReceiveAddressData model, SqlTransaction tran)
         {
             // Upsert keyed on Id: an Id with a matching row is updated, and any other Id is
-            // inserted. The check goes through the virtual Exists(long) and takes no transaction
-            // argument.
-            if (Exists(model.Id))
+            // inserted. The check goes through the virtual Exists(long) and is given tran.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -32,9 +32,9 @@ namespace BraveRel.BLL{
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -57,9 +57,9 @@ namespace BraveRel.BLL{
         /// </summary>
         public virtual bool Save(BraveRel.Model.RecommandMatch model, SqlTransaction tran)
         {
-            // Upsert keyed on Id: an existing Id is updated and any other Id is inserted. The
-            // check calls the virtual Exists(long) without the transaction.
-            if (Exists(model.Id))
+            // Upsert keyed on Id: an existing Id is updated and any other Id is inserted. The check
+            // calls the virtual Exists(long) with tran.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

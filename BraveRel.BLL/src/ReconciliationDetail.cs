@@ -31,9 +31,9 @@ namespace BraveRel.BLL{
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -57,8 +57,8 @@ namespace BraveRel.BLL{
         public virtual bool Save(BraveRel.Model.ReconciliationDetail model, SqlTransaction tran)
         {
             // Upsert keyed on Id: an Id already stored is updated and any other Id is inserted.
-            // Exists(long) is virtual and receives no transaction.
-            if (Exists(model.Id))
+            // Exists(long) is virtual and receives tran.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

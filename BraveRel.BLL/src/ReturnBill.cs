@@ -24,9 +24,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
 		/// </summary>
         public virtual bool Save(BraveRel.Model.ReturnBill model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -24,9 +24,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -49,9 +49,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ReturnOrderLog model, SqlTransaction tran)
 		{
-			// The existence check gets no transaction; only the Add or Update below runs with
-			// tran. Overrides of Exists, Update or Add change what Save does.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. Overrides of Exists, Update or Add change what Save does.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -18,9 +18,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -44,9 +44,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.SMSBalance model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// Exists runs without tran, while the Update or Add chosen after it receives tran.
-			// These are virtual, so an override can change the branch taken.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. These are virtual, so an override can change the branch taken.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

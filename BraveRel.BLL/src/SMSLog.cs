@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -53,9 +53,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.SMSLog model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// Exists is called with no transaction, and only the later Update or Add is given
-			// tran. All are virtual, so an override alters how Save decides.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. All are virtual, so an override alters how Save decides.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -22,7 +22,7 @@ namespace BraveRel.BLL
 		        /// </summary>
 		        /// <param name="Id"></param>
 		        /// <returns></returns>
-		        public virtual bool Exists(Guid Id){return dal.Exists(Id);}
+		        public virtual bool Exists(Guid Id, SqlTransaction tran = null){return dal.Exists(Id, tran);}
 		        /// <summary>
 		        /// 是否存在记录
 		        /// </summary>
@@ -46,10 +46,10 @@ namespace BraveRel.BLL
 		        /// <returns></returns>
 		        public virtual bool Save(BraveRel.Model.SMSLog_Sys model, SqlTransaction tran)
 		        {
-		            // The record's Id alone picks the path: a matching row means Update, none
-		            // means Add. The existence check runs without tran, and only the write that
-		            // follows receives it.
-		            if (Exists(model.Id))
+		            // The record's Id alone picks the path: a matching row means Update, none means
+		            // Add. The existence check is given tran too, so it sees rows written earlier
+		            // in that transaction.
+		            if (Exists(model.Id, tran))
 		            {
 		                //如果已经存在记录，则执行update操作
 			            return Update(model,tran);

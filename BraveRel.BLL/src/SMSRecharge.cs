@@ -22,9 +22,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -47,9 +47,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.SMSRecharge model,SqlTransaction tran)
 		{
-			// The existence check is made without the transaction; only the chosen Update or Add
-			// receives tran. An Id already stored leads to Update, and any other Id leads to Add.
-			if(Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. An Id already stored leads to Update, and any other Id leads to Add.
+			if(Exists(model.Id, tran))
 			{
 				return Update(model,tran);
 			}

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -55,10 +55,10 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.SalesPresell model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			// Save is an upsert keyed on model.Id: an existing row is updated, otherwise a new one
-			// is added. The existence check is called without tran; only the chosen write receives
-			// it. Exists, Update and Add are virtual, so an override of any of them changes what
-			// Save does.
-			if (Exists(model.Id))
+			// is added. The existence check is given tran too, so it sees rows written earlier in
+			// that transaction. Exists, Update and Add are virtual, so an override of any of them
+			// changes what Save does.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -32,9 +32,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -57,9 +57,9 @@ namespace BraveRel.BLL
 		public virtual bool Save(BraveRel.Model.SalesRecord model, System.Data.SqlClient.SqlTransaction tran)
 		{
 			// Save is an upsert keyed on model.Id: an existing row is updated, otherwise a new one
-			// is added. The existence check is called without tran; only the chosen write receives
-			// it. Overriding Exists, Update or Add changes what Save does.
-			if (Exists(model.Id))
+			// is added. The existence check is given tran too, so it sees rows written earlier in
+			// that transaction. Overriding Exists, Update or Add changes what Save does.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -38,9 +38,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据Id判断某条记录是否存在
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
 
         }
 
@@ -67,10 +67,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.Scene model, SqlTransaction tran)
         {
-            // Insert-or-update by key. tran is not passed to the existence check, so the check is
-            // not part of that transaction. Exists, Update and Add are virtual, so overriding any
-            // of them changes how Save behaves.
-            if (Exists(model.Id))
+            // Insert-or-update by key. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction. Exists, Update and Add are virtual, so
+            // overriding any of them changes how Save behaves.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -32,9 +32,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		/// <param name="Id">主键</param>
 		/// <returns>存在返回 true 不存在返回 false</returns>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace BraveRel.BLL
 		/// <returns>执行结果 true OR false</returns>
 		public virtual bool Save(SceneDefaultImage model, SqlTransaction tran)
 		{
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         
 		/// <summary>
@@ -59,7 +59,7 @@ namespace BraveRel.BLL
         {
             // An Id not yet stored, such as a freshly created model's Id, takes the insert path;
             // any stored Id is updated.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

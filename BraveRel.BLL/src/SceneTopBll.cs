@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         
 		/// <summary>
@@ -58,7 +58,7 @@ namespace BraveRel.BLL
         public virtual bool Save(SceneTop model, System.Data.SqlClient.SqlTransaction tran)
         {
             // An Id not yet stored takes the insert path; any stored Id is updated.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -37,9 +37,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据Id判断某条记录是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
 
         }
 
@@ -66,10 +66,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SecondPageActivity model, SqlTransaction tran)
         {
-            // Insert-or-update keyed on the long Id. The existence check does not receive tran, so
-            // it runs outside that transaction. All three calls are virtual, so overriding them in
-            // a subclass changes what Save does.
-            if (Exists(model.Id))
+            // Insert-or-update keyed on the long Id. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction. All three calls are virtual, so
+            // overriding them in a subclass changes what Save does.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -37,9 +37,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 根据Id判断某条记录是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
 
         }
 
@@ -66,10 +66,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SecondPageFloor model, SqlTransaction tran)
         {
-            // Insert-or-update keyed on the long Id. tran is not given to the existence check, so
-            // the check runs outside that transaction. Exists, Update and Add are virtual, so
+            // Insert-or-update keyed on the long Id. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction. Exists, Update and Add are virtual, so
             // overriding them changes this method.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

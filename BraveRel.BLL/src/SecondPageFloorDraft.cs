@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -61,9 +61,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SecondPageFloorDraft model, SqlTransaction tran)
         {
-            // Only the Update or Add receives tran; the Exists call here runs without it. The
-            // branch depends only on model.Id, so an Id that matches no row is inserted.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. The branch depends only on model.Id, so an Id that matches no row is
+            // inserted.
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             else
                 return Add(model, tran);

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -61,9 +61,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ShareData model, SqlTransaction tran)
         {
-            // The Exists lookup runs without tran; only the chosen Update or Add is given it. An
-            // Id with no existing row is treated as new and inserted.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. An Id with no existing row is treated as new and inserted.
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             else
                 return Add(model, tran);

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -60,9 +60,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.ShareOtherData model, SqlTransaction tran)
         {
-            // Exists is called without tran; the transaction reaches only the Update or Add. The
-            // choice rests on model.Id alone, so an unknown Id is inserted.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. The choice rests on model.Id alone, so an unknown Id is inserted.
+            if (Exists(model.Id, tran))
                 return Update(model, tran);
             else
                 return Add(model, tran);

@@ -21,9 +21,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -49,9 +49,8 @@ namespace BraveRel.BLL{
 		public virtual bool Save(BraveRel.Model.ShopAuditInfo model, SqlTransaction tran)
 		{
 			// The Id alone picks the branch: an Id already stored is updated, and any other Id is
-			// inserted. The check goes through the virtual Exists(long), which takes no
-			// transaction.
-			if (Exists(model.Id))
+			// inserted. The check goes through the virtual Exists(long), which is given tran.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -20,9 +20,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -47,8 +47,8 @@ namespace BraveRel.BLL{
 		public virtual bool Save(BraveRel.Model.ShopCustomData model, SqlTransaction tran)
 		{
 			// Decided by Id only. A stored Id means Update and any other means Add. The existence
-			// check is the virtual Exists(long) and is given no transaction.
-			if (Exists(model.Id))
+			// check is the virtual Exists(long) and is given tran.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -20,9 +20,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -46,9 +46,8 @@ namespace BraveRel.BLL{
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ShopInfo model, SqlTransaction tran)
 		{
-			// Only Id decides insert or update. The virtual Exists(long) used here takes no
-			// transaction.
-			if (Exists(model.Id))
+			// Only Id decides insert or update. The virtual Exists(long) used here is given tran.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -20,9 +20,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -46,9 +46,9 @@ namespace BraveRel.BLL{
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ShopProduct model, SqlTransaction tran)
 		{
-			// The Id alone chooses Update or Add. The check is the virtual Exists(long) and runs
-			// without tran.
-			if (Exists(model.Id))
+			// The Id alone chooses Update or Add. The check is the virtual Exists(long) and runs on
+			// tran.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -23,9 +23,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace BraveRel.BLL
             // Chooses by model.Id: a row with that Id is updated, otherwise the model is added.
             // Exists, Update and Add are virtual, so overriding them in a subclass changes what
             // Save does.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -31,9 +31,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 是否存在Id
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在此条件数据
@@ -56,10 +56,10 @@ namespace BraveRel.BLL{
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ShoppingCartData model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// Upsert by Id. The existence check takes no transaction, so only the Update or Add
-			// below receives tran. Overriding the virtual Exists, Update or Add changes what Save
+			// Upsert by Id. The existence check is given tran too, so it sees rows written earlier
+			// in that transaction. Overriding the virtual Exists, Update or Add changes what Save
 			// does.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

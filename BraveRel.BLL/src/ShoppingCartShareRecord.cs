@@ -25,9 +25,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -53,9 +53,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ShoppingCartShareRecord model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// Exists gets no transaction; only the chosen Update or Add receives tran. All three
-			// are virtual, so an override changes which branch Save takes.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. All three are virtual, so an override changes which branch Save takes.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

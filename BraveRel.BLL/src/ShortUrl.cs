@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -54,9 +54,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.ShortUrl model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// The existence check is made without tran, and only the Update or Add that follows
-			// gets it. Because these members are virtual, an override can redirect Save.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. Because these members are virtual, an override can redirect Save.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -58,10 +58,10 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.SpaceData model,SqlTransaction tran)
 		{
-			// The Id here is a long, so this calls Exists(long), not the condition-string
-			// overload. The check is made without the transaction; only the chosen Update or Add
-			// receives tran.
-			if(Exists(model.Id))
+			// The Id here is a long, so this calls Exists(long), not the condition-string overload.
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if(Exists(model.Id, tran))
 			{
 				return Update(model,tran);
 			}

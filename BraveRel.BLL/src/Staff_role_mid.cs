@@ -32,9 +32,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
 
@@ -57,12 +57,12 @@ namespace BraveRel.BLL
             return Save(model,null);
         }
         /// <summary>
-        /// Update when Exists finds model.Id, otherwise Add. Only the write receives tran; the
-        /// existence check runs without it.
+        /// Update when Exists finds model.Id, otherwise Add. The existence check is given tran too,
+        /// so it sees rows written earlier in that transaction.
         /// </summary>
         public virtual bool Save(BraveRel.Model.Staff_role_mid model, SqlTransaction tran)
         {
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model,tran);
             }

@@ -32,9 +32,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
 
@@ -58,9 +58,9 @@ namespace BraveRel.BLL
         }
         public virtual bool Save(BraveRel.Model.Stock model, SqlTransaction tran)
         {
-            // Update when Exists finds model.Id, otherwise Add. Only the write receives tran; the
-            // existence check runs without it.
-            if (Exists(model.Id))
+            // Update when Exists finds model.Id, otherwise Add. The existence check is given tran
+            // too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model,tran);
             }

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否已存在相同数据
         /// </summary>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否已存在相同数据
@@ -64,7 +64,7 @@ namespace BraveRel.BLL
             // Whether to insert or update depends only on whether a row with model.Id already
             // exists. These methods are virtual, so overriding Exists, Add or Update also changes
             // what Save does.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -26,9 +26,9 @@ namespace BraveRel.BLL {
 		/// <summary>
         /// 是否已存在该记录
 		/// </summary>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
         public virtual bool Exists(string where) {
             return dal.Exists(where);
@@ -41,11 +41,11 @@ namespace BraveRel.BLL {
 
         /// <summary>
         /// Calls Update when a row with model.Id already exists and Add otherwise, and returns that
-        /// call's result. The existence check is made without tran; only the chosen Add or Update
-        /// receives it.
+        /// call's result. The existence check is given tran too, so it sees rows written earlier in
+        /// that transaction.
         /// </summary>
         public virtual bool Save(BraveRel.Model.StockInventory model, System.Data.SqlClient.SqlTransaction tran) {
-            if (Exists(model.Id)) {
+            if (Exists(model.Id, tran)) {
                 return Update(model, tran);
             } else {
                 return Add(model, tran);

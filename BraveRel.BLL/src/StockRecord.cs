@@ -32,9 +32,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -61,9 +61,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.StockRecord model, SqlTransaction tran)
         {
             // An Id already present in the table turns Save into an update; any other Id leads to
-            // an insert. The existence check is not given tran, so it runs apart from the
-            // transaction used for the write.
-            if (Exists(model.Id))
+            // an insert. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

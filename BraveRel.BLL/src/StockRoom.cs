@@ -29,9 +29,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -56,9 +56,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.StockRoom model, SqlTransaction tran)
         {
             // A Guid Id already in the table makes this an update, otherwise an insert. The
-            // existence check is not given tran, so it runs apart from the transaction used for
-            // the write.
-            if (Exists(model.Id))
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

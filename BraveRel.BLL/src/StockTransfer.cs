@@ -36,9 +36,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在
@@ -63,7 +63,7 @@ namespace BraveRel.BLL
         {
             // Whether the model is updated or inserted depends only on whether a row with model.Id
             // already exists. Id must therefore be set before saving.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在
         /// </summary>
-        public virtual bool Exists(System.Guid Id)
+        public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在
@@ -58,7 +58,7 @@ namespace BraveRel.BLL
         {
             // Update or insert is decided only by whether a row with model.Id exists, so the Id
             // must be set first.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

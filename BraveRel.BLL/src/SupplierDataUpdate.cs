@@ -30,9 +30,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Int64 Id)
+        public virtual bool Exists(Int64 Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         public virtual bool Exists(string where)
         {
@@ -52,9 +52,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SupplierDataUpdate model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Insert or update is chosen by model.Id alone. The existence check is not given tran;
-            // only the write that follows joins it.
-            if (this.Exists(model.Id))
+            // Insert or update is chosen by model.Id alone. The existence check is given tran too,
+            // so it sees rows written earlier in that transaction.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

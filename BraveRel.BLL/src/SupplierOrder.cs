@@ -21,9 +21,9 @@ namespace BraveRel.BLL
             // replaces it with one bound to dbName.
             dal = new BraveRel.DAL.SupplierOrder(dbName);
         }
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         public virtual bool Exists(string where)
         {
@@ -42,9 +42,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SupplierOrder model, SqlTransaction tran)
         {
-            // Chooses update when a row with model.Id exists and insert otherwise. Exists is
-            // called without tran.
-            if (Exists(model.Id))
+            // Chooses update when a row with model.Id exists and insert otherwise. The existence
+            // check is given tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

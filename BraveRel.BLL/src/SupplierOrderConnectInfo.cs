@@ -20,9 +20,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
 		{
 			// Existence of model.Id picks Update over Add. Exists, Update and Add are virtual and
 			// can be overridden.
-			if (Exists(model.Id))
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

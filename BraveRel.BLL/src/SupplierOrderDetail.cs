@@ -21,9 +21,9 @@ namespace BraveRel.BLL
             // replaced by one bound to dbName.
             dal = new BraveRel.DAL.SupplierOrderDetail(dbName);
         }
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         public virtual bool Exists(string where)
         {
@@ -41,9 +41,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SupplierOrderDetail model, SqlTransaction tran)
         {
-            // Update when a row with model.Id exists, insert otherwise. Exists is called without
-            // tran.
-            if (Exists(model.Id))
+            // Update when a row with model.Id exists, insert otherwise. The existence check is
+            // given tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

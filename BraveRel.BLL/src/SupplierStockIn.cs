@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -57,9 +57,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.SupplierStockIn model, SqlTransaction tran)
         {
-            // Exists is called without tran, and only the chosen Update or Add receives it. All
-            // three are virtual, so an override of any of them changes what Save does.
-            if (Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. All three are virtual, so an override of any of them changes what Save
+            // does.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

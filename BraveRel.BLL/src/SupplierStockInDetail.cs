@@ -35,9 +35,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 记录是否存在
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-            return this.dal.Exists(Id);
+            return this.dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 记录是否存在
@@ -65,7 +65,7 @@ namespace BraveRel.BLL
             // otherwise the model is added. model must not be null, because its Id is read before
             // anything else. Exists, Update and Add are virtual, so an override of any of them
             // changes this path.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

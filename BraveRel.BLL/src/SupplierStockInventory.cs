@@ -35,9 +35,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 记录是否存在
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-            return this.dal.Exists(Id);
+            return this.dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 记录是否存在
@@ -64,7 +64,7 @@ namespace BraveRel.BLL
             // Inserts or updates by Id: an existing Id is updated, a new one is added. A null
             // model throws here, before any write. The check and the write go through virtual
             // members, so subclasses can change either step.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -35,9 +35,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 记录是否存在
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-            return this.dal.Exists(Id);
+            return this.dal.Exists(Id, tran);
 		}
         /// <summary>
         /// 记录是否存在
@@ -63,7 +63,7 @@ namespace BraveRel.BLL
         {
             // Update when the Id already exists, otherwise add. A null model throws on reading Id.
             // Exists, Update and Add are virtual, so overriding one changes what Save does.
-            if (this.Exists(model.Id))
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

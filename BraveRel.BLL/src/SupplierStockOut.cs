@@ -34,9 +34,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, System.Data.SqlClient.SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -56,8 +56,9 @@ namespace BraveRel.BLL
 
         public virtual bool Save(BraveRel.Model.SupplierStockOut model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Insert or update is decided by Id alone. Only the write that follows receives tran.
-            if (Exists(model.Id))
+            // Insert or update is decided by Id alone. The existence check is given tran too, so it
+            // sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 //存在则更新
                 return Update(model, tran);//有事务

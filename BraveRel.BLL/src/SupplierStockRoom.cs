@@ -31,9 +31,9 @@ namespace BraveRel.BLL{
 		/// <summary>
 		/// 监测是否存在 
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-		   return dal.Exists(Id);		
+		   return dal.Exists(Id, tran);		
 		}
 		/// <summary>
 		/// 监测是否存在 条件
@@ -58,9 +58,9 @@ namespace BraveRel.BLL{
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.SupplierStockRoom model,SqlTransaction tran)
 		{
-		   // The existence check runs without tran; only the Update or Add that follows receives
-		   // it. An Id with no matching row goes to Add.
-		   if(Exists(model.Id))
+		   // The existence check is given tran too, so it sees rows written earlier in that
+		   // transaction. An Id with no matching row goes to Add.
+		   if(Exists(model.Id, tran))
 			{
 			   return Update(model,tran);
 			}

@@ -26,9 +26,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -57,9 +57,9 @@ namespace BraveRel.BLL
 		/// <returns></returns>
 		public virtual bool Save(Model.LogisticsData model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			// The existence check does not take tran, so only the chosen Add or Update runs inside
-			// the transaction.
-			if (Exists(model.Id)) //如果存在，就更新它
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction.
+			if (Exists(model.Id, tran)) //如果存在，就更新它
 			{
 				return Update(model, tran);
 			}

@@ -24,9 +24,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
         /// <summary>
         /// 是否存在该记录
@@ -49,9 +49,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(Model.ProceedsData model, SqlTransaction tran)
         {
-            // The existence check is made without tran; its result alone decides whether the row
-            // is inserted or updated, so Id must already hold the key of the record to change.
-            if (Exists(model.Id))
+            // The existence check is made on tran; its result alone decides whether the row is
+            // inserted or updated, so Id must already hold the key of the record to change.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

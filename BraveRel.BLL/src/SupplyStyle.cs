@@ -23,9 +23,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -53,7 +53,7 @@ namespace BraveRel.BLL
             // Chooses by model.Id alone: an Id that Exists finds leads to Update, any other to
             // Add. These methods are virtual, so overriding Exists, Update or Add changes what
             // Save does.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

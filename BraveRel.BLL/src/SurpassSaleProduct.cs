@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// 是否存在该记录
         /// </summary>
         /// <param name="Id"></param>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -74,9 +74,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.SurpassSaleProduct model, SqlTransaction tran)
         {
             // The choice rests only on model.Id: an Id the table already holds is updated, any
-            // other is added. Exists takes no transaction, so only the write below is given tran.
-            // Overrides of Exists, Update or Add change this path too.
-            if (this.Exists(model.Id))
+            // other is added. The existence check is given tran too, so it sees rows written
+            // earlier in that transaction. Overrides of Exists, Update or Add change this path too.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -20,9 +20,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
             // Chooses by model.Id only: an Id that Exists finds leads to Update, any other to Add.
             // Because these methods are virtual, an override of Exists, Update or Add changes Save
             // as well.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

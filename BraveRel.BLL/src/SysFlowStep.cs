@@ -41,9 +41,9 @@ namespace BraveRel.BLL
         /// 是否存在该记录
         /// </summary>
         /// <param name="Id"></param>
-		public virtual bool Exists(System.Guid Id)
+		public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -76,9 +76,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.SysFlowStep model, SqlTransaction tran)
         {
             // Only model.Id decides the path: an Id already in the table means Update, and any
-            // other Id means Add. The existence check goes through Exists(Guid), which takes no
-            // transaction, so tran covers only the write.
-            if (this.Exists(model.Id))
+            // other Id means Add. The existence check goes through Exists(Guid), which is given
+            // tran, so tran covers the check and the write.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

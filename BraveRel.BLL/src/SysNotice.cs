@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// 是否存在该记录
         /// </summary>
         /// <param name="Id"></param>
-		public virtual bool Exists(System.Guid Id)
+		public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -73,8 +73,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.SysNotice model, SqlTransaction tran)
         {
             // Only model.Id is looked at: an Id present in the table means Update, otherwise Add.
-            // Exists takes no transaction, so only the write that follows receives tran.
-            if (this.Exists(model.Id))
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -39,9 +39,9 @@ namespace BraveRel.BLL
         /// 是否存在该记录
         /// </summary>
         /// <param name="Id"></param>
-		public virtual bool Exists(System.Guid Id)
+		public virtual bool Exists(System.Guid Id, SqlTransaction tran = null)
         {
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
         /// <summary>
@@ -73,8 +73,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.SysNoticeRead model, SqlTransaction tran)
         {
             // model.Id alone decides: an existing Id is updated, and any other is added. The
-            // existence check is made without tran, which only the write receives.
-            if (this.Exists(model.Id))
+            // existence check is given tran too, so it sees rows written earlier in that
+            // transaction.
+            if (this.Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -30,9 +30,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-       public virtual bool Exists(long Id)
+       public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
            //是否在特定条件下存在
@@ -56,9 +56,9 @@ namespace BraveRel.BLL
            /// </summary>
            public virtual bool Save(BraveRel.Model.SysNoticeType model, SqlTransaction tran)
            {
-               // The existence check is given no transaction; only the Add or Update that follows
-               // receives tran. A stored Id leads to an update, anything else to an insert.
-               if (Exists(model.Id))
+               // The existence check is given tran too, so it sees rows written earlier in that
+               // transaction. A stored Id leads to an update, anything else to an insert.
+               if (Exists(model.Id, tran))
                {
                    return Update(model, tran);
                }

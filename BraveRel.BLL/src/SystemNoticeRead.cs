@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
            //是否在特定条件下存在
@@ -56,9 +56,9 @@ namespace BraveRel.BLL
            /// </summary>
            public virtual bool Save(BraveRel.Model.SystemNoticeRead model, SqlTransaction tran)
            {
-               // The lookup by Id runs without the transaction; only the write receives tran. A
-               // found Id means update, otherwise the record is inserted.
-               if (Exists(model.Id))
+               // The existence check is given tran too, so it sees rows written earlier in that
+               // transaction. A found Id means update, otherwise the record is inserted.
+               if (Exists(model.Id, tran))
                {
                    return Update(model, tran);
                }

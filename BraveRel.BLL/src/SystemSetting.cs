@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid Id)
+        public virtual bool Exists(Guid Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
            //是否存在该记录
@@ -57,9 +57,9 @@ namespace BraveRel.BLL
            /// </summary>
            public virtual bool Save(BraveRel.Model.SystemSetting model, SqlTransaction tran)
            {
-               // The Exists lookup is not given tran; only the Add or Update is. A stored Id means
-               // update, any other Id means insert.
-               if (Exists(model.Id))
+               // The existence check is given tran too, so it sees rows written earlier in that
+               // transaction. A stored Id means update, any other Id means insert.
+               if (Exists(model.Id, tran))
                {
                    return Update(model, tran);
                }

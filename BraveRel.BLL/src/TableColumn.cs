@@ -33,9 +33,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存主键ID的记录
         /// </summary>
-        public virtual bool Exists(int Id)
+        public virtual bool Exists(int Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存指定条件的记录 
@@ -59,8 +59,8 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.TableColumn model, SqlTransaction tran)
 		{
 			// Save chooses between update and insert by first probing Exists(model.Id). That probe
-			// takes no transaction; only the Update or Add that follows receives tran.
-			if (Exists(model.Id))
+			// runs on tran, as does the Update or Add that follows.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

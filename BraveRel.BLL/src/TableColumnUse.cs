@@ -32,9 +32,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存主键ID的记录
         /// </summary>
-        public virtual bool Exists(int Id)
+        public virtual bool Exists(int Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存指定条件的记录 
@@ -55,9 +55,8 @@ namespace BraveRel.BLL
 		/// </summary>
         public virtual bool Save(BraveRel.Model.TableColumnUse model, SqlTransaction tran)
 		{
-			// Update or insert is decided by Exists(model.Id), which runs without tran. Only the
-			// write that follows runs inside the transaction.
-			if (Exists(model.Id))
+			// Update or insert is decided by Exists(model.Id), which runs on tran too.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

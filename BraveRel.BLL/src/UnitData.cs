@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存主键ID的记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存指定条件的记录 
@@ -54,9 +54,8 @@ namespace BraveRel.BLL
 		/// </summary>
         public virtual bool Save(BraveRel.Model.UnitData model, SqlTransaction tran)
 		{
-			// Update or insert is chosen by Exists(model.Id), which runs outside tran. Only the
-			// write that follows receives the transaction.
-			if (Exists(model.Id))
+			// Update or insert is chosen by Exists(model.Id), which runs on tran too.
+			if (Exists(model.Id, tran))
 			{
 				return Update(model, tran);
 			}

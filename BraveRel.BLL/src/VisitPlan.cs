@@ -39,9 +39,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Int64 Id)
+		public virtual bool Exists(Int64 Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -66,9 +66,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.VisitPlan model,SqlTransaction tran)
 		{
-			// The existence check does not take tran. Only the Add or Update chosen after it runs
-			// on the transaction. The Id alone decides between insert and update.
-			if (Exists(model.Id))
+			// The existence check is given tran too, so it sees rows written earlier in that
+			// transaction. The Id alone decides between insert and update.
+			if (Exists(model.Id, tran))
 			{
                 return Update(model, tran);
 			}

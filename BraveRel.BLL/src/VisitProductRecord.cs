@@ -22,9 +22,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
         {
             // Decides by model.Id alone: an Id that Exists finds is updated, any other is added.
             // All members are virtual, so overriding Exists, Update or Add also changes Save.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

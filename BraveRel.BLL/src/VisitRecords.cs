@@ -37,9 +37,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid Id)
+		public virtual bool Exists(Guid Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 
 		/// <summary>
@@ -63,9 +63,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.VisitRecords model,SqlTransaction tran)
 		{
-			// Records are keyed by a Guid Id. The existence check runs without tran, and only the
-			// write that follows uses it.
-			if (Exists(model.Id))
+			// Records are keyed by a Guid Id. The existence check is given tran too, so it sees
+			// rows written earlier in that transaction.
+			if (Exists(model.Id, tran))
 			{
                 return Update(model, tran);
 			}

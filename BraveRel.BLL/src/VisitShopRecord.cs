@@ -22,9 +22,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		/// <summary>
 		/// 是否存在该记录
@@ -51,7 +51,7 @@ namespace BraveRel.BLL
         {
             // Only model.Id decides: an Id that Exists finds goes to Update, any other to Add. As
             // Exists, Update and Add are virtual, overriding any of them alters Save.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

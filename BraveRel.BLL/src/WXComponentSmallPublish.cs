@@ -22,7 +22,7 @@ namespace BraveRel.BLL
         /// </summary>
         /// <param name="Id"></param>
         /// <returns></returns>
-        public virtual bool Exists(int Id) { return dal.Exists(Id); }
+        public virtual bool Exists(int Id, SqlTransaction tran = null) { return dal.Exists(Id, tran); }
         /// <summary>
         /// 是否存在记录
         /// </summary>
@@ -47,8 +47,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.WXComponentSmallPublish model, SqlTransaction tran)
         {
             // The integer Id alone picks the path: an existing row is updated, otherwise a new one
-            // is added. Only the write receives tran; the existence check runs without it.
-            if (Exists(model.Id))
+            // is added. The existence check is given tran too, so it sees rows written earlier in
+            // that transaction.
+            if (Exists(model.Id, tran))
             {
                 //如果已经存在记录，则执行update操作
                 return Update(model, tran);

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -59,9 +59,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WXProfitReceiver model, SqlTransaction tran)
         {
-            // Update or Add is chosen only by whether model.Id is found. The check does not use
-            // the transaction, and overriding Exists, Update or Add changes the branch.
-            if (Exists(model.Id))
+            // Update or Add is chosen only by whether model.Id is found. The check uses the
+            // transaction too, and overriding Exists, Update or Add changes the branch.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

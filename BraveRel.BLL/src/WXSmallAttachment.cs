@@ -35,9 +35,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -61,9 +61,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WXSmallAttachment model, SqlTransaction tran)
         {
-            // Upsert by Id. The existence check runs without tran; only the Add or Update that
-            // follows receives it. The check and the write are two separate calls.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // Upsert by Id. The existence check is given tran too, so it sees rows written earlier
+            // in that transaction.
+            return Exists(model.Id, tran) ? Update(model, tran) : Add(model, tran);
         }
 
         /// <summary>

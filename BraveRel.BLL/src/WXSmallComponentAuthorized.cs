@@ -22,9 +22,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long id)
+		public virtual bool Exists(long id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists(id);
+			return dal.Exists(id, tran);
 		}
 
 		/// <summary>
@@ -50,7 +50,7 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.WXSmallComponentAuthorized model, System.Data.SqlClient.SqlTransaction tran)
 		{
-			if (Exists(model.id))
+			if (Exists(model.id, tran))
 				return Update(model, tran);
 			else
 				return Add(model, tran);

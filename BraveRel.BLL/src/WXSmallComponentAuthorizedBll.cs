@@ -23,9 +23,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long id)
+        public virtual bool Exists(long id, SqlTransaction tran = null)
         {
-            return dal.Exists(id);
+            return dal.Exists(id, tran);
         }
 
         /// <summary>
@@ -49,9 +49,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WXSmallComponentAuthorized model, SqlTransaction tran)
         {
-            // The existence check is by id and chooses between update and insert; it takes no
-            // transaction, unlike the write that follows.
-            if (Exists(model.id))
+            // The existence check is by id and chooses between update and insert; it runs on tran,
+            // as the write that follows does.
+            if (Exists(model.id, tran))
                 return Update(model, tran);
             else
                 return Add(model, tran);

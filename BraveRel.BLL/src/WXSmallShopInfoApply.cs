@@ -27,9 +27,9 @@ namespace BraveRel.BLL
         }
         #region  基本方法
 
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
     {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
     }
 
 
@@ -53,9 +53,10 @@ namespace BraveRel.BLL
     /// </summary>
         public virtual bool Save(BraveRel.Model.WXSmallShopInfoApply model, SqlTransaction tran)
     {
-	    // Exists is called without tran; only the Update or Add receives it. A model whose Id
-	    // matches no row is inserted, not updated. This includes an Id left at its default.
-	    if (Exists(model.Id))
+	    // The existence check is given tran too, so it sees rows written earlier in that
+	    // transaction. A model whose Id matches no row is inserted, not updated. This includes an
+	    // Id left at its default.
+	    if (Exists(model.Id, tran))
 	    {
 		    return Update(model, tran);
 	    }

@@ -26,9 +26,9 @@ namespace BraveRel.BLL
         }
         #region  基本方法
 
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
     {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
     }
 
 
@@ -51,9 +51,9 @@ namespace BraveRel.BLL
     /// </summary>
         public virtual bool Save(BraveRel.Model.WXSmallShopVisitRecent model, SqlTransaction tran)
     {
-	    // Exists is called without tran; only the Update or Add receives it. A model whose Id
-	    // matches no row, including a default Id, is inserted.
-	    if (Exists(model.Id))
+	    // The existence check is given tran too, so it sees rows written earlier in that
+	    // transaction. A model whose Id matches no row, including a default Id, is inserted.
+	    if (Exists(model.Id, tran))
 	    {
 		    return Update(model, tran);
 	    }

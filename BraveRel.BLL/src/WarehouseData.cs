@@ -36,9 +36,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long id)
+        public virtual bool Exists(long id, SqlTransaction tran = null)
 		{
-			return dal.Exists(id);
+			return dal.Exists(id, tran);
 		}
 		
 		/// <summary>
@@ -61,9 +61,9 @@ namespace BraveRel.BLL
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.WarehouseData model,SqlTransaction tran)
 		{
-			// The lower-case id decides between insert and update. The existence check is made
-			// without tran.
-			if (Exists(model.id))
+			// The lower-case id decides between insert and update. The existence check is given
+			// tran too, so it sees rows written earlier in that transaction.
+			if (Exists(model.id, tran))
 			{
 				return Update(model,tran);
 			}

@@ -34,9 +34,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists( Id);
+			return dal.Exists(Id, tran);
 		}
 
 		//是否存在符合条件的记录
@@ -55,10 +55,10 @@ namespace BraveRel.BLL
         //保存一条数据（存在则更新，否则增加）
         public virtual bool Save(BraveRel.Model.WholeHouse model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // The existence check takes no transaction, so only the Add or Update runs under tran.
-            // Id alone picks the branch: an Id that matches no row is inserted. Exists, Update and
-            // Add are virtual, so overrides change this path too.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Id alone picks the branch: an Id that matches no row is inserted.
+            // Exists, Update and Add are virtual, so overrides change this path too.
+            return Exists(model.Id, tran) ? Update(model, tran) : Add(model, tran);
         }
 
 	    /// <summary>

@@ -33,9 +33,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists( Id);
+			return dal.Exists(Id, tran);
 		}
 
 		//是否存在符合条件的记录
@@ -54,9 +54,9 @@ namespace BraveRel.BLL
         //保存一条数据（存在则更新，否则增加）
         public virtual bool Save(BraveRel.Model.WholeHouseImage model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Only the Add or Update runs under tran; the existence check does not. An Id that
-            // matches no row leads to an insert.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. An Id that matches no row leads to an insert.
+            return Exists(model.Id, tran) ? Update(model, tran) : Add(model, tran);
         }
 
 	    /// <summary>

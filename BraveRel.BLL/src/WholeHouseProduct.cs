@@ -31,9 +31,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, System.Data.SqlClient.SqlTransaction tran = null)
 		{
-			return dal.Exists( Id);
+			return dal.Exists(Id, tran);
 		}
 
 		//是否存在符合条件的记录
@@ -52,9 +52,10 @@ namespace BraveRel.BLL
         //保存一条数据（存在则更新，否则增加）
         public virtual bool Save(BraveRel.Model.WholeHouseProduct model, System.Data.SqlClient.SqlTransaction tran)
         {
-            // Exists runs without tran, so only the Add or Update joins the transaction. Exists,
-            // Update and Add are virtual, so overriding any of them changes how Save behaves.
-            return Exists(model.Id) ? Update(model, tran) : Add(model, tran);
+            // The existence check is given tran too, so it sees rows written earlier in that
+            // transaction. Exists, Update and Add are virtual, so overriding any of them changes
+            // how Save behaves.
+            return Exists(model.Id, tran) ? Update(model, tran) : Add(model, tran);
         }
 
 	    /// <summary>

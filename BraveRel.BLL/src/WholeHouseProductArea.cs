@@ -32,9 +32,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -61,9 +61,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.WholeHouseProductArea model, SqlTransaction tran)
         {
             // Save chooses between Update and Add only by whether a row with model.Id is found.
-            // Exists runs as its own call without the transaction. Exists, Update and Add are
-            // virtual, so overriding any of them changes this choice.
-            if (Exists(model.Id))
+            // Exists runs as its own call in the transaction. Exists, Update and Add are virtual,
+            // so overriding any of them changes this choice.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -59,10 +59,10 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WholeHouseSlideShow model, SqlTransaction tran)
         {
-            // Update or Add is picked only by whether model.Id is found. The check runs without
-            // the transaction, and because all three methods are virtual, an override shifts this
+            // Update or Add is picked only by whether model.Id is found. The check runs in the
+            // transaction too, and because all three methods are virtual, an override shifts this
             // choice.
-            if (Exists(model.Id))
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

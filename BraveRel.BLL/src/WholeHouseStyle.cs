@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         /// <summary>
@@ -59,9 +59,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WholeHouseStyle model, SqlTransaction tran)
         {
-            // Chooses Update or Add only by whether model.Id is found. Exists runs without the
-            // transaction, and overriding any of these virtual methods changes the outcome.
-            if (Exists(model.Id))
+            // Chooses Update or Add only by whether model.Id is found. Exists runs in the
+            // transaction too, and overriding any of these virtual methods changes the outcome.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -20,9 +20,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string @where){
 		    return dal.Exists(@where);
@@ -41,9 +41,9 @@ namespace BraveRel.BLL {
         public virtual bool Save(BraveRel.Model.WxSmallPayApplyPaidDetail_Sys model, SqlTransaction tran)
         {
             // Chooses the write by whether a row with this Id already exists: an existing row is
-            // updated, any other is added. Only the chosen write receives tran; the Exists call
-            // takes none.
-            if (Exists(model.Id))
+            // updated, any other is added. The existence check is given tran too, so it sees rows
+            // written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

@@ -19,9 +19,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(Guid ID)
+		public virtual bool Exists(Guid ID, SqlTransaction tran = null)
 		{
-			return dal.Exists(ID);
+			return dal.Exists(ID, tran);
 		}
 		public virtual bool Exists(string @where){
 		    return dal.Exists(@where);
@@ -39,9 +39,9 @@ namespace BraveRel.BLL {
 		}
         public virtual bool Save(BraveRel.Model.WxSmallPayAuth model, SqlTransaction tran)
         {
-            // An existing ID leads to Update, any other ID to Add. The existence check takes no
-            // transaction; only the write gets tran.
-            if (Exists(model.ID))
+            // An existing ID leads to Update, any other ID to Add. The existence check is given
+            // tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.ID, tran))
             {
                 return this.Update(model, tran);
             }

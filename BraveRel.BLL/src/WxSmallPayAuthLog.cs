@@ -19,9 +19,9 @@ namespace BraveRel.BLL {
 		/// <summary>
 		/// 是否存在该记录
 		/// </summary>
-		public virtual bool Exists(long Id)
+		public virtual bool Exists(long Id, SqlTransaction tran = null)
 		{
-			return dal.Exists(Id);
+			return dal.Exists(Id, tran);
 		}
 		public virtual bool Exists(string @where){
 		    return dal.Exists(@where);
@@ -38,9 +38,9 @@ namespace BraveRel.BLL {
 		}
         public virtual bool Save(BraveRel.Model.WxSmallPayAuthLog model, SqlTransaction tran)
         {
-            // Updates when a row with this Id exists, otherwise adds. Only the write call is given
-            // tran.
-            if (Exists(model.Id))
+            // Updates when a row with this Id exists, otherwise adds. The existence check is given
+            // tran too, so it sees rows written earlier in that transaction.
+            if (Exists(model.Id, tran))
             {
                 return this.Update(model, tran);
             }

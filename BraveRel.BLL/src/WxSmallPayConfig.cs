@@ -31,9 +31,9 @@ namespace BraveRel.BLL
         /// <summary>
         /// 是否存在该记录
         /// </summary>
-        public virtual bool Exists(Guid WxPayId)
+        public virtual bool Exists(Guid WxPayId, SqlTransaction tran = null)
         {
-            return dal.Exists(WxPayId);
+            return dal.Exists(WxPayId, tran);
         }
 
         /// <summary>
@@ -56,9 +56,9 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual bool Save(BraveRel.Model.WxSmallPayConfig model, SqlTransaction tran)
         {
-            // Upsert by WxPayId. The existence check runs without tran, and only the chosen Add or
-            // Update gets the transaction.
-            return Exists(model.WxPayId) ? Update(model, tran) : Add(model, tran);
+            // Upsert by WxPayId. The existence check is given tran too, so it sees rows written
+            // earlier in that transaction.
+            return Exists(model.WxPayId, tran) ? Update(model, tran) : Add(model, tran);
         }
 
         /// <summary>

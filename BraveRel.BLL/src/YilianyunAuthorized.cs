@@ -20,9 +20,9 @@ namespace BraveRel.BLL
 		#region  基本方法
 
 
-	public virtual bool Exists(long Id)
+	public virtual bool Exists(long Id, SqlTransaction tran = null)
 	{
-		return dal.Exists(Id);
+		return dal.Exists(Id, tran);
 	}
 
 
@@ -45,9 +45,9 @@ namespace BraveRel.BLL
     /// </summary>
         public virtual bool Save(BraveRel.Model.YilianyunAuthorized model,SqlTransaction tran)
     {
-	    // Exists is called without tran; only the Update or Add receives it. An Id matching no
-	    // row, default included, leads to an insert.
-	    if (Exists(model.Id))
+	    // The existence check is given tran too, so it sees rows written earlier in that
+	    // transaction. An Id matching no row, default included, leads to an insert.
+	    if (Exists(model.Id, tran))
 	    {
 		    return Update(model, tran);
 	    }

@@ -18,9 +18,9 @@ namespace BraveRel.BLL
         public YilianyunPrintRecord(string dbName)
         {   dal = new BraveRel.DAL.YilianyunPrintRecord(dbName);    }
 
-        public virtual bool Exists(long Id)
+        public virtual bool Exists(long Id, SqlTransaction tran = null)
         {
-            return dal.Exists(Id);
+            return dal.Exists(Id, tran);
         }
 
         public virtual bool Exists(string where)
@@ -37,9 +37,9 @@ namespace BraveRel.BLL
         public virtual bool Save(BraveRel.Model.YilianyunPrintRecord model, SqlTransaction tran)
         {
             // Id alone decides insert versus update. An existing Id overwrites that row and any
-            // other Id adds a new one. The existence check is a separate call made without tran,
-            // before the write that does use tran.
-            if (Exists(model.Id))
+            // other Id adds a new one. The existence check is a separate call made on tran, before
+            // the write that also uses tran.
+            if (Exists(model.Id, tran))
             {
                 return Update(model, tran);
             }

@@ -32,9 +32,9 @@ namespace BraveRel.BLL
 		/// <summary>
 		/// 检查记录是否存在
 		/// </summary>
-		public virtual bool Exists(Guid YopId)
+		public virtual bool Exists(Guid YopId, SqlTransaction tran = null)
 		{
-			return dal.Exists(YopId);
+			return dal.Exists(YopId, tran);
 		}
 		
 		/// <summary>
@@ -59,11 +59,11 @@ namespace BraveRel.BLL
 		
 		/// <summary>
 		/// Upsert keyed on YopId: an existing row is updated, otherwise a new one is added. The
-		/// result is whatever Add or Update returns. The existence lookup is not given tran.
+		/// result is whatever Add or Update returns. The existence lookup is given tran too.
 		/// </summary>
 		public virtual bool Save(BraveRel.Model.YopEnterpriseRegisterResult model, SqlTransaction tran)
 		{
-			if (Exists(model.YopId))
+			if (Exists(model.YopId, tran))
 			{
 				return Update(model,tran);
 			}
