@@ -105,5 +105,30 @@ namespace BraveRel.Tests
             }
             finally { dal.Delete(row.Id); }
         }
+
+        [Fact]
+        public void SavingANewRowTwiceInOneTransactionUpdatesItTheSecondTime()
+        {
+            var bll = new BraveRel.BLL.AdvertisementData(TestEnv.DbName);
+            var dal = new BraveRel.DAL.AdvertisementData(TestEnv.DbName);
+            var ad = new BraveRel.Model.AdvertisementData { Id = NewId(), ManufacturersId = Guid.NewGuid(), Title = "first", CreateTime = DateTime.Now };
+            try
+            {
+                using (var conn = new SqlConnection(dal.ConnectionString))
+                {
+                    conn.Open();
+                    using (SqlTransaction tran = conn.BeginTransaction())
+                    {
+                        Assert.True(bll.Save(ad, tran));
+                        ad.Title = "second";
+                        Assert.True(bll.Save(ad, tran));
+                        tran.Commit();
+                    }
+                }
+                Assert.Equal(1, Convert.ToInt32(dal.GetSingle("SELECT COUNT(1) FROM AdvertisementData WHERE Id=@Id", new SqlParameter("@Id", ad.Id))));
+                Assert.Equal("second", dal.GetModel(ad.Id).Title);
+            }
+            finally { dal.Delete(ad.Id); }
+        }
     }
 }
