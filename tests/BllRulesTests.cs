@@ -296,5 +296,30 @@ namespace BraveRel.Tests
                 supplierBll.Delete(supplierId);
             }
         }
+
+        // ---- Supplier products: audit ----
+
+        [Fact]
+        public void SupplierProductAudit_PushedToAll_AuditsTheManufacturersOtherSupplierProducts()
+        {
+            var productBll = new BraveRel.BLL.ProductData(TestEnv.DbName);
+            Guid mid = Guid.NewGuid(), supplierId = Guid.NewGuid();
+            long listed = 880000000 + new Random().Next(99999999), other = listed + 1;
+            try
+            {
+                foreach (long id in new[] { listed, other })
+                {
+                    Assert.True(productBll.Add(new Model.ProductData { Id = id, ManufacturersId = mid, SupplierId = supplierId, Name = "供应商商品" + id, Release = true, CreateTime = DateTime.Now, AuditTime = DateTime.Now, SupplyPutawayDownTime = DateTime.Now }));
+                }
+
+                Assert.True(new SupplierProductBll(TestEnv.DbName).AuditProduct(new List<long> { listed }, mid, mid, "tester", "不合格", false, true, true));
+
+                Assert.Equal(2, productBll.GetModel(other).AuditState);
+            }
+            finally
+            {
+                productBll.DeleteByWhere(string.Format("ManufacturersId='{0}'", mid));
+            }
+        }
     }
 }

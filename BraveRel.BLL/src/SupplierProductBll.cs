@@ -358,7 +358,7 @@ namespace BraveRel.BLL
             // price.
             IList<Model.ProductData> proList = productBll.GetList(productIdList.Count, "Id,CostPrice", "Id IN (" + string.Join(",", productIdList) + ")", "Id").DataTableToList<Model.ProductData>();
 
-            bool _result = supProductDal.AuditProduct(productIdList, manufacturersId, quarazoDataId, userAccount, auditRemark, isPutaway, false);
+            bool _result = supProductDal.AuditProduct(productIdList, manufacturersId, quarazoDataId, userAccount, auditRemark, isPutaway, isBathPushAll);
 
             //商品上架成功，并没有被“驳回”、“自动拒接”处理时产生的价格记录。
             if (_result && isPutaway && proList.Count > 0)
