@@ -884,9 +884,14 @@ namespace BraveRel.BLL
         {
             ReturnBillBll returnBillBll = new ReturnBillBll();
             ReturnBillRefundRecordBll returnBillRefundRecordBll = new ReturnBillRefundRecordBll();
-            // Takes the first refund record for this proceeds row, with its return number pulled
-            // from the ReturnBill table.
-            Model.ReturnBillRefundRecord model = returnBillRefundRecordBll.GetRefundRecordInfo(1, "*,ReturnNo=(SELECT TOP 1 ReturnNo FROM ReturnBill WHERE Id=ReturnBillRefundRecord.ReturnBillId)", string.Format("ProceedsId={0}", ProceedsId), string.Empty)?[0];
+            // Takes the first refund record for this proceeds row, if any, with its return number
+            // pulled from the ReturnBill table.
+            Model.ReturnBillRefundRecord model = returnBillRefundRecordBll.GetRefundRecordInfo(1, "*,ReturnNo=(SELECT TOP 1 ReturnNo FROM ReturnBill WHERE Id=ReturnBillRefundRecord.ReturnBillId)", string.Format("ProceedsId={0}", ProceedsId), string.Empty).FirstOrDefault();
+            if (model == null)
+            {
+                // No refund record: only the proceeds row is voided, with the State and code that InvalidReturnBillRecord uses.
+                return proceedsDal.Update(string.Format("[State]={0}", 4), string.Format("[Id]={0}", ProceedsId)) ? 1 : 150;
+            }
 
             //获得操作记录信息
             model.CreateId = gUserId;
