@@ -1183,11 +1183,13 @@ namespace BraveRel.BLL
                     }
                 }
                 bool hasrelease = false;
+                bool hasgiven = false;//赠品只给组合中第一个释放出来的商品
                 foreach (Model.ProductData productmodel in combprolist)
                 {
-                    if (!hasrelease && combiprolist != null && combiprolist.Count > 0 && combiprolist.Where(ncp => ncp.Id == productmodel.Id).Count() > 0)
+                    if (!hasgiven && combiprolist != null && combiprolist.Count > 0 && combiprolist.Where(ncp => ncp.Id == productmodel.Id).Count() > 0)
                     {
                         hasrelease = true;
+                        hasgiven = true;
                     }
                     else
                     {
