@@ -11,7 +11,7 @@ namespace BraveRel.Tests
     /// <summary>
     /// Rules of the business layer (BraveRel.BLL) that the jobs rest on and that need no database:
     /// the BLL objects are made with the seed database's name, and only methods that compute from
-    /// their arguments are called, save the last two cases, which add and remove rows of their own.
+    /// their arguments are called, save the last four cases, which add and remove rows of their own.
     /// </summary>
     public class BllRulesTests
     {
@@ -319,6 +319,47 @@ namespace BraveRel.Tests
             finally
             {
                 productBll.DeleteByWhere(string.Format("ManufacturersId='{0}'", mid));
+            }
+        }
+
+        // ---- Combined promotion: its gifts go on one line of the order ----
+        // three copies of product 1002 in one running combined promotion (from 1 piece: one 1002 free)
+
+        [Fact]
+        public void CombinedPromotionGifts_GoOnOneLineOnly_OfThreeReleasedProducts()
+        {
+            var productBll = new BraveRel.BLL.ProductData(TestEnv.DbName);
+            var promBll = new BraveRel.BLL.PromotionData(TestEnv.DbName);
+            var ruleBll = new BraveRel.BLL.PromotionRuleData(TestEnv.DbName);
+            long baseId = 880000000 + new Random().Next(99999999);
+            Guid activityId = Guid.NewGuid();
+            var order = new Model.OrderData { ProductDetailList = new List<Model.Order_product_mid>() };
+            try
+            {
+                for (long id = baseId + 1; id <= baseId + 3; id++)
+                {
+                    Model.ProductData product = productBll.GetModel(1002);
+                    product.Id = id;
+                    product.AuditTime = product.SupplyPutawayDownTime = DateTime.Now;
+                    Assert.True(productBll.Add(product));
+                    Assert.True(promBll.Add(new Model.PromotionData { Id = id, ManufacturersId = TestEnv.ManufacturerId, ActivityId = activityId, SalesType = (int)CombinedPromoSalesType.buyNumber, ProductId = id, Name = "组合赠品", BeginTime = DateTime.Today.AddDays(-1), EndTime = DateTime.Today.AddDays(2), State = 1, LevelIds = "", AttributionAreaIds = "", CustomerIds = "", Category = (int)PromotionCategory.CombinedPromotion, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Release = true, PromotionMainId = activityId }));
+                    Assert.True(ruleBll.Add(new Model.PromotionRuleData { Id = id, PromotionId = id, PromotionRule = (int)PromotionRule.FullGift, Condition = 1, Gifts = "1002:1", Release = true }));
+                    order.ProductDetailList.Add(new Model.Order_product_mid { ProductId = id, UnitId = 301, OrderCount = 1, UnitCount = 1, OldPrice = 50m, Price = 50m });
+                }
+
+                var result = new PromotionDataBll(TestEnv.DbName).PromotionCalculation(TestEnv.ManufacturerId, TestEnv.ManufacturerId, new Guid("33333333-3333-3333-3333-333333333333"), order);
+
+                Assert.Equal(3, result.ProductDetailList.Count);
+                Assert.Single(result.ProductDetailList, l => l.GiftProductList != null && l.GiftProductList.Count > 0);
+            }
+            finally
+            {
+                for (long id = baseId + 1; id <= baseId + 3; id++)
+                {
+                    ruleBll.Delete(id);
+                    promBll.Delete(id);
+                    productBll.Delete(id);
+                }
             }
         }
     }
