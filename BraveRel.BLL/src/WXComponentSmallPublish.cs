@@ -220,8 +220,8 @@ namespace BraveRel.BLL
         /// <returns></returns>
         public virtual List<BraveRel.Model.WXComponentSmallPublish> GetModelList(int top, string fileNames, string strWhere, string orderBy)
         {
-            // The fileNames list must cover every column read by DataTableToList, otherwise
-            // mapping throws. Per the parameter note, an empty fileNames returns all columns.
+            // Columns left out of fileNames keep their defaults in the models. Per the parameter
+            // note, an empty fileNames returns all columns.
             DataTable dt = dal.GetList(top, fileNames, strWhere, orderBy);
             return DataTableToList(dt);
         }
@@ -239,9 +239,8 @@ namespace BraveRel.BLL
         /// </summary>
         public virtual List<BraveRel.Model.WXComponentSmallPublish> DataTableToList(DataTable dt)
         {
-            // Every column named below must exist in dt, or the DataRow indexer throws
-            // ArgumentException. That includes SmallName2, Ver and the media-id columns, so a
-            // table from the top/fileNames query with a reduced column list cannot be mapped here.
+            // A column that dt lacks, as from the top/fileNames query with a reduced column list,
+            // leaves its property at the default.
             List<BraveRel.Model.WXComponentSmallPublish> modelList = new List<BraveRel.Model.WXComponentSmallPublish>();
             // A null table is treated as having no rows and yields an empty list rather than an
             // exception.
@@ -260,11 +259,11 @@ namespace BraveRel.BLL
                     // property's default. Id goes through int.Parse, so a non-integer throws
                     // FormatException, and a value past Int32 range such as 2147483648 throws
                     // OverflowException.
-                    if (dt.Rows[n]["Id"].ToString() != "")
+                    if (dt.Columns.Contains("Id") && dt.Rows[n]["Id"].ToString() != "")
                     {
                         model.Id = int.Parse(dt.Rows[n]["Id"].ToString());
                     }
-                    if (dt.Rows[n]["ManufacturersId"].ToString() != "")
+                    if (dt.Columns.Contains("ManufacturersId") && dt.Rows[n]["ManufacturersId"].ToString() != "")
                     {
                         // A non-empty ManufacturersId or AgentId that is not a Guid makes the Guid
                         // constructor throw FormatException.
@@ -272,54 +271,54 @@ namespace BraveRel.BLL
                     }
                     // Text columns are copied without a null check, so a database null becomes an
                     // empty string, never null.
-                    model.ManufacturersName = dt.Rows[n]["ManufacturersName"].ToString();
-                    if (dt.Rows[n]["AgentId"].ToString() != "")
+                    if (dt.Columns.Contains("ManufacturersName")) model.ManufacturersName = dt.Rows[n]["ManufacturersName"].ToString();
+                    if (dt.Columns.Contains("AgentId") && dt.Rows[n]["AgentId"].ToString() != "")
                     {
                         model.AgentId = new Guid(dt.Rows[n]["AgentId"].ToString());
                     }
-                    model.AgentName = dt.Rows[n]["AgentName"].ToString();
-                    model.CompanyName = dt.Rows[n]["CompanyName"].ToString();
-                    model.CreditCode = dt.Rows[n]["CreditCode"].ToString();
-                    model.PersonaName = dt.Rows[n]["PersonaName"].ToString();
-                    model.LegalPersonaWechat = dt.Rows[n]["LegalPersonaWechat"].ToString();
-                    model.ComponentPhone = dt.Rows[n]["ComponentPhone"].ToString();
-                    model.PersonaPhone = dt.Rows[n]["PersonaPhone"].ToString();
-                    model.SmallName = dt.Rows[n]["SmallName"].ToString();
-                    model.HeadImg = dt.Rows[n]["HeadImg"].ToString();
-                    model.LicenseImg = dt.Rows[n]["LicenseImg"].ToString();
-                    if (dt.Rows[n]["CreateTime"].ToString() != "")
+                    if (dt.Columns.Contains("AgentName")) model.AgentName = dt.Rows[n]["AgentName"].ToString();
+                    if (dt.Columns.Contains("CompanyName")) model.CompanyName = dt.Rows[n]["CompanyName"].ToString();
+                    if (dt.Columns.Contains("CreditCode")) model.CreditCode = dt.Rows[n]["CreditCode"].ToString();
+                    if (dt.Columns.Contains("PersonaName")) model.PersonaName = dt.Rows[n]["PersonaName"].ToString();
+                    if (dt.Columns.Contains("LegalPersonaWechat")) model.LegalPersonaWechat = dt.Rows[n]["LegalPersonaWechat"].ToString();
+                    if (dt.Columns.Contains("ComponentPhone")) model.ComponentPhone = dt.Rows[n]["ComponentPhone"].ToString();
+                    if (dt.Columns.Contains("PersonaPhone")) model.PersonaPhone = dt.Rows[n]["PersonaPhone"].ToString();
+                    if (dt.Columns.Contains("SmallName")) model.SmallName = dt.Rows[n]["SmallName"].ToString();
+                    if (dt.Columns.Contains("HeadImg")) model.HeadImg = dt.Rows[n]["HeadImg"].ToString();
+                    if (dt.Columns.Contains("LicenseImg")) model.LicenseImg = dt.Rows[n]["LicenseImg"].ToString();
+                    if (dt.Columns.Contains("CreateTime") && dt.Rows[n]["CreateTime"].ToString() != "")
                     {
                         // The value is parsed back from its current-culture string form, so
                         // fractional seconds are dropped: 09:05:12.480 becomes 09:05:12.
                         model.CreateTime = DateTime.Parse(dt.Rows[n]["CreateTime"].ToString());
                     }
-                    if (dt.Rows[n]["State"].ToString() != "")
+                    if (dt.Columns.Contains("State") && dt.Rows[n]["State"].ToString() != "")
                     {
                         // State and Step are parsed the same way as Id; an empty value leaves the
                         // default.
                         model.State = int.Parse(dt.Rows[n]["State"].ToString());
                     }
-                    if (dt.Rows[n]["Step"].ToString() != "")
+                    if (dt.Columns.Contains("Step") && dt.Rows[n]["Step"].ToString() != "")
                     {
                         model.Step = int.Parse(dt.Rows[n]["Step"].ToString());
                     }
-                    model.AppId = dt.Rows[n]["AppId"].ToString();
-                    model.UserName = dt.Rows[n]["UserName"].ToString();
-                    model.Description = dt.Rows[n]["Description"].ToString();
-                    model.PublishLog = dt.Rows[n]["PublishLog"].ToString();
-                    model.ErrorLog = dt.Rows[n]["ErrorLog"].ToString();
-                    model.Remark = dt.Rows[n]["Remark"].ToString();
-                    model.HeadImgMediaId = dt.Rows[n]["HeadImgMediaId"].ToString();
-                    model.LicenseImgMediaId = dt.Rows[n]["LicenseImgMediaId"].ToString();
-                    model.OtherMediaId = dt.Rows[n]["OtherMediaId"].ToString();
-                    model.Signature = dt.Rows[n]["Signature"].ToString();
-                    model.Domains = dt.Rows[n]["Domains"].ToString();
-                    model.Webviewdomain = dt.Rows[n]["Webviewdomain"].ToString();
-                    model.AuditId = dt.Rows[n]["AuditId"].ToString();
-                    model.Wording = dt.Rows[n]["Wording"].ToString();
-                    model.Ver = dt.Rows[n]["Ver"].ToString();
-                    model.VerDesc = dt.Rows[n]["VerDesc"].ToString();
-                    model.SmallName2 = dt.Rows[n]["SmallName2"].ToString();
+                    if (dt.Columns.Contains("AppId")) model.AppId = dt.Rows[n]["AppId"].ToString();
+                    if (dt.Columns.Contains("UserName")) model.UserName = dt.Rows[n]["UserName"].ToString();
+                    if (dt.Columns.Contains("Description")) model.Description = dt.Rows[n]["Description"].ToString();
+                    if (dt.Columns.Contains("PublishLog")) model.PublishLog = dt.Rows[n]["PublishLog"].ToString();
+                    if (dt.Columns.Contains("ErrorLog")) model.ErrorLog = dt.Rows[n]["ErrorLog"].ToString();
+                    if (dt.Columns.Contains("Remark")) model.Remark = dt.Rows[n]["Remark"].ToString();
+                    if (dt.Columns.Contains("HeadImgMediaId")) model.HeadImgMediaId = dt.Rows[n]["HeadImgMediaId"].ToString();
+                    if (dt.Columns.Contains("LicenseImgMediaId")) model.LicenseImgMediaId = dt.Rows[n]["LicenseImgMediaId"].ToString();
+                    if (dt.Columns.Contains("OtherMediaId")) model.OtherMediaId = dt.Rows[n]["OtherMediaId"].ToString();
+                    if (dt.Columns.Contains("Signature")) model.Signature = dt.Rows[n]["Signature"].ToString();
+                    if (dt.Columns.Contains("Domains")) model.Domains = dt.Rows[n]["Domains"].ToString();
+                    if (dt.Columns.Contains("Webviewdomain")) model.Webviewdomain = dt.Rows[n]["Webviewdomain"].ToString();
+                    if (dt.Columns.Contains("AuditId")) model.AuditId = dt.Rows[n]["AuditId"].ToString();
+                    if (dt.Columns.Contains("Wording")) model.Wording = dt.Rows[n]["Wording"].ToString();
+                    if (dt.Columns.Contains("Ver")) model.Ver = dt.Rows[n]["Ver"].ToString();
+                    if (dt.Columns.Contains("VerDesc")) model.VerDesc = dt.Rows[n]["VerDesc"].ToString();
+                    if (dt.Columns.Contains("SmallName2")) model.SmallName2 = dt.Rows[n]["SmallName2"].ToString();
 
                     // List order follows row order in dt.
                     modelList.Add(model);
