@@ -145,7 +145,7 @@ namespace BraveRel.BLL
                 coverImgUrl = imgPath;
                 WeChatLiveRoomAddParam param = new WeChatLiveRoomAddParam
                 {
-                    id = 20,
+                    id = liveItem.WxRoomId.ToInt(),
                     name = liveItem.Title,
                     type = liveItem.LivingType,
                     startTime = TimeHelper.ConvertDateTimeInt(liveItem.BeginDate).ToInt(),
