@@ -262,14 +262,17 @@ namespace BraveRel.BLL
                         {
 
                             infoModel = shopBll.GetModel(string.Format("CustomerId= '{0}'", customerModel.ParentId));
-                            infoModel.Account = customerModel.Account;
-                            infoModel.Password = customerModel.Password;
-                            infoModel.ShopFlag = "parentShop1";
-                            Model.WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
-                            wxModel.ShopFlag = infoModel.ShopFlag;
-                            wxModel.Account = infoModel.Account;
-                            wxModel.Password = infoModel.Password;
-                            NEWwlist.Add(wxModel);
+                            if (infoModel != null)
+                            {
+                                infoModel.Account = customerModel.Account;
+                                infoModel.Password = customerModel.Password;
+                                infoModel.ShopFlag = "parentShop1";
+                                Model.WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
+                                wxModel.ShopFlag = infoModel.ShopFlag;
+                                wxModel.Account = infoModel.Account;
+                                wxModel.Password = infoModel.Password;
+                                NEWwlist.Add(wxModel);
+                            }
                         }
                     }
                     else if (cModel.IsMultiLevel)
@@ -282,14 +285,17 @@ namespace BraveRel.BLL
                         if (patentModel != null)
                         {
                             infoModel = shopBll.GetModel(string.Format("CustomerId= '{0}'", cModel.Id));
-                            infoModel.Account = patentModel.Account;
-                            infoModel.Password = patentModel.Password;
-                            infoModel.ShopFlag = "oneselfShop";
-                            Model.WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
-                            wxModel.ShopFlag = infoModel.ShopFlag;
-                            wxModel.Account = infoModel.Account;
-                            wxModel.Password = infoModel.Password;
-                            NEWwlist.Add(wxModel);
+                            if (infoModel != null)
+                            {
+                                infoModel.Account = patentModel.Account;
+                                infoModel.Password = patentModel.Password;
+                                infoModel.ShopFlag = "oneselfShop";
+                                Model.WXSmallShopInfo wxModel = GetShopModel(mId, affId, wxOpenId, infoModel.Id, longitude, latitude);
+                                wxModel.ShopFlag = infoModel.ShopFlag;
+                                wxModel.Account = infoModel.Account;
+                                wxModel.Password = infoModel.Password;
+                                NEWwlist.Add(wxModel);
+                            }
 
                         }
 
