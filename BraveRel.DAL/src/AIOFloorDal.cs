@@ -106,7 +106,7 @@ namespace BraveRel.DAL
                                                 .Where(f => f.newfloor == default(Model.AIOFloor));
                         foreach (var deletefloor in deletefloorlist)
                         {
-                            Delete(deletefloor.oldfloor.Id);
+                            Delete(deletefloor.oldfloor.Id, trans);
                         }
 
                         //删除不存在的floordetail
@@ -115,7 +115,7 @@ namespace BraveRel.DAL
                                                 .Where(f => f.newfloordetail == default(Model.AIOFloorDetail));
                         foreach (var deletefloordetail in deletefloordetaillist)
                         {
-                            floordetailDal.Delete(deletefloordetail.oldfloordetail.Id);
+                            floordetailDal.Delete(deletefloordetail.oldfloordetail.Id, trans);
                         }
 
                         //更新和新增floor floordetail
