@@ -118,9 +118,9 @@ namespace BraveRel.DAL
                        {
                            outputDal.Update(outputList[I], tran);
                        }
-                       this.Delete(logisticsId);
+                       this.Delete(logisticsId, tran);
 
-                       plmidDal.DeleteByWhere(string.Format("[LogisticsId]={0}", logisticsId));
+                       plmidDal.DeleteByWhere(string.Format("[LogisticsId]={0}", logisticsId), tran);
 
                        if (logic != null && logic.MergeOutputId != Guid.Empty)
                        {
@@ -170,9 +170,9 @@ namespace BraveRel.DAL
                        {
                            outputDal.Update(outputList[I], tran);
                        }
-                       this.Delete(logisticsId);
+                       this.Delete(logisticsId, tran);
 
-                       plmidDal.DeleteByWhere(string.Format("[LogisticsId]={0}", logisticsId));
+                       plmidDal.DeleteByWhere(string.Format("[LogisticsId]={0}", logisticsId), tran);
 
                        if (logic != null && logic.MergeOutputId != Guid.Empty)
                        {
