@@ -393,7 +393,7 @@ namespace BraveRel.DAL.OpenDAL
 
                     if (rd.Result)
                     {
-                        proSpecDal.DeleteByWhere(string.Format("affiliationId='{0}' and productId={1}", affiliationId, product.Id));
+                        proSpecDal.DeleteByWhere(string.Format("affiliationId='{0}' and productId={1}", affiliationId, product.Id), sqlTran);
                         if (proSpecList != null && proSpecList.Count > 0)
                         {
                             foreach (Model.ProductSpecData proSpec in proSpecList)
