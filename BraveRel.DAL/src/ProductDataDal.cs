@@ -267,6 +267,11 @@ namespace BraveRel.DAL
         public ReturnData Save(List<BraveRel.Model.ProductData> pList, List<BraveRel.Model.ProductSpecName> pnList, List<BraveRel.Model.ProductSpecValue> pvList, List<BraveRel.Model.ProductSpecData> psList, List<Model.ProductCustomItemData> pciList, List<Model.Product_customer_mid> pcmList, List<Model.AttachmentDataTemp> attList)
         {
             productSpecDal = new ProductSpecData(_dbName);
+            specNameDal = new ProductSpecName(_dbName);
+            specValueDal = new ProductSpecValue(_dbName);
+            pCustomItemDal = new ProductCustomItemDataDal(_dbName);
+            pcmidDal = new Product_customer_midDal(_dbName);
+            AttachmentDataTemp attTempDal = new AttachmentDataTemp(_dbName);
 
             ReturnData result = new ReturnData();
             using (SqlConnection conn = new SqlConnection(ConnectionString))
@@ -296,6 +301,26 @@ namespace BraveRel.DAL
                         for (int j = 0; j < psList.Count; j++)
                         {
                             productSpecDal.Add(psList[j], trans);
+                        }
+                        for (int j = 0; j < pnList.Count; j++)
+                        {
+                            specNameDal.Add(pnList[j], trans);
+                        }
+                        for (int j = 0; j < pvList.Count; j++)
+                        {
+                            specValueDal.Add(pvList[j], trans);
+                        }
+                        for (int j = 0; j < pciList.Count; j++)
+                        {
+                            pCustomItemDal.Add(pciList[j], trans);
+                        }
+                        for (int j = 0; j < pcmList.Count; j++)
+                        {
+                            pcmidDal.Add(pcmList[j], trans);
+                        }
+                        for (int j = 0; j < attList.Count; j++)
+                        {
+                            attTempDal.Add(attList[j], trans);
                         }
 
                         result.Result = true;
