@@ -268,7 +268,7 @@ namespace BraveRel.DAL
 
                         ShoppingCartData shoppingCartDal = new ShoppingCartData(_dbName);
                         specCustomDataDal.Delete(specId,trans);
-                        shoppingCartDal.DeleteByWhere(string.Format("CustomSpecs Like '%{0}%'", specId), trans);
+                        shoppingCartDal.DeleteByWhere(string.Format("','+CustomSpecs+',' Like '%:{0},%'", specId), trans);
                         specNameDal.Update(string.Format("CustomSpecId=SUBSTRING(Replace(','+CustomSpecId+',',',{0},',','),2,LEN(Replace(','+CustomSpecId+',',',{0},',','))-2)", specId), string.Format("IsAllowCustom=1 AND CustomSpecId<>'{0}'", specId), trans);
                         trans.Commit();
                         success = true;
