@@ -489,7 +489,7 @@ namespace BraveRel.DAL
             }
             if (!string.IsNullOrEmpty(where))
             {
-                whereSql.Append(where);
+                whereSql.Insert(0, "(").Append(") AND " + where);
             }
             string strSql = string.Format("SELECT  * FROM PromotionData WHERE {0} Order By [State],[UpdateTime] DESC", whereSql.ToString());
             DataSet ds = Query(strSql);
