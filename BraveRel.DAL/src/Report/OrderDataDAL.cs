@@ -157,6 +157,7 @@ FROM    dbo.OrderData
         /// </summary>
         public OrderProductData[] GetProduct(Guid QuarazoDataId, DateTime beginTime, DateTime endTime, long LevelId = 0, long BrandId = 0, long LabelId = 0, string strWhere = "")
         {
+            strWhere += (LevelId > 0 ? " AND LevelId = " + LevelId : "") + (BrandId > 0 ? " AND BrandId = " + BrandId : "") + (LabelId > 0 ? " AND LabelId = " + LabelId : "");
             var dt = GetProductTable(QuarazoDataId, beginTime, endTime, strWhere);
 
             return dt.Select().Select(s => new OrderProductData
