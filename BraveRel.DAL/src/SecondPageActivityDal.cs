@@ -38,21 +38,21 @@ namespace BraveRel.DAL
                         //删除活动表
                         this.Delete(activityId, sqlt);
                         //删除相应的楼层表
-                        floorDal.DeleteByWhere(string.Format(" ActivityId='{0}' ", activityId));
+                        floorDal.DeleteByWhere(string.Format(" ActivityId='{0}' ", activityId), sqlt);
                         //删除相应的楼层明细表
                         if (floorList != null && floorList.Count > 0)
                         {
                             var floorIds = string.Join(",", floorList.Select(x => x.Id).ToList());
-                            floorDetailDal.DeleteByWhere(string.Format(" FloorId in ({0})", floorIds));
+                            floorDetailDal.DeleteByWhere(string.Format(" FloorId in ({0})", floorIds), sqlt);
                         }
 
                         //删除相应的草稿楼层表
-                        floorDraftDal.DeleteByWhere(string.Format(" ActivityId='{0}' ", activityId));
+                        floorDraftDal.DeleteByWhere(string.Format(" ActivityId='{0}' ", activityId), sqlt);
                         //删除相应的草稿楼层明细表
                         if (floorDraftList != null && floorDraftList.Count > 0)
                         {
                             var floorDraftIds = string.Join(",", floorDraftList.Select(x => x.Id).ToList());
-                            floorDetailDraftDal.DeleteByWhere(string.Format(" FloorId in ({0})", floorDraftIds));
+                            floorDetailDraftDal.DeleteByWhere(string.Format(" FloorId in ({0})", floorDraftIds), sqlt);
                         }
 
                         sqlt.Commit();
