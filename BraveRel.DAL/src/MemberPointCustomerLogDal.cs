@@ -1038,7 +1038,7 @@ namespace BraveRel.DAL
                 }
             }
 
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -1080,7 +1080,7 @@ namespace BraveRel.DAL
                 }
             }
 
-            return true;
+            return false;
         }
 
         #endregion
