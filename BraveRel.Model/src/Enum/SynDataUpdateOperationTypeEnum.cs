@@ -71,7 +71,7 @@ namespace BraveRel.Model.Enum
         /// 批量修改商品类别
         /// </summary>
         [Description("批量修改商品类别")]
-        ProductInfo_BathCategory = 31,
+        ProductInfo_BathCategory = 26,
 
 
         /// <summary>

@@ -2,10 +2,6 @@ using System;
 using System.Web;
 
 namespace BraveRel.Model.Enum {
-    /// <summary>
-    /// RECHARGE and REMIT_RJT_EXPRESS_WORKDAY both equal 5, so a stored 5 reads back as one name
-    /// only.
-    /// </summary>
     public enum YopRemitProductRateMap {
 
         /// <summary>
@@ -41,7 +37,7 @@ namespace BraveRel.Model.Enum {
         /// 日结通-加急服务（工作日）
         /// </summary>
         [System.ComponentModel.Description("日结通加急服务（工作日）")]
-        REMIT_RJT_EXPRESS_WORKDAY = 5,
+        REMIT_RJT_EXPRESS_WORKDAY = 7,
         /// <summary>
         /// 日结通-加急服务（非工作日）
         /// </summary>
