@@ -241,10 +241,10 @@ namespace BraveRel.BLL
                     }
                     if (dt.Rows[i]["Mobile"].ToString() != "")
                     {
-                        // A stored value above 2147483647 does not fit, so Mobile keeps the model's
-                        // default for that row and the conversion goes on.
-                        int mobile;
-                        if (int.TryParse(dt.Rows[i]["Mobile"].ToString(), out mobile))
+                        // A value that does not parse leaves Mobile at the model's default for that
+                        // row, and the conversion goes on.
+                        long mobile;
+                        if (long.TryParse(dt.Rows[i]["Mobile"].ToString(), out mobile))
                         {
                             model.Mobile = mobile;
                         }

@@ -2248,7 +2248,7 @@ GO
 
 CREATE TABLE [dbo].[ParticipateInfo] (
     [Id] uniqueidentifier NOT NULL PRIMARY KEY,
-    [Mobile] int NULL,
+    [Mobile] bigint NULL,
     [CompanyName] varchar(50) NULL,
     [Email] varchar(50) NULL,
     [Linkman] varchar(50) NULL,

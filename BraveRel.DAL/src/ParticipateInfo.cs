@@ -87,7 +87,7 @@ namespace BraveRel.DAL
 				strSql.Append(") ");
 				SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
-					new SqlParameter("@Mobile", SqlDbType.Int,4),
+					new SqlParameter("@Mobile", SqlDbType.BigInt,8),
 					new SqlParameter("@CompanyName", SqlDbType.VarChar,50),
 					new SqlParameter("@Email", SqlDbType.VarChar,50),
 					new SqlParameter("@Linkman", SqlDbType.VarChar,50),
@@ -157,7 +157,7 @@ namespace BraveRel.DAL
 				strSql.Append(" Id = @Id  ");
 				SqlParameter[] parameters = {
 					new SqlParameter("@Id", SqlDbType.UniqueIdentifier,16),
-					new SqlParameter("@Mobile", SqlDbType.Int,4),
+					new SqlParameter("@Mobile", SqlDbType.BigInt,8),
 					new SqlParameter("@CompanyName", SqlDbType.VarChar,50),
 					new SqlParameter("@Email", SqlDbType.VarChar,50),
 					new SqlParameter("@Linkman", SqlDbType.VarChar,50),
@@ -348,7 +348,7 @@ namespace BraveRel.DAL
 					}
 					if(ds.Tables[0].Rows[0]["Mobile"].ToString()!="")
 					{
-						model.Mobile=int.Parse(ds.Tables[0].Rows[0]["Mobile"].ToString());
+						model.Mobile=long.Parse(ds.Tables[0].Rows[0]["Mobile"].ToString());
 					}
 					model.CompanyName=ds.Tables[0].Rows[0]["CompanyName"].ToString();
 					model.Email=ds.Tables[0].Rows[0]["Email"].ToString();

@@ -21,10 +21,7 @@ namespace BraveRel.Model
         #region 属性
 
         private Guid _id;
-        /// <summary>
-        /// Mobile is an int, so it can hold values only up to 2147483647.
-        /// </summary>
-        private int _mobile;
+        private long _mobile;
         private string _companyname;
         private string _email;
         private string _linkman;
@@ -41,7 +38,7 @@ namespace BraveRel.Model
             set { _id = value; }
         }
 
-        public int Mobile
+        public long Mobile
         {
             get { return _mobile; }
             set { _mobile = value; }
