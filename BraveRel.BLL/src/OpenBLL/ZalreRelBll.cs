@@ -884,6 +884,7 @@ namespace BraveRel.BLL.OpenBLL
             {
                 // The recompute branch rewrites the order owner to customid, which is manuId.
                 order.ManufacturersId = customid;
+                order.PrivilegePrice = 0;
                 bool isAdd = false;
                 Model.PromotionRuleData promotionRule = new Model.PromotionRuleData();
                 bool isCombined = false;
