@@ -15,7 +15,8 @@ namespace BraveRel.Tests
     /// Rows of its own: tests/data/BraveRelDemo/29_erpdocking.sql (room R2901 of the manufacturer, distributor D2901 with
     /// room R2902 holding 1 of P1002, customer K2901 without customer prices and with orders DD29000001 (submitted) and
     /// DD29000002 (checked), room R2903 to ship from,
-    /// category 629101 ERP分类 for pushed products); tests/data/BraveRelDemo/29_erpdocking_update.sql (DD29000004 checked, P1002 x3).
+    /// category 629101 ERP分类 for pushed products); tests/data/BraveRelDemo/29_erpdocking_update.sql (DD29000004 checked, P1002 x3);
+    /// tests/data/BraveRelDemo/29_erpdocking_recompute.sql (DD29000005 checked, P1002 x2 at 50, privilege 20 kept from before).
     /// </summary>
     public class Jobs29_ErpDockingTests
     {
@@ -134,6 +135,26 @@ namespace BraveRel.Tests
             Assert.True((bool)shipped["Result"]);
             Assert.Equal(2m, Convert.ToDecimal(db.GetSingle("SELECT OrderCount FROM OutputData WHERE OrderId=629000004")));
             Assert.Equal(5, Convert.ToInt32(db.GetSingle("SELECT OrderState FROM OrderData WHERE Id=629000004")));
+        }
+
+        [Fact]
+        public void ErpChangingAnOrderWithPromotionsRecomputedDropsItsOldPrivilege()
+        {
+            var db = new BaseDal(TestEnv.DbName);
+            Guid setting = new Guid("c2900000-0000-0000-0000-000000000021");
+            db.ExecuteSql("INSERT INTO SystemSetting (Id, Code, Value, ManufacturersId, CustomerId) VALUES (@Id, @C, @V, @M, @M)", new SqlParameter("@Id", setting),
+                new SqlParameter("@C", "AllowOrderUpdateProm"), new SqlParameter("@V", "True"), new SqlParameter("@M", TestEnv.ManufacturerId));
+            try
+            {
+                var changed = Call("OrderUpdate", Key,
+                    "{\"OrderNo\":\"DD29000005\",\"OrderProductList\":[{\"ProductCode\":\"P1002\",\"UnitCount\":3,\"UnitName\":\"件\",\"Price\":50,\"State\":2}]}");
+                var order = db.Query("SELECT NewSumPrice, PrivilegePrice FROM OrderData WHERE Id=629000005").Tables[0].Rows[0];
+
+                Assert.True((bool)changed["Result"]);
+                Assert.Equal(150m, Convert.ToDecimal(order["NewSumPrice"]));
+                Assert.Equal(0m, Convert.ToDecimal(order["PrivilegePrice"]));
+            }
+            finally { db.ExecuteSql("DELETE FROM SystemSetting WHERE Id=@Id", new SqlParameter("@Id", setting)); }
         }
 
         [Fact]
