@@ -11,7 +11,7 @@ namespace BraveRel.Tests
     /// <summary>
     /// Rules of the business layer (BraveRel.BLL) that the jobs rest on and that need no database:
     /// the BLL objects are made with the seed database's name, and only methods that compute from
-    /// their arguments are called, save the last four cases, which add and remove rows of their own.
+    /// their arguments are called, save the last seven cases, which add and remove rows of their own.
     /// </summary>
     public class BllRulesTests
     {
@@ -272,6 +272,26 @@ namespace BraveRel.Tests
             }
         }
 
+        // ---- Mini-program publishing: a narrower field list ----
+
+        [Fact]
+        public void SmallPublishes_WithAPartialFieldList_AreListed()
+        {
+            var bll = new BraveRel.BLL.WXComponentSmallPublish();
+            string appId = "H" + Guid.NewGuid().ToString("N");
+            Assert.True(bll.Add(new Model.WXComponentSmallPublish { CompanyName = "Demo Publisher", AppId = appId, CreateTime = DateTime.Now }));
+            try
+            {
+                var list = bll.GetModelList(0, "Id, CompanyName", "AppId='" + appId + "'", "Id");
+
+                Assert.Equal("Demo Publisher", Assert.Single(list).CompanyName);
+            }
+            finally
+            {
+                bll.DeleteByWhere("AppId='" + appId + "'");
+            }
+        }
+
         // ---- Supplier chart: one manufacturer's suppliers and orders ----
 
         [Fact]
@@ -360,6 +380,51 @@ namespace BraveRel.Tests
                     promBll.Delete(id);
                     productBll.Delete(id);
                 }
+            }
+        }
+
+        // ---- Order promotions of a customer: a further filter narrows them ----
+
+        [Fact]
+        public void CustomersOrderPromotions_AreNarrowedByTheGivenFilter()
+        {
+            var promBll = new BraveRel.BLL.PromotionData(TestEnv.DbName);
+            var bll = new PromotionDataBll(TestEnv.DbName);
+            long id = 880000000 + new Random().Next(99999999);
+            Guid activityId = Guid.NewGuid(), customerId = new Guid("33333333-3333-3333-3333-333333333333");
+            // the seed customer: level 1, no area (0), parent the seed manufacturer
+            Assert.True(promBll.Add(new Model.PromotionData { Id = id, ManufacturersId = TestEnv.ManufacturerId, ActivityId = activityId, Name = "订单促销", BeginTime = DateTime.Today.AddDays(1), EndTime = DateTime.Today.AddDays(2), State = (int)PromotionState.即将开始, LevelIds = ",1,", AttributionAreaIds = ",0,", CustomerIds = "", Category = (int)PromPromotionCategory.ManuOrderCous, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Release = true, PromotionMainId = activityId }));
+            try
+            {
+                Assert.Equal(id, Assert.Single(bll.GetCustomerOrderPromotionInfoData("[Id]=" + id, customerId, activityId)).Id);
+                Assert.Empty(bll.GetCustomerOrderPromotionInfoData("[Id]=0", customerId, activityId));
+            }
+            finally
+            {
+                promBll.Delete(id);
+            }
+        }
+
+        // ---- Mini-program shops: the list a shop account switches between ----
+        // 21_smallshop.sql: c2100000-...-0002 (phone 13900002102) is the shop account (AccountType 6) of ...0001,
+        // whose shop is 621001; the parent of ...0001, the seed manufacturer, has no shop.
+
+        [Fact]
+        public void ShopAccountsSwitchList_KeepsItsOwnShop_WhenItsParentsParentHasNoShop()
+        {
+            var bll = new WXSmallShopVisitRecentBll(TestEnv.DbName);
+            string openId = "H" + Guid.NewGuid().ToString("N");
+            Assert.True(bll.Add(new Model.WXSmallShopVisitRecent { ShopId = 621001, ManufacturersId = new Guid("c2100000-0000-0000-0000-000000000001"), WxOpenId = openId, Type = 1, Remark = "", CreateTime = DateTime.Now, UpdateTime = DateTime.Now }));
+            try
+            {
+                string mid = TestEnv.ManufacturerId.ToString();
+                var list = bll.GetSwithVisitList(mid, mid, openId, 0, 0, new List<long>(), "13900002102");
+
+                Assert.Equal("oneselfShop", Assert.Single(list).ShopFlag);
+            }
+            finally
+            {
+                bll.DeleteByWhere("WxOpenId='" + openId + "'");
             }
         }
     }
