@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Globalization;
+using System.Linq;
 using System.Threading;
 using BraveRel.DAL;
 using Xunit;
@@ -129,6 +131,85 @@ namespace BraveRel.Tests
                 Assert.Equal("second", dal.GetModel(ad.Id).Title);
             }
             finally { dal.Delete(ad.Id); }
+        }
+
+        [Fact]
+        public void AFloorSaveThatFailsKeepsTheFloorItWouldHaveRemoved()
+        {
+            var dal = new AIOFloorDal(TestEnv.DbName);
+            Guid mid = Guid.NewGuid();
+            try
+            {
+                Assert.True(dal.Add(new BraveRel.Model.AIOFloor { ManufacturersId = mid, Name = "kept", Type = 1, CreateTime = DateTime.Now }));
+                Assert.True(dal.Add(new BraveRel.Model.AIOFloor { ManufacturersId = mid, Name = "removed", Type = 1, CreateTime = DateTime.Now }));
+                var ids = dal.Query("SELECT Id FROM AIOFloor WHERE ManufacturersId=@M ORDER BY Id", new SqlParameter("@M", mid)).Tables[0];
+                long kept = Convert.ToInt64(ids.Rows[0]["Id"]), removed = Convert.ToInt64(ids.Rows[1]["Id"]);
+                var floor = new BraveRel.Model.AIOFloor { Id = kept, ManufacturersId = mid, Name = "kept", Type = 1 };
+                floor.FloorDetailList = new List<BraveRel.Model.AIOFloorDetail> { new BraveRel.Model.AIOFloorDetail { Id = NewId(), ImgName = "gone.jpg" } };
+                var bg = new BraveRel.Model.AIOPageBackGround { ManufacturersId = mid, ImgName = "bg.jpg" };
+
+                Assert.False(dal.InsertOrUpdate(mid, new List<BraveRel.Model.AIOPageBackGround> { bg }, new List<BraveRel.Model.AIOFloor> { floor }).Result);
+                Assert.True(dal.Exists(removed));
+            }
+            finally
+            {
+                dal.ExecuteSql("DELETE FROM AIOFloor WHERE ManufacturersId=@M", new SqlParameter("@M", mid));
+                dal.ExecuteSql("DELETE FROM AIOPageBackGround WHERE ManufacturersId=@M", new SqlParameter("@M", mid));
+            }
+        }
+
+        [Fact]
+        public void ABulkProductSaveAddsItsSpecNamesValuesAndCustomerPrices()
+        {
+            var dal = new ProductDataDal(TestEnv.DbName);
+            long id = NewId(), nameId = NewId(), valueId = NewId(), priceId = NewId();
+            var product = new BraveRel.Model.ProductData { Id = id, ManufacturersId = Guid.NewGuid(), AffiliationId = "spu" + id, Name = "导入商品" + id, Release = true, CreateTime = DateTime.Now, AuditTime = DateTime.Now, SupplyPutawayDownTime = DateTime.Now };
+            try
+            {
+                Assert.True(new BraveRel.BLL.ProductDataBll(TestEnv.DbName).Save(
+                    new List<BraveRel.Model.ProductData> { product },
+                    new List<BraveRel.Model.ProductSpecName> { new BraveRel.Model.ProductSpecName { Id = nameId, AffiliationId = product.AffiliationId, Name = "颜色", Release = true } },
+                    new List<BraveRel.Model.ProductSpecValue> { new BraveRel.Model.ProductSpecValue { Id = valueId, AffiliationId = product.AffiliationId, Value = "红", Release = true } },
+                    new List<BraveRel.Model.ProductSpecData>(),
+                    new List<BraveRel.Model.ProductCustomItemData>(),
+                    new List<BraveRel.Model.Product_customer_mid> { new BraveRel.Model.Product_customer_mid { Id = priceId, ManufacturersId = product.ManufacturersId, ProductId = id, CustomerId = Guid.NewGuid(), IsOrder = true, OrderPrice = 9.5m, Release = true } },
+                    new List<BraveRel.Model.AttachmentDataTemp>()).Result);
+                Assert.True(dal.Exists("SELECT COUNT(1) FROM ProductSpecName WHERE Id=@Id", new SqlParameter("@Id", nameId)));
+                Assert.True(dal.Exists("SELECT COUNT(1) FROM ProductSpecValue WHERE Id=@Id", new SqlParameter("@Id", valueId)));
+                Assert.True(dal.Exists("SELECT COUNT(1) FROM Product_customer_mid WHERE Id=@Id AND ProductId=@P", new SqlParameter("@Id", priceId), new SqlParameter("@P", id)));
+            }
+            finally
+            {
+                dal.Delete(id);
+                dal.ExecuteSql("DELETE FROM ProductSpecName WHERE Id=@Id", new SqlParameter("@Id", nameId));
+                dal.ExecuteSql("DELETE FROM ProductSpecValue WHERE Id=@Id", new SqlParameter("@Id", valueId));
+                dal.ExecuteSql("DELETE FROM Product_customer_mid WHERE Id=@Id", new SqlParameter("@Id", priceId));
+            }
+        }
+
+        [Fact]
+        public void DeletingACustomSpecValueDeletesOnlyTheCartRowsHoldingIt()
+        {
+            var dal = new BraveRel.DAL.ShoppingCartData(TestEnv.DbName);
+            Guid owner = Guid.NewGuid();
+            long nameId = NewId();
+            try
+            {
+                Assert.True(new BraveRel.DAL.ProductSpecCustomData(TestEnv.DbName).Add(new BraveRel.Model.ProductSpecCustomData { Value = "700mm", ManufacturersId = owner, CustomerId = owner, Release = true }));
+                long spec = Convert.ToInt64(dal.GetSingle("SELECT Id FROM ProductSpecCustomData WHERE ManufacturersId=@M", new SqlParameter("@M", owner)));
+                string held = nameId + ":" + spec, other = nameId + ":" + spec + "5";
+                Assert.True(dal.Add(new BraveRel.Model.ShoppingCartData { CustomerId = owner, ProductId = NewId(), Count = 1, CreateTime = DateTime.Now, CustomSpecs = held }));
+                Assert.True(dal.Add(new BraveRel.Model.ShoppingCartData { CustomerId = owner, ProductId = NewId(), Count = 1, CreateTime = DateTime.Now, CustomSpecs = other }));
+
+                Assert.True(new BraveRel.BLL.ProductSpecCustomCategoryBll(TestEnv.DbName).DeleteSpecData(spec));
+                var left = dal.Query("SELECT CustomSpecs FROM ShoppingCartData WHERE CustomerId=@C", new SqlParameter("@C", owner)).Tables[0];
+                Assert.Equal(new[] { other }, left.Rows.Cast<System.Data.DataRow>().Select(r => r["CustomSpecs"].ToString()).ToArray());
+            }
+            finally
+            {
+                dal.ExecuteSql("DELETE FROM ShoppingCartData WHERE CustomerId=@C", new SqlParameter("@C", owner));
+                dal.ExecuteSql("DELETE FROM ProductSpecCustomData WHERE ManufacturersId=@M", new SqlParameter("@M", owner));
+            }
         }
     }
 }
