@@ -1,11 +1,13 @@
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using BraveRel.Comm;
 using BraveRel.Model;
+using BraveRel.Model.Enum;
 using Xunit;
 
 namespace BraveRel.Tests
 {
-    /// <summary>Rules of the Model part: the BraveRel.Validate attributes that guard saved addresses and packings.</summary>
+    /// <summary>Rules of the Model part: the BraveRel.Validate attributes that guard saved addresses and packings, and enum values that are stored.</summary>
     public class ModelValidationTests
     {
         static string[] Errors(object model)
@@ -22,6 +24,15 @@ namespace BraveRel.Tests
             Assert.Contains("长(体积)不能为0", Errors(packing));
             packing.Long = 1.5m;
             Assert.DoesNotContain("长(体积)不能为0", Errors(packing));
+        }
+
+        [Fact]
+        public void StoredOperationAndRateValuesReadBackAsTheirOwnMembers()
+        {
+            Assert.Equal("批量修改商品类别", EnumData.GetEnumDescription(SynDataUpdateOperationTypeEnum.ProductInfo_BathCategory));
+            Assert.Equal("订单修改", EnumData.GetEnumDescription(SynDataUpdateOperationTypeEnum.OrderInfo_Update));
+            Assert.Equal("充值", EnumData.GetEnumDescription(YopRemitProductRateMap.RECHARGE));
+            Assert.Equal("日结通加急服务（工作日）", EnumData.GetEnumDescription(YopRemitProductRateMap.REMIT_RJT_EXPRESS_WORKDAY));
         }
     }
 }
