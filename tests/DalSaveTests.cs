@@ -211,5 +211,21 @@ namespace BraveRel.Tests
                 dal.ExecuteSql("DELETE FROM ProductSpecCustomData WHERE ManufacturersId=@M", new SqlParameter("@M", owner));
             }
         }
+
+        [Fact]
+        public void AJoinApplicantsElevenDigitMobileIsStoredWhole()
+        {
+            var dal = new BraveRel.DAL.ParticipateInfo(TestEnv.DbName);
+            Guid id = Guid.NewGuid();
+            try
+            {
+                Assert.True(dal.Add(new BraveRel.Model.ParticipateInfo { Id = id, Mobile = 13800138000, CompanyName = "Demo", CreateTime = DateTime.Now }));
+                Assert.Equal(13800138000, dal.GetModel(id).Mobile);
+            }
+            finally
+            {
+                dal.Delete(id);
+            }
+        }
     }
 }
