@@ -133,6 +133,7 @@ namespace BraveRel.BLL
             // The ManufacturersId condition limits copies to banners owned by manuId.
             var advertisementList = advertisementBll.GetModelList(string.Format(@"[ManufacturersId]='{0}' AND [Id] IN ({1})", manuId, string.Join(",", advertisementIdList)));
             List<Model.AdvertisementData> list = null;
+            bool result = true;
             string[] agencyIdArray = agencyIds.Split(',');
 
             for (int i = 0; i < agencyIdArray.Length; i++)
@@ -176,7 +177,7 @@ namespace BraveRel.BLL
                     if (dal.DeleteAndAdd(list, agencyId))
                     {
                         // Files are copied only after the rows are written. A copy failure is
-                        // logged and does not stop the remaining banners or agencies.
+                        // logged and fails the result, but does not stop the remaining banners or agencies.
                         try
                         {
                             //写入成功之后复制文件
@@ -196,14 +197,18 @@ namespace BraveRel.BLL
                         catch (Exception ex)
                         {
                             ExceptionHandler.HandleException(ex);
+                            result = false;
                         }
+                    }
+                    else
+                    {
+                        result = false;
                     }
                 }
             }
 
-            // Returns true once the inputs pass validation, whatever the outcome of each write or
-            // file copy.
-            return true;
+            // Returns true once the inputs pass validation and every write and file copy succeeds.
+            return result;
         }
     }
 }

@@ -178,9 +178,9 @@ namespace BraveRel.BLL
                     // Each group in this branch yields a one-item list, so the check below always
                     // passes.
                     cusprolist.Add(new View_OrderProduct());
-                    // This takes lines by ProductId alone, so TotalOrderCount below is the
-                    // product's total across all customers, not this customer's share.
-                    listChild = listNew.Where(z => z.ProductId == cusgroupmodel.Key.ProductId).ToList();
+                    // This takes this customer's lines of the product, so TotalOrderCount below is
+                    // the customer's own quantity.
+                    listChild = listNew.Where(z => z.ProductId == cusgroupmodel.Key.ProductId && z.CustomerId == cusgroupmodel.Key.CustomerId).ToList();
                     if (cusprolist != null && cusprolist.Count > 0)
                     {
                         cusprolist[0].ProductId = cusgroupmodel.Key.ProductId;

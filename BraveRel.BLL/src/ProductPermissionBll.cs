@@ -246,6 +246,7 @@ namespace BraveRel.BLL
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
             ReturnData commitresult = productPermissionDalExt.Insert(appendmanufproList, appendpropermList, delmanufproList, delpropermList);
             result.Result = commitresult.Result;
+            result.Message = result.Result ? "保存经营屏蔽成功" : result.Message;
             return result;
         }
 
@@ -261,6 +262,7 @@ namespace BraveRel.BLL
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
             ReturnData commitresult = productPermissionDalExt.Insert(manufproList, propermList, operatorType, null);
             result.Result = commitresult.Result;
+            result.Message = result.Result ? "保存经营屏蔽成功" : result.Message;
             return result;
         }
 

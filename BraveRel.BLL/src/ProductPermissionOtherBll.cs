@@ -52,6 +52,7 @@ namespace BraveRel.BLL
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
             ReturnData commitresult = productPermissionOtherDal.Insert(appendmanufproList, appendpropermList, delmanufproList, delpropermList, permissionType);
             result.Result = commitresult.Result;
+            result.Message = result.Result ? "保存经营屏蔽成功" : result.Message;
             return result;
         }
 
@@ -67,6 +68,7 @@ namespace BraveRel.BLL
             ReturnData result = new ReturnData() { Result = false, Message = "保存经营屏蔽失败，刷新重试" };
             ReturnData commitresult = productPermissionOtherDal.Insert(manufproList, propermList, permissionType, operatorType, null);
             result.Result = commitresult.Result;
+            result.Message = result.Result ? "保存经营屏蔽成功" : result.Message;
             return result;
         }
     }

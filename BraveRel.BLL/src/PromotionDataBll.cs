@@ -1512,9 +1512,9 @@ namespace BraveRel.BLL
                         isparticipatePromotion = true;
                         break;
                     }
-                    else if (list[index].PromotionRule == (int)PromotionRule.AppreciablyNarrowDiscount && orderItem.NewSumPrice >= list[index].Condition)
+                    else if (list[index].PromotionRule == (int)PromotionRule.AppreciablyNarrowDiscount && resultPrice >= list[index].Condition)
                     {
-                        reduceCount = Math.Round(orderItem.NewSumPrice * ((100 - list[index].Privilege) / 100), 2, MidpointRounding.AwayFromZero);
+                        reduceCount = Math.Round(resultPrice * ((100 - list[index].Privilege) / 100), 2, MidpointRounding.AwayFromZero);
                         decimal temp = resultPrice - reduceCount;
                         if (temp <= 0)
                         {

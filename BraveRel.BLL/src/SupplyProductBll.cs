@@ -779,9 +779,9 @@ namespace BraveRel.BLL
                     foreach (var pro in proList)
                     {
                         Model.Product_level_mid plModel = plModelList.FirstOrDefault(t => t.ProductId == pro.Id) ?? new Model.Product_level_mid();
-                        // A category discount applies to a product when its CategoryIdStr occurs
-                        // in the product's MultipleCategoryId text. The lowest such ratio is used.
-                        List<decimal> discountList = pcdModelList.Where(t => (pro.MultipleCategoryId).Contains(t.CategoryIdStr)).Select(t => t.DiscountRatio).ToList();
+                        // A category discount applies to a product when its CategoryIdStr is one of
+                        // the ids in the product's MultipleCategoryId list. The lowest such ratio is used.
+                        List<decimal> discountList = pcdModelList.Where(t => ("," + pro.MultipleCategoryId + ",").Contains("," + t.CategoryIdStr + ",")).Select(t => t.DiscountRatio).ToList();
                         //商品级折扣
                         if (plModel.OrderPrice > decimal.Zero)
                         {

@@ -394,7 +394,8 @@ namespace BraveRel.BLL
                     publishModel.ManufacturersId = model.ManufacturersId;
                     publishModel.ManufacturersName = "";
                     publishModel.CreateTime = DateTime.Now;
-                    publishModel.CreditCode = "";
+                    publishModel.CreditCode = model.Code;
+                    publishModel.LegalPersonaWechat = model.Legal_persona_wechat;
                     publishModel.Description = "通过PC授权小程序生成记录,请补全数据";
                     publishModel.UserName = model.Authorizer_userName;
                     publishModel.AppId = model.Authorizer_appid;

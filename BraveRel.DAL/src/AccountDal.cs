@@ -1266,7 +1266,7 @@ namespace BraveRel.DAL
                     }
                     if (dt.Rows[n]["UpdateTime"].ToString() != "")
                     {
-                        model.CreateTime = DateTime.Parse(dt.Rows[n]["UpdateTime"].ToString());
+                        model.UpdateTime = DateTime.Parse(dt.Rows[n]["UpdateTime"].ToString());
                     }
                     if (dt.Rows[n]["Release"].ToString() != "")
                     {

@@ -261,7 +261,7 @@ DECLARE   @result int
                                     item_plm.IsAllowPriceName = list[i].IsAllowPriceName;
                                     item_plm.CustomAllowPriceName = true;
                                 }
-                                Update(item_plm);
+                                Update(item_plm, trans);
                             }
                         }
                         trans.Commit();

@@ -257,6 +257,8 @@ namespace BraveRel.WebService
                         {
                         BraveRel.Model.CustomerData ShareData = bll.GetModel(whereStr);
                         BraveRel.Model.CustomerData ShareDataOld = bll.GetModel(whereStr);
+                        if (ShareData != null)
+                        {
                         if (flag == 1)
                         {
                             ShareDataOld.Remark = remark;
@@ -306,6 +308,7 @@ namespace BraveRel.WebService
                             }
                         }
                         bll.TGRCustomerUpdate(ShareData, ShareDataOld);  
+                        }
                         }
                         bll.TGRCustomerUpdate(old, item);
                     }

@@ -142,7 +142,7 @@ namespace BraveRel.WebService
                             }
                             else//允许未上架商改价
                             {
-                                continue;
+                                //上架与否都返回
                             }
                         }
                         else

@@ -27,11 +27,11 @@ namespace BraveRel.WebService
                                             FROM    PromotionData a
                                             WHERE   a.[Release] = 1
                                                     AND a.[ManufacturersId] = '{1}'
-                                                    AND ( ( [LevelIds] LIKE '%{2}%'
-                                                            AND [AttributionAreaIds] LIKE '%{3}%'
+                                                    AND ( ( ','+[LevelIds]+',' LIKE '%,{2},%'
+                                                            AND ','+[AttributionAreaIds]+',' LIKE '%{3}%'
                                                           )
                                                           OR ( [CustomerIds] LIKE '%{4}%' )
-                                                        ) AND PromotionMainId=Model.PromotionMainData.id)", (int)EnumPromotionState.Begin, customer.ParentId, customer.LevelId, customer.AttributionAreaId <= 0 ? "" : customer.AttributionAreaId.ToString(), customer.Id);
+                                                        ) AND PromotionMainId=Model.PromotionMainData.id)", (int)EnumPromotionState.Begin, customer.ParentId, customer.LevelId, customer.AttributionAreaId <= 0 ? "" : "," + customer.AttributionAreaId + ",", customer.Id);
             return JsonConvert.SerializeObject(promotionBll.GetModelList(filter, order, pagesize, pageindex, out totalcount));
         }
 

@@ -750,7 +750,7 @@ namespace BraveRel.BLL.OpenBLL
             }
             #endregion
             IList<Model.OutputData> outputList = outputBll.GetModelList($"[OrderId]={order.Id} AND [Release]=1");
-            List<BraveRel.Model.Order_product_mid> giftprolist = orderprolist.Where(a => a.IsGift).ToList();
+            List<BraveRel.Model.Order_product_mid> giftprolist = new Order_product_mid(_dbName).GetModelList(string.Format("OrderId={0}", order.Id)).Where(a => a.IsGift).ToList();
             List<Model.OutputData> giftoutputlist = outputList.Where(a => a.IsGift).ToList();
             List<BraveRel.Model.Order_product_mid> orderprolist2 = orderprolist.Where(a => !a.IsGift).ToList();
             var livelist = orderprolist2.Where(p => p.LiveId > 0).ToList();

@@ -62,11 +62,11 @@ namespace BraveRel.BLL.Report
             // This is the first day of the current month: on the 17th it adds -16 days.
             DateTime MonthDate = First.AddDays(1 - First.Day);
             DateTime EndDate = MonthDate.AddMonths(1);
-            // EndDate is the first of next month and LastEndDate the first of the month after, so
-            // LastMonthModelData covers the month following this one.
-            DateTime LastEndDate = MonthDate.AddMonths(2);
+            // EndDate is the first of next month and LastEndDate the first of last month, so
+            // LastMonthModelData covers the month before this one.
+            DateTime LastEndDate = MonthDate.AddMonths(-1);
             Model.Report.OrderData[] monthModelData = OddL.GetOrderByDate(ManufacturersId, MonthDate, EndDate, "", " AND 1=0 ");
-            Model.Report.OrderData[] LastMonthModelData = OddL.GetOrderByDate(ManufacturersId, EndDate, LastEndDate, "", " AND 1=0 ");
+            Model.Report.OrderData[] LastMonthModelData = OddL.GetOrderByDate(ManufacturersId, LastEndDate, MonthDate, "", " AND 1=0 ");
             #region  获取每天的销售金额
             Data.MonthData = new decimal[31];
             Data.LastMonthData = new decimal[31];
@@ -81,9 +81,10 @@ namespace BraveRel.BLL.Report
             }
             #endregion
             Data.DayOrderCount = monthModelData.Where(w => w.CreateTime.Day == DateTime.Now.Day).Count();
-            Data.YesterdayOrderCount = monthModelData.Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Count();
+            // On the first of a month yesterday lies in last month's data.
+            Data.YesterdayOrderCount = (DateTime.Now.Day == 1 ? LastMonthModelData : monthModelData).Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Count();
             Data.DayMoneys = monthModelData.Where(w => w.CreateTime.Day == DateTime.Now.Day).Sum(s => Math.Round(s.SaleMoneys, 2));
-            Data.YesterdayMoneys = monthModelData.Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Sum(s => Math.Round(s.SaleMoneys, 2));
+            Data.YesterdayMoneys = (DateTime.Now.Day == 1 ? LastMonthModelData : monthModelData).Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Sum(s => Math.Round(s.SaleMoneys, 2));
             Data.MonthCustCount = monthModelData.Select(s => s.CustomerId).Distinct().Count();
             Data.MonthMoneys = monthModelData.Sum(s => Math.Round(s.SaleMoneys, 2));
             // The zero guard is needed because decimal division by zero throws. For example,

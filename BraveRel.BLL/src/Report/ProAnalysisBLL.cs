@@ -935,11 +935,11 @@ namespace BraveRel.BLL.Report
                 data.DayTotalQty_WeekGrowRate = Math.Round((data.DayTotalQty - todayqty) * 100 / todayqty, 2).ToString();
                 if (todayGrossProfit != 0)
                 {
-                    data.DayGrossProfit_GrowRate = Math.Round((data.DayGrossProfit - todayGrossProfit) * 100 / todayGrossProfit, 2).ToString();
+                    data.DayGrossProfit_WeekGrowRate = Math.Round((data.DayGrossProfit - todayGrossProfit) * 100 / todayGrossProfit, 2).ToString();
                 }
                 if (todayGrossRate != 0)
                 {
-                    data.DayGrossRate_GrowRate = Math.Round((data.DayGrossRate - todayGrossRate) * 100 / todayGrossRate, 2).ToString();
+                    data.DayGrossRate_WeekGrowRate = Math.Round((data.DayGrossRate - todayGrossRate) * 100 / todayGrossRate, 2).ToString();
                 }
             }
             return data;

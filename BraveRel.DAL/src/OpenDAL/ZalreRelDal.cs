@@ -682,7 +682,7 @@ namespace BraveRel.DAL.OpenDAL
                     stockinfo.ProductList = stockinfo.ProductList.Where(sp => !string.IsNullOrEmpty(sp.ProductCode)).ToList();
 
                     listPro = new ProductDataDal(_dbName).GetProductListByProCodes(string.Join(",", (from sp in stockinfo.ProductList select sp.ProductCode).ToList()));
-                    listPro = listPro == null ? new List<Model.ProductData>() : listPro;
+                    listPro = listPro == null ? new List<Model.ProductData>() : listPro.Where(p => p.CustomerId == manuId).ToList();
 
                     string noprostr = "";
                     foreach (StockProInfo stockpro in stockinfo.ProductList)

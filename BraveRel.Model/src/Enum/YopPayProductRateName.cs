@@ -3,8 +3,8 @@ using System.Web;
 
 namespace BraveRel.Model.Enum {
     /// <summary>
-    /// AUTHENTICATION, PAYROLL_CREDIT and SPECAIL_EXPENSE all equal 7. A stored 7 reads back as one
-    /// name, so their descriptions cannot be told apart. OTHERS is 8.
+    /// AUTHENTICATION is 7, OTHERS is 8, and PAYROLL_CREDIT and SPECAIL_EXPENSE take 9 and 10, so
+    /// each stored value reads back as its own name.
     /// </summary>
     public enum YopPayProductRateName {
 
@@ -54,13 +54,13 @@ namespace BraveRel.Model.Enum {
         /// 代发工资、报销、奖金
         /// </summary>
         [System.ComponentModel.Description("代发工资、报销、奖金")]
-        PAYROLL_CREDIT = 7,
+        PAYROLL_CREDIT = 9,
 
         /// <summary>
         /// 劳务费、基于合作协议的营销推广费用
         /// </summary>
         [System.ComponentModel.Description("劳务费、基于合作协议的营销推广费用")]
-        SPECAIL_EXPENSE = 7,
+        SPECAIL_EXPENSE = 10,
 
         /// <summary>
         /// 其他
