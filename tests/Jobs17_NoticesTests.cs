@@ -9,7 +9,8 @@ namespace BraveRel.Tests
     /// Job 17, notices and messages (SystemService.asmx). Rows of its own: tests/data/BraveRelDemo/17_notices.sql
     /// (notice types 717001 丙公司公告 (in use), 717002 丙待删类型, 717003 丙旧类型, 717004 丙新闻类型; notices of type 717001: 春节放假通知 and
     /// 新品上市通知 to all customers, 员工培训通知 to all staff; customer 资讯客户甲 has read 春节放假通知; 资讯客户乙 and 丙
-    /// have read nothing; 资讯客户丁 reads nothing in any test).
+    /// have read nothing; 资讯客户丁 reads nothing in any test), and tests/data/WelleLixDB_Sys/17_notices.sql (system notice
+    /// 十七系统公告 of platform type 17, created and later updated).
     /// </summary>
     public class Jobs17_NoticesTests
     {
@@ -127,6 +128,18 @@ namespace BraveRel.Tests
             Assert.Equal("丙新闻类型", (string)read["Content"]);
             Assert.Equal("丙十七新通知", (string)read["DataTable"][0]["Title"]);
             Assert.Equal("allCustomer", (string)read["DataTable"][0]["TargetUserId"]);
+        }
+
+        [Fact]
+        public void SystemNoticeIsListedWithItsOwnCreateAndUpdateTimes()
+        {
+            // Notice_Sys c17..a1 (tests/data/WelleLixDB_Sys/17_notices.sql): created 2019-05-01 09:00, updated 2019-06-01 10:30
+            var notice = ((JArray)TestEnv.Json(TestEnv.Get(Service + "GetSystemNoticeList?manufacturersId={0}&userId={1}&type=17&orderBy=CreateTime desc&pageSize=10&pageIndex=1",
+                TestEnv.ManufacturerId, ReaderD))).Single();
+
+            Assert.Equal("十七系统公告", (string)notice["Title"]);
+            Assert.Equal("2019-05-01 09:00:00", (string)notice["CreateTime"]);
+            Assert.Equal("2019-06-01 10:30:00", (string)notice["UpdateTime"]);
         }
     }
 }

@@ -33,6 +33,8 @@ namespace BraveRel.Tests
             Assert.Equal("订单修改", EnumData.GetEnumDescription(SynDataUpdateOperationTypeEnum.OrderInfo_Update));
             Assert.Equal("充值", EnumData.GetEnumDescription(YopRemitProductRateMap.RECHARGE));
             Assert.Equal("日结通加急服务（工作日）", EnumData.GetEnumDescription(YopRemitProductRateMap.REMIT_RJT_EXPRESS_WORKDAY));
+            Assert.Equal("代发工资、报销、奖金", EnumData.GetEnumDescription(YopPayProductRateName.PAYROLL_CREDIT));
+            Assert.Equal("劳务费、基于合作协议的营销推广费用", EnumData.GetEnumDescription(YopPayProductRateName.SPECAIL_EXPENSE));
         }
     }
 }
