@@ -16,7 +16,8 @@ namespace BraveRel.Tests
     /// room R2902 holding 1 of P1002, customer K2901 without customer prices and with orders DD29000001 (submitted) and
     /// DD29000002 (checked), room R2903 to ship from,
     /// category 629101 ERP分类 for pushed products); tests/data/BraveRelDemo/29_erpdocking_update.sql (DD29000004 checked, P1002 x3);
-    /// tests/data/BraveRelDemo/29_erpdocking_recompute.sql (DD29000005 checked, P1002 x2 at 50, privilege 20 kept from before).
+    /// tests/data/BraveRelDemo/29_erpdocking_recompute.sql (DD29000005 checked, P1002 x2 at 50, privilege 20 kept from before);
+    /// tests/data/BraveRelDemo/29_erpdocking_gifts.sql (DD29000006 checked, P1002 x2 at 50 and the gift line P1001 x1).
     /// </summary>
     public class Jobs29_ErpDockingTests
     {
@@ -62,6 +63,32 @@ namespace BraveRel.Tests
             Assert.True((bool)distributor["Result"]);
             Assert.Equal(29m, Stock("c2900000-0000-0000-0000-000000000001", 1001));
             Assert.Equal(8m, Stock("c2900000-0000-0000-0000-000000000003", 1002));
+        }
+
+        [Fact]
+        public void ErpSetsStockOnTheManufacturersOwnProductNotOnAnotherCustomersOfTheSameCode()
+        {
+            var productBll = new BraveRel.BLL.ProductData(TestEnv.DbName);
+            var db = new BaseDal(TestEnv.DbName);
+            Model.ProductData other = productBll.GetModel(1001);
+            other.Id = 880000000 + new Random().Next(99999999);
+            other.CustomerId = new Guid("c2900000-0000-0000-0000-000000000002");
+            other.AuditTime = other.SupplyPutawayDownTime = DateTime.Now;
+            Assert.True(productBll.Add(other));
+            try
+            {
+                var answer = Call("ProductStockUpdate", Key, "{\"IsManu\":true,\"StockRoomCode\":\"R2901\",\"ProductList\":[{\"ProductCode\":\"P1001\",\"FactQty\":17}]}");
+
+                Assert.True((bool)answer["Result"]);
+                Assert.Equal(17m, Stock("c2900000-0000-0000-0000-000000000001", 1001));
+                Assert.Equal(0, Convert.ToInt32(db.GetSingle("SELECT COUNT(*) FROM Stock WHERE ProductId=@P", new SqlParameter("@P", other.Id))));
+            }
+            finally
+            {
+                db.ExecuteSql("DELETE FROM Stock WHERE ProductId=@P", new SqlParameter("@P", other.Id));
+                db.ExecuteSql("DELETE FROM StockRecord WHERE ProductId=@P", new SqlParameter("@P", other.Id));
+                productBll.Delete(other.Id);
+            }
         }
 
         [Fact]
@@ -155,6 +182,18 @@ namespace BraveRel.Tests
                 Assert.Equal(0m, Convert.ToDecimal(order["PrivilegePrice"]));
             }
             finally { db.ExecuteSql("DELETE FROM SystemSetting WHERE Id=@Id", new SqlParameter("@Id", setting)); }
+        }
+
+        [Fact]
+        public void ErpChangingAnOrderWithPromotionsKeptKeepsItsGiftLine()
+        {
+            var changed = Call("OrderUpdate", Key,
+                "{\"OrderNo\":\"DD29000006\",\"OrderProductList\":[{\"ProductCode\":\"P1002\",\"UnitCount\":3,\"UnitName\":\"件\",\"Price\":50,\"State\":2}]}");
+            var gift = new BaseDal(TestEnv.DbName).Query("SELECT ProductId, OrderCount FROM Order_product_mid WHERE OrderId=629000006 AND IsGift=1").Tables[0];
+
+            Assert.True((bool)changed["Result"]);
+            Assert.Equal(1001L, Convert.ToInt64(Assert.Single(gift.Rows.Cast<System.Data.DataRow>())["ProductId"]));
+            Assert.Equal(1m, Convert.ToDecimal(gift.Rows[0]["OrderCount"]));
         }
 
         [Fact]
