@@ -229,7 +229,7 @@ namespace BraveRel.BLL.OpenBLL
             {
                 shipmentsinfo.ProductList = shipmentsinfo.ProductList.Where(sp => !string.IsNullOrEmpty(sp.ProductCode)).ToList();
                 productlist = new BraveRel.DAL.ProductDataDal(_dbName).GetProductListByProCodes(string.Join(",", shipmentsinfo.ProductList.Select(sp => sp.ProductCode).ToList()));
-                productlist = productlist ?? new List<Model.ProductData>();
+                productlist = productlist == null ? new List<Model.ProductData>() : productlist.Where(p => p.CustomerId == manuId).ToList();
                 if (shipmentsinfo.ProductList.Where(p => !string.IsNullOrEmpty(p.StockRoomCode)).Count() > 0)
                 {
                     // Line room codes are escaped into a quoted IN list, and only rooms of
@@ -493,7 +493,7 @@ namespace BraveRel.BLL.OpenBLL
             {
                 orderinfo.OrderProductList = orderinfo.OrderProductList.Where(sp => !string.IsNullOrEmpty(sp.ProductCode)).ToList();
                 productlist = productBll.GetProductListByProCodes(string.Join(",", orderinfo.OrderProductList.Select(sp => sp.ProductCode).ToList()));
-                productlist = productlist ?? new List<Model.ProductData>();
+                productlist = productlist == null ? new List<Model.ProductData>() : productlist.Where(p => p.CustomerId == manuId).ToList();
                 // Only the manufacturer's units are valid, and names are compared
                 // case-insensitively.
                 unitlist = new BraveRel.DAL.UnitDataDal(_dbName).GetList(string.Format("CustomerId='{0}'", manuId)).DataTableToList<Model.UnitData>();
