@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
+using BraveRel.DAL;
+using BraveRel.Model.Enum;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -60,6 +64,42 @@ namespace BraveRel.Tests
             Assert.Equal(1, (int)order["PaymentState"]);
             Assert.Equal("尽快发货", (string)order["Remark"]);
             Assert.Equal("提交订单失败,刷新后重新提交", (string)again["Message"]);
+        }
+
+        [Fact]
+        public void OrderDiscountIsTakenOnlyOffTheLinesOutsideACrossLevelPresell()
+        {
+            // level 608's order promotion: 10% off (金额满折, Privilege 90) from 100.00; a running cross-level presell
+            // (IsAcross) of 608004 keeps its line out of it: of 2 x 608003 (160) and 1 x 608004, 10% of 160 comes off
+            var promBll = new BraveRel.BLL.PromotionData(TestEnv.DbName);
+            var ruleBll = new BraveRel.BLL.PromotionRuleData(TestEnv.DbName);
+            var db = new BaseDal(TestEnv.DbName);
+            long id = 880000000 + new Random().Next(99999999);
+            Guid activityId = Guid.NewGuid();
+            try
+            {
+                Assert.True(promBll.Add(new Model.PromotionData { Id = id, ManufacturersId = TestEnv.ManufacturerId, ActivityId = activityId, Name = "订单满折", BeginTime = DateTime.Today.AddDays(-1), EndTime = DateTime.Today.AddDays(2), State = (int)PromotionState.Effective, LevelIds = ",608,", AttributionAreaIds = ",0,", CustomerIds = "", Category = (int)PromotionCategory.OrderPromotion, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Release = true, PromotionMainId = activityId }));
+                Assert.True(ruleBll.Add(new Model.PromotionRuleData { Id = id, PromotionId = id, PromotionRule = (int)PromotionRule.AppreciablyNarrowDiscount, Condition = 100, Privilege = 90, Gifts = "", Release = true }));
+                db.ExecuteSql("INSERT INTO SalesPresell (Id, ManufacturersId, Title, ProductId, UnitId, Conversion, StartTime, EndTime, PresellPrice, IsOpen, TotalNumber, SoldQty, VirtualQty, State, ApplyTo, Type, CreateTime, IsAcross, IsAgencyOpen)"
+                    + " VALUES (@Id, @M, 'presell', 608004, 301, 1, @Start, @End, 30, 0, 1000, 0, 0, 1, 1, 1, @Start, 1, 0)",
+                    new SqlParameter("@Id", id), new SqlParameter("@M", TestEnv.ManufacturerId), new SqlParameter("@Start", DateTime.Today.AddDays(-1)), new SqlParameter("@End", DateTime.Today.AddDays(2)));
+                TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
+                PutInCart(Buyer, 608003, 2);
+                PutInCart(Buyer, 608004, 1);
+                var cart = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetCartHtmlList?dbkey={0}&customerId={1}&type=cart&selectJsonData=", TestEnv.DbName, Buyer));
+                TestEnv.Get("/UDenwebCartService.asmx/UpdateCartState?dbkey={0}&Idstr={1}&customerId={2}&isCalculation=true", TestEnv.DbName, string.Join(",", cart.Select(c => (long)c["Id"])), Buyer);
+
+                var confirm = (JArray)TestEnv.Json(TestEnv.Get("/UDenwebCartService.asmx/GetConfirmOrderList?dbkey={0}&customerId={1}&type=Confimorder&selectJsonData=&conPonid=", TestEnv.DbName, Buyer));
+
+                Assert.Equal(16m, (decimal)confirm[0]["TotalDiscountPrice"]);
+            }
+            finally
+            {
+                TestEnv.Get("/UDenwebCartService.asmx/DeleteWhere?dbkey={0}&customerId={1}", TestEnv.DbName, Buyer);
+                db.ExecuteSql("DELETE FROM SalesPresell WHERE Id=@Id", new SqlParameter("@Id", id));
+                ruleBll.Delete(id);
+                promBll.Delete(id);
+            }
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using BraveRel.Model.Enum;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -38,6 +39,30 @@ namespace BraveRel.Tests
         }
 
         [Fact]
+        public void CustomerOfLevelOneIsNotShownAnActivityForLevelEleven()
+        {
+            var mainBll = new BraveRel.BLL.PromotionMainData(TestEnv.DbName);
+            var promBll = new BraveRel.BLL.PromotionData(TestEnv.DbName);
+            long id = 880000000 + new Random().Next(99999999);
+            Guid activityId = Guid.NewGuid();
+            Assert.True(mainBll.Add(new Model.PromotionMainData { Id = activityId, ManufacturersId = TestEnv.ManufacturerId, Name = "十一级活动", BeginTime = DateTime.Today.AddDays(-1), EndTime = DateTime.Today.AddDays(2), State = (int)EnumPromotionState.Begin, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Rlease = true, TitleImg = "", Content = "满100减10", StateName = "", ActivityTimeStr = "", BeginTimeStr = "", EndTimeStr = "" }));
+            try
+            {
+                Assert.True(promBll.Add(new Model.PromotionData { Id = id, ManufacturersId = TestEnv.ManufacturerId, ActivityId = activityId, Name = "十一级订单满减", BeginTime = DateTime.Today.AddDays(-1), EndTime = DateTime.Today.AddDays(2), State = (int)PromotionState.Effective, LevelIds = ",11,", AttributionAreaIds = ",0,", CustomerIds = "", Category = (int)PromotionCategory.OrderPromotion, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Release = true, PromotionMainId = activityId }));
+
+                var list = (JArray)TestEnv.Json(Promotion("GetActivityList", "customerId={1}&manufacturersId={2}&pagesize={3}&pageindex={4}",
+                    Customer, TestEnv.ManufacturerId, 10, 1));
+
+                Assert.Equal(Running, (string)Assert.Single(list)["Id"]);
+            }
+            finally
+            {
+                promBll.Delete(id);
+                mainBll.Delete(activityId);
+            }
+        }
+
+        [Fact]
         public void ActivityShowsItsOrderPromotionToTheCustomerRunningOrExpired()
         {
             var running = (JArray)TestEnv.Json(Promotion("GetCustomerOrderPromotion", "customerId={1}&promotionMainId={2}", Customer, Running));
@@ -61,6 +86,41 @@ namespace BraveRel.Tests
             Assert.Equal("演示商品A", (string)product["Name"]);
             Assert.Equal(90m, (decimal)product["OrderPrice"]);
             Assert.Equal("满降", (string)product["PromotionState"]);
+        }
+
+        [Fact]
+        public void CombinedActivityListsAProductWhosePriceTheCustomersLevelMayChange()
+        {
+            var productBll = new BraveRel.BLL.ProductData(TestEnv.DbName);
+            var levelBll = new BraveRel.BLL.Product_level_mid(TestEnv.DbName);
+            var promBll = new BraveRel.BLL.PromotionData(TestEnv.DbName);
+            var ruleBll = new BraveRel.BLL.PromotionRuleData(TestEnv.DbName);
+            long id = 880000000 + new Random().Next(99999999);
+            Guid activityId = Guid.NewGuid();
+            try
+            {
+                Model.ProductData product = productBll.GetModel(1002);
+                product.Id = id;
+                product.AffiliationId = "spu" + id;
+                product.AuditTime = product.SupplyPutawayDownTime = DateTime.Now;
+                Assert.True(productBll.Add(product));
+                // level 1 (the customer's) may change this product's price (改价)
+                Assert.True(levelBll.Add(new Model.Product_level_mid { Id = id, ManufacturersId = TestEnv.ManufacturerId, ProductId = id, LevelId = 1, IsOrder = true, OrderPrice = 45m, Release = true, IsAllowPriceName = true }));
+                Assert.True(promBll.Add(new Model.PromotionData { Id = id, ManufacturersId = TestEnv.ManufacturerId, ActivityId = activityId, SalesType = (int)CombinedPromoSalesType.buyNumber, ProductId = id, UnitId = 301, Name = "组合促销", BeginTime = DateTime.Today.AddDays(-1), EndTime = DateTime.Today.AddDays(2), State = (int)PromotionState.Effective, LevelIds = ",1,", AttributionAreaIds = ",0,", CustomerIds = "", Category = (int)PromotionCategory.CombinedPromotion, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Release = true, PromotionMainId = activityId }));
+                Assert.True(ruleBll.Add(new Model.PromotionRuleData { Id = id, PromotionId = id, PromotionRule = (int)PromotionRule.FullGift, Condition = 1, Gifts = "1002:1", Release = true }));
+
+                var activity = TestEnv.Json(TestEnv.Get("/WelleLixWebService.asmx/GetActivityProductList?dbkey={0}&mid={1}&customerId={2}&activityId={3}",
+                    TestEnv.DbName, TestEnv.ManufacturerId, Customer, id));
+
+                Assert.Equal(id.ToString(), (string)Assert.Single((JArray)activity["ProductList"])["Id"]);
+            }
+            finally
+            {
+                ruleBll.Delete(id);
+                promBll.Delete(id);
+                levelBll.Delete(id);
+                productBll.Delete(id);
+            }
         }
 
         [Fact]
