@@ -11,7 +11,7 @@ namespace BraveRel.Tests
     /// <summary>
     /// Rules of the business layer (BraveRel.BLL) that the jobs rest on and that need no database:
     /// the BLL objects are made with the seed database's name, and only methods that compute from
-    /// their arguments are called, save the last seven cases, which add and remove rows of their own.
+    /// their arguments are called, save the last nine cases, which add and remove rows of their own.
     /// </summary>
     public class BllRulesTests
     {
@@ -83,6 +83,24 @@ namespace BraveRel.Tests
 
             Assert.Equal(6m, groups.First(g => g.CustomerProduct.CustomerId == a).CustomerProduct.TotalOrderCount);
             Assert.Equal(5m, head.First(h => h.ProductId == 9001).TotalOrderCount);
+        }
+
+        [Fact]
+        public void OrderProductsByCategory_EachCustomersEntryKeepsItsOwnQuantityOfTheProduct()
+        {
+            var bll = new OrderDataBll(TestEnv.DbName);
+            Guid a = Guid.NewGuid(), b = Guid.NewGuid();
+            // category 101 演示分类 of the seed catalogue, a root category
+            var lines = new List<View_OrderProduct>
+            {
+                new View_OrderProduct { CustomerId = a, CustomerName = "A", ProductId = 9001, ProductName = "P", MultipleCategoryId = "101", CategoryName = "演示分类", OrderCount = 2 },
+                new View_OrderProduct { CustomerId = b, CustomerName = "B", ProductId = 9001, ProductName = "P", MultipleCategoryId = "101", CategoryName = "演示分类", OrderCount = 3 },
+            };
+
+            var groups = bll.OrderProductListConvert(lines, TestEnv.ManufacturerId, 3, out IList<View_OrderProduct> head);
+
+            Assert.Equal(2m, groups.Single(g => g.CustomerID == a).CustomerProduct.TotalOrderCount);
+            Assert.Equal(3m, groups.Single(g => g.CustomerID == b).CustomerProduct.TotalOrderCount);
         }
 
         // ---- Unpaid orders: time left before the automatic cancel (jobs 10, 11) ----
@@ -402,6 +420,66 @@ namespace BraveRel.Tests
             finally
             {
                 promBll.Delete(id);
+            }
+        }
+
+        // ---- Supply-chain prices: the category discount of a drop-ship dealer's level (SupplyDB) ----
+
+        [Fact]
+        public void SupplyCategoryDiscount_AppliesToItsOwnCategory_NotToACategoryWhoseIdHoldsItsDigits()
+        {
+            const string supplyDb = "SupplyDB";
+            var dealerBll = new BraveRel.BLL.DropShipCustomer();
+            var levelBll = new BraveRel.BLL.LevelData(supplyDb);
+            var discountBll = new BraveRel.BLL.ProductCategoryDiscount(supplyDb);
+            Guid mid = Guid.NewGuid(), dealerId = Guid.NewGuid();
+            long levelId = 880000000 + new Random().Next(99999999);
+            try
+            {
+                Assert.True(levelBll.Add(new Model.LevelData { Id = levelId, ManufacturersId = mid, LevelCode = "S1", Name = "分销等级", DiscountRatio = 90, Multiple = 1, Release = true }));
+                Assert.True(dealerBll.Add(new Model.DropShipCustomer { Id = Guid.NewGuid(), ManufacturersId = mid, OriginalAccountId = dealerId, LevelId = levelId, CreateTime = DateTime.Now, UpdateTime = DateTime.Now, Release = true }));
+                Assert.True(discountBll.Add(new Model.ProductCategoryDiscount { Id = levelId, ManufacturersId = mid, LevelId = levelId, CategoryId = 1, DiscountRatio = 50, Release = true }));
+                var inOne = new Model.ProductData { Id = levelId, MultipleCategoryId = "1", MarketPrice = 100m };
+                var inEleven = new Model.ProductData { Id = levelId + 1, MultipleCategoryId = "11", MarketPrice = 100m };
+
+                new SupplyProductBll().ProductFiltration(mid, mid, dealerId, new List<Model.ProductData> { inOne, inEleven });
+
+                Assert.Equal(50m, inOne.OrderPrice);
+                Assert.Equal(90m, inEleven.OrderPrice);
+            }
+            finally
+            {
+                discountBll.Delete(levelId);
+                dealerBll.DeleteByWhere(string.Format("ManufacturersId='{0}'", mid));
+                levelBll.Delete(levelId);
+            }
+        }
+
+        // ---- Mini-program authorised from the PC: its publish record ----
+        // no WXComponentConfig row in the seed: no component access token, so the auth code is not redeemed at WeChat
+
+        [Fact]
+        public void PcAuthorisationSavedTwice_KeepsOnePublishRecord()
+        {
+            var authBll = new BraveRel.BLL.WXSmallComponentAuthorized();
+            var publishBll = new BraveRel.BLL.WXComponentSmallPublish();
+            string appId = "H" + Guid.NewGuid().ToString("N");
+            var model = new Model.WXSmallComponentAuthorized
+            {
+                ManufacturersId = TestEnv.ManufacturerId, Authorizer_appid = appId, Authorizer_userName = "gh_demo", Name = "演示小程序", Status = "0",
+                Code = "C" + appId.Substring(1, 17), Legal_persona_name = "王经理", Legal_persona_wechat = "W" + appId.Substring(18), Auth_code = "code", UpdateTime = DateTime.Now
+            };
+            try
+            {
+                Assert.True(authBll.SaveAuth(model));
+                Assert.True(authBll.SaveAuth(model));
+
+                Assert.Single(publishBll.GetModelList("AppId='" + appId + "'"));
+            }
+            finally
+            {
+                publishBll.DeleteByWhere("AppId='" + appId + "'");
+                authBll.DeleteByWhere("Authorizer_appid='" + appId + "'");
             }
         }
 
