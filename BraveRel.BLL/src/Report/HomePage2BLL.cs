@@ -63,10 +63,11 @@ namespace BraveRel.BLL.Report
             DateTime MonthDate = First.AddDays(1 - First.Day);
             DateTime EndDate = MonthDate.AddMonths(1);
             // EndDate is the first of next month and LastEndDate the first of last month, so
-            // LastMonthModelData covers the month before this one.
+            // LastMonthModelData covers the month before this one. GetOrderByDate counts its end day
+            // whole, so last month's data ends on the day before MonthDate.
             DateTime LastEndDate = MonthDate.AddMonths(-1);
             Model.Report.OrderData[] monthModelData = OddL.GetOrderByDate(ManufacturersId, MonthDate, EndDate, "", " AND 1=0 ");
-            Model.Report.OrderData[] LastMonthModelData = OddL.GetOrderByDate(ManufacturersId, LastEndDate, MonthDate, "", " AND 1=0 ");
+            Model.Report.OrderData[] LastMonthModelData = OddL.GetOrderByDate(ManufacturersId, LastEndDate, MonthDate.AddDays(-1), "", " AND 1=0 ");
             #region  获取每天的销售金额
             Data.MonthData = new decimal[31];
             Data.LastMonthData = new decimal[31];
