@@ -604,7 +604,8 @@ namespace BraveRel.BLL.OpenBLL
             pricelist = pricelist ?? new List<Model.ProductData>();
             #endregion
             //临时订单明细
-            orderprolist = new Order_product_mid(_dbName).GetModelList(string.Format("OrderId={0}", order.Id)).Where(od => !od.IsGift).ToList();
+            List<BraveRel.Model.Order_product_mid> storedprolist = new Order_product_mid(_dbName).GetModelList(string.Format("OrderId={0}", order.Id));
+            orderprolist = storedprolist.Where(od => !od.IsGift).ToList();
             // The working list starts from the stored non-gift lines; gifts are handled separately
             // later.
             newopmid_mlist = new List<BraveRel.Model.Order_product_mid>();
@@ -750,7 +751,7 @@ namespace BraveRel.BLL.OpenBLL
             }
             #endregion
             IList<Model.OutputData> outputList = outputBll.GetModelList($"[OrderId]={order.Id} AND [Release]=1");
-            List<BraveRel.Model.Order_product_mid> giftprolist = new Order_product_mid(_dbName).GetModelList(string.Format("OrderId={0}", order.Id)).Where(a => a.IsGift).ToList();
+            List<BraveRel.Model.Order_product_mid> giftprolist = storedprolist.Where(a => a.IsGift).ToList();
             List<Model.OutputData> giftoutputlist = outputList.Where(a => a.IsGift).ToList();
             List<BraveRel.Model.Order_product_mid> orderprolist2 = orderprolist.Where(a => !a.IsGift).ToList();
             var livelist = orderprolist2.Where(p => p.LiveId > 0).ToList();

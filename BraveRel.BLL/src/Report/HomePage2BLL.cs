@@ -83,9 +83,10 @@ namespace BraveRel.BLL.Report
             #endregion
             Data.DayOrderCount = monthModelData.Where(w => w.CreateTime.Day == DateTime.Now.Day).Count();
             // On the first of a month yesterday lies in last month's data.
-            Data.YesterdayOrderCount = (DateTime.Now.Day == 1 ? LastMonthModelData : monthModelData).Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Count();
+            Model.Report.OrderData[] yesterdayModelData = DateTime.Now.Day == 1 ? LastMonthModelData : monthModelData;
+            Data.YesterdayOrderCount = yesterdayModelData.Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Count();
             Data.DayMoneys = monthModelData.Where(w => w.CreateTime.Day == DateTime.Now.Day).Sum(s => Math.Round(s.SaleMoneys, 2));
-            Data.YesterdayMoneys = (DateTime.Now.Day == 1 ? LastMonthModelData : monthModelData).Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Sum(s => Math.Round(s.SaleMoneys, 2));
+            Data.YesterdayMoneys = yesterdayModelData.Where(w => w.CreateTime.Day == DateTime.Now.AddDays(-1).Day).Sum(s => Math.Round(s.SaleMoneys, 2));
             Data.MonthCustCount = monthModelData.Select(s => s.CustomerId).Distinct().Count();
             Data.MonthMoneys = monthModelData.Sum(s => Math.Round(s.SaleMoneys, 2));
             // The zero guard is needed because decimal division by zero throws. For example,
